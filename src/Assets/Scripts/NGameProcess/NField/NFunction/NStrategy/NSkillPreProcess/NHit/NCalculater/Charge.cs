@@ -1,0 +1,14 @@
+using Swift.Geometrical.Basic;
+
+namespace Assets.Scripts.NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
+{
+    /// <summary>
+    /// Empty class with only a constructor.
+    /// </summary>
+    class Charge
+    {
+        public Charge()
+        {
+        }
+    }
+}

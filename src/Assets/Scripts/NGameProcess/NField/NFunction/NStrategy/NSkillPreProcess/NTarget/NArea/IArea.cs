@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Scripts.NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NTarget.NArea
+{
+    /// <summary>
+    /// Empty placeholder type.
+    /// </summary>
+    internal class IArea
+    {
+    }
+}

@@ -1,0 +1,43 @@
+namespace ClientLogic.NXml
+{
+	using System;
+	using System.Xml;
+	using System.Collections.Generic;
+	using UnityEngine;
+	using Swift.Infra;
+	
+	public class NPC
+	{
+		public Dictionary<string, string> dicAnimation = new Dictionary<string, string>();
+		private XmlDocument xmlDoc;
+		
+		public NPC ()
+		{
+		}
+		
+		public void ReadXml()
+		{
+			TextAsset textAsset = Resources.Load("Xml/Action/NPC/NPC") as TextAsset;
+			this.xmlDoc = new XmlDocument();
+			this.xmlDoc.LoadXml(textAsset.text);
+			
+			XmlNode node = this.xmlDoc.FirstChild;
+			// Only an Actor root is read; other roots leave dicAnimation empty without any
+			// message.
+			if(false == node.Name.Equals("Actor")) return;		
+			
+			for(XmlNode node1=node.FirstChild; node1!=null; node1=node1.NextSibling)
+			{
+				
+				if(node1.Name.Equals("NewAction"))
+				{
+					string actionName = node1.Attributes["Name"].InnerText;		
+					string animation = node1.Attributes["Animation"].InnerText;
+					// Add throws if an action Name repeats, so each name must be unique in the
+					// file.
+					this.dicAnimation.Add(actionName, animation);
+				}	
+			}
+		}		
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ClientLogic.Sprite
+{
+    /// <summary>
+    /// Marker component with no behaviour of its own.
+    /// </summary>
+    public class SpriteObjectHolder : MonoBehaviour
+    {
+    }
+}

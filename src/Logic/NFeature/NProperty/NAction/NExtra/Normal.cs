@@ -1,0 +1,55 @@
+using Swift.Interface;
+using System;
+using Swift.Infra.IO;
+using Logic.NFeature.NProperty.NAction.NPattern;
+using Logic.NFeature.NProperty.NAction.NPattern.Abstract;
+using Logic.NFeature.NProperty.NAction.NPattern.Normal;
+
+namespace Logic.NFeature.NProperty.NAction.NExtra
+{
+    /// <summary>   
+    /// 一般
+    /// </summary>
+    public class Normal : IExtra
+    {
+        /// <summary>
+        /// Carries no data, so Serialize writes nothing and Destroy has nothing to reset.
+        /// </summary>
+        public Normal()
+        {
+        }
+
+        public override Byte Type { get { return 1; } }
+
+        public override String Name { get { return "Normal"; } }
+
+        public override void Serialize(System.Xml.XmlWriter xmlWriter)
+        {
+
+        }
+
+        public override bool IsFutureTick(ulong currentTick)
+        {
+            return false;
+        }
+
+        public void Init()
+        {
+
+        }
+
+        /// <summary>
+        /// The reader is ignored and nothing is consumed from the stream for this type.
+        /// </summary>
+        public static Normal Create(AReader reader = null)
+        {
+            var obj = IWait.create<Normal>();
+            return obj;
+        }
+
+        public override void Destroy()
+        {
+            destroy<Normal>();
+        }
+    }
+}

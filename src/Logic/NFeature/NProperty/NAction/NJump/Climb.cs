@@ -1,0 +1,64 @@
+using Swift.Interface;
+using System;
+using Swift.Infra.IO;
+using Logic.NFeature.NProperty.NAction.NPattern;
+using Logic.NFeature.NProperty.NAction.NPattern.Abstract;
+using Logic.NFeature.NProperty.NAction.NPattern.Normal;
+using Swift.Infra;
+
+namespace Logic.NFeature.NProperty.NAction.NJump
+{
+    /// <summary>   
+    /// 攀爬
+    /// </summary>
+    public class Climb : IJump
+    {
+        /// <summary>
+        /// Climb carries no data. It is not treated as jumping and never overwrites.
+        /// </summary>
+        public Climb()
+        {
+        }
+
+        public override bool IsOverwrite { get { return false; } }
+
+        public override Byte Type { get { return 5; } }
+
+        public override String Name { get { return "Climb"; } }
+
+        public void Init()
+        {
+
+        }
+
+        public void Init(AReader reader)
+        {
+
+        }
+
+        public override bool IsJumping { get { return false; } }
+
+        public override void Serialize(System.Xml.XmlWriter xmlWriter)
+        {
+        }
+
+        public override bool IsFutureTick(ulong currentTick)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The reader is ignored and nothing is read from the stream for this type.
+        /// </summary>
+        public static Climb Create(AReader reader = null)
+        {
+            var obj = IWait.create<Climb>();
+            return obj;
+        }
+
+        public override void Destroy()
+        {
+            destroy<Climb>();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using Swift.Infra.NEntity;
+using Swift.Infra.IO;
+using Swift.Infra;
+
+using Logic.NController.NGame;
+using Logic.NController.NGame.NWindow.NPopup;
+using Logic.NController.NGame.NScreen;
+
+using Logic.NChannel;
+using Logic.NChannel.NCommand;
+
+namespace Logic.NFeature.NProperty
+{
+	public class Tutorial
+	{
+		private Int32 step;
+		
+		public Tutorial()
+		{
+		}		
+		
+		public Int32 Step
+		{
+			get { return step; }
+			set { step = value; }
+		}
+		
+		public void Clear()
+		{			
+			step = 0;
+		}
+		
+		/// <summary>
+		/// Reads nothing; the step is set only through the property or reset by Clear.
+		/// </summary>
+		public void Deserialize(AReader reader)
+		{
+		}
+	}
+}

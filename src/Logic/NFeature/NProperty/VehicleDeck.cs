@@ -1,0 +1,12 @@
+namespace Logic.NFeature.NProperty
+{
+	/// <summary>
+	/// Holds no state.
+	/// </summary>
+	public class VehicleDeck
+	{
+		public VehicleDeck()
+		{
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using Logic.NEvent;
+using Logic.NFeature;
+using Logic.NPerform.NGame.NJoin;
+using Logic.NProtocol.Code;
+using Swift.Infra;
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NPerform.NGame.NAuction
+{
+    /// <summary>
+    /// Asks to extend trade item space. The packet has no body.
+    /// </summary>
+    public class QA_TradeItemExtensionSpace : ICommand
+    {
+        // 생성 및 관리
+        public QA_TradeItemExtensionSpace()
+        {
+        }
+
+        // 프로퍼티
+        public string Description // ICommand
+        {
+            get { return String.Format("NAuction.QA_TradeItemExtensionSpace "); }
+        }
+
+        // 메서드
+        public void Execute() // ICommand
+        {
+            Writer writer = new Writer(0x10031108u);
+            Static.Entity.Channel.Post(writer);
+        }
+
+        // 정적 메서드
+        public static void Send()
+        {
+            ICommand command = new QA_TradeItemExtensionSpace();
+            command.Execute();
+        }
+    }
+}

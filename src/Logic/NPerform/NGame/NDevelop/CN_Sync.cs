@@ -1,0 +1,33 @@
+using Swift.Infra.Network.Packet;
+using Logic.NProtocol.NState;
+
+namespace Logic.NPerform.NGame.NDevelop
+{
+
+    /// <summary>
+    /// Development sync request with an empty body.
+    /// </summary>
+    public class CN_Sync : ICommand 
+    {
+        public CN_Sync() 
+        { 
+        }
+
+        public string Description
+        {
+            get { return string.Format("Develop.CN_Sync"); }
+        }
+
+        public void Execute()
+        {
+            Writer writer = new Writer(268632227u);
+            Static.Entity.Channel.Post(writer);
+        }
+        public static void Send()
+        {
+            var command = new CN_Sync();
+            command.Execute();
+        }
+    }
+
+}

@@ -1,0 +1,31 @@
+using Swift.Infra.Network.Packet;
+using ICommand = Logic.NCommand.ICommand;
+
+namespace Logic.NPerform.NGame.NExpedition
+{
+	// 02. 응답. 시간 연장
+	public class CN_TimeExtend : ICommand
+	{
+		/// <summary>
+		/// This command has no parameters; the request is fully identified by its packet code.
+		/// </summary>
+		public CN_TimeExtend()
+		{
+		}
+
+		public string Description { get { return string.Format("Expedition.CN_TimeExtend : "); } }
+
+		public void Execute()
+		{
+			// The packet carries no payload beyond the code passed to the Writer.
+			Writer writer = new Writer(0x10031080);
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send()
+		{
+			CN_TimeExtend that = new CN_TimeExtend();
+			that.Execute();
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Swift.Infra.Network.Packet;
+using NExpedition = Logic.NEvent.Static.GameExpedition;
+using ICommand    = Logic.NCommand.ICommand;
+
+namespace Logic.NPerform.NGame.NExpedition
+{
+	// 00. 생성
+	public class QA_Create : ICommand
+	{
+		/// <summary>
+		/// Both ints are written in declaration order, expeditionFlyIndex first, then modeType.
+		/// </summary>
+		private int expeditionFlyIndex = 0;
+		private int modeType           = 0;
+
+		public QA_Create(int expeditionFlyIndex, int modeType)
+		{
+			this.expeditionFlyIndex = expeditionFlyIndex;
+			this.modeType = modeType;
+		}
+
+		public string Description { get { return string.Format("Expedition.QA_Create : {0} / {1}", expeditionFlyIndex, modeType); } }
+
+		public void Execute()
+		{
+			// Unlike the accept and quick-enter commands, this one installs no away callback, so
+			// nothing resends it on channel away.
+			Writer writer = new Writer(0x10031008);
+			writer.Write(expeditionFlyIndex);
+			writer.Write(modeType);
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send(int expeditionFlyIndex, int modeType)
+		{
+			QA_Create that = new QA_Create(expeditionFlyIndex, modeType);
+			that.Execute();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using Swift.Infra.Network.Packet;
+using ICommand = Logic.NCommand.ICommand;
+
+namespace Logic.NPerform.NGame.NGuild
+{
+	// 19.가입대기자목록
+	public class CN_JoinList : ICommand
+	{
+		/// <summary>
+		/// This command has no parameters and requests the list with the packet code alone.
+		/// </summary>
+		public CN_JoinList()
+		{
+		}
+
+		public string Description { get { return string.Format("Guild.CN_JoinList"); } }
+
+		public void Execute()
+		{
+			// The packet carries no payload beyond the code passed to the Writer.
+			Writer writer = new Writer(0x10030AA0);
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send()
+		{
+			CN_JoinList that = new CN_JoinList();
+			that.Execute();
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using Swift.Infra.Network.Packet;
+using Swift.Infra.Trace;
+using Logic.NTable.NFlyweight.NGuild;
+using ICommand = Logic.NCommand.ICommand;
+
+namespace Logic.NPerform.NGame.NGuild
+{
+	// 01. 생성
+	public class QA_Create : ICommand
+	{
+		/// <summary>
+		/// The name is the only payload field.
+		/// </summary>
+		private string guildlName = "";
+
+		public QA_Create(string guildlName)
+		{
+			this.guildlName = guildlName;
+		}
+
+		public string Description { get { return string.Format("Guild.QA_Create : {0}", guildlName); } }
+
+		public void Execute()
+		{
+			Writer writer = new Writer(0x10030A01);
+			writer.Write(guildlName);
+			Static.Entity.Channel.Post(writer);
+		}
+
+		/// <summary>
+		/// The length is checked against the configured maximum only on this path. A null name
+		/// throws at Length.
+		/// </summary>
+		public static void Send(string guildName)
+		{
+			Assert.True(guildName.Length <= Condition.Static.Instance.Condition.MaxGuildNameLength.Value);
+			QA_Create that = new QA_Create(guildName);
+			that.Execute();
+		}
+	}
+}

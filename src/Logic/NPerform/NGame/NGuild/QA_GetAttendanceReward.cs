@@ -1,0 +1,35 @@
+using Swift.Infra.Network.Packet;
+using ICommand = Logic.NCommand.ICommand;
+
+namespace Logic.NPerform.NGame.NGuild
+{
+	// 54.길드출석체크 보상 수령
+	public class QA_GetAttendanceReward : ICommand
+	{
+		/// <summary>
+		/// The attendance number is the only payload field.
+		/// </summary>
+		private ulong attendanceNo = 0;
+
+		public QA_GetAttendanceReward(ulong attendacneNo)
+		{
+			this.attendanceNo = attendacneNo;
+		}
+
+		public string Description { get { return string.Format("Guild.QA_GetAttendanceReward : {0}", attendanceNo); } }
+
+		public void Execute()
+		{
+			// The payload is just the ulong attendanceNo.
+			Writer writer = new Writer(0x10030A2A);
+			writer.Write(attendanceNo);
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send(ulong attendacneNo)
+		{
+			QA_GetAttendanceReward that = new QA_GetAttendanceReward(attendacneNo);
+			that.Execute();
+		}
+	}
+}

@@ -1,0 +1,38 @@
+namespace Logic.NPerform.NGame.NItem
+{
+	using Swift.Infra.Network;
+	using Swift.Infra.Network.Packet;
+    using Scene;
+
+	/// <summary>
+	/// storageIndex is the whole payload. Send posts it at once, with no check on the index range.
+	/// </summary>
+	public class CQ_ExpandStorage : ICommand
+	{	
+		public string Description { get { return "Item.CQ_ExpandStorage : " + storageIndex; } }
+		
+		private ushort storageIndex;
+		
+		public CQ_ExpandStorage( ushort storageIndex )
+		{
+			
+			this.storageIndex = storageIndex;
+		}
+		
+		public void Execute()
+		{
+			Writer writer = new Writer(268634145u);
+
+			writer.Write(storageIndex);
+
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send( ushort storageIndex )
+		{
+			CQ_ExpandStorage cmd = new CQ_ExpandStorage(storageIndex);
+			cmd.Execute();
+
+		}
+	} 
+}

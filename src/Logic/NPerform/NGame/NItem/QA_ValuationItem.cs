@@ -1,0 +1,35 @@
+namespace Logic.NPerform.NGame.NItem
+{
+    public class QA_ValuationItem : ICommand
+    {
+        private ulong itemHandle;
+
+        public QA_ValuationItem(ulong itemHandle)
+        {
+            this.itemHandle = itemHandle;
+        }
+
+        public string Description
+        {
+            get
+            {
+                string result = string.Format("Item.QA_ValuationItem : 1/{0}", this.itemHandle);
+                return result;
+            }
+        }
+
+        public void Execute()
+        {
+            // The packet body is the protocol code followed by one ulong item handle.
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Request.Game.Item.EProtocol.ValuationItem);
+            writer.Write(this.itemHandle);
+            Static.Entity.Channel.Post(writer);
+        }
+
+        public static void Send(ulong itemHandle)
+        {
+            QA_ValuationItem self = new QA_ValuationItem(itemHandle);
+            self.Execute();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NPerform.NGame.NOperate
+{
+    /// <summary>
+    /// Reads the monthly attendance data. The client's version string is sent so the server can
+    /// compare it with its own.
+    /// </summary>
+    public class QA_ReadAttendanceMonth : ICommand
+    {
+        private string version;
+
+        public QA_ReadAttendanceMonth(string version)
+        {
+            this.version = version;
+        }
+
+        public string Description
+        {
+            get { return string.Format("NOperate.QA_ReadAttendanceMonth : {0}", version); }
+        }
+
+        public void Execute()
+        {
+            // The only field is the version string.
+            Writer writer = new Writer(268635926u);
+            writer.Write(version);
+
+            Static.Entity.Channel.Post(writer);
+        }
+
+        public static void Send(string version)
+        {
+            QA_ReadAttendanceMonth cmd = new QA_ReadAttendanceMonth(version);
+            cmd.Execute();
+        }
+    }
+}

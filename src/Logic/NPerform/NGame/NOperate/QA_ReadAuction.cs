@@ -1,0 +1,38 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NPerform.NGame.NOperate
+{
+    /// <summary>
+    /// Reads the auction data. The client's cached version string is sent so the server can compare
+    /// it with its own.
+    /// </summary>
+    public class QA_ReadAuction : ICommand
+    {
+        private string version;
+
+        public QA_ReadAuction(string version)
+        {
+            this.version = version;
+        }
+
+        public string Description
+        {
+            get { return string.Format("NOperate.QA_ReadAuction : {0}", version); }
+        }
+
+        public void Execute()
+        {
+            // The only field is the version string.
+            Writer writer = new Writer(268635930u);
+            writer.Write(version);
+
+            Static.Entity.Channel.Post(writer);
+        }
+
+        public static void Send(string version)
+        {
+            QA_ReadAuction cmd = new QA_ReadAuction(version);
+            cmd.Execute();
+        }
+    }
+}

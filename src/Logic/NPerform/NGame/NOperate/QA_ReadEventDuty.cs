@@ -1,0 +1,38 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NPerform.NGame.NOperate
+{
+    /// <summary>
+    /// Reads the event duty data. The client's cached version string is sent so the server can
+    /// compare it with its own.
+    /// </summary>
+    public class QA_ReadEventDuty : ICommand
+    {
+        private string version;
+
+        public QA_ReadEventDuty(string version)
+        {
+            this.version = version;
+        }
+
+        public string Description
+        {
+            get { return string.Format("NOperate.QA_ReadEventDuty : {0}", version); }
+        }
+
+        public void Execute()
+        {
+            // The only field is the version string.
+            Writer writer = new Writer(268635936u);
+            writer.Write(version);
+
+            Static.Entity.Channel.Post(writer);
+        }
+
+        public static void Send(string version)
+        {
+            QA_ReadEventDuty cmd = new QA_ReadEventDuty(version);
+            cmd.Execute();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Swift.Infra.Network.Packet;
+using Logic.NProtocol.NCode.Game;
+
+namespace Logic.NPerform.NGame.NThemaDungeon.NQuestDungeon
+{
+    /// <summary>
+    /// Payload-free start request for the quest dungeon; only the packet code is posted.
+    /// </summary>
+    public class QA_Start : ICommand
+    {
+        // Constructor
+        public QA_Start() {
+        }
+
+        // Description
+        public string Description {
+            get { return string.Format("ThemaDungeon.QA_QuestDungeonStart"); }
+        }
+
+        // Execute
+        public void Execute() {
+            // An empty body; the server must not expect any field after the code.
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.ThemaDungeon.QA_QuestDungeonStart);
+            Static.Entity.Channel.Post(w);
+        }
+
+        // Static
+        public static void Send() {
+            QA_Start q = new QA_Start();
+            q.Execute();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWeeklyRanking
+{
+    /// <summary>
+    /// Sends a request with no payload; the packet carries only its id.
+    /// </summary>
+    class QA_SelectMurungRewardInfo : ICommand
+    {
+        #region ICommand »ó¼Ó
+        public QA_SelectMurungRewardInfo() { }
+        public string Description
+        {
+            get
+            {
+                return String.Format("Ranking.QA_SelectMurungRewardInfo : ");
+            }
+        }
+        public void Execute()
+        {
+            // The id alone identifies the request, so changing it changes which server handler
+            // answers.
+            Writer w = new Writer(268637448u);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send()
+        {
+            QA_SelectMurungRewardInfo c = new QA_SelectMurungRewardInfo();
+            c.Execute();
+        }
+        #endregion
+    }
+}

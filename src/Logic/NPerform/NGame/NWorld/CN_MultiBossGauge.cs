@@ -1,0 +1,40 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Requests the multi-boss gauge; the packet carries no body.
+    /// </summary>
+    public class CN_MultiBossGauge : ICommand
+    {
+        #region ICommand »ó¼Ó
+        public CN_MultiBossGauge() { }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CN_MultiBossGauge ");
+            }
+        }
+        public void Execute()
+        {
+            // Returns quietly when no channel exists, so nothing is queued for later.
+            if (Entity.Channel == null)
+                return;
+            Writer w = new Writer(268633272u);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send()
+        {
+            CN_MultiBossGauge c = new CN_MultiBossGauge();
+            c.Execute();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Requests the summed HP gauge; no body is sent.
+    /// </summary>
+    public class CN_SumHPGauge : ICommand
+    {
+        #region ICommand »ó¼Ó
+        public CN_SumHPGauge() { }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CN_SumHPGauge ");
+            }
+        }
+        public void Execute()
+        {
+            // Without a channel the request is skipped, not retried.
+            if (Entity.Channel == null)
+                return;
+            Writer w = new Writer(268633273u);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send()
+        {
+            CN_SumHPGauge c = new CN_SumHPGauge();
+            c.Execute();
+        }
+        #endregion
+    }
+}

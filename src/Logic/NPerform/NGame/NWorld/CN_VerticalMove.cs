@@ -1,0 +1,50 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Reports climbing motion at height y with facing.
+    /// </summary>
+    public class CN_VerticalMove : ICommand
+    {
+        int y;
+        bool right;
+        ulong tick;
+
+        #region ICommand »ó¼Ó
+        public CN_VerticalMove(int y, bool right, ulong tick)
+        {
+            this.y = y;
+            this.right = right;
+            this.tick = tick;
+        }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CN_VerticalMove {0} / {1}", y, right);
+            }
+        }
+        public void Execute()
+        {
+            Writer w = new Writer(268633257u);
+            // The body is tick, y, right, the same shape as CN_JumpInRopeWithMove.
+            w.Write(tick);
+            w.Write(y);
+            w.Write(right);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send( int y, bool right, ulong tick)
+        {
+            CN_VerticalMove c = new CN_VerticalMove(y, right, tick);
+            c.Execute();
+        }
+        #endregion
+    }
+}

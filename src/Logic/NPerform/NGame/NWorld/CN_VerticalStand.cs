@@ -1,0 +1,46 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Reports stopping on a rope or ladder at height y; no facing is sent.
+    /// </summary>
+    public class CN_VerticalStand : ICommand
+    {
+        int y;
+        ulong tick;
+
+        #region ICommand »ó¼Ó
+        public CN_VerticalStand(int y, ulong tick)
+        {
+            this.y = y;
+            this.tick = tick;
+        }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CN_VerticalStand {0}", y);
+            }
+        }
+        public void Execute()
+        {
+            Writer w = new Writer(268633259u);
+            w.Write(tick);
+            w.Write(y);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send( int y, ulong tick)
+        {
+            CN_VerticalStand c = new CN_VerticalStand(y, tick);
+            c.Execute();
+        }
+        #endregion
+    }
+}

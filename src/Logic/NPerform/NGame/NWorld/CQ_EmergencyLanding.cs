@@ -1,0 +1,37 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Requests an emergency landing; the packet has no body.
+    /// </summary>
+    public class CQ_EmergencyLanding : ICommand
+    {
+        #region ICommand »ó¼Ó
+        public CQ_EmergencyLanding() { }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CQ_EmergencyLanding");
+            }
+        }
+        public void Execute()
+        {
+            Writer w = new Writer(268633100u);
+            Entity.Channel.Post(w);
+        }
+        #endregion
+        #region static
+        public static void Send()
+        {
+            CQ_EmergencyLanding c = new CQ_EmergencyLanding();
+            c.Execute();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using Swift.Infra.Overall.CSharp;
+using Swift.Infra.Network.Packet;
+using Static;
+using Simple;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+    /// <summary>
+    /// Requests a respawn at a terrain and position, with a buff freezer flag.
+    /// </summary>
+    public class CQ_Respawn : ICommand
+    {
+        ushort terrainIndex;
+        int x;
+        bool right;
+        bool buffFreezer;
+
+        #region ICommand »ó¼Ó 
+        public CQ_Respawn(ushort terrainIndex, int x, bool right, bool buffFreezer)
+        {
+            this.terrainIndex = terrainIndex;
+            this.x = x;
+            this.right = right;
+            this.buffFreezer = buffFreezer;
+        }
+        public string Description
+        {
+            get
+            {
+                return String.Format("World.CQ_Respawn {0} / {1} / {2} / {3}", terrainIndex, x, right,buffFreezer);
+            }
+        }
+        public void Execute()
+        {
+            Writer w = new Writer(268633097u);
+            // Tick is taken from the server clock at send time.
+            ulong tick = Entity.ServerTick;
+            w.Write(tick);
+            w.Write(terrainIndex);
+            w.Write(x);
+            w.Write(right);
+            w.Write(buffFreezer);
+            Entity.Channel.Post(w);
+        }
+
+
+        #endregion
+        #region static
+        public static void Send(ushort terrainIndex, int x, bool right, bool buffFreezer)
+        {
+            CQ_Respawn c = new CQ_Respawn(terrainIndex, x, right,buffFreezer);
+            c.Execute();
+        }
+        #endregion
+    }
+}

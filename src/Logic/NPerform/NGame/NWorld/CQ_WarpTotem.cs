@@ -1,0 +1,39 @@
+using Swift.Infra.Network.Packet;
+using Logic.NGameObject.NObject;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+	/// <summary>
+	/// Builds and posts a totem teleport request. Unlike the revive and warp commands, it sends no
+	/// server tick.
+	/// </summary>
+	public class CQ_WarpTotem : ICommand
+	{
+		private uint totemHandle;
+
+		public CQ_WarpTotem(uint totemHandle)
+		{
+			this.totemHandle = totemHandle;
+		}
+
+		public string Description
+		{
+			get { return string.Format("World.CQ_WarpTotem {0}", this.totemHandle); }
+		}
+
+		public void Execute()
+		{
+			// The payload is only the totem handle, with no tick before it.
+			Writer writer = new Writer(0x10030415);
+			writer.Write(this.totemHandle);
+
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send(uint totemHandle)
+		{
+			CQ_WarpTotem cQ_WarpTotem = new CQ_WarpTotem(totemHandle);
+			cQ_WarpTotem.Execute();
+		}
+	}
+}

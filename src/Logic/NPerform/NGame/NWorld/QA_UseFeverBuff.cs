@@ -1,0 +1,33 @@
+using Swift.Infra.Network.Packet;
+using Logic.NGameObject.NObject;
+
+namespace Logic.NPerform.NGame.NWorld
+{
+	/// <summary>
+	/// Requests activation of the fever buff. The request has an empty body.
+	/// </summary>
+	public class QA_UseFeverBuff : ICommand
+	{
+		public QA_UseFeverBuff()
+		{
+		}
+
+		public string Description
+		{
+			get { return string.Format("World.QA_UseFeverBuff"); }
+		}
+
+		public void Execute()
+		{
+			Writer writer = new Writer(0x10030412);
+
+			Static.Entity.Channel.Post(writer);
+		}
+
+		public static void Send()
+		{
+			QA_UseFeverBuff qA_UseFeverBuff = new QA_UseFeverBuff();
+			qA_UseFeverBuff.Execute();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NAuction
+{
+    public class QA_SearchSellItemSummary : IPacket
+    {
+        public uint Code { get { return 268636422u; } }
+
+        public void Execute(Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success)
+                {
+                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    if (ack.Error == 268644646u)
+                    {
+                        NEvent.Static.GameAuction.OnNotUseAuction();
+                    }
+                    return;
+                }
+
+                // The summary is stored before the event so the list UI can read it on open.
+                Logic.Static.Entity.User.Auction.SellItemSummaryDeserialize(reader);
+                NEvent.Static.GameAuction.OnSearchSellItemSummary();
+            }
+        }
+	}
+}

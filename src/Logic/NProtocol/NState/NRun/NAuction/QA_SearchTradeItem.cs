@@ -1,0 +1,38 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NAuction
+{
+    public class QA_SearchTradeItem : IPacket
+    {
+        public uint Code { get { return 268636417u; } }
+
+        public void Execute(Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success)
+                {
+                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    if (ack.Error == 268644646u)
+                    {
+                        NEvent.Static.GameAuction.OnNotUseAuction();
+                    }
+                    return;
+                }
+
+                // A true empty flag skips the deserialize, so the previous trade list is kept and
+                // the event still fires.
+                bool isEmpty = false;
+                bool r = reader.Read(out isEmpty);
+                // The read result is not checked; a failed read leaves isEmpty false and
+                // deserializing is attempted.
+                if (false == isEmpty)
+                {
+                    Logic.Static.Entity.User.Auction.TradeItemDeserialize(reader);
+                }
+
+                NEvent.Static.GameAuction.OnSearchTradeItem();
+            }
+        }
+    }
+}

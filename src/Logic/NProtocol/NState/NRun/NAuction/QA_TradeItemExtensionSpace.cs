@@ -1,0 +1,37 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NAuction
+{
+    public class QA_TradeItemExtensionSpace : IPacket
+    {
+        public uint Code { get { return 268636424u; } }
+
+        public void Execute(Reader reader)
+        {
+            const bool tr = true;
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success)
+                {
+                    // A failed expansion closes the slot-purchase popup before reporting the
+                    // error.
+                    NEvent.Static.GameAuction.OnCloseBuyRegistSlotPopup();
+                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    if (ack.Error == 268644646u)
+                    {
+                        NEvent.Static.GameAuction.OnNotUseAuction();
+                    }
+                    return;
+                }
+
+                int AddedSpaceSize;
+                bool r = reader.Read(out AddedSpaceSize);
+                Swift.Infra.Trace.Assert(tr == r);
+
+                // The value replaces the stored size rather than adding to it.
+                Logic.Static.Entity.User.Auction.TradeItemExtensionSpaceSize = AddedSpaceSize;
+                NEvent.Static.GameAuction.OnTradeItemExtensionSpace();
+            }
+        }
+	}
+}

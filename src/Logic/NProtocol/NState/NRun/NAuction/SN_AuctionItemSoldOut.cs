@@ -1,0 +1,19 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NAuction
+{
+    public class SN_AuctionItemSoldOut : IPacket
+    {
+        public uint Code { get { return 268636433u; } }
+
+        public void Execute(Reader reader)
+        {
+            // The sold auction number goes straight to the event; no local list is updated here.
+            const bool tr = true;
+            long auctionNo;
+            bool r = reader.Read(out auctionNo);
+            Swift.Infra.Trace.Assert(tr == r);
+            NEvent.Static.GameAuction.OnAuctionItemSoldOut(auctionNo);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NCristalShop
+{
+    public class QA_CristalShopOpen : IPacket
+    {
+        public uint Code { get { return 268636930u; } }
+
+        public void Execute(Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                // The shop-open event fires even on failure, with the table left as it was.
+                if (ack.Success)
+                {
+                    NTable.NDynamic.CristalShop.Deserialize(reader);
+                }
+
+                NEvent.Static.GameCristalShop.OnCristalShopOpen();
+            }  
+        }
+	}
+}

@@ -1,0 +1,28 @@
+using Swift.Infra.Network.Packet;
+using System;
+using System.Collections.Generic;
+
+namespace Logic.NProtocol.NState.NRun.NDevelop
+{
+	class SN_Debug : IPacket
+	{
+        public uint Code { get { return 268632225u; } }
+
+		public void Execute(Reader reader)
+		{
+			List<String> decodeText = new List<string>();
+
+            String text;
+			bool r = reader.Read(out text);
+            // Reads strings until the packet runs out; an empty body yields an empty list.
+            while (r)
+            {
+                decodeText.Add(text);
+
+                r = reader.Read(out text);
+            }
+            
+            NEvent.Static.Base.OnDebug(decodeText);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NDevelop
+{
+	class SN_DevShop : IPacket
+	{
+        public uint Code { get { return 268632231u; } }
+
+		public void Execute(Reader reader)
+		{
+            int menuId;
+            // The read result is not checked; on failure menuId keeps its default of 0.
+            bool r = reader.Read(out menuId);
+
+            NEvent.Static.GameDevelop.OnDevShop(menuId);
+		}
+	}
+}

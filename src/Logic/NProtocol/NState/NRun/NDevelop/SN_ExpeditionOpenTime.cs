@@ -1,0 +1,21 @@
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NDevelop
+{
+    class SN_ExpeditionOpenTime : IPacket
+    {
+        public uint Code { get { return 268632240u; } }
+
+        public void Execute(Reader reader)
+        {
+
+            bool tr = false;
+            // The flag is applied only when the read succeeded.
+            bool r = reader.Read(out tr);
+            if (false == r)
+                return;
+
+            Logic.Static.Entity.User.Expedition.DevOpen = tr;            
+        }
+    }
+}

@@ -1,0 +1,36 @@
+#region
+
+using Logic.NEvent.Static;
+using Logic.Static.Entity;
+using UnityEngine;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDevelop
+{
+    /// <summary>
+    /// Sets the thema dungeon dev-open flag from a single bool.
+    /// </summary>
+    internal class SN_ThemaDungeonOpen : IPacket
+    {
+        public SN_ThemaDungeonOpen()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632247; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool themaDungeonOpen;
+            bool __state = reader.Read(out themaDungeonOpen);
+            // If the read fails the flag keeps its previous value.
+            if (!__state)
+                return;
+
+            User.ThemaDungeon.DevOpen = themaDungeonOpen;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+#region
+
+using Code;
+using Code.UI;
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NFeature.NProperty.EventDuty;
+using Logic.NFeature.NProperty.Story;
+using Logic.NPerform.NUI;
+using Logic.NSystem.Static;
+using Logic.NTable.NFlyweight.NReward;
+using Logic.NTable.NFlyweight.NWorld;
+using Logic.NTable.NFlyweight.NWorld.Region;
+using Logic.NTable.NScript;
+using Logic.Static.Entity;
+using UnityEngine;
+using Trace = Swift.Infra.Trace;
+using TraceSystem = Logic.NSystem.Static.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Marks an event duty's reward as received once the server acks it.
+    /// </summary>
+    internal class QA_EventReward : IPacket
+    {
+        public QA_EventReward()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632834; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            using (var ack = new Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    // On failure the error from the ack is passed on, and the duty state is left
+                    // unchanged.
+                    GameDuty.OnEventRewardFail(ack.Error);
+                    return;
+                }
+
+                bool __state = reader.Read(out int dutyIndex);
+
+                Trace.Assert(__assert == __state);
+
+                // The duty must already be in the task tree, added by the event update; an unknown
+                // index is only traced and nothing is raised.
+                if (!Account.EventDuty.TaskTree.ContainsKey(dutyIndex))
+                {
+                    TraceSystem.Fail("QA_EventReward Invalid dutyIndex : " + dutyIndex);
+                    Trace.Fail("Invalid dutyIndex : " + dutyIndex);
+                    return;
+                }
+
+                Task task = Account.EventDuty.TaskTree[dutyIndex];
+                // Received is set before the event is raised, so handlers see the reward as taken.
+                task.Received = true;
+
+                GameDuty.OnEventReward(task);
+            }
+        }
+    }
+}

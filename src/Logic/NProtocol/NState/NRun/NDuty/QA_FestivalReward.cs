@@ -1,0 +1,59 @@
+#region
+
+using Code;
+using Code.UI;
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NFeature.NProperty.Story;
+using Logic.NPerform.NUI;
+using Logic.NSystem.Static;
+using Logic.NTable.NFlyweight.NDuty.Task;
+using Logic.NTable.NFlyweight.NReward;
+using Logic.NTable.NFlyweight.NWorld;
+using Logic.NTable.NFlyweight.NWorld.Region;
+using Logic.NTable.NScript;
+using Logic.Static.Entity;
+using Swift.Infra.Clock;
+using UnityEngine;
+using Trace = Swift.Infra.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Records when and which festival reward was received after a successful ack.
+    /// </summary>
+    internal class QA_FestivalReward : IPacket
+    {
+        public QA_FestivalReward()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632835; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            using (var ack = new Ack(reader))
+            {
+                if (!ack.Success)
+                    return;
+
+                bool __state = reader.Read(out short subType);
+
+                Trace.Assert(__assert == __state);
+
+                // The time stored is the local time of the server clock, not the device clock.
+                Account.TimeRecord.ReceivedFestivalReward.dateTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
+                Account.TimeRecord.ReceivedFestivalReward.subType = subType;
+
+
+                GameDuty.OnFestivalReward(subType);
+            }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+#region
+
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NFeature.NProperty.Duty;
+using Logic.NSystem.Static;
+using Logic.NTable.NFlyweight.NDuty.Task;
+using Logic.Static.Entity;
+using UnityEngine;
+using Trace = Swift.Infra.Trace;
+using TraceSystem = Logic.NSystem.Static.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Adds a newly active duty to the tree that matches its type and kind.
+    /// </summary>
+    internal class SN_Insert : IPacket
+    {
+        public SN_Insert()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632995; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            bool __state = reader.Read(out short dutyIndex);
+
+            // Only the subIndex read reaches the assert; a failed dutyIndex read is overwritten.
+            __state = reader.Read(out int subIndex);
+
+            Trace.Assert(__assert == __state);
+
+            Task.Flyweight dutyTask = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+
+            if (null == dutyTask)
+            {
+                TraceSystem.Fail("SN_Insert Wrong DutyIndex : " + dutyIndex);
+                return;
+            }
+
+            Task.Flyweight task;
+            // The subIndex must be a step inside this duty's own TaskTree.
+            if (!dutyTask.TaskTree.TryGetValue(subIndex, out task))
+            {
+                TraceSystem.Fail("SN_Insert Wrong Duty SubIndex DutyIndex : "
+                                 + dutyIndex + " SubIndex : " + subIndex);
+                return;
+            }
+
+            var dutyTaskProperty = new Task();
+
+            dutyTaskProperty.Initialize(dutyTask, task);
+
+            // Daily and main duties keep the copy already in place and return before the event.
+            // Festival and weekly content duties replace theirs.
+            if ("Daily" == dutyTask.DutyType.Text)
+            {
+                //"일일
+                if ("Contents" == dutyTask.DutyKind.Value)
+                {
+                    // 일일 임무 콘텐츠 트리
+                    Task dailyContentsState;
+                    // An existing daily content entry returns early, so no Insert event is raised
+                    // for the repeat.
+                    if (User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dailyContentsState))
+                        return;
+
+                    User.Property.Duty.DailyContentTaskTree.Add(dutyIndex, dutyTaskProperty);
+                }
+                else
+                {
+                    Task dailyState;
+                    if (User.Property.Duty.SearchDailyTask(dutyIndex, out dailyState))
+                        return;
+                    
+                    User.Property.Duty.AddDailyTask(dutyIndex, dutyTaskProperty);
+                }
+            }
+            else if ("Festival" == dutyTask.DutyType.Text) // 축제
+            {
+                // Removing first lets Add succeed, because Dictionary.Add throws on a duplicate
+                // key.
+                if (User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
+                {
+                    User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+                }
+                User.Property.Duty.FestivalTaskTree.Add(dutyIndex, dutyTaskProperty);
+            }
+            else if ("Weekly" == dutyTask.DutyType.Text) // 주간
+            {
+                // Weekly duties that aren't Contents are not stored, but the Insert event is still
+                // raised.
+                if ("Contents" == dutyTask.DutyKind.Value)
+                {
+                    //주간 임무 컨텐츠 트리.
+                    if (User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    {
+                        User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                    }
+                    User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTaskProperty);
+                }
+            }
+            else // 주 임무.
+            {
+                Task serialState;
+                if (User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out serialState))
+                    return;
+                    
+                User.Property.Duty.SerialTaskTree.Add(dutyIndex, dutyTaskProperty);
+            }
+
+            // The event is given the sub-task flyweight, not the stored Task.
+            GameDuty.Insert(task);
+        }
+    }
+}

@@ -1,0 +1,104 @@
+#region
+
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NFeature.NProperty.Duty;
+using Logic.NFeature.NProperty.Story;
+using Logic.NSystem.Static;
+using Logic.NTable.NFlyweight.NDuty.Task;
+using Logic.NTable.NFlyweight.NWorld;
+using Logic.NTable.NFlyweight.NWorld.Region;
+using Logic.NTable.NScript;
+using Logic.Static.Entity;
+using UnityEngine;
+using Trace = Swift.Infra.Trace;
+using TraceSystem = Logic.NSystem.Static.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Moves a finished duty into the history tree that matches its type.
+    /// </summary>
+    internal class SN_InsertHistory : IPacket
+    {
+        public SN_InsertHistory()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632994; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            bool __state = reader.Read(out short dutyIndex);
+            Trace.Assert(__assert == __state);
+
+            Task.Flyweight task = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+
+            if (null == task)
+            {
+                TraceSystem.Fail("SN_InsertHistory Wrong DutyIndex : " + dutyIndex);
+                return;
+            }
+
+
+            // The daily and main branches use a plain Add, which throws if the index is already in
+            // history; only the festival and weekly content branches check first.
+            if ("Daily" == task.DutyType.Text)
+            {
+                //"일일
+                if ("Contents" == task.DutyKind.Value)
+                {
+                    // Contens 이 경우는 Active-> Hstroy로 변경없다.
+                    User.Property.Duty.DailyContentHistoryTree.Add(dutyIndex, task);
+                }
+                else
+                {
+                    User.Property.Duty.DailyHistoryTree.Add(dutyIndex, task);
+                }
+            }
+            else if ("Festival" == task.DutyType.Text) // 축제
+            {
+                // A festival duty leaves the active tree when it enters history, so it is never in
+                // both.
+                if (User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
+                {
+                    User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+                }
+                if (!User.Property.Duty.FestivalHistoryTree.ContainsKey(dutyIndex))
+                {
+                    User.Property.Duty.FestivalHistoryTree.Add(dutyIndex, task);
+                }
+            }
+            else if ("Weekly" == task.DutyType.Text) // 주간
+            {
+                // Weekly duties that aren't Contents are skipped, but the history event is still
+                // raised.
+                if ("Contents" == task.DutyKind.Value)    // 컨텐츠
+                {
+                    if (User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    {
+                        User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                    }
+                    if (!User.Property.Duty.WeeklyConetntHistoryTree.ContainsKey(dutyIndex))
+                    {
+                        User.Property.Duty.WeeklyConetntHistoryTree.Add(dutyIndex, task);
+                    }
+                }
+            }
+            else // 주 임무.
+            {
+                // Any type other than Daily, Festival and Weekly lands in the main history.
+                User.Property.Duty.SerialHistoryTree.Add(dutyIndex, task);
+            }
+
+            // The event is raised with the static flyweight for the duty.
+            GameDuty.InsertHistory(task);
+        }
+    }
+}

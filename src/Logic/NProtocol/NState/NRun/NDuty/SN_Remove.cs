@@ -1,0 +1,82 @@
+#region
+
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NSystem.Static;
+using Logic.NTable.NFlyweight.NDuty.Task;
+using Logic.Static.Entity;
+using UnityEngine;
+using Trace = Swift.Infra.Trace;
+using TraceSystem = Logic.NSystem.Static.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Removes an active duty from the tree for its type.
+    /// </summary>
+    internal class SN_Remove : IPacket
+    {
+        public SN_Remove()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268632997; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            bool __state = reader.Read(out short dutyIndex);
+
+            Trace.Assert(__assert == __state);
+
+            // The duty's type is known only from the static table, so an unknown index can't be
+            // routed and is dropped.
+            Task.Flyweight task = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+
+            if (null == task)
+            {
+                TraceSystem.Fail("SN_Remove Wrong DutyIndex : " + dutyIndex);
+                return;
+            }
+
+            if ("Daily" == task.DutyType.Text)
+            {
+                if ("Contents" == task.DutyKind.Value)    // 컨텐츠
+                {
+                    // Dictionary.Remove returns false for a missing key and does not throw, so
+                    // removing twice is harmless.
+                    User.Property.Duty.DailyContentTaskTree.Remove(dutyIndex);
+                }
+                else
+                {
+                    User.Property.Duty.RemoveDailyTask(dutyIndex);
+                }
+            }
+            else if ("Festival" == task.DutyType.Text) // 축제
+            {
+                User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+            }
+            else if ("Weekly" == task.DutyType.Text) // 주간
+            {
+                // Weekly duties that aren't Contents have no tree, yet the Remove event still
+                // fires.
+                if ("Contents" == task.DutyKind.Value)    // 컨텐츠
+                {
+                    User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                }
+            }
+            else // 주 임무.
+            {
+                User.Property.Duty.SerialTaskTree.Remove(dutyIndex);
+            }
+
+            // Subscribers get only the index, not the removed task.
+            GameDuty.Remove(dutyIndex);
+        }
+    }
+}

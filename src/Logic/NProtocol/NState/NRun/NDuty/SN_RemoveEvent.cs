@@ -1,0 +1,31 @@
+#region
+
+using Code.UI;
+using Logic.NEvent.Static;
+using Logic.NPerform.NUI;
+using Logic.NPerform.NUI.NTalk;
+using UnityEngine;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NDuty
+{
+    /// <summary>
+    /// Receives the remove event message; it reads nothing and does nothing.
+    /// </summary>
+    internal class SN_RemoveEvent : IPacket
+    {
+        public SN_RemoveEvent()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268633001; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+        }
+    }
+}

@@ -1,0 +1,59 @@
+#region
+
+using Code;
+using Code.UI;
+using Logic.NEvent;
+using Logic.NEvent.Static;
+using Logic.NPerform.NGame.NRoom;
+using Logic.NPerform.NGame.NWorld;
+using Logic.NProtocol.NState.NRead.NElite;
+using Logic.NSystem.Static;
+using Logic.NSystem.Static.UI.Element;
+using Logic.NTable.NDynamic;
+using Logic.NTable.NDynamic.NStrings;
+using Swift.Infra.Clock;
+using Trace = Swift.Infra.Trace;
+using TraceSystem = Logic.NSystem.Static.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NElite
+{
+    /// <summary>
+    /// Starts the one-more-reward window after the server acks it.
+    /// </summary>
+    internal class QA_OneMoreReward : IPacket
+    {
+        public QA_OneMoreReward()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268635150; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            using (var ack = new Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    GameElite.OnOneMoreRewardFail();
+                    return;
+                }
+
+                bool __state = reader.Read(out int scheduleTime);
+
+                Trace.Assert(__assert == __state);
+
+                // Seconds are turned into milliseconds: 30 gives 30000. A negative value or one
+                // above about 2.1 million seconds overflows or wraps when cast to uint.
+                var time = (uint) (scheduleTime * 1000);
+
+                GameElite.OnOneMoreRewardStart(time);
+            }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+#region
+
+using Code;
+using Code.UI;
+using Logic.NEvent;
+using Logic.NPerform.NGame.NWorld;
+using Logic.NProtocol.NState.NRead.NElite;
+using Trace = Swift.Infra.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NElite
+{
+    /// <summary>
+    /// Only consumes the ack; the select result is not read here.
+    /// </summary>
+    internal class QA_OneMoreRewardSelect : IPacket
+    {
+        public QA_OneMoreRewardSelect()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268635151; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (var ack = new Ack(reader))
+            {
+                if (!ack.Success)
+                    return;
+            }
+        }
+    }
+}

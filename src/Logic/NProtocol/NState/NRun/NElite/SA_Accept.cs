@@ -1,0 +1,93 @@
+#region
+
+using System;
+using Code;
+using Code.UI;
+using Logic.NEvent;
+using Logic.NPerform.NGame.NWorld;
+using Logic.NProtocol.NState.NRead.NElite;
+using Logic.NTable.NFlyweight.NWorld;
+using Logic.NTable.NFlyweight.NWorld.Region;
+using Trace = Swift.Infra.Trace;
+
+#endregion
+
+namespace Logic.NProtocol.NState.NRun.NElite
+{
+    /// <summary>
+    /// Handles the elite dungeon entry reply by warping into the world and opening the room UI.
+    /// </summary>
+    public class SA_Accept : IPacket
+    {
+        public SA_Accept()
+        {
+        }
+
+        public uint Code
+        {
+            get { return (uint) 268635145; }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool __assert = true;
+            using (var ack = new Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    // On failure OnAccept is still raised and a world sync is sent for the current
+                    // world, so the client takes up server state again.
+                    GameElite.OnAccept();
+
+                    NPerform.NGame.NWorld.CN_Sync.Send(Static.Entity.User.Property.World.Flyweight.Index);
+
+                    return;
+                }
+
+                bool __state = reader.Read(out bool optionalExist);
+
+                Trace.Assert(__assert == __state);
+
+                // The entry data follows only when optionalExist is false; when it is true nothing
+                // more is read and no event is raised.
+                if (false == optionalExist)
+                {
+                    // The away callback is cleared before the warp.
+                    Static.Entity.GameServer.AwayCallback = null;
+
+                    __state = reader.Read(out ushort worldIndex);
+                    __state = reader.Read(out bool optionalPrivate);
+                    __state = reader.Read(out uint privateID);
+
+                    Trace.Assert(__assert == __state);
+
+                    Place.Flyweight worldFly =
+                        Place.Static.Instance.Container.SearchIndex(worldIndex);
+
+                    Trace.Assert(!(null == worldFly));
+
+                    Static.Entity.User.Property.World.ReviveState = false;
+                    // The world is set before OnWarp, so warp handlers see the new world.
+                    Static.Entity.User.Property.World.Flyweight = worldFly.World;
+
+                    GameWorld.OnWarp(worldFly);
+                    GameElite.OnEnterMsg(Static.Entity.User.Property.Player.CharName);
+
+                    // A true flag opens the public room UI with privateID, and false opens the
+                    // private room UI.
+                    if (optionalPrivate)
+                        GameElite.OpenPublicRoomUI(false, privateID);
+                    else
+                        GameElite.OpenPrivateRoomUI(false);
+
+                    // The revive count is reset from the new world's limit after the world has
+                    // been changed.
+                    Static.Entity.User.Property.Player.ReviveCount =
+                        Static.Entity.User.Property.World.Flyweight.ReviveCount;
+
+                    GameElite.OnAccept();
+                }
+            }
+        }
+    }
+}

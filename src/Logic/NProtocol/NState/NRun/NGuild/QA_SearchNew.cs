@@ -1,0 +1,35 @@
+namespace Logic.NProtocol.NState.NRun.NGuild
+{
+    /// <summary>
+    /// Same layout as the other search answers, but results are raised through OnSearchRecommend,
+    /// not a separate event.
+    /// </summary>
+    class QA_SearchNew : IPacket
+    {
+        public uint Code { get { return 268634672; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            System.Boolean parseFlag;
+
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success) { return; }
+
+                parseFlag = reader.Read(out System.UInt32 searchCount);
+                Swift.Infra.Trace.Assert(true == parseFlag);
+
+                System.Collections.Generic.List<Logic.NFeature.Guild.SearchInfo> info = new System.Collections.Generic.List<Logic.NFeature.Guild.SearchInfo>();
+
+                // Each SearchInfo reads its own fields, so entries must be read strictly in order;
+                // zero entries gives an empty list.
+                for (System.UInt32 i = 0; i < searchCount; i++)
+                {
+                    var temp = new Logic.NFeature.Guild.SearchInfo((Swift.Infra.IO.AReader)reader);
+                    info.Add(temp);
+                }
+
+                Logic.NEvent.Static.GameGuild.OnSearchRecommend(info);
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Logic.NProtocol.NState.NRun.NGuild
+{
+    /// <summary>
+    /// Recommendation search answer: a count, then that many SearchInfo entries read in sequence,
+    /// raised through OnSearchRecommend.
+    /// </summary>
+    class QA_SearchRecommend : IPacket
+    {
+        public uint Code { get { return 268634636; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            System.Boolean parseFlag;
+
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success) { return; }
+
+                parseFlag = reader.Read(out System.UInt32 searchCount);
+                Swift.Infra.Trace.Assert(true == parseFlag);
+
+                System.Collections.Generic.List<Logic.NFeature.Guild.SearchInfo> info = new System.Collections.Generic.List<Logic.NFeature.Guild.SearchInfo>();
+
+                // Zero entries still raises the event with an empty list.
+                for (System.UInt32 i = 0; i < searchCount; i++)
+                {
+                    var temp = new Logic.NFeature.Guild.SearchInfo((Swift.Infra.IO.AReader)reader);
+                    info.Add(temp);
+                }
+
+                Logic.NEvent.Static.GameGuild.OnSearchRecommend(info);
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace Logic.NProtocol.NState.NRun.NItem
+{
+	class QA_MoveFromBagToStorageMultiple : IPacket
+	{
+		/*
+		 * 보관함 다중 이동 
+		 */
+		public uint Code
+		{
+			get
+			{
+				return 268634189u;
+			}
+		}
+		/// <summary>
+		/// A bulk move to storage. It carries no body and only raises the event.
+		/// </summary>
+		public void Execute( Swift.Infra.Network.Packet.Reader reader )
+		{
+			using ( Code.Ack ack = new Code.Ack( reader ) )
+			{
+				if ( false == ack.Success )
+				{
+					return;
+				}
+
+				Logic.NEvent.Static.GameItem.OnMoveFromBagToStorageMultiple( );
+			}
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using Swift.Infra;
+
+
+namespace Logic.NProtocol.NState.NRun.NItem
+{
+    /// <summary>
+    /// Handles the fever buff potion reply; it only consumes the acknowledgement and raises no
+    /// event.
+    /// </summary>
+    class QA_UseFeverBuffPotion : IPacket
+    {
+        public QA_UseFeverBuffPotion() { }
+
+        public uint Code { get { return 0x10030841; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    return;
+                }
+            }
+        }
+    }
+}

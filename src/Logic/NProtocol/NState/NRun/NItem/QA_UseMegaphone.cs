@@ -1,0 +1,28 @@
+using Swift.Infra;
+using Swift.Math;
+
+
+namespace Logic.NProtocol.NState.NRun.NItem
+{
+    /// <summary>
+    /// Handles the megaphone reply; only a failure is acted on, forwarding the ack error to the
+    /// fail event.
+    /// </summary>
+    class QA_UseMegaphone : IPacket
+    {
+        public QA_UseMegaphone() { }
+
+        public uint Code { get { return 0x1003082C; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    Logic.NEvent.Static.GameItem.OnMegaphoneInFail(ack.Error);
+                    return;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Swift.Infra;
+using Swift.Math;
+
+
+namespace Logic.NProtocol.NState.NRun.NItem
+{
+    /// <summary>
+    /// Handles the megaphone item reply; on failure it forwards the ack error, and on success it
+    /// does nothing.
+    /// </summary>
+    class QA_UseMegaphoneItem : IPacket
+    {
+        public QA_UseMegaphoneItem() { }
+
+        public uint Code { get { return 0x10030864; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    Logic.NEvent.Static.GameItem.OnMegaphoneInFail(ack.Error);
+                    return;
+                }
+            }
+        }
+    }
+}

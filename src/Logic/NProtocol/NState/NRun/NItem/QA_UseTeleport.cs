@@ -1,0 +1,37 @@
+using Logic.NFeature.NProperty.NAction;
+using Logic.Static.Entity;
+
+using Swift.Infra;
+using Swift.Math;
+
+using System;
+
+namespace Logic.NProtocol.NState.NRun.NItem
+{
+    /// <summary>
+    /// Handles the teleport reply; on failure it queues a skill unlock action instead of raising a
+    /// fail event.
+    /// </summary>
+    class QA_UseTeleport : IPacket
+    {
+        public QA_UseTeleport() { }
+
+        public uint Code { get { return 0x10030838; } }
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (!ack.Success)
+                {
+                    // The unlock is queued only on failure, so the success path must not need it.
+                    User.Property.Action.WaitQueue.Enqueue(SkillUnlock.Create());
+                    return;
+                }
+                else
+                {
+                    Logic.NEvent.Static.GameItem.OnUseTeleport();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Logic.NProtocol.NState.NRun.NJoin
+{
+	/// <summary>
+	/// Only the ack is consumed; no slot state is updated here.
+	/// </summary>
+	class QA_BuyCharacterSlot : IPacket
+	{
+		public QA_BuyCharacterSlot() {}
+
+		public uint Code { get { return 268632488u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (var ack = new Code.Ack(reader))
+			{
+				if (false == ack.Success)
+				{
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using Swift.Infra.Network;
+using Logic.NEvent;
+
+using Logic.NFeature;
+
+namespace Logic.NProtocol.NState.NRun.NMiniDungeon
+{
+    //  =============================================================================
+    ///<summary>
+    /// [SN_Result] 미니 던전 결과
+    ///</summary>
+    //  =============================================================================
+    class SN_Result : IPacket
+    {
+        //  =========================================================================
+        public SN_Result()
+        {
+        }
+        //  =========================================================================
+        public uint Code
+        {
+            // Handlers are looked up by this code, so it must match the server's packet code and
+            // differ from every other handler.
+            get { return 0x10031211;  }
+        }
+        //  =========================================================================
+        public void	Execute( Packet.Reader reader )
+        {
+            NFeature.User user = Static.Entity.User;
+            // The whole payload belongs to the mini-dungeon property's own deserializer.
+            user.Property.MiniDungeon.Deserialize(reader);
+
+            // There is no null check on the listener here, unlike the other mini-dungeon notices.
+            Logic.NEvent.Static.GameMiniDungeon.OnResult();
+        }
+        //  =========================================================================
+    } 
+}

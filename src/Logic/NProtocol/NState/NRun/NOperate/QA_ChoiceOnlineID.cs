@@ -1,0 +1,64 @@
+using System;
+using Code = Logic.NProtocol.Code;
+using Swift.Infra;
+using Swift.Infra.Network;
+using NFeature = Logic.NFeature;
+using NTable = Logic.NTable;
+using Logic.NTable.NFlyweight.NBattler;
+
+namespace Logic.NProtocol.NState.NRun.NOperate
+{ 
+    //  =============================================================================
+    ///<summary>
+    /// [QA_ChoiceOnlineID]
+    ///</summary>
+    //  =============================================================================
+    class QA_ChoiceOnlineID : IPacket
+    {
+        //  =========================================================================
+        public QA_ChoiceOnlineID()
+        {
+        }
+        //  =========================================================================
+        public uint Code
+        {
+            // Handlers are looked up by this code, so it must match the server's packet code and
+            // differ from every other handler.
+            get { return 0x10030F07; }
+        }
+        //  =========================================================================
+        public void Execute(Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success)
+                {
+                    // On failure no payload is read and the stock is left unchanged.
+                    NEvent.Static.GameOperate.OnChoiceOnlineIDFail(ack.Error);
+                    return;
+                }
+
+                bool read;
+
+                byte stockType;
+                // The layout matches the non-empty branch of the association reply: type, string,
+                // time.
+                read = reader.Read(out stockType);
+
+                string mapleID;
+                read = reader.Read(out mapleID);
+
+                DateTime dataTime;
+                read = reader.Read(out dataTime);
+
+
+                // Reads are unchecked, so a short packet stores default values.
+                Static.Entity.Account.Association.SetStock(stockType, mapleID, dataTime);
+               
+                NEvent.Static.GameOperate.OnChoiceOnlineID();
+            }
+
+        }
+        //  =========================================================================
+    }
+}

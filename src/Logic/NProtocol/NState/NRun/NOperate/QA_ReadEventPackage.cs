@@ -1,0 +1,47 @@
+using Code = Logic.NProtocol.Code;
+using Swift.Infra;
+using Swift.Infra.Network;
+using NFeature = Logic.NFeature;
+using NTable = Logic.NTable;
+
+namespace Logic.NProtocol.NState.NRun.NOperate
+{
+    //  =============================================================================
+    ///<summary>
+    /// [QA_ReadEventPackage] 이벤트 패키지
+    ///</summary>
+    //  =============================================================================
+    public class QA_ReadEventPackage : IPacket
+    {
+        //  =========================================================================
+        public QA_ReadEventPackage()
+        {
+        }
+        //  =========================================================================
+        public uint Code
+        {
+            // Handlers are looked up by this code, so it must match the server's packet code and
+            // differ from every other handler.
+            get { return 0x10030F17; } 
+        }
+        //  =========================================================================
+        public void Execute(Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (false == ack.Success)
+                {
+                    // Listeners are told of the failure, while the previous package data stays
+                    // loaded.
+                    NEvent.Static.GameOperate.OnReadEventPackage(false);
+                    return;
+                }
+
+                NTable.NDynamic.EventPackage.Deserialize(reader);
+                // Raised after deserializing, so listeners see the new packages.
+                NEvent.Static.GameOperate.OnReadEventPackage(true); 
+			}
+        }
+        //  =========================================================================
+    }
+}

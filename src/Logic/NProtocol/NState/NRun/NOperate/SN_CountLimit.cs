@@ -1,0 +1,72 @@
+using System;
+using Code = Logic.NProtocol.Code;
+using Swift.Infra;
+using Swift.Infra.Network;
+using NFeature = Logic.NFeature;
+using NTable = Logic.NTable;
+using NEvent = Logic.NEvent;
+
+namespace Logic.NProtocol.NState.NRun.NOperate
+{
+    //  =============================================================================
+    ///<summary>
+    /// [SN_CountLimit] 기록한정
+    ///</summary>
+    //  =============================================================================
+    class SN_CountLimit : IPacket
+    {
+        //  =========================================================================
+        public SN_CountLimit()
+        {
+        }
+        //  =========================================================================
+        public uint Code
+        {
+            // Handlers are looked up by this code, so it must match the server's packet code and
+            // differ from every other handler.
+            get { return 0x10030F77; } 
+        }
+        //  =========================================================================
+        public void Execute(Packet.Reader reader)
+        {
+            const bool eaily = true;	// 쉬운 버전
+
+            bool read;
+
+            int id;
+            read = reader.Read(out id);
+
+            int count;
+            read = reader.Read(out count);
+
+            DateTime initialTime;
+            read = reader.Read(out initialTime);
+
+            DateTime enableTime;
+            read = reader.Read(out enableTime);                       
+
+            // Only the last of the four reads is checked.
+            Trace.Assert(eaily == read);
+
+
+            NFeature.NProperty.CountLimit.Stock info = null;
+            // Unknown ids get a new entry, so a missing id is never an error here.
+            Static.Entity.Account.CountLimit.StockTree.TryGetValue(id, out info);
+
+            if (null == info)
+            {
+                info = new NFeature.NProperty.CountLimit.Stock();
+                Static.Entity.Account.CountLimit.StockTree.Add(id, info);
+            }
+            // Every field is overwritten, so the server values replace local ones fully.
+            info.index = id;
+            info.count = count;
+            info.initialTime = initialTime;
+            info.enableTime = enableTime;
+
+            // Raised after storing, so listeners can read the full record.
+            NEvent.Static.GameOperate.OnUpdateCountLimit(id, count);
+        }
+        //  =========================================================================
+    }
+}

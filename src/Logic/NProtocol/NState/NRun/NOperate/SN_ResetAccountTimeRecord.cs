@@ -1,0 +1,33 @@
+namespace Logic.NProtocol.NState.NRun.NOperate
+{
+    /// <summary>
+    /// Resets one account time record slot picked by the server.
+    /// </summary>
+    public class SN_ResetAccountTimeRecord : IPacket
+    {
+        #region Constructors
+        public SN_ResetAccountTimeRecord() { }
+
+        public uint Code { get { return (uint)ECode.eNOTICE_RESET_ACCOUNT_TIMERECORD; } }
+        #endregion
+
+        #region Public Function
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            const bool depend_true = true; bool ret;
+
+            int type;
+            ret = reader.Read(out type);
+            Swift.Infra.Trace.Assert(depend_true == ret);
+
+            // Types past the end of InitTime are ignored, so an out-of-range value never reaches
+            // Init.
+            if (type >= Static.Entity.Account.TimeRecord.InitTime.Length) return;
+            Logic.NFeature.NProperty.TimeRecordAccount.EType flagType = (Logic.NFeature.NProperty.TimeRecordAccount.EType)type;
+
+            Static.Entity.Account.TimeRecord.Init(flagType);
+            NEvent.Static.GameOperate.OnResetAccountTimeRecord(flagType);
+        }
+        #endregion
+    }
+}

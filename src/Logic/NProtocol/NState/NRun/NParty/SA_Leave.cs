@@ -1,0 +1,32 @@
+namespace Logic.NProtocol.NState.NRun.NParty
+{
+    /// <summary>
+    /// Reply to leaving the party.
+    /// </summary>
+    class SA_Leave : IPacket
+    {
+        #region Constructors
+        public SA_Leave() { }
+
+        public uint Code { get { return (uint)ECode.ePARTY_LEAVE; } }
+        #endregion
+
+        #region Public Function
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (Code.Ack ack = new Code.Ack(reader))
+            {
+                if (!ack.Success) return;
+
+                // The leader and members are cleared before the party reference is dropped, so any
+                // other holders of the party object see it empty.
+                Static.Entity.User.Property.Player.Party.Leader = null;
+                Static.Entity.User.Property.Player.Party.UserTree.Clear();
+                Static.Entity.User.Property.Player.Party = null;
+
+                NEvent.Static.GameParty.OnLeave();
+            }
+        }
+        #endregion
+    }
+}

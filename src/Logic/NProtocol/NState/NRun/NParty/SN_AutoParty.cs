@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+
+using Logic.NFeature;
+
+namespace Logic.NProtocol.NState.NRun.NParty
+{
+    /// <summary>
+    /// The server formed a party automatically; that party replaces the local one.
+    /// </summary>
+    class SN_AutoParty : IPacket
+    {
+        #region Constructors
+        public SN_AutoParty() { }
+
+        public uint Code { get { return (uint)ECode.eNOTICE_AUTOPARTY; } }
+        #endregion
+
+        #region Public Function
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            Logic.NFeature.Party party = new Logic.NFeature.Party();
+            party.Serialize(reader);
+
+            Static.Entity.User.Property.Player.Party = party;
+            // Any pending invitations are dropped once the player is in a party.
+            Static.Entity.User.PartyInvitation.Queue.Clear();
+
+            NEvent.Static.GameParty.OnAutoParty();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,40 @@
+using Logic.NFeature;
+
+namespace Logic.NProtocol.NState.NRun.NParty
+{
+    /// <summary>
+    /// The server named a new party leader by handle.
+    /// </summary>
+    class SN_ChangeLeader : IPacket
+    {
+        #region Constructors
+        public SN_ChangeLeader() { }
+
+        public uint Code { get { return (uint)ECode.eNOTICE_CHANGELEADER; } }
+        #endregion
+
+        #region Public Function
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool ret;
+
+            uint newLeaderHandle;
+            ret = reader.Read(out newLeaderHandle);
+
+            // 새 리더가 내가 아닐때
+            if (Static.Entity.User.Handle != newLeaderHandle)
+            {
+                Party.Partner newLeader = Static.Entity.User.Property.Player.Party.UserTree[newLeaderHandle];
+                Static.Entity.User.Property.Player.Party.Leader = newLeader;
+            }
+            else
+                Static.Entity.User.Property.Player.Party.Leader = null;
+
+            // A leader change always turns auto-invite off, whoever the new leader is.
+            Static.Entity.User.Property.Player.AutoInvite = false;
+
+            NEvent.Static.GameParty.OnChangeLeader();
+        }
+        #endregion
+    }
+}

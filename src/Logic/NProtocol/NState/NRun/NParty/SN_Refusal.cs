@@ -1,0 +1,24 @@
+namespace Logic.NProtocol.NState.NRun.NParty
+{
+    class SN_Refusal : IPacket
+    {
+        #region Constructors
+        public SN_Refusal() { }
+
+        public uint Code { get { return (uint)ECode.eNOTICE_REFUSAL; } }
+        #endregion
+
+        #region Public Function
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            const bool depend_true = true; bool ret;
+
+            string charName;
+            ret = reader.Read(out charName);
+            Swift.Infra.Trace.Assert(depend_true == ret);
+
+            NEvent.Static.GameParty.OnRefusal(charName);
+        }
+        #endregion
+    }
+}

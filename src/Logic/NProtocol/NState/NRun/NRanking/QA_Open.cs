@@ -1,0 +1,24 @@
+using System;
+using Packet = Logic.NProtocol.NState.NRun.NRanking;
+
+namespace Logic.NProtocol.NState.NRun.NRanking
+{
+	/// <summary>
+	/// Only failure is acted on here: a failed ack raises the ranking error event, and success does
+	/// nothing.
+	/// </summary>
+	internal class QA_Open : IPacket
+	{
+		public UInt32 Code{ get{ return 268637440u; } }
+		
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using(var ack = new Packet.Code.Ack(reader)) {
+				if(false == ack.Success) {
+					NEvent.Static.GameRanking.OnError( ack.Error );
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using Packet = Logic.NProtocol.NState.NRun.NRanking;
+
+namespace Logic.NProtocol.NState.NRun.NRanking
+{
+	/// <summary>
+	/// As with the open handler, only a failed ack is reported. The range data itself arrives in
+	/// separate notification packets.
+	/// </summary>
+	internal class QA_SelectRangeFromCharNo : IPacket
+	{
+		public UInt32 Code{ get{ return 268637442u; } }
+		
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using(var ack = new Packet.Code.Ack(reader)) {
+				if(false == ack.Success) {
+					NEvent.Static.GameRanking.OnError( ack.Error );
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,34 @@
+namespace Logic.NProtocol.NState.NRun.NSkill
+{
+    /// <summary>
+    /// Rebuilds the whole skill deck from the payload after a successful reset.
+    /// </summary>
+    internal class QA_Reset : IPacket
+    {
+        public QA_Reset() { }
+
+        public uint Code
+        {
+            get
+            {
+                return 268633524u;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (var ack = new Code.Ack(reader))
+            {
+                if (ack.Success == false) { return; }
+
+                // The deck is cleared before deserializing, so skills absent from the payload do
+                // not survive.
+                Static.Entity.User.SkillDeck.Clear();
+                Static.Entity.User.SkillDeck.Deserialize(reader);
+
+                Static.Entity.User.Property.Battler.OnChanged();
+                NEvent.Static.GameSkill.OnReset();
+            }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+namespace Logic.NProtocol.NState.NRun.NSkill
+{
+    /// <summary>
+    /// Clears the local user's ride type, and raises the ride-leave event for the local user or
+    /// another agent.
+    /// </summary>
+    internal class QA_RideLeave : IPacket
+    {
+        public QA_RideLeave() { }
+
+        public uint Code
+        {
+            get
+            {
+                return 268633522u;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            bool T = true;
+
+            using (var ack = new Code.Ack(reader))
+            {
+                if (ack.Success == false)
+                {
+                    return;
+                }
+
+                bool OK;
+
+                uint handle;
+                OK = reader.Read(out handle);
+                Swift.Infra.Trace.Assert(T == OK);
+
+                if (Static.Entity.User.Handle == handle)
+                {
+                    // Ride type is reset before the stats refresh so the battler no longer sees a
+                    // mount.
+                    Static.Entity.User.Property.Suit.RideType = NFeature.NProperty.Suit.VehicleType.None;
+                    Static.Entity.User.Property.Battler.OnChanged();
+                    NEvent.Static.GameWorld.OnRideLeave(Static.Entity.User);
+                }
+                else
+                {
+                    // As in ride enter, the search result goes to the event even when no agent is
+                    // found.
+                    NFeature.IAgent agent = NFeature.NAgent.Static.Container.Search(handle);
+                    NEvent.Static.GameWorld.OnRideLeave(agent);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+namespace Logic.NProtocol.NState.NRun.NSkill
+{
+    /// <summary>
+    /// Adds a purchased skill to the deck and registers it for the rush and second-jump slots where
+    /// it applies.
+    /// </summary>
+    internal class SA_Buy : IPacket
+    {
+        public SA_Buy() { }
+
+        public uint Code
+        {
+            get
+            {
+                return 268633346u;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            using (var ack = new Code.Ack(reader))
+            {
+                if (ack.Success == false)
+                {
+                    // On failure the skill lock is released at the current server tick and nothing
+                    // else is read.
+                    ulong serverTick = Static.Entity.ServerTick;
+                    Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick); // 쿨타임 없앤 경우 이팩트 켜지는 거 방지
+                    return;
+                }
+
+                ushort skillIndex;
+                Swift.Infra.Trace.Assert(reader.Read(out skillIndex));
+
+                var flyweight = NTable.NFlyweight.NBattle.NSkill.Skill.Static.Instance.BinaryContainer.SearchIndex(skillIndex);
+                Swift.Infra.Trace.Assert(null != flyweight);
+
+                // Both the general insert and the purchase insert run for each bought skill.
+                Static.Entity.User.SkillDeck.Insert(flyweight);
+                Static.Entity.User.SkillDeck.BuySkillInsert(flyweight);
+
+                // The latest bought skill with the rush flag replaces any earlier rush skill.
+                if (flyweight.RushQuickSlot == true)
+                {
+                    Static.Entity.User.SkillDeck.RushFlyweight = flyweight;  
+                }
+
+                // A skill with second-jump data becomes the deck's second-jump skill.
+                if (flyweight.SecondJump.Null == false)
+                {
+                    Static.Entity.User.SkillDeck.SecondJumpFlyweight = flyweight;
+                }
+
+                Static.Entity.User.SkillDeck.SetButtonSkill(flyweight,true);
+				Static.Entity.User.Property.Battler.OnChanged();
+
+                NEvent.Static.GameSkill.OnBuy(flyweight);
+            }
+        }
+    }
+}

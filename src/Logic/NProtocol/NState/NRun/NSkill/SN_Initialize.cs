@@ -1,0 +1,23 @@
+namespace Logic.NProtocol.NState.NRun.NSkill
+{
+    /// <summary>
+    /// Empties the local skill deck; it reads nothing from the packet.
+    /// </summary>
+    internal class SN_Initialize : IPacket
+    {
+        public SN_Initialize() { }
+
+        public uint Code
+        {
+            get
+            {
+                return 268633511u;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            Static.Entity.User.SkillDeck.Clear();
+        }
+    }
+}

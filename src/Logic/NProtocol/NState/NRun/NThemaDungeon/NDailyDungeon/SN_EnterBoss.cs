@@ -1,0 +1,23 @@
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
+{
+    /// <summary>
+    /// Signals entry to the daily dungeon boss; the packet has no payload.
+    /// </summary>
+    internal class SN_EnterBoss : IPacket
+    {
+        public SN_EnterBoss() { }
+
+        public uint Code
+        {
+            get
+            {
+                return (uint)NCode.Game.ThemaDungeon.SN_DailyDungeonEnterBoss;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            NEvent.Static.GameThemaDungeon.OnDailyDungeonEnterBoss();
+        }
+    }
+}

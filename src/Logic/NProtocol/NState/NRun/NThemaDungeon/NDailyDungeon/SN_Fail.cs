@@ -1,0 +1,23 @@
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
+{
+    /// <summary>
+    /// Signals daily dungeon failure; the packet has no payload.
+    /// </summary>
+    internal class SN_Fail : IPacket
+    {
+        public SN_Fail() { }
+
+        public uint Code
+        {
+            get
+            {
+                return (uint)NCode.Game.ThemaDungeon.SN_DailyDungeonFail;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            NEvent.Static.GameThemaDungeon.OnDailyDungeonFail();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
+{
+    /// <summary>
+    /// Deserializes the dojo result, then reports clear time, floor and ranking.
+    /// </summary>
+    internal class SN_Clear : IPacket
+    {
+        public SN_Clear() { }
+
+        public uint Code
+        {
+            get
+            {
+                return (uint)NCode.Game.ThemaDungeon.SN_Clear;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            Static.Entity.User.ThemaDungeon.MulungDojo.Deserialize(reader);
+
+            NFeature.NProperty.NThemaDungeon.MulungDojo mulungDojo = Static.Entity.User.ThemaDungeon.MulungDojo;
+
+            NEvent.Static.GameThemaDungeon.OnMulungDojoClear(mulungDojo.ClearSecond, mulungDojo.ClearFloor, mulungDojo.RankingOrder);
+        }
+    }
+}

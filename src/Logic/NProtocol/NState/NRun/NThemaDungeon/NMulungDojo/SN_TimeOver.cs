@@ -1,0 +1,27 @@
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
+{
+    /// <summary>
+    /// Reads the same result layout as the dojo clear, but raises the time-over event.
+    /// </summary>
+    internal class SN_TimeOver : IPacket
+    {
+        public SN_TimeOver() { }
+
+        public uint Code
+        {
+            get
+            {
+                return (uint)NCode.Game.ThemaDungeon.SN_TimeOver;
+            }
+        }
+
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
+        {
+            Static.Entity.User.ThemaDungeon.MulungDojo.Deserialize(reader);
+
+            NFeature.NProperty.NThemaDungeon.MulungDojo mulungDojo = Static.Entity.User.ThemaDungeon.MulungDojo;
+
+            NEvent.Static.GameThemaDungeon.OnTimeOver(mulungDojo.ClearSecond, mulungDojo.ClearFloor, mulungDojo.RankingOrder);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Logic.NProtocol;
+using Logic.NProtocol.NCode;
+using Logic.NEvent.Static;
+using Logic.Static;
+
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
+{
+	/// <summary>
+	/// Server notice that points were added. The payload order is nth, wave, point.
+	/// </summary>
+	class SN_AddPoint : IPacket
+	{
+		public uint	Code					{ get {return Game.ThemaDungeon.SN_NetPyramidAddPoint;} }
+
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool									result;
+
+			int										nth;
+			result = reader.Read(out nth);
+
+			int										wave;
+			result = reader.Read(out wave);
+
+			int										point;
+			result = reader.Read(out point);
+
+			// Point is an absolute total that overwrites the stored value; it is not added to it.
+			Entity.User.ThemaDungeon.NetPyramid.Point	= point;
+			GameThemaDungeon.OnNetPyramidAddPoint(nth, wave, point);
+		}
+	}
+}

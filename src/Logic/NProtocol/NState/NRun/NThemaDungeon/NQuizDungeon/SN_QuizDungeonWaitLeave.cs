@@ -1,0 +1,20 @@
+using Logic.NProtocol;
+using Logic.NProtocol.NCode;
+using Logic.NEvent.Static;
+using Logic.Static;
+
+namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuizDungeon
+{
+	/// <summary>
+	/// Has no payload; it only raises the wait-leave event.
+	/// </summary>
+	class SN_QuizDungeonWaitLeave : IPacket
+	{
+		public uint	Code						{ get {return Game.ThemaDungeon.SN_QuizDungeonWaitLeave;} }
+
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			GameThemaDungeon.OnQuizDungeonWaitLeave();
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// 유저 응원하기 요청에 대한 응답 처리 프로토콜
+	/// </summary>
+	internal class QA_CheerupReward : IPacket
+	{
+		/// <summary>
+		/// 패킷 생성자
+		/// </summary>
+		public QA_CheerupReward()
+		{
+		}
+
+		public uint Code { get { return 268634419u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+				
+				NEvent.Static.GameUser.OnCheerupReward();
+			}
+		}
+	}
+}

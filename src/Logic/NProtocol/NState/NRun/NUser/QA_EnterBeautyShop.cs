@@ -1,0 +1,29 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Reports the beauty shop entry result both ways, so the UI gets an answer on failure as well.
+	/// </summary>
+	internal class QA_EnterBeautyShop : IPacket
+	{
+		public QA_EnterBeautyShop()
+		{
+		}
+
+		public uint Code { get { return 268634403u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					NEvent.Static.GameUser.OnEnterBeautyShopAck(false);
+					return;
+				}
+				NEvent.Static.GameUser.OnEnterBeautyShopAck(true);
+			}
+		}
+	}
+}

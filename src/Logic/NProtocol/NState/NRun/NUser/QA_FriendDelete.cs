@@ -1,0 +1,27 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Only one specific error code is acted on. Success and every other error raise no event.
+	/// </summary>
+	internal class QA_FriendDelete : IPacket
+	{
+		public QA_FriendDelete()
+		{
+		}
+
+		public uint Code { get { return 268634381u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Error == 268644480u)
+				{
+					NEvent.Static.GameFriend.OnNotExistFriend();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// On success, the server echoes the invited character's name, which is forwarded to the friend
+	/// event.
+	/// </summary>
+	internal class QA_FriendRequest : IPacket
+	{
+		public QA_FriendRequest()
+		{
+		}
+
+		public uint Code { get { return 268634378u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check = true;
+
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+
+				string charName;
+				check = reader.Read(out charName);
+
+				Swift.Infra.Trace.Assert(check == true);
+
+				NEvent.Static.GameFriend.OnInvite(charName);
+			}
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Stores the HP auto-potion setting chosen by the index the server confirmed.
+	/// </summary>
+	internal class QA_HpPotionUseRate : IPacket
+	{
+		public QA_HpPotionUseRate()
+		{
+		}
+
+		public uint Code { get { return 268634405u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check = true;
+
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+
+				ushort indexValue;
+				check = reader.Read(out indexValue);
+
+				Swift.Infra.Trace.Assert(check == true);
+
+				NTable.NFlyweight.NItem.AutoPotion.Flyweight flyweight = NTable.NFlyweight.NItem.AutoPotion.Static.Instance.Container.SearchIndex(indexValue);
+				Swift.Infra.Trace.Assert(null != flyweight);
+
+				// The player state is set before the event is raised, so listeners read the new
+				// value.
+				Static.Entity.User.Property.Player.SetHpAutoPotionFlyweight(flyweight);
+				NEvent.Static.GameUser.OnHpPotionUseRate(flyweight);
+			}
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Only the success flag is reported. No search result data is read here.
+	/// </summary>
+	internal class QA_NickNameSearch : IPacket
+	{
+		public QA_NickNameSearch()
+		{
+		}
+
+		public uint Code { get { return 268634418u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					NEvent.Static.GameUser.OnUserSearchResult(false);
+					return;
+				}
+
+				NEvent.Static.GameUser.OnUserSearchResult(true);
+			}
+		}
+	}
+}

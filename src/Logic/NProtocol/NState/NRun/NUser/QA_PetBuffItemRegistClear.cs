@@ -1,0 +1,46 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Clears the buff item on one pet deck slot.
+	/// </summary>
+	internal class QA_PetBuffItemRegistClear : IPacket
+	{
+		public QA_PetBuffItemRegistClear()
+		{
+		}
+
+		public uint Code { get { return 268634431u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check = true;
+
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+
+				byte deckIndex;
+				check = reader.Read(out deckIndex);
+
+				Swift.Infra.Trace.Assert(check == true);
+
+				NFeature.NProperty.PetDeck.Slot findSlot = null;
+				Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
+
+				if (findSlot != null)
+				{
+					// Zero stands for "no buff item", and the same zero is sent in the event.
+					findSlot.buffItemIndex = 0;
+				}
+
+				ushort buffItemIndex = 0;
+				NEvent.Static.GameUser.OnSetPetDeckBuffItem(deckIndex, buffItemIndex);
+			}
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	/// <summary>
+	/// Sets the buff set skill on one pet deck slot.
+	/// </summary>
+	internal class QA_PetBuffSetSkillRegist : IPacket
+	{
+		public QA_PetBuffSetSkillRegist()
+		{
+		}
+
+		public uint Code { get { return 268634428u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check = true;
+
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+
+				byte deckIndex;
+				check = reader.Read(out deckIndex);
+
+				ushort buffSetSkillIndex;
+				check = reader.Read(out buffSetSkillIndex);
+
+				Swift.Infra.Trace.Assert(check == true);
+
+				NFeature.NProperty.PetDeck.Slot findSlot = null;
+				// A missing slot is skipped silently, but the event is raised regardless.
+				Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
+
+				if (findSlot != null)
+				{
+					findSlot.buffSetSkillIndex = buffSetSkillIndex;
+				}
+
+				NEvent.Static.GameUser.OnSetPetDeckBuffSetSkill(deckIndex, buffSetSkillIndex);
+			}
+		}
+	}
+}

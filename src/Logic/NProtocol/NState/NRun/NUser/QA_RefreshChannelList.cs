@@ -1,0 +1,29 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	internal class QA_RefreshChannelList : IPacket
+	{
+		public QA_RefreshChannelList()
+		{
+		}
+
+		public uint Code { get { return 268634383u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				if (ack.Success == false)
+				{
+					return;
+				}
+
+				// The group is deserialized straight from the remaining payload, so it must be the
+				// last data in the message.
+				NFeature.GameServer.Group group = Static.Entity.GameServer.DeserializeGroup(reader);
+				NEvent.Static.GameUser.OnRefreshChannelList(group);
+			}
+		}
+	}
+}

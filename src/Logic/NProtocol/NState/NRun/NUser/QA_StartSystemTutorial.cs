@@ -1,0 +1,29 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	internal class QA_StartSystemTutorial : IPacket
+	{
+		public QA_StartSystemTutorial()
+		{
+		}
+
+		public uint Code { get { return 268634425u; } }
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check = true;
+
+			// Unlike most handlers, this one has no early return on failure: the step is read
+			// either way, and the success flag is passed on with it.
+			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			{
+				short tutorialStep;
+				check = reader.Read(out tutorialStep);
+				Swift.Infra.Trace.Assert(check == true);
+
+				NEvent.Static.GameUser.OnStartSystemTutorial(tutorialStep, ack.Success);
+			}
+		}
+	}
+}

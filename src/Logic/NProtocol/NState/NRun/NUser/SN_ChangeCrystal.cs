@@ -1,0 +1,28 @@
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+	internal class SN_ChangeCrystal : IPacket
+	{
+		public SN_ChangeCrystal()
+		{
+		}
+
+		public uint Code { get { return 268634613u; } }
+		/// <summary>
+		/// Notice with the account's new cash total, stored as sent. It has no ack header.
+		/// </summary>
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
+		{
+			bool check;
+
+			// 캐쉬
+			long cash;
+			check = reader.Read(out cash);
+
+			Static.Entity.Account.Cash = cash;
+			NEvent.Static.GameJoin.OnChangeCrystal();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+    using Swift.Infra.Network.Packet;
+
+    internal class SN_CombackUserEvent : IPacket
+    {
+        public uint Code
+        {
+            get
+            {
+                return 268634598u;
+            }
+        }
+
+        /// <summary>
+        /// Only sets a flag; the interface decides later when to show the returning-player event.
+        /// </summary>
+        public void Execute(Reader reader)
+        {
+            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            {
+                if (!headerAck.Success)
+                    return;
+
+                Logic.Static.Entity.Account.Attendent.IsShowComebackUserEvent = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+    using Swift.Infra.Network.Packet;
+
+    internal class SN_DecreaseIndividualCooltime : IPacket
+    {
+        public uint Code
+        {
+            get
+            {
+                return 268634611u;
+            }
+        }
+
+        /// <summary>
+        /// Carries a skill head and a server timestamp, and is passed straight to the interface.
+        /// </summary>
+        public void Execute(Reader reader)
+        {
+            const bool primitive = true;
+            ushort iHead;
+            int nNowts;
+            bool read;
+
+            read = reader.Read(out iHead);
+            read = reader.Read(out nNowts);
+
+            Swift.Infra.Trace.Assert(primitive == read);
+
+            NEvent.Static.GameUser.OnDecreaseIndividualCooltime(iHead, nNowts);
+        }
+    }
+}

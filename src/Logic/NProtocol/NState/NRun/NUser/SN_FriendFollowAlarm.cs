@@ -1,0 +1,36 @@
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+    using Swift.Infra.Network.Packet;
+
+    internal class SN_FriendFollowAlarm : IPacket
+    {
+        public uint Code
+        {
+            get
+            {
+                return 268634556u;
+            }
+        }
+
+        /// <summary>
+        /// The charNo here is read as uint, unlike the ulong used by the other friend packets.
+        /// </summary>
+        public void Execute(Reader reader)
+        {
+            const bool primitive = true;
+
+            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            {
+                if (false == headerAck.Success)
+                    return;
+
+                uint charNo;
+                bool read = reader.Read(out charNo);
+
+                Swift.Infra.Trace.Assert(primitive == read);
+
+                NEvent.Static.GameUser.OnFriendFollowAlarm(charNo);
+            }
+        }
+    }
+}

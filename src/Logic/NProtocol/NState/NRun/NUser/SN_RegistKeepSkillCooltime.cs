@@ -1,0 +1,26 @@
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+    using Swift.Infra.Network.Packet;
+
+    internal class SN_RegistKeepSkillCooltime : IPacket
+    {
+        public uint Code
+        {
+            get
+            {
+                return 268634612u;
+            }
+        }
+
+        public void Execute(Reader reader)
+        {
+            const bool primitive = true;
+            ushort skillHead;
+            bool read = reader.Read(out skillHead);
+
+            Swift.Infra.Trace.Assert(primitive == read);
+
+            NEvent.Static.GameUser.OnRegistKeepSkillCooltime(skillHead);
+        }
+    }
+}

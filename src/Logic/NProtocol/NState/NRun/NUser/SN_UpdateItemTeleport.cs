@@ -1,0 +1,40 @@
+namespace Logic.NProtocol.NState.NRun.NUser
+{
+    using Swift.Infra.Network.Packet;
+
+    internal class SN_UpdateItemTeleport : IPacket
+    {
+        public uint Code
+        {
+            get
+            {
+                return 268634594u;
+            }
+        }
+
+        public void Execute(Reader reader)
+        {
+            const bool primitive = true;
+
+            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            {
+                if (!headerAck.Success)
+                    return;
+
+                ushort charSlotNo;
+                bool option;
+                bool read;
+                ulong toMap;
+                ulong differentToMap;
+                read = reader.Read(out charSlotNo);
+                read = reader.Read(out option);
+                read = reader.Read(out toMap);
+                read = reader.Read(out differentToMap);
+
+                Swift.Infra.Trace.Assert(primitive == read);
+
+                NEvent.Static.GameUser.OnUpdateItemTeleport(charSlotNo, option, toMap, differentToMap);
+            }
+        }
+    }
+}

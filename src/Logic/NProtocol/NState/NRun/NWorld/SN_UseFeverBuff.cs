@@ -1,0 +1,28 @@
+using Swift.Infra;
+using Swift.Infra.Network.Packet;
+using static Logic.NEvent.Static;
+using static Logic.Static;
+
+namespace Logic.NProtocol.NState.NRun.NWorld
+{
+    /// <summary>
+    /// Sets fever mode on with the server's max flag and start tick, then notifies the world.
+    /// </summary>
+    class SN_UseFeverBuff : IPacket
+    {
+        public uint Code { get { return 268633294u; } }
+
+        public void Execute(Reader reader)
+        {
+            bool next = true;
+            bool verify;
+            verify = reader.Read(out bool feverMaxMode);
+            verify = reader.Read(out ulong feverModeStartTick); Trace.Assert(next == verify);
+
+            Entity.User.FeverBuff.FeverMode = true;
+            Entity.User.FeverBuff.FeverMaxMode = feverMaxMode;
+            Entity.User.FeverBuff.FeverModeStartTick = feverModeStartTick;
+            GameWorld.OnUseFeverBuff();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Logic;
+using Logic.NFeature;
+using Logic.NProtocol;
+using Logic.NTable.Expression;
+using NGameObject.NControl.NTransactionSet;
+using NGameProcess.NField.NFunction.NLanguage;
+using UIBase.NComponent;
+using UIBase.NComponent.NList;
+using UnityEngine;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Host for the disassembly set; the back key is not handled here.
+    /// </summary>
+    public class Disassemble : IControl
+    {
+        public NGameObject.NControl.NTransactionSet.Disassemble disassemble;
+
+        public override void SetBackButton()
+        {
+            return;
+        }
+
+        public override void SetTutorial()
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using NGameObject.NControl;
+using UIBase.NComponent;
+using UIBase.NComponent.NMessage;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Warning popup; the back key cancels.
+    /// </summary>
+    public class DisassembleWarningPopup : IControl
+    {
+        public CUIButton ConfirmButton;
+
+        public CUIButton CancelButton;
+
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(CancelButton);
+        }
+    }
+}

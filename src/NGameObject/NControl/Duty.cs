@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using ClientDataTable.NRecord;
+using ClientDataTable.NTable;
+using ClientDataTable.Table.Quest;
+using ClientDataTable.Table.Reward;
+using ClientDataTable.Table.NValue;
+using ClientLogic.NFlyweight;
+using ClientLogic.Table.NFlyweight.Quest;
+using ClientLogic.Table.NFlyweight.Sound;
+using ClientLogic.Table.NFlyweight.Reward;
+using ClientLogic.Tween.NMove;
+using NBase.NGameEvent.NControl.NUI.NScreen;
+using NBase.NObject;
+using NBase.NObject.NFlyweight;
+using NBase.NProperty;
+using NBase.NTable.NValue;
+using UIBase.NComponent;
+using UIBase.NComponent.NList;
+using Logic.NFeature.NController;
+using Logic.NFeature.NProperty.User;
+using Logic.Protocol.Tcp;
+using Logic.Protocol;
+using Logic.Static.Entity;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NDuty;
+using NProperty = Logic.NFeature.NProperty;
+using ShaderName = ClientDataTable.Shader;
+using UnityEngine;
+using Swift.Infra.Protocol.NSerializer;
+using NClient;
+using NGameObject.NControl;
+using NGameObject.NControl.NDuty;
+using ReceiveColorAni = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni;
+using NUI = Logic.NFeature.NUI;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Quest window control; it holds the serialized scene objects for the four quest tabs and
+    /// reward collection, with the behaviour driven from elsewhere.
+    /// </summary>
+    public class Duty : IControl
+    {
+        public enum EType
+        {
+            Daily,
+            Serial,
+            EventDaily,
+            EventSerial
+        }
+
+        /* Serialized Scene Object */
+        public CUIButton BtnClose;
+        public CUIButton BtnRewardAll;
+        public CUIPackedSprite DutyEffect;
+        public CUIPackedSprite DutyEffectRewardAll;
+        public Daily DailyTask;
+        public Serial SerialTask;
+        public EventDaily EventDailyTask;
+        public EventSerial EventSerialTask;
+        public DutyListItem RewardAnimationDutyItem;
+        public GameObject InputBlockForward;
+        public Reward reward;
+
+        /// <summary>
+        /// True while rewards are being received, false once all are received.
+        /// </summary>
+        public bool receivingReward; // 보상을 받을때는 true, 보상을 다 받으면 false 
+        public int RewardAllSendCount;
+
+        /// <summary>
+        /// Keyed by a ushort index; a second add under the same key throws, so each key maps to one
+        /// list item.
+        /// </summary>
+        public Dictionary<UInt16, DutyListItem> dicReward = new Dictionary<ushort, DutyListItem>() ;
+
+        public float animationMoveTime = 0.4f;
+        public Vector3 originScrollLocalPosition;
+        public Vector2 originClipOffset;
+
+        [HideInInspector] public bool isRewardAll;
+
+        [HideInInspector]
+        public EType Type { get; set; }
+
+        /// <summary>
+        /// Pushing the close button makes the device back button close this window.
+        /// </summary>
+        override public void SetBackButton()
+        {
+            StackBackButton.Push(BtnClose);
+        }
+        override public void SetTutorial()
+        {
+        }
+
+    } // class Duty
+
+} // namespace NGameObject.NControl

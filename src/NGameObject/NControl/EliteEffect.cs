@@ -1,0 +1,85 @@
+using System;
+using NRecord = ClientDataTable.NRecord;
+using ClientDataTable.Table.Monster;
+using ClientDataTable.Table.NShader;
+using ClientDataTable.Table.NValue;
+using NRecordValue = ClientDataTable.NRecord.NValue;
+using ClientDataTable.Table.Element;
+using ClientDataTable.Table.Enum;
+using ClientLogic.NFlyweight;
+using ClientLogic.Table.NFlyweight.Shader;
+using NBase.NObject.NFlyweight;
+using NBase.NProperty;
+using NBase.NTable.NValue;
+using Swift.NAction;
+using NClient;
+using UIBase.NComponent;
+using Logic.Static.Entity;
+using NGameProcess.NField;
+using NGameProcess.NField.NFunction;
+using NUI = Logic.NFeature.NUI;
+
+using System.Collections.Generic;
+using ClientLogic.Table.NFlyweight.Monster;
+using Logic.NFeature.NProperty.User;
+using NGameProcess.NField.NFunction.NArena;
+using Logic.NFeature.NProperty.User.NMonster;
+using NMath = Swift.Math;
+using UnityEngine;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Closes itself once all enabled effect sprites have stopped.
+    /// </summary>
+    public class EliteEffect : IControl
+    {
+        public List<NEliteEffect.EffectData> EffectList;
+        public bool firstAnim;
+        override public void SetBackButton()
+        {
+        }
+
+        void LateUpdate()
+        {
+            // Waits until at least one sprite has started, so the window does not close before any
+            // effect begins.
+            if (true == firstAnim)
+            {
+                foreach (NEliteEffect.EffectData effectData in EffectList)
+                {
+                    if (true == effectData.EffectAnim.Sprite.IsAnimating())
+                    {
+                        firstAnim = false;
+                        break;
+                    }
+                }
+            }
+            else
+            {
+                var animEnded = true;
+                foreach (NEliteEffect.EffectData effectData in EffectList)
+                {
+                    // Disabled entries neither hold the window open nor get hidden.
+                    if (false == effectData.enabled)
+                        continue;
+                    
+                    if (true == effectData.EffectAnim.Sprite.IsAnimating())
+                    {
+                        animEnded = false;
+                    }
+                    else
+                    {
+                        effectData.gameObject.SetActive(false);
+                    }
+                }
+
+                // Also true when no entry is enabled, which closes at once.
+                if (true == animEnded)
+                {
+                    NGameProcess.NField.NFunction.NEliteDungeon.EliteEffect.Close(this);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Summon;
+using UIBase.NComponent;
+using UnityEngine;
+using NUtility;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Event reward panel; it registers no back-key button.
+    /// </summary>
+    public class EventReward : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

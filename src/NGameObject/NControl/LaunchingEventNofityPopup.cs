@@ -1,0 +1,45 @@
+using NGameProcess.NField.NFunction;
+using NUtility;
+using UIBase;
+using UIBase.NComponent;
+using UIBase.NObject;
+using UIBase.NData;
+using NGamePacket.NClass;
+using NLogic = Logic.Static;
+using NEntity = Logic.Static.Entity;
+using NBase.NLibrary;
+using NBase.NObject.NFlyweight;
+using NBase.NGrammer;
+using NBase.NResource;
+using NBase.NDelegate;
+using NBase.NNetwork;
+using NUtility.NClass;
+using NUtility.UIControl;
+using NUtility.GameConstant;
+using DG.Tweening;
+using UI.NDataTable;
+
+using NBase.NObject;
+
+namespace NGameObject.NControl
+{
+	/// <summary>
+	/// Notice popup whose only control is the close button.
+	/// </summary>
+	public class LaunchingEventNofityPopup : IControl
+	{
+        public CUIButton ButtonClose;
+
+		/// <summary>
+		/// Back key closes the popup through the same button as a tap.
+		/// </summary>
+		public override void SetBackButton()
+		{		
+			StackBackButton.Push(this.ButtonClose);
+        }
+
+        public override void SetTutorial()
+        {
+        }
+    }
+}

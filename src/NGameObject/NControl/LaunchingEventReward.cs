@@ -1,0 +1,51 @@
+using NGameProcess.NField.NFunction;
+using NUtility;
+using UIBase;
+using UIBase.NComponent;
+using UIBase.NObject;
+using UIBase.NData;
+using NGamePacket.NClass;
+using NLogic = Logic.Static;
+using NEntity = Logic.Static.Entity;
+using NBase.NLibrary;
+using NBase.NObject.NFlyweight;
+using NBase.NGrammer;
+using NBase.NResource;
+using NBase.NDelegate;
+using NBase.NNetwork;
+using NUtility.NClass;
+using NUtility.UIControl;
+using NUtility.GameConstant;
+using DG.Tweening;
+using UI.NDataTable;
+
+using NBase.NObject;
+
+namespace NGameObject.NControl
+{
+	/// <summary>
+	/// Reward popup for the launching event.
+	/// </summary>
+	public class LaunchingEventReward : IControl
+	{
+        public CUIListNew RewardList;
+        public CUIButton CloseButton;
+        public CUIButton ButtonAssociation;
+        public CUIButton ButtonShowID;
+        public CUIButton ButtonInfo;
+        public CUIText ForeinID;
+        public string InfoURL;
+		public override void SetBackButton()
+		{		
+			StackBackButton.Push(this.CloseButton);
+		}
+
+        /// <summary>
+        /// Runs every frame so the event expiry is checked while the popup is open.
+        /// </summary>
+        public void Update()
+        {
+            NGameProcess.NField.NFunction.LaunchingEventReward.UpdateExpire();
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UIBase.NComponent;
+using NGameProcess.NField.NFunction;
+using NGameObject;
+using ClientLogic.Table.NFlyweight.NItem.Item;
+
+namespace NGameObject.NControl.NBeautyShopPopup
+{
+  public class RandomConfirmPopup : MonoBehaviour
+  {
+    public CUIText Description;
+    public CUIText CostDescription;
+    public CUIButton CancelButton;
+    public CUIButton BuyButton;
+    public CUISprite Crystal;
+    public CUIItemIcon Coupon;
+
+    /// <summary>
+    /// Refreshes every frame while active and the shop popup exists, so the display follows the
+    /// focused item.
+    /// </summary>
+    void LateUpdate()
+    {
+      NObject.Field field = NObject.Static.Instance.Field;
+      if(null == field.BeautyShopPopup)
+        return;
+
+      if(false == gameObject.activeSelf)
+        return;
+
+      BeautyShop.ESpendType type = BeautyShop.GetSpendType(field.BeautyShopPopup.FocusFlyweight);
+
+      // Coupon cost shows the coupon icon and "1" with buying turned off.
+      if(BeautyShop.ESpendType.Coupon == type)
+      {
+      	var coupon = field.BeautyShopBuyPopup.FocusBeautyShop.Coupon;
+        var couponItem = coupon.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+
+        this.BuyButton.SetState(false, true);
+        this.Crystal.Disable();
+        this.Coupon.Enable();
+        this.Coupon.SetSprite(couponItem.IconName, true);
+        this.CostDescription.SetText("1");
+      }
+      else if(type == BeautyShop.ESpendType.CommonCrystal)
+      {
+        this.BuyButton.SetState(false, true);
+        this.Crystal.Enable();
+        this.Coupon.Disable();
+        this.CostDescription.SetText(field.BeautyShop.FocusBeautyShop.CommonCost.Value.ToString());
+      }
+      else if(type == BeautyShop.ESpendType.IndividualCrystal)
+      {
+
+        this.BuyButton.SetState(true, true);
+      }
+    }
+  }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace NGameObject.NControl.NCombinedDuty.NQuestDungeonDuty
+{
+    /// <summary>
+    /// Holder for the quest dungeon duty view.
+    /// </summary>
+    public class QuestDungeonDuty : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using Logic.NEntity.NEventDice;
+using GameEvent;
+using ClientLogic.Network.NGateway.NEventDice.NGetBoard;
+using ClientCommon;
+using ClientController.XExcel.NEvent;
+using ClientController.XExcel;
+using UnityEngine;
+using Logic.NFeature;
+using UBNC = UIBase.NComponent;
+
+namespace NGameObject.NControl.NEventDicePopup
+{
+	/// <summary>
+	/// One board cell on the dice event, showing an item icon and name.
+	/// </summary>
+	public class EventDiceBoardSlot : MonoBehaviour
+	{
+		public UBNC.CUIItemIcon ItemIcon;
+		public UBNC.CUIText ItemName;
+	}
+}

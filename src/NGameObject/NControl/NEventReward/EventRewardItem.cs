@@ -1,0 +1,15 @@
+using NGameProcess.NField.NHandler.NControl.NEventReward;
+using Logic.NFlyweight.NEvent;
+using UIBase.NObject.NList;
+using ClientCommon;
+using UBNC = UIBase.NComponent;
+
+namespace NGameObject.NControl.NEventReward
+{
+	/// <summary>
+	/// Row type for the event reward list.
+	/// </summary>
+	public class EventRewardItem : UIListItem
+	{
+	}
+}

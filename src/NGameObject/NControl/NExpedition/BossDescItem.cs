@@ -1,0 +1,17 @@
+using UnityEngine;
+using UIBase.NObject.NList;
+using UIBase.NComponent;
+using UBC = ClientCommon;
+
+using UBNC = UIBase.NComponent;
+
+namespace NGameObject.NControl.NExpedition
+{
+	/// <summary>
+	/// Text row for boss descriptions.
+	/// </summary>
+	public class BossDescItem : UIListItem
+	{
+		public UBNC.CUIText TextDesc;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UIBase.NComponent;
+using Logic.NFeature.Guild;
+using NGameProcess.NField.NFunction.NGuild;
+using NGameProcess.NField.NFunction.NFortune;
+using Swift.Infra.Basis;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using ClientLogic.Table.NFlyweight.Common;
+using UIBase.NObject;
+using Logic.NFeature.Item;
+using Logic.NTable.NFlyweight.NItem.Statpoint;
+using ClientLogic.Table.NFlyweight.NProfession;
+namespace NGameObject.NControl.NGuildMenu.SimpleNotice {
+    // Component
+    public class BanquetStart : MonoBehaviour {
+        /// <summary>
+        /// Confirmation popup shown before a banquet starts. It only holds references to its cancel
+        /// and confirm buttons.
+        /// </summary>
+        public CUIButton BtnCancel;
+        public CUIButton BtnConfirm;
+
+        // Constructor
+        public BanquetStart () {
+        }
+    }
+}

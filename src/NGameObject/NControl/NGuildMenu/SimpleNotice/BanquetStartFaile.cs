@@ -1,0 +1,29 @@
+using UnityEngine;
+using UIBase.NComponent;
+using Logic.NFeature.Guild;
+using NGameProcess.NField.NFunction.NGuild;
+using NGameProcess.NField.NFunction.NFortune;
+using Swift.Infra.Basis;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using ClientLogic.Table.NFlyweight.Common;
+using UIBase.NObject;
+using Logic.NFeature.Item;
+using Logic.NTable.NFlyweight.NItem.Statpoint;
+using ClientLogic.Table.NFlyweight.NProfession;
+namespace NGameObject.NControl.NGuildMenu.SimpleNotice {
+    // Component
+    public class BanquetStartFaile : MonoBehaviour {
+        /// <summary>
+        /// Popup shown when a banquet cannot start. The Description text gives the reason, and it
+        /// has separate confirm, banquet-confirm and cancel buttons.
+        /// </summary>
+        public CUIButton BtnConfirm;
+        public CUIButton BtnBanquetConfirm;
+        public CUIButton BtnCancle;
+        public CUIText Description;
+
+        // Constructor
+        public BanquetStartFaile () {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using UIBase.NComponent;
+using Logic.NFeature.Guild;
+using NGameProcess.NField.NFunction.NGuild;
+using Logic.NFeature;
+using Swift.Infra.Basis;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using ClientLogic.Table.NFlyweight.Common;
+using UIBase.NObject;
+using Logic.NFeature.Item;
+using Logic.NTable.NFlyweight.NItem.Statpoint;
+using ClientLogic.Table.NFlyweight.NProfession;
+namespace NGameObject.NControl.NGuildMenu.SimpleNotice {
+    // Component
+    public class BuyBuffSkill : MonoBehaviour {
+        /// <summary>
+        /// Purchase prompt for a guild buff skill. It shows the skill's price, name, ability text
+        /// and icon.
+        /// </summary>
+        public CUIButton BtnCancel;
+        public CUIButton BtnConfirm;
+        public CUIText TextPrice;
+        public CUIText TextSkillName;
+        public CUIText TextAbility;
+        public UISprite IconSprite;
+
+        public BuyBuffSkill () {
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using UIBase.NObject;
+using UIBase.NComponent;
+using UnityEngine;
+using Swift.Infra.Container;
+using NGameProcess.NHandler.Common;
+using NGameProcess.NField.NFunction.NInventory.Engrave;
+using ClientLogic.Table.NFlyweight;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using NGameProcess.NField.NFunction.NInventory;
+using Logic.NTable.NFlyweight.NHotkey;
+using Logic.NTable.NSubFlyweight.Hotkey.Group;
+using Swift.Infra.Basis;
+using Logic.NFeature.Item;
+using Logic.NFeature.Item.Selector;
+using NGameProcess.NField.NFunction.NPortrait;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NPortrait.Common;
+using NGameObject.NControl.NPortraitStudio;
+using NGameObject.NControl.NPortraitStudio.Menu;
+using NGameProcess.NField.NHandler.NControl.NPortraitStudio;
+using NGameProcess.NField.NHandler.NControl;
+using Logic.NFeature.Chatting;
+using Logic.NFeature.Chatting.Packet;
+using Swift.Infra.Any;
+using Swift.Infra.Chatting;
+using NGameProcess.NField.NModel;
+using NGameProcess.NField.NFunction.NChatting.Receiver;
+using NGameProcess.NField.NModel.Common;
+namespace NGameObject.NControl.NGuildSeal {
+    // Component
+    public class LinkLine : MonoBehaviour {
+        /// <summary>
+        /// Line drawn between two seal slots. Enabled is shown only while both linked slots are
+        /// selected.
+        /// </summary>
+        public GameObject Enabled;
+        public Slot LinkSlot1;
+        public Slot LinkSlot2;
+
+        // Constructor
+        public LinkLine () {
+        }
+
+        /// <summary>
+        /// Nothing in this class calls OnUpdate. The owner must call it after any slot's selection
+        /// changes, or the line will show a stale state. Both slot fields must be assigned, or this
+        /// throws.
+        /// </summary>
+        public void OnUpdate () {
+            if (this.LinkSlot1.IsSelected == true
+                && this.LinkSlot2.IsSelected == true) {
+                this.Enabled.SetActive (true);
+            } else {
+                this.Enabled.SetActive (false);
+            }
+        }
+    }
+}

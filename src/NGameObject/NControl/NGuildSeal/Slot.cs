@@ -1,0 +1,70 @@
+using UIBase.NObject;
+using UIBase.NComponent;
+using UnityEngine;
+using Swift.Infra.Container;
+using NGameProcess.NHandler.Common;
+using NGameProcess.NField.NFunction.NInventory.Engrave;
+using ClientLogic.Table.NFlyweight;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using NGameProcess.NField.NFunction.NInventory;
+using Logic.NTable.NFlyweight.NHotkey;
+using Logic.NTable.NSubFlyweight.Hotkey.Group;
+using Swift.Infra.Basis;
+using Logic.NFeature.Item;
+using Logic.NFeature.Item.Selector;
+using NGameProcess.NField.NFunction.NPortrait;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NPortrait.Common;
+using NGameObject.NControl.NPortraitStudio;
+using NGameObject.NControl.NPortraitStudio.Menu;
+using NGameProcess.NField.NHandler.NControl.NPortraitStudio;
+using NGameProcess.NField.NHandler.NControl;
+using Logic.NFeature.Chatting;
+using Logic.NFeature.Chatting.Packet;
+using Swift.Infra.Any;
+using Swift.Infra.Chatting;
+using NGameProcess.NField.NModel;
+using NGameProcess.NField.NFunction.NChatting.Receiver;
+using NGameProcess.NField.NModel.Common;
+namespace NGameObject.NControl.NGuildSeal {
+    // Component
+    public class Slot : MonoBehaviour {
+        /// <summary>
+        /// One seal slot. The selection state is kept here, and the plus marker is shown exactly
+        /// when the slot is not selected.
+        /// </summary>
+        public UILabel lbName;
+        public UISprite nameFrame;
+        public GameObject plus;
+        public GameObject isRewarded;
+        public UISprite jobIcon;
+        public CUIButton Btn;
+
+        bool isSelected;
+
+        // Constructor
+        public Slot () {}
+
+        public uint Place {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// This property is read-only. Change the value only through SetSelected so that the plus
+        /// marker stays in sync with it.
+        /// </summary>
+        public bool IsSelected {
+            get{ return this.isSelected; }
+        }
+
+        public void SetSelected (bool isSelected) {
+            this.isSelected = isSelected;
+            if (this.isSelected == true) {
+                this.plus.SetActive (false);
+            } else {
+                this.plus.SetActive (true);
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using UIBase.NObject;
+using UnityEngine;
+using Swift.Infra.Container;
+using ClientLogic.Table.NFlyweight.Common.Tuple;
+using ClientLogic.Table.NFlyweight.NMouseTooltip;
+using ClientCommon.Message.NHandler;
+using UIBase;
+using Swift.Infra.Any;
+using Swift.Infra.Basis;
+using UINames;
+using ClientLogic.Table.NFlyweight.NItem;
+using Logic.NFeature.Item;
+using NGameObject.NObject;
+using ClientCommon.Property;
+using NGameProcess.NField.NFunction.NInventory;
+using NGameProcess.NField.NFunction.NClassChange;
+
+namespace NGameObject.NControl.NItemInfoPopup {
+    // Component
+    public abstract class AInfoPopup : MonoBehaviour {
+
+        /// <summary>
+        /// These names match the GameObject fields below, but CashShopSet has no matching field.
+        /// </summary>
+        public enum EType {
+            BagSet,
+            SuitSet,
+            StorageSet,
+            ItemShopSet,
+            GoldLeafShopSet,
+            CashShopSet,
+            AuctionSet,
+        }
+
+
+        /// <summary>
+        /// These set containers are assigned in the Inspector, and subclasses choose which one to
+        /// show.
+        /// </summary>
+        public GameObject BagSet;
+        public GameObject SuitSet;
+        public GameObject StorageSet;
+        public GameObject ItemShopSet;
+        public GameObject GoldLeafShopSet;
+        public GameObject AuctionSet;
+
+        protected AInfoPopup () {}
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UIBase.NObject.NList;
+using UIBase.NComponent;
+using NBase.NObject;
+using Logic.NPresenter.NInterface;
+using Logic.NModel;
+using Logic.NModel.NResult;
+using Logic.NFeature;
+using Logic.Enum;
+
+namespace NGameObject.NControl.NItemPopupUpgradePopup.NTransmission
+{
+    /// <summary>
+    /// 強化素材リスト項目
+    /// </summary>
+    public class UpgradeTransmissionListItem : UIListItem
+    {
+
+        /// <summary>
+        /// アイテム名
+        /// </summary>
+        public CUIText ItemName;
+
+        /// <summary>
+        /// アイテムの強化値
+        /// </summary>
+        public CUIText ItemUpgrade;
+
+        /// <summary>
+        /// アイコン
+        /// </summary>
+        public CUISprite Icon;
+
+        /// <summary>
+        /// グレード
+        /// </summary>
+        public CUISprite ItemGrade;
+
+        /// <summary>
+        /// ポテンシャル
+        /// </summary>
+        public CUISprite ItemPotential;
+
+        /// <summary>
+        /// アイテム選択ボタン
+        /// </summary>
+        public CUIButton ButtonSelect;
+
+        /// <summary>
+        /// アイテム表示ボタン
+        /// </summary>
+        public CUIButton ButtonItemInfo;
+
+        /// <summary>
+        /// 強化値部分
+        /// </summary>
+        public GameObject Upgrade;
+
+        /// <summary>
+        /// 装備中フレーム
+        /// </summary>
+        public GameObject IsEquiped;
+
+        /// <summary>
+        /// ロジックアイテム
+        /// </summary>
+        [HideInInspector]
+        public Item LogicItem;
+
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using UIBase.NComponent;
+using UIBase.NObject.NList;
+
+using NGameProcess.NField.NHandler.NControl.NOption.NDevCommandSet;
+
+namespace NGameObject.NControl.NOption
+{
+    /// <summary>
+    /// List row for one dev command.
+    /// </summary>
+    public class DevCommandSetListItem : UIListItem
+    {
+        public CUIText Label;
+        public CUIButton Button;
+    }
+}

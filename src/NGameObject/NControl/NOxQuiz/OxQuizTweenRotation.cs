@@ -1,0 +1,38 @@
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction.NResource.NData;
+using NGameProcess.NField.NPlayer;
+using NGameProcess.NWorld.NFunction.NData;
+using ClientLogic.NPacket.NPacketData.NS2CPacketData;
+using Logic.NFeature.Friend;
+using Logic.NFeature.EventReward;
+using Logic.NFeature.AttendReward;
+using Logic.NFeature.AttendSupplyReward;
+using ClientLogic.NModel.NData.NAdvanceData;
+using UIBase.NBundle.Atom;
+using UIBase.NBundle.Combine;
+using UIBase.NBundle.MoleculeInterface;
+using UIBase.NBundle.Organism;
+using UIBase.NBundle.Organism.NGridScroll;
+using UIBase.NComponent;
+using ClientLogic.Static;
+using ClientLogic.Framework.NApplication;
+using ClientLogic.Framework.NApplication.NDesign.NBuilder;
+using ClientLogic.Framework.NApplication.NEvent;
+using ClientLogic.Framework.NApplication.NEvent.NDispatch;
+using ClientLogic.NModel.NTransact;
+using ClientLogic.NModel.NTransact.NCommand;
+using ClientLogic.NModel.NTransact.NOperator;
+using ClientLogic.NModel.NTransact.NTransaction.NQuest.NRewardNow;
+using UnityEngine;
+
+namespace NGameObject.NControl.NOxQuiz
+{
+    /// <summary>
+    /// Tweens Euler angles with a spherical blend between the from and to vectors, instead of the
+    /// base tween's rotation blending.
+    /// </summary>
+    public class OxQuizTweenRotation : TweenRotation
+    {
+        protected override void OnUpdate(float factor, bool isFinished) { cachedTransform.localRotation = Quaternion.Euler(Vector3.Slerp(from, to, factor)); }
+    }
+}

@@ -1,0 +1,13 @@
+using UIBase.NComponent;
+using UnityEngine;
+
+namespace NGameObject.NControl.NRoyalPackagePopup
+{
+    /// <summary>
+    /// A single package product with a buy button.
+    /// </summary>
+    public class RoyalPackagePopupProduct : MonoBehaviour
+    {
+        public CUIButton BuyButton;
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+using ClientLogic.Table.NFlyweight.NItem;
+using ClientLogic.Table.NFlyweight.NMonster.Monster;
+using ClientLogic.Table.NFlyweight.NWorld.Stage;
+
+using NBase.NObject;
+using NBase.NObject.NFlyweight;
+using NBase.NObject.Resource;
+using NBase.NProcess.NPerform;
+
+using NGameObject.NDirector.NWorld;
+
+using NGameObject.NControl.NMiniDungeonPopup;
+
+using Swift.Infra;
+
+namespace NGameObject.NControl
+{
+	/// <summary>
+	/// The back key goes to the close button of the info popup, so InfoPopup.Info must be assigned.
+	/// </summary>
+	public class NewMiniDungeonPopup : IControl
+    {
+        public NewInfoPopup InfoPopup;
+        public NewContinuePopup ContinuePopup;
+
+        public override void SetBackButton()
+        {
+            this.StackBackButton.Push(this.InfoPopup.Info.BtnClose);
+        }
+
+        public override void SetTutorial()
+        {
+        }
+	}
+}

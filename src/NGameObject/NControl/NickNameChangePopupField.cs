@@ -1,0 +1,30 @@
+using UnityEngine;
+using UIBase.NComponent;
+
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+
+using NBase.NObject;
+using NBase.NObject.Resource;
+using NBase.NProcess.NPerform;
+
+using NGameObject.NControl.NNicknameChangePopupField;
+
+using Swift.Infra;
+using Data;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// The back key is routed to the cancel button of the inner change popup.
+    /// </summary>
+    public class NickNameChangePopupField : IControl
+    {
+        public NicknameChangeNotifyPopup NotifyPopup;
+        public NicknameChangePopup ChangePopup;
+
+        public override void SetBackButton()
+        {
+            this.StackBackButton.Push(this.ChangePopup.CancelButton);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+using NGameObject.NControl.NHud.NLogin.NParty;
+
+using NGameProcess.NPerform.NCommunity;
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// The back key acts as BtnCancel.
+    /// </summary>
+    public class PartyChannelAwayPopup : IControl
+    {
+        public GameObject DarkBackGround;
+        public UIBase.NComponent.CUIButton BtnCancel;
+        public UIBase.NComponent.CUIButton BtnConfirm;
+
+        public override void SetBackButton()
+        {
+            this.StackBackButton.Push(this.BtnCancel);
+        }
+    }
+}

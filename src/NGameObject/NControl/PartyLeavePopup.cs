@@ -1,0 +1,23 @@
+using UnityEngine;
+
+using NGameObject.NControl.NHud.NLogin.NParty;
+
+using NGameProcess.NPerform.NCommunity;
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// The back key acts as BtnCancel.
+    /// </summary>
+    public class PartyLeavePopup : IControl
+    {
+        public UIBase.NComponent.CUIButton BtnCancel;
+        public UIBase.NComponent.CUIButton BtnConfirm;
+
+        public override void SetBackButton()
+        {
+            this.StackBackButton.Push(this.BtnCancel);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+using UnityEngine;
+
+using NBase.NObject.NFlyweight;
+using NBase.NObject.Resource;
+using NBase.NProcess.NPerform;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// The back key acts as CancelButton.
+    /// </summary>
+    public class PetEquipDropPopup : IControl
+    {
+        public UIBase.NComponent.CUIButton ConfirmButton;
+        public UIBase.NComponent.CUIButton CancelButton;
+
+        public override void SetBackButton()
+        {
+            this.StackBackButton.Push(this.CancelButton);
+        }
+    }
+}

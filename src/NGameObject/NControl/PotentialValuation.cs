@@ -1,0 +1,28 @@
+namespace NGameObject.NControl
+{
+	using UnityEngine;
+	using UIBase;
+	using UIBase.NComponent;
+	using NGameProcess.NPattern;
+	using NGameObject.NObject.NComponent;
+	using NGameObject.NObject.NField.NControl;
+	using NServerShareStructure.NItem;
+	
+	/// <summary>
+	/// Container for the appraisal transaction set; it registers no back button and no tutorial.
+	/// </summary>
+	public class PotentialValuation : IControl
+	{
+		public NGameObject.NControl.NTransactionSet.PotentialValuation Valuation;
+		
+		public override void SetBackButton()
+		{
+			
+		}
+
+		public override void SetTutorial()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,27 @@
+namespace NGameObject.NControl
+{
+    using Logic.NServer.NMessage.NExchange;
+    using Logic.NServer.NMessage.NExchange.NChangeQuest;
+    using UIBase;
+    using UIBase.NComponent;
+    using NGameObject.NObject.NField;
+    using NGameProcess.NField.NFunction;
+    using NGameProcess.NField.NFunction.NStrategy.NTask;
+    using NGameProcess.NGameObject;
+    using NGameProcess.NPattern;
+
+    /// <summary>
+    /// Quest give-up popup; the back key acts like confirm, since this popup has no cancel button.
+    /// </summary>
+    public class QuestGiveupPopup : IControl
+    {
+        public CUIButton ConfirmButton;
+
+        public CUIText TitleText;
+
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(ConfirmButton);
+        }
+    }
+}

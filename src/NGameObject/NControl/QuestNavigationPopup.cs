@@ -1,0 +1,26 @@
+namespace NGameObject.NControl
+{
+    using UIBase;
+    using UIBase.NComponent;
+    using ClientLogic.Table.NFlyweight.NQuest;
+    using NGameObject.NObject.NField;
+    using NGameProcess.NField.NFunction;
+    using NGameProcess.NField.NFunction.NStrategy.NTask;
+    using NGameProcess.NGameObject;
+    using NGameProcess.NPattern;
+
+    /// <summary>
+    /// Quest navigation popup; the back key acts like confirm.
+    /// </summary>
+    public class QuestNavigationPopup : IControl
+    {
+        public CUIButton ConfirmButton;
+
+        public CUIText TitleText;
+
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(ConfirmButton);
+        }
+    }
+}

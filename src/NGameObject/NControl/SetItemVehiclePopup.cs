@@ -1,0 +1,44 @@
+using UnityEngine;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using UIBase.NComponent;
+using Logic.NFeature.Proto;
+using ClientLogic.Table.NFlyweight.NItem;
+using ClientLogic.NControl.NItem.NProduct;
+using ClientLogic.Table.NFlyweight.NVehicle;
+using Logic.NFeature;
+using NGameObject.NObject;
+using ClientLogic.NData;
+using ClientLogic.Table.NFlyweight.NVehicle.Option;
+using ClientLogic.Table.NFlyweight.NItem.Item;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using Logic.NTable.NFlyweight.PC.Nature;
+using ClientLogic.Table.NFlyweight.NItem.Item.VehicleOption;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Vehicle set item details; back and tutorial do nothing.
+    /// </summary>
+    public class SetItemVehiclePopup : IControl
+    {
+        #region Member/Nested
+        public CUIItemIcon VehicleIcon;
+        public CUIText TextVehicleName;
+        public CUIListNew VehicleOptionList;
+        public CUIListNew NoteList;
+        public CUIButton BtnConfirm;
+        public CUIButton BtnClose;
+
+        #endregion
+        #region Method
+        public override void SetBackButton()
+        {
+        }
+
+        public override void SetTutorial()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,52 @@
+using NGameObject.NControl.NStorage;
+using NGameObject.NControl.NGift;
+using NGameObject.NObject;
+using NGameProcess.NGlobal;
+using NGameObject.NObject.NStatic;
+using NBase.NObject.NStructure;
+using NBase.NProcess;
+using NGameObject.NControl.NInventory;
+using NGameObject.NControl.NQuest.NInfomation;
+using UIBase.NComponent;
+using UnityEngine;
+using UISystem.NController;
+using  TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
+using Swift.NData;
+using ClientLogic.Table.NData;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Confirmation popup for withdrawal; the cancel button acts as the back key.
+    /// </summary>
+    public class ToyWithdrawalPopup : IControl
+    {
+        #region UI Interface
+
+        public CUIButton ConfirmButton;
+        public CUIButton CancelButton;
+        
+        #endregion UI Interface
+
+        public ToyWithdrawalPopup()
+            : base()
+        { }
+
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(CancelButton);
+        }
+       
+        /// <summary>
+        /// Clears the global reference when the popup is destroyed, so no other code holds a
+        /// destroyed instance.
+        /// </summary>
+        private void OnDestroy()
+        {
+            if (null != NGameObject.NObject.NStatic.Static.Instance.ToyWithdrawalPopup)
+            {
+                NGameObject.NObject.NStatic.Static.Instance.ToyWithdrawalPopup = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using NBase.NProcess;
+using NGameObject.NControl.NGift;
+using NGameObject.NControl.NQuest;
+using NGameObject.NControl.NQuest.NInfomation;
+using NGameObject.NControl.NSkill.NInfo;
+using NGameObject.NControl.NStorage;
+using NGameObject.NControl.NTransactionSet;
+using NGameObject.NControl.NUpgrade;
+using UIBase.NComponent;
+using UnityEngine;
+using UnityStandardAssets.ImageEffects;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Tutorial skip confirmation; cancel acts as the back key.
+    /// </summary>
+    public class TutorialSkipPopup : IControl
+    {
+
+        public CUIButton OkButton;
+        public CUIButton CancelButton;
+
+        public TutorialSkipPopup()
+            : base()
+        { }
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(CancelButton);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using NGameObject.NControl.NCashShop;
+using NBase.NProcess;
+using NGameObject.NControl.NTransactionSet;
+using UIBase.NComponent;
+using UnityEngine;
+using Global = NGameObject.NObject.NStatic.Global;
+using TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+
+namespace NGameObject.NControl
+{
+    /// <summary>
+    /// Valuation finished popup; confirm is the back key target.
+    /// </summary>
+    public class ValuationCompletePopup : IControl
+    {
+        public CUIButton Btn_Confirm;
+
+        public ValuationCompletePopup()
+            : base()
+        { }
+        public override void SetBackButton()
+        {
+            StackBackButton.Push(Btn_Confirm);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace NGameObject.NFlyweight {
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class Test {
+    }
+}

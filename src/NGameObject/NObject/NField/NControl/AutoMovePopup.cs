@@ -1,0 +1,26 @@
+using NGameObject.NObject.NField.NResource;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using Swift.Infra;
+using Logic.NTable.NFlyweight.NQuest.Task;
+
+namespace NGameObject.NObject.NField.NControl
+{
+
+	/// <summary>
+	/// Auto-move popup holding the quest task it was opened for.
+	/// </summary>
+	public class AutoMovePopup : AObjectControl
+	{
+		public NGameObject.NControl.AutoMovePopup Control
+		{
+			get
+			{
+				return GetControl() as NGameObject.NControl.AutoMovePopup;
+			}
+		}
+
+		public BinaryFlyweight QuestTask { get; set; }
+
+
+	}
+}

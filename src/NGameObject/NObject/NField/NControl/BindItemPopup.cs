@@ -1,0 +1,30 @@
+namespace NGameObject.NObject.NField.NControl
+{
+    /// <summary>
+    /// [NGameObject.NObject.NField.NControl.BindItemPopup]
+    /// </summary>
+    public class BindItemPopup : AObjectControl
+    {
+        /// <summary>
+        /// 사용 아이템
+        /// </summary>
+        public Logic.NFeature.Item UseItem;
+
+        /// <summary>
+        /// 바인딩 해제 대상 아이템
+        /// </summary>
+        public Logic.NFeature.Item UnBindTargetItem;
+
+        /// <summary>
+        /// 컨트롤
+        /// </summary>
+        public new NGameObject.NControl.BindItemPopup Control
+        {
+            get
+            {
+                // Returns null when the attached control is not a BindItemPopup view.
+                return base.GetControl() as NGameObject.NControl.BindItemPopup;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using ClientLogic.Table.NDynamic.EventPackage;
+using ClientLogic.Table.NDynamic;
+using ClientLogic.Table.NFlyweight.NLevelReward;
+
+namespace NGameObject.NObject.NField.NControl
+{
+	public class LevelRewardPopup : AObjectControl
+	{
+		public NGameObject.NControl.LevelRewardPopup Control
+		{
+			get { return this.GetControl() as NGameObject.NControl.LevelRewardPopup; }
+		}
+
+		public Logic.NTable.NDynamic.EventPackage.Product Product { get; set; }
+
+		public Logic.NTable.NDynamic.Purchase Purchase { get; set; }
+
+		public NGameObject.NPurchase.LocalizedProduct LocalProduct { get; set; }
+
+		public Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight.EGroup eGroup { get; set; }
+
+    }
+}

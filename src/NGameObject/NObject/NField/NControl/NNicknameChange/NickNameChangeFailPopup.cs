@@ -1,0 +1,23 @@
+using NGameObject.NControl.NNicknameChangePopupField;
+
+namespace NGameObject.NObject.NField.NControl.NNicknameChange
+{
+	/// <summary>
+	/// Typed access to the bound control. Control returns null when the bound control is some other
+	/// type.
+	/// </summary>
+	public class NickNameChangeFailPopup : AObjectControl
+	{
+		public NickNameChangeFailPopup() 
+		{
+		}
+		
+		public NGameObject.NControl.NNicknameChangePopupField.NicknameChangeFailPopup Control
+		{
+			get
+			{
+				return GetControl() as NGameObject.NControl.NNicknameChangePopupField.NicknameChangeFailPopup;
+			}
+		}
+	}
+}

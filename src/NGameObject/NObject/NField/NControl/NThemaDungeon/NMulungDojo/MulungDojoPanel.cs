@@ -1,0 +1,24 @@
+using NGameObject.NControl;
+using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
+using NGameObject.NControl.NThemaDungeon.NMulungDojo;
+
+namespace NGameObject.NObject.NField.NControl.NThemaDungeon.NMulungDojo
+{
+	/// <summary>
+	/// Control returns null when the bound control is some other type.
+	/// </summary>
+	public class MulungDojoPanel : AObjectControl
+	{
+		public MulungDojoPanel() 
+		{
+		}
+
+		public NGameObject.NControl.NThemaDungeon.NMulungDojo.MulungDojoPanel Control
+		{
+			get
+			{
+				return GetControl() as NGameObject.NControl.NThemaDungeon.NMulungDojo.MulungDojoPanel;
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+namespace NGameObject.NObject.NField.NControl
+{
+    using ClientLogic.Table.NFlyweight.NItem.Equipment;
+    using ClientLogic.Table.NFlyweight.NItem.Item;
+    using ClientLogic.Table.NFlyweight.NMessage.FailType;
+    using Logic.NConfig.UserView;
+    using Logic.NFeature;
+    using Logic.NFeature.NAgent;
+    using Logic.NTable.NFlyweight.NItem.Item;
+    using Logic.NTable.NFlyweight.NNickName.NNickName;
+    using NGameObject.NControl;
+    using NGameObject.NControl.NRankTitle;
+
+    /// <summary>
+    /// State for the skill popup: the icon being shown and which popup variant to display.
+    /// </summary>
+    public class SkillPopup : AObjectControl
+    {
+        new public NGameObject.NControl.SkillPopup Control
+        {
+            get { return this.GetControl() as NGameObject.NControl.SkillPopup; }
+        }
+
+        public NGameObject.NControl.NSkill.SkillIcon icon;
+        public NGameObject.NControl.SkillPopup.EType Type { get; set; }	
+
+    }
+}

@@ -1,0 +1,15 @@
+namespace NGameObject.NObject.NField.NControl
+{
+    using ClientLogic.Table.NFlyweight.NNickName.NNickName;
+
+    /// <summary>
+    /// Stateless holder exposing the valuation-complete popup's typed control.
+    /// </summary>
+    public class ValuationCompletePopup : AObjectControl
+    {
+        new public NGameObject.NControl.ValuationCompletePopup Control
+        {
+            get { return this.GetControl() as NGameObject.NControl.ValuationCompletePopup; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace NGameObject.NObject.NField.NHud
+{
+	using NBase;
+	
+	/// <summary>
+	/// Empty type.
+	/// </summary>
+	public class Gacha
+	{
+		
+	}
+}

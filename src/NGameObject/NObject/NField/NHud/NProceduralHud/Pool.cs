@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace NGameObject.NObject.NField.NHud.NProceduralHud
+{
+	/// <summary>
+	/// Shares HUD instances among callers with identical settings, reference-counted by a combined
+	/// hash.
+	/// </summary>
+	public class Pool
+	{
+		public static GameObject rootGo;
+		
+		private class Element
+		{
+			public IProceduralHud hud;
+			public int refCount;
+		}
+		private Dictionary<int, Element> tree;
+		
+		public Pool ()
+		{
+			// Each new Pool replaces the static root; an earlier root object is not destroyed
+			// here.
+			rootGo = new GameObject("ProceduralHudPool");
+			tree = new Dictionary<int, Element>();
+		}
+		
+		public IProceduralHud Capture(string prefabPath, bool isSeatedUser, int unityLayer, UIWidget renderQueueObserverTarget, int renderQueueOffset, int initialRectCount, int maxRectCount)
+		{
+			// Summed hash codes can collide for different settings, in which case callers share
+			// the first HUD created. initialRectCount and maxRectCount are not part of the key.
+			var hash = prefabPath.GetHashCode() 
+				+ isSeatedUser.GetHashCode()
+				+ unityLayer.GetHashCode()
+				+ renderQueueOffset.GetHashCode();
+			
+			if(null != renderQueueObserverTarget)
+			{
+				hash += renderQueueObserverTarget.GetHashCode();
+			}
+			
+			var elem = (Element)null;
+			if(tree.TryGetValue(hash, out elem))
+			{
+				elem.refCount ++;
+				return elem.hud;
+			}
+			
+			var hud = new ProceduralHudEzui(prefabPath, isSeatedUser, unityLayer, renderQueueObserverTarget, renderQueueOffset, initialRectCount, maxRectCount, hash);
+			
+			elem = new Element();
+			elem.hud = hud;
+			elem.refCount = 1;
+			tree.Add(hash, elem);
+			
+			return elem.hud;
+		}
+		
+		public IProceduralHud Capture2 (string prefabPath, int unityLayer, UIWidget renderQueueObserverTarget, int renderQueueOffset, int initialRectCount, int maxRectCount)
+		{
+			// Omits isSeatedUser, so an NGUI HUD and an EZ GUI HUD with otherwise equal settings
+			// can share a key; whichever was created first is returned.
+			var hash = prefabPath.GetHashCode() 
+				+ unityLayer.GetHashCode()
+				+ renderQueueOffset.GetHashCode();
+			
+			if(null != renderQueueObserverTarget)
+			{
+				hash += renderQueueObserverTarget.GetHashCode();
+			}
+			
+			var elem = (Element)null;
+			if(tree.TryGetValue(hash, out elem))
+			{
+				elem.refCount ++;
+				return elem.hud;
+			}
+			
+			var hud = new ProceduralHudNgui(prefabPath, unityLayer, renderQueueObserverTarget, renderQueueOffset, initialRectCount, maxRectCount, hash);
+			
+			elem = new Element();
+			elem.hud = hud;
+			elem.refCount = 1;
+			tree.Add(hash, elem);
+			
+			return elem.hud;
+		}
+		
+		public void Release (IProceduralHud proceduralHud)
+		{
+			if(null == proceduralHud) return;
+			var elem = (Element)null;
+			if(false == tree.TryGetValue(proceduralHud.hash, out elem))
+				return;
+			
+			elem.refCount --;
+			// Closed and removed only when the last holder releases it.
+			if(0 < elem.refCount) return;
+			
+			proceduralHud.Close();
+			tree.Remove(proceduralHud.hash);
+		}
+		
+		public void Close ()
+		{
+			if(null != tree)
+			{
+				foreach(var pair in tree)
+				{
+					var elem = pair.Value;
+					// Closes every HUD regardless of outstanding references.
+					elem.hud.Close();
+					elem.hud = null;
+				}
+				tree.Clear();
+				tree = null;
+			}
+			
+			if(null != rootGo)
+				GameObject.Destroy(rootGo);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using NGameObject.NObject.NField.NHud;
+using NGameProcess.NField.NHandler.NControl;
+using NGameScript.NLogic;
+using UnityEngine;
+
+namespace NGameObject.NObject.NField.NHud
+{
+    /// <summary>
+    /// Component with no behaviour yet; Initialize does nothing.
+    /// </summary>
+    public class SelectBox : MonoBehaviour
+    {
+        public void Initialize()
+        {
+        }
+    }
+}

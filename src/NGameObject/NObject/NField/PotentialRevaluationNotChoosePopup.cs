@@ -1,0 +1,25 @@
+using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
+using Logic.NConfig;
+using Logic.NPacket;
+using Logic.NPacket.NLobby;
+using Logic.NPacket.Json;
+using Logic.Static;
+using Swift.Infra.NInput;
+
+namespace NGameObject.NObject.NField
+{
+	namespace NControl
+	{
+		/// <summary>
+		/// Holder for the popup shown when no grade is chosen after revaluation.
+		/// </summary>
+		public class PotentialRevaluationNotChoosePopup : AObjectControl
+		{
+			public NGameObject.NControl.PotentialRevaluationNotChoosePopup Control {
+				get {
+					return this.GetControl() as NGameObject.NControl.PotentialRevaluationNotChoosePopup;
+				}
+			}
+		}
+	}
+}

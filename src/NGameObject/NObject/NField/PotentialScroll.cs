@@ -1,0 +1,33 @@
+using UnityEngine;
+using Logic.NFeature;
+using Logic.NTable.NFlyweight.NPotential.PotentialHistory;
+using Swift;
+using Logic.NFeature.NItem;
+using Logic.NConfig;
+using Logic.NTable.NFlyweight.NItem.Item;
+using Logic.NTable.NFlyweight.NPotential.PotentialGrade;
+using Logic.Static;
+
+namespace NGameObject.NObject.NField
+{
+	namespace NControl
+	{
+		
+		
+		/// <summary>
+		/// Holder for the potential scroll screen: target item and scroll item.
+		/// </summary>
+		public class PotentialScroll : AObjectControl
+		{
+            public NGameObject.NControl.PotentialScroll Control {
+                get {
+                    return this.GetControl() as NGameObject.NControl.PotentialScroll;
+                }
+            }
+			
+			public Item LogicItem;
+
+            public Item ScrollItem;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using Swift;
+using Logic.NConfig;
+using Logic.NFeature;
+using Logic.NTable.NFlyweight.NItem.Item;
+using Logic.Static;
+using Logic.NPacket.Json;
+using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
+using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
+
+namespace NGameObject.NObject.NField
+{
+	namespace NControl
+	{
+		/// <summary>
+		/// Holder for confirming a potential stamp; keeps the item and stamp handle.
+		/// </summary>
+		public class PotentialStampConfirmPopup : AObjectControl
+		{
+			public Item LogicItem;
+			
+			/// <summary>
+			/// 스탬프 아이템 핸들
+			/// </summary>
+			public ulong stampItemNo;
+			
+			public NGameObject.NControl.PotentialStampConfirmPopup Control {
+                get {
+                    return this.GetControl() as NGameObject.NControl.PotentialStampConfirmPopup;
+                }
+            }
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using Logic.NConfig;
+using NGameObject.NControl;
+using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
+using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
+using Logic.NPacket.Json;
+using Logic.NFeature;
+using Logic.NFeature.NProperty.Suit;
+using Logic.NFeature.NProperty;
+using Logic.NTable.NFlyweight.NItem.Item;
+using Logic.Static;
+using Logic.NTable.NDynamic;
+using NResource;
+using NGameProcess.NProtocol;
+using NGameProcess.NDefine;
+using NGameObject.NManager;
+using NGameObject.NManager.NCatalog;
+using NGameProcess.NAccount;
+using NGameProcess.NResource;
+using Swift.Infra;
+
+namespace NGameObject.NObject.NField
+{
+    namespace NControl
+    {
+        /// <summary>
+        /// Holder for the quick shop popup; it keeps no state of its own.
+        /// </summary>
+        public class QuickShopPopup : AObjectControl
+        {
+            public NGameObject.NControl.QuickShopPopup Control
+            {
+                get
+                {
+                    return this.GetControl() as NGameObject.NControl.QuickShopPopup;
+                }
+            }
+        }
+    }
+}

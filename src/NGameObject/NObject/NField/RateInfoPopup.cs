@@ -1,0 +1,21 @@
+using UnityEngine;
+using Logic.NConfig;
+using ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using NGameObject.NControl;
+
+namespace NGameObject.NObject.NField
+{
+	namespace NControl
+	{
+		public class RateInfoPopup : AObjectControl
+		{
+			public Flyweight RateInfoFlyweight;
+            public string RateInfoTitle;
+			public NGameObject.NControl.RateInfoPopup Control {
+                get {
+                    return this.GetControl() as NGameObject.NControl.RateInfoPopup;
+                }
+            }
+		}
+	}
+}

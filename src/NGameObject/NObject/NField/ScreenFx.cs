@@ -1,0 +1,18 @@
+using UnityEngine;
+using ClientLogic.Table.NFlyweight.NEffect.ScreenFx;
+using NGameObject.NControl;
+
+namespace NGameObject.NObject.NField
+{
+    namespace NControl
+    {
+        public class ScreenFx : AObjectControl
+        {
+            public Flyweight Flyweight;
+            public NGameObject.NControl.ScreenFx Control
+            {
+                get { return this.GetControl() as NGameObject.NControl.ScreenFx; }
+            }
+        }
+    }
+}

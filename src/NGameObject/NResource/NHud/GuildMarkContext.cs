@@ -1,0 +1,16 @@
+using NGameObject.NObject.NField;
+using UnityEngine;
+using ClientLogic.Table.NFlyweight.NGuild.Mark;
+namespace NGameObject.NResource.NHud
+{
+	/// <summary>
+	/// Load context for a guild mark icon drawn over a field agent.
+	/// </summary>
+	public class GuildMarkContext : IContext
+	{
+		public NGameObject.NObject.NField.Agent agent;
+		public Vector3 iconPosition;
+		public ClientLogic.Table.NFlyweight.NGuild.Mark.BinaryFlyweight flyweight;
+		public bool isActive;
+	}
+}

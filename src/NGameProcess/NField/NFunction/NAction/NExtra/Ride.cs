@@ -1,0 +1,21 @@
+using NGameObject.NObject.NField;
+using NGameObject.NObject.NField.NAgent;
+using NPhysics.NMatrix;
+
+namespace NGameProcess.NField.NFunction.NAction.NExtra
+{
+    /// <summary>
+    /// Extra updater for riding. It never ends on its own.
+    /// </summary>
+    public class Ride : IUpdater, IExtra
+    {
+        public Ride() { }
+
+        public ExtraAfter Update(ulong tick, 
+                                 Agent agent) 
+        {
+            var after = new ExtraAfter(false);
+            return after;
+        }
+    }
+}

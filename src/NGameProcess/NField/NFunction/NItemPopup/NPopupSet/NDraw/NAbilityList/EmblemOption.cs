@@ -1,0 +1,39 @@
+using UnityEngine;
+using Swift.Collection.NGridTree;
+using Swift.Collection.NDoubleVariableGridTree;
+using Swift.Collection.NResizableArray;
+using Swift.Infra.NFlyweight;
+using UIBase.NComponent;
+using UIBase.NObject.NList;
+using ClientLogic.Driver.NFiniteStateMachine;
+using ClientLogic.Driver.NFiniteStateMachine.NField;
+using ClientLogic.Driver.NSocket.NOpCode.NField;
+using ClientLogic.Table.NFlyweight.NItem;
+using ClientLogic.Table.NFlyweight.NItem.Item;
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+using ClientLogic.Driver.NSocket.NComponent.NItem;
+using ClientLogic.Interpret.NItem.NEquip;
+using Logic.NTable.NFlyweight.NItem;
+using Logic.NTable.NFlyweight.NItem.Item;
+using NGame.NItem;
+using NGameObject.NControl.NItemPopup;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.NData.NOptionData;
+using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
+using NGameProcess.NField.NComponent.NItemPopupUI;
+using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
+using NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NVariable;
+using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
+
+namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
+{
+	/// <summary>
+	/// Adds no rows; calling it leaves the ability list unchanged.
+	/// </summary>
+	public static class EmblemOption
+	{
+		public static void Execute(Popup popup, CUIListNew abilityList, Info info)
+		{
+		}
+	}
+}

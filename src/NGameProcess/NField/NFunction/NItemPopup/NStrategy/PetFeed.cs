@@ -1,0 +1,69 @@
+using System;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.Types;
+using ClientLogic.Table.NFlyweight.NItem.Item;
+using ClientLogic.Table.NFlyweight.NLanguage.Language;
+using Logic.NTable.NFlyweight.NItem.Item;
+
+namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy
+{
+	/// <summary>
+	/// Pet feed uses the Etc layout with no use button. Its description is the raw language text,
+	/// or empty when the entry is missing.
+	/// </summary>
+	public class PetFeed: IStrategy, Swift.Infra.NFlyweight.IStrategy
+	{
+#region Constructor
+		public PetFeed()
+		{
+		}
+#endregion		
+		
+		
+#region IStrategy implement
+		public string Type
+		{
+			get
+			{
+				return "PetFeed";
+			}
+		}
+		
+		
+		public PopupType GetPopupType(Info info)
+		{
+			return PopupType.Etc;
+		}
+		
+		
+		public BtnUseHandleType GetBtnUseHandle(Info info)
+		{
+			return BtnUseHandleType.None;
+		}
+		
+		
+		public string GetDescription(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight)
+		{
+			ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight item = itemFlyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight wrapper = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode(item.Description);
+
+            string str = string.Empty;
+            if (wrapper != null)
+            {
+                str = wrapper.Msg.Value;
+            }
+            return str;
+		}
+		
+		
+		/// <summary>
+		/// Pet feed reports no required level.
+		/// </summary>
+		public bool GetRequiredLevel(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight, out int requiredLevel)
+		{
+			requiredLevel = 0;
+			return false;
+		}
+#endregion IStrategy implement
+	}
+}

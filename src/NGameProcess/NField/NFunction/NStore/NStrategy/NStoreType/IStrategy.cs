@@ -1,0 +1,14 @@
+using NGameObject.NControl.Store;
+using Swift.Infra.NFlyweight;
+
+namespace NGameProcess.NField.NFunction.NStore.NStrategy.NStoreType
+{
+    public interface IStrategy : Swift.Infra.NFlyweight.IStrategy
+    {
+        /// <summary>
+        /// StoreType here comes from NGameObject.NControl.Store, not from the NTitleMoneyType enum
+        /// of the same name.
+        /// </summary>
+        StoreType GetStoreType();
+    }
+}

@@ -1,0 +1,13 @@
+using ClientLogic.Table.NFlyweight.NMessage.FailType;
+using Swift.Infra.NFlyweight;
+
+namespace NGameProcess.NField.NFunction.NStrategy.NFailMessage
+{
+    internal interface IStrategy : Swift.Infra.NFlyweight.IStrategy
+    {
+        /// <summary>
+        /// messageType is a FailType table flyweight, passed alongside the text.
+        /// </summary>
+        void Message(string msg, Flyweight messageType);
+    }
+}

@@ -1,0 +1,68 @@
+using NGameObject.NObject;
+using Swift.Infra.NFlyweight;
+using Logic.NTable.NFlyweight;
+using Logic.NTable.NFlyweight.NQuest;
+using NGameObject.NObject.Static;
+using NGameObject;
+using Logic.NTable.NFlyweight.NVillage;
+using Logic.NStatic.NStreet;
+using Logic.NTable.NFlyweight.NStreet;
+using Logic.NTable.NFlyweight.NDummy;
+using NGameObject.NObject.NField.NField;
+using Logic.NTable.NFlyweight.NPrivilege;
+using Logic.NTable.NFlyweight.NField;
+using Logic.NTable.NFlyweight.NWorld;
+using Logic.NStatic.NField.NFlyweight;
+using Logic.NStatic.NFlyweight;
+using Logic.NTable.NSubFlyweight.NInteractive;
+using Logic.NTable.NSubFlyweight.NGuide.NFunction;
+using Logic.NTable.NFlyweight.NGuide;
+using NGameProcess.NField.NFunction.NGuideProcess;
+using Logic.NTable.NSubFlyweight.NPresent;
+using Logic.NStatic.NEntry;
+using NGameProcess.NField.NFunction.NStreetDisplay;
+using Logic.NTable.NFlyweight.NEntry;
+using Logic.NFeature.NContext;
+using Logic.Static.Entity.User.Network.NHTTP.NProfile;
+using Logic.NFeature.NProperty;
+
+namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NActive
+{
+	/// <summary>
+	/// A self task is handled only by the player alone: talking and remote handling are always
+	/// refused.
+	/// </summary>
+	class Self : IStrategy
+	{
+		public Self()
+		{
+		}
+
+		public string Type { get { return "Self"; } }
+
+		/// <summary>
+		/// Always false, even when the passed dummy matches the task's dummy.
+		/// </summary>
+		public bool CanTalk( Task.BinaryFlyweight taskFlyweight, Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight dummyFlyweight )
+		{
+			return false;
+		}
+
+		public bool CanRemote( Task.BinaryFlyweight taskFlyweight )
+		{
+			return false;
+		}
+
+		public bool CanSelf( Task.BinaryFlyweight taskFlyweight )
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Intentionally does nothing, so a self task needs no per-agent update here.
+		/// </summary>
+		public void Update( NGameObject.NObject.NField.Agent agent, Task.BinaryFlyweight taskFlyweight )
+		{
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using NCommon;
+using NGameObject.NObject.Story.Daemon;
+using NGameObject.NObject.Story.Daemon.PartsCompose;
+using Logic.Static.Entity.User.Property;
+using Logic.NFeature.NProperty.NAction;
+using Logic.NFeature.NProperty.NAction.NExtra;
+namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
+{
+    /// <summary>
+    /// スマッシュ・スイングリンク条件
+    /// </summary>
+    public class SmashSwingLink : ICondition
+    {
+		#region プロパティ
+		/// <summary>
+		/// 戦略の種類
+		/// </summary>
+		public string Type { get { return "SmashSwingLink"; } }
+		#endregion
+
+		#region パブリック関数
+
+		/// <summary>
+		/// 実行条件を確認
+		/// </summary>
+		/// <param name="flyweight">行動の軽量データ</param>
+		/// <param name="condition">条件の軽量データ</param>
+		public bool Check(Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight,
+				Logic.NTable.NSubFlyweight.SwitchCondition.BinaryFlyweight.ConditionElement condition)
+		{
+			// Reads the fixed SmashSwingLink flag from the shared Battler option; flyweight and
+			// condition are not used, so every skill sees the same answer.
+			return Logic.Static.Entity.User.Property.Battler.Option.GetBoolean(Logic.NTable.NSubFlyweight.Option.Type.EBoolean.SmashSwingLink);
+		}
+		#endregion
+    }
+}

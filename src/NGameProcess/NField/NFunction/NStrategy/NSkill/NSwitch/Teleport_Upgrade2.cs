@@ -1,0 +1,34 @@
+using System;
+using NGameObject.NObject;
+using NGameObject.NObject.NField;
+using NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch;
+using Logic.Function;
+using Logic.Function.NSkill.NSwitch;
+using NGameObject.NObject.NField.NSkillPreProcessor;
+using Logic.NTable.NFlyweight.NBattle.NResult.BinaryCondition;
+
+namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
+{
+    /// <summary>
+    /// 텔레포트 업그레이드 2
+    /// </summary>
+    public class Teleport_Upgrade2 : Logic.Function.NSkill.NSwitch.ICondition, Swift.Infra.NFlyweight.IStrategy
+    {
+        /// <summary>
+        /// Switch condition for teleport upgrade 2, enabled by the user's battler option of the
+        /// same name.
+        /// </summary>
+        public Teleport_Upgrade2() { }
+
+        public string Type { get { return "Teleport_Upgrade2"; } }
+
+        /// <summary>
+        /// Neither argument is read; the answer comes only from the user's Teleport_Upgrade2
+        /// option.
+        /// </summary>
+        public bool Check(Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight, Logic.NTable.NSubFlyweight.SwitchCondition.BinaryFlyweight.ConditionElement condition)
+        {
+            return Logic.Static.Entity.User.Property.Battler.Option.GetBoolean(Logic.NTable.NSubFlyweight.Option.Type.EBoolean.Teleport_Upgrade2);
+        }
+    }
+}

@@ -1,0 +1,85 @@
+namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
+{
+    using ClientLogic.Table.NFlyweight.NLanguage;
+    using Logic.NFeature.NAgent;
+    using Logic.NTable.NFlyweight.NCharacter;
+    using NGameObject.NControl.NUserList;
+    using NGameObject.NObject;
+    using NGameObject.NObject.NField;
+    using System;
+    using System.Collections.Generic;
+
+    public class StartFake : IStrategy
+    {
+        public string Type
+        {
+            get
+            {
+                return "Friend_StartFake";
+            }
+        }
+
+        /// <summary>
+        /// Args are two name:job:level triples. Each valid one is inserted as a sample user with
+        /// handle and char number 1 or 2.
+        /// </summary>
+        public void Execute(string args)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if ((null != field.UserList) && (null != field.UserList.Control))
+            {
+                int num = 3;
+                int num2 = 2;
+                List<string> list = new List<string>();
+                string[] strArray = args.Split(new char[] { ':' });
+                if ((num * num2) <= strArray.Length)
+                {
+                    List<TempData> list2 = new List<TempData>();
+                    for (int i = 0; i < num2; i++)
+                    {
+                        TempData item = new TempData();
+						item.handle = (uint)(i + 1);
+						item.charNo = (ulong)(i + 1);
+						item.charName = Language.Static.Instance.GetMessage(strArray[i * num]);
+                        ushort index = 0;
+                        ushort.TryParse(strArray[(i * num) + 1], out index);
+                        item.jobFlyweight = Job.Static.Instance.Container.SearchIndex(index);
+                        index = 0;
+                        ushort.TryParse(strArray[(i * num) + 2], out index);
+                        item.levelFlyweight = Level.Static.Instance.Container.SearchIndex(index);
+                        if ((null != item.jobFlyweight) && (null != item.levelFlyweight))
+                        {
+							list2.Add(item);
+                        }
+                    }
+                    if (list2.Count != 0)
+                    {
+                        Context context = new Context();
+                        // The context keeps the user list for the later Friend steps, and
+                        // field.UserList is then cleared.
+                        field.SystemTutorial.ActiveSubject.Context = context;
+                        context.UserList = field.UserList;
+                        foreach (TempData data in list2)
+                        {
+                            User user = new User(data.handle);
+                            user.Property.Player.SetTutorial(data.charNo, data.charName, data.jobFlyweight);
+                            user.Property.Battler.Level = data.levelFlyweight.Index.Value;
+                            NGameProcess.NField.NFunction.NUserList.UserList.InsertInfoItem(user);
+                        }
+                        field.UserList = null;
+                    }
+                }
+            }
+        }
+
+        public class TempData
+        {
+            // Fields
+            public uint handle;
+            public ulong charNo;
+            public string charName;
+            public Job.Flyweight jobFlyweight;
+            public Level.Flyweight levelFlyweight;
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using Logic.NTable.NFlyweight.NQuest;
+using Logic.NTable.NFlyweight.NDummy;
+using Logic.NTable.NFlyweight.NWorld;
+using NGameObject.NObject;
+using NGameObject.NControl;
+
+namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
+{
+    /// <summary>
+    /// Self-dialogue that plays once the TutorialMercedes05 task's sub-step 2 is complete, with the
+    /// scene unchanged.
+    /// </summary>
+    internal class N03_Self : State
+    {
+        private Task.BinaryFlyweight task = null;
+        private World.BinaryFlyweight world = null;
+        private Dummy.BinaryFlyweight dummyElluelEntrance_01 = null;
+        private Dummy.BinaryFlyweight dummyDanika_01 = null;
+        private Dummy.BinaryFlyweight dummyPhilius_01 = null;
+        private Dummy.BinaryFlyweight dummyAstilda_01 = null;
+        private Dummy.BinaryFlyweight dummyElluelEntrance_02 = null;
+        private Dummy.BinaryFlyweight dummyDanika_02 = null;
+        private Dummy.BinaryFlyweight dummyPhilius_02 = null;
+        private Dummy.BinaryFlyweight dummyAstilda_02 = null;
+
+        #region State Implementations
+
+        public override bool Build()
+        {
+            task = Common.FindTask("TutorialMercedes05", 2);
+            if (task == null)       return false;
+
+            world = Common.FindWorld("Fairyforest_02FrozenElluel_0");
+            if (world == null)      return false;
+
+            dummyElluelEntrance_01 = Common.FindDummy("ElluelEntrance_01");
+            dummyDanika_01 = Common.FindDummy("Danika_01");
+            dummyPhilius_01 = Common.FindDummy("Philius_01");
+            dummyAstilda_01 = Common.FindDummy("Astilda_01");
+            if (dummyElluelEntrance_01 == null ||
+                dummyDanika_01 == null ||
+                dummyPhilius_01 == null ||
+                dummyAstilda_01 == null ||
+                dummyDanika_01 == null)         return false;
+
+            dummyElluelEntrance_02 = Common.FindDummy("ElluelEntrance_02");
+            dummyDanika_02 = Common.FindDummy("Danika_02");
+            dummyPhilius_02 = Common.FindDummy("Philius_02");
+            dummyAstilda_02 = Common.FindDummy("Astilda_02");
+            if (dummyElluelEntrance_02 == null ||
+                dummyDanika_02 == null ||
+                dummyPhilius_02 == null ||
+                dummyAstilda_02 == null ||
+                dummyDanika_02 == null)         return false;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Needs the task complete, not just started, so this step follows the guided walk.
+        /// </summary>
+        public override bool IsActive()
+        {
+            if (!Common.CheckWorld(world))      return false;
+            if (!Common.CheckQuestComplete(task))   return false;
+
+            return true;
+        }
+
+        public override bool IsComplete()
+        {
+            if (!Common.CheckRaceType(Common.Mercedes)) return true;
+            if (Common.CheckQuestPass(task))            return true;
+            if (Common.CheckQuestComplete(task.NextTask))
+
+                return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Unlike N01_Self, input is not locked here, so the player can still move during the
+        /// dialogue.
+        /// </summary>
+        public override void OnEntry()
+        {
+            Common.HideMainUI();
+            Common.StartCoroutine(SelfTalk());
+        }
+
+        public override void OnExit()
+        {
+            Common.ShowSystemMessage();
+        }
+
+        /// <summary>
+        /// Keeps the first set of scene characters visible and the second hidden, as in the earlier
+        /// steps of this world.
+        /// </summary>
+        public override void OnUpdate()
+        {
+            Common.FakeLevel(250);
+            Common.ShowHpValue(false);
+            Common.ShowMpValue(false);
+            Common.ShowExpValue(false);
+            Common.ShowCombatObject(false);
+            Common.HideSelfQuestIcon();
+            Common.HideQuestDialogCloseButton();
+            Common.HideSystemMessage();
+            Common.HideAllWarp();
+            Common.ShowAgent(dummyElluelEntrance_01, 0.3f);
+            Common.ShowAgent(dummyDanika_01, 0.3f);
+            Common.ShowAgent(dummyPhilius_01, 0.3f);
+            Common.ShowAgent(dummyAstilda_01, 0.3f);
+            Common.HideAgent(dummyElluelEntrance_02, 0f);
+            Common.HideAgent(dummyDanika_02, 0f);
+            Common.HideAgent(dummyPhilius_02, 0f);
+            Common.HideAgent(dummyAstilda_02, 0f);
+        }
+
+        public override void OnWait()
+        {
+        }
+
+        public override void OnSelectNext(ClientLogic.Table.NXml.Quest.Task.Page page)
+        {
+        }
+
+        public override void OnSelectRefuse(ClientLogic.Table.NXml.Quest.Task.Page page)
+        {
+        }
+
+        public override void OnSelectAccept(ClientLogic.Table.NXml.Quest.Task.Page page)
+        {
+        }
+
+        public override void OnSelectComplete(ClientLogic.Table.NXml.Quest.Task.Page page)
+        {
+        }
+
+        public override void OnSkipTutorial(Logic.NTable.NFlyweight.NStatic.TutorialSkip.Flyweight flyweight)
+        {
+        }
+
+        public override void OnContactNPC()
+        {
+        }
+        #endregion
+
+        #region Local Functions
+        private IEnumerator SelfTalk()
+        {
+            Common.TalkSelf(false);
+            yield break;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,43 @@
+using NGameObject.NObject.NField;
+using AgentObject = NGameObject.NObject.NField.AgentObject;
+using NGameProcess.NField.NHandler.NAgent.NDummy;
+
+namespace NGameProcess.NField.NHandler.NAgent.NNpc
+{
+	public class Regen : AgentObject.IState
+	{
+		public bool IsPending
+		{
+			get { return false; }
+		}
+
+		public void OnEntry(Agent agent)
+		{
+			Common.RegenEntry(agent);
+		}
+
+		public void OnExit(Agent agent)
+		{
+			Common.RegenExit(agent);
+		}
+
+		public AgentObject.IState OnLeave(Agent agent)
+		{
+			return null;
+		}
+
+		public AgentObject.IState OnUpdate(Agent agent)
+		{
+			// Stays in respawn while the update reports a changed dummy, then moves to Idle.
+			bool chagedDummy = false;
+			Common.RegenUpdate(agent, out chagedDummy);
+
+			if (chagedDummy)
+			{
+				return this;
+			}
+
+			return Static.Instance.Idle;
+		}
+	}
+}

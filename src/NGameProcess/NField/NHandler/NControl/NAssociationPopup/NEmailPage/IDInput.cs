@@ -1,0 +1,40 @@
+using NBase.NObject;
+using NGameObject.NObject.NField.NAssociationPopup.NEmailPage;
+using NGameProcess.NStatic;
+
+
+namespace NGameProcess.NField.NHandler.NControl.NAssociationPopup.NEmailPage
+{
+    /// <summary>
+    /// Handler for the ID field on the email page; tapping opens the keyboard.
+    /// </summary>
+    public class IDInput : IHandler
+    {
+
+
+
+        public void OnDown()
+        {
+
+        }
+        public void OnLongDown()
+        {
+
+        }
+        public void OnHover()
+        {
+
+        }
+        public void OnUp()
+        {
+            // Callback receives the keyboard text; true is passed as the second argument.
+            Keyboard.Open(Callback, true);
+        }
+
+
+        public static void Callback(string text, bool isEnd)
+        {
+
+        }
+    }
+}

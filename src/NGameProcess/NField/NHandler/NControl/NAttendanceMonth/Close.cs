@@ -1,0 +1,31 @@
+using ClientLogic.Table.NFlyweight.NLanguage;
+using NGameObject.NController.NAtom.NControl;
+using Swift.Interface;
+using UnityEngine;
+using Debug = Swift.Infra.Trace;
+
+namespace NGameProcess.NField.NHandler.NControl.NAttendanceMonth
+{
+    public class Close : NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        /// <summary>
+        /// Closes the monthly attendance popup when the button is released.
+        /// </summary>
+        public void OnUp()
+        {
+            NGameProcess.NField.NFunction.AttendentMonth.Close();
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using UIBase.NComponent;
+using NBase.NObject;
+
+using ClientLogic.Table.NFlyweight.NItem;
+
+using Logic.NFeature.NSuit;
+
+using Logic.NTable.NEntity.NBase;
+using Logic.NTable.NEntity.NBase.NSuit;
+using Logic.NTable.NEntity.NBase.NSuit.NSlot;
+using Logic.NTable.NFlyweight.NItem;
+using Logic.NTable.NFlyweight.NItem.NSuit;
+using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
+
+using NBase.NCache.NNode;
+
+using NGameObject.NObject;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+
+using Logic.NTable.NFlyweight.NItem.Item;
+using ClientLogic.Table.NFlyweight.NText;
+using NGameObject.NControl.NEffect;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NHandler.NControl.NItemInfoEquipment;
+using Logic.NFeature;
+using Logic.NFeature.NProperty.NBag;
+using NGameObject.NObject.NField.NControl.NCommon;
+using NGameObject.NControl;
+using Logic.NTable.NFlyweight.NItem.NSuit.NEnchant;
+using Logic.NTable.NFlyweight.NEffect.NActive;
+using Logic.NTable.NFlyweight;
+using NGameObject.NControl.NTargetingMarker;
+
+namespace NGameProcess.NField.NHandler.NControl.NDamageEffectPopup
+{
+    /// <summary>
+    /// Closes the damage-effect popup without saving, so any choice made in it is dropped.
+    /// </summary>
+    public class Close : IHandler
+    {
+        public void OnDown()
+        {
+        }
+        public void OnLongDown()
+        {
+        }
+        public void OnHover()
+        {
+        }
+        public void OnUp()
+        {
+            NFunction.DamageEffectPopup.Close();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UIBase.NComponent;
+using NBase.NObject;
+
+using ClientLogic.Table.NFlyweight.NItem;
+
+using Logic.NFeature.NSuit;
+
+using Logic.NTable.NEntity.NBase;
+using Logic.NTable.NEntity.NBase.NSuit;
+using Logic.NTable.NEntity.NBase.NSuit.NSlot;
+using Logic.NTable.NFlyweight.NItem;
+using Logic.NTable.NFlyweight.NItem.NSuit;
+using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
+
+using NBase.NCache.NNode;
+
+using NGameObject.NObject;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+
+using Logic.NTable.NFlyweight.NItem.Item;
+using ClientLogic.Table.NFlyweight.NText;
+using NGameObject.NControl.NEffect;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NHandler.NControl.NItemInfoEquipment;
+using Logic.NFeature;
+using Logic.NFeature.NProperty.NBag;
+using NGameObject.NObject.NField.NControl.NCommon;
+using NGameObject.NControl;
+using Logic.NTable.NFlyweight.NItem.NSuit.NEnchant;
+using Logic.NTable.NFlyweight.NEffect.NActive;
+using Logic.NTable.NFlyweight;
+using NGameObject.NControl.NTargetingMarker;
+
+namespace NGameProcess.NField.NHandler.NControl.NDamageEffectPopup
+{
+    /// <summary>
+    /// Records which damage-effect option was pressed and redraws the popup so that option shows as
+    /// selected.
+    /// </summary>
+    public class DamageEffectButton : IHandler
+    {
+        public void OnDown()
+        {
+        }
+        public void OnLongDown()
+        {
+        }
+        public void OnHover()
+        {
+        }
+        public void OnUp()
+        {
+            Field field = NGameObject.NObject.Static.Instance.Field;
+
+            // The popup may already be unloaded when a late button event arrives, so nothing is
+            // done unless the field, the popup and its control all exist.
+            if (null == field || null == field.DamageEffectPopup || null == field.DamageEffectPopup.Control)
+            {
+                return;
+            }
+
+            // Temp.Key must hold a boxed int for this button; any other type makes the unboxing
+            // cast throw.
+            field.DamageEffectPopup.TempIndex = (int)UIBase.NComponent.Static.Instance.Temp.Key;
+
+            NFunction.DamageEffectPopup.UpdateUI(field.DamageEffectPopup.TempIndex);
+        }
+    }
+}

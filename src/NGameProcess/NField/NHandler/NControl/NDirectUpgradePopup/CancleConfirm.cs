@@ -1,0 +1,25 @@
+using NBase.NObject;
+using NGameProcess.NField.NFunction.NDirectUpgrade;
+
+namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup
+{
+    /// <summary>
+    /// Forwards the cancel-confirmation button to the shared upgrade popup logic.
+    /// </summary>
+    public class CancleConfirm : IHandler
+    {
+        public void OnDown()
+        {
+        }
+        public void OnLongDown()
+        {
+        }
+        public void OnHover()
+        {
+        }
+        public void OnUp()
+        {
+            Common.Handle_CancleConfirm();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UIBase.NComponent;
+using NGameObject.NControl;
+using NGameObject.NObject;
+
+namespace NGameProcess.NField.NHandler.NControl.NEventRockPaperScissors
+{
+	/// <summary>
+	/// Plays rock; ignored when the event screen is not loaded.
+	/// </summary>
+	public class Rock : NBase.NObject.IHandler
+	{
+		public Rock() {}
+
+		public void OnDown(){}
+		public void OnLongDown(){}
+		public void OnHover(){}
+
+		public void OnUp()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (field.EventRockPaperScissors == null)
+			{
+				return;
+			}
+			NGameProcess.NField.NFunction.EventRockPaperScissors.SelectHandType(EventRockPaperScissors.HandType.Rock);
+		}
+	}
+}

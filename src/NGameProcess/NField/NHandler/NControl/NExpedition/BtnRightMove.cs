@@ -1,0 +1,41 @@
+namespace NGameProcess.NField.NHandler.NControl.NExpedition
+{
+    using NBase.NObject;
+    using NGameObject.NControl;
+    using UnityEngine;
+
+    /// <summary>
+    /// Scrolls the dungeon list one slot to the right, where a slot is 112 units wide.
+    /// </summary>
+    public class BtnRightMove : IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnUp()
+        {
+            Expedition control = NGameObject.NObject.Static.Instance.Field.Expedition.Control;
+            // num is the list's far left edge; for example, 5 items give -560.
+            float num = control.InfoPopup.DungeonList.ListItem.Count * -112;
+            // Moves only while the content's right edge still lies beyond the panel width.
+            if (control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x >= (num + control.InfoPopup.DungeonList.ScrollView.panel.width))
+            {
+                // The modulo remainder keeps the offset to whole slots; for example, from -250 the
+                // step is 112 - 26 = 86.
+                float num2 = control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x % 112f;
+                float x = 112f + num2;
+                control.InfoPopup.DungeonList.ScrollView.DisableSpring();
+                control.InfoPopup.DungeonList.ScrollView.MoveRelative(new Vector2(-x, 0f));
+            }
+        }
+    }
+}

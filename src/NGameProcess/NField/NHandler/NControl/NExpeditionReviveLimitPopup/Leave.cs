@@ -1,0 +1,52 @@
+namespace NGameProcess.NField.NHandler.NControl.NExpeditionReviveLimitPopup
+{
+    using Logic.NPerform.NGame.NWorld;
+    using Logic.NTable.NDynamic;
+    using Logic.NTable.NFlyweight.NShop;
+    using Logic.Static;
+    using NBase.NObject;
+    using NGameObject.NControl;
+    using NGameProcess.NField;
+    using NGameProcess.NField.NFunction.NResource.NUI;
+    using Swift.Infra;
+    using System;
+    using UIBase.NComponent.NList;
+    using UIBase.NObject;
+
+    /// <summary>
+    /// Leaves the expedition from the revive limit popup by respawning in place.
+    /// </summary>
+    public class Leave : IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnUp()
+        {
+            global::NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            global::NGameObject.NControl.ExpeditionReviveLimitPopup control = field.ExpeditionReviveLimitPopup.Control;
+            bool flag = control.CheckIconObject.activeInHierarchy;
+            int playingExpeditionFlyIndex = Entity.User.Expedition.PlayingExpeditionFlyIndex;
+            global::Logic.NTable.NDynamic.Static.Instance.ExpeditionContainer.Tree.TryGetValue(playingExpeditionFlyIndex, out global::Logic.NTable.NDynamic.Expedition expedition);
+            int modeIndex = Entity.User.Expedition.ModeIndex;
+            expedition.ModeTree.TryGetValue(modeIndex, out global::Logic.NTable.NDynamic.Expedition.ModeData data);
+            // This popup is expected only for modes that revive with items.
+            Trace.Assert(data.CashReviveFlyweight.eType == global::Logic.NTable.NFlyweight.NShop.CashRevive.Flyweight.EType.Item);
+            global::NGameObject.NObject.NField.Agent toy = NGameObject.NObject.Static.Instance.Field.PC;
+            CQ_Respawn.Send(toy.ActionNew.Walker.Terrain.Index, (int) toy.ActionNew.Walker.Absolute.x, toy.ActionNew.BaseDirection, false);
+            // Closes the timer and unloads the popup after the respawn is sent.
+            field.MainInterface.Control.ExpeditionTimer.Close();
+            Loader<global::NGameObject.NObject.NField.NControl.ExpeditionReviveLimitPopup>.Unload(field.ExpeditionReviveLimitPopup);
+            field.ExpeditionReviveLimitPopup = null;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using ClientLogic.Table.NFlyweight.NConfig;
+using Logic.NConfig.NKey;
+using NGameObject;
+using NGameObject.NControl;
+using NGameObject.NControl.NChatFilter;
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using RalviFen.ServerProtocol.Base.NPDO;
+using SystemUI;
+using UIBase;
+
+
+namespace NGameProcess.NField.NHandler.NControl.NGacha
+{
+    public class ButtonFree : NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+
+        }
+
+        public void OnLongDown()
+        {
+
+        }
+
+        public void OnHover()
+        {
+
+        }
+
+        /// <summary>
+        /// Selects the free button; the group buttons use SelectLevelGroupButton instead, and the
+        /// free draws are handled by the *Free handlers.
+        /// </summary>
+        public void OnUp()
+        {
+            NGameProcess.NField.NFunction.Gacha.SelectFreeButton();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NListEditGroup
+{
+    public class DeleteJoin : NBase.NObject.IHandler
+    {
+        public DeleteJoin()
+        {
+        }
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        /// <summary>
+        /// Empty on purpose; tapping this does nothing.
+        /// </summary>
+        public void OnUp()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using NBase.NObject;
+using Logic.NFeature;
+using Logic.NPerform.NGame.NItem;
+using Logic.NTable.NFlyweight.NCharacter;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameProcess.NField.NFunction.NUI;
+using Swift.Infra;
+using UnityEngine;
+using NGameObject.NControl;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemInfoPet
+{
+	/// <summary>
+	/// The selection is passed to the megaphone register popup before the info popup is dropped.
+	/// </summary>
+	public class MegaphoneItemSelect : IHandler
+	{
+		public MegaphoneItemSelect()
+		{
+		}
+
+		public void OnDown()
+		{
+		}
+
+		public void OnLongDown()
+		{
+		}
+
+		public void OnHover()
+		{
+		}
+
+		public void OnUp()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			NGameProcess.NField.NFunction.NMegaphoneItemRegistPopup.MegaphoneItemRegistPopup.SelectItemInfoPopup();
+			field.ItemInfoPopup.FocusItem = null;
+			Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
+			field.ItemInfoPopup = null;
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using Swift;
+using UIBase;
+using NGameObject.NControl.NItemPopup.Private;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.NData.ContentsData;
+
+using ClientLogic.Table.NFlyweight.NMessage;
+
+using Logic.Static.Entity.User.Property.Player.Level;
+using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
+
+using Logic.NTable.NFlyweight.NItem.Equip;
+using Logic.NTable.NFlyweight.NItem.Movement;
+using Logic.NTable.NFlyweight.NItem.Extra;
+using Logic.NTable.NFlyweight.NItem.Box;
+using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
+using Logic.NTable.NFlyweight.NItem.Potential;
+using Logic.NTable.NFlyweight.NItem.Refine;
+using Logic.NTable.NFlyweight.NItem.Upgrade;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using Logic.NFeature.NProperty.Suit;
+using Logic.NTable.NFlyweight.NBag;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using Logic.Static.Entity.Party;
+using UIBase.NComponent;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NLocationMoveProcess;
+using NGameProcess.NField.NFunction.NItemPopup;
+using Logic.NPerform.NGame.NItem;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
+    /// <summary>
+    /// Uses a buff potion once the player reaches the level in its table row.
+    /// </summary>
+    public class BuffPotion : NBase.NObject.IHandler {
+        public BuffPotion() {
+        }
+
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        public void OnUp() {
+            var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
+            var chracter = Logic.Static.Entity.User.Property.Player.Level.Level;
+            var buffPotion = info.ItemFlyweight.BuffPotion;
+
+            // The required level is put into the localized text, so the message is built here
+            // rather than by key.
+            if (chracter.Index.Value < buffPotion.Level) {
+                var key = "UsePotion_NotEnoughLevel";
+                var systemMessageTable = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance;
+                var flyweight = systemMessageTable.Container.SearchCode(key);
+                var messageType = flyweight.MessageType.Flyweight;
+
+                var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+                var languageFlyweight = languageeTable.Container.SearchCode(key);
+                var defaultString = string.Format(languageFlyweight.Msg.Value, buffPotion.Level);
+
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(defaultString, messageType);
+                return;
+            }
+
+            Logic.NPerform.NGame.NItem.CQ_UseBuffPotion.Send(info.ItemFeature.Base.ItemNo);
+        }
+    }
+}

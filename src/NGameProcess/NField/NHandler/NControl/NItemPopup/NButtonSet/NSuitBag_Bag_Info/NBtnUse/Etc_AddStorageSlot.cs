@@ -1,0 +1,81 @@
+using Swift;
+using UIBase;
+using NGameObject.NControl.NItemPopup.Private;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.NData.ContentsData;
+
+using ClientLogic.Table.NFlyweight.NMessage;
+
+using Logic.Static.Entity.User.Property.Player.Level;
+using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
+
+using Logic.NTable.NFlyweight.NItem.Equip;
+using Logic.NTable.NFlyweight.NItem.Movement;
+using Logic.NTable.NFlyweight.NItem.Box;
+using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
+using Logic.NTable.NFlyweight.NItem.Potential;
+using Logic.NTable.NFlyweight.NItem.Refine;
+using Logic.NTable.NFlyweight.NItem.Upgrade;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using Logic.NFeature.NProperty.Suit;
+using Logic.NTable.NFlyweight.NBag;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using Logic.Static.Entity.Party;
+using UIBase.NComponent;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NLocationMoveProcess;
+using NGameProcess.NField.NFunction.NItemPopup;
+using Logic.NPerform.NGame.NItem;
+using NGameObject.NControl.NItemPopup.Types;
+using Logic.NTable.NFlyweight.NItem.Extra.BagExpand;
+using NGameObject.NObject.NField.NControl.NBagExpandPopup;
+using Logic.Static.Entity.User.Bag;
+using Logic.Static.Scene.Bag;
+using Logic.Static.Entity.User.Character.Slot;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
+    /// <summary>
+    /// Opens the storage popup in ticket mode for the shown storage ticket.
+    /// </summary>
+    public class Etc_AddStorageSlot : NBase.NObject.IHandler {
+        public Etc_AddStorageSlot() {
+        }
+
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        public void OnUp() {
+            var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
+            var field = NGameObject.NObject.Static.Instance.Field;
+
+            // Skipped if the storage popup is already loaded, so only one copy exists.
+            if (field.StoragePopup != null) {
+                //< 창고 UI가 이미 오픈되어 있으면 넘어간다.
+                return;
+            }
+
+            // Storage data is requested when it is missing, so it may arrive after the popup has
+            // loaded.
+            if (Logic.Static.Entity.User.Storage.Flyweight == null) {
+                Logic.NPerform.NGame.NItem.QA_ReadStorage.Send();
+            }
+
+            field.StoragePopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.StoragePopup>.Load(LoadCompleteStorageExpandUI);
+            field.StoragePopup.UseStorageExpandByTicket = true;
+            field.StoragePopup.ticketItemIndex = (long)info.ItemFeature.Base.ItemNo;
+        }
+
+        public void LoadCompleteStorageExpandUI(NGameObject.NObject.NField.NControl.StoragePopup objectControl) {
+            var field = NGameObject.NObject.Static.Instance.Field;
+            Swift.Infra.Trace.Assert(objectControl == field.StoragePopup);
+            // Without storage data the popup is left unfilled.
+            if (Logic.Static.Entity.User.Storage.Flyweight == null) {
+                return;
+            }
+
+            NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.StorageExpandByTicketInfo.UseStorageExpandPopupSetting();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Swift;
+using UIBase;
+using NGameObject.NControl.NItemPopup.Private;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.NData.ContentsData;
+
+using ClientLogic.Table.NFlyweight.NMessage;
+
+using Logic.Static.Entity.User.Property.Player.Level;
+using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
+
+using Logic.NTable.NFlyweight.NItem.Equip;
+using Logic.NTable.NFlyweight.NItem.Movement;
+using Logic.NTable.NFlyweight.NItem.Extra;
+using Logic.NTable.NFlyweight.NItem.Box;
+using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
+using Logic.NTable.NFlyweight.NItem.Potential;
+using Logic.NTable.NFlyweight.NItem.Refine;
+using Logic.NTable.NFlyweight.NItem.Upgrade;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using Logic.NFeature.NProperty.Suit;
+using Logic.NTable.NFlyweight.NBag;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using Logic.Static.Entity.Party;
+using UIBase.NComponent;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NLocationMoveProcess;
+using NGameProcess.NField.NFunction.NItemPopup;
+using Logic.NPerform.NGame.NItem;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
+    /// <summary>
+    /// Opens the beauty coupon screen with the coupon's table row and the ticket's item number.
+    /// </summary>
+    public class Etc_BeautyCoupon : NBase.NObject.IHandler {
+        public Etc_BeautyCoupon() {
+        }
+
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        public void OnUp() {
+            var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
+            NGameProcess.NField.NFunction.BeautyCoupon.Open(info.ItemFlyweight.BeautyCoupon.Flyweight, info.ItemFeature.Base.ItemNo);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using Swift;
+using UIBase;
+using NGameObject.NControl.NItemPopup.Private;
+using NGameObject.NControl.NItemPopup.NData;
+using NGameObject.NControl.NItemPopup.NData.ContentsData;
+
+using ClientLogic.Table.NFlyweight.NMessage;
+
+using Logic.Static.Entity.User.Property.Player.Level;
+using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
+
+using Logic.NTable.NFlyweight.NItem.Equip;
+using Logic.NTable.NFlyweight.NItem.Movement;
+using Logic.NTable.NFlyweight.NItem.Extra;
+using Logic.NTable.NFlyweight.NItem.Box;
+using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
+using Logic.NTable.NFlyweight.NItem.Potential;
+using Logic.NTable.NFlyweight.NItem.Refine;
+using Logic.NTable.NFlyweight.NItem.Upgrade;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using Logic.NFeature.NProperty.Suit;
+using Logic.NTable.NFlyweight.NBag;
+using ClientLogic.Table.NFlyweight.NLanguage;
+using Logic.Static.Entity.Party;
+using UIBase.NComponent;
+using NGameObject.NControl.NItemPopup.Types;
+using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NLocationMoveProcess;
+using Logic.NPerform.NGame.NItem;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
+    /// <summary>
+    /// Opens the skill popup in item reset mode, but only when skill points can be used.
+    /// </summary>
+    public class Etc_ClearSkillPoint : NBase.NObject.IHandler {
+        public Etc_ClearSkillPoint() {
+        }
+
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        public void OnUp() {
+            var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
+
+            if (false == NGameProcess.NField.NFunction.Skill.IsUseSkillPoint()) {
+                var key = "Skill_NotUseSkillPoint";
+                var systemMessageTable = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance;
+                var flyweight = systemMessageTable.Container.SearchCode(key);
+                var messageType = flyweight.MessageType.Flyweight;
+
+                var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+                var languageFlyweight = languageeTable.Container.SearchCode(key);
+                // This message takes no arguments; the text is formatted only so it matches the
+                // other level messages.
+                var defaultString = string.Format(languageFlyweight.Msg.Value);
+
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(defaultString, messageType);
+                return;
+            }
+
+            NGameProcess.NField.NFunction.Skill.OpenSkillPopup(NGameObject.NControl.SkillPopup.EType.ItemReset);
+        }
+    }
+}

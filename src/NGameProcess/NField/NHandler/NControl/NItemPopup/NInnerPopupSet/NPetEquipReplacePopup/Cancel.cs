@@ -1,0 +1,30 @@
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPetEquipReplacePopup
+{
+    public class Cancel : NBase.NObject.IHandler
+    {
+        public Cancel()
+        {
+        }
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        /// <summary>
+        /// Closes the replace popup; the current equipment stays.
+        /// </summary>
+        public void OnUp()
+        {
+            NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.Static.Instance.Close(
+                NGameObject.NControl.NItemPopup.Types.InnerPopupType.ItemPopupPetEquipReplacePopup);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using NGameObject.NControl.NItemPopup.NPopup.NVariable;
+using NGameObject.NControl.NItemPopupUpgradePopup;
+using NGameObject.NIndicator;
+using NGameObject.NObject;
+using NField.NData.NIndicator;
+using UnityEngine;
+using NGameProcess.NField.NFunction.NItemPopup;
+
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgradePopup
+{
+    /// <summary>
+    /// Toggles the lucky day option for upgrading.
+    /// </summary>
+    public class SelectLuckyDay : NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NFunction.NItemPopup.NInnerPopupSet.NDraw.UpgradePopup.OnLuckyDaySelected();
+        }
+    }
+}

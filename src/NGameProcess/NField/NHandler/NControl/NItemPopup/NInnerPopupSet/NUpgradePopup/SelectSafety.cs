@@ -1,0 +1,25 @@
+namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgradePopup
+{
+    /// <summary>
+    /// Toggles the safety option for upgrading.
+    /// </summary>
+    public class SelectSafety : NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NFunction.NItemPopup.NInnerPopupSet.NDraw.UpgradePopup.OnSafetySelected();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using UIBase.NComponent;
+using NBase.NObject;
+using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
+using Logic.NPerform.NGame.NOperate;
+namespace NGameProcess.NField.NHandler.NControl.NLevelRewardNewPopup
+{
+	/// <summary>
+	/// Claims one level reward; the touched slot stores its Flyweight in Temp.Key.
+	/// </summary>
+	public class LevelReward : IHandler
+	{
+		public void OnDown()
+		{
+		}
+
+		public void OnHover()
+		{
+		}
+
+		public void OnUp()
+		{
+			// With no Temp or a Key of another type the touch does nothing.
+			if (null == UIBase.NComponent.Static.Instance.Temp)
+				return;
+
+			var flyweight = UIBase.NComponent.Static.Instance.Temp.Key as Flyweight;
+			if (flyweight == null)
+				return;
+
+			QA_LevelReward.Send(flyweight.Index.Value);
+		}
+
+		public void OnLongDown()
+		{
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using ClientLogic.Comment;
+using ClientLogic.Table.NFlyweight.NCharacter.Job;
+using Common;
+using Logic.NPerform.Attacher.NReceive;
+using Logic.NTable.NFlyweight.NDummy;
+using Logic.NTable.NFlyweight.NGuild;
+using Logic.NTable.NFlyweight.NItem.AutoPotion;
+using Logic.NTable.NFlyweight.NItem.Bag.NBuffer;
+using Logic.NTable.NFlyweight.NItem.Bag.NCash;
+using Logic.NTable.NFlyweight.NItem.NEquipment;
+using Logic.NTable.NFlyweight.NItem.Item.Questionable;
+using Logic.NTable.NFlyweight.NTransactionSet.NTransaction.NCash;
+using NGameObject.NAssetBank;
+using NGameObject.NField.NEffect;
+using NGameObject.NInput;
+using NGameObject.NInterface;
+using NGameObject.NObject.NClient.NCreature.NUser;
+using NGameObject.NObject.NField.NControl;
+using NGameObject.NResource;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameProcss.Comment;
+using UGUI;
+using UnityEngine;
+using ClientLogic.Comment.NReadySetGo;
+using NGameObject.NObject.NClient.NCreature;
+using NGameObject.NObject.NClient.NCreature.NNotUser;
+using NGameProcess.NCommon;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NTransactionSet.NProduction;
+
+namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
+{
+	/// <summary>
+	/// Handler for the cosmetic shop menu button. Only OnUp acts; the press, long-press and hover
+	/// events are ignored.
+	/// </summary>
+	public class CosmeticShop : NBase.NObject.IHandler
+	{
+		public void OnDown()
+		{
+		}
+
+		public void OnLongDown()
+		{
+		}
+
+		public void OnHover()
+		{
+		}
+
+		public void OnUp()
+		{
+			// Instance worlds cannot reach the beauty shop, so the user gets a notice and no popup
+			// opens.
+			if (World.IsInstance(Logic.Static.Entity.User.Property.World.Flyweight))
+			{
+				SystemMessage.Notify("BeautyShop_UnavailableWorld");
+				return;
+			}
+
+			// The warp destination is found by its table code. It shares the BeautyShop enter
+			// popup with HairShop and differs only in that code.
+			NFunction.BeautyShop.OpenEnterPopup(Logic.NTable.NFlyweight.NDummy.Dummy.Static.Instance.BinaryContainer.SearchCode("BeautyShop_Denma_Warp"), true);
+		}
+	}
+}

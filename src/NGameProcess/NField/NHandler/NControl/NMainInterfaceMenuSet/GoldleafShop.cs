@@ -1,0 +1,61 @@
+using ClientLogic.Comment;
+using ClientLogic.Table.NFlyweight.NCharacter.Job;
+using Common;
+using Logic.NPerform.Attacher.NReceive;
+using Logic.NTable.NFlyweight.NDummy;
+using Logic.NTable.NFlyweight.NGuild;
+using Logic.NTable.NFlyweight.NItem.AutoPotion;
+using Logic.NTable.NFlyweight.NItem.Bag.NBuffer;
+using Logic.NTable.NFlyweight.NItem.Bag.NCash;
+using Logic.NTable.NFlyweight.NItem.NEquipment;
+using Logic.NTable.NFlyweight.NItem.Item.Questionable;
+using Logic.NTable.NFlyweight.NTransactionSet.NTransaction.NCash;
+using NGameObject.NAssetBank;
+using NGameObject.NField.NEffect;
+using NGameObject.NInput;
+using NGameObject.NInterface;
+using NGameObject.NObject.NClient.NCreature.NUser;
+using NGameObject.NObject.NField.NControl;
+using NGameObject.NResource;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameProcss.Comment;
+using UGUI;
+using UnityEngine;
+using ClientLogic.Comment.NReadySetGo;
+using NGameObject.NObject.NClient.NCreature;
+using NGameObject.NObject.NClient.NCreature.NNotUser;
+using NGameProcess.NCommon;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction.NTransactionSet.NProduction;
+
+namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
+{
+	public class GoldleafShop : NBase.NObject.IHandler
+	{
+		public void OnDown()
+		{
+		}
+
+		public void OnLongDown()
+		{
+		}
+
+		public void OnHover()
+		{
+		}
+
+		public void OnUp()
+		{
+			// The gold-leaf shop is also blocked in instance worlds. It has its own message key,
+			// separate from the beauty shop's.
+			if (World.IsInstance(Logic.Static.Entity.User.Property.World.Flyweight))
+			{
+				SystemMessage.Notify("GoldLeafShop_UnavailableWorld");
+				return;
+			}
+
+			NFunction.NTransactionSet.NGoldLeafShop.GoldLeafShopEnterPopup.Open(Logic.NTable.NFlyweight.NDummy.Dummy.Static.Instance.BinaryContainer.SearchCode("MapleSeedling"), true);
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using ClientLogic.Comment;
+using ClientLogic.Table.NFlyweight.NCharacter.Job;
+using Common;
+using Logic.NPerform.Attacher.NReceive;
+using Logic.NTable.NFlyweight.NDummy;
+using Logic.NTable.NFlyweight.NGuild;
+using Logic.NTable.NFlyweight.NItem.AutoPotion;
+using Logic.NTable.NFlyweight.NItem.Bag.NBuffer;
+using Logic.NTable.NFlyweight.NItem.Bag.NCash;
+using Logic.NTable.NFlyweight.NItem.NEquipment;
+using Logic.NTable.NFlyweight.NItem.Item.Questionable;
+using Logic.NTable.NFlyweight.NTransactionSet.NTransaction.NCash;
+using NGameObject.NAssetBank;
+using NGameObject.NField.NEffect;
+using NGameObject.NInput;
+using NGameObject.NInterface;
+using NGameObject.NObject.NClient.NCreature.NUser;
+using NGameObject.NObject.NField.NControl;
+using NGameObject.NResource;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameProcss.Comment;
+using UGUI;
+using UnityEngine;
+using ClientLogic.Comment.NReadySetGo;
+using NGameObject.NObject.NClient.NCreature;
+using NGameObject.NObject.NClient.NCreature.NNotUser;
+using NGameProcess.NCommon;
+using NGameProcess.NField.NFunction.NTransactionSet.NProduction;
+using NGameProcess.NField.NFunction.NUI;
+
+namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
+{
+	public class HairShop : NBase.NObject.IHandler
+	{
+		public void OnDown()
+		{
+		}
+
+		public void OnLongDown()
+		{
+		}
+
+		public void OnHover()
+		{
+		}
+
+		public void OnUp()
+		{
+			if (World.IsInstance(Logic.Static.Entity.User.Property.World.Flyweight))
+			{
+				SystemMessage.Notify("BeautyShop_UnavailableWorld");
+				return;
+			}
+
+			NFunction.BeautyShop.OpenEnterPopup(Logic.NTable.NFlyweight.NDummy.Dummy.Static.Instance.BinaryContainer.SearchCode("BeautyShop_Natalie_Warp"), true);
+		}
+	}
+}

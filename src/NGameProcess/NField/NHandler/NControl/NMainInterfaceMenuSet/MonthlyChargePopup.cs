@@ -1,0 +1,36 @@
+using NBase.NObject;
+using NGameObject.NObject.NStatic.NControl;
+using NGameProcess.NStatic.NFunction;
+using NGameObject.NObject.NStatic;
+using NGameProcess.NField.NHandler.NControl.NEvent;
+
+namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
+{
+    public class MonthlyChargePopup : IHandler
+    {
+        public MonthlyChargePopup()
+        {
+
+        }
+
+        public void OnDown()     { }
+        public void OnHover()    { }
+
+        /// <summary>
+        /// Skips everything while the monthly charge popup exists; otherwise the combined package
+        /// window opens without its default page, then this popup updates.
+        /// </summary>
+        public void OnUp()
+        {
+            global::NGameObject.NObject.NStatic.NControl.MonthlyChargePopup popup = Static.Instance.MonthlyChargePopup;
+            if(popup != null)
+                return;
+
+            CombinedPackagePopup.Open(false);
+
+            global::NGameProcess.NStatic.NFunction.MonthlyChargePopup.Update(true);
+        }
+
+        public void OnLongDown()  { }
+    }
+}

@@ -1,0 +1,59 @@
+using NBase.NObject;
+using NGameObject.NObject;
+using NGameProcess.NField.NFunction;
+using Function = NGameProcess.NField.NFunction;
+
+namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
+{
+    /// <summary>
+    /// Opens the base equipment picker, but only in the Base state. The true argument selects the
+    /// base slot.
+    /// </summary>
+    public class ChangeBaseButton : IHandler
+    {
+        #region 생성자 / 소멸자
+
+        /// <summary>
+        /// 생성자
+        /// </summary>
+        public ChangeBaseButton() { }
+
+        #endregion
+
+        #region IHandler
+
+        /// <summary>
+        /// <para> IHandler의 OnDown 메소드를 구현한다 </para>
+        /// <para> '기본 장비 변경' 버튼을 눌렀을 때 수행할 일을 정의한다 </para>
+        /// </summary>
+        public void OnDown() { }
+
+        /// <summary>
+        /// <para> IHandler의 OnLongDown 메소드를 구현한다 </para>
+        /// <para> '기본 장비 변경' 버튼을 일정 시간 누르고 있을 때 수행할 일을 정의한다 </para>
+        /// </summary>
+        public void OnLongDown() { }
+
+        /// <summary>
+        /// <para> IHandler의 OnHover 메소드를 구현한다 </para>
+        /// <para> '기본 장비 변경' 버튼을 눌렀을 때 수행할 일을 정의한다 </para>
+        /// </summary>
+        public void OnHover() { }
+
+        /// <summary>
+        /// <para> IHandler의 OnUp 메소드를 구현한다 </para>
+        /// <para> '기본 장비 변경' 버튼을 눌렀을 때 수행할 일을 정의한다 </para>
+        /// </summary>
+        public void OnUp()
+        {
+            Field field = Static.Instance.Field;
+
+            // Presses in any state other than Base are ignored, so the picker cannot open during
+            // other steps of the upgrade.
+            if (field.MasterPiece.Control.state != global::NGameObject.NObject.NField.NControl.MasterPiece.State.Base) return;
+            Function.MasterPiece.OpenItemSelect(true);
+        }
+
+        #endregion
+    }
+}

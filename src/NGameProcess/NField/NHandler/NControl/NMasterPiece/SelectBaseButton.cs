@@ -1,0 +1,32 @@
+namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
+{
+    public class SelectBaseButton : NBase.NObject.IHandler
+    {
+        public SelectBaseButton()
+        {
+        }
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+            // Picking is allowed only in the Base state; in any other state the tap is ignored.
+            if (field.MasterPiece.Control.state != NGameObject.NControl.NMasterPiece.MainInterface.State.Base)
+                return;
+
+            NGameProcess.NField.NFunction.MasterPiece.OpenItemSelect(true);
+        }
+    }
+}

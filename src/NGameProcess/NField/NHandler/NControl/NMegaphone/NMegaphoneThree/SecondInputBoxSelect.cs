@@ -1,0 +1,50 @@
+using UnityEngine;
+
+namespace NGameProcess.NField.NHandler.NControl.NMegaphone.NMegaphoneThree
+{
+    public class SecondInputBoxSelect : NBase.NObject.IHandler
+    {
+        public SecondInputBoxSelect()
+        {
+        }
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        /// <summary>
+        /// Picks the second line; a chat ban stops this before any state is changed.
+        /// </summary>
+        public void OnUp()
+        {
+            Logic.NFeature.NProperty.TimeRecordAccount.Stock chatBanTimeRecord = Logic.Static.Entity.Account.TimeRecord.ChatBan;
+            if (chatBanTimeRecord.dateTime > Swift.Infra.Clock.Static.ServerTime.LocalTime())
+            {
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("ChatBan_Default");
+                return;
+            }
+
+            NGameObject.NObject.NField.NControl.MegaphoneThreeLine.InputState nextState;
+
+            NGameObject.NObject.NField.NControl.MegaphoneThreeLine control = NGameObject.NObject.Static.Instance.Field.MegaphoneThreeLine;
+            switch (control.inputState)
+            {
+                default:
+                    nextState = NGameObject.NObject.NField.NControl.MegaphoneThreeLine.InputState.selectedInputBoxSecond;
+                    break;
+            }
+
+            control.inputState = nextState;
+
+            NGameProcess.NStatic.Keyboard.Open(NGameProcess.NField.NFunction.Megaphone.CallbackInputThreeLine, control.MegaphoneChatValueSecond);
+        }
+    }
+}

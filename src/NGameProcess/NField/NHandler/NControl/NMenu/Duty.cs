@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using UnityEngine;
+using NBase.NFunction;
+using NBase.NObject.Resource.Animation;
+using NBase.NObject.Resource.Sound;
+using NBase.NProcess;
+using NGameObject.NObject.NField.NControl;
+using NGameObject.NObject.NField.NControl.NTransactionSet;
+
+using Logic.NFeature;
+using Logic.Static.Entity.User.Equipment;
+using Logic.Static.Entity.User.Equipment.Gear;
+using Logic.Static.Entity.User.Equipment.Pet;
+using Logic.Static.Entity.User.Skill;
+using Logic.Static.Entity.User.Skill.Active;
+
+using Logic.NTable.NFlyweight;
+using Logic.NTable.NFlyweight.NItem.Equipment.Gear.Suit;
+using GearFlyweight = Logic.NTable.NFlyweight.NItem.Equipment.Gear.Gear.Flyweight;
+using EGearClass = Logic.NTable.NFlyweight.NItem.Equipment.Gear.Gear.Flyweight.PartsClass.EClass;
+using EPetPartsClass = Logic.NTable.NFlyweight.NItem.Equipment.Pet.Pet.Flyweight.PartsClass.EClass;
+using EGearPutSpot = Logic.NTable.NFlyweight.NItem.Equipment.Gear.Gear.Flyweight.EPutSpot;
+
+using PropertySkill = Logic.NTable.NDynamic.Skill.Property.Active.Skill;
+
+using EquipmentFlyweightContainerKey = System.Collections.Generic.KeyValuePair<Logic.NTable.NFlyweight.NItem.Equipment.Gear.Gear.Flyweight.PartsClass.EClass, Logic.NTable.NFlyweight.NItem.Equipment.Gear.Gear.Flyweight.EPutSpot>;
+
+namespace NGameProcess.NField.NHandler.NControl.NMenu
+{
+    /// <summary>
+    /// Handler for the duty menu button. It opens the combined popup on the Duty task with no event
+    /// type.
+    /// </summary>
+    public class Duty : NBase.NObject.IHandler
+    {
+        public Duty()
+        {
+
+        }
+
+        public void OnDown()
+        {
+
+        }
+
+        public void OnLongDown()
+        {
+
+        }
+
+        public void OnHover()
+        {
+
+        }
+
+        public void OnUp()
+        {
+            // When Open returns false, the handler returns. The method would end at that point
+            // anyway.
+            if (!NFunction.CombinedDuty.Open(NGameObject.NControl.CombinedDutyPopup.TaskType.Duty, NGameObject.NControl.CombinedDutyPopup.EEventType.None))
+            {
+                return;
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using NBase.NObject;
+using NGameObject.NObject;
+using NGameObject.NControl;
+
+namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NCashNotEnoughPopup
+{
+	public class Cancel : IHandler
+    {
+		public void OnDown()
+        {
+	   }
+       
+	   public void OnLongDown()
+        {
+	   }
+
+        public void OnHover()
+        {
+	   }
+
+        /// <summary>
+        /// Only hides the notice; nothing is sent.
+        /// </summary>
+        public void OnUp()
+        {
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			MiniDungeonPopup miniDungeonPopupController = field.MiniDungeonPopup.Control;
+			miniDungeonPopupController.InfoPopup.CashNotEnoughPopup.gameObject.SetActive(false);
+        }
+    }
+}

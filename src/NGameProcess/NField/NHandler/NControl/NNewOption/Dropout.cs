@@ -1,0 +1,20 @@
+namespace NGameProcess.NField.NHandler.NControl.NNewOption {
+	public class Dropout : NBase.NObject.IHandler {
+		public void OnDown() {}
+		public void OnLongDown() {}
+		public void OnHover() {}
+		/// <summary>
+		/// Opens the dropout popup at its first message, with the second message hidden.
+		/// </summary>
+		public void OnUp() {
+			var field = NGameObject.NObject.Static.Instance.Field;
+			// Ignored while the exit popup is open or the option screen is gone.
+			if(field.ExitPopup != null) return;
+			if(field.NewOption == null) return;
+
+			field.NewOption.Control.Info.DropoutPopup.SetActive(true);
+			field.NewOption.Control.Info.FirstMessageObject.SetActive(true);
+			field.NewOption.Control.Info.SecondMessageObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+using NBase.NObject;
+using NGameObject.NObject;
+using NGameProcess.NStatic;
+
+namespace NGameProcess.NField.NHandler.NControl.NOption
+{
+	/// <summary>
+	/// Banner button; tapping it does nothing.
+	/// </summary>
+	public class Banner : NBase.NObject.IHandler
+	{
+		#region IHandler implements
+		
+		public void OnDown()
+		{
+		}
+		
+		public void OnLongDown()
+		{
+		}
+		
+		public void OnHover()
+		{
+		}
+		
+		public void OnUp()
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+using NBase.NObject;
+using NGameObject.NObject;
+using NGameProcess.NStatic;
+
+namespace NGameProcess.NField.NHandler.NControl.NOption
+{
+	/// <summary>
+	/// Local push button; tapping it does nothing.
+	/// </summary>
+	public class LocalPush : NBase.NObject.IHandler
+	{
+		#region IHandler implements
+		
+		public void OnDown()
+		{
+		}
+		public void OnLongDown()
+		{
+		}
+		
+		public void OnHover()
+		{
+		}
+		
+		public void OnUp()
+		{
+		}
+		#endregion
+	}
+}

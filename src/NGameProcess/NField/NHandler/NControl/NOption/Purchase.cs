@@ -1,0 +1,34 @@
+using UnityEngine;
+
+using NBase.NObject;
+using NGameObject.NObject;
+using NGameProcess.NStatic;
+
+namespace NGameProcess.NField.NHandler.NControl.NOption
+{
+	public class Purchase : NBase.NObject.IHandler
+	{
+		#region IHandler implements
+		
+		public void OnDown()
+		{
+		}
+		
+		public void OnLongDown()
+		{
+		}
+		
+		public void OnHover()
+		{
+		}
+		
+		/// <summary>
+		/// Only closes the keyboard.
+		/// </summary>
+		public void OnUp()
+		{
+			Keyboard.Close();
+		}
+		#endregion
+	}
+}

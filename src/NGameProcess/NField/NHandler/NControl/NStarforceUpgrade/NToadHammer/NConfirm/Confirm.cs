@@ -1,0 +1,46 @@
+using UnityEngine;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl;
+using NGameObject.NObject.NField.NControl.NItemInfoPopup;
+using NGameObject.NControl;
+using NGameObject.NObject.NField.NControl.NStarforceToadHammer;
+using NGameObject.NControl.NStarforceToadHammer;
+
+namespace NGameProcess.NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NConfirm
+{
+    public class Confirm : NBase.NObject.IHandler
+    {
+        #region Method
+
+        /// <summary>
+        /// 생성자
+        /// </summary>
+        public Confirm()
+        {
+        }
+
+        #endregion
+
+        #region IHandler
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            // 두꺼비망치 요청 전송
+            NFunction.StarforceUpgrade.SendToadHammer();
+        }
+
+        #endregion
+    }
+}

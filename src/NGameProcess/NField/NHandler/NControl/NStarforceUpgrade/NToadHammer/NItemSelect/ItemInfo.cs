@@ -1,0 +1,77 @@
+using UnityEngine;
+using NGameObject.NObject;
+using NGameObject.NObject.NField.NControl.NItemInfoPopup;
+using NGameObject.NControl;
+using NGameObject.NControl.NMainInterface;
+using NGameObject.NControl.NStarforceToadHammer;
+using NGameObject.NObject.NField.NControl.NStarforceToadHammer;
+
+namespace NGameProcess.NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect
+{
+    /// <summary>
+    /// 강화할 아이템 정보
+    /// </summary>
+    public class ItemInfo : NBase.NObject.IHandler
+    {
+        public ItemInfo()
+        {
+        }
+
+        #region IHandler
+
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            // 아이템 정보 팝업
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var child = field.ItemInfoPopup;
+
+            // 포인터 버튼
+            UIBase.NComponent.CUIButton uiButton = UIBase.NComponent.Static.Instance.Temp;
+            // Without a pressed button there is no list entry to read, so the popup is not
+            // enabled.
+            if (null == uiButton)
+            {
+                return;
+            }
+
+            // 아이템 정보 팝업창 활성화
+            child.Control.Enable(true);
+
+            // 버튼 아이템
+            ToadHammerListItem uiItem = uiButton.GetComponentInParent<ToadHammerListItem>();
+
+            // 밸류
+            child.FocusItem = uiItem.LogicItem;
+
+            // 아이템 정보 팝업
+            NFunction.NUI.ItemInfoPopup.ShowBagItemInfo(child.FocusItem);
+
+            // 착용 버튼 비활성화
+            child.Control.EquipInfoPopupSet.EquipButton.Disable();
+            // 해제 버튼 비활성화
+            child.Control.EquipInfoPopupSet.UnEquipButton.Disable();
+            // 감정 버튼 비활성화
+            child.Control.EquipInfoPopupSet.ValuationButton.Disable();
+            // 재감정 버튼 비활성화
+            child.Control.EquipInfoPopupSet.ValuationRetryButton.Disable();
+            // 강화 버튼 비활성화
+            child.Control.EquipInfoPopupSet.UpgradeButton.Disable();
+            // 버리기 버튼 비활성화
+            child.Control.EquipInfoPopupSet.DropButton.Disable();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,57 @@
+namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble {
+    using UnityEngine;
+
+    using NBase.NObject;
+
+    using NGameObject.NObject;
+    using NGameObject.NObject.NField;
+    using NGameObject.NObject.NField.NControl;
+    using NGameObject.NResource;
+
+    using NGameProcess.NField.NFunction.NResource.NUI;
+
+    // Botton의 Handler
+    public class Disassemble : IHandler {
+        public void OnDown() {}
+        public void OnLongDown() {}
+        public void OnHover() {}
+
+        public void OnUp() {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            // Nothing happens until an item is selected, and a popup that is already open or
+            // loading is not loaded again.
+            if(null == field.Disassemble.Control.disassemble.SelectedItem) {
+                return;
+            }
+            
+            if(null != field.DisassemblePupup) {
+                return;
+            }
+            // The handle is stored at once so repeated presses are blocked while the popup loads.
+            field.DisassemblePupup = Loader<DisassemblePopup>.Load(this.LoadComplete);
+        }
+        
+        public void LoadComplete(DisassemblePopup objectControl) {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Swift.Infra.Trace.Assert(objectControl == field.DisassemblePupup);
+            field.DisassemblePupup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
+            field.DisassemblePupup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
+            field.DisassemblePupup.Control.Enable(true);
+            // The price shown is the disassembly screen's current Metho value.
+            field.DisassemblePupup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
+        }
+        
+        public void LoadComplete(UnityEngine.Object obj, IContext context) {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            // The object is registered through LoadCompleteUI before DisassemblePupup is read. The
+            // font is applied at the end.
+            field.LoadCompleteUI(obj, context);
+            field.DisassemblePupup.Control.Enable(true);
+            field.DisassemblePupup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
+            field.DisassemblePupup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
+            field.DisassemblePupup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
+            
+            Common.SetFont(field.DisassemblePupup.Control);
+        }
+    }
+}

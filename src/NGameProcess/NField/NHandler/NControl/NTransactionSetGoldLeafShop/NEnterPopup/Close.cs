@@ -1,0 +1,52 @@
+using NUnityEngine;
+using NUnityEngine.NUI;
+using NUnityEngine.NEventSystems;
+using NUnityEngine.NEventSystems.NExtension;
+using NControl.NDefinition;
+using Logic.NPerform.NGame.NUser;
+using NGameObject.NField.NObject;
+using NGameObject.NRandom.NObject;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameObject.NField.NControl;
+using NGameObject.NField.NControl.NElement;
+using NGameObject.NField.NControl.NEvent;
+using NGameObject.NField.NControl.NTransactionSet;
+using NGameObject.NField.NObject;
+using NGameObject.NUnity.NObject;
+using NGameObject.NField.NControl.NWindow;
+using NGameProcess.NField.NFunction.NUI;
+using NBase.NAttribute;
+using NGameObject.NField.NControl.NTransactionSet.NGoldLeafShop;
+using NGameObject.NField.NControl.NElement.NGoldLeafShop;
+using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
+using Logic.NFeature;
+using Logic.NFeature.NTable.NMetadata;
+using Logic.NFeature.NData.NDetail.NVehicle;
+using Logic.NFeature.NTable.NReadOnly;
+using Logic.NPerform.NGame.NUser.NHandler;
+
+namespace NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.NEnterPopup
+{
+  /// <summary>
+  /// Close button of the gold-leaf shop entry popup, behaving exactly like Cancel.
+  /// </summary>
+  public class Close : NBase.NObject.IHandler
+  {
+
+    public Close() { }
+        
+	public void OnDown() { }
+    
+	public void OnLongDown() { }
+    
+	public void OnHover() { }
+    
+	/// <summary>
+	/// Closing sends nothing to the server; only Confirm asks for entry.
+	/// </summary>
+	public void OnUp() 
+	{
+        GoldLeafShopEnterPopup.Close();
+	}
+  }
+}

@@ -1,0 +1,67 @@
+using NUnityEngine;
+using NUnityEngine.NUI;
+using NUnityEngine.NEventSystems;
+using NUnityEngine.NEventSystems.NExtension;
+using NControl.NDefinition;
+using Logic.NPerform.NGame.NUser;
+using NGameObject.NObject;
+using NGameObject.NField.NObject;
+using NGameObject.NRandom.NObject;
+using NGameProcess.NField.NFunction.NResource.NUI;
+using NGameObject.NField.NControl;
+using NGameObject.NField.NControl.NElement;
+using NGameObject.NField.NControl.NEvent;
+using NGameObject.NField.NControl.NTransactionSet;
+using NGameObject.NField.NObject;
+using NGameObject.NUnity.NObject;
+using NGameObject.NField.NControl.NWindow;
+using NGameProcess.NField.NFunction.NUI;
+using NBase.NAttribute;
+using NGameObject.NField.NControl.NTransactionSet.NGoldLeafShop;
+using NGameObject.NField.NControl.NElement.NGoldLeafShop;
+using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
+using Logic.NFeature;
+using Logic.NFeature.NTable.NReadOnly;
+using Logic.NFeature.NTable.NMetadata;
+using Logic.NFeature.NData.NDetail.NVehicle;
+using Logic.NPerform.NGame.NUser.NHandler;
+
+namespace NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.NEnterPopup
+{
+  /// <summary>
+  /// Confirm button of the gold-leaf shop entry popup; this is the one path that asks the server
+  /// for entry.
+  /// </summary>
+  public class Confirm : NBase.NObject.IHandler
+  {
+
+    public Confirm() { }
+        
+	public void OnDown() { }
+    
+	public void OnLongDown() { }
+    
+	public void OnHover() { }
+    
+	public void OnUp() 
+	{
+        Field aField = Static.Instance.Field;
+
+        // A second release after the popup has closed finds null here and returns, so no duplicate
+        // request is sent.
+        if (aField.GoldLeafShopEnterPopup == null)
+            return;
+
+        // Index.Value assumes the popup's NPC has a gate index set; the request is keyed by this
+        // value.
+        uint index = aField.GoldLeafShopEnterPopup.DummyFlyweight.Npc.GoldLeafGate.Index.Value;
+
+        // The request is sent before the popup closes, because closing may clear the field the
+        // index was read from.
+        QA_EnterGoldLeafShop.Send(index);
+
+        //금화 입장 팝업을 닫는다.
+        GoldLeafShopEnterPopup.Close();
+    }
+  }
+}

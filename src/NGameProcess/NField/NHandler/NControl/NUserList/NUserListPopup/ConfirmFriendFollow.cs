@@ -1,0 +1,149 @@
+using NBase.NObject;
+using NGameObject.NControl.NUserList.NPopup;
+using NGameObject.NObject;
+using Logic.NFeature;
+using Logic.NFeature.NProperty;
+using Logic.NPerform.NGame.NUser;
+using Logic.NTable.NFlyweight.NWorld;
+using NGameProcess.NField.NFunction;
+using NGameProcess.NField.NFunction.NChat;
+using NGameProcess.NField.NFunction.NUI;
+using System;
+using System.Collections.Generic;
+namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
+{
+	public class ConfirmFriendFollow : IHandler
+	{
+		public void OnDown()
+		{
+		}
+		public void OnLongDown()
+		{
+		}
+		public void OnHover()
+		{
+		}
+		/// <summary>
+		/// Checks both the player's zone and the destination zone, then the portal condition,
+		/// before sending QA_FriendFollow.
+		/// </summary>
+		public void OnUp()
+		{
+			if (!global::Logic.Static.Entity.User.Property.Battler.IsEnable)
+			{
+				SystemMessage.Notify("CannotUseAutoMove");
+				return;
+			}
+			NGameObject.NControl.UserList control = NGameObject.NObject.Static.Instance.Field.UserList.Control;
+			FriendFollowConfirm friendFollowConfirm = control.UserListSet.UserListPopup.FriendFollowConfirm;
+			global::Logic.NFeature.User user = global::Logic.Static.Entity.User;
+			string type = user.Property.World.Flyweight.Emigrater.Type.Type;
+			// Following is refused when the player is in a WaitRoom, EliteDungeon or Expedition
+			// zone.
+			if (type.Equals("WaitRoom") || type.Equals("EliteDungeon") || type.Equals("Expedition"))
+			{
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
+				string value = binary2.Msg.Value;
+				SystemMessage.Notify(value, binary.MessageType.Flyweight);
+				Chat.AddSystem(value);
+				return;
+			}
+			// A value of -1 means no destination was found; it is rejected at the index check
+			// below.
+			int num = -1;
+			if (global::Logic.Static.Entity.User.Property.Player.CallPartyFollow)
+			{
+				global::Logic.NFeature.User user2 = user;
+                global::Logic.NFeature.Party party = user2.Property.Player.Party;
+				// Party mode looks for the confirmed member and takes their world index; if that
+				// member has no World the handler quietly returns.
+				foreach (KeyValuePair<uint, global::Logic.NFeature.Party.Partner> current in party.UserTree)
+				{
+					global::Logic.NFeature.Party.Partner value2 = current.Value;
+					if (party.Leader == null)
+					{
+						break;
+					}
+					if (current.Value.CharNo == friendFollowConfirm.SelectUserData.CharNo)
+					{
+						if (value2.World == null)
+						{
+							return;
+						}
+						ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight binaryFlyweight = value2.World.pair as ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight;
+						num = binaryFlyweight.Index;
+					}
+				}
+			}
+			else
+			{
+				global::Logic.NFeature.NProperty.Friend friend = user.Friend;
+				if (friend == null)
+				{
+					return;
+				}
+				global::Logic.NFeature.NProperty.Friend.Info info = null;
+				// Friend mode returns without any message if the friend is gone or has no data.
+				bool flag = friend.Tree.TryGetValue(friendFollowConfirm.SelectUserData.CharNo, out info);
+				if (!flag)
+				{
+					return;
+				}
+				if (info.FriendData == null)
+				{
+					return;
+				}
+				num = info.FriendData.WorldIndex;
+			}
+			global::Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight pair = global::Logic.NTable.NFlyweight.NWorld.World.Static.Instance.BinaryContainer.SearchIndex(num);
+			// A null pair or a negative index stops the follow with no message shown.
+			if (pair == null || num < 0)
+			{
+				return;
+			}
+			type = pair.Emigrater.Type.Type;
+			// The same restricted zone types are checked for the target's zone.
+			if (type.Equals("WaitRoom") || type.Equals("EliteDungeon") || type.Equals("Expedition"))
+			{
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary3 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary4 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				string text = string.Format(binary4.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(text, binary3.MessageType.Flyweight);
+				Chat.AddSystem(text);
+				return;
+			}
+			// A level-closed portal gets its own message; a quest-closed portal reuses the
+			// destination-not-movable message.
+			Portal.PortalCondition allPortalConditionByToPlace = Portal.GetAllPortalConditionByToPlace(pair);
+			if (allPortalConditionByToPlace == Portal.PortalCondition.Close_Level)
+			{
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary5 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary6 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
+				string text2 = string.Format(binary6.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(text2, binary5.MessageType.Flyweight);
+				Chat.AddSystem(text2);
+			}
+			else if (allPortalConditionByToPlace == Portal.PortalCondition.Close_Quest)
+			{
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary7 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary8 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				string text3 = string.Format(binary8.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(text3, binary7.MessageType.Flyweight);
+				Chat.AddSystem(text3);
+			}
+			else
+			{
+				// The second argument is 1 for party-leader follow and 0 for friend follow.
+				if (global::Logic.Static.Entity.User.Property.Player.CallPartyFollow)
+				{
+					QA_FriendFollow.Send(friendFollowConfirm.SelectUserData.CharNo, 1u);
+				}
+				else
+				{
+					QA_FriendFollow.Send(friendFollowConfirm.SelectUserData.CharNo, 0u);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using NGameObject.NObject;
+using NGameObject.NObject.NField;
+using NGameObject.Enum;
+using NGameObject.NResource;
+using Logic.NPerform.NGame.NUser;
+using Logic.NFeature;
+using NGameProcess.NField.NFunction.NAction.NBase;
+using Logic.NFeature.NProperty.NAction.NBase;
+using Logic.NFeature.NProperty;
+using NGameObject.NControl;
+using ClientLogic.NAction;
+using ClientLogic.Table.NFlyweight.NMap.MapImage;
+using UnityEngine;
+using Swift.Infra.NLanguage;
+using Logic.Static.NEntity.NUser.NProperty.NPlayer;
+using NGameObject.NObject.NField.NControl;
+using Logic.NConfig.Static;
+using Dm;
+using Logic.NPerform.NGame.Log;
+using ClientLogic.NNet;
+using Logic.NPerform.NGame.NNavigation;
+using Logic.NFeature.NResult;
+using NGameProcess.NField.NFunction.NUI;
+using NGameProcess.NField.NFunction;
+using Logic.NConfig.Static.NLogic.NResource;
+using Logic.Static.NEntity.NUser.NProperty;
+using Logic.Static;
+using Logic.ConstDefine;
+using UIBase.NTriggerSystem;
+using UIBase.NComponent;
+using NGameObject.NConfig.Static;
+using Logic.NTable.NFlyweight.NBattle.NSkill.Element;
+using Logic.NEntity.NUser.NProperty;
+
+namespace NGameProcess.NField.NHandler.NControl
+{
+	/// <summary>
+	/// Tap on a field agent; contact goes through Agent.ContactNPC for the agent held in Temp.Key.
+	/// </summary>
+	public class SelectAgent : NBase.NObject.IHandler
+	{
+		public SelectAgent()
+		{
+		}
+
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        public void OnUp()
+		{
+            NGameObject.NObject.NField.Agent clickedAgent = UIBase.NComponent.Static.Instance.Temp.Key as NGameObject.NObject.NField.Agent;
+            // An agent that is inactive in the hierarchy, hidden or being removed, cannot be
+            // contacted.
+            if (!clickedAgent.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            // This local is not used below.
+            Logic.NFeature.IAgent agent = clickedAgent.LogicAgent;
+
+            NGameProcess.NField.NFunction.Agent.ContactNPC(clickedAgent);
+		}
+	}
+}

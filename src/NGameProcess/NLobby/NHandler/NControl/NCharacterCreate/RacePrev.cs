@@ -1,0 +1,36 @@
+using NBase.NObject;
+using NBase.NProcess;
+using NGameObject.NObject;
+using NGameProcess.NLobby.NFunction;
+using Logic.NTable.NFlyweight.NStatic.Gender;
+using UnityEngine;
+
+namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
+    // 새로운 종족보기
+    // UI -> Empty
+    public class RacePrev : IHandler
+    {
+
+        /// <summary>
+        /// Placeholder for race browsing; every event is ignored.
+        /// </summary>
+        public void OnDown()
+        {
+
+        }
+
+        public void OnLongDown()
+        {
+
+        }
+
+        public void OnHover()
+        {
+
+        }
+
+        public void OnUp()
+        {
+        }
+    }
+}

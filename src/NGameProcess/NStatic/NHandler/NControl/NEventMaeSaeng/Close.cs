@@ -1,0 +1,35 @@
+using Swift.Infra;
+using NGameObject.NObject.NStatic.NControl;
+using NGameObject.NControl.NEventMaeSaeng;
+using NGameProcess.NStatic.NFunction;
+using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
+using Logic.NTable.NFlyweight.NBuilding.UserInterface;
+using Logic.NPerform.NGame.NEvent;
+
+
+#pragma warning disable CS1591
+namespace NGameProcess.NStatic.NHandler.NControl.NEventMaeSaeng
+{
+    /// <summary>
+    /// Button handler that closes the box event popup.
+    /// </summary>
+    public class Close : global::NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NGameProcess.NStatic.NFunction.EventMaeSeang.Close();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Swift.Infra;
+using NGameObject.NObject.NStatic.NControl;
+using NGameObject.NControl.NEventMaeSaeng;
+using NGameProcess.NStatic.NFunction;
+
+#pragma warning disable CS1591
+namespace NGameProcess.NStatic.NHandler.NControl.NEventMaeSaeng
+{
+    /// <summary>
+    /// Confirm button that closes the box result popup.
+    /// </summary>
+    public class ResultPopupConfirm : global::NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NGameProcess.NStatic.NFunction.EventMaeSeang.CloseResultPopup();
+        }
+    }
+}

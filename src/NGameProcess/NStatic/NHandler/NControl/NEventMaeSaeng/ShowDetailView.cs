@@ -1,0 +1,32 @@
+using Swift.Infra;
+using NGameObject.NObject.NStatic.NControl;
+using NGameObject.NControl.NEventMaeSaeng;
+using NGameProcess.NStatic.NFunction;
+using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
+
+#pragma warning disable CS1591
+namespace NGameProcess.NStatic.NHandler.NControl.NEventMaeSaeng
+{
+    /// <summary>
+    /// Button handler that opens the reward detail view.
+    /// </summary>
+    public class ShowDetailView : global::NBase.NObject.IHandler
+    {
+        public void OnDown()
+        {
+        }
+
+        public void OnLongDown()
+        {
+        }
+
+        public void OnHover()
+        {
+        }
+
+        public void OnUp()
+        {
+            NGameProcess.NStatic.NFunction.EventMaeSeang.OpenDetailRewardView();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace NGameProcess.NStatic.NHandler.NControl.NItemRoulettePopup
+{
+    public class ResultConfirm : NBase.NObject.IHandler
+    {
+        public void OnDown() { }
+        public void OnLongDown() { }
+        public void OnHover() { }
+        /// <summary>
+        /// Closes the roulette popup from the result view.
+        /// </summary>
+        public void OnUp() { NGameProcess.NStatic.NFunction.ItemRoulettePopup.CloseItemRoulettePopup(); }
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Sample.Feature.SceneStates {
+    /// <summary>
+    /// Login scene state. OnEntry and OnExit leave the scene unchanged.
+    /// </summary>
+    internal class Login : IState {
+
+        #region constructor
+
+
+        #endregion
+
+        #region IState implements
+
+        public void OnEntry(Scene scene) {
+
+        }
+
+        public void OnExit(Scene scene) {
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+
+namespace Swift.Infra.IO {
+	public class DeviceWriter : AWriter, IDisposable {
+		public DeviceWriter(string fileName) {
+			// FileMode.Create truncates an existing file of this name.
+			fileStream = new FileStream(fileName, FileMode.Create);
+		}
+
+		public FileStream fileStream { get; private set; }
+
+		public override uint write(byte[] buffer) {
+			fileStream.Write(buffer, 0, buffer.Length);
+			return (uint)buffer.Length;
+		}
+
+		/// <summary>
+		/// Flushes before closing; calling Dispose twice throws because the stream is set to null.
+		/// </summary>
+		public void Dispose() {
+			fileStream.Flush();
+			fileStream.Close();
+			fileStream.Dispose();
+			fileStream = null;
+		}
+	}
+}
