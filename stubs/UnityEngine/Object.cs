@@ -1,0 +1,7 @@
+// Stands in for the Unity engine.
+namespace UnityEngine
+{
+    public class Object
+    {
+    }
+}
