@@ -1,6 +1,5 @@
 using System;
 
-using NBase.NObject.NOperator;
 
 namespace ClientLogic
 {

@@ -1,21 +1,13 @@
 using UnityEngine;
 
-using Swift.Logic;
 using Swift.Infra;
-using Swift.Infra.NSpec;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NMomento;
 
-using NBase.NSystem;
 using NBase.NObject;
-using NBase.NObject.Resource;
 using NBase.NObject.NFlyweight;
 using NGameObject.NObject.NFlyweight;
 
 using NBase.NProcess;
-using NBase.NProcess.NEvent;
-using NBase.NObject.NBehaviour;
-using NBase.NObject.NOperator;
 using NGameObject.NObject;
 
 namespace ClientLogic

@@ -6,12 +6,10 @@ using System.Linq;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 
-using Logic.Static;
+using static Logic.Static;
 
 using Logic.NPerform.NLogic.NChecker;
-using Logic.NTable.NSubFlyweight.Actor;
-using Logic.NFeature.NState;
-using Logic.NTable.NFlyweight.NBattle.Target;
+using Flyweight = Logic.NTable.NFlyweight.NBattle.Target.Flyweight;
 using Logic.NFeature.NProperty;
 
 using NGameProcess.NField.NFunction;

@@ -59,25 +59,25 @@ namespace Logic
                                 }
                                 
                                 NFeature.NProperty.FeverBuff.Data twin_data;
-                                Boolean finded = Static.Entity.User.FeverBuff.Tree.TryGetValue(outFeverBuffIndex, out twin_data);
+                                Boolean finded = Logic.Static.Entity.User.FeverBuff.Tree.TryGetValue(outFeverBuffIndex, out twin_data);
 
                                 // A buff the player already has only gets its Provide flag set.
                                 // ActiveFlyweight is not changed in this case.
                                 if(true == finded)
                                 {
                                     twin_data.Provide = true;
-                                    NEvent.Static.GameWorld.OnBuyFeverBuff(twin_data);
+                                    Logic.NEvent.Static.GameWorld.OnBuyFeverBuff(twin_data);
                                     return;
                                 }
 
                                 twin_data = new NFeature.NProperty.FeverBuff.Data();
                                 twin_data.Provide = true;
                                 twin_data.Flyweight = twin_flyweights;
-                                Static.Entity.User.FeverBuff.Insert(twin_data);
+                                Logic.Static.Entity.User.FeverBuff.Insert(twin_data);
                                 // Only a newly inserted buff becomes the active flyweight.
-                                Static.Entity.User.FeverBuff.ActiveFlyweight = twin_flyweights;
+                                Logic.Static.Entity.User.FeverBuff.ActiveFlyweight = twin_flyweights;
                                     
-                                NEvent.Static.GameWorld.OnBuyFeverBuff(twin_data);
+                                Logic.NEvent.Static.GameWorld.OnBuyFeverBuff(twin_data);
                             }
                         }
                     }

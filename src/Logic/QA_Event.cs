@@ -77,11 +77,11 @@ namespace Logic
                                 // Only a new frame deserializes the table that follows; with an
                                 // equal frame the remaining bytes are left unread and the cached
                                 // table is used.
-                                if (Static.Entity.User.EventDiceReward.RewardFrame != reward_frame)
+                                if (Logic.Static.Entity.User.EventDiceReward.RewardFrame != reward_frame)
                                 {
                                     is_reward_info_update = true; 
-                                    Static.Entity.User.EventDiceReward.RewardFrame = reward_frame;
-                                    Static.Entity.User.EventDiceReward.Deserialize(reader);
+                                    Logic.Static.Entity.User.EventDiceReward.RewardFrame = reward_frame;
+                                    Logic.Static.Entity.User.EventDiceReward.Deserialize(reader);
                                 }
 
                                 Logic.NEvent.Static.GameOperate.OnEventDiceRewardInfo(cycle_count, is_reward_info_update);
@@ -194,11 +194,11 @@ namespace Logic
                                 Trace.Assert(ret == assert);
 
                                 bool is_reward_info_update = false;
-                                if (Static.Entity.User.PlayTimeEventReward.RewardFrame != reward_frame)
+                                if (Logic.Static.Entity.User.PlayTimeEventReward.RewardFrame != reward_frame)
                                 {
                                     is_reward_info_update = true;
-                                    Static.Entity.User.PlayTimeEventReward.RewardFrame = reward_frame;
-                                    Static.Entity.User.PlayTimeEventReward.Deserialize(reader);
+                                    Logic.Static.Entity.User.PlayTimeEventReward.RewardFrame = reward_frame;
+                                    Logic.Static.Entity.User.PlayTimeEventReward.Deserialize(reader);
                                 }
 
                                 Logic.NEvent.Static.GameOperate.OnEventPlayTimeInfo(count, is_reward_info_update);
@@ -234,7 +234,7 @@ namespace Logic
 
                                 // A different frame means the cached reward table does not match
                                 // the server's, so the reward is not shown at all.
-                                if (Static.Entity.User.PlayTimeEventReward.RewardFrame != reward_frame)
+                                if (Logic.Static.Entity.User.PlayTimeEventReward.RewardFrame != reward_frame)
                                 {
                                     Trace.Assert(false);
 
@@ -279,16 +279,16 @@ namespace Logic
                                 // The play index starts at the win count and the last won game one
                                 // below it, e.g. 3 wins give play 3 and win 2; zero wins give win
                                 // -1.
-                                Static.Entity.User.EventRockPaperScissors.PlayGameIndex = winGameCount;
-                                Static.Entity.User.EventRockPaperScissors.WinGameIndex = winGameCount - 1;
+                                Logic.Static.Entity.User.EventRockPaperScissors.PlayGameIndex = winGameCount;
+                                Logic.Static.Entity.User.EventRockPaperScissors.WinGameIndex = winGameCount - 1;
                                 bool is_reward_info_update = false;
                                 // Same frame rule: the reward table is deserialized only when the
                                 // frame changed.
-                                if (Static.Entity.User.EventRockPaperScissors.RewardFrame != reward_frame)
+                                if (Logic.Static.Entity.User.EventRockPaperScissors.RewardFrame != reward_frame)
                                 {
                                     is_reward_info_update = true;
-                                    Static.Entity.User.EventRockPaperScissors.RewardFrame = reward_frame;
-                                    Static.Entity.User.EventRockPaperScissors.Deserialize(reader);
+                                    Logic.Static.Entity.User.EventRockPaperScissors.RewardFrame = reward_frame;
+                                    Logic.Static.Entity.User.EventRockPaperScissors.Deserialize(reader);
                                 }
 
                                 Logic.NEvent.Static.GameOperate.OnEventRockPaperScissorsInfo(gameCount, is_reward_info_update);
@@ -333,7 +333,7 @@ namespace Logic
 
                                 // A frame mismatch means stale reward data; the round is dropped
                                 // without updating indexes.
-                                if (Static.Entity.User.EventRockPaperScissors.RewardFrame != reward_frame)
+                                if (Logic.Static.Entity.User.EventRockPaperScissors.RewardFrame != reward_frame)
                                 {
                                     Trace.Assert(false);
                                     return;
@@ -342,17 +342,17 @@ namespace Logic
                                 // The win index must take the play index before it is overwritten
                                 // below, e.g. a win at play 2 sets win 2, then play moves to
                                 // guGaIndex.
-                                if (Static.Entity.User.EventRockPaperScissors.PlayGameIndex >= 1 &&
+                                if (Logic.Static.Entity.User.EventRockPaperScissors.PlayGameIndex >= 1 &&
                                         win_state == 1)
                                 {
                                     //승리시에 WinGameIndex를 업데이트~
-                                    Static.Entity.User.EventRockPaperScissors.WinGameIndex =
-                                        Static.Entity.User.EventRockPaperScissors.PlayGameIndex;
+                                    Logic.Static.Entity.User.EventRockPaperScissors.WinGameIndex =
+                                        Logic.Static.Entity.User.EventRockPaperScissors.PlayGameIndex;
                                 }
 
                                 // The server's round index becomes the next play index whether the
                                 // round was won or not.
-                                Static.Entity.User.EventRockPaperScissors.PlayGameIndex = guGaIndex;
+                                Logic.Static.Entity.User.EventRockPaperScissors.PlayGameIndex = guGaIndex;
 
                                 Logic.NEvent.Static.GameOperate.OnEventRockPaperScissorsRun(userGuGaCount, pcGuGaCount, win_state);
                             }

@@ -1,5 +1,5 @@
 using System;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {

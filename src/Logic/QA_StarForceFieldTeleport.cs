@@ -33,7 +33,7 @@ namespace Logic
                                 {
                                     // The action goes into the wait queue, not straight onto the
                                     // player, so it runs in turn with other queued actions.
-                                    Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.SkillUnlock.Create());
+                                    Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.SkillUnlock.Create());
                                     return; // error.
                                 }
                             }

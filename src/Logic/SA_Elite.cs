@@ -45,18 +45,18 @@ namespace Logic
 
                                 // Entering starts without a pending revive, so the revive state is
                                 // cleared before the warp.
-                                Static.Entity.User.Property.World.ReviveState = false;
+                                Logic.Static.Entity.User.Property.World.ReviveState = false;
                                 // World.Flyweight has to be set before the last line, which reads
                                 // ReviveCount from it.
-                                Static.Entity.User.Property.World.Flyweight = flyweight.World;
+                                Logic.Static.Entity.User.Property.World.Flyweight = flyweight.World;
                                 Logic.NEvent.Static.GameWorld.OnWarp(flyweight);
-                                Logic.NEvent.Static.GameElite.OnEnterMsg(Static.Entity.User.Property.Player.CharName);
+                                Logic.NEvent.Static.GameElite.OnEnterMsg(Logic.Static.Entity.User.Property.Player.CharName);
                                 // True opens the private-room variant of the room UI; quick enter
                                 // opens the public one instead.
                                 Logic.NEvent.Static.GameElite.OpenPrivateRoomUI(true);
                                 // Free revives restart at the count the entered world allows, e.g.
                                 // a world with ReviveCount 3 gives 3 again on every entry.
-                                Static.Entity.User.Property.Player.ReviveCount = Static.Entity.User.Property.World.Flyweight.ReviveCount;
+                                Logic.Static.Entity.User.Property.Player.ReviveCount = Logic.Static.Entity.User.Property.World.Flyweight.ReviveCount;
                             }
                         }
                     }
@@ -137,7 +137,7 @@ namespace Logic
                             {
                                 if (false == ack.Success) return;
 
-                                Static.Entity.User.Property.Elite.AddCashReviveCount();
+                                Logic.Static.Entity.User.Property.Elite.AddCashReviveCount();
                                 Logic.NEvent.Static.GameWorld.OnRevive();
                             }
                         }
@@ -195,7 +195,7 @@ namespace Logic
                                 }
                                 // The pending move is over once the warp data arrives, so the
                                 // stored away callback is dropped.
-                                Static.Entity.GameServer.AwayCallback = null;
+                                Logic.Static.Entity.GameServer.AwayCallback = null;
 
                                 ushort elite_index;
                                 ret = reader.Read(out elite_index);
@@ -217,12 +217,12 @@ namespace Logic
 
                                 // These steps match private-room entry; ReviveCount again depends
                                 // on World.Flyweight being set first.
-                                Static.Entity.User.Property.World.ReviveState = false;
-                                Static.Entity.User.Property.World.Flyweight = flyweight.World;
+                                Logic.Static.Entity.User.Property.World.ReviveState = false;
+                                Logic.Static.Entity.User.Property.World.Flyweight = flyweight.World;
                                 Logic.NEvent.Static.GameWorld.OnWarp(flyweight);
-                                Logic.NEvent.Static.GameElite.OnEnterMsg(Static.Entity.User.Property.Player.CharName);
+                                Logic.NEvent.Static.GameElite.OnEnterMsg(Logic.Static.Entity.User.Property.Player.CharName);
                                 Logic.NEvent.Static.GameElite.OpenPublicRoomUI(extend_use, extend_time);
-                                Static.Entity.User.Property.Player.ReviveCount = Static.Entity.User.Property.World.Flyweight.ReviveCount;
+                                Logic.Static.Entity.User.Property.Player.ReviveCount = Logic.Static.Entity.User.Property.World.Flyweight.ReviveCount;
                             }
                         }
                     }
@@ -299,7 +299,7 @@ namespace Logic
                                 ret = reader.Read(out index);
                                 Trace.Assert(ret == assert);
 
-                                NFeature.User user = Static.Entity.User;
+                                NFeature.User user = Logic.Static.Entity.User;
                                 // The index is stored as int; replies above int.MaxValue would
                                 // become negative.
                                 user.Property.World.selectIndex = (int)index;

@@ -61,7 +61,7 @@ namespace Logic
 
                                 // The landing is queued, so it runs after any actions already
                                 // waiting for the player.
-                                Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.EmergencyLanding.Create(outUnitPortalID, outRepulsePower, outBelt, outLift));
+                                Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.EmergencyLanding.Create(outUnitPortalID, outRepulsePower, outBelt, outLift));
                             }
                         }
                     }

@@ -44,7 +44,7 @@ namespace Logic
                                 // request can be made.
                                 if (false == result.Success)
                                 {
-                                    Static.Entity.User.Property.Control.NavigateWorld = false;
+                                    Logic.Static.Entity.User.Property.Control.NavigateWorld = false;
                                     return; // error.
                                 }
 
@@ -69,7 +69,7 @@ namespace Logic
                                 Trace.Assert(null != outTargetWorldFlyweight);
 
                                 // 월드 이동을 시작한다.
-                                NEvent.Static.GameWorld.OnStartNavigateWorld(outWorldFlyweight, outTargetWorldFlyweight);
+                                Logic.NEvent.Static.GameWorld.OnStartNavigateWorld(outWorldFlyweight, outTargetWorldFlyweight);
                             }
                         }
                     }

@@ -1,5 +1,5 @@
 using System;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -34,7 +34,7 @@ namespace Logic
                                 {
                                     // The unlock is queued because the player was locked while
                                     // waiting for this answer.
-                                    Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.SkillUnlock.Create());
+                                    Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.SkillUnlock.Create());
                                     return; // error.
                                 }
 

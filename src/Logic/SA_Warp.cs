@@ -33,7 +33,7 @@ namespace Logic
                                 {
                                     // Warp failure queues UnlockControl, while transfer and
                                     // teleport failures queue SkillUnlock.
-                                    Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UnlockControl.Create());
+                                    Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UnlockControl.Create());
                                     return; // error.
                                 }
                             }

@@ -33,7 +33,7 @@ namespace Logic
                                 {
                                     // The control unlock is queued behind any actions already
                                     // waiting.
-                                    Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UnlockControl.Create());
+                                    Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UnlockControl.Create());
                                     return; // error.
                                 }
 

@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -48,11 +48,11 @@ namespace Logic
 
                             // The local player is checked before the agent container. The player
                             // is matched on Handle alone, not looked up in the container.
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // The rest of the packet is the action body. It is parsed straight
                                 // into the live action.
-                                Static.Entity.User.Property.Action.Deserialize(reader);
+                                Logic.Static.Entity.User.Property.Action.Deserialize(reader);
                                 GameWorld.OnAction();
                             }
                             else
@@ -67,7 +67,7 @@ namespace Logic
                                 {
                                     // For an unknown agent the body is never read and the packet
                                     // is dropped with a warning.
-                                    NEvent.Static.Base.OnWarning("World.SN_Action not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_Action not exist agent " + outHandle);
                                 }
                             }
                         }

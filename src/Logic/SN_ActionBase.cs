@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -38,11 +38,11 @@ namespace Logic
                             readRet = reader.Read(out outHandle);
                             Trace.Assert(readRet, "World.Action Deserialize Fail");
 
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // DeserializeBase reads only the base fields, so this packet must
                                 // not carry jump or extra data.
-                                Static.Entity.User.Property.Action.DeserializeBase(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeBase(reader);
                                 GameWorld.OnAction();
                             }
                             else 
@@ -56,7 +56,7 @@ namespace Logic
                                 else
                                 {
                                     // An unknown handle leaves the body unread and logs a warning.
-                                    NEvent.Static.Base.OnWarning("World.SN_ActionBase not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_ActionBase not exist agent " + outHandle);
                                 }
                             }
                         }

@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -38,11 +38,11 @@ namespace Logic
                             readRet = reader.Read(out outHandle);
                             Trace.Assert(readRet, "World.SN_ActionBaseExtra Deserialize Fail");
 
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // The order must match the server: base, then extra.
-                                Static.Entity.User.Property.Action.DeserializeBase(reader);
-                                Static.Entity.User.Property.Action.DeserializeExtra(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeBase(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeExtra(reader);
                                 GameWorld.OnAction();
                             }
                             else
@@ -57,7 +57,7 @@ namespace Logic
                                 else
                                 {
                                     // An unknown agent leaves the rest of the packet unread.
-                                    NEvent.Static.Base.OnWarning("World.SN_ActionBaseExtra not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_ActionBaseExtra not exist agent " + outHandle);
                                 }
                             }
                         }

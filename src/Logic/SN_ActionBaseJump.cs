@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -38,12 +38,12 @@ namespace Logic
                             readRet = reader.Read(out outHandle);
                             Trace.Assert(readRet, "World.SN_ActionBaseJump Deserialize Fail");
 
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // Base comes first, then jump; swapping them would misread both
                                 // parts.
-                                Static.Entity.User.Property.Action.DeserializeBase(reader);
-                                Static.Entity.User.Property.Action.DeserializeJump(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeBase(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeJump(reader);
                                 GameWorld.OnAction();
                             }
                             else
@@ -59,7 +59,7 @@ namespace Logic
                                 {
                                     // With no agent, neither part is read and only a warning is
                                     // raised.
-                                    NEvent.Static.Base.OnWarning("World.SN_ActionBaseJump not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_ActionBaseJump not exist agent " + outHandle);
                                 }
                             }
                         }

@@ -3,7 +3,7 @@ using Swift.Infra;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -64,7 +64,7 @@ namespace Logic
                             // The action body comes before any actor data, whoever it is for.
                             deserializedAction.Deserialize(reader);
 
-                            if (handle == Static.Entity.User.Handle)
+                            if (handle == Logic.Static.Entity.User.Handle)
                             {
                                 // For the local player an enter block follows. It is parsed into a
                                 // throwaway Actor only to consume it.
@@ -90,7 +90,7 @@ namespace Logic
                                 }
                                 else
                                 {
-                                    NEvent.Static.Base.OnWarning("World.SN_ActionDebug not exist agent " + handle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_ActionDebug not exist agent " + handle);
                                 }
                             }
                         }

@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -46,11 +46,11 @@ namespace Logic
                             readRet = reader.Read(out outHandle);
                             Trace.Assert(readRet, "World.SN_ActionExtra Deserialize Fail");
 
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // The player and other agents use the same extra parser, so the
                                 // wire layout is the same for both.
-                                Static.Entity.User.Property.Action.DeserializeExtra(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeExtra(reader);
                                 GameWorld.OnAction();
                             }
                             else
@@ -64,7 +64,7 @@ namespace Logic
                                 else
                                 {
                                     // Packets for agents not present are dropped with a warning.
-                                    NEvent.Static.Base.OnWarning("World.SN_ActionExtra not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_ActionExtra not exist agent " + outHandle);
                                 }
                             }
                         }

@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 using Logic.NFeature.NProperty.NAction;
 
 namespace Logic
@@ -55,9 +55,9 @@ namespace Logic
                             Trace.Assert(readRet, "World.ActionForceInitializeHorizon Deserialize Fail");
 
                             IAgent agent = null;
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
-                                agent = Static.Entity.User;
+                                agent = Logic.Static.Entity.User;
                                 // OnAction fires before ForceInitializeHorizon is queued, so
                                 // listeners do not yet see the reset.
                                 GameWorld.OnAction();
@@ -76,7 +76,7 @@ namespace Logic
                             // The warning text calls this SN_ActionForceChange.
                             if (null == agent)
                             {
-                                NEvent.Static.Base.OnWarning("World.SN_ActionForceChange not exist agent " + outHandle);
+                                Logic.NEvent.Static.Base.OnWarning("World.SN_ActionForceChange not exist agent " + outHandle);
                                 return;
                             }
                             else

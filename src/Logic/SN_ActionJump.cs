@@ -1,9 +1,9 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -38,10 +38,10 @@ namespace Logic
                             readRet = reader.Read(out outHandle);
                             Trace.Assert(readRet, "World.Action Deserialize Fail");
 
-                            if (outHandle == Static.Entity.User.Handle)
+                            if (outHandle == Logic.Static.Entity.User.Handle)
                             {
                                 // DeserializeJump alone: the packet carries no base part.
-                                Static.Entity.User.Property.Action.DeserializeJump(reader);
+                                Logic.Static.Entity.User.Property.Action.DeserializeJump(reader);
                                 GameWorld.OnAction();
                             }
                             else
@@ -56,7 +56,7 @@ namespace Logic
                                 {
                                     // This warning reuses the SN_Action text, so in the log it
                                     // looks like a plain action miss.
-                                    NEvent.Static.Base.OnWarning("World.SN_Action not exist agent " + outHandle);
+                                    Logic.NEvent.Static.Base.OnWarning("World.SN_Action not exist agent " + outHandle);
                                 }
                             }
                         }

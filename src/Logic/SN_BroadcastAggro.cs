@@ -1,5 +1,5 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
@@ -46,7 +46,7 @@ namespace Logic
                             Trace.Assert(agent is Monster, "World.SN_BroadcastAggro AgentType is not monster");
 
                             // The agent is passed on without being changed; only the event fires.
-                            NEvent.Static.GameWorld.OnBroadcastAggro(agent);
+                            Logic.NEvent.Static.GameWorld.OnBroadcastAggro(agent);
                         }
                     }
                 }

@@ -1,8 +1,7 @@
 using System;
-using Logic.NSystem.Static;
+using static Logic.NSystem.Static;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NEvent.Static;
 
 
 namespace Logic
@@ -52,9 +51,9 @@ namespace Logic
 
                             // The rider may be the local player, which is matched by handle. The
                             // glider is always looked up in the container.
-                            if (userHandle == Static.Entity.User.Handle)
+                            if (userHandle == Logic.Static.Entity.User.Handle)
                             {
-                                user = Static.Entity.User;
+                                user = Logic.Static.Entity.User;
                             }
                             else
                             {
@@ -67,7 +66,7 @@ namespace Logic
                             if (null == user || null == glider)
                                 return;
 
-                            NEvent.Static.GameWorld.OnChangeBaseServantMotion(gliderUniqueID, user, glider, gliderMotion);
+                            Logic.NEvent.Static.GameWorld.OnChangeBaseServantMotion(gliderUniqueID, user, glider, gliderMotion);
                         }
                     }
                 }

@@ -1,5 +1,4 @@
 using System;
-using Logic.NSystem.Static;
 using Logic.NFeature.NAgent;
 using Logic.NFeature.NProperty;
 
@@ -32,7 +31,7 @@ namespace Logic
                         {
                             // The whole body belongs to the battler parser. No event fires after
                             // it.
-                            Static.Entity.User.Property.Battler.Deserialize(reader);
+                            Logic.Static.Entity.User.Property.Battler.Deserialize(reader);
                         }
                     }
                 }

@@ -2,7 +2,7 @@ using System;
 using Swift.Infra;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {
@@ -39,7 +39,7 @@ namespace Logic
 
                             // The server value overwrites the point outright, with no delta and no
                             // limit check on the client.
-                            Static.Entity.User.FeverBuff.Point = point;
+                            Logic.Static.Entity.User.FeverBuff.Point = point;
 
                             // Fired after the assignment, so listeners read the new point.
                             GameWorld.OnChangeFeverBuffPoint();

@@ -38,7 +38,7 @@ namespace Logic
                             Trace.Assert(ret == assert);
 
                             // 현재 지역인지 체크.
-                            NFeature.NProperty.World property = Static.Entity.User.Property.World;
+                            NFeature.NProperty.World property = Logic.Static.Entity.User.Property.World;
                             // Only portals already listed for the current map are updated, so a
                             // sequence from another map is ignored and never added.
                             bool result = property.WarpTree.ContainsKey(sequence);
@@ -220,7 +220,7 @@ namespace Logic
                         /// </summary>
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
                             user.Property.Elite.EliteDungeonTree.Clear();
                         }
                     }
@@ -246,7 +246,7 @@ namespace Logic
                             result = reader.Read(out elite_dungeon.endDateTime);
                             result = reader.Read(out elite_dungeon.success);
                             Trace.Assert(assert == result);
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
                             // Inserts run after the init message has cleared the list; a repeated
                             // index within one refresh depends on how EliteDungeonTree.Add treats
                             // duplicates.
@@ -383,7 +383,7 @@ namespace Logic
                             int sequence;
                             bool state;
 
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
 
                             // Current Player Free Revive Count.
                             user.Property.Player.ReviveCount = free_revive_count;
@@ -392,14 +392,14 @@ namespace Logic
                             NTable.NFlyweight.NWorld.Elite.Flyweight elite = NTable.NFlyweight.NWorld.Elite.Static.Instance.Container.SearchIndex(index);
                             // The cash revive count is initialised from the elite table before the
                             // server's count is set, so the set value is the one that stays.
-                            Static.Entity.User.Property.Elite.InitCashReviveCount(elite);
-                            Static.Entity.User.Property.Elite.SetCashReviveCount(cash_revive_count);
+                            Logic.Static.Entity.User.Property.Elite.InitCashReviveCount(elite);
+                            Logic.Static.Entity.User.Property.Elite.SetCashReviveCount(cash_revive_count);
 
                             // Current Player Expedition PlayingExpeditionFlyIndex & ModeIndex.
-                            Static.Entity.User.Expedition.PlayingExpeditionFlyIndex = playing_expedition_index;
-                            Static.Entity.User.Expedition.ModeIndex = expedition_mode_index;
+                            Logic.Static.Entity.User.Expedition.PlayingExpeditionFlyIndex = playing_expedition_index;
+                            Logic.Static.Entity.User.Expedition.ModeIndex = expedition_mode_index;
 
-                            NFeature.NProperty.World property = Static.Entity.User.Property.World;
+                            NFeature.NProperty.World property = Logic.Static.Entity.User.Property.World;
                             // The portal list is replaced as a whole; portals from the previous
                             // map do not survive.
                             property.WarpTree.Clear();
@@ -470,9 +470,9 @@ namespace Logic
                             int itme_index;
                             int stack_count;
                             // Set reward data.
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
                             NFeature.NProperty.World property = user.Property.World;
-                            NFeature.NProperty.World.Reward reward = Static.Entity.User.Property.World.reward;
+                            NFeature.NProperty.World.Reward reward = Logic.Static.Entity.User.Property.World.reward;
                             // Entries are keyed by position 0..reward_count-1, so the old list
                             // must be emptied first to avoid key clashes.
                             reward.PairTree.Clear();
@@ -579,10 +579,10 @@ namespace Logic
                             int itme_index;
                             int stack_count;
                             // Set reward data.
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
                             string charname = user.Property.Player.CharName;
                             NFeature.NProperty.World property = user.Property.World;
-                            NFeature.NProperty.World.Reward reward = Static.Entity.User.Property.World.reward;
+                            NFeature.NProperty.World.Reward reward = Logic.Static.Entity.User.Property.World.reward;
                             // Items are keyed by position i in PairTree, which is also the index
                             // given to the selection events.
                             for (int i = 0; i < reward_count; ++i)
@@ -737,7 +737,7 @@ namespace Logic
                             result = reader.Read(out elite_dungeon.endDateTime);
                             result = reader.Read(out elite_dungeon.success);
                             Trace.Assert(assert == result);
-                            NFeature.User user = Static.Entity.User;
+                            NFeature.User user = Logic.Static.Entity.User;
                             NFeature.NProperty.Elite.EliteDungeon loadElite;
                             // A missing index fails the assert, and loadElite is then left at its
                             // default.

@@ -1,6 +1,5 @@
 using System;
 using Swift.Infra;
-using Logic.NEvent.Static;
 using Logic.NFeature.NProperty;
 
 namespace Logic

@@ -1,6 +1,6 @@
 using System;
 using Swift.Infra;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic
 {

@@ -1,12 +1,10 @@
 using Logic;
-using Logic.Main;
 
 using UnityEngine;
 
 using Swift;
 using Swift.Infra;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NSheet.NAssets;
 
 namespace Logic
 {

@@ -5,10 +5,7 @@ using Swift.Infra;
 using Swift.Infra.Basis;
 using Swift.Infra.IO;
 using Logic.NTable;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.SetItems;
-using Logic.NTable.NFlyweight.NItem.Option;
-using Logic.NTable.NFlyweight.NStatic.Blessing;
+using BinaryCombinationElement = Logic.NTable.NFlyweight.NItem.SetItems.BinaryCombinationElement;
 using PetDeck = Logic.NFeature.PetDeck;
 using JewelDeck = Logic.NFeature.JewelDeck;
 

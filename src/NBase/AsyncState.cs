@@ -1,7 +1,6 @@
 using NBase.NObject;
 using IState = NBase.NObject.Package.IState;
 using IResource = NBase.NObject.Package.IResource;
-using Swift.Collections;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +14,7 @@ namespace NBase
         {
             namespace NPackage
             {
+                using Package = NBase.NObject.Package;
                 /// <summary>
                 /// Package lifecycle as shared stateless singletons: Init -&gt; Downloading -&gt;
                 /// Downloaded -&gt; Loading -&gt; Loaded, with DownloadFailed on error. Per-package

@@ -1,4 +1,3 @@
-using  ClientLogic.NData;
 
 
 namespace NBase

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Logic.NTable.NFlyweight.NBattle.FeverBuff;
+using Flyweight = Logic.NTable.NFlyweight.NBattle.FeverBuff.Flyweight;
 
 namespace NGameObject
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using Logic.Static.Entity;
 
 namespace NGameProcess
 {

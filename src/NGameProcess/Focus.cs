@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;

@@ -1,5 +1,5 @@
 using Logic.NEvent;
-using Logic.NFeature.Guild;
+using static Logic.NFeature.Guild;
 using System;
 using System.Collections.Generic;
 

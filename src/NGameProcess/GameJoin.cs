@@ -1,14 +1,11 @@
-using Logic.NConfig.UserView;
 using Logic.NEvent;
 using Logic.NFeature;
-using Logic.NFeature.Account;
+using static Logic.NFeature.Account;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NProperty.Object.Player;
-using Logic.NFeature.NProperty.User;
-using Logic.Static;
+using static Logic.Static;
 using Logic.NFeature.NAgent;
 using Logic.NTable.NBanner;
-using Logic.NTable.NFlyweight.NCharacter.StaminaPurchase;
+using Flyweight = Logic.NTable.NFlyweight.NCharacter.StaminaPurchase.Flyweight;
 using System;
 
 namespace NGameProcess

@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.Mail;
+using static Logic.NFeature.NProperty.Mail;
 
 namespace NGameProcess
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UIBase;
-using Swift.Math;
 using Logic.NPerform.NGame.NJoin;
-using Logic.Static.Perform;
 using NGameObject;
 
 namespace NGameProcess

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NWorld.Transfer;
+using Flyweight = Logic.NTable.NFlyweight.NWorld.Transfer.Flyweight;
 
 
 namespace NGameProcess

@@ -1,6 +1,5 @@
 using System.Collections;
 using ClientLogic.Table.NXml.Quest.Task;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;

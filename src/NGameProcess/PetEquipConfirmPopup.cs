@@ -1,4 +1,3 @@
-using NBundle;
 using NGameProcess.NField.NFunction.NResource;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPetEquipConfirmPopup;

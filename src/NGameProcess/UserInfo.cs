@@ -5,7 +5,6 @@ using NBase.NFileCache;
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameObject.NControl;
-using Tapjoy;
 
 namespace NGameProcess
 {

@@ -1,6 +1,5 @@
 using NBase.NObject;
 using Swift.Infra;
-using Swift.Config;
 using Common;
 using NHandler;
 using UnityEngine;

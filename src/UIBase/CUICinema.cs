@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using NBase.NObject.Resource;
 
 using NGameObject;
 using NGameObject.NObject;
@@ -15,7 +14,6 @@ using ClientLogic.Table.NFlyweight.NTexture;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl;
 
-using NDefine;
 
 using NResource = NBase.NProcess.NPerform.Resource;
 

@@ -7,7 +7,6 @@ using Asset = NBase.NObject.NFlyweight.Asset;
 using NResource = NBase.NProcess.NPerform.Resource;
 
 using NBase.NObject;
-using NBase.NObject.Resource;
 
 using NBase;
 using NBase.NProcess.NPerform;

@@ -4,11 +4,8 @@ using Resource = NBase.NObject.Resource.Texture;
 using NResource = NBase.NProcess.NPerform.Resource;
 
 using NBase.NProcess;
-using NBase.NObject.NFlyweight.NField.NContainer.NAssetContainer;
 using NBase.NObject;
-using NBase.NObject.NFlyweight.NField.NContainer;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 
 namespace UIBase
 {

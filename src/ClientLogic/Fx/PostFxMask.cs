@@ -3,7 +3,6 @@ using UnityEngine;
 
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 
 using NBase.NProcess;
 

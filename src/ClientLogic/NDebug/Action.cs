@@ -14,7 +14,6 @@ using ClientLogic.Table.NFlyweight.NItem;
 
 using NGameObject.NObject.NField;
 
-using NBase.NNetworkActionList;
 
 namespace ClientLogic.NDebug
 {

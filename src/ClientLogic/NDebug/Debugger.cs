@@ -1,7 +1,5 @@
-using NBase.NPath;
 using UnityEngine;
 
-using UserInterface;
 
 namespace ClientLogic.NDebug
 {

@@ -1,5 +1,5 @@
 using ClientLogic.NDebug;
-using Logic.Static;
+using static Logic.Static;
 using Logic.NProtocol.NState.NRun.NResult;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using ClientLogic.NDebug;
-using Logic.Static;
+using static Logic.Static;
 using Logic.NTable.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NBattle.NResult;
 using System;

@@ -1,5 +1,4 @@
 using ClientLogic.NDebug;
-using Logic.Static;
 using Logic.NTable.NFlyweight.NBattle;
 using System;
 using UnityEngine;

@@ -7,7 +7,6 @@ using NBase.NObject.NFlyweight;
 using UnityEngine;
 
 using NBase.NObject;
-using NBase.NObject.Resource;
 using NGameObject.NObject;
 
 namespace ClientLogic.NScene

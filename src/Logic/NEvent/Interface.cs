@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Logic.NProtocol.Code;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NProtocol.Code;
+using static Logic.NFeature.NProperty.Auction;
 using System;
 using Logic.NFeature;
-using Logic.NFeature.Guild;
+using static Logic.NFeature.Guild;
 using Logic.NConfig;
-using Logic.NFeature.NProperty.Mail;
+using static Logic.NFeature.NProperty.Mail;
 
 namespace Logic.NEvent
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Logic.NPerform.NGlobal;
-using Logic.NTable.NFlyweight.NApplication;
 using Swift.Infra;
 using Swift.Infra.IO;
 using Swift.Infra.Network.Packet;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Swift.Infra;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 using b8 = System.Boolean;
 
 namespace Logic.NFeature

@@ -1,5 +1,5 @@
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NWorld.World;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using Swift.Infra.IO;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using System.Collections.Generic;
 using Flyweight = Logic.NTable.NFlyweight.NItem.PetLevel.Flyweight;
 using Swift.Infra.IO;

@@ -3,7 +3,7 @@ using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
+using static Logic.NProtocol.Code;
 using Logic.NProtocol.NState;
 using Logic.NRegion;
 using Swift.Infra;

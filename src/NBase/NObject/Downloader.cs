@@ -386,12 +386,12 @@ namespace NBase.NObject
                         yield return null;
                     }
                 }
-                private void OnDownloadProgressChanged(Object sender, DownloadProgressChangedEventArgs e)
+                private void OnDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
                 {   // ダウンロード進捗変更
                     downloaded = e.BytesReceived;
                     progress = (float)downloaded / (float)e.TotalBytesToReceive;
                 }
-                private void OnDownloadDataCompleted(Object sender, DownloadDataCompletedEventArgs e)
+                private void OnDownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
                 {   // ダウンロード完了
                     progress = 1.0f;
                     exception = e.Error;
@@ -808,7 +808,7 @@ namespace NBase.NObject
             // GameObjectにワーカーをアタッチして実行
             if (null == worlker)
             {
-                worlker = Static.Instance.RootMonoBehaviour.gameObject.AddComponent<Worker>();
+                worlker = NBase.Static.Instance.RootMonoBehaviour.gameObject.AddComponent<Worker>();
            }
 
             worlker.AddDownload(download);

@@ -24,8 +24,8 @@ namespace NBase.NObject
 		public delegate void OnSceneHidden();
 		public static OnSceneHidden onSceneHidden;
 
-		private NProcess.NPerform.Resource.GameObject fader;
-		private NProcess.NPerform.Resource.GameObject loadingPage;
+		private Resource.GameObject fader;
+		private Resource.GameObject loadingPage;
 		private Component component;
 		private int pendingCount;
 
@@ -77,7 +77,7 @@ namespace NBase.NObject
 			fadeoutPending = false;
 		}
 
-		private void loadSuccess(NProcess.NPerform.Resource.GameObject resource)
+		private void loadSuccess(Resource.GameObject resource)
 		{
 			--pendingCount;
 

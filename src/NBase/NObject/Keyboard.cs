@@ -21,7 +21,7 @@ namespace NBase.NObject
 			}
 
 			// Create
-			public Key(KeyCode code, NBase.IHandler control, UIBase.NComponent.CUIButton button)
+			public Key(KeyCode code, NBase.NObject.IHandler control, UIBase.NComponent.CUIButton button)
 			{
 				duel = false;
 				this.code = code;
@@ -35,7 +35,7 @@ namespace NBase.NObject
 			/// <summary>
 			/// In the two-code form Code holds the second key argument and SubCode stays 0.
 			/// </summary>
-			public Key(KeyCode code, KeyCode subCode, NBase.IHandler control)
+			public Key(KeyCode code, KeyCode subCode, NBase.NObject.IHandler control)
 			{
 				duel = true;
 				this.code = subCode;
@@ -73,7 +73,7 @@ namespace NBase.NObject
 				}
 			}
 
-			public NBase.IHandler Handler
+			public NBase.NObject.IHandler Handler
 			{
 				get
 				{
@@ -189,7 +189,7 @@ namespace NBase.NObject
 			private EState	subState;
 			private int		pressTick;
 			private bool		longDown;
-			private NBase.IHandler	handler;
+			private NBase.NObject.IHandler	handler;
 			private UIBase.NComponent.CUIButton button;
 		}
 
@@ -198,7 +198,7 @@ namespace NBase.NObject
 		{
 		}
 
-		public void Regist(KeyCode code, NBase.IHandler control)
+		public void Regist(KeyCode code, NBase.NObject.IHandler control)
 		{
 			Key key = new Key(code, control, null);
 			this.keyList.Add(key);

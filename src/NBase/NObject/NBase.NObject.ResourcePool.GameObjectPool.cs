@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Resource;
 using NBase.NObject.NFlyweight;
 using UnityEngine;
 using System.Collections;

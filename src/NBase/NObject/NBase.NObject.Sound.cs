@@ -547,7 +547,7 @@ namespace NBase.NObject
                 } 
                 else
                 {
-                    reserve.Resource = NPerform.Resource.AsyncLoadAudioAsset(
+                    reserve.Resource = NProcess.NPerform.Resource.AsyncLoadAudioAsset(
                          c.assetFlyweight, reserve, this.OnLoadSuccess, this.OnLoadFail, this.priority);
                 }
 
@@ -570,7 +570,7 @@ namespace NBase.NObject
             Reserve reserve = new Reserve();
             reserve.UserLength = false;
             reserve.Length = 0.0f;
-            reserve.Resource = NPerform.Resource.AsyncLoadAudioAsset(
+            reserve.Resource = NProcess.NPerform.Resource.AsyncLoadAudioAsset(
                     assetFlyweight, reserve, this.OnLoadSuccess, this.OnLoadFail, this.priority);
 
             this.reserveList.Add(reserve);
@@ -605,7 +605,7 @@ namespace NBase.NObject
             {
                 if ( reserve.Resource != null )
                 {
-                    NPerform.Resource.Unload(reserve.Resource);
+                    NProcess.NPerform.Resource.Unload(reserve.Resource);
                 }
             }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Swift.Infra;
-using Swift.Query;
 using UnityEngine;
 
 namespace NBase.NObject

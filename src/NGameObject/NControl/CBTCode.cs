@@ -1,11 +1,9 @@
 namespace NGameObject.NControl {
 	using global::ClientLogic.Table.NFlyweight.NLanguage;
 
-	using NBase.NProtocol.NLogsInPacket;
 
 	using NGameObject.NObject.NHitter.NMotion;
 
-	using Swift.Script;
 
 	using UIBase;
 	using UIBase.NComponent;

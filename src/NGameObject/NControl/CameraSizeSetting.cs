@@ -15,7 +15,6 @@ namespace NGameObject.NControl
 	using NBase.NFileCache;
 	using NBase.NFileCache.NFeature;
 	using NBase.NFileCache.NFunction;
-	using NBase.NProtocol.NLogsInPacket;
 
 	//  NGameObject
 	using NGameObject.NObject;
@@ -24,7 +23,6 @@ namespace NGameObject.NControl
 	using NHandler;
 
 	//  Swift
-	using Swift.Script;
 
 	//  UIBase
 	using UIBase;

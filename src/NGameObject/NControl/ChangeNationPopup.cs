@@ -3,7 +3,6 @@ namespace NGameObject.NControl {
 
 	using ClientLogic.Table.NFlyweight.NLanguage;
 
-	using NBase.NNation;
 
 	using UIBase;
 	using UIBase.NComponent;

@@ -1,6 +1,5 @@
 using Logic;
 using Logic.NProtocol;
-using Logic.NTable.Expression;
 using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;

@@ -1,6 +1,4 @@
 using Logic;
-using Logic.HotTime;
-using Logic.NTable.NFlyweight.NCrystalproduct;
 using NGameObject.NControl.NCristalShop;
 using NGameObject.NControl.NCristalShop.NPopup;
 using UIBase.NComponent;

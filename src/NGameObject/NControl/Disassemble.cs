@@ -1,7 +1,6 @@
 using Logic;
 using Logic.NFeature;
 using Logic.NProtocol;
-using Logic.NTable.Expression;
 using NGameObject.NControl.NTransactionSet;
 using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;

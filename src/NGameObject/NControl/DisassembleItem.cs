@@ -1,8 +1,6 @@
 using Logic;
 using Logic.NFeature;
 using Logic.NProtocol;
-using Logic.NTable.Expression;
-using NBase.NWidget;
 using NGameObject.NControl.NTransactionSet;
 using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;

@@ -1,9 +1,8 @@
 using ClientLogic.Table.NFlyweight.NCondition;
 using Logic;
-using Logic.HotTime;
+using static Logic.HotTime;
 using Logic.NFeature;
 using Logic.NProtocol;
-using Logic.NTable.Abstract.NUpgradeProduct;
 using NGameObject.NControl.NDisassembleNew;
 using NGameProcess.NField.NFunction.NLanguage;
 using Swift.Infra.Basis;

@@ -1,47 +1,26 @@
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using Logic.NFeature.NProperty.User;
-using Logic.Static.Entity;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
-using NRecord = ClientDataTable.NRecord;
-using ClientDataTable.NTable;
-using ClientDataTable.Table.Event;
-using ClientDataTable.Table.Item;
-using ClientDataTable.Table.Package;
 using ClientLogic.NFlyweight;
 using ClientLogic.Table.NFlyweight.Event;
 using ClientLogic.Table.NFlyweight.Item;
-using NBase.NTable.NValue;
 
 using UnityEngine;
 using System.Collections.Generic;
 
-using NBase.NGameEvent.NControl.NUI.NScreen;
-using NClient;
 
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 
-using Logic.NFeature.NController.NUser;
-using Logic.NFeature.NTable.NRequest;
 
-using NRecordValue = ClientDataTable.NRecord.NValue;
-using Swift.NAction;
-using ClientDataTable.Table.NValue;
-using ClientDataTable.Table.Element;
-using ClientDataTable.Table.Monster;
-using NBase.NTable;
-using ClientDataTable.Table.Equip;
 
 using No = Logic.NFeature.NModeInitiator.Start.Root.Operation.NNo;
-using DropStance = ClientDataTable.Table.Package.NPackage.NItem.NDropStance.NType;
 using LogicProtoConst = Logic.Protocol.NConstants;
 using InstEquip = Logic.NFeature.NProperty.User.NItem.Instance.Equip;
 using NType = Logic.NFeature.NProperty.User.NItem.NType;
 using NProperty = Logic.NFeature.NProperty;
 using NUser = Logic.NFeature.NController.NUser;
-using ReceiveShaderName = ClientDataTable.Shader;
 using ReceiveColorAni = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni;
 using ReceiverValue = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni.NShader.NEffect.NReceiverValue;
 using NUI = Logic.NFeature.NUI;
@@ -49,7 +28,6 @@ using NUI = Logic.NFeature.NUI;
 using ClientLogic.Table.NFlyweight.Language;
 using ClientLogic.Table.NFlyweight.DropGroup;
 using ClientLogic.Table.NFlyweight.DropGroupItem;
-using Logic.NFeature.NProperty.User.NMonster;
 using ClientLogic.Table.NFlyweight.Monster;
 using NGameObject.NControl.NCharacter;
 

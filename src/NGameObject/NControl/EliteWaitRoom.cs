@@ -2,10 +2,7 @@ using NUtility;
 
 using System;
 using Swift.Infra.Clock;
-using Swift.Middleware;
 using UIBase.NComponent;
-using MarchingBytes;
-using Swift.Infra.Misc;
 using Summon;
 using UIBase.NTransition;
 using UnityEngine;

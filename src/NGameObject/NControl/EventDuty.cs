@@ -7,8 +7,6 @@ using UIBase.NComponent;
 using UIBase.NTransition;
 using UnityEngine;
 using UnityEngine.UI;
-using Swift.Infra.Misc;
-using Swift.Middleware;
 
 namespace NGameObject.NControl
 {

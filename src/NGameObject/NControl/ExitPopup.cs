@@ -1,6 +1,5 @@
 using NUtility;
 
-using Swift.Middleware;
 using Summon;
 using UIBase.NComponent;
 using UnityEngine;

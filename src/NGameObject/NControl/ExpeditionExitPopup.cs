@@ -1,5 +1,4 @@
 using Swift;
-using Swift.Middleware;
 using Summon;
 using UIBase.NComponent;
 using UnityEngine;

@@ -4,7 +4,7 @@ namespace NGameObject.NControl
 	using NGameObject.NObject.NField.NHud;
 	using UIBase.NComponent;
 	using System.Collections.Generic;
-	using Logic.NConfig.UserView;
+	using static Logic.NConfig.UserView;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NField.NEffect.NDummySetItemData;
 	/// <summary>

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.Enumeration.ItemGrade;
 using Logic.NTable.NFlyweight.NShop;
 using Swift.Infra.Clock;
 using UIBase.NComponent;

@@ -1,7 +1,7 @@
 #region
 
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NFlyweight.NGuild.Guardian;
+using Flyweight = Logic.NTable.NFlyweight.NGuild.Guardian.Flyweight;
 using UIBase.NComponent;
 
 #endregion

@@ -11,8 +11,6 @@ using ClientLogic.NUI.NListView;
 using ClientLogic.NUtility;
 using ClientLogic.NUI.NWidget;
 using ClientLogic.NUI;
-using BaseEventSystem;
-using ServerLogic.NBattle.NAttack;
 using ClientLogic.NUtility.NTutorial;
 using ClientLogic.NUtility.NItemTooltip;
 using UIBase;

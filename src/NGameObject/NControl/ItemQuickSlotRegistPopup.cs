@@ -3,7 +3,6 @@ using System.Collections.Generic;
 namespace NGameObject.NControl
 {
 	using Logic;
-	using UdpLib;
 	using UIBase.NComponent;
 	using UnityEngine;
 

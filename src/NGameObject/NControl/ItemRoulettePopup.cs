@@ -1,6 +1,5 @@
 using NBase.NObject.NFlyweight;
 using NGameObject.NControl.NItemRoulettePopup;
-using UdpLib;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using UdpLib;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl

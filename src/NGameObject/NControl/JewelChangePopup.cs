@@ -1,6 +1,5 @@
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NField.NControl;
-using UdpLib;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using NBase.NObject.NFlyweight;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NField.NControl;
-using UdpLib;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl

@@ -1,5 +1,3 @@
-using NBase.NGrammer;
-using NBase.NLibrary;
 using NBase.NObject.NFlyweight;
 using UIBase;
 using UIBase.NComponent;

@@ -1,4 +1,3 @@
-using NBase.NLibrary;
 using NBase.NObject.NFlyweight;
 using UIBase;
 using UIBase.NComponent;

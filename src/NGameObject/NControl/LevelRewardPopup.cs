@@ -10,13 +10,10 @@ using UnityEngine;
 using NGameObject.NControl.NLevelRewardPopup;
 
 using NLogic = Logic.Static;
-using NBase.NLibrary;
 
 using NUI = UI.NDataTable;
 using NNetwork = NBase.NNetwork.NGamePacket;
 using NBase.NObject.NFlyweight;
-using NBase.NGrammer;
-using NBase.NDelegate;
 using NBase.NObject;
 using NUtility.NClass;
 

@@ -1,12 +1,5 @@
-using DG.Tweening;
-using NBase.NDelegate;
-using NBase.NGrammer;
-using NBase.NLibrary;
-using NBase.NNetwork;
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using NBase.NResource;
-using NGamePacket.NClass;
 using NGameProcess.NField.NFunction;
 using NLogic = Logic.Static;
 using NEntity = Logic.Static.Entity;

@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.Mail;
+using static Logic.NFeature.NProperty.Mail;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

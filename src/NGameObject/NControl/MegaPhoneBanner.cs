@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic.NTable;
-using Logic.NTable.NFlyweight.WorldShout.Flyweight;
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameObject.NObject.NStatic;

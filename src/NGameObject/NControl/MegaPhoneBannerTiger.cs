@@ -1,7 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 using Logic.NTable;
-using Logic.NTable.NFlyweight.WorldShout.Flyweight;
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameObject.NObject.NStatic;

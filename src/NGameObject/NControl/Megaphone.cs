@@ -3,10 +3,8 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 
-using NGameRule.NControl.NMegaphone;
 
 using Logic.NFeature;
-using Logic.NFeature.NProperty.NItem;
 
 using NGameProcess;
 

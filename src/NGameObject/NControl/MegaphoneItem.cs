@@ -1,7 +1,6 @@
 namespace NGameObject.NControl {
 
 	using UIBase.NComponent;
-    using NGameRule.NControl;
     using NGameObject.NPacket.NControl.NProperty;
 
     /// <summary>

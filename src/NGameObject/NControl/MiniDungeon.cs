@@ -5,7 +5,6 @@ using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NSound;
 using NGameProcess.NField.NFunction.NNotice;
 using NGameProcess.NField.NFunction.NMiniDungeon;
-using Logic.NTable.NFlyweight.NSound;
 using Logic.NTable.NFlyweight.NMiniDungeon;
 using NGameObject.NControl.NMiniDungeon;
 using Logic.NPerform.NGame.NMiniDungeon;

@@ -3,12 +3,10 @@ using UnityEngine;
 using NBase;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NSound;
-using Logic.NTable.NFlyweight.NSound;
 using NGameObject.NControl.NMiniDungeonPopup;
 using NGameProcess.NField.NScene.NZone.NMini;
 using NGameProcess.NField.NFunction.NMiniDungeon;
 using Logic.NTable.NFlyweight.NMiniDungeon;
-using Logic.NTable.NFlyweight.NTutorial;
 
 
 namespace NGameObject.NControl

@@ -7,7 +7,6 @@ using ClientLogic.Table.NFlyweight.NWorld.Stage;
 
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 
 using NGameObject.NDirector.NWorld;

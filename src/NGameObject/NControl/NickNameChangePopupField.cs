@@ -4,7 +4,6 @@ using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 using NBase.NObject;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 
 using NGameObject.NControl.NNicknameChangePopupField;

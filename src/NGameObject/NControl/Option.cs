@@ -8,7 +8,6 @@ using NGameProcess.NPerform.NCommunity;
 using UIBase.NComponent;
 using Swift.Infra;
 
-using NBase.NUnit;
 using NLogic.NFeature.NSystemModule.NLogicChat;
 using NGameObject.NControl.NTransactionSet;
 

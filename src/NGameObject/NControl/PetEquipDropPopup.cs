@@ -2,7 +2,6 @@ using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using UnityEngine;
 
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 
 namespace NGameObject.NControl

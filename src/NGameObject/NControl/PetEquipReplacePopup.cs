@@ -1,5 +1,4 @@
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 
 using UnityEngine;

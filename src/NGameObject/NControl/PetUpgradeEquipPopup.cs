@@ -1,6 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 using UIBase.NComponent;
 

@@ -9,9 +9,7 @@ using UIBase.NComponent;
 using Swift.Infra;
 
 using NBase.NObject;
-using NBase.NProcess.NScene.NContext;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl;
 

@@ -10,10 +10,8 @@ namespace NGameObject.NControl
 	using ClientLogic.Table.NFlyweight.NItem;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 
-	using ClientNetwork.NTransaction.NMessage.NExchange.NImprintChange;
 	
 	using Logic.NFeature;
-	using Logic.NTable.NSubFlyweight.Option.Type;
 	using NGameObject.NObject.NComponent;
 	using NGameObject.NObject.NField.NControl;
 	using NGameProcess;
@@ -23,8 +21,6 @@ namespace NGameObject.NControl
 	using NGameProcess.NPattern;
 	using NGameProcess.NNoneField;
 	using NGameProcess.NServer.NMessage.NNormalItem;
-	using NServerShareStructure.NItem;
-	using NServerShareStructure.NLabel;
 	
 	/// <summary>
 	/// Lets the player compare the current potential with the newly rolled one; isNew records which

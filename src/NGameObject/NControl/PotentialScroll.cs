@@ -5,7 +5,6 @@ namespace NGameObject.NControl
 	using UIBase;
 	using UIBase.NComponent;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
-	using Logic.NTable.NSubFlyweight.Option.Type;
 	using ClientLogic.Table.NFlyweight.NItem;
 	using NGameProcess.NPattern;
 

@@ -4,11 +4,9 @@ namespace NGameObject.NControl
 	using UnityEngine;
 	using UIBase;
 	using UIBase.NComponent;
-	using Swift.Infra.Unity.Network;
 	using NGameProcess.NPattern;
 	using NGameObject.NObject.NComponent;
 	using NGameObject.NObject.NField.NControl;
-	using NServerShareStructure.NItem;
 	
 	/// <summary>
 	/// Holds the widgets and progress of the stamp screen; state and fade state are driven from

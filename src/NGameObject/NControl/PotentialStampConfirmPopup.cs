@@ -5,11 +5,8 @@ namespace NGameObject.NControl
 	using UIBase.NComponent;
 	using ClientLogic.Table.NFlyweight.NItem;
 	using Logic.NFeature;
-	using Logic.NTable.NSubFlyweight.Option.Type;
 	using NGameProcess.NPattern;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
-	using NServerShareStructure.NItem;
-	using NServerShareStructure.NLabel;
 	using NGameProcess.NStatic.NFunction;
 
 	/// <summary>

@@ -7,11 +7,8 @@ namespace NGameObject.NControl
 	using UIBase.NComponent;
 	using ClientLogic.Table.NFlyweight.NItem;
 	using Logic.NFeature;
-	using Logic.NTable.NSubFlyweight.Option.Type;
 	using NGameProcess.NPattern;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
-	using NServerShareStructure.NItem;
-	using NServerShareStructure.NLabel;
 
 	/// <summary>
 	/// Item list for choosing a stamp target; DescEmpty is the text for an empty list, and the back

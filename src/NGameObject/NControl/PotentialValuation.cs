@@ -6,7 +6,6 @@ namespace NGameObject.NControl
 	using NGameProcess.NPattern;
 	using NGameObject.NObject.NComponent;
 	using NGameObject.NObject.NField.NControl;
-	using NServerShareStructure.NItem;
 	
 	/// <summary>
 	/// Container for the appraisal transaction set; it registers no back button and no tutorial.

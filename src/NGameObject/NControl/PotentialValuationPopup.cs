@@ -5,7 +5,6 @@ namespace NGameObject.NControl
 	using UIBase.NComponent;
 	using Swift.Infra.Basis;
 	using Swift.Infra.Clock;
-	using Swift.Utility.Expansion;
 	using NGameProcess.NField.NFunction;
 	using Logic.NTable.NFlyweight.NPotential;
 	using NGameObject.NObject.NField.NControl;

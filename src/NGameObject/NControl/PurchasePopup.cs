@@ -2,13 +2,8 @@ namespace NGameObject.NControl
 {
     using System;
     using UnityEngine;
-    using Logic.NFeature.DateTime;
     using UIBase;
     using UIBase.NComponent;
-    using Swift.Infra.Unity.ServerTime.Packet;
-    using Swift.Infra.Unity.UGUI;
-    using Swift.Utility;
-    using Swift.Utility.Expansion;
     using NGameObject.NField;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NPattern;

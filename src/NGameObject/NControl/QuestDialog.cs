@@ -4,14 +4,12 @@ namespace NGameObject.NControl
     using ClientLogic.Table.NFlyweight.NCharacter.NCreature;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NQuest;
-    using Logic.NFeature.NNPC;
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;
     using NGameProcess.NPattern;
     using NGameProcess.NStatic;
     using NGameProcess.NStatic.NFunction;
-    using Logic.Static;
 
     /// <summary>
     /// Quest dialogue with three panels: the menu, the talk panel and the command panel, each with

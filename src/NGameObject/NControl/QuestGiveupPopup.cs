@@ -1,7 +1,5 @@
 namespace NGameObject.NControl
 {
-    using Logic.NServer.NMessage.NExchange;
-    using Logic.NServer.NMessage.NExchange.NChangeQuest;
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject.NField;

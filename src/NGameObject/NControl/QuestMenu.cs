@@ -2,9 +2,6 @@ namespace NGameObject.NControl
 {
     using UnityEngine;
     using ClientLogic.Table.NFlyweight.NQuest;
-    using Logic.NServer.NMessage.NExchange;
-    using Logic.NServer.NMessage.NExchange.NChangeQuest;
-    using Swift.Utility;
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;
@@ -15,17 +12,13 @@ namespace NGameObject.NControl
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NStrategy;
     using NGameProcess.NPattern;
-    using Logic.NFeature.NUserInfo.NEntity;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using Logic.NServer.NMessage.NQuesion.NMoveWorld;
-    using Logic.NServer.NProtocol;
     using Logic.NFeature;
     using Logic.NTable.NFlyweight.NQuest;
     using NGameObject.NControl.NNoneScrollListElement;
     using NGameProcess.NGameObject.IControl;
     using NGameProcess.NGameObject;
     using NGameProcess.NServer.NMessage.NQuestion.NCourse;
-    using Swift.Infra.Web;
     using NGameObject.NObject.NField.NControl;
     using NGameObject.NControl.NNoneScrollListElement.NItemBag.NItemSearch;
     using ClientLogic.Table.NFlyweight.NEffect;

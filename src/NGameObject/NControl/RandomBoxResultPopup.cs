@@ -101,7 +101,7 @@ namespace NGameObject.NControl
             {
                 this.isSPTwinkle = true;
 
-                if (field.RandomBoxResultPopup.BoxType == EType.Dora)
+                if (field.RandomBoxResultPopup.BoxType == EType.Pandora)
                 {
                     SPGaugeNotice.SetText("[FFFFFF]다음 판도라의 상자 사용시 스페셜 뽑기가 발동됩니다.", false);
                 }

@@ -1,7 +1,5 @@
 using ClientLogic.NAuth;
-using Logic.NTable.NFlyweight.NItem.Item;
 using CashRevive = Logic.NTable.NFlyweight.NShop.CashRevive;
-using Logic.NTable.NFlyweight.NWorld.Elite;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
@@ -13,9 +11,8 @@ using UnityEngine;
 using ClientLogic;
 using Logic;
 using NGameProcess.NField.NFunction;
-using Logic.NFeature.NProperty.ThemaDungeon;
 using ClientLogic.Table.NFlyweight.NItem;
-using Logic.NFeature.NProperty.Bag;
+using static Logic.NFeature.NProperty.Bag;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 namespace NGameObject.NControl

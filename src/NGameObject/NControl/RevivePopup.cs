@@ -1,5 +1,4 @@
 using Logic;
-using Logic.NTable.NFlyweight.NItem.Item;
 using CashRevive = Logic.NTable.NFlyweight.NShop.CashRevive;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NHandler.NControl;

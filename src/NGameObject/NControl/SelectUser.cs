@@ -1,5 +1,5 @@
 using Logic;
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameObject.NControl.NSelectUser;
 using System.Collections.Generic;
 using UIBase.NComponent;

@@ -4,7 +4,7 @@ using UIBase.NComponent;
 using NGameObject.NObject;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NObject.NField;
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using ClientLogic.Table.NFlyweight.NItem;
 
 namespace NGameObject.NControl

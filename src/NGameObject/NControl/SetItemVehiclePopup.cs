@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UIBase.NComponent;
-using Logic.NFeature.Proto;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.NControl.NItem.NProduct;
 using ClientLogic.Table.NFlyweight.NVehicle;
@@ -11,7 +10,6 @@ using ClientLogic.NData;
 using ClientLogic.Table.NFlyweight.NVehicle.Option;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NFlyweight.PC.Nature;
 using ClientLogic.Table.NFlyweight.NItem.Item.VehicleOption;
 
 namespace NGameObject.NControl

@@ -1,6 +1,5 @@
 using Immortal.Define.NArchive;
 using Logic;
-using Logic.NFeature.NProperty.Shortcuts;
 using NGameObject.NControl.NShortcuts;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UIBase.NComponent;

@@ -2,9 +2,7 @@ using NBase.NProcess;
 using System;
 using NGameObject.NControl.NSystemMessage;
 using System.Collections.Generic;
-using NBase.Swift.NPool;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NGameObject.NObject;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using NBase.NObject.Id;
-using NBase.NObject.NStructure;
 using NBase.NProcess;
 using NGameObject.NControl.NOption;
 using NGameProcess.NLanguage;
@@ -7,7 +5,6 @@ using Global = NGameObject.NObject.NStatic.Global;
 using NGameObject.NObject.Table;
 using NGameProcess.NGlobal;
 using NGameProcess.NRes;
-using Swift.NPool;
 using System;
 using TableName = NGameObject.NObject.TableName;
 using UnityEngine;

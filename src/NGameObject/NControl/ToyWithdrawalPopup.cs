@@ -3,15 +3,12 @@ using NGameObject.NControl.NGift;
 using NGameObject.NObject;
 using NGameProcess.NGlobal;
 using NGameObject.NObject.NStatic;
-using NBase.NObject.NStructure;
 using NBase.NProcess;
 using NGameObject.NControl.NInventory;
 using NGameObject.NControl.NQuest.NInfomation;
 using UIBase.NComponent;
 using UnityEngine;
-using UISystem.NController;
 using  TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
-using Swift.NData;
 using ClientLogic.Table.NData;
 
 namespace NGameObject.NControl

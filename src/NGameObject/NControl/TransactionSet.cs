@@ -1,5 +1,4 @@
 using NBase.NProcess;
-using NBase.NStructure;
 using NGameObject.NControl.NTransactionSet;
 using NGameObject.NObject;
 using System;

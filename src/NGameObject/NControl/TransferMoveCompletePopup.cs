@@ -2,7 +2,6 @@ using NBase.NProcess;
 using UIBase.NComponent;
 using NGameObject.NObject;
 using UnityEngine;
-using UISystem.NController;
 
 namespace NGameObject.NControl
 {

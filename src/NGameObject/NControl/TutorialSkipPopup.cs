@@ -8,7 +8,6 @@ using NGameObject.NControl.NTransactionSet;
 using NGameObject.NControl.NUpgrade;
 using UIBase.NComponent;
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 namespace NGameObject.NControl
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Swift.NPool;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -8,7 +8,8 @@ using NBase.NObject.NFlyweight;
 
 using NGameProcess.NField.NHandler.NControl.NWeatherEffect;
 
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
+using BinaryWeatherEffect = Logic.NTable.NFlyweight.NItem.Item.BinaryWeatherEffect;
 using UIBase.NUtility;
 using NGameObject.NObject.NField;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Logic;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 using NGameObject.NControl.NWeatherEffectResultPopup;
 

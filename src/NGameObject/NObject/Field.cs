@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NUI.UI;
 using ClientLogic.Table.NFlyweight.NAssetInfo;
-using NBase.NObject.Resource.NInfo;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NResource.NUI;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NEvent = NBase.NObject.NEvent;
-using Sif.Debug;
 
 #region Add System Tutorial
 using NGameProcess.NField.NFunction.NTutorialStep;

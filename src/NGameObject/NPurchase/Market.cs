@@ -305,7 +305,7 @@ namespace NGameObject.NPurchase
             if (0 == receiptTree.Count)
             {
                 UnityEngine.Debug.Log("IAP Clear saved receipt ");
-                Swift.Infra.IO.File.DeleteFile(path);
+                System.IO.File.Delete(path);
                 return;
             }
             
@@ -368,7 +368,7 @@ namespace NGameObject.NPurchase
         {
           string path = receiptPath;
           
-          if(false == Swift.Infra.IO.File.ExistFile(path))
+          if(false == System.IO.File.Exists(path))
             return;
             
           Swift.Infra.IO.DeviceReader reader = new Swift.Infra.IO.DeviceReader(path);

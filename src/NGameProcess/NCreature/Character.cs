@@ -8,7 +8,7 @@ using ClientLogic.Table.NFlyweight.NCharacter;
 using ClientLogic.Table.NFlyweight.NCustomize;
 using ClientLogic.Table.NFlyweight.NItemLayer;
 using ClientLogic.Table.NFlyweight.NVehicle;
-using Logic.Static;
+using static Logic.Static;
 
 namespace NGameProcess.NCreature
 {

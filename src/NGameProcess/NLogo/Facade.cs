@@ -1,5 +1,4 @@
 using NBase.NObject;
-using NBase.NProcess;
 using NGameProcess.NLogo.NStatic;
 
 namespace NGameProcess.NLogo

@@ -1,4 +1,3 @@
-using DataMoreInfomation;
 using UnityEngine;
 
 namespace NGameProcess.NStatic

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Define = NDefine.NKeyboard.Keyboard;
 using ObjectKeyboard = NGameObject.NObject.NStatic.Keyboard;
 using NKeyboard = NGameProcess.NStatic.NKeyboard;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using NBase.NComponent;
 using NBase.NObject;
 
 using UIBase.NObject;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using NBase.NComponent;
 using NBase.NObject;
 
 using UIBase.NObject.NList;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using NBase.NComponent;
 
 namespace UIBase.NComponent
 {

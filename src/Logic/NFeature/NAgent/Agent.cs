@@ -4,10 +4,8 @@ using System.Linq;
 using Swift;
 using Swift.Infra;
 using Swift.Infra.IO;
-using Swift.Infra.Service;
 using Logic.NFeature.NProperty;
 using System.Xml;
-using Swift.Infra.PerformanceTest;
 
 namespace Logic.NFeature.NAgent
 {

@@ -4,7 +4,6 @@ namespace Logic.NFeature.NItem {
 	using System.Collections.Generic;
 	using Swift.Infra;
 	using Swift.Infra.IO;
-	using Logic.NTable.NFlyweight.NItem.Item;
 
 	#endregion
 

@@ -96,7 +96,7 @@ namespace Logic.NFeature.NProperty
 				now.key			= key;
 				now.value		= value;
                 // RunTime records when the client received the entry, not a server value.
-                now.RunTime     = Clock.Static.ServerTime.LocalTime();
+                now.RunTime     = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 				
 				#region 이전 항목 연결.
 				// A duplicate index in the stream is chained behind the new entry rather than
@@ -184,7 +184,7 @@ namespace Logic.NFeature.NProperty
 			result.limiterNo	= limiterNo;
 			
 			result.next			= find;
-            result.RunTime      = Clock.Static.ServerTime.LocalTime();
+            result.RunTime      = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			valueTree.Add(index, result);
 			return	result;
 		}

@@ -4,7 +4,6 @@ namespace Logic.NFeature.NProperty {
 	using System.Xml;
 	using Swift.Infra;
 	using Swift.Infra.IO;
-	using Logic.NTable.NSubFlyweight.Actor;
 
 	#endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using Swift.Infra;
 using Swift.Infra.IO;
-using Logic.NSystem.Static;
 
 namespace Logic.NFeature.NProperty
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NConfig.Static.NLogic;
 using System;
 using System.Text;
 using Swift.Infra.Clock;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Logic.NFeature.NResult;
-using Logic.NFeature.NWorld.NSet.NEntity;
-using Logic.NTable.NFlyweight.NBattle.Tag;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.Tag.BinaryFlyweight;
 using Swift.Infra;
 using Swift.Infra.IO;
 using System.Xml;

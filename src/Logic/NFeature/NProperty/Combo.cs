@@ -1,7 +1,5 @@
 #region usings...
 
-using Logic.NTable.NFlyweight.NBattle.Combo;
-using Logic.NFeature.NSkill;
 #endregion
 
 namespace Logic.NFeature.NProperty

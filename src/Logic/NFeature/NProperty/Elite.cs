@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Swift.Infra;
 using Swift.Infra.IO;
-using Logic.NTable.NFlyweight.NWorld.Elite;
+using Flyweight = Logic.NTable.NFlyweight.NWorld.Elite.Flyweight;
 
 namespace Logic.NFeature.NProperty
 {

@@ -1,7 +1,6 @@
 using Swift.Infra;
 using Swift.Infra.IO;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NEvent.NCountShop;
 using System;
 
 namespace Logic.NFeature.NProperty

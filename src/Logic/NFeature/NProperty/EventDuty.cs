@@ -2,15 +2,6 @@
 using System;
 using System.Collections.Generic;
 
-using Logic.NFeature.NQuest;
-using Logic.NFeature.NEntity;
-using Logic.NFeature.NStat;
-using Logic.NFeature.NSkill;
-using Logic.NTable.NFlyweight.NBattle.Buff;
-using Logic.NTable.Auto.NProperty.NQuest;
-using Logic.NTable.NFlyweight.NMail;
-using Logic.NFeature.NInfoWindow;
-using Logic.NTable.NFlyweight.NUI.MessageBox;
 using Logic.NFeature.NResult;
 using Logic.NTable.NDynamic;
 

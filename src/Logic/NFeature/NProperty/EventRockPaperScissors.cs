@@ -6,21 +6,11 @@ using Swift.Infra;
 using Swift.Infra.IO;
 
 using Logic.NConfig;
-using Logic.NConfig.Code;
-using Logic.NConfig.Data;
 using Logic.NFeature.NAgent;
-using Logic.NFeature.Formula;
-using Logic.NModel.NAgent;
-using Logic.NModel.NAgent.NUnit;
-using Logic.NModel.NAgent.NPlayer;
-using Logic.NModel.NData;
-using Logic.NModel.NProperty;
-using Logic.NModel.NProperty.NItem;
 using Logic.NSystem;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NUnit;
 
 using Logic.NTable.NFlyweight.NEvent;
 
@@ -63,7 +53,7 @@ namespace Logic.NFeature.NProperty
 
       // The ticket code comes from whichever event table entry is active at the current server
       // time, so it is empty when no event is running.
-      DateTime time = Clock.Static.ServerTime.LocalTime();
+      DateTime time = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
       RockPaperScissors.Flyweight flyweight = RockPaperScissors.Static.Instance.GetActive(time);
 

@@ -5,40 +5,17 @@ using System.Collections;
 using System.Collections.Generic;
 using Swift.Infra;
 using Swift.Infra.IO;
-using Swift.Infra.Chaos;
-using Swift.Infra.Foundation;
 
 using Logic.NSystem;
 using Logic.NConfig;
-using Logic.NConfig.View;
-using Logic.NConfig.Code;
-using Logic.NConfig.Data;
-using Logic.NConfig.Static.NLogic;
 
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NFeature.NAgent.NMovement;
-using Logic.NFeature.NAgent.NState;
-using Logic.NFeature.NReport;
-using Logic.NFeature.Formula;
 
-using Logic.NModel;
-using Logic.NModel.NAgent;
-using Logic.NModel.NAgent.NUnit;
-using Logic.NModel.NAgent.NPlayer;
-using Logic.NModel.NData;
-using Logic.NModel.NData.NData;
-using Logic.NModel.NProperty;
-using Logic.NModel.NProperty.NBuff;
-using Logic.NModel.NProperty.NItem;
 
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NUnit;
-using Logic.NTable.NFlyweight.NChat;
 
-using Logic.NTable.NFlyweight.NWorldIndun;
 
-using NSwift;
 #endregion
 
 namespace Logic.NFeature.NProperty

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Swift.Infra;
 using Swift.Infra.IO;
 
-using Logic.NFeature.Formula;
-using Logic.NModel.NAgent.NPlayer;
 using Logic.NSystem;
 
 #endregion

@@ -8,12 +8,6 @@ using Swift.Infra.IO;
 
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NFeature.Formula;
-using Logic.NModel;
-using Logic.NModel.NAgent;
-using Logic.NModel.NData;
-using Logic.NModel.NData.NData;
-using Logic.NModel.NProperty.NItem;
 using Logic.NSystem;
 
 #endregion

@@ -3,29 +3,14 @@ using System.Collections.Generic;
 using System.Xml;
 using Swift.Infra;
 using Swift.Infra.IO;
-using Swift.Infra.Cosmos;
 using UnityEngine;
 using Logic.NConfig;
-using Logic.NConfig.Code;
-using Logic.NConfig.Static;
-using Logic.NConfig.Static.NClient;
-using Logic.NConfig.Static.NLogic;
-using Logic.NConfig.Static.NLogic.NJewel;
-using Logic.NConfig.Static.NLogic.NRandom;
-using Logic.NConfig.Static.NLogic.NReward;
-using Logic.NFeature.Formula;
-using Logic.NModel.NAgent;
-using Logic.NModel.NData;
-using Logic.NModel.NProperty;
-using Logic.NModel.NProperty.NItem;
+using static Logic.NConfig.Static;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NSkill;
-using NSwift;
 using Logic.NSystem;
 using Trace = Swift.Infra.Trace;
 using Random = System.Random;
-using Logic.NFeature.NProperty.Util;
 
 namespace Logic.NFeature.NProperty
 {

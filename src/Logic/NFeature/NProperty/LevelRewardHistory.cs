@@ -6,14 +6,7 @@ using Swift.Infra;
 using Swift.Infra.IO;
 
 using Logic.NConfig;
-using Logic.NConfig.Code;
-using Logic.NConfig.Data;
 using Logic.NFeature.NAgent;
-using Logic.NFeature.Formula;
-using Logic.NModel.NAgent;
-using Logic.NModel.NData;
-using Logic.NModel.NProperty;
-using Logic.NModel.NProperty.NItem;
 using Logic.NSystem;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NBattle;

@@ -3,12 +3,8 @@
 using System;
 using System.Xml;
 using Swift.Infra.IO;
-using Logic.NConfig.Data;
 using Logic.NFeature.NAgent;
-using Logic.NModel.NAgent;
-using Logic.NModel.NAgent.NWorld;
 using Logic.NSystem;
-using Logic.NTable.NFlyweight.NBattle.NMagic;
 
 
 #endregion

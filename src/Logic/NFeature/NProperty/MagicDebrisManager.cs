@@ -3,19 +3,11 @@
 using System;
 using System.Collections.Generic;
 
-using Logic.NConfig.Data;
 using Logic.NFeature.NAgent;
-using Logic.NModel.NAgent;
-using Logic.NModel.NAgent.NMaterial;
-using Logic.NModel.NAgent.NNpc;
-using Logic.NModel.NAgent.NPlayer;
-using Logic.NModel.NAgent.NUnit;
-using Logic.NModel.NAgent.NWorld;
 
 using Logic.NSystem;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NBattle;
-using Logic.NTable.NFlyweight.NBattle.NMagic;
 
 #endregion
 

@@ -8,8 +8,6 @@ using ObjSkill = Logic.NTable.NFlyweight.NBattle.NSkill.Skill;
 using NSubFlyweight = Logic.NTable.NSubFlyweight;
 using NResult = Logic.NFeature.NResult;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using Logic.NTable.NFlyweight.NBattle.NSkill.Skill;
-using Logic.NTable.NFlyweight.NBattle.NSkill.NSwitch;
 
 namespace Logic.NFeature.NProperty
 {

@@ -5,7 +5,6 @@ using Swift;
 using Swift.Infra;
 using Logic.NTable.NFlyweight.NCharacter;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using Logic.NTable.NFlyweight.NBattle.NSkill.NSwitch;
 using ObjSkill = Logic.NTable.NFlyweight.NBattle.NSkill.Skill;
 
 namespace Logic.NFeature.NProperty

@@ -177,7 +177,7 @@ namespace Logic.NFeature.NProperty
             // Expiry tracking only covers the local user's own storage. A storage of another user
             // can hold the same item numbers, and registering those would collide with the user's
             // entries.
-            if ( NSystem.Static.Entity.User.Storage == this )
+            if ( Logic.Static.Entity.User.Storage == this )
             { // 다른 유저 창고에 동일한 아이템일수도 있으니 확인
                 NExpirePeriod.Static.ExpirePeriod.Insert( NExpirePeriod.ExpirePeriod.Place.Storage, item );
             }
@@ -207,7 +207,7 @@ namespace Logic.NFeature.NProperty
             // Subtracts the item's stack count from the bucket before taking it out of the list.
             sort.Remove( ret );
 
-            if ( NSystem.Static.Entity.User.Storage == this )
+            if ( Logic.Static.Entity.User.Storage == this )
             { // 다른 유저 창고에 동일한 아이템일수도 있으니 확인
                 NExpirePeriod.Static.ExpirePeriod.Remove( itemNo );
             }
@@ -287,7 +287,7 @@ namespace Logic.NFeature.NProperty
 
                 sort.Insert( item );
 
-                if ( NSystem.Static.Entity.User.Storage == this )
+                if ( Logic.Static.Entity.User.Storage == this )
                 { // 다른 유저 창고에 동일한 아이템일수도 있으니 확인
                     NExpirePeriod.Static.ExpirePeriod.Insert( NExpirePeriod.ExpirePeriod.Place.Storage, item );
                 }

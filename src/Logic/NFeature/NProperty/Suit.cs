@@ -230,7 +230,7 @@ namespace Logic.NFeature.NProperty
 
             // Expiry tracking only covers the local user's own suit, since suits of other users
             // can hold the same item numbers.
-            if ( NSystem.Static.Entity.User.Property.Suit == this )
+            if ( Logic.Static.Entity.User.Property.Suit == this )
             { // 다른 유저 장착중인 장비와 동일한 아이템일수도 있으니 확인
                 NExpirePeriod.Static.ExpirePeriod.Insert( NExpirePeriod.ExpirePeriod.Place.Suit, item );
             }
@@ -321,7 +321,7 @@ namespace Logic.NFeature.NProperty
                 }
             }
 
-            if ( NSystem.Static.Entity.User.Property.Suit == this )
+            if ( Logic.Static.Entity.User.Property.Suit == this )
             { // 다른 유저 장착중인 장비와 동일한 아이템일수도 있으니 확인
                 NExpirePeriod.Static.ExpirePeriod.Remove( itemNo );
             }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Swift.Infra;
-using Swift.Infra.NEntity;
 using Swift.Infra.IO;
-using Logic.NChannel.NCommand;
 
 //--------------------------------------------
 

@@ -1,6 +1,5 @@
 using System;
 using Swift.Infra;
-using Swift.Infra.NEntity;
 using Swift.Infra.IO;
 
 //--------------------------------------------

@@ -1,20 +1,11 @@
 using System;
-using Swift.Infra.NEntity;
 using Swift.Infra.NFlyweight;
 using Swift.Infra.IO;
 using Swift.Infra;
 
-using Logic.NTable.NFlyweight.NCharacter.Job;
 using Logic.NFeature.NProperty;
-using Logic.NModel.NCharacter;
-using Logic.NModel.NCharacter.NElement;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NModel;
-using Logic.NChannel;
-using Logic.NChannel.NCommand;
 
-using Logic.NController.NGame.NScreen;
-using Logic.NController.NGame.NWindow.NContents;
 
 using TYPE_INVENTORY = Logic.NController.NGame.NWindow.NContents.CaracterWindow.Enum_Inventory;
 

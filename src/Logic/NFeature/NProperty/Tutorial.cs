@@ -1,14 +1,8 @@
 using System;
-using Swift.Infra.NEntity;
 using Swift.Infra.IO;
 using Swift.Infra;
 
-using Logic.NController.NGame;
-using Logic.NController.NGame.NWindow.NPopup;
-using Logic.NController.NGame.NScreen;
 
-using Logic.NChannel;
-using Logic.NChannel.NCommand;
 
 namespace Logic.NFeature.NProperty
 {

@@ -2,22 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using Swift.Infra;
-using Swift.Infra.NEntity;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NPacket;
+using DateTime = System.DateTime;
 
 using Swift.Infra.IO;
 
-using Logic.NChannel;
-using Logic.NChannel.NCommand;
 
-using Logic.NTable.NFlyweight.NCharacter.Job;
-using Logic.NModel;
-using Logic.NModel.NItem;
-using Logic.NModel.NCharacter.NElement;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NController.NGame.NWindow.NContents.CaracterWindow;
-using Logic.NController.NGame.NScreen.NDungeon;
 
 namespace Logic.NFeature.NProperty
 {

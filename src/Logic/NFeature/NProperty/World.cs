@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Swift.Infra;
-using Swift.Infra.NEntity;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NPacket;
 using Swift.Infra.IO;
 
-using Logic.NChannel;
-using Logic.NChannel.NCommand;
-using Logic.NController.NGame.NWindow.NContents;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NMap;
-using Logic.NFeature.NProperty.NWorld;
 
 namespace Logic.NFeature.NProperty
 {		

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NBattle.Buff;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight;
 using Swift.Infra;
 using Swift.Infra.IO;
 using System;

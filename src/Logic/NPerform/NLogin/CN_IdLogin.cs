@@ -87,20 +87,20 @@ namespace Logic.NPerform.NLogin
             this.auth      = auth ;
             this.deviceInfo = deviceInfo ;
 
-            NSystem.Static.Entity.Session.IP         = ip ;
-            NSystem.Static.Entity.Session.Port       = port ;
-            NSystem.Static.Entity.Session.ClientVersion = clientVersion ;
-            NSystem.Static.Entity.Session.AssetBundleVersion = assetBundleVersion ;
-            NSystem.Static.Entity.Session.ID         = id ;
-            NSystem.Static.Entity.Session.AccountNo  = accountNo ;
-            NSystem.Static.Entity.Session.Token      = auth ;
-            NSystem.Static.Entity.Session.DeviceInfo = deviceInfo ;
-            NSystem.Static.Entity.Session.DevLogin   = false ;
-            NSystem.Static.Entity.Session.DevToy     = false ;
-            NSystem.Static.Entity.Session.OsType     = (byte) osType ;
-            NSystem.Static.Entity.Session.MarketType = (byte) marketType ;
-            NSystem.Static.Entity.Session.Country    = country ;
-            NSystem.Static.Entity.Session.Locale     = locale ;
+            Logic.Static.Entity.Session.IP         = ip ;
+            Logic.Static.Entity.Session.Port       = port ;
+            Logic.Static.Entity.Session.ClientVersion = clientVersion ;
+            Logic.Static.Entity.Session.AssetBundleVersion = assetBundleVersion ;
+            Logic.Static.Entity.Session.ID         = id ;
+            Logic.Static.Entity.Session.AccountNo  = accountNo ;
+            Logic.Static.Entity.Session.Token      = auth ;
+            Logic.Static.Entity.Session.DeviceInfo = deviceInfo ;
+            Logic.Static.Entity.Session.DevLogin   = false ;
+            Logic.Static.Entity.Session.DevToy     = false ;
+            Logic.Static.Entity.Session.OsType     = (byte) osType ;
+            Logic.Static.Entity.Session.MarketType = (byte) marketType ;
+            Logic.Static.Entity.Session.Country    = country ;
+            Logic.Static.Entity.Session.Locale     = locale ;
         }
 
         /// <summary>
@@ -140,19 +140,19 @@ namespace Logic.NPerform.NLogin
             this.auth      = string.Empty ;
             this.accountNo = string.Empty;
 
-            NSystem.Static.Entity.Session.IP         = ip ;
-            NSystem.Static.Entity.Session.Port       = port ;
-            NSystem.Static.Entity.Session.ClientVersion = clientVersion ;
-            NSystem.Static.Entity.Session.AssetBundleVersion = assetBundleVersion ;
-            NSystem.Static.Entity.Session.ID         = id ;
-            NSystem.Static.Entity.Session.AccountNo  = string.Empty ;
-            NSystem.Static.Entity.Session.Token      = string.Empty ;
-            NSystem.Static.Entity.Session.DeviceInfo = deviceInfo ;
-            NSystem.Static.Entity.Session.DevLogin   = true ;
-            NSystem.Static.Entity.Session.DevToy     = toy ;
-            NSystem.Static.Entity.Session.OsType     = (byte) OsType.Default ;
-            NSystem.Static.Entity.Session.Country    = string.Empty ;
-            NSystem.Static.Entity.Session.Locale     = string.Empty ;
+            Logic.Static.Entity.Session.IP         = ip ;
+            Logic.Static.Entity.Session.Port       = port ;
+            Logic.Static.Entity.Session.ClientVersion = clientVersion ;
+            Logic.Static.Entity.Session.AssetBundleVersion = assetBundleVersion ;
+            Logic.Static.Entity.Session.ID         = id ;
+            Logic.Static.Entity.Session.AccountNo  = string.Empty ;
+            Logic.Static.Entity.Session.Token      = string.Empty ;
+            Logic.Static.Entity.Session.DeviceInfo = deviceInfo ;
+            Logic.Static.Entity.Session.DevLogin   = true ;
+            Logic.Static.Entity.Session.DevToy     = toy ;
+            Logic.Static.Entity.Session.OsType     = (byte) OsType.Default ;
+            Logic.Static.Entity.Session.Country    = string.Empty ;
+            Logic.Static.Entity.Session.Locale     = string.Empty ;
         }
 
         public string Description
@@ -173,16 +173,16 @@ namespace Logic.NPerform.NLogin
         /// </summary>
         public void Execute()
         {
-            if( NSystem.Static.Entity.State != Logic.NProtocol.NState.Static.Init )
+            if( Logic.Static.Entity.State != Logic.NProtocol.NState.Static.Init )
                 return ;
 
             NGameProcess.NField.NFunction.NResource.NUI.LoadingIndicator.Show();
             
             // The state is set before TryConnect so that the open callback for this channel
             // reaches Connecting.
-            NSystem.Static.Entity.State = new Connecting( this ) ;
+            Logic.Static.Entity.State = new Connecting( this ) ;
 
-            NSystem.Static.Entity.Channel = NSystem.Static.Infra.TryConnect( this.ip , this.port ) ;
+            Logic.Static.Entity.Channel = Logic.Static.Infra.TryConnect( this.ip , this.port ) ;
                
         }
 
@@ -228,9 +228,9 @@ namespace Logic.NPerform.NLogin
                     return ;
                 }
                 retryConnect = false;
-                NSystem.Static.Entity.Channel = NSystem.Static.Infra.TryConnect(
-                    NSystem.Static.Entity.Session.IP, 
-                    NSystem.Static.Entity.Session.Port );
+                Logic.Static.Entity.Channel = Logic.Static.Infra.TryConnect(
+                    Logic.Static.Entity.Session.IP, 
+                    Logic.Static.Entity.Session.Port );
             }
             
             /// <summary>
@@ -282,12 +282,12 @@ namespace Logic.NPerform.NLogin
                     writer.Write( command.id ) ;
                     writer.Write( command.accountNo );
                     writer.Write( command.auth );
-                    writer.Write( NSystem.Static.Entity.Version );
+                    writer.Write( Logic.Static.Entity.Version );
 
-                    byte osType = NSystem.Static.Entity.Session.OsType;
-                    byte marketType = NSystem.Static.Entity.Session.MarketType;
-                    string country = NSystem.Static.Entity.Session.Country;
-                    string locale = NSystem.Static.Entity.Session.Locale;
+                    byte osType = Logic.Static.Entity.Session.OsType;
+                    byte marketType = Logic.Static.Entity.Session.MarketType;
+                    string country = Logic.Static.Entity.Session.Country;
+                    string locale = Logic.Static.Entity.Session.Locale;
 
                     writer.Write( osType );
                     writer.Write( marketType );
@@ -371,7 +371,7 @@ namespace Logic.NPerform.NLogin
                     if(ack.Success == false)
                     {
                         openFailError = NEvent.Error.LoginFail ;
-                        NSystem.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_Login DeserializeAck fail");
+                        Logic.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_Login DeserializeAck fail");
                         return null ;
                     }
 
@@ -439,7 +439,7 @@ namespace Logic.NPerform.NLogin
                 Trace.Assert(runCheck==runCheck_1);
                 
 
-                NSystem.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_LoginAway Away" ) ;
+                Logic.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_LoginAway Away" ) ;
 
                 return new LoginAwayDisconnecting( qa_away );
             }
@@ -464,7 +464,7 @@ namespace Logic.NPerform.NLogin
 
 
                 openFailError = NEvent.Error.LoginingWrongPacket;
-                NSystem.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_Login not packetcode : " + reader.Code.ToString("X") );
+                Logic.Static.Infra.TryDisconnect(Static.Entity.Channel, "Logining.SN_Login not packetcode : " + reader.Code.ToString("X") );
                 return null ;
             }
         }
@@ -519,7 +519,7 @@ namespace Logic.NPerform.NLogin
             {
                 if( success == false )
                 {
-                    if( NSystem.Static.Entity.Session.Pause == false )
+                    if( Logic.Static.Entity.Session.Pause == false )
                     {
                         NEvent.Static.Base.OnClose() ;
                     }
@@ -583,7 +583,7 @@ namespace Logic.NPerform.NLogin
             {
                 if(reader.Code != 268632487u )
                 {
-                    NSystem.Static.Infra.TryDisconnect(Static.Entity.Channel, "LoginAway.QA_QuickJoin not packetcode" ); 
+                    Logic.Static.Infra.TryDisconnect(Static.Entity.Channel, "LoginAway.QA_QuickJoin not packetcode" ); 
                     return null;
                 }
 
@@ -591,7 +591,7 @@ namespace Logic.NPerform.NLogin
                 {
                     if(ack.Success == false)
                     {
-                        NSystem.Static.Infra.TryDisconnect(Static.Entity.Channel, "LoginAway.QA_QuickJoin DeserializeAck fail"); 
+                        Logic.Static.Infra.TryDisconnect(Static.Entity.Channel, "LoginAway.QA_QuickJoin DeserializeAck fail"); 
                         return null;
                     }
 
@@ -603,8 +603,8 @@ namespace Logic.NPerform.NLogin
                     Swift.Infra.Clock.Static.ServerTime.Open( serverTime );
 
                     // The user is cleared and control is enabled before moving to Run.
-                    NSystem.Static.Entity.User.Clear();
-                    NSystem.Static.Entity.User.Property.Control.Enable = true;
+                    Logic.Static.Entity.User.Clear();
+                    Logic.Static.Entity.User.Property.Control.Enable = true;
 
                     return Logic.NProtocol.NState.Static.Run;
                 }

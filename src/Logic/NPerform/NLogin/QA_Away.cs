@@ -30,7 +30,7 @@ namespace Logic.NPerform.NLogin
 
         public void Execute()
         {
-            if( NSystem.Static.Entity.State != Logic.NProtocol.NState.Static.Login )
+            if( Logic.Static.Entity.State != Logic.NProtocol.NState.Static.Login )
                 return ;
 
             // The group index is stored in Session before the request is posted, whatever the
@@ -41,7 +41,7 @@ namespace Logic.NPerform.NLogin
             writer.Write( groupIndex );
             Static.Entity.Channel.Post(writer);
 
-            NSystem.Static.Entity.State = new Away();
+            Logic.Static.Entity.State = new Away();
         }
 
         public static void Send(  ushort groupIndex )
@@ -84,7 +84,7 @@ namespace Logic.NPerform.NLogin
                 if( reader.Code != 268500996u )
                 {
                     Trace.Fail( "Wrong Packet" );
-                    NSystem.Static.Entity.Channel.TryClose("Login.AwayWrongPacket");
+                    Logic.Static.Entity.Channel.TryClose("Login.AwayWrongPacket");
                     return null ;
                 }
 
@@ -92,7 +92,7 @@ namespace Logic.NPerform.NLogin
                 {
                     if(ack.Success == false)
                     {
-                        NSystem.Static.Entity.Channel.TryClose("Login.AwayFail");
+                        Logic.Static.Entity.Channel.TryClose("Login.AwayFail");
                         // While paused the channel still closes, but no away-fail event is raised.
                         if(Static.Entity.Session.Pause == true)
                             return null ;

@@ -258,7 +258,7 @@ namespace Logic.NTable.NDynamic
 				// No purchases means nothing to link; both web maps are left as they are.
 				if (Static.Instance.PurchaseContainer.EventPackageTree.Count == 0) return;
 
-				var now = Clock.Static.ServerTime.LocalTime();
+				var now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
 				foreach (var eventPackageNode in tree)
 				{

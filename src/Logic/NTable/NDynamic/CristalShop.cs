@@ -4,10 +4,7 @@ namespace Logic.NTable.NDynamic
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using Logic.NTable.NFlyweight;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NFlyweight.NItem.Period;
-    using Logic.NTable.NFlyweight.NShop.CristalShopSortOrder;
-    using Logic.NTable.NFlyweight.NStore.Catalog;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
     using Swift.Infra.Clock;
     using Swift.Infra.IO;
     using Logic.NTable.NDynamic;

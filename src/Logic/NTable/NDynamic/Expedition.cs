@@ -10,6 +10,7 @@ namespace Logic.NTable.NDynamic
     using Swift.Infra.NFlyweight;
     using Swift.Infra.IO;
     using System;
+    using DateTime = System.DateTime;
 
     /// <summary>
     /// Expedition table entry: one boss with its open days, time slots and modes. Instances are

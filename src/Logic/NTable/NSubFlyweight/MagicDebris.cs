@@ -2,14 +2,9 @@ using System;
 using UnityEngine;
 using Swift.Infra.Basis;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NQuest;
-using Swift.Infra.Log;
 using Swift.Infra.IO;
 using Logic.NTable.NFlyweight.NBattle.NResult;
-using Logic.NTable.NFlyweight.NBattle.NHit;
-using Logic.NTable.NFlyweight.NBattle.Formula;
 using Logic.NTable.NFlyweight.NDummy;
-using DataBase.NEntity;
 namespace Logic.NTable.NSubFlyweight
 {
     /// <summary>

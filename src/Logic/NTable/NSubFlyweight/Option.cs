@@ -1,10 +1,7 @@
 using System.Reflection;
 using System.Collections.Generic;
-using Swift.Infra.Log;
 using Swift.Infra.Basis;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NQuest;
-using DataBase.NEntity;
 using UnityEngine;
 using System;
 using Swift.Infra.IO;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Swift.Infra.Basis;
 using Swift.Infra.NFlyweight;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.section;
 using Swift.Infra.IO;
 namespace Logic.NTable.NSubFlyweight
 {

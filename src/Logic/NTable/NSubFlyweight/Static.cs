@@ -3,7 +3,6 @@ using Swift.Infra.Basis;
 using Swift.Infra.NFlyweight;
 using UnityEngine;
 using Logic.NTable.NFlyweight;
-using Swift.Infra.Log;
 namespace Logic.NTable.NSubFlyweight
 {
     /// <summary>

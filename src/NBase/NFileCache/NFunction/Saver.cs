@@ -32,7 +32,7 @@ namespace NBase.NFileCache.NFunction
 
             foreach (var pair in NFeature.Static.ChangeTableTree)
             {
-                Common.FileWriteFlush(pair.Value);
+                NPrivate.Common.FileWriteFlush(pair.Value);
             }
 
             NFeature.Static.ChangeTableTree.Clear();

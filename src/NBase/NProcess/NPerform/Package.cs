@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NObject = NBase.NObject;
-using NObjectBase = Swift.NObjectBase;
 using System.IO;
 using NProcess = NBase.NProcess;
 
@@ -57,7 +56,7 @@ namespace NBase.NProcess.NPerform
 			// With the extern-table flag on, the bundle's own package is tried first, then the
 			// empty-name package, and one is created if neither exists, so this branch never
 			// returns null.
-			if(NBase.Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
+			if(Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
 			{
 				NObject.Package pp = NObject.Static.Instance.PackageContainer.Search(asset.Bundle.Name);
 				if(pp != null)
@@ -133,7 +132,7 @@ namespace NBase.NProcess.NPerform
 			// Async is the default state; the extern-table flag takes precedence over local mode
 			// when both apply.
 			NObject.Package.IState s = NProcess.NPerform.NPackage.AsyncState.Static.Instance.Init;
-			if(NBase.Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
+			if(Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
 			{
 				s = NProcess.NPerform.NPackage.ProxyState.Static.Instance.Init;
 			}
@@ -189,7 +188,7 @@ namespace NBase.NProcess.NPerform
 		{
 			// Only a package still in its Init state may be marked as downloaded. Which Init is
 			// allowed depends on the extern-table flag.
-			if(NBase.Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
+			if(Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06])
 			{
 				Swift.Infra.Trace.Assert(NProcess.NPerform.NPackage.ProxyState.Static.Instance.Init == package.State);
 			}

@@ -4,7 +4,6 @@ using IO = System.IO;
 
 
 using NObject = NBase.NObject;
-using NObjectBase = Swift.NObjectBase;
 
 namespace NBase.NProcess.NPerform
 {

@@ -3,7 +3,7 @@ using UIBase.NObject.NList;
 using UnityEngine;
 using System.Collections.Generic;
 using NGameProcess.NField.NFunction.NAuction.NCommon;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 
 namespace NGameObject.NControl.NAuction
 {

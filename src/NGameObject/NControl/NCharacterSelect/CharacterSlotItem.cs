@@ -2,7 +2,7 @@ using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using NGameObject.NObject;
-using Logic.NFeature.Account;
+using static Logic.NFeature.Account;
 
 namespace NGameObject.NControl.NCharacterSelect
 {

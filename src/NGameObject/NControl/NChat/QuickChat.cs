@@ -213,7 +213,7 @@ namespace NGameObject.NControl.NChat
             }
 
             QuickChatData quickChatData = new QuickChatData();
-            quickChatData.StartTime = Clock.Static.ServerTime.LocalTime();
+            quickChatData.StartTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             quickChatData.EndTime = quickChatData.StartTime.AddSeconds(KeepSec);
             // Stores a copy, so later changes to the caller's object do not reach the queue and
             // reference comparisons only match this popup's own copy.
@@ -236,7 +236,7 @@ namespace NGameObject.NControl.NChat
                 this.chatData = quickChatData.chatData;
                 // Starts the delay that LateUpdate waits out before showing QuickChatObject, so
                 // the effect plays first.
-                StartEffectTime = Clock.Static.ServerTime.LocalTime();
+                StartEffectTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
                 Effect.gameObject.SetActive(true);
                 Effect.PlayAnim("PartyInvite_Eff", this.Callback_Effect);
                 base.gameObject.SetActive(true);
@@ -431,7 +431,7 @@ namespace NGameObject.NControl.NChat
         /// </summary>
         private void LateUpdate()
         {
-            DateTime localTime = Clock.Static.ServerTime.LocalTime();
+            DateTime localTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             TimeSpan durationEffect = localTime - StartEffectTime;
             // Ticks are 100 ns, so dividing by 10000 gives milliseconds.
             if (100 < durationEffect.Ticks / 10000)
@@ -453,7 +453,7 @@ namespace NGameObject.NControl.NChat
                 {
                     selectCheck = true;
                 }
-                if (quickChatData.EndTime < Clock.Static.ServerTime.LocalTime())
+                if (quickChatData.EndTime < Swift.Infra.Clock.Static.ServerTime.LocalTime())
                 {
                     QuickChatQueue.Dequeue();
                     QuickChatJointCount = QuickChatQueue.Count;

@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Suit;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NDirectUpgrade;
 using NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup;

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NRecovery;
 using NGameObject.NControl.NTransactionSet;
 using UIBase.NComponent;
 using UIBase.NObject.NList;

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NReward.Reward;
+using Flyweight = Logic.NTable.NFlyweight.NReward.Reward.Flyweight;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic;
 using Logic.NConfig;
-using Logic.NConfig.NService.NInitTime;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NConfig;
-using Logic.NConfig.NService.NInitTime;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

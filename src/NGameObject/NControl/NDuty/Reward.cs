@@ -9,11 +9,8 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
-using Logic.NTable.NFlyweight.NReward.Reward;
 using ClientLogic.Table.NFlyweight.NMessage;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NSubFlyweight.Reward;
-using NBase.NObject.NBehaviour.NSound;
 using NBase.NObject.NFlyweight;
 using UIBase.NObject;
 

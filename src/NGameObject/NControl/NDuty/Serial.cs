@@ -1,5 +1,4 @@
 using Logic.NConfig;
-using Logic.NConfig.NService.NInitTime;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NWorld.Elite;
+using Flyweight = Logic.NTable.NFlyweight.NWorld.Elite.Flyweight;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,6 +1,4 @@
-using ClientCommon;
 using NGameProcess.NField.NHandler.NControl.NEliteWaitRoom.NInviteList;
-using UBC = ClientCommon;
 
 namespace NGameObject.NControl.NEliteWaitRoom
 {

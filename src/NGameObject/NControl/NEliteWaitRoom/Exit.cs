@@ -1,5 +1,4 @@
 using UnityEngine;
-using UBC = ClientCommon;
 
 using UBNC = UIBase.NComponent;
 

@@ -1,4 +1,3 @@
-using ClientCommon;
 using UIBase.NComponent.NList;
 using NGameProcess.NField.NHandler.NControl.NEliteWaitRoom.NInviteList;
 using UnityEngine;

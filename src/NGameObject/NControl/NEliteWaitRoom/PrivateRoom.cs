@@ -1,6 +1,4 @@
-using ClientCommon;
 using UnityEngine;
-using UBC = ClientCommon;
 
 using UBNC = UIBase.NComponent;
 

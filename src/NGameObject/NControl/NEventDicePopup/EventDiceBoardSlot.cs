@@ -1,9 +1,4 @@
-using Logic.NEntity.NEventDice;
-using GameEvent;
 using ClientLogic.Network.NGateway.NEventDice.NGetBoard;
-using ClientCommon;
-using ClientController.XExcel.NEvent;
-using ClientController.XExcel;
 using UnityEngine;
 using Logic.NFeature;
 using UBNC = UIBase.NComponent;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent.NList;
-using UBC = ClientCommon;
 
 using UBNC = UIBase.NComponent;
 

@@ -1,4 +1,3 @@
-using Logic.NFeature.NProperty.EventMaeSeang;
 using NRandom = UnityEngine.Random;
 using UBNC = UIBase.NComponent;
 

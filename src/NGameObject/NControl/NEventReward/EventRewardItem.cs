@@ -1,7 +1,5 @@
 using NGameProcess.NField.NHandler.NControl.NEventReward;
-using Logic.NFlyweight.NEvent;
 using UIBase.NObject.NList;
-using ClientCommon;
 using UBNC = UIBase.NComponent;
 
 namespace NGameObject.NControl.NEventReward

@@ -1,6 +1,5 @@
-using Logic.NFeature.NProperty.EventRockPaperScissors;
+using static Logic.NFeature.NProperty.EventRockPaperScissors;
 using UnityEngine;
-using UBC = ClientCommon;
 
 using UBNC = UIBase.NComponent;
 

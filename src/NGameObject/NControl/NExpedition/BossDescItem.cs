@@ -1,7 +1,6 @@
 using UnityEngine;
 using UIBase.NObject.NList;
 using UIBase.NComponent;
-using UBC = ClientCommon;
 
 using UBNC = UIBase.NComponent;
 

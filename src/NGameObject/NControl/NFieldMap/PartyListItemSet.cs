@@ -3,11 +3,8 @@ using UIBase.NObject.NList;
 using UIBase.NComponent;
 using UIBase.NListItem;
 
-using Logic.Facade;
-using Logic.NTable.NFlyweight.NCharacter.Job;
 using Logic.NTable.NFlyweight.NItem;
 
-using Logic.Static;
 using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NItem;
 

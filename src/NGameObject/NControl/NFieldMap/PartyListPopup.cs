@@ -3,11 +3,8 @@ using UIBase.NComponent;
 using UIBase.NObject.NList;
 using ClientLogic.NViewEvent.NFieldMap;
 
-using Logic.Facade;
-using Logic.NTable.NFlyweight.NParty;
 using Logic.NFeature;
 
-using Logic.Static;
 
 using NGameObject.NPopup.NRestoreItem;
 using NGameObject.NPopup.NTradePopup;

@@ -1,6 +1,3 @@
-using Logic.Facade;
-using Logic.NTable.NFlyweight.NIcon;
-using Logic.NTable.NFlyweight.NMap;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Logic.Facade;
 using UnityEngine;
-using UnityExtension;
 
 namespace NGameObject.NControl.NFieldMap
 {

@@ -1,4 +1,3 @@
-using Logic.Facade;
 using UIBase.NComponent;
 using UIBase.NListItem;
 using UIBase.NObject.NList;

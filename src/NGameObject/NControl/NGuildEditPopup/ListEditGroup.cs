@@ -1,14 +1,11 @@
 namespace NGameObject.NControl.NGuildEditPopup
 {
-    using NGameData;
-    using Protocol;
     using UIBase.NComponent;
     using UIBase.NControl;
     using UIBase.NObject;
     using UIBase.NObject.NList;
     using UIBase.NPopup;
     using UnityEngine;
-    using Logic.NFeature.Guild;
 
     public class ListEditGroup : MonoBehaviour 
 	{

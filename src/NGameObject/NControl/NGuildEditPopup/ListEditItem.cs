@@ -1,6 +1,6 @@
 namespace NGameObject.NControl.NGuildEditPopup
 {
-    using Logic.NFeature.Guild;
+    using static Logic.NFeature.Guild;
     using UIBase.NComponent;
     using UIBase.NObject.NList;
     using UnityEngine;

@@ -1,11 +1,8 @@
 using UIBase.NObject.NList;
 using UIBase.NComponent;
 using UnityEngine;
-using Swift.Infra.Container;
-using ClientCommon.Display;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NFeature.Guild;
-using Logic.NTable.NFlyweight.NItem.Mastery;
+using static Logic.NFeature.Guild;
 using ClientLogic.Table.NFlyweight.Common;
 using ClientLogic.Table.NFlyweight.NMonster;
 using ClientLogic.Table.NFlyweight.NProfession;
@@ -13,11 +10,8 @@ using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.Common.Tuple;
 using ClientLogic.Table.NFlyweight.NItem.StatpointBonus;
 using ClientLogic.Table.NFlyweight.NItem.Item;
-using Logic.NFeature.Item;
 using NGameObject.NControl;
 using NGameObject.NControl.NGuildMenu;
-using Logic.NTable.NFlyweight.NItem.Statpoint;
-using Logic.NTable.NFlyweight.NTable;
 namespace NGameObject.NControl.NGuildMenu {
     /// <summary>
     /// Row view for one guild search result. It holds the widget references and the guild's

@@ -4,19 +4,9 @@ using NGameProcess.NField.NHandler.NControl.NGuild;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;
-using Swift.Infra.Any;
 using Swift.Infra.Basis;
-using Swift.Infra.Container;
-using SwiftCore;
-using ClientCommon.Display;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NFeature.Guild;
-using Logic.NTable.NFlyweight.NTable;
-using Logic.NFeature.Item;
-using Logic.NTable.NFlyweight.NItem.Statpoint;
 using ClientLogic.Table.NFlyweight.NProfession;
-using Logic.Static;
-using Logic.NFeature.Item.Selector;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 namespace NGameObject.NControl.NGuildSearchPopup {
     /// <summary>

@@ -2,15 +2,10 @@ using UIBase;
 using NGameProcess.NField.NFunction.NGuild;
 using UIBase.NComponent;
 using UnityEngine;
-using Swift.Infra.Container;
-using SwiftCore;
-using ClientCommon.Display;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NFeature.Guild;
+using static Logic.NFeature.Guild;
 using NGameProcess.NField.NHandler.NControl.NGuild;
 using UIBase.NObject;
-using Swift.Infra.Any;
-using Logic.NTable.NFlyweight.NItem.Statpoint;
 using ClientLogic.Table.NFlyweight.NProfession;
 
 namespace NGameObject.NControl.NGuildSearchPopup {

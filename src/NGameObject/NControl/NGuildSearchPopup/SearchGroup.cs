@@ -6,7 +6,6 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NItem.Misc;
 using NGameProcess.NField.NHandler.NControl.NGuild;
-using Logic.NFeature.Item;
 
 namespace NGameObject.NControl.NGuildSearchPopup {
     /// <summary>

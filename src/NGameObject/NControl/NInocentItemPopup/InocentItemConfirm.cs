@@ -5,35 +5,22 @@ using UnityEngine;
 
 using System;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NFeature.Item;
 using UIBase.NObject;
 using NGameObject.NObject;
 using Logic.NFeature;
-using Swift.Infra.Container;
 using NGameProcess.NField.NHandler.NControl;
-using Logic.NTable.NSubFlyweight.Option.Type;
-using Logic.NTable.NFlyweight.NItem.Option;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using NGameProcess.NField.NFunction.NInventory;
 using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
 using ClientLogic.Table.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.Item;
 using UIBase;
-using ClientCommon.Display;
 using ClientLogic.Table.NFlyweight.Common;
-using Logic.NFeature.Item.MenuProperty;
 using NGameProcess.NField.NFunction.NUpgrade;
 using NGameProcess.NField.NModel.Common.Element;
-using Logic.NClient.NAction;
-using Logic.NClient;
-using ClientCommon;
 using NGameProcess.NField.NModel.Common;
 using NGameProcess.NField.NFunction.NDirectUpgrade;
-using Logic.NTable.NFlyweight.NItem.StatpointBonus;
 using ClientLogic.Table.NFlyweight.NItem.StatpointBonus;
-using Logic.NTable.NFlyweight.NItem.Statpoint;
 using ClientLogic.Table.NFlyweight.NProfession;
-using Logic.NTable.NFlyweight.NTable;
-using Logic.NTable.NFlyweight.NItem.Misc;
 
 namespace NGameObject.NControl.NInocentItemPopup {
     /// <summary>

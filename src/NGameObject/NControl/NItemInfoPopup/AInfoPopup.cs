@@ -1,17 +1,11 @@
 using UIBase.NObject;
 using UnityEngine;
-using Swift.Infra.Container;
 using ClientLogic.Table.NFlyweight.Common.Tuple;
 using ClientLogic.Table.NFlyweight.NMouseTooltip;
-using ClientCommon.Message.NHandler;
 using UIBase;
-using Swift.Infra.Any;
 using Swift.Infra.Basis;
-using UINames;
 using ClientLogic.Table.NFlyweight.NItem;
-using Logic.NFeature.Item;
 using NGameObject.NObject;
-using ClientCommon.Property;
 using NGameProcess.NField.NFunction.NInventory;
 using NGameProcess.NField.NFunction.NClassChange;
 

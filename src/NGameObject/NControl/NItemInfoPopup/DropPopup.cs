@@ -1,16 +1,11 @@
 using UIBase.NObject;
 using UIBase.NComponent;
 using UnityEngine;
-using Swift.Infra.Container;
 using NGameProcess.NHandler.Common;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NFunction.NInventory;
-using Logic.NTable.NFlyweight.NHotkey;
-using Logic.NTable.NSubFlyweight.Hotkey.Group;
 using Swift.Infra.Basis;
-using Logic.NFeature.Item;
-using Logic.NFeature.Item.Selector;
 using NGameProcess;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction.NItemIdentifying;
@@ -18,9 +13,6 @@ using ClientLogic.Table.NFlyweight.Common.Tuple;
 using NGameProcess.NField.NFunction;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.ItemOrigin;
-using Logic.NTable.NFlyweight.NItem.Item;
-using ClientCommon.Display;
 
 namespace NGameObject.NControl.NItemInfoPopup {
     // Component

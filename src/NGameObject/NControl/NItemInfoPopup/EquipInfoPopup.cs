@@ -1,12 +1,8 @@
 using UnityEngine;
 using UIBase.NObject.NList;
 using System.Collections.Generic;
-using BaseData;
 using UIBase.NComponent;
-using DataModel;
-using TABLE;
 using NGame;
-using DataModel.Util;
 using UnityEngine.UI;
 using System;
 using NGame.NHelper;

@@ -1,11 +1,7 @@
-using DataModel;
-using DataModel.Ouid;
-using DataModel.Util;
 using NGame;
 using NGame.NHelper;
 using NGameObject.NControl.NItemInfoPopupNew.EventCoinInfo;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,9 +1,4 @@
-using BaseData;
-using DataModel;
-using DataModel.Ouid;
-using DataModel.Util;
 using NGame;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,10 +1,6 @@
-using DataModel;
-using DataModel.Ouid;
-using DataModel.Util;
 using NGame;
 using NGameObject.NControl.NItemInfoPopup.NPetPopup;
 using System.Collections.Generic;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,7 +1,3 @@
-using BaseData;
-using DataModel;
-using DataModel.Util;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,6 +1,3 @@
-using BaseData;
-using DataModel;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,8 +1,5 @@
-using DataModel.Ouid;
-using DataModel.Util;
 using NGame;
 using System.Collections.Generic;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,10 +1,6 @@
-using dataList;
-using DataModel;
-using DataModel.Util;
 using NGame;
 using NGame.NHelper;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NObject.NList;

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.Enum;
-using NConstant;
-using Logic.NModel;
 using UIBase.NObject;
 using System;
 

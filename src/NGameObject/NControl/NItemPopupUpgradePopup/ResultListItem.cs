@@ -3,15 +3,7 @@ using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NObject.NList;
 using NBase;
-using NBase.NConstant;
 using Logic.NFeature;
-using Logic.NModel;
-using Logic.Enum;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.NCommon;
-using Logic.NAPI;
-using Logic.NResult;
 using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemPopupUpgradePopup

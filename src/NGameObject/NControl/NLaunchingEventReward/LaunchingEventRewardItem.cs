@@ -3,7 +3,7 @@ using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NProperty.EventDuty;
+using static Logic.NFeature.NProperty.EventDuty;
 
 namespace NGameObject.NControl.NLaunchingEventReward
 {

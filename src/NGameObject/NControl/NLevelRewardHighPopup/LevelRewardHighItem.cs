@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NReward;
-using NUnityProcess.Swift;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;

@@ -5,7 +5,6 @@ using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
-using NUnityProcess.Swift;
 using ItemBinary = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using ItemStatic = ClientLogic.Table.NFlyweight.NItem.Item.Static;
 using Language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static;

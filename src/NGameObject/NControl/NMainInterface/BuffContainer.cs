@@ -5,8 +5,6 @@ using UIBase.NUtility;
 using UIBase.NComponent;
 using NGameProcess.NField;
 using NGameObject.NObject.NField.NAgent.SubAgent;
-using ChartDataAccess;
-using ChartDataAccess.NChart;
 using NGameObject.NObject.NField;
 using Logic.NFeature;
 

@@ -4,7 +4,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NAgent;
 using NGameObject.NObject.NField.NAgent.NPlayerAgent;
 using NGameObject.NObject.NField.NAgent.SubAgent;
-using ChartDataAccess.NChart;
 using UIBase.NObject;
 using NUtility;
 using Swift.Infra;

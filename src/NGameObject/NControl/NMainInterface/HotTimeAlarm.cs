@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using NBase.NObject.Resource;
 
 using ClientLogic.Table.NFlyweight.NUI;
 

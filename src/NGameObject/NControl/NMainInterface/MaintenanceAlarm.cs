@@ -6,7 +6,6 @@ using UIBase.NContainer.NMenu;
 
 using ClientLogic.Static.NLog;
 
-using Logic.Static.NLog;
 
 namespace NGameObject.NControl.NMainInterface
 {

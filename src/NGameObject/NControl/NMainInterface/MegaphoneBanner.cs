@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Logic.Static.NLog;
 
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NEffect;

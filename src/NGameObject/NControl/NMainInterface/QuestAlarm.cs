@@ -1,6 +1,5 @@
 namespace NGameObject.NControl.NMainInterface
 {
-    using Logic.NTable.NFlyweight.NQuest.Task;
     using NGameObject.NControl.NMainInterface.NQuestAlarm;
     using UIBase.NComponent;
     using UIBase.NObject.NList;

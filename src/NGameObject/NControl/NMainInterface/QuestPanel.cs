@@ -1,6 +1,5 @@
 namespace NGameObject.NControl.NMainInterface
 {
-    using Logic.NTable.NFlyweight.NQuest.Task;
     using NGameObject.NControl.NMainInterface.NQuestPanel;
     using UIBase.NComponent;
     using UnityEngine;

@@ -1,7 +1,7 @@
 using UIBase.NComponent;
 using UnityEngine;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NFeature.NProperty.Suit;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
+using static Logic.NFeature.NProperty.Suit;
 
 namespace NGameObject.NControl.NMainInterface
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using Logic.NConfig.NContents;
-using Swift.Animation;
+using static Logic.NConfig.NContents;
 using UIBase.NComponent;
 using UnityEngine;
 

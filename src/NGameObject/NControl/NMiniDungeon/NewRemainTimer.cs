@@ -1,7 +1,5 @@
 using NBase.NObject;
-using NEnum.NMiniDungeonInGame;
 using Logic.NEvent;
-using Swift.GameMain;
 
 namespace NGameObject.NControl.NMiniDungeon
 {

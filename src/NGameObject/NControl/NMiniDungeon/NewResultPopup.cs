@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NGameObject.NObject;
 using NGameObject.NControl.NMiniDungeon.NResultPopup;
-using NRSocket;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using NGameObject.NObject;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Swift.Serialization;
-using NConstant;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup;
 using NGameObject.NObject;
-using NNetwork;
-using NPacket;
-using NPacket.NMiniDungeon;
-using NEnum.NMiniDungeonInGame;
 using UIBase.NComponent;
 using UnityEngine;
 

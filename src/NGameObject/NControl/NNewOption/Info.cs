@@ -4,19 +4,14 @@ using UIBase.NComponent;
 
 using ClientLogic.NXml;
 
-using Logic.NPerform.NGame.NSequence;
-using Logic.NProtocol.NGame;
 
 using NGameObject.NBase;
 using NGameObject.NObject.NField.NControl.NCommon;
 
 using NGameProcess.NField.NState;
 
-using JallaRia.Plugin.UnityService.Networks.NProtocols;
 
 using Swift.Infra;
-using Swift.Util;
-using Swift.Protocol;
 
 using UnityEngine;
 

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 
-using Swift.Archive.Text.NDsv;
 
 using NBase.NFileCache.NFunction;
 using NBase.NFileCache.NFeature;
 using UIBase.NComponent;
-using Logic.Static;
 
 using UIBase;
 

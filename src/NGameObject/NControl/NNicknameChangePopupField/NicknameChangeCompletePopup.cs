@@ -1,5 +1,4 @@
 using UnityEngine;
-using NBase.NProtocol;
 using UIBase.NComponent;
 using NGameProcess;
 using NGameObject.NControl.NNicknameChangePopupField;

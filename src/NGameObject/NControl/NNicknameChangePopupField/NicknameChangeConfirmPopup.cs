@@ -1,19 +1,9 @@
 using UnityEngine;
 using UIBase.NComponent;
-using NBase.NProtocol;
-using JallaRia.Plugin.UnityService.Networks.NProtocols;
-using Logic.NFeature.Service;
-using Logic.NTable.NFlyweight.NCommerce;
-using Logic.NProtocol.NGame;
 using Logic.NFeature.NProperty;
-using Logic.NPerform.NGame.NNicknameChange;
 using Logic.NTable.NFlyweight;
-using Logic.Static;
-using Swift.Util;
-using Swift.Protocol;
 using NGameObject.NControl.NNicknameChangePopupField;
 using NGameProcess.NField.NHandler.NControl.NNicknameChangePopupField.NNicknameChangeConfirmPopup;
-using Logic.NDepend;
 
 namespace NGameObject.NControl.NNicknameChangePopupField
 {

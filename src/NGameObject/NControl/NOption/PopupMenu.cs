@@ -3,7 +3,6 @@ using NGameProcess.NField.NGrid.NUI;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
-using Logic.Static;
 using ClientLogic.NPacket.NPacketData.NS2CPacketData;
 using ClientLogic.Static;
 

@@ -2,13 +2,11 @@ using UIBase.NComponent;
 using System.Collections.Generic;
 using NBase.NObject;
 using ClientLogic.Table.NFlyweight.NEntity;
-using Logic.Static;
 using ClientLogic.Static;
 using NGameProcess.NField.NFunction;
 
 using UnityEngine;
 using NGameProcess.NField.NHandler.NControl.NPopupControl;
-using UIDefine;
 
 
 using UIBase.NObject.NList;
@@ -18,7 +16,6 @@ using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature;
 using ClientLogic.Table.NFlyweight.NProperty;
 using NGameProcess.NField.NHandler.NControl.NPetScroll;
-using Logic.NTable.NFlyweight.NOption;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;
 

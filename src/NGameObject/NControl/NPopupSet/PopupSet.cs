@@ -15,16 +15,12 @@ using NGameProcess.NField.NLand.NFrustum;
 
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 
 using ClientLogic.Table.NFlyweight.NEffect.Resistance;
 using ClientLogic.Table.NFlyweight.NItem.Tag;
 
 using NLogic.NFeature.NProperty.NActor;
-using NBase.NObject.Contents;
 
-using Logic.NTable.NFlyweight.NSkill.Type;
-using Logic.NTable.NFlyweight.NSkill.NCategory;
 using NGameObject.NControl.NHud;
 
 using ClientLogic.Table.NFlyweight.NItem.NCategory;

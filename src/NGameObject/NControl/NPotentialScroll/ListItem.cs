@@ -7,7 +7,6 @@ using UnityEngine;
 
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NProperty;
 
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;

@@ -5,13 +5,11 @@ using UIBase.NComponent;
 
 using UnityEngine;
 
-using Logic.Static;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 using ClientLogic.Static;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NProperty;
 
 
 namespace NGameObject.NControl.NPotentialStamp

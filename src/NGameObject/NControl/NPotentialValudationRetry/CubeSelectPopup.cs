@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Logic.Static;
+using static Logic.Static;
 using UIBase.NComponent;
 using UnityEngine;
 using Item = Logic.NFeature.Item;

@@ -1,5 +1,4 @@
 using Logic;
-using sdslot.resources;
 using Swift;
 using Swift.Infra;
 using UIBase.NComponent;

@@ -1,4 +1,3 @@
-using sdslot.resources;
 using Swift.Infra;
 
 using UIBase.NComponent;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
-using Logic.NFeature.GameServer;
+using static Logic.NFeature.GameServer;
 using UIBase.NObject.NList;
 
 namespace NGameObject.NControl.NServerJoin2

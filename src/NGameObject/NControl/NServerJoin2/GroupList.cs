@@ -1,5 +1,5 @@
 using UnityEngine;
-using Logic.NFeature.GameServer;
+using static Logic.NFeature.GameServer;
 using UIBase.NComponent;
 using UIBase.NControl;
 using NGameObject.NControl.NServerJoin;

@@ -3,7 +3,6 @@ using UIBase.NObject.NList;
 using UnityEngine;
 using NGameObject.NControl.NServerJoin2.NGroupListItem;
 using ClientLogic.Manager.Internal.NGroupInfo;
-using Logic.NFeature.GameServer;
 
 namespace NGameObject.NControl.NServerJoin2
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic.NFeature.GameServer;
 using NGameObject.NControl.NServerJoin;
 using UIBase.NComponent;
 using UIBase.NControl;

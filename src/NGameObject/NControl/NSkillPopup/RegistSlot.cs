@@ -3,7 +3,6 @@ using Logic.NTable.NFlyweight.NBattle.NSkill;
 using ClientLogic.Manager.Internal;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
-using Logic.NManager.NResource;
 using Define;
 
 namespace NGameObject.NControl.NSkillPopup

@@ -4,7 +4,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using Logic.Static.Entity;
 
 namespace NGameObject.NControl.NStarForceFieldWarpPopup
 {

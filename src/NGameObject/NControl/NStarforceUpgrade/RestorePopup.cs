@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UIBase.NComponent;
-using Logic.NTable.NFlyweight.NEquip;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NStarforceUpgrade;
 using NGameProcess.NField.NHandler.NControl.NStarforceUpgrade;
 using ClientLogic.Table.NFlyweight.NQuest;

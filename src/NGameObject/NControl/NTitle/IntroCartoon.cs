@@ -5,21 +5,14 @@ namespace NGameObject.NControl.NTitle {
 
 	using UnityEngine;
 
-	using NUnit;
 
-	using NContent;
 	using NScene;
-	using NPacket;
 
-	using NUnit.NFramework;
-	using NUnit.NGameLogin;
-	using NUnit.NSnsAuth;
 
 	using NGameObject;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NField;
 
-	using NJson;
 
 	using UIBase.NComponent;
 	using UIBase.NScene;

@@ -1,20 +1,13 @@
 namespace NGameObject.NControl.NTitle {
 	using UnityEngine;
 
-	using NUnit;
 
-	using NContent;
 	using NScene;
-	using NPacket;
 
-	using NUnit.NFramework;
-	using NUnit.NGameLogin;
-	using NUnit.NSnsAuth;
 
 	using NGameObject;
 	using NGameObject.NObject;
 
-	using NJson;
 
 	using UIBase.NComponent;
 	using UIBase.NScene;

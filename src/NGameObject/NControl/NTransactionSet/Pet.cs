@@ -1,5 +1,5 @@
 using UnityEngine;
-using Swift.Infra.Clock.Static;
+using static Swift.Infra.Clock.Static;
 using System.Text;
 using NGameProcess.NField.NFunction;
 

@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NException.NClient.NFile;
 using NBase.NFileCache.NFunction;
 using NBase.NFileCache.NFeature;
 
 using ClientLogic.NXml;
-using ClientEngine;
 
 using Common;
 using NGameObject.NObject.NField.NFragment;

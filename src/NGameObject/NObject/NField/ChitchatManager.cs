@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using NSynchronizedObject;
 using UnityEngine;
 using Swift.Infra;
-using NBase.NThread;
 using NGameProcess.NField;
 
 namespace NGameObject.NObject.NField

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Logic.NTable.NFlyweight.NDuty.Ring;
 using NGameProcess.NField.NFunction;
 
 namespace NGameObject.NObject.NField

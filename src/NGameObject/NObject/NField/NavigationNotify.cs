@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic.NTable.NFlyweight.NWorld.World;
 
 namespace NGameObject.NObject.NField
 {

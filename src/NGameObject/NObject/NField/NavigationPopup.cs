@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NWorld.World;
-using Logic.NTable.NFlyweight.NWorld.Warp;
-using Logic.NTable.NFlyweight.NDummy.Dummy;
-using Logic.NTable.NFlyweight.NQuest.Task;
 
 namespace NGameObject.NObject.NField
 {

@@ -3,18 +3,14 @@ using Swift.Infra;
 using NGameProcess.NAccount;
 using NGameObject.NManager;
 using NGameObject.NManager.NCatalog;
-using Logic.Static;
 using NGameProcess.NResource;
 using NResource;
 using NGameProcess.NProtocol;
 using NGameProcess.NDefine;
 using Logic.NTable.NDynamic;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NFeature.NProperty;
 using Logic.NFeature;
 using Logic.NConfig;
-using Logic.NPacket.Json;
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 

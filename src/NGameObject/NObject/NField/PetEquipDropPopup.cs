@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameObject.NObject.NField
 {

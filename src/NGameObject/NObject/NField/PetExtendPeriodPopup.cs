@@ -1,5 +1,4 @@
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NFeature.NProperty.PetDeck;
+using static Logic.NFeature.NProperty.PetDeck;
 
 namespace NGameObject.NObject.NField
 {

@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.PetDeck;
+using static Logic.NFeature.NProperty.PetDeck;
 
 namespace NGameObject.NObject.NField
 {

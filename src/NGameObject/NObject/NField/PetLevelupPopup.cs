@@ -1,7 +1,4 @@
 using ClientLogic.Table.NFlyweight.NStateChange;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.PetLevel;
-using Logic.NTable.NFlyweight.NItem.PetEquipLevel;
 using Logic.NFeature;
 
 namespace NGameObject.NObject.NField

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NItem.Item;
 using Logic.NFeature;
 
 namespace NGameObject.NObject.NField

@@ -3,7 +3,7 @@
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using System.Collections.Generic;
 using Swift.Infra;
-using Logic.NTable.NFlyweight.NBattle.NSkill.Active;
+using StateElement = Logic.NTable.NFlyweight.NBattle.NSkill.Active.StateElement;
 using Logic.NFeature.NResult;
 
 #endregion

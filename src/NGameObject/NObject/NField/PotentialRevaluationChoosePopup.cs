@@ -1,6 +1,5 @@
-using Logic.NTable.NFlyweight.NItem.Item;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NPotential.PotentialGrade;
+using PotentialGrade = Logic.NTable.NFlyweight.NPotential.PotentialGrade.PotentialGrade;
 using Logic.NFeature.NItem;
 
 namespace NGameObject.NObject.NField

@@ -1,10 +1,5 @@
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using Logic.NConfig;
-using Logic.NPacket;
-using Logic.NPacket.NLobby;
-using Logic.NPacket.Json;
-using Logic.Static;
-using Swift.Infra.NInput;
 
 namespace NGameObject.NObject.NField
 {

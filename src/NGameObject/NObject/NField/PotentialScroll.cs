@@ -1,12 +1,8 @@
 using UnityEngine;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NPotential.PotentialHistory;
 using Swift;
 using Logic.NFeature.NItem;
 using Logic.NConfig;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NPotential.PotentialGrade;
-using Logic.Static;
 
 namespace NGameObject.NObject.NField
 {

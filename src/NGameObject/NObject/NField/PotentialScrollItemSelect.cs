@@ -1,11 +1,6 @@
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using Logic.NConfig;
 using Logic.NFeature;
-using Logic.NPacket;
-using Logic.NPacket.NLobby;
-using Logic.NPacket.Json;
-using Logic.Static;
-using Swift.Infra.NInput;
 
 namespace NGameObject.NObject.NField
 {

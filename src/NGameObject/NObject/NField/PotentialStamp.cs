@@ -2,9 +2,6 @@ using UnityEngine;
 using Swift;
 using Logic.NConfig;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.Static;
-using Logic.NPacket.Json;
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 namespace NGameObject.NObject.NField

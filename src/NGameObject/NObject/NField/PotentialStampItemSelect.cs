@@ -1,10 +1,8 @@
 using UnityEngine;
 using Swift;
 using Logic.NConfig;
-using Logic.NPacket.Json;
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
-using Logic.Static;
 
 namespace NGameObject.NObject.NField
 {

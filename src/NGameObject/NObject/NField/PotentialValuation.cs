@@ -1,9 +1,7 @@
 using UnityEngine;
 using Swift;
 using Logic.NConfig;
-using Logic.Static;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameObject.NObject.NField
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Logic.NConfig;
 using NGameObject.NControl;
 using Logic.NFeature;
-using Logic.Static;
 namespace NGameObject.NObject.NField
 {
     namespace NControl

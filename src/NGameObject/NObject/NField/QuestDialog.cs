@@ -1,5 +1,3 @@
-using Logic.NTable.NFlyweight.NDummy.Dummy;
-using Logic.NTable.NFlyweight.NQuest.Task;
 using Logic.NFeature;
 using NGameObject.NObject.NField.NControl;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NQuest.Task;
 
 namespace NGameObject.NObject.NField
 {

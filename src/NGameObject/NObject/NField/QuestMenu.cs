@@ -1,5 +1,4 @@
 using Logic.NConfig;
-using Logic.NTable.NFlyweight.NQuest.Task;
 using Swift.Infra;
 using NGameObject.NObject.NField.NControl;
 

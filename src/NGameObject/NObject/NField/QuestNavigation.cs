@@ -3,7 +3,7 @@ namespace NGameObject.NObject.NField {
     using global::System;
     using global::UnityEngine;
     using global::System.Collections.Generic;
-    using Logic.NFeature.NProperty.Quest;
+    using static Logic.NFeature.NProperty.Quest;
     using NGameProcess.NField.NFunction;
     using Logic.NPerform.NGame.NQuest;
     using Logic.NPerform.NGame.NUser;

@@ -1,7 +1,7 @@
 namespace NGameObject.NObject.NField {
     using global::System;
     using global::UnityEngine;
-	using Logic.HotTime;
+	using static Logic.HotTime;
     using NGameProcess.NField.NFunction.NOxQuiz;
 
     /// <summary>

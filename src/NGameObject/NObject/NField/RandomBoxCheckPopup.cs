@@ -2,7 +2,6 @@ using Swift;
 using NGameObject.NControl;
 using Logic.NConfig;
 using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameObject.NObject.NField
 {

@@ -1,7 +1,7 @@
 using NGameObject.NControl;
 using Logic.NConfig;
 using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
-using Logic.NTable.NFlyweight.NItem.Item;
+using RandomBox = Logic.NTable.NFlyweight.NItem.Item.RandomBox;
 
 namespace NGameObject.NObject.NField
 {

@@ -4,18 +4,11 @@ using Swift;
 using Swift.Infra;
 using Logic.NConfig;
 using NGameObject.NControl;
-using Logic.Static;
-using Logic.NFeature.GameServer;
+using static Logic.NFeature.GameServer;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NFeature.NProperty;
-using Logic.NPacket;
-using Logic.NPacket.NLobby;
-using Logic.NPacket.Json;
 using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
-using Swift.Infra.NInput;
 using Logic.NTable.NDynamic;
 
 namespace NGameObject.NObject.NField

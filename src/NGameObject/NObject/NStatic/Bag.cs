@@ -4,8 +4,6 @@ namespace NGameObject.NObject.NStatic  {
     using System.Collections.Generic;
 
     using Logic.NTable.NFlyweight;
-    using Logic.NTable.NFlyweight.NItem.PackagePlace;
-    using Logic.NTable.NFlyweight.NItem.Item;
     /// <summary>
     /// 개인 주머니. 장비 아이템
     /// </summary>

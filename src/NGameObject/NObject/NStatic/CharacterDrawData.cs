@@ -2,16 +2,6 @@ namespace NGameObject.NObject.NStatic {
     using System.Collections.Generic;
     
     using Logic.NTable.NFlyweight;
-    using Logic.NTable.NFlyweight.NCharacter.Job;
-    using Logic.NTable.NFlyweight.NStatic.Gender;
-    using Logic.NTable.NFlyweight.NCustomize.Body;
-    using Logic.NTable.NFlyweight.NCustomize.Ear;
-    using Logic.NTable.NFlyweight.NCustomize.Face;
-    using Logic.NTable.NFlyweight.NCustomize.Hair;
-    using Logic.NTable.NFlyweight.NCustomize.HairColor;
-    using Logic.NTable.NFlyweight.NCustomize.LensColor;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NFlyweight.NItem.Parts;
     /// <summary>
     /// 의상 정보
     /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NItem.Grade;
-using Logic.NFeature.NCSharp.NContainer;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;

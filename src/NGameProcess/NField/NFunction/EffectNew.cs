@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NEffect.Effect;
-using Logic.NFeature.NResult.Target;
+using static Logic.NFeature.NResult.Target;
 using NBase;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NEffect;

@@ -1,10 +1,8 @@
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
 using Swift.Infra;
-using Swift.Log;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NHandler.NControl.NExitPopup;
-using Logic.NFeature.NProperty.Mail;
 
 namespace NGameProcess.NField.NFunction
 {

@@ -3,7 +3,6 @@ using NGameObject.NControl;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NFlyweight.NBattle.FeverBuff;
 using Swift.Infra;
 using System;
 using System.Text;

@@ -1,4 +1,3 @@
-using NBase.NObject.Resource;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NHandler.NControl.NGuildSimplePopup;

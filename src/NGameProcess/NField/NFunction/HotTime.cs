@@ -14,7 +14,6 @@ using NGameProcess.NField.NFunction.NResource;
 using ClientLogic.NDebug;
 using Swift.Infra;
 using NBase.NObject.NFlyweight;
-using NBase.NObject.Resource;
 using NBase.NProcess.NPerform;
 using UIBase.NUtility;
 

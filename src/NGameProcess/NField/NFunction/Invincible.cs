@@ -7,15 +7,12 @@ using NGameObject.NObject.NField.NAgent.Invincible;
 using NGameObject.NObject;
 using UnityEngine;
 using NGameProcess.NField.NFunction.NUI;
-using Logic.NPerform.NVar;
 using NBase.NProcess.NPerform;
 using NGameProcess.NField.NFunction.NResource;
-using NBase.NObject.Resource;
 using NBase.NObject.NFlyweight;
 using UIBase.NUtility;
 using NGameObject.NObject.NField.NControl;
 using Logic.NPerform.NGame;
-using NBase.NHandler.NControl;
 
 namespace NGameProcess.NField.NFunction
 {

@@ -13,17 +13,14 @@ using NGameProcess.NField.NFunction.NUI;
 using NGameObject.NControl.NItemPopup;
 using NBase.NProcess;
 using NGameProcess.NField.NFunction.NResource;
-using NBase.NObject.Resource;
 using NGameObject.NObject.Var;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using Swift.Infra;
 using NGameObject.NObject.NField.NControl.NInven;
 using NGameObject.NControl.NBag;
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight;
 using Logic;
 using Logic.NPerform.NGame;
-using NBase.NHandler.NControl;
 
 namespace NGameProcess.NField.NFunction
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Bag;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NTable.NFlyweight.NPotential;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;

@@ -4,8 +4,6 @@ using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NPotentialStamp;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Bag;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NPotential;
 using NGameObject.NObject;

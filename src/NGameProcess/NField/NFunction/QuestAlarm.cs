@@ -3,8 +3,6 @@ namespace NGameProcess.NField.NFunction
     #region 익명 네임 스페이스
     using UnityEngine;
     using Logic;
-    using Logic.NTable.NFlyweight.NQuest.Task;
-    using Logic.NTable.NFlyweight.NWorld.World;
     using NBase;
     using ClientLogic.Table.NFlyweight.NDummy.Dummy;
     using ClientLogic.Table.NFlyweight.NLanguage;
@@ -14,8 +12,7 @@ namespace NGameProcess.NField.NFunction
     using System.Text;
     using System.Collections.Generic;
     using System.Linq;
-    using Logic.NFeature.NProperty.Quest;
-    using Logic.NTable.NFlyweight.NDummy.Arrange;
+    using static Logic.NFeature.NProperty.Quest;
     using Logic.NFeature.NProperty;
     using UIBase.NComponent.NList;
     #endregion

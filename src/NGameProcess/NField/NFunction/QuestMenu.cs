@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NQuest.Task;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight;
 using NGameObject.NControl;
 using NGameObject.NControl.NQuestMenu;
 using NGameProcess.NField.NHandler.NControl.NQuestMenu;

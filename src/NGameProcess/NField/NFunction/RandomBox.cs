@@ -1,9 +1,9 @@
 namespace NGameProcess.NField.NFunction
 {
     using Logic.NFeature;
-    using Logic.NTable.NFlyweight.NItem.Item;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
+    using PeriodEnableType = Logic.NTable.NFlyweight.NItem.Item.PeriodEnableType;
     using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
-    using Logic.Static.Entity;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource.NUI;
     using NGameProcess.NField.NHandler.NControl.NRandomBoxPopup;

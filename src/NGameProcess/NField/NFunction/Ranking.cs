@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using NGameObject.NControl;
 using NGameObject.NObject;
 
-using Logic.Static.Entity;
 using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NHandler.NControl.NRankingPopup;

@@ -1,9 +1,5 @@
 using UserView = Logic.NConfig.UserView;
-using Logic.NConfig.Variables;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NQuest;
-using Logic.NTable.NFlyweight.NCharacter.Job;
-using Logic.NTable.NFlyweight.NField.NMap;
 using Entity = Logic.Static.Entity;
 using NGameObject.NControl.NRankingPopup;
 using NGameProcess.NField.NFunction.NCommunity;

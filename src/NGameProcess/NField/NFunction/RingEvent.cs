@@ -1,8 +1,6 @@
 using Logic.NConfig;
 using Logic.NFeature.NProperty;
 using Ring = Logic.NTable.NFlyweight.NDuty.Ring;
-using Logic.NTable.NFlyweight.NMunu;
-using Logic.NTable.NFlyweight.NUserEvent;
 using Entity = Logic.Static.Entity;
 using Swift.Infra;
 using System;

@@ -12,11 +12,13 @@ namespace NGameProcess.NField.NFunction {
 	using NGameProcess.NItemDescription;
 	using ClientLogic.Table.NFlyweight.NCharacter.Job;
 	using NBase.NProcess;
-	using NBase.NObject.NTable.NFlyweight.NAsset;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NFeature;
 	using Logic.NFeature.NProperty.NBattler;
-	using Logic.NTable.NSubFlyweight.Option.Type;
+	using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
+	using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+	using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+	using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 	using NGameProcess.NField.NPreference.NOption;
 
 	public static class Stat {

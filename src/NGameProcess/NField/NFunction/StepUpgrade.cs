@@ -3,13 +3,8 @@ using System;
 using UnityEngine;
 
 using Swift.Infra;
-using Swift.File.NCsv;
 
 using NBase.NObject;
-using NBase.NObject.NResource;
-using NBase.NObject.NTable.NFlyweight;
-using NBase.NObject.NTable.NFlyweight.NAsset;
-using NBase.NObject.NTable.NReference;
 using NBase.NProcess;
 using NBase.NProcess.NPerform;
 
@@ -24,7 +19,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NStepUpgradePopup;
 using NGameProcess.NPerform.NGame.NItem;
 
-using Swift.Log;
 using Logic.NFeature;
 
 namespace NGameProcess.NField.NFunction {

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 
-using Logic.Static;
+using static Logic.Static;
 using Logic.NFeature;
 using UIBase.NComponent;
 using Swift.Infra;
 using Device;
 using NGameObject.NControl.NTransactionSet;
 using NGameObject.NControl.NBagTabContent;
-using Logic.NFeature.NEquip;
 using Logic.NTable.NFlyweight.NPotential;
 using NGameProcess.NField.NFunction.NStorage;
 

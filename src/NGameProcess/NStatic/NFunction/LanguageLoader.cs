@@ -3,7 +3,6 @@ using System.Text;
 using Swift.Infra;
 using Swift.Infra.NLanguage.NFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
-using Swift.Infra.NLanguage.NNative;
 using Swift.Infra.NLanguage.NSheet;
 using ClientLogic.Table.NXml.Quest;
 

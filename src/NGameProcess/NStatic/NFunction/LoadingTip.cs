@@ -5,7 +5,6 @@ using NBase;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using ClientLogic.Table.NFlyweight.NLoadingTip.LoadingTip;
-using Logic.NTable.NFlyweight.NCharacter.Level;
 using Swift.Infra;
 using Swift.Infra.NFlyweight;
 

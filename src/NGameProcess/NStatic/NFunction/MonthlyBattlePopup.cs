@@ -1,4 +1,3 @@
-using Logic.Static.Entity;
 using NGameObject;
 using NGameObject.NControl;
 using NGameObject.NObject;

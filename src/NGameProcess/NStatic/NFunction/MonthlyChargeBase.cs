@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NBase.NObject.Resource;
 using NBase.NProcess;
 
 using NGameProcess.NField.NFunction;
@@ -16,8 +15,7 @@ using ClientLogic.Table.NStructure.MonthlyChargePackage;
 
 using UnityEngine;
 using Logic.NTable.NDynamic;
-using Logic.NTable.NDynamic.EventPackage;
-using Swift.Infra.Report;
+using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Swift.Infra;
 using NGameObject.NControl.NMainInterface.NMenuGroup;
 

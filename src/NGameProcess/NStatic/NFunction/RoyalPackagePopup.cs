@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Swift.Infra;
 using ClientLogic.Table.NFlyweight.NTexture.Texture;
 using Logic.NTable.NDynamic;
-using NBase.NObject.Resource;
 using NGameObject;
 using NGameObject.NObject.NStatic;
 using NGameObject.NControl;
@@ -13,13 +12,12 @@ using NGameProcess.NStatic.NHandler.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NStatic.NControl;
 using Logic.NTable;
-using Logic.NTable.NDynamic.EventPackage;
-using Logic.NPerform.NMarker;
+using ESort = Logic.NTable.NDynamic.EventPackage.ESort;
+using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Logic.NPerform.NGame.NEvent;
 using NBase;
 using NGameObject.NPurchase;
 using NGameProcess.NStatic.NHandler.NControl.NEventPackage;
-using Logic.Static.Entity.Account;
 
 #pragma warning disable CS1591
 
@@ -259,7 +257,7 @@ namespace NGameProcess.NStatic.NFunction
             }
             List<Product> productList = new List<Product>();
             // Fills productList with the package products active at the current server-local time.
-            global::Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Clock.Static.ServerTime.LocalTime(), ESort.RoyalPackage, productList);
+            global::Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Swift.Infra.Clock.Static.ServerTime.LocalTime(), ESort.RoyalPackage, productList);
             if (0 >= productList.Count)
             {
                 Close();

@@ -1,14 +1,6 @@
 using Swift.Infra;
 using ClientLogic.NXml;
 using System.Collections.Generic;
-using ClientStructureXml;
-using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
-using Logic.NTable.NFlyweight.NEvent.Dice;
-using Logic.NTable.NFlyweight.NEvent.WelcomeReward;
-using Logic.NTable.NFlyweight.NPackage;
-using Logic.NTable.NFlyweight.NEvent.Collection;
-using Logic.NTable.NFlyweight.NEvent.Format;
-using Logic.NTable.NFlyweight.NEvent.Attendance;
 using UnityEngine;
 
 #pragma warning disable CS1591

@@ -1,9 +1,8 @@
 using System;
-using Logic.NFeature.NProperty.AccountLimiter;
+using static Logic.NFeature.NProperty.AccountLimiter;
 using Logic.NPerform.NGame.NEvent;
 using Logic.NTable.NDynamic;
-using Logic.NTable.NFlyweight.NEvent.WelcomeReward;
-using Logic.Static.Entity.Account;
+using Flyweight = Logic.NTable.NFlyweight.NEvent.WelcomeReward.Flyweight;
 using Swift.Infra;
 
 #pragma warning disable CS1591

@@ -7,7 +7,6 @@ namespace NGameProcess.NTitle.NFunction
 	using ClientLogic.NXml;
 	using Logic;
 	using Logic.NFeature;
-	using Logic.NFeature.Account;
 	using NBase;
 	using NGameObject.NControl;
 	using NGameProcess.NStatic.NFunction;

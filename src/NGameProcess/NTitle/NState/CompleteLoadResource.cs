@@ -8,6 +8,7 @@ using NBase.NObject.Resource;
 using IState = NGameObject.NObject.Title.IState;
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
+using DateTime = System.DateTime;
 
 namespace NGameProcess.NTitle.NState
 {

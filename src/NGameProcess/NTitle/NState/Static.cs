@@ -5,7 +5,6 @@ using UnityEngine;
 
 using Common;
 
-using NAssetBundle;
 using NGameObject;
 using NHandler;
 using NSound;

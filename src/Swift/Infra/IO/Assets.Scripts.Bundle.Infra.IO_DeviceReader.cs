@@ -8,6 +8,10 @@ namespace Swift.Infra.IO {
 			fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 		}
 
+		public void End() {
+			Dispose();
+		}
+
 		public FileStream fileStream { get; private set; }
 
 		public void Seek(int offset) {

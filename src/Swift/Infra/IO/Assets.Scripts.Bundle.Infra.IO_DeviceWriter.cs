@@ -3,9 +3,23 @@ using System.IO;
 
 namespace Swift.Infra.IO {
 	public class DeviceWriter : AWriter, IDisposable {
+		/// <summary>
+		/// Writes nothing until BeginStream opens the file.
+		/// </summary>
+		public DeviceWriter() {
+		}
+
 		public DeviceWriter(string fileName) {
+			BeginStream(fileName);
+		}
+
+		public void BeginStream(string fileName) {
 			// FileMode.Create truncates an existing file of this name.
 			fileStream = new FileStream(fileName, FileMode.Create);
+		}
+
+		public void End() {
+			Dispose();
 		}
 
 		public FileStream fileStream { get; private set; }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Swift.Infra.NSheet;
 
 namespace Swift.Infra.NConfig {
+	using Static = Swift.Infra.NSheet.Static;
+
 	public class Config {
 		public class Flyweight {
 			public string type;

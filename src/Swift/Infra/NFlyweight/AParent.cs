@@ -1,6 +1,5 @@
 #define DEBUG
 
-using Swift.Infra.NSheet.Static;
 
 namespace Swift.Infra.NFlyweight
 {

@@ -1,6 +1,5 @@
 #define DEBUG
 
-using Swift.Infra.NSheet.Static;
 using System.Reflection;
 using System;
 using UnityEngine;

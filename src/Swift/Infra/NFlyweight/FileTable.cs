@@ -420,7 +420,7 @@ namespace Swift.Infra.NFlyweight {
 			return writed;
 		}
 
-		public override UInt32 Write(DateTime value) {
+		public override UInt32 Write(System.DateTime value) {
 			UInt32 writed = writer.Write(value);
 			this.writed += (int)writed;
 			return writed;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Swift.Infra.NSheet;
 using System.Diagnostics;
-using Swift.Infra.NSheet.Core;
 
 namespace Swift.Infra.NFlyweight
 {

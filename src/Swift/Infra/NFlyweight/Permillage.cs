@@ -1,4 +1,3 @@
-using Swift.Infra.NSheet.Static;
 using Swift.Infra.Basis;
 
 namespace Swift.Infra.NFlyweight

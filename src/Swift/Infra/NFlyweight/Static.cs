@@ -97,6 +97,14 @@ namespace Swift.Infra.NFlyweight
             ReadCloser = new FileTable.ReadCloser();
         }
 
+        /// <summary>
+        /// The sheets' one error reporter, NSheet.Static.Error.
+        /// </summary>
+        public static NSheet.Error Error
+        {
+            get { return NSheet.Static.Error; }
+        }
+
         public static Dictionary<string, IContainer> ContainerTree
         {
             get

@@ -1,4 +1,3 @@
-using Swift.Infra.NSheet.Static;
 
 namespace Swift.Infra.NFlyweight
 {

@@ -2,6 +2,7 @@ using Swift.Infra.NFlyweight;
 using Swift.Infra.NSheet;
 using Swift.Infra.IO;
 using System;
+using DateTime = System.DateTime;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.MDProvider;
 
 namespace ClientLogic.Table.NFlyweight.NBattle
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Swift.Infra.IO;
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 
 namespace ClientLogic.Table.NFlyweight.NBeautyShop
 {

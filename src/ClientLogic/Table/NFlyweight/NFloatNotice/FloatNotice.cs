@@ -9,6 +9,7 @@ using Swift.Infra.IO;
 using NBase.NObject.NFlyweight;
 
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 
 using Swift.Infra.NSheet;
 

@@ -1,6 +1,7 @@
 using Logic.NTable.NFlyweight.NItem;
 using Swift.Infra.IO;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using Swift.Infra.NSheet;
 using System.Collections.Generic;
 using System;

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NBook;
 using Swift.Infra.NFlyweight;
 using Swift.Infra.NSheet;
 using System.Collections.Generic;

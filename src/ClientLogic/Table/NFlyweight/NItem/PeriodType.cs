@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NSingleton;
 using Logic.NTable.NFlyweight.NItem;
 
 namespace ClientLogic.Table.NFlyweight.NItem

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using ClientLogic.Table.NFlyweight.NEffect;
 
 namespace ClientLogic.Table.NFlyweight.NItem {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Swift.Infra;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using ClientLogic.Table.NFlyweight.NDummy;
 using ClientLogic.Table.NFlyweight.NChitchatCondition;
 

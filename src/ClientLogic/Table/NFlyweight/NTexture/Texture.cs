@@ -1,5 +1,6 @@
 using NBase.NObject.NFlyweight;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using System;
 using System.Collections.Generic;
 

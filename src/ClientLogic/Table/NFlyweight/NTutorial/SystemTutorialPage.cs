@@ -1,4 +1,5 @@
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using System;
 using System.Collections.Generic;
 

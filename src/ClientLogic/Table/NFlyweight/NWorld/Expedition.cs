@@ -1,4 +1,3 @@
-using Swift.Infra.Unity;
 using Swift.Infra.NFlyweight;
 using System.Collections.Generic;
 

@@ -1,9 +1,7 @@
 using System;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
-using Logic.NFeature.NResult.NEffect;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
 using Swift.Infra;
 using Swift.Infra.Network;
 using Swift.Infra.Network.Packet;

@@ -2,9 +2,7 @@ using System;
 using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
-using Logic.NFeature.NResult.NEffect;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
 using Swift.Infra;
 using Swift.Infra.Network;
 using Swift.Infra.Network.Packet;
@@ -64,7 +62,7 @@ namespace Logic.NPerform.NGame.NAuction
             // If nothing matches, a failure event is raised and nothing is sent.
             if (selectItem == null)
             {
-                NEvent.Static.Base.OnFailure("NAuction.QA_ItemSalesRegistrationTest selectItem null " + this.place);
+                Logic.NEvent.Static.Base.OnFailure("NAuction.QA_ItemSalesRegistrationTest selectItem null " + this.place);
                 return;
             }
 

@@ -5,7 +5,6 @@ using Swift.Infra.Network.Packet;
 using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
 
 namespace Logic.NPerform.NGame.NAuction
 {

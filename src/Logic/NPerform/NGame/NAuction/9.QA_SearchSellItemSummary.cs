@@ -6,8 +6,7 @@ using Swift.Infra.Network.Packet;
 using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 
 namespace Logic.NPerform.NGame.NAuction
 {

@@ -2,8 +2,6 @@ using System;
 using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NJoin;
-using Logic.NProtocol.Code;
-using Logic.NTable.NFlyweight.NItem.Item;
 using Swift.Infra;
 using Swift.Infra.Network;
 using Swift.Infra.Network.Packet;

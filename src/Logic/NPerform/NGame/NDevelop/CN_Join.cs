@@ -1,8 +1,4 @@
-using Logic.NEvent.Static;
-using Logic.NFeature.Packet;
 using Logic.NProtocol.NState;
-using Swift.Infra.Host;
-using Swift.Infra.Network.Channel;
 using Swift.Infra.Network.Packet;
 
 namespace Logic.NPerform.NGame.NDevelop

@@ -1,7 +1,6 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
-using Logic.NEvent.Static;
-using Swift.Infra.Host;
+using static Logic.NFeature.GameServer;
+using static Logic.NEvent.Static;
 
 namespace Logic.NPerform.NGame.NElite
 {

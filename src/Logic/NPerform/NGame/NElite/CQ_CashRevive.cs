@@ -1,7 +1,4 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
-using Logic.NEvent.Static;
-using Swift.Infra.Host;
 
 namespace Logic.NPerform.NGame.NElite
 {

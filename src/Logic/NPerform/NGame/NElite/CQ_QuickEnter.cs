@@ -1,7 +1,5 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
-using Logic.NEvent.Static;
-using Swift.Infra.Host;
+using static Logic.NFeature.GameServer;
 
 namespace Logic.NPerform.NGame.NElite
 {

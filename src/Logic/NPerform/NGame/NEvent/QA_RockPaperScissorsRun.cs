@@ -1,5 +1,5 @@
 using Swift.Infra.Network.Packet;
-using ICommand = Logic.NCommand.ICommand;
+using ICommand = Logic.NPerform.ICommand;
 using NCode = Logic.NProtocol.NCode;
 
 namespace Logic.NPerform.NGame.NEvent

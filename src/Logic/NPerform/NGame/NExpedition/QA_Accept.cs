@@ -1,6 +1,6 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
-using ICommand = Logic.NCommand.ICommand;
+using static Logic.NFeature.GameServer;
+using ICommand = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NExpedition
 {

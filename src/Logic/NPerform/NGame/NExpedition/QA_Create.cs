@@ -1,6 +1,6 @@
 using Swift.Infra.Network.Packet;
 using NExpedition = Logic.NEvent.Static.GameExpedition;
-using ICommand    = Logic.NCommand.ICommand;
+using ICommand    = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NExpedition
 {

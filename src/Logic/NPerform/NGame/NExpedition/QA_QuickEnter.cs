@@ -1,7 +1,7 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
+using static Logic.NFeature.GameServer;
 using NExpedition = Logic.NEvent.Static.GameExpedition;
-using ICommand    = Logic.NCommand.ICommand;
+using ICommand    = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NExpedition
 {

@@ -1,5 +1,5 @@
 using Swift.Infra.Network.Packet;
-using ICommand = Logic.NCommand.ICommand;
+using ICommand = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NGuild
 {

@@ -1,7 +1,6 @@
 using Swift.Infra.Network.Packet;
-using Swift.Infra.Trace;
 using Logic.NTable.NFlyweight.NGuild;
-using ICommand = Logic.NCommand.ICommand;
+using ICommand = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NGuild
 {
@@ -32,7 +31,7 @@ namespace Logic.NPerform.NGame.NGuild
 		{
 			// The length is checked only on the Send path; constructing the command and calling
 			// Execute directly skips the check. A null description throws here.
-			Assert.True(description.Length <= Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value);
+			Swift.Infra.Trace.Assert(description.Length <= Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value);
 			QA_ChangeDescription that = new QA_ChangeDescription(description);
 			that.Execute();
 		}

@@ -1,7 +1,6 @@
 using Swift.Infra.Network.Packet;
-using Swift.Infra.Trace;
 using Logic.NTable.NFlyweight.NGuild;
-using ICommand = Logic.NCommand.ICommand;
+using ICommand = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NGuild
 {
@@ -33,7 +32,7 @@ namespace Logic.NPerform.NGame.NGuild
 		/// </summary>
 		public static void Send(string guildName)
 		{
-			Assert.True(guildName.Length <= Condition.Static.Instance.Condition.MaxGuildNameLength.Value);
+			Swift.Infra.Trace.Assert(guildName.Length <= Condition.Static.Instance.Condition.MaxGuildNameLength.Value);
 			QA_Create that = new QA_Create(guildName);
 			that.Execute();
 		}

@@ -1,6 +1,6 @@
 using Swift.Infra.Network.Packet;
 using NEvent      = Logic.NEvent.Static;
-using ICommand    = Logic.NCommand.ICommand;
+using ICommand    = Logic.NPerform.ICommand;
 using IAwayCallback = Logic.NFeature.GameServer.IAwayCallback;
 
 namespace Logic.NPerform.NGame.NGuild

@@ -2,7 +2,6 @@ namespace Logic.NPerform.NGame.NItem
 {
 	using Swift.Infra.Network;
 	using Swift.Infra.Network.Packet;
-    using Scene;
 
 	/// <summary>
 	/// storageIndex is the whole payload. Send posts it at once, with no check on the index range.

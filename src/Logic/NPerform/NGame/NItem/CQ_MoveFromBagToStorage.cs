@@ -3,10 +3,7 @@ namespace Logic.NPerform.NGame.NItem
 	using Swift.Infra.Network;
 	using Swift.Infra.Network.Packet;
 	using NFeature;
-	using Colorful;
 	using Logic.NTable.NFlyweight.NItem;
-    using Logic.NPerform.NCommon.NItem;
-    using Scene;
 
 	/// <summary>
 	/// Sends item.Base.ItemNo rather than an item handle, plus an int count. item must not be null,

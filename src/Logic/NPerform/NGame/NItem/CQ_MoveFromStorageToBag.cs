@@ -3,9 +3,7 @@ namespace Logic.NPerform.NGame.NItem
 	using Swift.Infra.Network;
 	using Swift.Infra.Network.Packet;
 	using NFeature;
-	using Colorful;
 	using Logic.NTable.NFlyweight.NItem;
-    using Scene;
 
 	/// <summary>
 	/// Same ItemNo-plus-count layout as CQ_MoveFromBagToStorage; only the packet number marks the

@@ -1,5 +1,5 @@
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.Code;
+using static Logic.NProtocol.Code;
 using Logic.NProtocol.NState;
 using System;
 
@@ -123,7 +123,7 @@ namespace Logic.NPerform.NGame.NJoin
                 Swift.Infra.Clock.Static.ServerTime.Open(serverDateTime);
 
                 // Logic.NEvent 클래스
-                NEvent.Static.GameJoin.OnJoinLobby();
+                Logic.NEvent.Static.GameJoin.OnJoinLobby();
                 // Switches to the Run state once the lobby data is in place.
                 return NProtocol.NState.Static.Run;
             }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.Account;
+using static Logic.NFeature.Account;
 
 namespace Logic.NPerform.NGame.NJoin
 {

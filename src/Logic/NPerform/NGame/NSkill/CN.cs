@@ -3,12 +3,10 @@ using Swift.Infra.Network.Packet;
 
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NFeature.NResult;
 using Logic.NPerform.NLogic.NChecker;
 using Logic.NTable.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using Logic.NTable.NSubFlyweight.Option;
 
 namespace Logic.NPerform.NGame.NSkill
 {
@@ -536,7 +534,7 @@ namespace Logic.NPerform.NGame.NSkill
 			var flyweight = Skill.Static.Instance.BinaryContainer.SearchIndex(skillIndex);
 			if (flyweight == null)
 			{
-				NEvent.Static.Base.OnFailure("CN_UseAdvanceTest flyweight null " + skillIndex);
+				Logic.NEvent.Static.Base.OnFailure("CN_UseAdvanceTest flyweight null " + skillIndex);
 				return;
 			}
 			
@@ -703,7 +701,7 @@ namespace Logic.NPerform.NGame.NSkill
 			var flyweight = Skill.Static.Instance.BinaryContainer.SearchIndex(skillIndex);
 			if (flyweight == null)
 			{
-				NEvent.Static.Base.OnFailure("CN_UseBaseTest flyweight null " + skillIndex);
+				Logic.NEvent.Static.Base.OnFailure("CN_UseBaseTest flyweight null " + skillIndex);
 				return;
 			}
 

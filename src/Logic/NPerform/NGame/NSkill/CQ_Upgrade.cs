@@ -1,7 +1,6 @@
 namespace Logic.NPerform.NGame.NSkill
 {
 	using Swift.Infra.Network.Packet;
-	using Static;
 
 	public class CQ_Upgrade : ICommand
 	{
@@ -26,7 +25,7 @@ namespace Logic.NPerform.NGame.NSkill
 			// The index is written as a ushort, matching the field type; changing the field type
 			// would change the packet layout.
 			w.Write(this.skillIndex);
-			Entity.Channel.Post(w);
+			Logic.Static.Entity.Channel.Post(w);
 		}
 
 		public static void Send(ushort skillIndex)

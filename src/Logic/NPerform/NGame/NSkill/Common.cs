@@ -1,5 +1,5 @@
-using Logic.NTable.NFlyweight.NBattle.Activator;
-using Logic.NTable.NSubFlyweight.Option;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.Activator.BinaryFlyweight;
+using Type = Logic.NTable.NSubFlyweight.Option.Type;
 
 namespace Logic.NPerform.NGame.NSkill
 {

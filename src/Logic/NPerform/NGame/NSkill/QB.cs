@@ -1,7 +1,7 @@
 using Swift.Infra.Network.Packet;
 
 using Logic.NPerform.NGame.NSkill;
-using Logic.NFeature.NProperty.Suit;
+using static Logic.NFeature.NProperty.Suit;
 using Logic.NFeature.NResult;
 
 namespace Logic.NPerform.NGame.NSkill

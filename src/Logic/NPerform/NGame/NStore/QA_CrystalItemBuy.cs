@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
+using static Logic.NProtocol.NCode.Game;
 using Logic.NPerform.NGame.NStore;
 
 namespace Logic.NPerform.NGame.NStore

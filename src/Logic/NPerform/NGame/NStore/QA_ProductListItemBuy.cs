@@ -1,5 +1,5 @@
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
+using static Logic.NProtocol.NCode.Game;
 
 namespace Logic.NPerform.NGame.NStore
 {

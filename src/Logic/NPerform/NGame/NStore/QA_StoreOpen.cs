@@ -1,6 +1,5 @@
 using UnityEngine;
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
 
 namespace Logic.NPerform.NGame.NStore
 {

@@ -1,5 +1,4 @@
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
 
 namespace Logic.NPerform.NGame.NThemaDungeon
 {

@@ -1,5 +1,4 @@
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
 
 namespace Logic.NPerform.NGame.NUser
 {
@@ -30,7 +29,7 @@ namespace Logic.NPerform.NGame.NUser
             Static.Entity.Channel.Post(w);
             // The local event fires without waiting for a reply, so the UI follows the request at
             // once.
-            NEvent.Static.GameUser.OnEnableControl(enable);
+            Logic.NEvent.Static.GameUser.OnEnableControl(enable);
         }
 
         // Static

@@ -1,5 +1,4 @@
 using Swift.Infra.Network.Packet;
-using Logic.NProtocol.NCode.Game;
 using Feature = Logic.NFeature;
 
 namespace Logic.NPerform.NGame.NUser
@@ -21,7 +20,7 @@ namespace Logic.NPerform.NGame.NUser
         // AwayCallback
         private class AwayCallback : Feature.GameServer.IAwayCallback
         {
-            public void OnChannelAway() { NEvent.Static.GameUser.OnChannelAway(); }
+            public void OnChannelAway() { Logic.NEvent.Static.GameUser.OnChannelAway(); }
         }
 
         // Execute

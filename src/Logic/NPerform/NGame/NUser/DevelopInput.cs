@@ -511,7 +511,7 @@ namespace Logic.NPerform.NGame.NUser
 
             public void OnChannelAway()
             {
-                NEvent.Static.GameUser.OnFriendFollowAway();
+                Logic.NEvent.Static.GameUser.OnFriendFollowAway();
             }
         }
     }

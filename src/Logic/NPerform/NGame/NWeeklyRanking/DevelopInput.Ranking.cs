@@ -106,7 +106,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
             QA_SelectMurungFromCharNo command = new QA_SelectMurungFromCharNo(charNo, jobIndex, ranktype);
 
             command.Execute();
-            NEvent.Static.GameRanking.OnSearching();
+            Logic.NEvent.Static.GameRanking.OnSearching();
             
 
         }
@@ -157,7 +157,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
             QA_SelectMurungFromIndex command = new QA_SelectMurungFromIndex(ranktype, jobIndex, isUpScroll, fromRank);
 
             command.Execute();
-            NEvent.Static.GameRanking.OnSearching();
+            Logic.NEvent.Static.GameRanking.OnSearching();
         }
     }
 
@@ -190,7 +190,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
             QA_SelectMurungFromType command = new QA_SelectMurungFromType();
 
             command.Execute();
-            NEvent.Static.GameRanking.OnSearching();
+            Logic.NEvent.Static.GameRanking.OnSearching();
         }
     }
 

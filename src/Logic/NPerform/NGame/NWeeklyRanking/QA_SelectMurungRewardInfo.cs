@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWeeklyRanking
 {
@@ -25,7 +22,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
             // The id alone identifies the request, so changing it changes which server handler
             // answers.
             Writer w = new Writer(268637448u);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -25,7 +22,7 @@ namespace Logic.NPerform.NGame.NWorld
             // No null check on the channel here, unlike CN_Move, so this assumes a live
             // connection.
             Writer w = new Writer(268633271u);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

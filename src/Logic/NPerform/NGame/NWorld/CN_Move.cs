@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -33,13 +30,13 @@ namespace Logic.NPerform.NGame.NWorld
         {
             // Skips sending when there is no channel, so a move made while disconnected is dropped
             // rather than throwing.
-            if (Entity.Channel == null)
+            if (Logic.Static.Entity.Channel == null)
                 return;
             Writer w = new Writer(268633250u);
             w.Write(tick);
             w.Write(x);
             w.Write(right);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

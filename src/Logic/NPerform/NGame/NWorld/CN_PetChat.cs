@@ -1,9 +1,7 @@
 using System;
 
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
 
-using Static;
 
 
 namespace Logic.NPerform.NGame.NWorld
@@ -35,7 +33,7 @@ namespace Logic.NPerform.NGame.NWorld
             // Handle is written before the chat index and no tick is sent.
             w.Write(handle);
             w.Write(chatIndex);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

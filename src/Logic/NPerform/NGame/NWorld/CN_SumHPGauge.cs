@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -23,10 +20,10 @@ namespace Logic.NPerform.NGame.NWorld
         public void Execute()
         {
             // Without a channel the request is skipped, not retried.
-            if (Entity.Channel == null)
+            if (Logic.Static.Entity.Channel == null)
                 return;
             Writer w = new Writer(268633273u);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -29,10 +26,10 @@ namespace Logic.NPerform.NGame.NWorld
         {
             Writer w = new Writer(268633258u);
             w.Write(worldIndex);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
             // The sync flag is set right after posting, before any reply, so it marks a request in
             // flight rather than a confirmed sync.
-            Entity.User.Sync = true;
+            Logic.Static.Entity.User.Sync = true;
         }
         #endregion
         #region static

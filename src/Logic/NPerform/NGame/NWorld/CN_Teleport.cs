@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -42,7 +39,7 @@ namespace Logic.NPerform.NGame.NWorld
             w.Write(x);
             w.Write(right);
             w.Write(skillIndex);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -32,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
             Writer w = new Writer(268633259u);
             w.Write(tick);
             w.Write(y);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
         #endregion
         #region static

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -35,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
             Writer w = new Writer(268633091u);
             // The tick is read from the server clock at send time rather than passed in, unlike
             // the CN_ movement commands.
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(x);
             w.Write(right);
@@ -43,7 +40,7 @@ namespace Logic.NPerform.NGame.NWorld
             // whom.
             w.Write(attackerHandle);
             w.Write(defenderHandle);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
 

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -45,12 +42,12 @@ namespace Logic.NPerform.NGame.NWorld
             // Uses the same id as CQ_CollideInHorizontal but writes one handle, so the body is
             // four bytes shorter.
             Writer w = new Writer(268633091u);
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(x);
             w.Write(right);
             w.Write(dummyHandle);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
         #endregion

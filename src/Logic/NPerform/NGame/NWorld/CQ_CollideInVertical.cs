@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -32,12 +29,12 @@ namespace Logic.NPerform.NGame.NWorld
         {
             Writer w = new Writer(268633093u);
             // Tick comes from the server clock when the packet is built.
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(y);
             w.Write(attackerHandle);
             w.Write(defenderHandle);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
 

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -40,11 +37,11 @@ namespace Logic.NPerform.NGame.NWorld
             }
             // Same id as CQ_CollideInVertical with one handle fewer in the body.
             Writer w = new Writer(268633093u);
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(y);
             w.Write(dummyHandle);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
 

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 using Logic.NTable;
-using Table;
-using Logic.NTable.NFlyweight.NWorld.Warp;
-using Logic.NTable.NFlyweight.NDummy.Dummy;
+using Flyweight = Logic.NTable.NFlyweight.NWorld.Warp.Flyweight;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight;
 
 
 namespace Logic.NPerform.NGame.NWorld

@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 namespace Logic.NPerform.NGame.NWorld
 {
@@ -35,13 +32,13 @@ namespace Logic.NPerform.NGame.NWorld
         {
             Writer w = new Writer(268633097u);
             // Tick is taken from the server clock at send time.
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(terrainIndex);
             w.Write(x);
             w.Write(right);
             w.Write(buffFreezer);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
 

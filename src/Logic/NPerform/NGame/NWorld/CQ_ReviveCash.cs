@@ -1,8 +1,5 @@
 using System;
-using Swift.Infra.Overall.CSharp;
 using Swift.Infra.Network.Packet;
-using Static;
-using Simple;
 
 
 namespace Logic.NPerform.NGame.NWorld
@@ -36,13 +33,13 @@ namespace Logic.NPerform.NGame.NWorld
         {
             Writer w = new Writer(268633102u);
             // Body layout matches CQ_Revive; the id alone decides that the cash path is used.
-            ulong tick = Entity.ServerTick;
+            ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);
             w.Write(terrainIndex);
             w.Write(x);
             w.Write(right);
             w.Write(buffFreezer);
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
         }
 
 

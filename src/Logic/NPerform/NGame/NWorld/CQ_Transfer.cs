@@ -1,6 +1,5 @@
 using System;
 using Swift.Infra.Network.Packet;
-using Logic.NGameObject.NObject;
 
 namespace Logic.NPerform.NGame.NWorld
 {

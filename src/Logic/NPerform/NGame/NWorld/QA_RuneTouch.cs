@@ -1,5 +1,4 @@
 using Swift.Infra.Network.Packet;
-using Logic.NGameObject.NObject;
 
 namespace Logic.NPerform.NGame.NWorld
 {

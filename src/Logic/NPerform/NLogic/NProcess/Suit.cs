@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Logic.NFeature.NProperty;
-using Logic.NTable.NFlyweight.NItem.Parts;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.SetItems;
 
 namespace Logic.NPerform.NLogic.NProcess
 {

@@ -1,5 +1,5 @@
 using Swift.Infra.Network.Packet;
-using Logic.NFeature.GameServer;
+using static Logic.NFeature.GameServer;
 
 namespace Logic.NProtocol.NState.NLogin
 {

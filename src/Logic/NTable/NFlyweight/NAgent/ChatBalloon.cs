@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Logic.NTable.NFlyweight.NAgent
 {
-    using Swift.Infra.Log;
     using Swift.Infra.NFlyweight;
-    using Swift.Infra.CommonEx;
 
     // 말풍선 카테고리
     public class ChatBalloon

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Logic.NTable.NFlyweight.NAgent
 {
-    using Swift.Infra.Log;
     using Swift.Infra.NFlyweight;
-    using Swift.Infra.CommonEx;
 
     public class NameTag
     {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NSingleton;
 using Logic.NTable.NFlyweight.NReward;
 
 namespace Logic.NTable.NFlyweight.NAttendent

@@ -1,6 +1,5 @@
 namespace Logic.NTable.NFlyweight.NBattle
 {
-    using Logic.NTable.NFlyweight.NConstant;
     using Swift;
     using Swift.Infra.NFlyweight;
     using System.Collections.Generic;

@@ -1,10 +1,10 @@
 namespace Logic.NTable.NFlyweight.NBattle
 {
-    using Logic.NTable.NFlyweight.NConstant;
     using System;
     using System.Collections.Generic;
     using Swift;
     using Swift.Infra.NFlyweight;
+    using Index = Swift.Infra.NFlyweight.Index;
 
     public class FeverBuff
     {

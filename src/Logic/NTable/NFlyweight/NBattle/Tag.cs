@@ -1,5 +1,4 @@
 using UnityEngine;
-using Swift.Metadata;
 using Swift.Infra.NFlyweight;
 using Swift.Infra.IO;
 using System.Collections.Generic;

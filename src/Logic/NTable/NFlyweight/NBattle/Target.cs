@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Swift.Metadata;
 using Swift.Infra.NFlyweight;
 using Swift.Infra.IO;
 using Infra = Swift.Infra;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using Swift.Infra.Native;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using Swift.Infra.IO;
 
 namespace Logic.NTable.NFlyweight.NCustomize

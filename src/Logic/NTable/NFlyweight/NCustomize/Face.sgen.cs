@@ -3,7 +3,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
 	using System;
 	using System.Collections.Generic;
 	using Swift.Infra.NFlyweight;
-	using Logic.NSystem.Static;
+	using Index = Swift.Infra.NFlyweight.Index;
+	using static Logic.NSystem.Static;
 	
 	/// <summary>
 	/// Face table holder; the nested types give the sheet row, its binary row, and the per-race and

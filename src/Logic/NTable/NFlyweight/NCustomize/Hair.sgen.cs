@@ -3,7 +3,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
 	using System;
 	using System.Collections.Generic;
 	using Swift.Infra.NFlyweight;
-	using Logic.NSystem.Static;
+	using Index = Swift.Infra.NFlyweight.Index;
+	using static Logic.NSystem.Static;
 	
 	/// <summary>
 	/// Hair table holder. It has the same shape and build rules as Face: per-race and per-gender

@@ -3,6 +3,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 	using System;
 	using System.Collections.Generic;
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	
 	/// <summary>
 	/// Hair colour table. Rows are not split by gender; they are indexed by race and by the Default

@@ -3,6 +3,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 	using System;
 	using System.Collections.Generic;
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	
 	/// <summary>
 	/// Eye-lens colour table. It has the same race and default indexing as HairColor.

@@ -1,7 +1,6 @@
 using System;
 using Swift.Infra.IO;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NJSON;
 using Swift.Infra.NSheet;
 using Logic.NTable.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NBattle.NSkill;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NJSON;
 using Swift.Infra.NSheet;
 using Logic.NTable.NFlyweight.NBattle;
 

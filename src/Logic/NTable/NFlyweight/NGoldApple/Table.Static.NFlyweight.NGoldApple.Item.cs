@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Swift.Infra.Container;
 using Swift.Infra.NFlyweight;
 using Swift.Infra.NSheet;
 using Logic.NTable.NFlyweight.NItem;

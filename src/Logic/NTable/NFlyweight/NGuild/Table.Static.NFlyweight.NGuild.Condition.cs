@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Swift.Infra.Container;
 using Swift.Infra.NFlyweight;
-using Swift.Infra.NRule;
 using Swift.Infra.NSheet;
 using Logic.NTable.NFlyweight.NCharacter;
 using Logic.NTable.NFlyweight.NQuest;

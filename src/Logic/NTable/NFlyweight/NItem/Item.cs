@@ -1,5 +1,6 @@
 using Swift.Infra.IO;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using Swift.Infra.NSheet;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Swift.Infra.NFlyweight;
 
-using Logic.Instance.Util;
 
 namespace Logic.NTable.NFlyweight.NItem
 {

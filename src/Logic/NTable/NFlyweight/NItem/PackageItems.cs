@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Logic.Instance.Util;
 
 namespace Logic.NTable.NFlyweight.NItem
 {

@@ -2,6 +2,7 @@ namespace Logic.NTable.NFlyweight.NItem
 {
 
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	using System;
 	using System.Collections.Generic;
 	using Logic.NTable.NSubFlyweight;
@@ -26,10 +27,10 @@ namespace Logic.NTable.NFlyweight.NItem
 		{
 			public Index Index;
 			public UpgradeCost UpgradeCost;
-			public Option AttackOption;
-			public Option DefenseOption;
-			public Option HealthOption;
-			public Option ManaOption;
+			public NSubFlyweight.Option AttackOption;
+			public NSubFlyweight.Option DefenseOption;
+			public NSubFlyweight.Option HealthOption;
+			public NSubFlyweight.Option ManaOption;
 
 			public Flyweight next = null;
 
@@ -37,10 +38,10 @@ namespace Logic.NTable.NFlyweight.NItem
 			{
 				Index = new Index("Index", this);
 				UpgradeCost = new UpgradeCost("UpgradeCost", this);
-				AttackOption = new Option();
-				DefenseOption = new Option();
-				HealthOption = new Option();
-				ManaOption = new Option();
+				AttackOption = new NSubFlyweight.Option();
+				DefenseOption = new NSubFlyweight.Option();
+				HealthOption = new NSubFlyweight.Option();
+				ManaOption = new NSubFlyweight.Option();
 			}
 
 			public Flyweight Next
@@ -62,21 +63,21 @@ namespace Logic.NTable.NFlyweight.NItem
 			/// Maps a stat type to its option column; any other type gives null, so callers must
 			/// check.
 			/// </summary>
-			public Option GetOption(Option.Type.EInteger type)
+			public NSubFlyweight.Option GetOption(NSubFlyweight.Option.Type.EInteger type)
 			{
-				if (type == Option.Type.EInteger.StatAttack)
+				if (type == NSubFlyweight.Option.Type.EInteger.StatAttack)
 				{
 					return AttackOption;
 				}
-				else if (type == Option.Type.EInteger.StatDefense)
+				else if (type == NSubFlyweight.Option.Type.EInteger.StatDefense)
 				{
 					return DefenseOption;
 				}
-				else if (type == Option.Type.EInteger.StatHealth)
+				else if (type == NSubFlyweight.Option.Type.EInteger.StatHealth)
 				{
 					return HealthOption;
 				}
-				else if (type == Option.Type.EInteger.StatMana)
+				else if (type == NSubFlyweight.Option.Type.EInteger.StatMana)
 				{
 					return ManaOption;
 				}

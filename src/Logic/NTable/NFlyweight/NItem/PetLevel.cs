@@ -2,6 +2,7 @@ namespace Logic.NTable.NFlyweight.NItem
 {
 
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	using System;
 	using System.Collections.Generic;
 	using Logic.NTable.NSubFlyweight;
@@ -16,7 +17,7 @@ namespace Logic.NTable.NFlyweight.NItem
 		{
 			public Index Index;
 			public Integer Exp;
-			public Option Option;
+			public NSubFlyweight.Option Option;
 
 			public Flyweight next = null;
 
@@ -24,7 +25,7 @@ namespace Logic.NTable.NFlyweight.NItem
 			{
 				Index = new Index("Index", this);
 				Exp = new Integer("Exp", this);
-				Option = new Option();
+				Option = new NSubFlyweight.Option();
 			}
 
 			public Flyweight Next

@@ -27,14 +27,14 @@ namespace Logic.NTable.NFlyweight.NItem
 				public Integer Count;
 				public Bool UseFeverBuff;
 				public Bool UseSetBuff;
-				public Option Option;
+				public NSubFlyweight.Option Option;
 
 				public Set()
 				{
 					Count = new Integer("Count", this);
 					UseFeverBuff = new Bool("UseFeverBuff", this);
 					UseSetBuff = new Bool("UseSetBuff", this);
-					Option = new Option();
+					Option = new NSubFlyweight.Option();
 
 					UseFeverBuff.SetDefault(false);
 					UseSetBuff.SetDefault(false);
@@ -164,11 +164,11 @@ namespace Logic.NTable.NFlyweight.NItem
 				public int Count;
 				public bool UseFeverBuff;
 				public bool UseSetBuff;
-				public Option Option;
+				public NSubFlyweight.Option Option;
 
 				public Set()
 				{
-					Option = new Option();
+					Option = new NSubFlyweight.Option();
 				}
 			}
 
@@ -260,7 +260,7 @@ namespace Logic.NTable.NFlyweight.NItem
 						writer.Write(useFever);
 						writer.Write(useSetBuff);
 						
-						Option.Serialize(element.Option, writer);
+						NSubFlyweight.Option.Serialize(element.Option, writer);
 					}
 
 					var petSetCount = setOption.SetPetTree.Count;
@@ -319,7 +319,7 @@ namespace Logic.NTable.NFlyweight.NItem
 						set.Count = calcCount;
 						set.UseFeverBuff = useFeverBuff;
 						set.UseSetBuff = useSetBuff;
-						Option.Deserialize(set.Option, reader);
+						NSubFlyweight.Option.Deserialize(set.Option, reader);
 						
 						// Add throws on a duplicate count, which Extend rejects at load time.
 						binaryFlyweight.CountTree.Add(set.Count, set);

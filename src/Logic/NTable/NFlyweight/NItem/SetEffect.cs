@@ -2,6 +2,7 @@ namespace Logic.NTable.NFlyweight.NItem
 {
 
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	using System;
 	using System.Collections.Generic;
 

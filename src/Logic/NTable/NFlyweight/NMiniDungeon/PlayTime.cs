@@ -4,6 +4,7 @@ namespace Logic.NTable.NFlyweight.NMiniDungeon
     using System.Collections.Generic;
 
     using Swift.Infra.NFlyweight;
+    using Index = Swift.Infra.NFlyweight.Index;
 
     public partial class PlayTime
     {

@@ -4,6 +4,7 @@ namespace Logic.NTable.NFlyweight.NPotential
     using System.Collections.Generic;
 
     using Swift.Infra.NFlyweight;
+    using Index = Swift.Infra.NFlyweight.Index;
     using Swift.Infra.NSheet;
     using Swift.Infra.IO;
 

@@ -1,5 +1,6 @@
 using System;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 
 namespace Logic.NTable.NFlyweight.NReward
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using Swift.Infra.NSheet;
 
 namespace Logic.NTable.NFlyweight.NThemaDungeon {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Swift.Infra.Basis;
 using Swift.Infra.IO;
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 using Swift.Infra.NSheet;
 
 namespace  Logic.NTable.NFlyweight.NWorld

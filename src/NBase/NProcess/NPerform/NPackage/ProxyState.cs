@@ -2,6 +2,7 @@ namespace NBase.NProcess.NPerform.NPackage
 {
     using NBase;
     using NBase.NObject;
+    using Package = NBase.NObject.Package;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -8,6 +8,7 @@ using Swift.Infra;
 
 namespace NBase.NProcess.NPerform.NPackage
 {
+    using Package = NBase.NObject.Package;
     /// <summary>
     /// <para>ResourcePackage의 AssetBundle Proxy의 State를 관리한다.</para>
     /// <para>인터페이스 State의 구현체를 제공한다.</para>

@@ -1,14 +1,11 @@
 using UnityEngine;
 using UIBase.NComponent;
-using Logic.NFeature.Guild;
 using NGameProcess.NField.NFunction.NGuild;
 using NGameProcess.NField.NFunction.NFortune;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.Common;
 using UIBase.NObject;
-using Logic.NFeature.Item;
-using Logic.NTable.NFlyweight.NItem.Statpoint;
 using ClientLogic.Table.NFlyweight.NProfession;
 namespace NGameObject.NControl.NGuildMenu.SimpleNotice {
     // Component

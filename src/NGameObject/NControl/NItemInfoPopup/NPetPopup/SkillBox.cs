@@ -1,13 +1,7 @@
-using DataModel;
-using DataModel.Util;
-using GameEvent;
-using GameEvent.Resource;
 using NGame;
 using NGameObject.NControl;
 using NGameObject.NControl.NTooltip;
 using NGameObject.NObject;
-using SimpleDomain.NNetwork;
-using TABLE;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NObject.NList;

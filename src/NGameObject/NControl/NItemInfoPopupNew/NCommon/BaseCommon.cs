@@ -12,13 +12,9 @@ using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NSetItemPopup
 using ClientLogic.Table.NFlyweight.NSuit;
 
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.NEquip.NPOption;
-using Logic.NTable.NFlyweight.NItem.NMergeBox;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using Logic.NTable.NFlyweight.NItem.Enum;
 using UIBase.NComponent;
 using UnityEngine;
-using Logic.Searialize.Json;
 
 using EInsideType = Logic.NTable.NFlyweight.NItem.NRandomBox.RateInfo.Rate.EInsideType;
 

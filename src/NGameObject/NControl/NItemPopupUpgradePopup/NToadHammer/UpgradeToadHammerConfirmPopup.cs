@@ -2,11 +2,6 @@ using UnityEngine;
 using NBase.NObject;
 using NBase;
 using UIBase.NComponent;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.Enum;
-using NConstant;
-using Logic.NModel;
 using UIBase.NObject;
 
 namespace NGameObject.NControl.NItemPopupUpgradePopup.NToadHammer

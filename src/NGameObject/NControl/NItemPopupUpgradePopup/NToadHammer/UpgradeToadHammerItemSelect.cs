@@ -2,14 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.Enum;
-using NConstant;
-using Logic.NModel;
 using UIBase.NObject;
 using Logic.NFeature;
-using Logic.NCommon;
 
 namespace NGameObject.NControl.NItemPopupUpgradePopup.NToadHammer
 {

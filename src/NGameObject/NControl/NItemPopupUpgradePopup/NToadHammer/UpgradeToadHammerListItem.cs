@@ -2,11 +2,7 @@ using UnityEngine;
 using UIBase.NObject.NList;
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NPresenter.NInterface;
-using Logic.NModel;
-using Logic.NModel.NResult;
 using Logic.NFeature;
-using Logic.Enum;
 
 namespace NGameObject.NControl.NItemPopupUpgradePopup.NToadHammer
 {

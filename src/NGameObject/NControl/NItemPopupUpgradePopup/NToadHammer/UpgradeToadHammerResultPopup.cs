@@ -1,11 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.Enum;
-using NConstant;
-using Logic.NModel;
 using UIBase.NObject;
 using Logic.NFeature;
 

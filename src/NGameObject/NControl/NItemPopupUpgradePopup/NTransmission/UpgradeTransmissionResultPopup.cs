@@ -3,11 +3,6 @@ using UIBase.NObject.NList;
 using UIBase.NComponent;
 using NBase.NObject;
 using NBase;
-using Logic.NPresenter.NInterface;
-using Logic.NModel.NResult;
-using Logic.Enum;
-using NConstant;
-using Logic.NModel;
 using UIBase.NObject;
 using Logic.NFeature;
 

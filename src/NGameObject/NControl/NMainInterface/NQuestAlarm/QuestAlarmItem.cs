@@ -1,6 +1,6 @@
 namespace NGameObject.NControl.NMainInterface.NQuestAlarm
 {
-    using Logic.NFeature.NProperty.Quest;
+    using static Logic.NFeature.NProperty.Quest;
     using UIBase.NComponent;
     using UIBase.NObject.NList;
 

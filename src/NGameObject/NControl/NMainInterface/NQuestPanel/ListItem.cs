@@ -1,7 +1,6 @@
 namespace NGameObject.NControl.NMainInterface.NQuestPanel
 {
-    using Logic.NFeature.NProperty.Quest;
-    using Logic.NTable.NFlyweight.NQuest.Task;
+    using static Logic.NFeature.NProperty.Quest;
     using System.Collections.Generic;
     using UIBase.NComponent;
     using UIBase.NObject.NList;

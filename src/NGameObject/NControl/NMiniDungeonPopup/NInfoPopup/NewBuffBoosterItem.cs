@@ -1,4 +1,3 @@
-using NConstant;
 using NGameObject.NObject;
 using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NMiniDungeon.BuffBooster;

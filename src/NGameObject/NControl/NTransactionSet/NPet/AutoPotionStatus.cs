@@ -1,6 +1,6 @@
 namespace NGameObject.NControl.NTransactionSet.NPet
 {
-    using Logic.NTable.NFlyweight.NItem.AutoPotion;
+    using Flyweight = Logic.NTable.NFlyweight.NItem.AutoPotion.Flyweight;
     using System;
     using System.Collections.Generic;
     using UIBase.NComponent;

@@ -1,5 +1,7 @@
 using UnityEngine;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 
 namespace NGameObject.NControl.NTransactionSet.NPotentialValuation
 {

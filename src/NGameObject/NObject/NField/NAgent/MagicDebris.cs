@@ -1,6 +1,5 @@
 using UnityEngine;
 using SwiftEffectID = System.Int32;
-using Swift.Bundle;
 using Swift.Infra;
 using Logic.NFeature.NResult;
 

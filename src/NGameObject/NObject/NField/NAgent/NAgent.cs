@@ -9,35 +9,20 @@ using UnityEngine;
 // Logic
 using Logic.NConfig;
 using Logic.NFeature;
-using Logic.NFeature.NConfig;
-using Logic.NFeature.NField;
 using Logic.NFeature.NProperty;
 using Logic.NFeature.NProperty.NAction;
 using Logic.NFeature.NProperty.NAction.NBase;
 using Logic.NFeature.NProperty.NAction.NExtra;
 using Logic.NFeature.NProperty.NAction.NJump;
-using Logic.NFeature.NProperty.NAction.NSkill;
-using Logic.NFeature.NProperty.NAction.UnitInfomation;
 using Logic.NTable;
-using Logic.NTable.NFlyweight.NAnimation;
-using Logic.NTable.NFlyweight.NBattle.Buff;
-using Logic.NTable.NFlyweight.NBattle.GroundEffect;
-using Logic.NTable.NFlyweight.NBattle.SkillEffect;
-using Logic.NTable.NFlyweight.NBattle.Tactics;
 using Logic.NTable.NFlyweight.NDummy;
-using Logic.NTable.NFlyweight.NMaterial;
-using Logic.NTable.NFlyweight.NPhysics;
-using Logic.NTable.NFlyweight.NServant;
-using Logic.Static.StreamBuffer;
 using BuffFlyweight = Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight;
 
 // Client
 using Client.NFeature;
 
 // NBase
-using NBase.NModule.NSingleton;
 using NBase.NObject;
-using NBase.NObject.NProduction;
 using NBase.NObject.NFlyweight;
 using NBase.NProcess;
 
@@ -54,7 +39,6 @@ using NGameObject.NObject.NField.NFunction.NUtility;
 using NGameObject.NObject.NField.NFunction.NVirtual;
 using NGameObject.NObject.NCreature;
 using NGameObject.NObject.NField;
-using Logic.NTable.NFlyweight.NWorld.World;
 
 namespace NGameObject.NObject.NField.NAgent
 {

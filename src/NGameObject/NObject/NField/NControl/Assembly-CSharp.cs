@@ -84,7 +84,6 @@ namespace NGameObject.NObject.NField.NControl {
 namespace NGameObject.NObject.NField.NDamageFont {
     using System.Collections.Generic;
     using UnityEngine;
-    using NLoader;
     
     
     public class FontObject : MonoBehaviour {
@@ -466,14 +465,11 @@ namespace NGameObject.NObject.NField.NHud {
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
     using ClientLogic.Table.NFlyweight.NBattle.NSkill;
-    using Logic.NTable.NFlyweight.NSkill;
     using UIBase.NComponent;
     using System.Text;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Swift.Infra.NFlyweight;
-    using Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive;
     using Logic.NTable.NFlyweight.NBattle.NSkill;
-    using Logic.NTable.NFlyweight.NDummy.ServantSet;
     using ClientLogic.Table.NFlyweight.NBattle.NSkill.Description;
     
     

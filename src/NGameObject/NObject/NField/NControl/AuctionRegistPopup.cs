@@ -1,7 +1,7 @@
 using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 
 namespace NGameObject.NObject.NField.NControl
 {

@@ -1,7 +1,7 @@
 using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
-using Logic.NTable.NFlyweight.NQuest.Task;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight;
 
 namespace NGameObject.NObject.NField.NControl
 {

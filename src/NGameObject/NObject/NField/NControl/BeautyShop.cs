@@ -1,7 +1,7 @@
 using NGameObject.NControl.NBeautyShop;
 using NGameObject.NObject.NStatic;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NBeautyShop.BeautyShop;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
 
 namespace NGameObject.NObject.NField.NControl
 {

@@ -3,7 +3,7 @@ using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Swift.Infra;
-using Logic.NTable.NFlyweight.NBeautyShop.BeautyShop;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
 
 namespace NGameObject.NObject.NField.NControl
 {

@@ -2,7 +2,8 @@ using NGameObject.NControl;
 
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NTable.NFlyweight.NWorld.Elite;
+    using Flyweight = Logic.NTable.NFlyweight.NWorld.Elite.Flyweight;
+    using RewardItems = Logic.NTable.NFlyweight.NWorld.Elite.RewardItems;
     using UIBase.NControl.NList;
     using UIBase.NObject.NList;
     using NGameObject.NControl;

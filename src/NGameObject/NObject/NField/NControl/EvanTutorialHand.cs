@@ -1,6 +1,5 @@
 namespace NGameObject.NObject.NField.NControl
 {
-	using NBase.NUnity.NAnimation;
 	using NGameObject.NControl;
 	
 	public class EvanTutorialHand : AObjectControl

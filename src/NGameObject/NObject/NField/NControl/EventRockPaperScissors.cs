@@ -4,7 +4,7 @@ namespace NGameObject.NObject.NField.NControl
 	using NBase.NObject;
 	using NBase.NObject.NFlyweight;
 	using NGameObject.NControl;
-	using Logic.NTable.NFlyweight.NEvent.RockPaperScissors;
+	using Flyweight = Logic.NTable.NFlyweight.NEvent.RockPaperScissors.Flyweight;
 	
 	public class EventRockPaperScissors : AObjectControl
 	{

@@ -1,7 +1,6 @@
 using NGameObject.NControl;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Auction;
-using Logic.NFeature.NProperty.PetDeck;
+using static Logic.NFeature.NProperty.Auction;
 
 namespace NGameObject.NObject.NField.NControl
 {

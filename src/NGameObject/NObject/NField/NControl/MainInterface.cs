@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using ClientLogic.Packet.NInbound.NExplorer.NGacha;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NFeature.NProperty.EventDuty;
 
 namespace NGameObject.NObject.NField.NControl
 {

@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NConfig.UserView;
+    using static Logic.NConfig.UserView;
     using Logic.NFeature;
 
     /// <summary>

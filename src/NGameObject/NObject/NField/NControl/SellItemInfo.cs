@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NTable.NFlyweight.NItem.Item;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 
     /// <summary>
     /// State behind the sell-item info window, filled before the window reads it.

@@ -3,11 +3,8 @@ namespace NGameObject.NObject.NField.NControl
     using ClientLogic.Table.NFlyweight.NItem.Equipment;
     using ClientLogic.Table.NFlyweight.NItem.Item;
     using ClientLogic.Table.NFlyweight.NMessage.FailType;
-    using Logic.NConfig.UserView;
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NFlyweight.NNickName.NNickName;
     using NGameObject.NControl;
     using NGameObject.NControl.NRankTitle;
 

@@ -1,10 +1,7 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NConfig.UserView;
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NFlyweight.NNickName.NNickName;
     using NGameObject.NControl;
 
     /// <summary>

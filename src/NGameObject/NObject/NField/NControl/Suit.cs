@@ -1,7 +1,7 @@
 namespace NGameObject.NObject.NField.NControl
 {
     using Logic.NFeature;
-    using Logic.NFeature.NProperty.Suit;
+    using static Logic.NFeature.NProperty.Suit;
     using NGameObject.NControl;
 
     /// <summary>

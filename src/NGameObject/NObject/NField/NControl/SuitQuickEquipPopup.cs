@@ -1,11 +1,8 @@
 namespace NGameObject.NObject.NField.NControl
 {
     using System.Collections.Generic;
-    using Logic.NConfig.UserView;
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NFlyweight.NNickName.NNickName;
     using NGameObject.NControl;
 
     /// <summary>

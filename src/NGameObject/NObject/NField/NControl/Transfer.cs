@@ -3,9 +3,6 @@ using System.Collections.Generic;
 namespace NGameObject.NObject.NField.NControl
 {
     using Logic.NFeature.NAgent;
-    using Logic.NTable.NFlyweight.NWorld.Transfer;
-    using Logic.NTable.NFlyweight.NWorld.WorldGroup;
-    using NBase.NObject.Resource;
     using NGameObject.NControl.NTransfer;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using NBase.NObject.Resource;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 
     /// <summary>
     /// State for a weather effect: where it is shown, the notice text, timing, and item/texture.

@@ -1,7 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
     using Logic.NFeature;
-    using Logic.NTable.NFlyweight.NExchange;
 
     /// <summary>
     /// Result state holding the item used and the command value returned.

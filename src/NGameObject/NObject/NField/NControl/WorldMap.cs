@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 namespace NGameObject.NObject.NField.NControl
 {
-    using Logic.NTable.NFlyweight.NWorld.WorldGroup;
-    using Logic.NTable.NFlyweight.NWorld.WorldGroupSet;
     using NGameObject.NObject.NField.NControl.NMapSet.NWorldMap;
     using NGameProcess;
     using NGameProcess.NField.NFunction.NWorldMap;

@@ -2,9 +2,8 @@ namespace NGameObject.NObject.NField.NHud
 {
 	using NBase.NObject.NFlyweight;
 	using NBase.NProcess.NPerform;
-	using NBase.NObject.Resource;
 	using UnityEngine;
-	using Logic.NTable.NSubFlyweight.Option;
+	using Type = Logic.NTable.NSubFlyweight.Option.Type;
 	using NGameProcess.NField.NHandler.NControl.NFeverBuff;
 	
 	/// <summary>

@@ -2,10 +2,8 @@ namespace NGameObject.NObject.NField.NHud
 {
 	using NBase.NObject.NFlyweight;
 	using NBase.NProcess.NPerform;
-	using NBase.NObject.Resource;
 	using UnityEngine;
 	using NGameProcess.NField.NHandler.NControl.NFeverBuff;
-	using Logic.NTable.NSubFlyweight.Option;
 	
 	/// <summary>
 	/// Plays the effect once, then shows the blink sprite as a touch button until fever mode starts

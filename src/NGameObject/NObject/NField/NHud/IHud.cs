@@ -3,7 +3,6 @@ namespace NGameObject.NObject.NField.NHud
 	using UnityEngine;
 	using NBase.NObject.NFlyweight;
 	using NBase.NProcess.NPerform;
-	using NBase.NObject.Resource;
 	
 	/// <summary>
 	/// Base for HUD items tied to a world target; the offset is added to the target position.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClientCommon.NGameObject.NField.NHud;
 using ClientLogic.Logic.Static.Entity.Agent.FieldAgent.Map;
 using ClientLogic.Logic.Static.Entity.User.Property.Player.Job.Actor;
 using ClientLogic.Logic.Static.Entity.User.Property.Player.Job.Actor.Property;

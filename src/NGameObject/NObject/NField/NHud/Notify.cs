@@ -1,4 +1,3 @@
-using ClientCommon.NGameObject.NField.NHud;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using ClientCommon.NGameObject.NField.NHud;
 using ClientLogic.Logic.Static.Entity.Agent.FieldAgent.Map;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;

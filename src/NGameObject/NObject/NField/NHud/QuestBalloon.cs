@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NQuest.Task;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;
 using UIBase.NComponent;

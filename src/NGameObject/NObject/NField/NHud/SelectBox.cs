@@ -1,6 +1,5 @@
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;
-using NGameScript.NLogic;
 using UnityEngine;
 
 namespace NGameObject.NObject.NField.NHud

@@ -1,9 +1,5 @@
 using UnityEngine;
-using Logic.Static.Character.Component.Combatable.Ability;
-using Logic.PlayMode;
-using Logic.NMessage.Command;
 using NGameObject.NBinder;
-using Logic.NTable.NSubFlyweight.Friend;
 
 namespace NGameObject.NObject.NField.NHud
 {

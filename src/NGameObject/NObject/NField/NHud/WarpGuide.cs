@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Logic.NTable.NFlyweight.NBattle.Tag;
-using Logic.Static.Character.Body.Component;
-using Logic.Static.Character.Feature.Action.Move;
 
 namespace NGameObject.NObject.NField.NHud
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic.NFeature;
-using Logic.NFeature.NInfoModule;
 
 namespace NGameObject.NObject.NField.NRecommendFriend
 {

@@ -1,23 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Logic.NTable.NSubFlyweight.Actor.BinaryFlyweight;
-using Logic.Static.Entity.User;
+using BinaryHitOffsetElement = Logic.NTable.NSubFlyweight.Actor.BinaryFlyweight.BinaryHitOffsetElement;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
-using Logic.Static.Entity.User.Component;
-using Logic.NMessage.Event;
-using Logic.NTable.NSubFlyweight.Value;
-using Logic.Static.Billboard.ObjectTracker.PositionKeeper;
-using Logic.Static.Battle.NDamage;
-using Logic.NRemote.Module.Twitter;
-using Logic.Static.Battle.NSkill;
 using ClientLogic.NRemote.Module.NHTML.NProtocol.NHtml.NMethod.NImage;
-using Logic.Static.Battle.NResult;
-using Logic.Static.Battle.Hit;
-using Logic.Static.Battle.NActor;
-using Logic.Static.Battle.NAttribute;
-using Logic.NTable.NFlyweight.NBattle.NProp;
 
 namespace NGameObject.NObject.NField.NSkillPreProcessor
 {

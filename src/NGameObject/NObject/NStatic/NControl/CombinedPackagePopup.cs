@@ -1,6 +1,5 @@
 using NGameObject.NTable;
 using NGameObject.NPurchase;
-using Protocol.NService.NPurchase;
 using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Purchase = Logic.NTable.NDynamic.Purchase;
 

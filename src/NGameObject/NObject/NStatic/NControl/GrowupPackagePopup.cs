@@ -1,5 +1,4 @@
 using NGameObject.NPurchase;
-using Protocol.NService.NPurchase;
 using UnityEngine;
 using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Purchase = Logic.NTable.NDynamic.Purchase;

@@ -1,5 +1,5 @@
 using System;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 
 namespace NGameProcess.NField.NFunction.NAuction
 {

@@ -6,15 +6,15 @@ using NBase.NObject;
 using Logic.NFeature;
 using Logic.NFeature.NProperty.NBattler;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NUpgrade.Default;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NUpgrade.Default.BinaryFlyweight;
+using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 using NGameProcess.NField.NScene.NController;
 using Swift.Infra;
-using Traditional.NRuntime.NModel.NCommon;
 using UnityEngine;
 using UnityEngine.UI;
-using Logic.NTable.NFlyweight.NEmblem.Parts;
-using Logic.NTable.NFlyweight.NEmblem.Rarity;
 using FieldItemInfo = NGameObject.NObject.NField.NControl.NCommon.ItemInfo;
 
 namespace NGameProcess.NField.NFunction.NCommon

@@ -14,7 +14,13 @@ using NGameObject.NControl.NCristalShop.NPopup.NItemBuyConfirm;
 using NGameProcess.NField.NHandler.NControl.NCristalShop.NDisplay.NCristalListItem;
 using NGameProcess.NField.NHandler.NControl.NCristalShop.NPopup.NItemSelectBuy.NCartListItem;
 
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryEquip = Logic.NTable.NFlyweight.NItem.Item.BinaryEquip;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
+using BinaryNamePlate = Logic.NTable.NFlyweight.NItem.Item.BinaryNamePlate;
+using BinaryPet = Logic.NTable.NFlyweight.NItem.Item.BinaryPet;
+using BinaryPetEquip = Logic.NTable.NFlyweight.NItem.Item.BinaryPetEquip;
+using BinaryVehicle = Logic.NTable.NFlyweight.NItem.Item.BinaryVehicle;
+using BinaryWeatherEffect = Logic.NTable.NFlyweight.NItem.Item.BinaryWeatherEffect;
 using UIBase.NObject.NList;
 
 

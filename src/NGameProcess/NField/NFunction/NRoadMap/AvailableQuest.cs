@@ -1,7 +1,5 @@
 using Logic.NPerform.NGame.NQuest;
-using Logic.NTable.NFlyweight.NWorld.World;
-using Logic.NTable.NXml.NParty.NAdvanture.NLegend;
-using Logic.Static.NTable;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;

@@ -1,8 +1,5 @@
 using ClientLogic.NXml;
-using Logic.NFeature.Party;
-using Logic.NTable.NFlyweight.NWorld.World;
-using Logic.NTable.NXml.NParty.NAdvanture.NLegend;
-using Logic.Static.NTable;
+using static Logic.NFeature.Party;
 using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;

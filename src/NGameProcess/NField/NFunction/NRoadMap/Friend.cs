@@ -1,7 +1,5 @@
 using ClientLogic.NXml;
 using Logic.NPerform.NGame.NUser;
-using Logic.NTable.NXml.NParty.NAdvanture.NLegend;
-using Logic.Static.NTable;
 using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;

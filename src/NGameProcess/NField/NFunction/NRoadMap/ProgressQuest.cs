@@ -1,7 +1,3 @@
-using Logic.NTable.NFlyweight.NQuest.Task;
-using Logic.NTable.NFlyweight.NWorld.World;
-using Logic.NTable.NXml.NParty.NAdvanture.NLegend;
-using Logic.Static.NTable;
 using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;

@@ -1,6 +1,6 @@
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStorage {
 

@@ -115,7 +115,7 @@ namespace NGameProcess.NField.NFunction.NTag
 						return passiveMemo;
 					}
 
-					if (passive.eSort == Task.PassiveElement.eItemSort.Monster)
+					if (passive.eSort == Task.EPassive.Monster)
 					{
 						// A single monster is named directly; otherwise the first entry of the
 						// monster list is used.
@@ -524,7 +524,7 @@ namespace NGameProcess.NField.NFunction.NTag
                         return passiveMemo;
                     }
 
-                    if (passive.eSort == Task.PassiveElement.eItemSort.Monster)
+                    if (passive.eSort == Task.EPassive.Monster)
                     {
                         if (passive.Flyweight != null)
                         {

@@ -1,4 +1,3 @@
-using Swift.Std;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,16 +7,12 @@ using Trace = Swift.Infra.Trace;
 
 
 
-using ClientCommon.Item;
 
 
-using ClientCommon;
 using NGameObject.NField.NControl.NBattle;
 using NGameObject.NControl.NTransactionSet;
 using NGameObject.NField.NControl.NTransactionSet;
 
-using ProtoTypes;
-using gardaRio.Client;
 
 namespace NGameProcess.NField.NFunction.NTransactionSet
 {

@@ -1,5 +1,5 @@
 using ClientLogic.Table.NXml.Quest.Task;
-using Logic.NTable.NFlyweight.NStatic.TutorialSkip;
+using Flyweight = Logic.NTable.NFlyweight.NStatic.TutorialSkip.Flyweight;
 
 namespace NGameProcess.NField.NFunction.NTutorial
 {

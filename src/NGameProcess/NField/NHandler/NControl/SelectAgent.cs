@@ -12,25 +12,14 @@ using ClientLogic.NAction;
 using ClientLogic.Table.NFlyweight.NMap.MapImage;
 using UnityEngine;
 using Swift.Infra.NLanguage;
-using Logic.Static.NEntity.NUser.NProperty.NPlayer;
 using NGameObject.NObject.NField.NControl;
-using Logic.NConfig.Static;
-using Dm;
-using Logic.NPerform.NGame.Log;
 using ClientLogic.NNet;
-using Logic.NPerform.NGame.NNavigation;
 using Logic.NFeature.NResult;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction;
-using Logic.NConfig.Static.NLogic.NResource;
-using Logic.Static.NEntity.NUser.NProperty;
-using Logic.Static;
-using Logic.ConstDefine;
 using UIBase.NTriggerSystem;
 using UIBase.NComponent;
 using NGameObject.NConfig.Static;
-using Logic.NTable.NFlyweight.NBattle.NSkill.Element;
-using Logic.NEntity.NUser.NProperty;
 
 namespace NGameProcess.NField.NHandler.NControl
 {

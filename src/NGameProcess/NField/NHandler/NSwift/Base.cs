@@ -2,9 +2,8 @@ namespace NGameProcess.NField.NHandler.NSwift
 {
 	using ClientLogic.Log;
 	using Logic;
-	using Logic.NCreature;
 	using Logic.NEvent;
-	using Logic.Static;
+	using static Logic.Static;
 	using Logic.NTable.NFlyweight.NBattle.NSkill;
 	using Logic.NTable.NFlyweight.NEvent;
 	using NBase.NObject;

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using Swift.Infra;
-using Swift.Scripting;
-using Swift.Scripting.NBase.NFeature;
 
 using UnityEngine;
 
-using NBinding;
 
 using NGameObject;
 using NGameProcess.NField.NFunction;

@@ -13,16 +13,10 @@ using NGameProcess.NField.NFunction.NTransactionSet;
 using NGameProcess.NField.NFunction.NUI;
 
 using Logic;
-using Logic.NConfig.Static;
 using Logic.NEvent;
 using Logic.NFeature;
-using Logic.NFeature.NConfig;
-using Logic.NFeature.NProperty.Payment;
-using Logic.NProperty;
-using Logic.NShortcutParser;
 using Logic.NTable;
-using Logic.NTable.NFlyweight.NCharacter.StaminaPurchase;
-using Logic.NTable.NStatic;
+using Flyweight = Logic.NTable.NFlyweight.NCharacter.StaminaPurchase.Flyweight;
 
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
@@ -39,17 +33,12 @@ using NGameProcess.NCreature.NComponent.NArtificialIntelligence;
 using NGameProcess.NField;
 using NGameProcess.NRequest.NFunction;
 
-using NBase.NContent;
-using NBase.NObject.NComponent;
-using NBase.NPacker;
-using NBase.NPlatform.NLibrary.NGear;
 using NBase.NProcess;
 
 using UIBase.NComponent;
 
 using UnityEngine;
 
-using Common.TypeConverter;
 
 
 namespace NGameProcess.NField.NHandler.NSwift

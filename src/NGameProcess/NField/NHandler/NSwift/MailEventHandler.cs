@@ -4,12 +4,9 @@ using System.Collections.Generic;
 
 
 using Logic;
-using Logic.NConfig.Static;
 using Logic.NEvent;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Payment;
 using Logic.NTable;
-using Logic.NTable.NStatic;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NMessage;
@@ -21,7 +18,6 @@ using NGameObject.NControl.NMail;
 
 using NGameProcess.NField.NHandler.NControl.NMail;
 
-using NGameResource.NControl.NBlankSprite;
 
 using UIBase.NComponent;
 

@@ -7,7 +7,6 @@ using NGameObject.NObject.NField;
 
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
-using Logic.NTable.NFlyweight.NAction;
 
 namespace NGameProcess.NField.NStatic.NUpdater
 {

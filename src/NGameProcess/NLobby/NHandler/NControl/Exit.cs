@@ -1,9 +1,7 @@
 using NBase.NObject;
-using NDefine.NLog;
 using NGameObject.NControl;
 using NUI;
 using UIBase.NComponent;
-using UIDefine.NCode;
 using UnityEngine;
 
 namespace NGameProcess.NLobby.NHandler.NControl

@@ -4,7 +4,7 @@ using Logic.NConfig;
 using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NProperty.Setup;
+using static Logic.NFeature.NProperty.Setup;
 using Logic.NTable.NFlyweight.NStatic;
 
 namespace NGameProcess.NLobby.NHandler.NSwift

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClientLogic.Table.NFlyweight.NCharacter.Facial;
 
 namespace ClientLogic.NXml.NCharacter.NSetting.NData {
     #region 그룹

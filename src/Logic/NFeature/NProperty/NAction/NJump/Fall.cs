@@ -1,9 +1,5 @@
-using Swift.Interface;
 using System;
 using Swift.Infra.IO;
-using Logic.NFeature.NProperty.NAction.NPattern;
-using Logic.NFeature.NProperty.NAction.NPattern.Abstract;
-using Logic.NFeature.NProperty.NAction.NPattern.Normal;
 using Swift.Infra;
 
 namespace Logic.NFeature.NProperty.NAction.NJump

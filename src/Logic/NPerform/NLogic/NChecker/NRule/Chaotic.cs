@@ -1,6 +1,5 @@
 using System;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattle.Rule;
 using Logic.NPerform.NLogic.NChecker.NRule;
 
 namespace Logic.NPerform.NLogic.NChecker.NRule

@@ -1,6 +1,5 @@
 using Swift.Infra.NFlyweight;
 using Logic.NPerform.NLogic.NChecker.NRule;
-using Logic.NTable.NFlyweight.NBattle.Rule;
 
 
 namespace Logic.NPerform.NLogic.NChecker.NRule

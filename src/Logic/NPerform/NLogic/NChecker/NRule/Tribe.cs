@@ -1,6 +1,5 @@
 using System;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattle.Rule;
 
 
 namespace Logic.NPerform.NLogic.NChecker.NRule

@@ -18,14 +18,14 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 {
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
 
                 // The auction table is filled before the open event so the UI reads loaded data.
                 NTable.NDynamic.Auction.Deserialize(reader);
-                NEvent.Static.GameAuction.OnAuctionOpen();          
+                Logic.NEvent.Static.GameAuction.OnAuctionOpen();          
             }
         }
     }

@@ -17,11 +17,11 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 // not-in-use event for code 268644646.
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnCloseTradeCancelPopup();
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnCloseTradeCancelPopup();
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 
                 // The auction number comes from the packet, not from the removed entry, so it is
                 // valid even when the lookup fails.
-                NEvent.Static.GameAuction.OnCancelDeal(auctionItem, auctionNo);
+                Logic.NEvent.Static.GameAuction.OnCancelDeal(auctionItem, auctionNo);
             }
         }
     }

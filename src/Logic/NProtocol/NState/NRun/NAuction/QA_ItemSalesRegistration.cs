@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 using Swift.Infra.IO;
 using Swift.Infra.Network.Packet;
 
@@ -15,18 +15,18 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnCloseSellInfoPopup();
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnCloseSellInfoPopup();
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
 
                     // Error 268644647 additionally raises the auction-unable event; both checks
                     // run independently.
                     if(ack.Error == 268644647u)
                     {
-                        NEvent.Static.GameAuction.OnAuctionUnable();
+                        Logic.NEvent.Static.GameAuction.OnAuctionUnable();
                     }
                     return;
                 }
@@ -70,7 +70,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 Logic.Static.Entity.User.Auction.TradeSellItemTree.Add(item.Base.ItemNo, aitem);                
                 // The standard-price value is passed to the event and is not kept on the auction
                 // item.
-                NEvent.Static.GameAuction.OnItemSalesRegistration(aitem, useStandardPrice);    
+                Logic.NEvent.Static.GameAuction.OnItemSalesRegistration(aitem, useStandardPrice);    
             }
         }
     }

@@ -17,12 +17,12 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 {
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
 
                     if (ack.Error == 268644647u)
                     {
-                        NEvent.Static.GameAuction.OnAuctionUnable();
+                        Logic.NEvent.Static.GameAuction.OnAuctionUnable();
                     }
                     return;
                 }
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 Swift.Infra.Trace.Assert(tr == r);
 
                 // The values go straight to the popup and are not stored on the user.
-                NEvent.Static.GameAuction.OnAuctionSellInfoPopupOpen(itemNo, standardPrice, registCount);
+                Logic.NEvent.Static.GameAuction.OnAuctionSellInfoPopupOpen(itemNo, standardPrice, registCount);
             }
         }
     }

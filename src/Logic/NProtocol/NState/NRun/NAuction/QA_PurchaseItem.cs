@@ -14,11 +14,11 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 // A failed purchase closes the buy popup before the error is shown.
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnCloseBuyItemPopup();
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnCloseBuyItemPopup();
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 // The bought item is passed to the event only and is not added to any local list
                 // here.
                 NFeature.Item item = new NFeature.Item((AReader)reader);
-                NEvent.Static.GameAuction.OnPurchaseItem(item);       
+                Logic.NEvent.Static.GameAuction.OnPurchaseItem(item);       
             }        
 		}
 	}

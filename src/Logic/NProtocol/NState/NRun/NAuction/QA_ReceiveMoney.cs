@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 using Swift.Infra.Network.Packet;
 
 namespace Logic.NProtocol.NState.NRun.NAuction
@@ -14,11 +14,11 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnCloseSoldOutPopup();
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnCloseSoldOutPopup();
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -48,7 +48,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 
                 // The auction item may be null when no entry matched; the gold amount is still
                 // reported.
-                NEvent.Static.GameAuction.OnReceiveMoney(auctionItem, receiveGold);
+                Logic.NEvent.Static.GameAuction.OnReceiveMoney(auctionItem, receiveGold);
             }           
         }
     }

@@ -12,10 +12,10 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 // The detail is stored on the user's auction data before the event, so listeners
                 // read it from there.
                 Logic.Static.Entity.User.Auction.SellItemDetailDeserialize(reader);
-                NEvent.Static.GameAuction.OnSearchSellItemDetail();
+                Logic.NEvent.Static.GameAuction.OnSearchSellItemDetail();
             }
         }
     }

@@ -12,17 +12,17 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
 
                 // The summary is stored before the event so the list UI can read it on open.
                 Logic.Static.Entity.User.Auction.SellItemSummaryDeserialize(reader);
-                NEvent.Static.GameAuction.OnSearchSellItemSummary();
+                Logic.NEvent.Static.GameAuction.OnSearchSellItemSummary();
             }
         }
 	}

@@ -12,10 +12,10 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -31,7 +31,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                     Logic.Static.Entity.User.Auction.TradeItemDeserialize(reader);
                 }
 
-                NEvent.Static.GameAuction.OnSearchTradeItem();
+                Logic.NEvent.Static.GameAuction.OnSearchTradeItem();
             }
         }
     }

@@ -15,11 +15,11 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 {
                     // A failed expansion closes the slot-purchase popup before reporting the
                     // error.
-                    NEvent.Static.GameAuction.OnCloseBuyRegistSlotPopup();
-                    NEvent.Static.GameAuction.OnError(ack.Error);
+                    Logic.NEvent.Static.GameAuction.OnCloseBuyRegistSlotPopup();
+                    Logic.NEvent.Static.GameAuction.OnError(ack.Error);
                     if (ack.Error == 268644646u)
                     {
-                        NEvent.Static.GameAuction.OnNotUseAuction();
+                        Logic.NEvent.Static.GameAuction.OnNotUseAuction();
                     }
                     return;
                 }
@@ -30,7 +30,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 
                 // The value replaces the stored size rather than adding to it.
                 Logic.Static.Entity.User.Auction.TradeItemExtensionSpaceSize = AddedSpaceSize;
-                NEvent.Static.GameAuction.OnTradeItemExtensionSpace();
+                Logic.NEvent.Static.GameAuction.OnTradeItemExtensionSpace();
             }
         }
 	}

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
             long auctionNo;
             bool r = reader.Read(out auctionNo);
             Swift.Infra.Trace.Assert(tr == r);
-            NEvent.Static.GameAuction.OnAuctionItemSoldOut(auctionNo);
+            Logic.NEvent.Static.GameAuction.OnAuctionItemSoldOut(auctionNo);
         }
     }
 }

@@ -13,11 +13,11 @@ namespace Logic.NProtocol.NState.NRun.NCristalShop
                 // Both outcomes raise the same event; on success the error is passed as 0.
                 if(false == ack.Success)
                 {
-                    NEvent.Static.GameCristalShop.OnCristalItemBuy(false, ack.Error);
+                    Logic.NEvent.Static.GameCristalShop.OnCristalItemBuy(false, ack.Error);
                     return;
                 }
 
-                NEvent.Static.GameCristalShop.OnCristalItemBuy(true, 0);
+                Logic.NEvent.Static.GameCristalShop.OnCristalItemBuy(true, 0);
             }            
         }
 	}

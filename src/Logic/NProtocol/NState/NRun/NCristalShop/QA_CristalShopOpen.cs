@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NCristalShop
                     NTable.NDynamic.CristalShop.Deserialize(reader);
                 }
 
-                NEvent.Static.GameCristalShop.OnCristalShopOpen();
+                Logic.NEvent.Static.GameCristalShop.OnCristalShopOpen();
             }  
         }
 	}

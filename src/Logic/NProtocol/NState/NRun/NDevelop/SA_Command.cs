@@ -27,8 +27,8 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             }
 
             // GameDevelop is null-checked here, unlike the other develop handlers.
-            if (NEvent.Static.GameDevelop != null)
-                NEvent.Static.GameDevelop.OnCommand(decodeText);
+            if (Logic.NEvent.Static.GameDevelop != null)
+                Logic.NEvent.Static.GameDevelop.OnCommand(decodeText);
         }
     }
 }

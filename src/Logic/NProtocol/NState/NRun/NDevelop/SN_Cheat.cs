@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 r = reader.Read(out text);
             } while (r);
 
-            NEvent.Static.GameDevelop.OnCheat(decodeText);
+            Logic.NEvent.Static.GameDevelop.OnCheat(decodeText);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 r = reader.Read(out text);
             }
             
-            NEvent.Static.Base.OnDebug(decodeText);
+            Logic.NEvent.Static.Base.OnDebug(decodeText);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             r = reader.Read(out value);
             Swift.Infra.Trace.Assert(tr == r);
 
-            NEvent.Static.GameDevelop.OnDevConfig(subject, value);
+            Logic.NEvent.Static.GameDevelop.OnDevConfig(subject, value);
 		}
 	}
 }

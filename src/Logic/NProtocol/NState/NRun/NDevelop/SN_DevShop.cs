@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             // The read result is not checked; on failure menuId keeps its default of 0.
             bool r = reader.Read(out menuId);
 
-            NEvent.Static.GameDevelop.OnDevShop(menuId);
+            Logic.NEvent.Static.GameDevelop.OnDevShop(menuId);
 		}
 	}
 }

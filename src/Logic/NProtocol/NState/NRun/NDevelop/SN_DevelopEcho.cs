@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.Develop;
+using static Logic.NFeature.NProperty.Develop;
 using Swift.Infra.Network.Packet;
 
 namespace Logic.NProtocol.NState.NRun.NDevelop
@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             if (typeName == "Clear")
             {
                 Logic.Static.Entity.User.Develop.Clear();
-                NEvent.Static.GameDevelop.OnDevelopEcho(typeName, 0, 0);
+                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, 0, 0);
                 return;
             }
 
@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 r = reader.Read(out op);
 
                 Logic.Static.Entity.User.Develop.Set((EInteger)typeValueOrign, op);
-                NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
+                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
             }
             else if (typeName == "Boolean")
             {
@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 r = reader.Read(out op);
 
                 Logic.Static.Entity.User.Develop.Set((EBoolean)typeValueOrign, op);
-                NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
+                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
             }
 
             // Only the last read is asserted, and for an unknown type name that is the type-value

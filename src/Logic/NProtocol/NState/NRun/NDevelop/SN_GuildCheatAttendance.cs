@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             // The read result is not checked; a failed read passes false.
             bool r = reader.Read(out enable);
 
-            NEvent.Static.GameDevelop.OnSetCheatGuildAttendance(enable);
+            Logic.NEvent.Static.GameDevelop.OnSetCheatGuildAttendance(enable);
         }
 	}
 }

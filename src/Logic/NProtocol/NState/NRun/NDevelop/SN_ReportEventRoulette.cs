@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 				r = reader.Read(out report.StackCount);
                 reportList.Add(report);
             }
-            NEvent.Static.GameDevelop.OnReportEventRoulette(reportList);
+            Logic.NEvent.Static.GameDevelop.OnReportEventRoulette(reportList);
         }
     }
 

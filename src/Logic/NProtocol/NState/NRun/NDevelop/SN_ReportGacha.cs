@@ -43,7 +43,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 reportList.Add(tempReportList);
             }
 
-            NEvent.Static.GameDevelop.OnReportGacha(reportList);
+            Logic.NEvent.Static.GameDevelop.OnReportGacha(reportList);
         }
 	}
 }

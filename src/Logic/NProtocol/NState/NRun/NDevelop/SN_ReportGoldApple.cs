@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 				r = reader.Read(out report.stackCount);
 				reportList.Add(report);
 			}
-			NEvent.Static.GameDevelop.OnReportGoldApple(reportList);
+			Logic.NEvent.Static.GameDevelop.OnReportGoldApple(reportList);
 		}
     }
 }

@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 			r = reader.Read(out report.ResultItemCode);
 			r = reader.Read(out report.ResultItemIndex);
 
-			NEvent.Static.GameDevelop.OnReportJewelCombine(report);
+			Logic.NEvent.Static.GameDevelop.OnReportJewelCombine(report);
 		}
     }
 }

@@ -1,8 +1,7 @@
 #region
 
 using System;
-using Logic.NEvent.Static;
-using Logic.Static.Entity;
+using static Logic.NEvent.Static;
 using UnityEngine;
 
 #endregion

@@ -1,7 +1,5 @@
 #region
 
-using Logic.NEvent.Static;
-using Logic.Static.Entity;
 using UnityEngine;
 
 #endregion
@@ -30,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             if (!__state)
                 return;
 
-            User.ThemaDungeon.DevOpen = themaDungeonOpen;
+            Logic.Static.Entity.User.ThemaDungeon.DevOpen = themaDungeonOpen;
         }
     }
 }

@@ -2,8 +2,7 @@
 
 using System.Collections.Generic;
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.Static.Entity;
+using static Logic.NEvent.Static;
 using UnityEngine;
 
 #endregion

@@ -1,18 +1,9 @@
 #region
 
-using Code;
-using Code.UI;
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.Story;
-using Logic.NPerform.NUI;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
+using static Logic.NEvent.Static;
 using Logic.NTable.NFlyweight.NReward;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.NTable.NScript;
-using Logic.Static.Entity;
 using Swift.Infra.Clock;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
@@ -38,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool __assert = true;
-            using (var ack = new Ack(reader))
+            using (var ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                     return;

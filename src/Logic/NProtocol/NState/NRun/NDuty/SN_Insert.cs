@@ -1,11 +1,8 @@
 #region
 
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
-using Logic.Static.Entity;
+using static Logic.NEvent.Static;
+using static Logic.NFeature.NProperty.Duty;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -70,29 +67,29 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                     Task dailyContentsState;
                     // An existing daily content entry returns early, so no Insert event is raised
                     // for the repeat.
-                    if (User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dailyContentsState))
+                    if (Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dailyContentsState))
                         return;
 
-                    User.Property.Duty.DailyContentTaskTree.Add(dutyIndex, dutyTaskProperty);
+                    Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.Add(dutyIndex, dutyTaskProperty);
                 }
                 else
                 {
                     Task dailyState;
-                    if (User.Property.Duty.SearchDailyTask(dutyIndex, out dailyState))
+                    if (Logic.Static.Entity.User.Property.Duty.SearchDailyTask(dutyIndex, out dailyState))
                         return;
                     
-                    User.Property.Duty.AddDailyTask(dutyIndex, dutyTaskProperty);
+                    Logic.Static.Entity.User.Property.Duty.AddDailyTask(dutyIndex, dutyTaskProperty);
                 }
             }
             else if ("Festival" == dutyTask.DutyType.Text) // 축제
             {
                 // Removing first lets Add succeed, because Dictionary.Add throws on a duplicate
                 // key.
-                if (User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
+                if (Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
                 {
-                    User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
                 }
-                User.Property.Duty.FestivalTaskTree.Add(dutyIndex, dutyTaskProperty);
+                Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.Add(dutyIndex, dutyTaskProperty);
             }
             else if ("Weekly" == dutyTask.DutyType.Text) // 주간
             {
@@ -101,20 +98,20 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 if ("Contents" == dutyTask.DutyKind.Value)
                 {
                     //주간 임무 컨텐츠 트리.
-                    if (User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    if (Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
                     {
-                        User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
                     }
-                    User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTaskProperty);
+                    Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTaskProperty);
                 }
             }
             else // 주 임무.
             {
                 Task serialState;
-                if (User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out serialState))
+                if (Logic.Static.Entity.User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out serialState))
                     return;
                     
-                User.Property.Duty.SerialTaskTree.Add(dutyIndex, dutyTaskProperty);
+                Logic.Static.Entity.User.Property.Duty.SerialTaskTree.Add(dutyIndex, dutyTaskProperty);
             }
 
             // The event is given the sub-task flyweight, not the stored Task.

@@ -1,11 +1,6 @@
 #region
 
-using Code.UI;
-using Logic.NEvent.Static;
-using Logic.NPerform.NUI;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.Static.Entity;
 using UnityEngine;
 
 #endregion

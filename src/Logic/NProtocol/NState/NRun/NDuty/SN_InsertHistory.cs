@@ -1,15 +1,9 @@
 #region
 
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NFeature.NProperty.Story;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
+using static Logic.NEvent.Static;
+using static Logic.NFeature.NProperty.Duty;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.NTable.NScript;
-using Logic.Static.Entity;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -55,24 +49,24 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 if ("Contents" == task.DutyKind.Value)
                 {
                     // Contens 이 경우는 Active-> Hstroy로 변경없다.
-                    User.Property.Duty.DailyContentHistoryTree.Add(dutyIndex, task);
+                    Logic.Static.Entity.User.Property.Duty.DailyContentHistoryTree.Add(dutyIndex, task);
                 }
                 else
                 {
-                    User.Property.Duty.DailyHistoryTree.Add(dutyIndex, task);
+                    Logic.Static.Entity.User.Property.Duty.DailyHistoryTree.Add(dutyIndex, task);
                 }
             }
             else if ("Festival" == task.DutyType.Text) // 축제
             {
                 // A festival duty leaves the active tree when it enters history, so it is never in
                 // both.
-                if (User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
+                if (Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.ContainsKey(dutyIndex))
                 {
-                    User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
                 }
-                if (!User.Property.Duty.FestivalHistoryTree.ContainsKey(dutyIndex))
+                if (!Logic.Static.Entity.User.Property.Duty.FestivalHistoryTree.ContainsKey(dutyIndex))
                 {
-                    User.Property.Duty.FestivalHistoryTree.Add(dutyIndex, task);
+                    Logic.Static.Entity.User.Property.Duty.FestivalHistoryTree.Add(dutyIndex, task);
                 }
             }
             else if ("Weekly" == task.DutyType.Text) // 주간
@@ -81,20 +75,20 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // raised.
                 if ("Contents" == task.DutyKind.Value)    // 컨텐츠
                 {
-                    if (User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    if (Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
                     {
-                        User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
                     }
-                    if (!User.Property.Duty.WeeklyConetntHistoryTree.ContainsKey(dutyIndex))
+                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyConetntHistoryTree.ContainsKey(dutyIndex))
                     {
-                        User.Property.Duty.WeeklyConetntHistoryTree.Add(dutyIndex, task);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntHistoryTree.Add(dutyIndex, task);
                     }
                 }
             }
             else // 주 임무.
             {
                 // Any type other than Daily, Festival and Weekly lands in the main history.
-                User.Property.Duty.SerialHistoryTree.Add(dutyIndex, task);
+                Logic.Static.Entity.User.Property.Duty.SerialHistoryTree.Add(dutyIndex, task);
             }
 
             // The event is raised with the static flyweight for the duty.

@@ -1,10 +1,7 @@
 #region
 
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
-using Logic.Static.Entity;
+using static Logic.NEvent.Static;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -50,16 +47,16 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     // Dictionary.Remove returns false for a missing key and does not throw, so
                     // removing twice is harmless.
-                    User.Property.Duty.DailyContentTaskTree.Remove(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.Remove(dutyIndex);
                 }
                 else
                 {
-                    User.Property.Duty.RemoveDailyTask(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.RemoveDailyTask(dutyIndex);
                 }
             }
             else if ("Festival" == task.DutyType.Text) // 축제
             {
-                User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
+                Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.Remove(dutyIndex);
             }
             else if ("Weekly" == task.DutyType.Text) // 주간
             {
@@ -67,12 +64,12 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // fires.
                 if ("Contents" == task.DutyKind.Value)    // 컨텐츠
                 {
-                    User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
                 }
             }
             else // 주 임무.
             {
-                User.Property.Duty.SerialTaskTree.Remove(dutyIndex);
+                Logic.Static.Entity.User.Property.Duty.SerialTaskTree.Remove(dutyIndex);
             }
 
             // Subscribers get only the index, not the removed task.

@@ -1,9 +1,5 @@
 #region
 
-using Code.UI;
-using Logic.NEvent.Static;
-using Logic.NPerform.NUI;
-using Logic.NPerform.NUI.NTalk;
 using UnityEngine;
 
 #endregion

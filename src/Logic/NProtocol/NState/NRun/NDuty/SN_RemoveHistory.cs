@@ -1,15 +1,9 @@
 #region
 
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NFeature.NProperty.Story;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
+using static Logic.NEvent.Static;
+using static Logic.NFeature.NProperty.Duty;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.NTable.NScript;
-using Logic.Static.Entity;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -52,15 +46,15 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             if ("Daily" == task.DutyType.Text)
             {
                 //"일일
-                User.Property.Duty.DailyHistoryTree.Remove(dutyIndex);
+                Logic.Static.Entity.User.Property.Duty.DailyHistoryTree.Remove(dutyIndex);
             }
             else if ("Festival" == task.DutyType.Text) // 축제
             {
-                User.Property.Duty.FestivalHistoryTree.Remove(dutyIndex);
+                Logic.Static.Entity.User.Property.Duty.FestivalHistoryTree.Remove(dutyIndex);
             }
             else
             {
-                User.Property.Duty.SerialHistoryTree.Remove(dutyIndex);
+                Logic.Static.Entity.User.Property.Duty.SerialHistoryTree.Remove(dutyIndex);
             }
 
 

@@ -1,15 +1,9 @@
 #region
 
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NFeature.NProperty.Story;
-using Logic.NSystem.Static;
-using Logic.NTable.NFlyweight.NDuty.Task;
+using static Logic.NEvent.Static;
+using static Logic.NFeature.NProperty.Duty;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.NTable.NScript;
-using Logic.Static.Entity;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -64,7 +58,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     // When no state exists yet, it is built from the step named by subIndex and
                     // stored before the count is applied.
-                    if (!User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dutyTask))
+                    if (!Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dutyTask))
                     {
                         Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -78,7 +72,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                         dutyTask.Initialize(globalTask, task);
 
-                        User.Property.Duty.DailyContentTaskTree.Add(dutyIndex, dutyTask);
+                        Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.Add(dutyIndex, dutyTask);
                     }
                     else
                     {
@@ -121,7 +115,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     // Daily non-content duties go through the Search and Add helpers, not a
                     // dictionary, but follow the same create, change or compare rules.
-                    if (!User.Property.Duty.SearchDailyTask(dutyIndex, out dutyTask))
+                    if (!Logic.Static.Entity.User.Property.Duty.SearchDailyTask(dutyIndex, out dutyTask))
                     {
                         Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -135,7 +129,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                         dutyTask.Initialize(globalTask, task);
 
-                        User.Property.Duty.AddDailyTask(dutyIndex, dutyTask);
+                        Logic.Static.Entity.User.Property.Duty.AddDailyTask(dutyIndex, dutyTask);
                     }
                     else
                     {
@@ -172,7 +166,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             }
             else if ("Festival" == globalTask.DutyType.Text) // 축제
             {
-                if (!User.Property.Duty.FestivalTaskTree.TryGetValue(dutyIndex, out dutyTask))
+                if (!Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.TryGetValue(dutyIndex, out dutyTask))
                 {
                     Task.Flyweight task;
                     if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -186,7 +180,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                     dutyTask.Initialize(globalTask, task);
 
-                    User.Property.Duty.FestivalTaskTree.Add(dutyIndex, dutyTask);
+                    Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.Add(dutyIndex, dutyTask);
                 }
                 else
                 {
@@ -225,7 +219,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // passed to OnUpdate that way.
                 if ("Contents" == globalTask.DutyKind.Value) // Contents
                 {
-                    if (!User.Property.Duty.WeeklyConetntTaskTree.TryGetValue(dutyIndex, out dutyTask))
+                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.TryGetValue(dutyIndex, out dutyTask))
                     {
                         Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -239,7 +233,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                         dutyTask.Initialize(globalTask, task);
 
-                        User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTask);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTask);
                     }
                     else
                     {
@@ -276,7 +270,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             }
             else // 주 임무.
             {
-                if (!User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out dutyTask))
+                if (!Logic.Static.Entity.User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out dutyTask))
                 {
                     Task.Flyweight task;
                     if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -290,7 +284,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                     dutyTask.Initialize(globalTask, task);
 
-                    User.Property.Duty.SerialTaskTree.Add(dutyIndex, dutyTask);
+                    Logic.Static.Entity.User.Property.Duty.SerialTaskTree.Add(dutyIndex, dutyTask);
                 }
                 else
                 {

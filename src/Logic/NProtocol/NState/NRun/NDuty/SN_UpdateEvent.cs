@@ -1,19 +1,11 @@
 #region
 
 using System;
-using Code.UI;
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NFeature.NProperty.EventDuty;
-using Logic.NFeature.NProperty.Story;
-using Logic.NPerform.NUI;
-using Logic.NPerform.NUI.NTalk;
-using Logic.NSystem.Static;
+using static Logic.NEvent.Static;
+using static Logic.NFeature.NProperty.EventDuty;
 using Logic.NTable.NDynamic;
-using Logic.NTable.NDynamic.NStrings;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
-using Logic.Static.Entity;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;

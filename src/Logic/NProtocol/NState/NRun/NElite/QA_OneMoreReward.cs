@@ -1,16 +1,9 @@
 #region
 
-using Code;
-using Code.UI;
 using Logic.NEvent;
-using Logic.NEvent.Static;
-using Logic.NPerform.NGame.NRoom;
+using static Logic.NEvent.Static;
 using Logic.NPerform.NGame.NWorld;
-using Logic.NProtocol.NState.NRead.NElite;
-using Logic.NSystem.Static;
-using Logic.NSystem.Static.UI.Element;
 using Logic.NTable.NDynamic;
-using Logic.NTable.NDynamic.NStrings;
 using Swift.Infra.Clock;
 using Trace = Swift.Infra.Trace;
 using TraceSystem = Logic.NSystem.Static.Trace;
@@ -36,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool __assert = true;
-            using (var ack = new Ack(reader))
+            using (var ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                 {

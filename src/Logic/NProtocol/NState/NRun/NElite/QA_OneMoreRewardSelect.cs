@@ -1,10 +1,7 @@
 #region
 
-using Code;
-using Code.UI;
 using Logic.NEvent;
 using Logic.NPerform.NGame.NWorld;
-using Logic.NProtocol.NState.NRead.NElite;
 using Trace = Swift.Infra.Trace;
 
 #endregion
@@ -27,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            using (var ack = new Ack(reader))
+            using (var ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                     return;

@@ -1,13 +1,9 @@
 #region
 
 using System;
-using Code;
-using Code.UI;
 using Logic.NEvent;
 using Logic.NPerform.NGame.NWorld;
-using Logic.NProtocol.NState.NRead.NElite;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NTable.NFlyweight.NWorld.Region;
 using Trace = Swift.Infra.Trace;
 
 #endregion
@@ -31,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool __assert = true;
-            using (var ack = new Ack(reader))
+            using (var ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                 {
@@ -39,7 +35,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
                     // world, so the client takes up server state again.
                     GameElite.OnAccept();
 
-                    NPerform.NGame.NWorld.CN_Sync.Send(Static.Entity.User.Property.World.Flyweight.Index);
+                    NPerform.NGame.NWorld.CN_Sync.Send(Logic.Static.Entity.User.Property.World.Flyweight.Index);
 
                     return;
                 }
@@ -53,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
                 if (false == optionalExist)
                 {
                     // The away callback is cleared before the warp.
-                    Static.Entity.GameServer.AwayCallback = null;
+                    Logic.Static.Entity.GameServer.AwayCallback = null;
 
                     __state = reader.Read(out ushort worldIndex);
                     __state = reader.Read(out bool optionalPrivate);
@@ -66,12 +62,12 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
                     Trace.Assert(!(null == worldFly));
 
-                    Static.Entity.User.Property.World.ReviveState = false;
+                    Logic.Static.Entity.User.Property.World.ReviveState = false;
                     // The world is set before OnWarp, so warp handlers see the new world.
-                    Static.Entity.User.Property.World.Flyweight = worldFly.World;
+                    Logic.Static.Entity.User.Property.World.Flyweight = worldFly.World;
 
                     GameWorld.OnWarp(worldFly);
-                    GameElite.OnEnterMsg(Static.Entity.User.Property.Player.CharName);
+                    GameElite.OnEnterMsg(Logic.Static.Entity.User.Property.Player.CharName);
 
                     // A true flag opens the public room UI with privateID, and false opens the
                     // private room UI.
@@ -82,8 +78,8 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
                     // The revive count is reset from the new world's limit after the world has
                     // been changed.
-                    Static.Entity.User.Property.Player.ReviveCount =
-                        Static.Entity.User.Property.World.Flyweight.ReviveCount;
+                    Logic.Static.Entity.User.Property.Player.ReviveCount =
+                        Logic.Static.Entity.User.Property.World.Flyweight.ReviveCount;
 
                     GameElite.OnAccept();
                 }

@@ -1,12 +1,8 @@
 #region
 
-using Code;
-using Code.UI;
 using Logic.NEvent;
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 using Logic.NPerform.NGame.NWorld;
-using Logic.NProtocol.NState.NRead.NElite;
-using Logic.Static.Entity;
 using Trace = Swift.Infra.Trace;
 
 #endregion
@@ -30,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool __assert = true;
-            using (var ack = new Ack(reader))
+            using (var ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                 {
@@ -47,7 +43,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
                 Account.Cash = currentCash - cash;
 
                 // The count goes up before OnRevive, so handlers see the updated count.
-                User.Property.Elite.AddCashReviveCount();
+                Logic.Static.Entity.User.Property.Elite.AddCashReviveCount();
 
                 GameWorld.OnRevive();
             }

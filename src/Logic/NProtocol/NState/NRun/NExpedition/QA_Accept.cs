@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대(원정대장) 초대(복귀) 비동기
-				return (uint)ServerToClient.EQA_Accept;
+				return (uint)NCode.Game.Expedition.QA_Accept;
 			}
 		}
 
@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				if (false == ack.Success)
 				{
 					// sync
-					NPerform.NGame.NWorld.CN_Sync.Send(Static.Entity.User.Property.World.Flyweight.Index);
+					NPerform.NGame.NWorld.CN_Sync.Send(Logic.Static.Entity.User.Property.World.Flyweight.Index);
 					return;
 				}
 				// The dungeon flag is read first. When it is true the rest of the packet is
@@ -62,7 +62,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					// Only the last of the seven reads is checked, because each read overwrites r.
 					Swift.Infra.Trace.Assert(read == r);
 					// 원정 주인공 보기
-					NFeature.User user = Static.Entity.User;
+					NFeature.User user = Logic.Static.Entity.User;
 					// 플레이 중인 원정대 정보
 					user.Expedition.PlayingExpeditionFlyIndex = mode;
 					// 원정대 분위기
@@ -72,7 +72,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					// 부활 남은 횟수 갱신
 					user.Expedition.ReviveLimit.RemainCount = reviveCount;
 					// 성공
-					NEvent.Static.GameExpedition.OnWaitRoomOpen(false == leader, charNo, totalCount);
+					Logic.NEvent.Static.GameExpedition.OnWaitRoomOpen(false == leader, charNo, totalCount);
 				}
 			}
 		}

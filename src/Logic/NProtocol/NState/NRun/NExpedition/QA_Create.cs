@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 생성 비동기
-				return (uint)ServerToClient.EQA_Create;
+				return (uint)NCode.Game.Expedition.QA_Create;
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				Swift.Infra.Trace.Assert(read == true);
 
 				// 원정 주인공 보기
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				// 플레이 중인 원정대 정보
 				user.Expedition.PlayingExpeditionFlyIndex = mode;
 				// 원정대 분위기
@@ -64,7 +64,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// leader
 				bool leader = true;
 				// 원정대 생성 준비대기실
-				NEvent.Static.GameExpedition.OnWaitRoomOpen(leader, user.Property.Player.CharNo, charCount);
+				Logic.NEvent.Static.GameExpedition.OnWaitRoomOpen(leader, user.Property.Player.CharNo, charCount);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정 정보 요청 동기
-				return (uint)ServerToClient.EQA_Info;
+				return (uint)NCode.Game.Expedition.QA_Info;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// 원정 갱신 정보
 				NTable.NDynamic.Expedition.DeserializeRefreshData(reader);
 				// OK
-				NEvent.Static.GameExpedition.OnInfo();
+				Logic.NEvent.Static.GameExpedition.OnInfo();
 			}
 		}
 	}

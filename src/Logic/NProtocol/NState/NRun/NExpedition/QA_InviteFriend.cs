@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 초대(친구) 비동기
-				return (uint)ServerToClient.EQA_InviteFriend;
+				return (uint)NCode.Game.Expedition.QA_InviteFriend;
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				string charName;
 				read = reader.Read(out charName); Swift.Infra.Trace.Assert(read == true);
 				// 초대 성공
-				NEvent.Static.GameExpedition.OnInvite(charNo, charName);
+				Logic.NEvent.Static.GameExpedition.OnInvite(charNo, charName);
 			}
 		}
 	}

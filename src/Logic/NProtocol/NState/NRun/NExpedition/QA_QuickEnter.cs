@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 빠른입장 비동기
-				return (uint)ServerToClient.EQA_QuickEnter;
+				return (uint)NCode.Game.Expedition.QA_QuickEnter;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				if (true == impossible)
 				{
 					// 원정대를 찾지 못했습니다.
-					NEvent.Static.GameJoin.OnAwayPending();
+					Logic.NEvent.Static.GameJoin.OnAwayPending();
 					return;
 				}
 				// 나가기 예약해제
@@ -68,7 +68,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				Swift.Infra.Trace.Assert(read == true);
 
 				// 원정 주인공 보기
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				// 플레이 중인 원정대 정보
 				user.Expedition.PlayingExpeditionFlyIndex = mode;
 				// 원정대 분위기
@@ -80,7 +80,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// leader
 				bool leader = false;
 				// 원정대 생성 준비대기실
-				NEvent.Static.GameExpedition.OnWaitRoomOpen(leader, (ulong)charNo, totalCount);
+				Logic.NEvent.Static.GameExpedition.OnWaitRoomOpen(leader, (ulong)charNo, totalCount);
 			}
 		}
 	}

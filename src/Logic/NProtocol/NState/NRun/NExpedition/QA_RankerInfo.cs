@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 랭커 정보 비동기
-				return (uint)ServerToClient.EQA_RankerInfo;
+				return (uint)NCode.Game.Expedition.QA_RankerInfo;
 			}
 		}
 
@@ -50,7 +50,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// 코스튬 뷰
 				userViewInfo.suitView.Deserialize(reader);
 				// 원정대 랭커 등록
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				// 피해랭킹
 				if (type == (int)CN_Ranker.ERankerType.EDamageRanker)
 				{
@@ -66,7 +66,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					user.Expedition.PotionRankerTree.Add(expeditionIndex, userViewInfo);
 				}
 				// ok
-				NEvent.Static.GameExpedition.OnRankerRefreash(expeditionIndex);
+				Logic.NEvent.Static.GameExpedition.OnRankerRefreash(expeditionIndex);
 			}
 
 		}

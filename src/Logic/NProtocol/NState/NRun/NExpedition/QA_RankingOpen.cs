@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 랭킹 동기
-				return (uint)ServerToClient.EQA_RankingOpen;
+				return (uint)NCode.Game.Expedition.QA_RankingOpen;
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				r = reader.Read(out error); Swift.Infra.Trace.Assert(read == r);
 				if (true == error)
 				{
-					NEvent.Static.GameExpedition.OnRankingOpen(error);
+					Logic.NEvent.Static.GameExpedition.OnRankingOpen(error);
 					return;
 				}
 				// 숫자
@@ -43,7 +43,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				r = reader.Read(out count); Swift.Infra.Trace.Assert(read == r);
 
 				// 피해 랭커 갱신
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				NFeature.NProperty.Expedition expedition = user.Expedition;
 				// 랭킹
 				for (int i = 0; i < count; ++i)
@@ -62,7 +62,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					expedition.InsertAndUpdate(ranking);
 				}
 				// OK
-				NEvent.Static.GameExpedition.OnRankingOpen(error);
+				Logic.NEvent.Static.GameExpedition.OnRankingOpen(error);
 			}
 		}
 	}

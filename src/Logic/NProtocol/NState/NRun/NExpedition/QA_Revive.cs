@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활 동기
-				return (uint)ServerToClient.EQA_Revive;
+				return (uint)NCode.Game.Expedition.QA_Revive;
 			}
 		}
 
@@ -37,14 +37,14 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// position.
 				read = reader.Read(out remainCount); Swift.Infra.Trace.Assert(read == true);
 				// 대상 캐릭터 보기
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				// 부활 남은 횟수 갱신
 				if (me)
 				{
 					user.Expedition.ReviveLimit.RemainCount = remainCount;
 				}
 				// 부활팝업 닫기
-				NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
+				Logic.NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활캐시 동기
-				return (uint)ServerToClient.EQA_ReviveCash;
+				return (uint)NCode.Game.Expedition.QA_ReviveCash;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					return;
 				}
 				// 부활팝업 닫기
-				NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
+				Logic.NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활아이템 동기
-				return (uint)ServerToClient.EQA_ReviveItem;
+				return (uint)NCode.Game.Expedition.QA_ReviveItem;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					return;
 				}
 				// 부활팝업 닫기
-				NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
+				Logic.NEvent.Static.GameExpedition.OnCloseExpeditionRevivePopup();
 			}
 		}
 	}

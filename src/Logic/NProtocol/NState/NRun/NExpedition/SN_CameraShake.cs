@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 카메라 흔들기
-				return (uint)ServerToClient.ESN_CameraShake;
+				return (uint)NCode.Game.Expedition.SN_CameraShake;
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int shakeSpeed;
 			read = reader.Read(out shakeSpeed); Swift.Infra.Trace.Assert(read == true);
 			// 원정대 카메라 흔들기 보이기
-			NEvent.Static.GameExpedition.OnCameraShake(shakeShow, shakeDamage, shakeHeight, shakeDuration, shakeAcceleration, shakeSpeed);
+			Logic.NEvent.Static.GameExpedition.OnCameraShake(shakeShow, shakeDamage, shakeHeight, shakeDuration, shakeAcceleration, shakeSpeed);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 서버삭제 알림
-				return (uint)ServerToClient.ESN_DeleteExpedition;
+				return (uint)NCode.Game.Expedition.SN_DeleteExpedition;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int index;
 			read = reader.Read(out index); Swift.Infra.Trace.Assert(read == true);
 			// 참여 중인 원정대 보기
-			NFeature.User user = Static.Entity.User;
+			NFeature.User user = Logic.Static.Entity.User;
 			// 플레이 중인 원정대 보기
 			NFeature.NProperty.Expedition expedition = user.Expedition;
 			// 참여 중인 원정대 정보 갱신

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 입장 알림
-				return (uint)ServerToClient.ESN_EnterMessage;
+				return (uint)NCode.Game.Expedition.SN_EnterMessage;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int openPlace;
 			read = reader.Read(out openPlace); Swift.Infra.Trace.Assert(read == true);
 			// 원정대 난입 알림
-			NEvent.Static.GameExpedition.OnEnterMessage(leaderName, openPlace);
+			Logic.NEvent.Static.GameExpedition.OnEnterMessage(leaderName, openPlace);
 		}
 	}
 }

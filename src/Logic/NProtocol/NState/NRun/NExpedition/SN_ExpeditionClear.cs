@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 클리어 결과 알림
-				return (uint)ServerToClient.ESN_ExpeditionClear;
+				return (uint)NCode.Game.Expedition.SN_ExpeditionClear;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int mailCount;
 			read = reader.Read(out mailCount); Swift.Infra.Trace.Assert(read == true);
 			// 원정대 클리어 알림
-			NEvent.Static.GameExpedition.OnClear(mailCount);
+			Logic.NEvent.Static.GameExpedition.OnClear(mailCount);
 		}
 	}
 }

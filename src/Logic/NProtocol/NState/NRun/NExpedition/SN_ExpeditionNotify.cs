@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 알림
-				return (uint)ServerToClient.ESN_ExpeditionNotify;
+				return (uint)NCode.Game.Expedition.SN_ExpeditionNotify;
 			}
 		}
 
@@ -39,11 +39,11 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			string openPlaceName;
 			read = reader.Read(out openPlaceName); Swift.Infra.Trace.Assert(read == true);
 			// logic
-			if (null == NEvent.Static.GameExpedition)
+			if (null == Logic.NEvent.Static.GameExpedition)
 			{
 				return;
 			}
-			NEvent.Static.GameExpedition.OnNotify(index, content, charNo, openPlace, openPlaceName);
+			Logic.NEvent.Static.GameExpedition.OnNotify(index, content, charNo, openPlace, openPlaceName);
 		}
 	}
 }

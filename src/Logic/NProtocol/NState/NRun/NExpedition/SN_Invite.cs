@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 초대장
-				return (uint)ServerToClient.ESN_Invite;
+				return (uint)NCode.Game.Expedition.SN_Invite;
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			read = reader.Read(out channel);
 			ushort flag;
 			read = reader.Read(out flag); Swift.Infra.Trace.Assert(read == true);
-			NEvent.Static.GameExpedition.OnInvited(charNo, charName, fieldMapTextIndex, mode, channel, flag);
+			Logic.NEvent.Static.GameExpedition.OnInvited(charNo, charName, fieldMapTextIndex, mode, channel, flag);
 		}
 	}
 }

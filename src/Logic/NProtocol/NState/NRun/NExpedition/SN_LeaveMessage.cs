@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 퇴장 알림
-				return (uint)ServerToClient.ESN_LeaveMessage;
+				return (uint)NCode.Game.Expedition.SN_LeaveMessage;
 			}
 		}
 
@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int place;
 			read = reader.Read(out place); Swift.Infra.Trace.Assert(read == true);
 			// 원정대 퇴장 알림
-			NEvent.Static.GameExpedition.OnLeaveMessage(worldNo, leaderName, place);
+			Logic.NEvent.Static.GameExpedition.OnLeaveMessage(worldNo, leaderName, place);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 거절 비동기
-				return (uint)ServerToClient.ESN_Refuse;
+				return (uint)NCode.Game.Expedition.SN_Refuse;
 			}
 		}
 
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			read = reader.Read(out charName); Swift.Infra.Trace.Assert(read == true);
 
 			// OK
-			NEvent.Static.GameExpedition.OnRefuse(charName);
+			Logic.NEvent.Static.GameExpedition.OnRefuse(charName);
 		}
 	}
 }

@@ -15,13 +15,13 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 준비실 갱신
-				return (uint)ServerToClient.ESN_RoomChange;
+				return (uint)NCode.Game.Expedition.SN_RoomChange;
 			}
 		}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			NEvent.Static.GameExpedition.OnRoomChange();
+			Logic.NEvent.Static.GameExpedition.OnRoomChange();
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 시간증가 알림
-				return (uint)ServerToClient.ESN_TimeExtend;
+				return (uint)NCode.Game.Expedition.SN_TimeExtend;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			uint extendSec;
 			read = reader.Read(out extendSec); Swift.Infra.Trace.Assert(read == true);
 			// OK
-			NEvent.Static.GameExpedition.OnTimeExtend(extendSec);
+			Logic.NEvent.Static.GameExpedition.OnTimeExtend(extendSec);
 		}
 	}
 }

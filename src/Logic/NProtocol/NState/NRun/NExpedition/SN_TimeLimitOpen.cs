@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 시간제한 열기 알림
-				return (uint)ServerToClient.ESN_TimeLimitOpen;
+				return (uint)NCode.Game.Expedition.SN_TimeLimitOpen;
 			}
 		}
 
@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			System.DateTime expeditionPeriod;
 			read = reader.Read(out expeditionPeriod); Swift.Infra.Trace.Assert(read == true);
 			// OK
-			NEvent.Static.GameExpedition.OnExpeditionTimeLimitOpen(expeditionPeriod);
+			Logic.NEvent.Static.GameExpedition.OnExpeditionTimeLimitOpen(expeditionPeriod);
 		}
 	}
 }

@@ -15,13 +15,13 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 시간초과 알림
-				return (uint)ServerToClient.ESN_TimeOver;
+				return (uint)NCode.Game.Expedition.SN_TimeOver;
 			}
 		}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			NEvent.Static.GameExpedition.OnTimeOver();
+			Logic.NEvent.Static.GameExpedition.OnTimeOver();
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 slow 알림
-				return (uint)ServerToClient.ESN_TimeSlow;
+				return (uint)NCode.Game.Expedition.SN_TimeSlow;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			string charName;
 			read = reader.Read(out charName); Swift.Infra.Trace.Assert(read == true);
 			// OK
-			NEvent.Static.GameExpedition.OnTimeSlow(charName);
+			Logic.NEvent.Static.GameExpedition.OnTimeSlow(charName);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 갱신 알림
-				return (uint)ServerToClient.ESN_UpdateExpedition;
+				return (uint)NCode.Game.Expedition.SN_UpdateExpedition;
 			}
 		}
 
@@ -30,7 +30,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			int successCount;
 			read = reader.Read(out successCount); Swift.Infra.Trace.Assert(read == true);
 			// 참여 중인 원정대 보기
-			NFeature.User user = Static.Entity.User;
+			NFeature.User user = Logic.Static.Entity.User;
 			// 플레이 중인 원정대 보기
 			NFeature.NProperty.Expedition expedition = user.Expedition;
 			// 원정대 정보

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 연회 생성 비동기
-				return (uint)ServerToClient.EQA_BanquetCreate;
+				return (uint)NCode.Game.Guild.QA_BanquetCreate;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				if (false == ack.Success)
 				{
-                    NEvent.Static.GameGuild.OnBanquetCreatError(ack.Error);
+                    Logic.NEvent.Static.GameGuild.OnBanquetCreatError(ack.Error);
                     return;
 				}
 			}

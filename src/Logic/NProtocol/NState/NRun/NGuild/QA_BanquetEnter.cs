@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 연회장 들어가기 비동기
-				return (uint)ServerToClient.EQA_BanquetEnter;
+				return (uint)NCode.Game.Guild.QA_BanquetEnter;
 			}
 		}
 
@@ -34,14 +34,14 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				// 만료시간
 				System.DateTime expire;
 				read = reader.Read(out expire); Swift.Infra.Trace.Assert(read == true);
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				user.Property.TimeRecord.GuildBanquetEnterTime = expire;
 				// 길드 연회장의 주인의 캐릭터일련번호
 				ulong charNo = user.Property.Player.CharNo;
 				// 길드 연회장의 주인의 캐릭터이름
 				string charName = user.Property.Player.CharName;
 				// 길드 연회장 성공
-				NEvent.Static.GameGuild.OnEnterBanquet(charNo, charName);
+				Logic.NEvent.Static.GameGuild.OnEnterBanquet(charNo, charName);
 			}
 		}
 	}

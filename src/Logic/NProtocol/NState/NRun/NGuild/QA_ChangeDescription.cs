@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 모집공고 신청 비동기
-				return (uint)ServerToClient.EQA_ChangeDescription;
+				return (uint)NCode.Game.Guild.QA_ChangeDescription;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					return;
 				}
 				// 길드 모집공고 신청 성공
-				NEvent.Static.GameGuild.OnChangeDescriptionSuccess();
+				Logic.NEvent.Static.GameGuild.OnChangeDescriptionSuccess();
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 문장 신청 비동기
-				return (uint)ServerToClient.EQA_ChangeMark;
+				return (uint)NCode.Game.Guild.QA_ChangeMark;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					return;
 				}
 				// 길드 문장 신청 성공
-				NEvent.Static.GameGuild.OnChangeMarkSuccess();
+				Logic.NEvent.Static.GameGuild.OnChangeMarkSuccess();
 			}
 		}
 	}

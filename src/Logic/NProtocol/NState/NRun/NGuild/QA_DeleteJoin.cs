@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 가입 신청길드 거절 비동기
-				return (uint)ServerToClient.EQA_DeleteJoin;
+				return (uint)NCode.Game.Guild.QA_DeleteJoin;
 			}
 		}
 
@@ -37,13 +37,13 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				string charName;
 				read = reader.Read(out charName); Swift.Infra.Trace.Assert(read == true);
 				// 길드 보기
-				NFeature.Guild guild = Static.Entity.User.Property.Guilder.Guild;
+				NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 				// 길드 가입자 삭제
 				guild.JoinTree.Remove(charNo);
 				// 길드원 캐릭터 뷰 목록 갱신
 				guild.JoinCharacterInfoTree.Remove(charNo);
 				// 길드 가입자 신청거절 성공
-				NEvent.Static.GameGuild.OnDeleteJoin(charName);
+				Logic.NEvent.Static.GameGuild.OnDeleteJoin(charName);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 해체 비동기
-				return (uint)ServerToClient.EQA_Destroy;
+				return (uint)NCode.Game.Guild.QA_Destroy;
 			}
 		}
 
@@ -31,17 +31,17 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				// 해체 길드 이름
 				string guildName = string.Empty;
 				// 길드원인 경우만.
-				if (null != Static.Entity.User.Property.Guilder.Guild)
+				if (null != Logic.Static.Entity.User.Property.Guilder.Guild)
 				{
 					// The name is captured before the guild is set to null, so the event can still
 					// report it.
-					guildName = Static.Entity.User.Property.Guilder.Guild.guildName;
+					guildName = Logic.Static.Entity.User.Property.Guilder.Guild.guildName;
 				}
 				// 길드 해체
-				Static.Entity.User.Property.Guilder.Guild = null;
+				Logic.Static.Entity.User.Property.Guilder.Guild = null;
 
 				// 길드 해체 성공
-				NEvent.Static.GameGuild.OnDestroy(guildName);
+				Logic.NEvent.Static.GameGuild.OnDestroy(guildName);
 			}
 		}
 	}

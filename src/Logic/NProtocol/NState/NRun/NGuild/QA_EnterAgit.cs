@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 아지트 들어가기 동기
-				return (uint)ServerToClient.EQA_EnterAgit;
+				return (uint)NCode.Game.Guild.QA_EnterAgit;
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					Logic.Static.Entity.GameServer.AwayCallback = null;
 				}
 				// 길드 아지트 들어가기
-				NEvent.Static.GameGuild.OnEnterAgit(worldNo, placeFlyweight);
+				Logic.NEvent.Static.GameGuild.OnEnterAgit(worldNo, placeFlyweight);
 			}
 		}
 	}

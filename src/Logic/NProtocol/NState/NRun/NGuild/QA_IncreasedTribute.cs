@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// S -> C
 				// 길드 수호신 증가
-				return (uint)ServerToClient.EQA_IncreasedTribute;
+				return (uint)NCode.Game.Guild.QA_IncreasedTribute;
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			int pvp;
 			r = reader.Read(out pvp);
 			// logic
-			NEvent.Static.GameGuild.OnUpdateGuardian(enlistment, shop, pvp);
+			Logic.NEvent.Static.GameGuild.OnUpdateGuardian(enlistment, shop, pvp);
 		}
 	}
 }

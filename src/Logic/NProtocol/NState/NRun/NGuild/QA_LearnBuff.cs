@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 버프배우기 비동기
-				return (uint)ServerToClient.EQA_LearnBuff;
+				return (uint)NCode.Game.Guild.QA_LearnBuff;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				if (false == ack.Success)
 				{
-                    NEvent.Static.GameGuild.OnLearnBuffError(ack.Error);
+                    Logic.NEvent.Static.GameGuild.OnLearnBuffError(ack.Error);
 					return;
 				}
 			}

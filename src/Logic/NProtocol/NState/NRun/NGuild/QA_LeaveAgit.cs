@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 아지트 나가기 동기
-				return (uint)ServerToClient.EQA_LeaveAgit;
+				return (uint)NCode.Game.Guild.QA_LeaveAgit;
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					Logic.Static.Entity.GameServer.AwayCallback = null;
 				}
 				// 길드 아지트 나가기
-				NEvent.Static.GameGuild.OnLeaveAgit();
+				Logic.NEvent.Static.GameGuild.OnLeaveAgit();
 			}
 		}
 	}

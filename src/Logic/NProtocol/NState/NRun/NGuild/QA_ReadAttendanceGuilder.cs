@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 최화화면 보기 비동기
-				return (uint)ServerToClient.EQA_ReadAttendanceGuilder;
+				return (uint)NCode.Game.Guild.QA_ReadAttendanceGuilder;
 			}
 		}
 
@@ -29,10 +29,10 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					return;
 				}
 				// 보기
-				NFeature.Guild guild = Static.Entity.User.Property.Guilder.Guild;
+				NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 				guild.DeserializeGuildAttendance(reader);
 				// 길드 최화화면 보기 성공
-				NEvent.Static.GameGuild.OnReadAttendance();
+				Logic.NEvent.Static.GameGuild.OnReadAttendance();
 			}
 		}
 	}

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 최화기여자 캐릭터뷰 보기 비동기
-				return (uint)ServerToClient.EQA_ReadAttendanceView;
+				return (uint)NCode.Game.Guild.QA_ReadAttendanceView;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				// 캐릭터뷰 정보
 				NFeature.Guild.CharacterView viewData = new NFeature.Guild.CharacterView(reader);
 				// 길드 보기
-				NFeature.Guild guild = Static.Entity.User.Property.Guilder.Guild;
+				NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 				NFeature.Guild.AttendacneGuilder attendacneGuilder = null;
 				// 찾기
 				guild.AttendacneGuilderTree.TryGetValue(keyGetTime, out attendacneGuilder);
@@ -49,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 					attendacneGuilder.viewData = viewData;
 				}
 				// 길드 최화기여자 캐릭터뷰 보기 성공
-				NEvent.Static.GameGuild.OnReadAttendanceView(attendacneGuilder);
+				Logic.NEvent.Static.GameGuild.OnReadAttendanceView(attendacneGuilder);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// S -> C
 				// 수호신생상 값 보기
-				return (uint)ServerToClient.EQA_ReadGuardian;
+				return (uint)NCode.Game.Guild.QA_ReadGuardian;
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				return;
 			}
 			// logic
-			NEvent.Static.GameGuild.OnReadGuardian(enlistment, shop, pvp);
+			Logic.NEvent.Static.GameGuild.OnReadGuardian(enlistment, shop, pvp);
 		}
 	}
 }

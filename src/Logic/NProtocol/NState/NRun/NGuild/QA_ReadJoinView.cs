@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 가입신청 캐릭터뷰 보기 비동기
-				return (uint)ServerToClient.EQA_ReadJoinView;
+				return (uint)NCode.Game.Guild.QA_ReadJoinView;
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				// 캐릭터뷰 정보
 				NFeature.Guild.CharacterView viewData = new NFeature.Guild.CharacterView(reader);
 				// 길드 보기
-				NFeature.Guild guild = Static.Entity.User.Property.Guilder.Guild;
+				NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 				NFeature.Guild.Joiner joiner = null;
 				// 찾기
 				guild.JoinTree.TryGetValue(charNo, out joiner);
@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				// key error.
 				guild.JoinCharacterInfoTree.Add(charNo, viewData);
 				// 길드 가입신청 캐릭터뷰 보기 성공
-				NEvent.Static.GameGuild.OnReadJoinView(joiner);
+				Logic.NEvent.Static.GameGuild.OnReadJoinView(joiner);
 			}
 		}
 	}

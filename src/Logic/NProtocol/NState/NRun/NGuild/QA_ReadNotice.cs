@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 공지사항 보기 비동기
-				return (uint)ServerToClient.EQA_ReadNotice;
+				return (uint)NCode.Game.Guild.QA_ReadNotice;
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				{
 					return;
 				}
-				NFeature.Guild guild = Static.Entity.User.Property.Guilder.Guild;
+				NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 				var field = NGameObject.NObject.Static.Instance.Field;
 				var control = field.GuildMenu.Control;
 				
@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 				guild.DeserializeGuildNotice(reader);
 				infoGroup.SetNoticeSearching(false);
 				// 길드 공지사항 보기 성공
-				NEvent.Static.GameGuild.OnReadNotice();
+				Logic.NEvent.Static.GameGuild.OnReadNotice();
 			}
 		}
 	}

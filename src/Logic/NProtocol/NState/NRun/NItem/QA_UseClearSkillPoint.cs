@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NMessage;
 
-using Logic.Static.Entity;
 
 namespace Logic.NProtocol.NState.NRun.NItem
 {
@@ -25,9 +24,9 @@ namespace Logic.NProtocol.NState.NRun.NItem
                 }
 
                 // Clear must come before Deserialize so that no old skills survive the reload.
-                User.SkillDeck.Clear();
-                User.SkillDeck.Deserialize(reader);
-                User.Property.Battler.OnChanged();
+                Logic.Static.Entity.User.SkillDeck.Clear();
+                Logic.Static.Entity.User.SkillDeck.Deserialize(reader);
+                Logic.Static.Entity.User.Property.Battler.OnChanged();
 
                 Logic.NEvent.Static.GameSkill.OnReset();
 

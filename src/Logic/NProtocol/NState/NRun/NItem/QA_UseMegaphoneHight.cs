@@ -1,5 +1,4 @@
 using Swift.Infra;
-using Swift.Math;
 
 
 namespace Logic.NProtocol.NState.NRun.NItem

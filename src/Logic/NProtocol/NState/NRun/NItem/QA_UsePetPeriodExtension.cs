@@ -1,4 +1,3 @@
-using Logic.Static.Entity; 
 using Logic.NTable.NFlyweight.NBag;
 
 using Swift.Infra;
@@ -28,13 +27,13 @@ namespace Logic.NProtocol.NState.NRun.NItem
                 if_bool_out = reader.Read(out number);
                 Trace.Assert(if_true == if_bool_out);
 
-                Logic.NFeature.Item item = User.Bag.GetItem(number);
+                Logic.NFeature.Item item = Logic.Static.Entity.User.Bag.GetItem(number);
 
                 // The period is read straight from the packet, so the item must exist or this
                 // dereferences null.
                 item.Period.Deserialize(reader);
 
-                NEvent.Static.GameItem.OnPetPeriodExtension(item);
+                Logic.NEvent.Static.GameItem.OnPetPeriodExtension(item);
             }
         }
     }

@@ -1,8 +1,6 @@
 using Logic.NFeature.NProperty.NAction;
-using Logic.Static.Entity;
 
 using Swift.Infra;
-using Swift.Math;
 
 using System;
 
@@ -24,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
                 if (!ack.Success)
                 {
                     // The unlock is queued only on failure, so the success path must not need it.
-                    User.Property.Action.WaitQueue.Enqueue(SkillUnlock.Create());
+                    Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(SkillUnlock.Create());
                     return;
                 }
                 else

@@ -1,9 +1,5 @@
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NFunction.NUI.NProduce;
-using NGameProcess.NField.NFunction.NUI.NRoulette;
-using NGameProcess.NField.NFunction.NUI.UILotto;
 
-using Logic.NDefine.NItem;
 
 namespace Logic.NProtocol.NState.NRun.NItem
 {

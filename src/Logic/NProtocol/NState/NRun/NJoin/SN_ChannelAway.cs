@@ -1,6 +1,5 @@
 using System;
 
-using Logic.NProtocol.Code;
 
 
 namespace Logic.NProtocol.NState.NRun.NJoin
@@ -11,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_ChannelAway : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.Code.CODE.S_CHANNEL_AWAY; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_ChannelAway; } }
 		public SN_ChannelAway() {}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -1,6 +1,6 @@
 using System;
 
-using Logic.NEvent.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NJoin
 {
@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_CustomEvent : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.Code.CODE.S_CUSTOM_EVENT; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_CustomEvent; } }
 		public SN_CustomEvent() {}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -1,5 +1,4 @@
 using System;
-using Logic.NProtocol.Code;
 
 namespace Logic.NProtocol.NState.NRun.NJoin
 {
@@ -8,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_JoinField : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.Code.CODE.S_JOIN_FIELD; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_JoinField; } }
 		
 		public SN_JoinField() {}
 		
@@ -26,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				bool success = Static.Run.DeserializeUser(reader);
 				if(false == success)
 				{
-					NEvent.Static.Base.OnFailure("Run.Run.DeserializeUser");
+					Logic.NEvent.Static.Base.OnFailure("Run.Run.DeserializeUser");
 					Logic.Static.Infra.TryDisconnect(Logic.Static.Entity.Channel, "Run.SN_Join DeserializeUser fail");
 					return;
 				}
@@ -36,23 +35,23 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				{
 					foreach ( var buff in Logic.Static.Entity.User.Property.BuffManager.Tree )
 					{
-						NEvent.Static.GameResult.OnBuffEnter( buff.Value );
+						Logic.NEvent.Static.GameResult.OnBuffEnter( buff.Value );
 						// This check runs once per buff, not once after the loop.
-						NEvent.Static.GameResult.OnCheckLiberaionKey();
+						Logic.NEvent.Static.GameResult.OnCheckLiberaionKey();
 					}
 					// Pause is cleared before OnResume so handlers already see a running session.
 					Logic.Static.Entity.Session.Pause = false;
 
-					NEvent.Static.Base.OnResume();
+					Logic.NEvent.Static.Base.OnResume();
 				}
 				else
 				{
-					NEvent.Static.GameJoin.OnJoinField();
-					NEvent.Static.GameMail.OnNoticeExpireMail();
+					Logic.NEvent.Static.GameJoin.OnJoinField();
+					Logic.NEvent.Static.GameMail.OnNoticeExpireMail();
 				}
 
 				// Raised on both paths, after the join or resume events.
-				NEvent.Static.Base.OnEntryRun();
+				Logic.NEvent.Static.Base.OnEntryRun();
 			}
 		}
 	}

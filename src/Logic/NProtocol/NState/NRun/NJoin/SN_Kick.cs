@@ -1,6 +1,5 @@
 using System;
 
-using Logic.NNetwork.NInfra;
 
 namespace Logic.NProtocol.NState.NRun.NJoin
 {
@@ -9,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_Kick : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.Code.CODE.S_KICK; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_Kick; } }
 
 		public SN_Kick() 
 		{

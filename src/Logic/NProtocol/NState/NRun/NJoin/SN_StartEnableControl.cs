@@ -1,6 +1,5 @@
 using System;
 
-using Logic.NFeature.NProperty.NUser;
 
 
 
@@ -11,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_StartEnableControl : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.Code.CODE.S_START_ENABLE_CONTROLE; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_StartEnableControl; } }
 		public SN_StartEnableControl() 
 		{
 		}

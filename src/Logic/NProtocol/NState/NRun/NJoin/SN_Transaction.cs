@@ -5,10 +5,8 @@ using Swift.Infra.Network.Packet;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using Logic.NFeature.NItem;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
-using Logic.NFeature.NExpirePeriod;
 using Logic.NPerform.NLogic.NProcess;
 namespace Logic.NProtocol.NState.NRun.NJoin
 {
@@ -180,12 +178,12 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				item.Base.Bind = (Base.EBind) bindInt;
 				item.Base.OwnerNo = OwnerNo;
 
-				Entity.User.Bag.Insert(item);
+				Logic.Static.Entity.User.Bag.Insert(item);
 
 				// Update Sort.StackCount
 				BinaryFlyweight flyweight = item.Base.Flyweight;
 				Bag.Sort sort;
-				if(Entity.User.Bag.SortTree.TryGetValue(flyweight, out sort))
+				if(Logic.Static.Entity.User.Bag.SortTree.TryGetValue(flyweight, out sort))
 				{
 					int stackCount = 0;
 					foreach(Item itemInSort in sort)
@@ -218,7 +216,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Item item = Entity.User.Bag.Remove(itemNo);
+				Item item = Logic.Static.Entity.User.Bag.Remove(itemNo);
 				// Cleared here and set in the suit removal, so later handlers can tell where the
 				// captured item came from.
 				item.Base.IsMoveFromSuit = false;
@@ -256,12 +254,12 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				// Captured before the insert so the event receives the vehicle set item as it was
 				// before equipping.
-				BinaryFlyweight userSetVehicle = Entity.User.Property.Suit.SetItemVehicle;
-				Entity.User.Property.Suit.Insert(item, offset);
+				BinaryFlyweight userSetVehicle = Logic.Static.Entity.User.Property.Suit.SetItemVehicle;
+				Logic.Static.Entity.User.Property.Suit.Insert(item, offset);
 				// Stats and the visual suit tree are refreshed before the event so listeners see
 				// the new equipment.
-				Entity.User.Property.Battler.OnChanged();
-				NPerform.NLogic.NProcess.Suit.SyncTree(Entity.User.Property.Suit);
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
+				NPerform.NLogic.NProcess.Suit.SyncTree(Logic.Static.Entity.User.Property.Suit);
 				GameTransaction.OnInsertIntoSuit(item, offset, userSetVehicle);
 			}
 		}
@@ -283,13 +281,13 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				// Same before-change capture as the suit insert, read before the item leaves the
 				// suit.
-				BinaryFlyweight userSetVehicle = Entity.User.Property.Suit.SetItemVehicle;
+				BinaryFlyweight userSetVehicle = Logic.Static.Entity.User.Property.Suit.SetItemVehicle;
 				byte offset;
-				Item item = Entity.User.Property.Suit.Remove(itemNo, out offset);
+				Item item = Logic.Static.Entity.User.Property.Suit.Remove(itemNo, out offset);
 				Trace.Assert(! (null == item));
 
-				Entity.User.Property.Battler.OnChanged();
-				NPerform.NLogic.NProcess.Suit.SyncTree(Entity.User.Property.Suit);
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
+				NPerform.NLogic.NProcess.Suit.SyncTree(Logic.Static.Entity.User.Property.Suit);
 
 				item.Base.IsMoveFromSuit = true;
 				memento.CaptureItem(item);
@@ -309,7 +307,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				Item item = memento.ReleaseItem();
 				item.IsNew = false;
 
-				Entity.User.Storage.Insert(item);
+				Logic.Static.Entity.User.Storage.Insert(item);
 
 				GameTransaction.OnInsertIntoStorage(item);
 			}
@@ -330,7 +328,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Item item = Entity.User.Storage.Remove(itemNo);
+				Item item = Logic.Static.Entity.User.Storage.Remove(itemNo);
 				item.Base.IsMoveFromSuit = false;
 				memento.CaptureItem(item);
 
@@ -361,9 +359,9 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				// The server sends absolute counts here, unlike the storage stack step which adds
 				// a delta.
-				Item item = Entity.User.Bag.GetItem(itemNo);
+				Item item = Logic.Static.Entity.User.Bag.GetItem(itemNo);
 				item.Normal.StackCount = stackCount;
-				Entity.User.Bag.SortTree[item.Base.Flyweight].StackCount = sortStackCount;
+				Logic.Static.Entity.User.Bag.SortTree[item.Base.Flyweight].StackCount = sortStackCount;
 
 				GameTransaction.OnStackItem(item, stackCount, sortStackCount);
 			}
@@ -390,7 +388,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Item item = Entity.User.Bag.GetItem(itemNo);
+				Item item = Logic.Static.Entity.User.Bag.GetItem(itemNo);
 				// Unstack receives the amount taken off, and the item must keep at least one.
 				item.Normal.StackCount -= stackCount;
 
@@ -399,7 +397,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				Bag.Sort sort;
 				// The sort is assumed present; a missing one would leave it null and fail on the
 				// next line.
-				Entity.User.Bag.SortTree.TryGetValue(item.Base.Flyweight, out sort);
+				Logic.Static.Entity.User.Bag.SortTree.TryGetValue(item.Base.Flyweight, out sort);
 				// With several items in the sort the delta is subtracted; with a single item the
 				// server's total is taken as is.
 				if(1 < sort.ItemCount)
@@ -431,10 +429,10 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Item item = Entity.User.Storage.GetItem(itemNo);
+				Item item = Logic.Static.Entity.User.Storage.GetItem(itemNo);
 				// Storage stacking is delta based for both the item and its sort total.
 				item.Normal.StackCount += stackCount;
-				Entity.User.Storage.SortTree[item.Base.Flyweight].StackCount += stackCount;
+				Logic.Static.Entity.User.Storage.SortTree[item.Base.Flyweight].StackCount += stackCount;
 
 				GameTransaction.OnStackStorageItem(item, stackCount);
 			}
@@ -458,13 +456,13 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Item item = Entity.User.Storage.GetItem(itemNo);
+				Item item = Logic.Static.Entity.User.Storage.GetItem(itemNo);
 				item.Normal.StackCount -= stackCount;
 
 				Trace.Assert(0 < item.Normal.StackCount);
 
 				Storage.Sort sort;
-				Entity.User.Storage.SortTree.TryGetValue(item.Base.Flyweight, out sort);
+				Logic.Static.Entity.User.Storage.SortTree.TryGetValue(item.Base.Flyweight, out sort);
 				// Storage always subtracts the delta from the sort, with no single item case as in
 				// the bag.
 				sort.StackCount -= stackCount;
@@ -490,7 +488,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Entity.User.Bag.Money = value;
+				Logic.Static.Entity.User.Bag.Money = value;
 
 
 				GameTransaction.OnSetMoney();
@@ -512,7 +510,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				
 				Trace.Assert(success == true);
 				
-				Entity.User.Bag.GoldLeaf = value;
+				Logic.Static.Entity.User.Bag.GoldLeaf = value;
 				
 				
 				GameTransaction.OnSetGoldLeaf();
@@ -535,7 +533,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				
 				Trace.Assert(success == true);
 
-				Entity.Account.Cash = value;
+				Logic.Static.Entity.Account.Cash = value;
 				
 				GameTransaction.OnSetCash();
 			}
@@ -556,7 +554,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Trace.Assert(success == true);
 
-				Entity.User.Storage.SetMoney(value);
+				Logic.Static.Entity.User.Storage.SetMoney(value);
                 GameTransaction.OnSetStorageMoney();
 			}
 		}
@@ -606,11 +604,11 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				// Registered for expiry tracking before it joins the deck.
 				NFeature.NExpirePeriod.Static.ExpirePeriod.Insert(NFeature.NExpirePeriod.ExpirePeriod.Place.PetDeck, slot.item);
 
-				Entity.User.PetDeck.SlotTree.Add(offset, slot);
+				Logic.Static.Entity.User.PetDeck.SlotTree.Add(offset, slot);
 
-				Entity.User.PetDeck.InsertSetTree(slot.item);
+				Logic.Static.Entity.User.PetDeck.InsertSetTree(slot.item);
 
-				Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 				GameTransaction.OnInsertIntoPetDeck(slot.item, offset);
 			}
 		}
@@ -631,18 +629,18 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				Trace.Assert(success == true);
 
 				PetDeck.Slot slot = null;
-				Entity.User.PetDeck.SlotTree.TryGetValue(offset, out slot);
+				Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(offset, out slot);
 				Trace.Assert(! (null == slot));
 				
-				Entity.User.PetDeck.SlotTree.Remove(offset);
-				Entity.User.PetDeck.RemoveSetTree(slot.item);
+				Logic.Static.Entity.User.PetDeck.SlotTree.Remove(offset);
+				Logic.Static.Entity.User.PetDeck.RemoveSetTree(slot.item);
 
 				memento.CaptureItem(slot.item);
 
 				// Taking any pet out switches off the fever buff.
-				Entity.User.PetDeck.EnableFeverBuff = false;
+				Logic.Static.Entity.User.PetDeck.EnableFeverBuff = false;
 				
-				Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 				GameTransaction.OnRemoveFromPetDeck(slot.item, offset);
 
 				// Expiry tracking is dropped last, after listeners have had the removed item.
@@ -670,7 +668,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				Item item = memento.Item;
 				if(item == null)
 				{
-					item = Entity.User.Bag.GetItem(itemNo);
+					item = Logic.Static.Entity.User.Bag.GetItem(itemNo);
 				}
 				item.Period.Deserialize(reader);
 
@@ -704,9 +702,9 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 				Item item = memento.ReleaseItem();
 
-				Entity.User.JewelDeck.Insert(node, offset, item);
+				Logic.Static.Entity.User.JewelDeck.Insert(node, offset, item);
 
-				Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 
 				GameTransaction.OnInsertIntoJewelDeck(item, node, offset);
 			}
@@ -731,11 +729,11 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				Trace.Assert(success == true);
 
 				JewelDeck.Slot slot = null;
-				slot = Entity.User.JewelDeck.Remove(node, offset);
+				slot = Logic.Static.Entity.User.JewelDeck.Remove(node, offset);
 				Trace.Assert(! (null == slot));
 
 				memento.CaptureItem(slot.item);
-				Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 
 				GameTransaction.OnRemoveFromJewelDeck();
 			}
@@ -759,12 +757,12 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 				
 				Trace.Assert(success == true);
 
-				Entity.User.CharacterCoin.Insert
+				Logic.Static.Entity.User.CharacterCoin.Insert
 					(   (NFeature.NProperty.CharacterCoin.EType)mainType
 					,   point
 					);
 
-				Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 
 				GameTransaction.OnSetCharacterCoin();
 			}

@@ -2,8 +2,7 @@ using System;
 using Swift.Infra;
 using Swift.Infra.Network.Packet;
 using Logic.NFeature.NProperty;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NMail
 {
@@ -71,8 +70,8 @@ namespace Logic.NProtocol.NState.NRun.NMail
 			// mailbox is never cleared here.
 			if (isCharacterFirst)
 			{
-				Entity.Account.Mail.DataTree.Clear();
-				Entity.Account.Mail.MailCount = 0;
+				Logic.Static.Entity.Account.Mail.DataTree.Clear();
+				Logic.Static.Entity.Account.Mail.MailCount = 0;
 			}
 
 			while(true)
@@ -134,8 +133,8 @@ namespace Logic.NProtocol.NState.NRun.NMail
 				
                 if (!isCharacterFirst)
                 {
-                    Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
-                    Entity.User.Mail.MailCount += 1;
+                    Logic.Static.Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
+                    Logic.Static.Entity.User.Mail.MailCount += 1;
                 }
                 else
                 {
@@ -143,7 +142,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
                     {
                         // Account mail addressed to a different character is skipped, with no
                         // count or refresh event.
-                        if (charNo != Entity.User.Property.Player.CharNo)
+                        if (charNo != Logic.Static.Entity.User.Property.Player.CharNo)
                         {
                             // Mail for this character goes into the character mailbox even though
                             // its type was already set to character mail.
@@ -151,14 +150,14 @@ namespace Logic.NProtocol.NState.NRun.NMail
                         }
                         else
                         {
-                            Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
-                            Entity.User.Mail.MailCount += 1;
+                            Logic.Static.Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
+                            Logic.Static.Entity.User.Mail.MailCount += 1;
                         }
                     }
                     else
                     {
-                        Entity.Account.Mail.DataTree.Add(mail.MailNo, mail);
-                        Entity.Account.Mail.MailCount++;
+                        Logic.Static.Entity.Account.Mail.DataTree.Add(mail.MailNo, mail);
+                        Logic.Static.Entity.Account.Mail.MailCount++;
                     }
                 }
 				
@@ -245,14 +244,14 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
             if (!isCharacterFirst)
             {
-                Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
-                Entity.User.Mail.MailCount += 1;
+                Logic.Static.Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
+                Logic.Static.Entity.User.Mail.MailCount += 1;
             }
             else
             {
                 if (charNo != 0)
                 {
-                    if (charNo != Entity.User.Property.Player.CharNo)
+                    if (charNo != Logic.Static.Entity.User.Property.Player.CharNo)
                     {
                         return;
                     }
@@ -260,14 +259,14 @@ namespace Logic.NProtocol.NState.NRun.NMail
                     {
                         // Reset so the event reports the mail as landing in the character mailbox.
                         isCharacterFirst = false;
-                        Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
-                        Entity.User.Mail.MailCount += 1;
+                        Logic.Static.Entity.User.Mail.DataTree.Add(mail.MailNo, mail);
+                        Logic.Static.Entity.User.Mail.MailCount += 1;
                     }
                 }
                 else
                 {
-                    Entity.Account.Mail.DataTree.Add(mail.MailNo, mail);
-                    Entity.Account.Mail.MailCount++;
+                    Logic.Static.Entity.Account.Mail.DataTree.Add(mail.MailNo, mail);
+                    Logic.Static.Entity.Account.Mail.MailCount++;
                 }
             }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Swift.Infra;
 using Swift.Infra.Network.Packet;
 using Logic.NFeature;
-using Logic.Static;
 
 namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 {
@@ -45,7 +44,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 				
 				Trace.Assert(success == true);
 				
-				User user = Entity.User;
+				User user = Logic.Static.Entity.User;
 				user.Property.MiniDungeon.RemainTicket = remainTicket;
 				user.Property.MiniDungeon.RemainSec = remainSec;
 				user.Property.MiniDungeon.MonsterSetIndex = monsterSetIndex;
@@ -92,7 +91,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 				
 				Trace.Assert(success == true);
 				
-				User user = Entity.User;
+				User user = Logic.Static.Entity.User;
 				user.Property.MiniDungeon.RemainTicket = remainTicket;
 				user.Property.MiniDungeon.RemainSec = remainSec;
 				user.Property.MiniDungeon.MonsterSetIndex = monsterSetIndex;
@@ -179,7 +178,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 				
 				Trace.Assert(success == true);
 				
-				User user = Entity.User;
+				User user = Logic.Static.Entity.User;
 				user.Property.MiniDungeon.RemainSec = remainSec;
 				
 				Logic.NEvent.Static.GameMiniDungeon.OnRevivePopupClose();

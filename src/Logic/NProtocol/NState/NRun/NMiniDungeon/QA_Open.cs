@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             get { return 0x10031201;  }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
             const bool easy = true;	// 쉬운 버전
 
@@ -57,7 +57,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
                 Trace.Assert(easy == read);	
 
 
-                NFeature.User user = Static.Entity.User;
+                NFeature.User user = Logic.Static.Entity.User;
                 user.Property.MiniDungeon.RemainSec = remainSec;
                 user.Property.MiniDungeon.RemainTicket = remainTicket;
 

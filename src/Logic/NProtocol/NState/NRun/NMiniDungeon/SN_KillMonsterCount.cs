@@ -2,10 +2,7 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using Logic.NFeature.NProperty;
 using Logic.NProtocol.NState.NRun.NMiniDungeon;
-using Logic.NTable.NMonster;
-using Logic.NFeature.NProperty.MiniDungeon;
 using Logic.NEvent;
-using Logic.NTable.NRegion;
 
 namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 {
@@ -29,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             get { return 0x10031213;  }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
             const bool eaiser = true;	// 쉬운 버전
 
@@ -52,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             Trace.Assert(eaiser == read);	
 
-            NFeature.User user = Static.Entity.User;
+            NFeature.User user = Logic.Static.Entity.User;
             user.Property.MiniDungeon.RemainSec = remainSec;
             Collection collection = user.Property.MiniDungeon.collection;
 

@@ -26,11 +26,11 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             get { return 0x10031212;  }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
             const bool eaiser = true;	// 쉬운 버전
 
-            NFeature.User user = Static.Entity.User;
+            NFeature.User user = Logic.Static.Entity.User;
             bool read;		
 
             int remainSec;

@@ -24,9 +24,9 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             get { return 0x10031211;  }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
-            NFeature.User user = Static.Entity.User;
+            NFeature.User user = Logic.Static.Entity.User;
             // The whole payload belongs to the mini-dungeon property's own deserializer.
             user.Property.MiniDungeon.Deserialize(reader);
 

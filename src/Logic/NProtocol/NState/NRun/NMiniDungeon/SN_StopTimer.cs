@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             get { return 0x10031217;  }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
             const bool eaiser = true;	// 쉬운 버전
 
@@ -35,7 +35,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             Trace.Assert(eaiser == read);	
 
-            NFeature.User user = Static.Entity.User;
+            NFeature.User user = Logic.Static.Entity.User;
             // The remaining time at stop is stored before any listener check.
             user.Property.MiniDungeon.RemainSec = remainSec;
 

@@ -5,7 +5,6 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
 using NTable = Logic.NTable;
-using Logic.NTable.NFlyweight.NBattler;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
 { 
@@ -28,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F06;      }	
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {		
             const bool eaily = true;
 
@@ -37,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 if (false == ack.Success)
                 {
                     // On failure only the error is passed on, and no payload is read.
-                    NEvent.Static.GameOperate.OnAssociationFail(ack.Error);
+                    Logic.NEvent.Static.GameOperate.OnAssociationFail(ack.Error);
                     return;
                 }
 
@@ -64,9 +63,9 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
                     // Reads of this branch are not asserted, so a short packet still stores
                     // default values.
-                    Static.Entity.Account.Association.SetStock(stockType, text, dataTime);
+                    Logic.Static.Entity.Account.Association.SetStock(stockType, text, dataTime);
                
-                    NEvent.Static.GameOperate.OnAssociation();
+                    Logic.NEvent.Static.GameOperate.OnAssociation();
                 }
                 else
                 {
@@ -88,7 +87,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                     }
 
                     // The list is only passed to the event and never stored on the account.
-                    NEvent.Static.GameOperate.OnMapleIDList(mapleIDList);
+                    Logic.NEvent.Static.GameOperate.OnMapleIDList(mapleIDList);
                 }
             }
 
@@ -116,17 +115,17 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F18; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {           
             using (Code.Ack ack = new Code.Ack(reader))
             {
                 if (false == ack.Success)
                 {
-                    NEvent.Static.GameOperate.OnAssociationClearFail(ack.Error);
+                    Logic.NEvent.Static.GameOperate.OnAssociationClearFail(ack.Error);
                     return;
                 }
                 // Nothing is read or cleared locally; listeners react to the event alone.
-                NEvent.Static.GameOperate.OnAssociationClear();
+                Logic.NEvent.Static.GameOperate.OnAssociationClear();
             }
         }
         //  =========================================================================

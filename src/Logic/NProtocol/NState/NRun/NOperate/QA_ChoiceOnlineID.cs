@@ -4,7 +4,6 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
 using NTable = Logic.NTable;
-using Logic.NTable.NFlyweight.NBattler;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
 { 
@@ -27,14 +26,14 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F07; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
                 if (false == ack.Success)
                 {
                     // On failure no payload is read and the stock is left unchanged.
-                    NEvent.Static.GameOperate.OnChoiceOnlineIDFail(ack.Error);
+                    Logic.NEvent.Static.GameOperate.OnChoiceOnlineIDFail(ack.Error);
                     return;
                 }
 
@@ -53,9 +52,9 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
 
                 // Reads are unchecked, so a short packet stores default values.
-                Static.Entity.Account.Association.SetStock(stockType, mapleID, dataTime);
+                Logic.Static.Entity.Account.Association.SetStock(stockType, mapleID, dataTime);
                
-                NEvent.Static.GameOperate.OnChoiceOnlineID();
+                Logic.NEvent.Static.GameOperate.OnChoiceOnlineID();
             }
 
         }

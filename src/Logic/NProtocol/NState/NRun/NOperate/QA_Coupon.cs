@@ -25,12 +25,12 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F02; } 
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
             using(Code.Ack ack = new Code.Ack(reader)) 
             {
                 // Runs on success and on failure alike, since ack.Success is never checked.
-                Static.Entity.User.Property.Coupon.Recv();
+                Logic.Static.Entity.User.Property.Coupon.Recv();
 
                 // Listeners receive the raw error code and must tell success from failure
                 // themselves.

@@ -3,7 +3,6 @@ using Code = Logic.NProtocol.Code;
 using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattler;
 using Logic.NTable.NDynamic;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
@@ -27,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F25; }
         }
         //  =========================================================================
-        public void	Execute( Packet.Reader reader )
+        public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {		
             const bool eaily = true;
 
@@ -37,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 {
                     // Failure reports zero subtype and zero reward, and the stored roulette record
                     // is left unchanged.
-                    NEvent.Static.GameOperate.OnEventRouletteResult(false, 0, 0);
+                    Logic.NEvent.Static.GameOperate.OnEventRouletteResult(false, 0, 0);
                     return;
                 }
                 bool read;
@@ -61,7 +60,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 Logic.Static.Entity.Account.TimeRecord.EventRoulette.dateTime = dateTime;
 
 
-                NEvent.Static.GameOperate.OnEventRouletteResult(true, subType, reward);
+                Logic.NEvent.Static.GameOperate.OnEventRouletteResult(true, subType, reward);
             }
         }
         //  =========================================================================

@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F1F; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             // No ack or payload is read; any reply clears the send flag so another expire request
             // can be sent.

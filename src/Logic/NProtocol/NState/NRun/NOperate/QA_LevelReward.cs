@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F21; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             const bool eaily = true;            
 
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 Trace.Assert(eaily == read);		
 
                 // The claimed level is recorded before the table lookup.
-                Static.Entity.Account.LevelRewardHistory.SetStock(level);
+                Logic.Static.Entity.Account.LevelRewardHistory.SetStock(level);
 
                 var container = NTable.NFlyweight.NLevelReward.LevelReward.Static.Instance.Container;
                 // The lookup result is passed on unchecked; when the level has no row, listeners
@@ -52,7 +52,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
 
                 // On failure no event is raised at all.
-                NEvent.Static.GameOperate.OnLevelReward(true, true, flyweight); 
+                Logic.NEvent.Static.GameOperate.OnLevelReward(true, true, flyweight); 
 
             }
         }

@@ -25,13 +25,13 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F01; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
                 // Reset before the success check, so any reply, even a failed one, counts as the
                 // session being alive.
-                Static.Entity.Session.PingCount = 0;
+                Logic.Static.Entity.Session.PingCount = 0;
 
                 if( false == ack.Success)
                     return;
@@ -46,8 +46,8 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
                 // Guard against unsigned underflow when propagation is not older than the current
                 // tick.
-                if( Static.Entity.ServerTick > propagation )
-                    pong = (Static.Entity.ServerTick - propagation) / 2;
+                if( Logic.Static.Entity.ServerTick > propagation )
+                    pong = (Logic.Static.Entity.ServerTick - propagation) / 2;
 
                 Logic.NEvent.Static.GameJoin.OnPing( pong );
             }

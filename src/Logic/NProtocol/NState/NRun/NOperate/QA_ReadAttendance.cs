@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F05; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
 			{                        
@@ -59,7 +59,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F1D; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -93,7 +93,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F15; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -126,7 +126,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F16; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -159,7 +159,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F23; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {

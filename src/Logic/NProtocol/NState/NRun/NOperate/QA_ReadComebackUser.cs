@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F1E; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
                 {

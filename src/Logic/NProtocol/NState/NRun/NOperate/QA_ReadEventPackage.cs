@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F17; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -33,13 +33,13 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 {
                     // Listeners are told of the failure, while the previous package data stays
                     // loaded.
-                    NEvent.Static.GameOperate.OnReadEventPackage(false);
+                    Logic.NEvent.Static.GameOperate.OnReadEventPackage(false);
                     return;
                 }
 
                 NTable.NDynamic.EventPackage.Deserialize(reader);
                 // Raised after deserializing, so listeners see the new packages.
-                NEvent.Static.GameOperate.OnReadEventPackage(true); 
+                Logic.NEvent.Static.GameOperate.OnReadEventPackage(true); 
 			}
         }
         //  =========================================================================

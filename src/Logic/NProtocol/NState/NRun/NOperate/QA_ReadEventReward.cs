@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F2B; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 }
 
                 // The entity parses its own payload, and no listener is notified.
-                Static.Entity.EventReward.Deserialize(reader);
+                Logic.Static.Entity.EventReward.Deserialize(reader);
             }
         }
         //  =========================================================================

@@ -26,20 +26,20 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F24; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
                 if (false == ack.Success)
                 {
                     // On failure listeners are notified, but no data is read.
-                    NEvent.Static.GameOperate.OnReadEventRoulette(false);
+                    Logic.NEvent.Static.GameOperate.OnReadEventRoulette(false);
                     return;
                 }
                 EventRoulette.Deserialize(reader);
 
                 // Raised after the data is loaded, so listeners read the fresh roulette table.
-                NEvent.Static.GameOperate.OnReadEventRoulette(true); 
+                Logic.NEvent.Static.GameOperate.OnReadEventRoulette(true); 
 			}
         }
         //  =========================================================================

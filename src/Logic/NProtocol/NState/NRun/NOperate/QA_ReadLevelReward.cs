@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F22; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {                
@@ -34,10 +34,10 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
                 // The full claim history is replaced from the payload before listeners open the
                 // reward view.
-                Static.Entity.Account.LevelRewardHistory.Deserialize(reader);
+                Logic.Static.Entity.Account.LevelRewardHistory.Deserialize(reader);
 
                 // Raised only on success.
-                NEvent.Static.GameOperate.OnLevelRewardOpen();
+                Logic.NEvent.Static.GameOperate.OnLevelRewardOpen();
             }
         }
         //  =========================================================================

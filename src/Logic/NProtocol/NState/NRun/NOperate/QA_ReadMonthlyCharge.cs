@@ -4,7 +4,7 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
 using NTable = Logic.NTable;
-using Logic.NFeature.NProperty.TimeRecordAccount;
+using static Logic.NFeature.NProperty.TimeRecordAccount;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
 {
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F26; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {                
@@ -44,11 +44,11 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 					switch (eSort)
 					{
 						case NTable.NDynamic.EventPackage.ESort.MonthlyChargePackage:
-							NEvent.Static.GameOperate.OnMonthlyChargeOpen();
+							Logic.NEvent.Static.GameOperate.OnMonthlyChargeOpen();
 							break;
 						case NTable.NDynamic.EventPackage.ESort.MonthlyBattle1:
 						case NTable.NDynamic.EventPackage.ESort.MonthlyBattle2:
-							NEvent.Static.GameOperate.OnMonthlyBattleOpen();
+							Logic.NEvent.Static.GameOperate.OnMonthlyBattleOpen();
 							break;
 						// Other sorts raise no event even though a time record was present.
 						default:

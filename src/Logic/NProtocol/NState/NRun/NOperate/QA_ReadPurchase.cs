@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F03; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -34,7 +34,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 {
                     // Failure passes an empty message and the ack error, and the purchase table is
                     // left unchanged.
-                    NEvent.Static.Purchase.OnReadPurchase(string.Empty, false, ack.Error);
+                    Logic.NEvent.Static.Purchase.OnReadPurchase(string.Empty, false, ack.Error);
                     return;
                 }
 
@@ -47,7 +47,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 NTable.NDynamic.Static.Instance.EventPackageContainer.LinkPurchase();
 
                 // The message is always empty on success, and the error code is zero.
-                NEvent.Static.Purchase.OnReadPurchase(msg, true, 0);
+                Logic.NEvent.Static.Purchase.OnReadPurchase(msg, true, 0);
             }
         }
         //  =========================================================================

@@ -3,7 +3,6 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
 using NTable = Logic.NTable;
-using Logic.NTable.NFlyweight.NBattler;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
 {
@@ -26,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 			get { return 0x10030F27; }
 		}
 		//  =========================================================================
-		public void Execute(Packet.Reader reader)
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (Code.Ack ack = new Code.Ack(reader))
 			{
@@ -116,7 +115,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
 				// 인벤토리 아이템 슬롯 리프레쉬
 
-				NEvent.Static.GameItem.OnUpgradeItem(item, oldflyweight);
+				Logic.NEvent.Static.GameItem.OnUpgradeItem(item, oldflyweight);
 
 
 			}

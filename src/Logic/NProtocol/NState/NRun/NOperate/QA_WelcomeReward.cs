@@ -4,7 +4,6 @@ using Swift.Infra;
 using Swift.Infra.Network;
 using NFeature = Logic.NFeature;
 using NTable = Logic.NTable;
-using Logic.NTable.NFlyweight.NBattler;
 
 namespace Logic.NProtocol.NState.NRun.NOperate
 {
@@ -27,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F2A; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             const bool eaily = true;            
 
@@ -59,12 +58,12 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
                 // Records are keyed by type and level, so each level gets at most one welcome
                 // reward record.
-                NFeature.NProperty.AccountLimiter.Stock stock = Static.Entity.Account.AccountLimiter.Search(NFeature.NProperty.AccountLimiter.EType.welcomeReward, level);
+                NFeature.NProperty.AccountLimiter.Stock stock = Logic.Static.Entity.Account.AccountLimiter.Search(NFeature.NProperty.AccountLimiter.EType.welcomeReward, level);
 
                 // A new record is inserted; an existing one is overwritten field by field so
                 // outside references stay valid.
                 if (null == stock)
-                    Static.Entity.Account.AccountLimiter.Insert(NFeature.NProperty.AccountLimiter.EType.welcomeReward, level, dataTime, key, value, limiterNo);
+                    Logic.Static.Entity.Account.AccountLimiter.Insert(NFeature.NProperty.AccountLimiter.EType.welcomeReward, level, dataTime, key, value, limiterNo);
                 else
                 {
                     stock.key = key;
@@ -74,7 +73,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 }
 
                 // Raised on success only; failure returns silently.
-                NEvent.Static.GameOperate.OnWelcomeReward(level, value);
+                Logic.NEvent.Static.GameOperate.OnWelcomeReward(level, value);
             }
         }
         //  =========================================================================

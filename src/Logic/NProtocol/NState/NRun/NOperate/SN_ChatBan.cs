@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F78; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool read;
             DateTime dataTime;
@@ -34,7 +34,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             Trace.Assert(true == read);
 
             // Stored even when the read failed, since the assert does not return.
-            Static.Entity.Account.TimeRecord.ChatBan.dateTime = dataTime;
+            Logic.Static.Entity.Account.TimeRecord.ChatBan.dateTime = dataTime;
         }
         //  =========================================================================
     }

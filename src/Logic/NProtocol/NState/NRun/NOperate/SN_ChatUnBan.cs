@@ -25,11 +25,11 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F79; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             // DateTime.MinValue serves as "no ban"; any code that checks for a ban must treat it
             // as lifted.
-            Static.Entity.Account.TimeRecord.ChatBan.dateTime = System.DateTime.MinValue;
+            Logic.Static.Entity.Account.TimeRecord.ChatBan.dateTime = System.DateTime.MinValue;
         }
         //  =========================================================================
     }

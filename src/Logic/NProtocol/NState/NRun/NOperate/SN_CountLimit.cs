@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F77; } 
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             const bool eaily = true;	// 쉬운 버전
 
@@ -51,12 +51,12 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
             NFeature.NProperty.CountLimit.Stock info = null;
             // Unknown ids get a new entry, so a missing id is never an error here.
-            Static.Entity.Account.CountLimit.StockTree.TryGetValue(id, out info);
+            Logic.Static.Entity.Account.CountLimit.StockTree.TryGetValue(id, out info);
 
             if (null == info)
             {
                 info = new NFeature.NProperty.CountLimit.Stock();
-                Static.Entity.Account.CountLimit.StockTree.Add(id, info);
+                Logic.Static.Entity.Account.CountLimit.StockTree.Add(id, info);
             }
             // Every field is overwritten, so the server values replace local ones fully.
             info.index = id;
@@ -65,7 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             info.enableTime = enableTime;
 
             // Raised after storing, so listeners can read the full record.
-            NEvent.Static.GameOperate.OnUpdateCountLimit(id, count);
+            Logic.NEvent.Static.GameOperate.OnUpdateCountLimit(id, count);
         }
         //  =========================================================================
     }

@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             get { return 0x10030F72; }
         }
         //  =========================================================================
-        public void Execute(Packet.Reader reader)
+        public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool read;
 
@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 				return;
 
 			// The flag is set straight from the server and is not combined with any local setting.
-			Static.Entity.Developer = developer;			
+			Logic.Static.Entity.Developer = developer;			
 		}
         //  =========================================================================
     }

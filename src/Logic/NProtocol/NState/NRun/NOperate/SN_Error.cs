@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 			get { return 0x10030F7D; }
 		}
 		//  =========================================================================
-		public void Execute(Packet.Reader reader)
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool read;
 
@@ -37,10 +37,10 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
 			// The notices are keyed by string name, so these names must exist in the text table.
 			if (createError)
-				NEvent.Static.GameUser.OnNotify("StarForceField_RuneCreate");
+				Logic.NEvent.Static.GameUser.OnNotify("StarForceField_RuneCreate");
 
 			if (destroyError)
-				NEvent.Static.GameUser.OnNotify("StarForceField_RuneDestroy");
+				Logic.NEvent.Static.GameUser.OnNotify("StarForceField_RuneDestroy");
 		}
 		//  =========================================================================
 	}

@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 			get { return 0x10030F7B; }
 		}
 		//  =========================================================================
-		public void Execute(Packet.Reader reader)
+		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool eaily = true;	// 쉬운 버전
 
@@ -48,12 +48,12 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
 			NFeature.NProperty.EventCountLimit.Stock info = null;
 			// A missing id creates a new entry; an existing one is updated in place.
-			Static.Entity.Account.EventCountLimit.StockTree.TryGetValue(id, out info);
+			Logic.Static.Entity.Account.EventCountLimit.StockTree.TryGetValue(id, out info);
 
 			if (null == info)
 			{
 				info = new NFeature.NProperty.EventCountLimit.Stock();
-				Static.Entity.Account.EventCountLimit.StockTree.Add(id, info);
+				Logic.Static.Entity.Account.EventCountLimit.StockTree.Add(id, info);
 			}
 			info.index = id;
 			info.count = count;
@@ -61,7 +61,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 			info.initialTime = initialTime;
 
 			// Raised after storing, so listeners can read the updated record.
-			NEvent.Static.GameOperate.OnUpdateEventCountLimit(id, count);
+			Logic.NEvent.Static.GameOperate.OnUpdateEventCountLimit(id, count);
 		}
 		//  =========================================================================
 	}

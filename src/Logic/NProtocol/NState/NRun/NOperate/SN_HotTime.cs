@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_HotTime() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_HOTTIME; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_HotTime; } }
         #endregion
 
         #region Public Function
@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
             // Clearing first makes each notice a full snapshot; without it, entries from an
             // earlier notice would stay and a repeated id would collide on Add.
-            Static.HotTime.Clear();
+            Logic.Static.HotTime.Clear();
 
             int id;
             int type;
@@ -59,14 +59,14 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 data.datetimeValue01 = datetimeValue01;
                 data.datetimeValue02 = datetimeValue02;
 
-                Static.HotTime.NoTree.Add(id, data);
-                Static.HotTime.InsertValue(type, value);
+                Logic.Static.HotTime.NoTree.Add(id, data);
+                Logic.Static.HotTime.InsertValue(type, value);
             }
 
             // Battler stats are refreshed after the loop so hot time values are applied once the
             // whole list is in.
-            Static.Entity.User.Property.Battler.OnChanged();
-            NEvent.Static.GameOperate.OnHotTime();
+            Logic.Static.Entity.User.Property.Battler.OnChanged();
+            Logic.NEvent.Static.GameOperate.OnHotTime();
         }
         #endregion
     }

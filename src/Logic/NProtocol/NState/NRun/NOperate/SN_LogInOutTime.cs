@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_LogInOutTime() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_APPLY_GAMELOGINOUTTIME; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_LogInOutTime; } }
         #endregion
 
         #region Public Function
@@ -26,8 +26,8 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             // Only the logout read is checked; a failed login read still gets stored.
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            Static.Entity.Account.LastLoginTime = lastLogInTime;
-            Static.Entity.Account.LastLogoutTime = lastLogOutTime;
+            Logic.Static.Entity.Account.LastLoginTime = lastLogInTime;
+            Logic.Static.Entity.Account.LastLogoutTime = lastLogOutTime;
         }
         #endregion
     }

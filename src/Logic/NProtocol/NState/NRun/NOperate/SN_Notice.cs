@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_Notice() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_NOTICE; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_Notice; } }
         #endregion
 
 
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             // The event is skipped only when the code name read fails.
             if (!ret) return;
 
-            NEvent.Static.GameOperate.OnNotice(time, codeName);
+            Logic.NEvent.Static.GameOperate.OnNotice(time, codeName);
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_ResetAccountTimeRecord() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_RESET_ACCOUNT_TIMERECORD; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_ResetAccountTimeRecord; } }
         #endregion
 
         #region Public Function
@@ -22,11 +22,11 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 
             // Types past the end of InitTime are ignored, so an out-of-range value never reaches
             // Init.
-            if (type >= Static.Entity.Account.TimeRecord.InitTime.Length) return;
+            if (type >= Logic.Static.Entity.Account.TimeRecord.InitTime.Length) return;
             Logic.NFeature.NProperty.TimeRecordAccount.EType flagType = (Logic.NFeature.NProperty.TimeRecordAccount.EType)type;
 
-            Static.Entity.Account.TimeRecord.Init(flagType);
-            NEvent.Static.GameOperate.OnResetAccountTimeRecord(flagType);
+            Logic.Static.Entity.Account.TimeRecord.Init(flagType);
+            Logic.NEvent.Static.GameOperate.OnResetAccountTimeRecord(flagType);
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_Shutdown() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_SHUTDOWN; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_Shutdown; } }
         #endregion
 
 
@@ -33,19 +33,19 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             // Only the last read is checked, so a truncated message changes no state.
             if (!ret) return;
 
-            Static.Entity.GameServer.LocalActive.Active = active;
-            Static.Entity.GameServer.LocalActive.ExitClient = exitClient;
-            Static.Entity.GameServer.LocalActive.KickTime = kickTime;
-            Static.Entity.GameServer.LocalActive.NoticeCode = noticeCode;
+            Logic.Static.Entity.GameServer.LocalActive.Active = active;
+            Logic.Static.Entity.GameServer.LocalActive.ExitClient = exitClient;
+            Logic.Static.Entity.GameServer.LocalActive.KickTime = kickTime;
+            Logic.Static.Entity.GameServer.LocalActive.NoticeCode = noticeCode;
 
             // When the server will close the client, reconnecting is turned off; otherwise it is
             // turned back on.
             if (exitClient)
-                Static.Entity.Session.Reconnectable = false;
+                Logic.Static.Entity.Session.Reconnectable = false;
             else
-                Static.Entity.Session.Reconnectable = true;
+                Logic.Static.Entity.Session.Reconnectable = true;
             
-            NEvent.Static.GameOperate.OnShutDown(Logic.Static.Entity.GameServer.LocalActive);
+            Logic.NEvent.Static.GameOperate.OnShutDown(Logic.Static.Entity.GameServer.LocalActive);
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_XignCodeSeed() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_XIGNCODE_SEED; } }
+        public uint Code { get { return (uint)NCode.Game.Operate.SN_XignCodeSeed; } }
         #endregion
 
         #region Public Function
@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             string seed;
             bool ret = reader.Read(out seed);
             // The read result is not checked, so the event is raised even when the read fails.
-            NEvent.Static.GameOperate.OnXignCodeSeed(seed);
+            Logic.NEvent.Static.GameOperate.OnXignCodeSeed(seed);
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public QA_AutomaticJoin() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_AUTOJOIN; } }
+        public uint Code { get { return (uint)NCode.Game.Party.QA_AutomaticJoin; } }
         #endregion
 
         #region Public Function
@@ -29,25 +29,25 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
                 // Messages are shown only on a real change, so the old value must be compared
                 // before it is overwritten below.
-                if (!Static.Entity.User.Property.Player.AutoJoin && join)
+                if (!Logic.Static.Entity.User.Property.Player.AutoJoin && join)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticJoin_Set");
-                else if (Static.Entity.User.Property.Player.AutoJoin && !join)
+                else if (Logic.Static.Entity.User.Property.Player.AutoJoin && !join)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticJoin_Release");
-                Static.Entity.User.Property.Player.AutoJoin = join;
+                Logic.Static.Entity.User.Property.Player.AutoJoin = join;
 
                 // Same check as for join; it must come before AutoInvite is assigned.
-                if (!Static.Entity.User.Property.Player.AutoInvite && invite)
+                if (!Logic.Static.Entity.User.Property.Player.AutoInvite && invite)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Set");
-                else if (Static.Entity.User.Property.Player.AutoInvite && !invite)
+                else if (Logic.Static.Entity.User.Property.Player.AutoInvite && !invite)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Release");
-                Static.Entity.User.Property.Player.AutoInvite = invite;
+                Logic.Static.Entity.User.Property.Player.AutoInvite = invite;
 
                 // Turning auto-join off also clears the block, so it will not still apply if
                 // auto-join is turned back on.
-                if(!Static.Entity.User.Property.Player.AutoJoin)
-                    Static.Entity.User.Property.Player.AutoJoinBlock = false;     //블럭 풀리게
+                if(!Logic.Static.Entity.User.Property.Player.AutoJoin)
+                    Logic.Static.Entity.User.Property.Player.AutoJoinBlock = false;     //블럭 풀리게
 
-                NEvent.Static.GameParty.OnAutomaticJoin(join);
+                Logic.NEvent.Static.GameParty.OnAutomaticJoin(join);
             }
         }
         #endregion

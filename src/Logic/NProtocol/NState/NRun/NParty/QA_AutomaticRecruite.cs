@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public QA_AutomaticRecruite() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_AUTORECRUITE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.QA_AutomaticRecruit; } }
         #endregion
 
         #region Public Function
@@ -26,11 +26,11 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
                 // Compare with the current value before overwriting it, so a message appears only
                 // when the setting flips.
-                if (!Static.Entity.User.Property.Player.AutoInvite && invite)
+                if (!Logic.Static.Entity.User.Property.Player.AutoInvite && invite)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Set");
-                else if (Static.Entity.User.Property.Player.AutoInvite && !invite)
+                else if (Logic.Static.Entity.User.Property.Player.AutoInvite && !invite)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Release");
-                Static.Entity.User.Property.Player.AutoInvite = invite;
+                Logic.Static.Entity.User.Property.Player.AutoInvite = invite;
             }
         }
         #endregion

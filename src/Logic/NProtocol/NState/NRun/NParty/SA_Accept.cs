@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_Accept() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_ACCEPT; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SA_Accept; } }
         #endregion
 
         #region Public Function
@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
                 // A failed accept also closes the away popup, so it is not left open.
                 if (!ack.Success)
                 {
-                    NEvent.Static.GameParty.OnPartyAwayPopupClose();
+                    Logic.NEvent.Static.GameParty.OnPartyAwayPopupClose();
                     return;
                 }
 
@@ -31,7 +31,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
                 // The leader keeps the popup open; other members get it closed.
                 if (isPartyLeader) return;
-                NEvent.Static.GameParty.OnPartyAwayPopupClose();
+                Logic.NEvent.Static.GameParty.OnPartyAwayPopupClose();
             }
         }
         #endregion

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_Invite() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_INVITE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SA_Invite; } }
         #endregion
 
 
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
                 ret = reader.Read(out charName);
                 Swift.Infra.Trace.Assert(depend_true == ret);
 
-                NEvent.Static.GameParty.OnInvite(charName);
+                Logic.NEvent.Static.GameParty.OnInvite(charName);
             }
         }
         #endregion

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_JoinRequest() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_JOINREQUEST; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SA_JoinRequest; } }
         #endregion
 
         #region Public Function
@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
                 ret = reader.Read(out charName);
                 Swift.Infra.Trace.Assert(depend_true == ret);
 
-                NEvent.Static.GameParty.OnJoinRequest(charName);
+                Logic.NEvent.Static.GameParty.OnJoinRequest(charName);
             }
         }
         #endregion

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_Leave() { }
 
-        public uint Code { get { return (uint)ECode.ePARTY_LEAVE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SA_Leave; } }
         #endregion
 
         #region Public Function
@@ -20,11 +20,11 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
                 // The leader and members are cleared before the party reference is dropped, so any
                 // other holders of the party object see it empty.
-                Static.Entity.User.Property.Player.Party.Leader = null;
-                Static.Entity.User.Property.Player.Party.UserTree.Clear();
-                Static.Entity.User.Property.Player.Party = null;
+                Logic.Static.Entity.User.Property.Player.Party.Leader = null;
+                Logic.Static.Entity.User.Property.Player.Party.UserTree.Clear();
+                Logic.Static.Entity.User.Property.Player.Party = null;
 
-                NEvent.Static.GameParty.OnLeave();
+                Logic.NEvent.Static.GameParty.OnLeave();
             }
         }
         #endregion

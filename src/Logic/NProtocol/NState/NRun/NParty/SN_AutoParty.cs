@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_AutoParty() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_AUTOPARTY; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_AutoParty; } }
         #endregion
 
         #region Public Function
@@ -21,11 +21,11 @@ namespace Logic.NProtocol.NState.NRun.NParty
             Logic.NFeature.Party party = new Logic.NFeature.Party();
             party.Serialize(reader);
 
-            Static.Entity.User.Property.Player.Party = party;
+            Logic.Static.Entity.User.Property.Player.Party = party;
             // Any pending invitations are dropped once the player is in a party.
-            Static.Entity.User.PartyInvitation.Queue.Clear();
+            Logic.Static.Entity.User.PartyInvitation.Queue.Clear();
 
-            NEvent.Static.GameParty.OnAutoParty();
+            Logic.NEvent.Static.GameParty.OnAutoParty();
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_ChangeLeader() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_CHANGELEADER; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_ChangeLeader; } }
         #endregion
 
         #region Public Function
@@ -22,18 +22,18 @@ namespace Logic.NProtocol.NState.NRun.NParty
             ret = reader.Read(out newLeaderHandle);
 
             // 새 리더가 내가 아닐때
-            if (Static.Entity.User.Handle != newLeaderHandle)
+            if (Logic.Static.Entity.User.Handle != newLeaderHandle)
             {
-                Party.Partner newLeader = Static.Entity.User.Property.Player.Party.UserTree[newLeaderHandle];
-                Static.Entity.User.Property.Player.Party.Leader = newLeader;
+                Party.Partner newLeader = Logic.Static.Entity.User.Property.Player.Party.UserTree[newLeaderHandle];
+                Logic.Static.Entity.User.Property.Player.Party.Leader = newLeader;
             }
             else
-                Static.Entity.User.Property.Player.Party.Leader = null;
+                Logic.Static.Entity.User.Property.Player.Party.Leader = null;
 
             // A leader change always turns auto-invite off, whoever the new leader is.
-            Static.Entity.User.Property.Player.AutoInvite = false;
+            Logic.Static.Entity.User.Property.Player.AutoInvite = false;
 
-            NEvent.Static.GameParty.OnChangeLeader();
+            Logic.NEvent.Static.GameParty.OnChangeLeader();
         }
         #endregion
     }

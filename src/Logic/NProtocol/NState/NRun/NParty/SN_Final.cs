@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Final() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_FINAL; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Final; } }
         #endregion
 
         #region Public Function
@@ -19,13 +19,13 @@ namespace Logic.NProtocol.NState.NRun.NParty
                 if (!ack.Success) return;
 
                 // Nothing to tear down if the player has no party; the event is not raised either.
-                if (Static.Entity.User.Property.Player.Party == null) return;
+                if (Logic.Static.Entity.User.Property.Player.Party == null) return;
 
-                Static.Entity.User.Property.Player.Party.Leader = null;
-                Static.Entity.User.Property.Player.Party.UserTree.Clear();
-                Static.Entity.User.Property.Player.Party = null;
+                Logic.Static.Entity.User.Property.Player.Party.Leader = null;
+                Logic.Static.Entity.User.Property.Player.Party.UserTree.Clear();
+                Logic.Static.Entity.User.Property.Player.Party = null;
 
-                NEvent.Static.GameParty.OnFinal();
+                Logic.NEvent.Static.GameParty.OnFinal();
             }
         }
         #endregion

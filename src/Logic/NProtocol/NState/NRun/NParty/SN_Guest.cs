@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Guest() {}
 
-        public uint Code { get { return (uint)ECode.eNOTICE_GUEST; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Guest; } }
         #endregion
 
         #region Public Function
@@ -18,9 +18,9 @@ namespace Logic.NProtocol.NState.NRun.NParty
         {
             Party.Partner guest = new Party.Partner((Swift.Infra.IO.AReader)reader);
             // A party must already exist; Add throws on a handle that is already in the tree.
-            Static.Entity.User.Property.Player.Party.UserTree.Add(guest.Handle, guest);
+            Logic.Static.Entity.User.Property.Player.Party.UserTree.Add(guest.Handle, guest);
 
-            NEvent.Static.GameParty.OnJoin(guest);
+            Logic.NEvent.Static.GameParty.OnJoin(guest);
         }
         #endregion
     }

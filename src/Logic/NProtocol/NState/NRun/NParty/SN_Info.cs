@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Logic.NFeature;
-using Assets.Scripts.NHandler;
 
 namespace Logic.NProtocol.NState.NRun.NParty
 {
@@ -17,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Info() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_INFO; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Info; } }
         #endregion
 
         #region Public Function
@@ -42,12 +41,12 @@ namespace Logic.NProtocol.NState.NRun.NParty
                 
             // The party must be read after the two flags, since it comes next in the stream.
             Party party = new Party((Swift.Infra.IO.AReader)reader);
-            Static.Entity.User.Property.Player.Party = party;
-            Static.Entity.User.Property.Player.PartyExp = partyExp;
-            Static.Entity.User.PartyInvitation.Queue.Clear();
+            Logic.Static.Entity.User.Property.Player.Party = party;
+            Logic.Static.Entity.User.Property.Player.PartyExp = partyExp;
+            Logic.Static.Entity.User.PartyInvitation.Queue.Clear();
 
-            if (NEvent.Static.GameParty != null)
-                NEvent.Static.GameParty.OnJoin();
+            if (Logic.NEvent.Static.GameParty != null)
+                Logic.NEvent.Static.GameParty.OnJoin();
         }
         #endregion
         /// <summary>

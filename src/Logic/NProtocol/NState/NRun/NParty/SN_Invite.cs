@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Invite() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_INVITE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Invite; } }
         #endregion
 
         #region Public Function
@@ -55,17 +55,17 @@ namespace Logic.NProtocol.NState.NRun.NParty
 				channelChange);
 
             // Queued before the UI event, so handlers can find the invite in the queue.
-            Static.Entity.User.PartyInvitation.Queue.Enqueue(invite);
+            Logic.Static.Entity.User.PartyInvitation.Queue.Enqueue(invite);
 
             // Players already in a party see it as a join request; players without one see an
             // invite.
-            if (Static.Entity.User.Property.Player.Party != null)
+            if (Logic.Static.Entity.User.Property.Player.Party != null)
             {
-                NEvent.Static.GameParty.OnJoinRequest(invitationNo, invitationHandle, invitationName, invitationClass, invitationLevel, channel);
+                Logic.NEvent.Static.GameParty.OnJoinRequest(invitationNo, invitationHandle, invitationName, invitationClass, invitationLevel, channel);
             }
             else
             {
-                NEvent.Static.GameParty.OnInvite(invitationNo, invitationHandle, invitationName, invitationClass, invitationLevel, channel, channelChange);
+                Logic.NEvent.Static.GameParty.OnInvite(invitationNo, invitationHandle, invitationName, invitationClass, invitationLevel, channel, channelChange);
             }
         }
         #endregion

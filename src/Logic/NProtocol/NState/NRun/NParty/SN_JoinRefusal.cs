@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_JoinRefusal() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_JOINREFUSAL; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_JoinRefusal; } }
         #endregion
 
         #region Public Function
@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
             ret = reader.Read(out charName);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            NEvent.Static.GameParty.OnJoinRefusal(charName);
+            Logic.NEvent.Static.GameParty.OnJoinRefusal(charName);
         }
         #endregion
     }

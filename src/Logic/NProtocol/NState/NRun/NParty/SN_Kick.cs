@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Kick() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_KICK; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Kick; } }
         #endregion
 
         #region Public Function
@@ -28,11 +28,11 @@ namespace Logic.NProtocol.NState.NRun.NParty
             ulong memberNo;
 
             // 강퇴당한 사람이 나인지
-            if (memberHandle == Static.Entity.User.Handle)
+            if (memberHandle == Logic.Static.Entity.User.Handle)
             {
-                Static.Entity.User.Property.Player.Party.Leader = null;
-                Static.Entity.User.Property.Player.Party.UserTree.Clear();
-                Static.Entity.User.Property.Player.Party = null;
+                Logic.Static.Entity.User.Property.Player.Party.Leader = null;
+                Logic.Static.Entity.User.Property.Player.Party.UserTree.Clear();
+                Logic.Static.Entity.User.Property.Player.Party = null;
 
                 memberNo = Logic.Static.Entity.User.Property.Player.CharNo;
 				memberName = Logic.Static.Entity.User.Property.Player.CharName;
@@ -45,7 +45,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
             else
             {
                 Party.Partner member = null;
-                Static.Entity.User.Property.Player.Party.UserTree.TryGetValue(memberHandle, out member);
+                Logic.Static.Entity.User.Property.Player.Party.UserTree.TryGetValue(memberHandle, out member);
                 // Not expected to happen, since the server should only kick known members; it
                 // asserts and then returns without an event.
                 if (null == member)
@@ -54,14 +54,14 @@ namespace Logic.NProtocol.NState.NRun.NParty
                     return;
                 }
 
-                ret = Static.Entity.User.Property.Player.Party.UserTree.Remove(memberHandle);
+                ret = Logic.Static.Entity.User.Property.Player.Party.UserTree.Remove(memberHandle);
                 Swift.Infra.Trace.Assert(depend_true == ret);
 
                 memberNo = member.CharNo;
                 memberName = member.CharName;
             }
 
-            NEvent.Static.GameParty.OnKick(memberHandle, memberName, memberNo);
+            Logic.NEvent.Static.GameParty.OnKick(memberHandle, memberName, memberNo);
         }
         #endregion
     }

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Leave() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_LEAVE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Leave; } }
         #endregion
 
         #region Public Function
@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
             // The handle is read before this check, so the stream stays in order even when the
             // rest is skipped.
-            if (null == Static.Entity.User.Property.Player.Party) return;
+            if (null == Logic.Static.Entity.User.Property.Player.Party) return;
 
             uint newLeaderHandle;
             ret = reader.Read(out newLeaderHandle);
@@ -35,26 +35,26 @@ namespace Logic.NProtocol.NState.NRun.NParty
             if (ret)
             {
                 // 새 리더가 내가 아닐때
-                if (newLeaderHandle != Static.Entity.User.Handle)
+                if (newLeaderHandle != Logic.Static.Entity.User.Handle)
                 {
                     // The indexer throws if the handle is unknown; a leader of null means the
                     // player is the leader.
-                    Party.Partner newLeader = Static.Entity.User.Property.Player.Party.UserTree[newLeaderHandle];
-                    Static.Entity.User.Property.Player.Party.Leader = newLeader;
+                    Party.Partner newLeader = Logic.Static.Entity.User.Property.Player.Party.UserTree[newLeaderHandle];
+                    Logic.Static.Entity.User.Property.Player.Party.Leader = newLeader;
                 }
                 else
-                    Static.Entity.User.Property.Player.Party.Leader = null;
+                    Logic.Static.Entity.User.Property.Player.Party.Leader = null;
 
-                NEvent.Static.GameParty.OnChangeLeader();
+                Logic.NEvent.Static.GameParty.OnChangeLeader();
             }
 
             // Looked up before Remove so the event still gets the member that left.
-            Party.Partner member = Static.Entity.User.Property.Player.Party.UserTree[memberHandle];
+            Party.Partner member = Logic.Static.Entity.User.Property.Player.Party.UserTree[memberHandle];
 
-            ret = Static.Entity.User.Property.Player.Party.UserTree.Remove(memberHandle);
+            ret = Logic.Static.Entity.User.Property.Player.Party.UserTree.Remove(memberHandle);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            NEvent.Static.GameParty.OnLeave(member);
+            Logic.NEvent.Static.GameParty.OnLeave(member);
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Offline() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_OFFLINE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Offline; } }
         #endregion
 
         #region Public Function
@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
             partner.Online = false;
 
-            NEvent.Static.GameParty.OnOffline(partner.CharName, partner.CharNo);
+            Logic.NEvent.Static.GameParty.OnOffline(partner.CharName, partner.CharNo);
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Online() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_ONLINE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Online; } }
         #endregion
 
         #region Public Function
@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
 
             partner.Online = true;
 
-            NEvent.Static.GameParty.OnOnline(partner.CharName, partner.CharNo);
+            Logic.NEvent.Static.GameParty.OnOnline(partner.CharName, partner.CharNo);
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_PartyState() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_PARTYSTATE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_PartyState; } }
         #endregion
 
         #region Public Function
@@ -24,11 +24,11 @@ namespace Logic.NProtocol.NState.NRun.NParty
             Swift.Infra.Trace.Assert(depend_true == ret);
 
             // Compare before assigning, so a message shows only when the setting changes.
-            if (!Static.Entity.User.Property.Player.AutoInvite && invite)
+            if (!Logic.Static.Entity.User.Property.Player.AutoInvite && invite)
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Set");
-            else if (Static.Entity.User.Property.Player.AutoInvite && !invite)
+            else if (Logic.Static.Entity.User.Property.Player.AutoInvite && !invite)
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Party_AutomaticRecruit_Release");
-            Static.Entity.User.Property.Player.AutoInvite = invite;
+            Logic.Static.Entity.User.Property.Player.AutoInvite = invite;
 
             // A message is shown on every notice, even when partyExp has not changed.
             if (partyExp)
@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
             else if (!partyExp)
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("PartyRest_Notice_Text_2");
 
-            Static.Entity.User.Property.Player.PartyExp = partyExp;
+            Logic.Static.Entity.User.Property.Player.PartyExp = partyExp;
         }
         #endregion
     }

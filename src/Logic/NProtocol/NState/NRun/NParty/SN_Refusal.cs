@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Refusal() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_REFUSAL; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Refusal; } }
         #endregion
 
         #region Public Function
@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
             ret = reader.Read(out charName);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            NEvent.Static.GameParty.OnRefusal(charName);
+            Logic.NEvent.Static.GameParty.OnRefusal(charName);
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Update() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_UPDATE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_Update; } }
         #endregion
 
         #region Public Function
@@ -19,18 +19,18 @@ namespace Logic.NProtocol.NState.NRun.NParty
             try
             {
                 // With no party the update is skipped and the stream is left unread.
-                if (null == Static.Entity.User.Property.Player.Party) return;
+                if (null == Logic.Static.Entity.User.Property.Player.Party) return;
 
-                Static.Entity.User.Property.Player.Party.Update(reader);
-                if (NEvent.Static.GameParty != null)
-                    NEvent.Static.GameParty.OnUpdate();
+                Logic.Static.Entity.User.Property.Player.Party.Update(reader);
+                if (Logic.NEvent.Static.GameParty != null)
+                    Logic.NEvent.Static.GameParty.OnUpdate();
             }
             catch(Exception e)
             {
                 // Breadcrumbs record which reference was null before the exception is logged.
-                if (null == Static.Entity.User.Property.Player)
+                if (null == Logic.Static.Entity.User.Property.Player)
                     Swift.Infra.Trace.Breadcrumb("Player is null");
-                else if (null == Static.Entity.User.Property.Player.Party)
+                else if (null == Logic.Static.Entity.User.Property.Player.Party)
                     Swift.Infra.Trace.Breadcrumb("Party is null");
 
                 Swift.Infra.Trace.Exception(e);

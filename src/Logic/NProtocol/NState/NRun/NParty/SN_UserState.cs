@@ -1,5 +1,4 @@
 using System;
-using Swift.Infra.Markup;
 
 namespace Logic.NProtocol.NState.NRun.NParty
 {
@@ -11,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_UserState() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_USERSTATE; } }
+        public uint Code { get { return (uint)NCode.Game.Party.SN_UserState; } }
         #endregion
 
         #region Public Function
@@ -29,13 +28,13 @@ namespace Logic.NProtocol.NState.NRun.NParty
             ret = reader.Read(out lastLogOutTime);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            var currentParty = Static.Entity.User.Property.Player.Party;
+            var currentParty = Logic.Static.Entity.User.Property.Player.Party;
             if (null != currentParty && charNo == Logic.Static.Entity.User.Property.Player.CharNo)
             {
                 // The connect flag is stored as myRest.
                 Logic.Static.Entity.User.Property.Player.Party.myRest = connect;
 
-                if(Logic.Static.Entity.User.Property.Player.Party.myRest && !Static.Entity.User.Property.Player.PartyExp)
+                if(Logic.Static.Entity.User.Property.Player.Party.myRest && !Logic.Static.Entity.User.Property.Player.PartyExp)
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("PartyRest_Notice_Text_2");
 
                 // Setting checkTime one second in the past makes it already due on the next check.

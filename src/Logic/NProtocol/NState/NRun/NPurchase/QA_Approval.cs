@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
     {
         #region Constructors
         public QA_Approval() { }
-        public uint Code { get { return (uint)ECode.eHANDSHAKE_Approval; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.QA_Approval; } }
         #endregion
 
         #region Public Function
@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
                     reader.Read(out cash);
                     reader.Read(out signature);
                 }
-                NEvent.Static.Purchase.OnApproval(cash, signature, vaild);
+                Logic.NEvent.Static.Purchase.OnApproval(cash, signature, vaild);
             }
         }
         #endregion

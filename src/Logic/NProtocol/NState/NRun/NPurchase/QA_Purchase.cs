@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
     {
         #region Constructors
         public QA_Purchase() { }
-        public uint Code { get { return (uint)ECode.eHANDSHAKE_Purchase; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.QA_Purchase; } }
         #endregion
 
         #region Public Function
@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
                 bool waiting = ack.Success;
                 // Cash is read even when the ack failed.
                 reader.Read(out cash);
-                NEvent.Static.Purchase.OnPurchase(cash, waiting);
+                Logic.NEvent.Static.Purchase.OnPurchase(cash, waiting);
             }
 
         }

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
         #region Constructors
         public SN_PurchaseCancel() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_PURCHASECANCEL; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.SN_PurchaseCancel; } }
         #endregion
 
         #region Public Function
@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
             long cashNo;
             reader.Read(out cashNo);
 
-            NEvent.Static.Purchase.OnPurchaseCancel(cashNo);
+            Logic.NEvent.Static.Purchase.OnPurchaseCancel(cashNo);
         }
         #endregion
     }

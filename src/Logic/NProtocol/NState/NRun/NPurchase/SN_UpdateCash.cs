@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
         #region Constructors
         public SN_UpdateCash() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_UPDATECASH; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.SN_UpdateCash; } }
         #endregion
 
         #region Public Function
@@ -18,12 +18,12 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
             reader.Read(out cash);
             Logic.Static.Entity.Account.Cash = cash;
 
-            NEvent.Static.Purchase.OnUpdateCash(cash);
+            Logic.NEvent.Static.Purchase.OnUpdateCash(cash);
 
             // The transaction event is optional and raised only if something is listening.
-            if (NEvent.Static.GameTransaction != null)
+            if (Logic.NEvent.Static.GameTransaction != null)
             {
-                NEvent.Static.GameTransaction.OnSetCash();
+                Logic.NEvent.Static.GameTransaction.OnSetCash();
             }
         }
         #endregion

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SA_Giveup() { }
 
-        public uint Code { get { return (uint)ECode.eQUEST_GIVEUP; } }
+        public uint Code { get { return (uint)NCode.Game.Quest.SA_Giveup; } }
         #endregion
 
         #region Public Function
@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
             ret = reader.Read(out questNo);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            NEvent.Static.GameQuest.OnGiveup(questNo);
+            Logic.NEvent.Static.GameQuest.OnGiveup(questNo);
         }
         #endregion
     }

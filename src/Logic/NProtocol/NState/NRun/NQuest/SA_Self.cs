@@ -1,4 +1,3 @@
-using Swift.Infra.Markup;
 
 namespace Logic.NProtocol.NState.NRun.NQuest
 {
@@ -9,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
     {
         #region Constructors
         public SA_Self() { }
-        public uint Code { get { return (uint)ECode.eQUEST_SELF; } }
+        public uint Code { get { return (uint)NCode.Game.Quest.SA_Self; } }
         #endregion
 
         #region Public Function
@@ -17,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         {
             using (Code.Ack ack = new Code.Ack(reader))
             {
-                if (!ack.Success) NEvent.Static.GameQuest.OnFail();
+                if (!ack.Success) Logic.NEvent.Static.GameQuest.OnFail();
             }
         }
         #endregion

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_ForceGiveup() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_FORCEGIVEUP; } }
+        public uint Code { get { return (uint)NCode.Game.Quest.SN_ForceGiveup; } }
         #endregion
 
         #region Public Function
@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
             ret = reader.Read(out questNo);
             Swift.Infra.Trace.Assert(depend_true == ret);
 
-            NEvent.Static.GameQuest.OnForceGiveup(questNo);
+            Logic.NEvent.Static.GameQuest.OnForceGiveup(questNo);
         }
         #endregion
     }

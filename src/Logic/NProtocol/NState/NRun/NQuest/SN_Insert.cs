@@ -1,5 +1,5 @@
 using TaskTable = Logic.NTable.NFlyweight.NQuest.Task;
-using Logic.NFeature.NProperty.Quest;
+using static Logic.NFeature.NProperty.Quest;
 
 namespace Logic.NProtocol.NState.NRun.NQuest
 {
@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_Insert() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_INSERT; } }
+        public uint Code { get { return (uint)NCode.Game.Quest.SN_Insert; } }
         #endregion
 
         #region Public Function
@@ -42,15 +42,15 @@ namespace Logic.NProtocol.NState.NRun.NQuest
             questTable.TaskTree.TryGetValue(taskNo, out taskTable);
             Swift.Infra.Trace.Assert(null != taskTable);
 
-            ulong charNo = Static.Entity.User.Property.Player.CharNo;
+            ulong charNo = Logic.Static.Entity.User.Property.Player.CharNo;
 
             Task task = new Task();
             task.Initialize(questTable, taskTable, remains, charNo);
 
             // Tasks are keyed by quest number, so Add throws if that quest is already active.
-            Static.Entity.User.Property.Quest.TaskTree.Add(questNo, task);
+            Logic.Static.Entity.User.Property.Quest.TaskTree.Add(questNo, task);
 
-            NEvent.Static.GameQuest.OnInsert(task);
+            Logic.NEvent.Static.GameQuest.OnInsert(task);
         }
         #endregion
     }

@@ -1,7 +1,7 @@
 using System;
 
 using TaskTable = Logic.NTable.NFlyweight.NQuest.Task;
-using Logic.NFeature.NProperty.Quest;
+using static Logic.NFeature.NProperty.Quest;
 
 namespace Logic.NProtocol.NState.NRun.NQuest
 {
@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_InsertHistory() { }
 
-        public uint Code { get { return (uint)ECode.eNOTICE_INSERTHISTORY; } }
+        public uint Code { get { return (uint)NCode.Game.Quest.SN_InsertHistory; } }
         #endregion
 
         #region Public Function
@@ -33,8 +33,8 @@ namespace Logic.NProtocol.NState.NRun.NQuest
             Swift.Infra.Trace.Assert(null != questTable);
 
             // Add throws if the quest is already in the history.
-            Static.Entity.User.Property.Quest.HistoryTree.Add(questNo, new History(questTable, time));
-            NEvent.Static.GameQuest.OnInsertHistory(questTable);
+            Logic.Static.Entity.User.Property.Quest.HistoryTree.Add(questNo, new History(questTable, time));
+            Logic.NEvent.Static.GameQuest.OnInsertHistory(questTable);
         }
         #endregion
     }

@@ -21,14 +21,14 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			Boolean removable = Static.Entity.User.Property.Quest.TaskTree.Remove(id);
+			Boolean removable = Logic.Static.Entity.User.Property.Quest.TaskTree.Remove(id);
 			// Removing an id that is not in the task tree trips this assert, but the event below
 			// is still raised.
 			Swift.Infra.Trace.Assert(assert == removable);
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			NEvent.Static.GameQuest.OnRemove(id);
+			Logic.NEvent.Static.GameQuest.OnRemove(id);
 		}
 	}
 }

@@ -21,14 +21,14 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			Boolean removable = Static.Entity.User.Property.Quest.HistoryTree.Remove(id);
+			Boolean removable = Logic.Static.Entity.User.Property.Quest.HistoryTree.Remove(id);
 			// An id that is not in the history tree trips this assert. The event is still raised
 			// with the same id.
 			Swift.Infra.Trace.Assert(assert == removable);
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			NEvent.Static.GameQuest.OnRemoveHistory(id);
+			Logic.NEvent.Static.GameQuest.OnRemoveHistory(id);
 		}
 	}
 }

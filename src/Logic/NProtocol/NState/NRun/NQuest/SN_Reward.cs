@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			NEvent.Static.GameQuest.OnReward(passive);
+			Logic.NEvent.Static.GameQuest.OnReward(passive);
 		}
 	}
 }

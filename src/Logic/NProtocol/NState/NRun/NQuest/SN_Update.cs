@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 			///////////////////////////////////////////////////////////////////////////
 			
 			NFeature.NProperty.Quest.Task task = null;
-			Static.Entity.User.Property.Quest.TaskTree.TryGetValue(id, out task);
+			Logic.Static.Entity.User.Property.Quest.TaskTree.TryGetValue(id, out task);
 			Swift.Infra.Trace.Assert(null != task);
 			
 			NFeature.NProperty.Quest.Passive passive = null;
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			NEvent.Static.GameQuest.OnUpdate(task, passive);
+			Logic.NEvent.Static.GameQuest.OnUpdate(task, passive);
 		}
 	}
 }

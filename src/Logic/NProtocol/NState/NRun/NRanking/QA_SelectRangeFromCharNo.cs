@@ -1,5 +1,5 @@
 using System;
-using Packet = Logic.NProtocol.NState.NRun.NRanking;
+using Packet = Logic.NProtocol;
 
 namespace Logic.NProtocol.NState.NRun.NRanking
 {
@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 		{
 			using(var ack = new Packet.Code.Ack(reader)) {
 				if(false == ack.Success) {
-					NEvent.Static.GameRanking.OnError( ack.Error );
+					Logic.NEvent.Static.GameRanking.OnError( ack.Error );
 					return;
 				}
 			}

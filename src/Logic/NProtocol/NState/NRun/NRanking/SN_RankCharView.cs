@@ -1,5 +1,5 @@
 using System;
-using Packet = Logic.NProtocol.NState.NRun.NRanking;
+using Packet = Logic.NProtocol;
 using Player = Logic.NFeature;
 using UserView = Logic.NConfig;
 
@@ -49,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 			info.view = view;
 			
 			if(true == UserView.UserView.OnMergeProgress( info, UserView.UserView.EProgress.CharView )) {
-				NEvent.Static.GameRanking.OnCompleteTopUserSearchView( info, pk );
+				Logic.NEvent.Static.GameRanking.OnCompleteTopUserSearchView( info, pk );
 				// The entry is dropped once complete, so a later packet for the same handle starts
 				// a fresh merge.
 				UserView.Static.UserView.Tree.Remove(userHandle);

@@ -1,5 +1,5 @@
 using System;
-using Packet = Logic.NProtocol.NState.NRun.NRanking;
+using Packet = Logic.NProtocol;
 using Player = Logic.NFeature;
 
 namespace Logic.NProtocol.NState.NRun.NRanking

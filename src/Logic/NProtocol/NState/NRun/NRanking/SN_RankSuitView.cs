@@ -1,5 +1,5 @@
 using System;
-using Packet = Logic.NProtocol.NState.NRun.NRanking;
+using Packet = Logic.NProtocol;
 using Player = Logic.NFeature;
 using UserView = Logic.NConfig;
 
@@ -48,7 +48,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 			// The event fires from whichever of the two view handlers completes the merge. The
 			// entry is then removed.
 			if(true == UserView.UserView.OnMergeProgress( info, UserView.UserView.EProgress.SuitView )) {
-				NEvent.Static.GameRanking.OnCompleteTopUserSearchView( info, pk );
+				Logic.NEvent.Static.GameRanking.OnCompleteTopUserSearchView( info, pk );
 				UserView.Static.UserView.Tree.Remove(userHandle);
 			}
 		}

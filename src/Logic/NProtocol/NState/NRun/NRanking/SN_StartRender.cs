@@ -1,5 +1,5 @@
 using System;
-using Packet = Logic.NProtocol.NState.NRun.NRanking;
+using Packet = Logic.NProtocol;
 
 namespace Logic.NProtocol.NState.NRun.NRanking
 {
@@ -27,8 +27,8 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 			reader.Read(out allCount);
 			reader.Read(out chunkCount);
 			
-			NEvent.Static.GameRanking.OnSetRankingList(allCount, chunkCount);
-			NEvent.Static.GameRanking.OnComplete();
+			Logic.NEvent.Static.GameRanking.OnSetRankingList(allCount, chunkCount);
+			Logic.NEvent.Static.GameRanking.OnComplete();
 		}
 	}
 }

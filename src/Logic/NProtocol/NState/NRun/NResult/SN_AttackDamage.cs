@@ -46,24 +46,24 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			// The user as attacker comes first. If the user hits itself, this branch runs and the
 			// lookup below goes through the agent container, not through the user entity.
-			if(from == Static.Entity.User.Handle) {
+			if(from == Logic.Static.Entity.User.Handle) {
 				var target = NFeature.NAgent.Static.Container.Search(to);
 				// An unknown target drops the hit entirely, including its health update.
 				if(null == target) { return; }
 				target.Property.Actor.Health64 = hp;
 				target.Property.Action.WaitQueue.Enqueue( NFeature.NProperty.NAction.AttackDamage.Create(from, to, hit, result, hp, attackCounter, damage, beAttackedItemHandle, beAttackedItemCarry, attackType, addStiff, isDangerous) );
 			}
-			else if(to == Static.Entity.User.Handle) {
+			else if(to == Logic.Static.Entity.User.Handle) {
 				// The user's health is set before the attacker lookup, so the user always takes
 				// the new hp even if the attacker is unknown.
-				Static.Entity.User.Property.Actor.Health64 = hp;
+				Logic.Static.Entity.User.Property.Actor.Health64 = hp;
 				var attacker = NFeature.NAgent.Static.Container.Search(from);
 				if(null == attacker) { return; }
-				Static.Entity.User.Property.Action.WaitQueue.Enqueue( NFeature.NProperty.NAction.AttackDamage.Create(from, to, hit, result, hp, attackCounter, damage, beAttackedItemHandle, beAttackedItemCarry, attackType, addStiff, isDangerous) );
+				Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue( NFeature.NProperty.NAction.AttackDamage.Create(from, to, hit, result, hp, attackCounter, damage, beAttackedItemHandle, beAttackedItemCarry, attackType, addStiff, isDangerous) );
 				NGameObject.NObject.NField.Agent pcAgent = NGameObject.NObject.Static.Instance.Field.PC;
 				// Under these conditions a hit on the user while seated on a chair sends a
 				// ride-leave request, which gets the user off the chair.
-				if(null != pcAgent && null != pcAgent.LogicObject && null != pcAgent.ActionNew && to == pcAgent.LogicAgent.Handle && true == pcAgent.ActionNew.IsRide && NFeature.NProperty.Suit.VehicleType.Chair == Static.Entity.User.Property.Suit.RideType)
+				if(null != pcAgent && null != pcAgent.LogicObject && null != pcAgent.ActionNew && to == pcAgent.LogicAgent.Handle && true == pcAgent.ActionNew.IsRide && NFeature.NProperty.Suit.VehicleType.Chair == Logic.Static.Entity.User.Property.Suit.RideType)
 					Logic.NPerform.NGame.NSkill.QA_RideLeave.Send();
 			}
 			else {

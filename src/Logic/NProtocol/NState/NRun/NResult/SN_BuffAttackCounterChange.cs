@@ -27,13 +27,13 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			if(agent == Static.Entity.User.Handle) {
+			if(agent == Logic.Static.Entity.User.Handle) {
 				Player.NResult.Buff value = null;
-				Static.Entity.User.Property.BuffManager.Tree.TryGetValue(buff, out value);
+				Logic.Static.Entity.User.Property.BuffManager.Tree.TryGetValue(buff, out value);
 				if(null != value) {
 					// The unsigned counter is cast to int. Values above Int32.MaxValue become
 					// negative.
-					NEvent.Static.GameResult.OnBuffAttackCounterChanged( value, (int)attackCounter );
+					Logic.NEvent.Static.GameResult.OnBuffAttackCounterChanged( value, (int)attackCounter );
 				}
 			}
 		}

@@ -25,13 +25,13 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			// so the reader stays aligned past this packet.
 			result.Deserialize(reader);
 			
-			if(target == Static.Entity.User.Handle) {
-				Boolean insertResult = Static.Entity.User.Property.BuffManager.Insert(result);
+			if(target == Logic.Static.Entity.User.Handle) {
+				Boolean insertResult = Logic.Static.Entity.User.Property.BuffManager.Insert(result);
 				if(true == insertResult) {
 					// Only the user's battler is recomputed here. Other agents get an event
 					// without a battler refresh.
-					Static.Entity.User.Property.Battler.OnChanged();
-					NEvent.Static.GameResult.OnBuffEnter(result);
+					Logic.Static.Entity.User.Property.Battler.OnChanged();
+					Logic.NEvent.Static.GameResult.OnBuffEnter(result);
 					
 					Swift.Infra.Trace.Assert(null != result.Pair);
 				}
@@ -41,14 +41,14 @@ namespace Logic.NProtocol.NState.NRun.NResult
 				if(null != search) {
 					Boolean insert = search.Property.BuffManager.Insert(result);
 					if(true == insert) {
-						NEvent.Static.GameResult.OnBuffEnter(search, result);
+						Logic.NEvent.Static.GameResult.OnBuffEnter(search, result);
 						
 						Swift.Infra.Trace.Assert(null != result.Pair);
 					}
 				}
 				else {
 					// An unknown agent only raises a warning, and the buff is discarded.
-					NEvent.Static.Base.OnWarning("Result.SN_BuffEnter not exist agent " + target);
+					Logic.NEvent.Static.Base.OnWarning("Result.SN_BuffEnter not exist agent " + target);
 				}
 			}
 		}

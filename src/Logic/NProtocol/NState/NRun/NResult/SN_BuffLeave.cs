@@ -24,18 +24,18 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			if(target == Static.Entity.User.Handle) {
-				var add = Static.Entity.User.Property.Battler.Option;
+			if(target == Logic.Static.Entity.User.Handle) {
+				var add = Logic.Static.Entity.User.Property.Battler.Option;
 				// Temptation is read before the removal, so the event carries the state as it was
 				// while the buff was still applied.
 				Boolean temptation = add.GetBoolean( Logic.NTable.NSubFlyweight.Option.Type.EBoolean.Temptation );
 				
-				var result = Static.Entity.User.Property.BuffManager.Remove(buff);
+				var result = Logic.Static.Entity.User.Property.BuffManager.Remove(buff);
 				// The user's battler is recomputed even when the handle was not found.
-				Static.Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
                 
 				if(null != result) {
-					NEvent.Static.GameResult.OnBuffLeave(result, temptation);
+					Logic.NEvent.Static.GameResult.OnBuffLeave(result, temptation);
 				}
 			}
 			else {
@@ -43,11 +43,11 @@ namespace Logic.NProtocol.NState.NRun.NResult
 				if(null != search) {
 					var result = search.Property.BuffManager.Remove(buff);
 					if(null != result) {
-						NEvent.Static.GameResult.OnBuffLeave(search, result);
+						Logic.NEvent.Static.GameResult.OnBuffLeave(search, result);
 					}
 				}
 				else {
-					NEvent.Static.Base.OnWarning("Result.SN_BuffLeave not exist agent " + target);
+					Logic.NEvent.Static.Base.OnWarning("Result.SN_BuffLeave not exist agent " + target);
 				}
 			}
 		}

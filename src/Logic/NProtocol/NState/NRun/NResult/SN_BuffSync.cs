@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			}
 			
 			// 지워질 버프를 계산한다.
-			foreach(var pair in Static.Entity.User.Property.BuffManager.Tree) {
+			foreach(var pair in Logic.Static.Entity.User.Property.BuffManager.Tree) {
 				// Removals are gathered first because the manager's tree cannot be changed while
 				// it is being enumerated.
 				Logic.NFeature.NResult.Buff buff = pair.Value;
@@ -51,15 +51,15 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			// 지워질 버프를 지운다.
 			foreach(var info in removeList) {
-				var result = Static.Entity.User.Property.BuffManager.Remove(info.Handle);
+				var result = Logic.Static.Entity.User.Property.BuffManager.Remove(info.Handle);
 				if(null != result) {
 					refreshed = true;
 					
-					var add = Static.Entity.User.Property.Battler.Option;
+					var add = Logic.Static.Entity.User.Property.Battler.Option;
 					// Temptation is read after each removal, unlike the single-buff leave handler,
 					// so it reflects the state with that buff already gone.
 					Boolean temptation = add.GetBoolean( Logic.NTable.NSubFlyweight.Option.Type.EBoolean.Temptation );
-					NEvent.Static.GameResult.OnBuffLeave(result, temptation);
+					Logic.NEvent.Static.GameResult.OnBuffLeave(result, temptation);
 				}
 			}
 			removeList.Clear();
@@ -67,14 +67,14 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			// 없는 버프를 넣는다.
 			foreach(var pair in syncTree) {
 				// Buffs already present are left unchanged, even if the server copy differs.
-				if(true == Static.Entity.User.Property.BuffManager.Tree.ContainsKey( pair.Value.Handle )) {
+				if(true == Logic.Static.Entity.User.Property.BuffManager.Tree.ContainsKey( pair.Value.Handle )) {
 					// 이미 있다...
 				}
 				else {
-					Boolean insert = Static.Entity.User.Property.BuffManager.Insert( pair.Value );
+					Boolean insert = Logic.Static.Entity.User.Property.BuffManager.Insert( pair.Value );
 					if(true == insert) {
 						refreshed = true;
-						NEvent.Static.GameResult.OnBuffEnter(pair.Value);
+						Logic.NEvent.Static.GameResult.OnBuffEnter(pair.Value);
 					}
 				}
 			}
@@ -83,7 +83,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			// The battler is recomputed once, and only if anything was actually removed or
 			// inserted.
 			if(true == refreshed)
-				Static.Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 		}
 	}
 }

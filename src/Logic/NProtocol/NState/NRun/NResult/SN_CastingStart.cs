@@ -26,14 +26,14 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			if(agent == Static.Entity.User.Handle) {
+			if(agent == Logic.Static.Entity.User.Handle) {
 			}
 			else {
 				Player.IAgent data = Player.NAgent.Static.Container.Search(agent);
 				if(null != data) {
 				}
 				else {
-					NEvent.Static.Base.OnWarning("Result.SN_CastingStart not exist agent " + agent);
+					Logic.NEvent.Static.Base.OnWarning("Result.SN_CastingStart not exist agent " + agent);
 				}
 			}
 		}

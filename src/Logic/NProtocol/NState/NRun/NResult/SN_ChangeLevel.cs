@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			if(olive == Static.Entity.User.Handle) {
+			if(olive == Logic.Static.Entity.User.Handle) {
 			}
 			else {
 				Player.IAgent agent = Player.NAgent.Static.Container.Search(olive);
@@ -42,10 +42,10 @@ namespace Logic.NProtocol.NState.NRun.NResult
 					// consistent.
 					agent.Property.Battler.Level = level;
 					
-					NEvent.Static.GameResult.OnChangeLevel(agent, level);
+					Logic.NEvent.Static.GameResult.OnChangeLevel(agent, level);
 				}
 				else {
-					NEvent.Static.Base.OnWarning("Result.SN_ChangeLevel not exist agent " + olive);
+					Logic.NEvent.Static.Base.OnWarning("Result.SN_ChangeLevel not exist agent " + olive);
 				}
 			}
 		}

@@ -22,10 +22,10 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			
 			///////////////////////////////////////////////////////////////////////////
 			
-			Int32 previousValue = Static.Entity.User.Combo.ComboCount;
-			Static.Entity.User.Combo.ComboCount = comboCount;
+			Int32 previousValue = Logic.Static.Entity.User.Combo.ComboCount;
+			Logic.Static.Entity.User.Combo.ComboCount = comboCount;
 			
-			NEvent.Static.GameResult.OnComboCount(previousValue, comboCount);
+			Logic.NEvent.Static.GameResult.OnComboCount(previousValue, comboCount);
 		}
 	}
 }

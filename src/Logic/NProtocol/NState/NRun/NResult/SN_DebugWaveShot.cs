@@ -132,7 +132,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			}
 			
 			// The event receives the fully built Data, including all of its waves.
-			NEvent.Static.GameResult.OnDebugWaveShot(information);
+			Logic.NEvent.Static.GameResult.OnDebugWaveShot(information);
 		}
 	}
 }

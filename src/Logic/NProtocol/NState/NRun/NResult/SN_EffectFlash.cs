@@ -42,11 +42,11 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			Player.IAgent agent = null;
 			// The user is matched by handle before the container search, so the user entity is
 			// used even if the container holds no entry for it.
-			if(Static.Entity.User.Handle == property) agent = Static.Entity.User;
+			if(Logic.Static.Entity.User.Handle == property) agent = Logic.Static.Entity.User;
 			else agent = Logic.NFeature.NAgent.Static.Container.Search(property);
 			if(null == agent) return;
 
-			NEvent.Static.GameResult.OnEffectFlash(agent, hit, fromX, fromY, toX, toY, total, timeLength, item);
+			Logic.NEvent.Static.GameResult.OnEffectFlash(agent, hit, fromX, fromY, toX, toY, total, timeLength, item);
 		}
 	}
 }

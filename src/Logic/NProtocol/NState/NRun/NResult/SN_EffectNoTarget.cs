@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			Boolean disorder;
 			Swift.Infra.Trace.Assert( reader.Read(out disorder) );
 
-			NEvent.Static.GameResult.OnEffectNoTarget(hit, stuffStorageIndex, source, to, wave, disorder);
+			Logic.NEvent.Static.GameResult.OnEffectNoTarget(hit, stuffStorageIndex, source, to, wave, disorder);
 		}
 	}
 }

@@ -45,10 +45,10 @@ namespace Logic.NProtocol.NState.NRun.NResult
 				// here.
 				Player.NResult.Target.AgentInfo shot = from.AgentList[0];
 				Player.NResult.Target.AgentInfo raket = to.AgentList[0];
-				NEvent.Static.GameResult.OnMagicDebrisMove(hit, item, shot.agent, raket.agent);
+				Logic.NEvent.Static.GameResult.OnMagicDebrisMove(hit, item, shot.agent, raket.agent);
 			}
 			else
-				NEvent.Static.GameResult.OnEffectToTarget(hit, item, distance, source, wave, 
+				Logic.NEvent.Static.GameResult.OnEffectToTarget(hit, item, distance, source, wave, 
 															from, to, disorder);
 			
 			// Both targets are disposed after the event returns, so listeners must not keep them.

@@ -51,12 +51,12 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			Swift.Infra.Trace.Assert( reader.Read(out upstar) );
 
 			Player.IAgent agent = null;
-			if(Static.Entity.User.Handle == property) agent = Static.Entity.User;
+			if(Logic.Static.Entity.User.Handle == property) agent = Logic.Static.Entity.User;
 			else agent = Logic.NFeature.NAgent.Static.Container.Search(property);
 			// The effect is dropped when no agent matches the handle.
 			if(null == agent) return;
 
-			NEvent.Static.GameResult.OnEffectWaveShot(agent, hit, distance, source, wave, itemStorageIndex, rectWidth, rectUpHeight, rectDownHeight, direction, vertical, upstar);
+			Logic.NEvent.Static.GameResult.OnEffectWaveShot(agent, hit, distance, source, wave, itemStorageIndex, rectWidth, rectUpHeight, rectDownHeight, direction, vertical, upstar);
 		}
 	}
 }

@@ -27,11 +27,11 @@ namespace Logic.NProtocol.NState.NRun.NResult
 			Swift.Infra.Trace.Assert( reader.Read(out currentExperience) );
 			
 			// 내 경험치 최신화.
-			Static.Entity.User.Property.Player.Experience = currentExperience;
+			Logic.Static.Entity.User.Property.Player.Experience = currentExperience;
 			
 			// 래이드경험치 최신화. 파티/파티원에 경험치를 자기 자신만 받을 수 있지만, 클라에서 불필요하게 버튼을 제어할 필요가 없으니...
 			if( 0 < getExperience ){	// 내가 경험치를 받았으면
-				NEvent.Static.GameResult.OnExperience( getExperience, getEx, currentExperience );
+				Logic.NEvent.Static.GameResult.OnExperience( getExperience, getEx, currentExperience );
 			}else				// 아니면
 			{
 				Player.Party party = Logic.Static.Entity.User.Property.Player.Party;
@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 					// makes a later check treat it as already due.
 					party.checkTime = Swift.Infra.Clock.Static.ServerTime.LocalTime().AddSeconds(-1);
 				}
-				NEvent.Static.GameResult.OnExperience( getPartyExperience, currentExperience );
+				Logic.NEvent.Static.GameResult.OnExperience( getPartyExperience, currentExperience );
 			}
 		}
 	}

@@ -31,22 +31,22 @@ namespace Logic.NProtocol.NState.NRun.NResult
 
             // Captured before the level is replaced below, so the level event can report both the
             // old and the new index.
-            ushort oldLevelIndex = Static.Entity.User.Property.Player.Level.Level.Index.Value;
+            ushort oldLevelIndex = Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value;
 
             NTable.NFlyweight.NCharacter.JobLevel.BinaryFlyweight flyweight;
             // The level is resolved through the current job's level tree, so a level outside that
             // tree leaves no flyweight to assign.
-            bool found = Static.Entity.User.Property.Player.Job.LevelTree.TryGetValue(level, out flyweight);
+            bool found = Logic.Static.Entity.User.Property.Player.Job.LevelTree.TryGetValue(level, out flyweight);
 			Swift.Infra.Trace.Assert(y == found);
 
-			Static.Entity.User.Property.Player.Experience = experience;
-            Static.Entity.User.Property.Player.Level = flyweight;
+			Logic.Static.Entity.User.Property.Player.Experience = experience;
+            Logic.Static.Entity.User.Property.Player.Level = flyweight;
 			// Runs after experience and level are stored, so the battler change sees the new
 			// level.
-			Static.Entity.User.Property.Battler.OnChanged();
+			Logic.Static.Entity.User.Property.Battler.OnChanged();
 
-            NEvent.Static.GameResult.OnChangeLevel(oldLevelIndex, level);
-            NEvent.Static.GameResult.OnExperience(increaseExperience, experience);
+            Logic.NEvent.Static.GameResult.OnChangeLevel(oldLevelIndex, level);
+            Logic.NEvent.Static.GameResult.OnExperience(increaseExperience, experience);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
             OK = reader.Read(out shotEffectTick);
             Swift.Infra.Trace.Assert(T == OK);
 
-            NEvent.Static.GameResult.OnRemoveShotEffect(shotTick, damage, handle, shotEffectTick);
+            Logic.NEvent.Static.GameResult.OnRemoveShotEffect(shotTick, damage, handle, shotEffectTick);
         }
     }
 }

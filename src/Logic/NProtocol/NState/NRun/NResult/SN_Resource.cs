@@ -48,13 +48,13 @@ namespace Logic.NProtocol.NState.NRun.NResult
 
             // Only the local user's event carries the PK and revive timers; other agents get the
             // shorter overload.
-            if (handle == Static.Entity.User.Handle)
+            if (handle == Logic.Static.Entity.User.Handle)
             {
-                Static.Entity.User.Property.Actor.Health64	= hp;
+                Logic.Static.Entity.User.Property.Actor.Health64	= hp;
                 // Mana is taken from the value read as increaseMp, not from a separate total.
-                Static.Entity.User.Property.Actor.Mana		= increaseMp;
+                Logic.Static.Entity.User.Property.Actor.Mana		= increaseMp;
 
-                NEvent.Static.GameResult.OnResource(hp, increaseMp, decreaseMp, increaseSkillPoint, increaseChakra, increaseExperience, increaseGold, reducePkTimer, reviveTimer);
+                Logic.NEvent.Static.GameResult.OnResource(hp, increaseMp, decreaseMp, increaseSkillPoint, increaseChakra, increaseExperience, increaseGold, reducePkTimer, reviveTimer);
             }
             else
             {
@@ -63,14 +63,14 @@ namespace Logic.NProtocol.NState.NRun.NResult
                 // An unknown handle only raises a warning, and the packet is otherwise dropped.
                 if (agent == null)
                 {
-                    NEvent.Static.Base.OnWarning("Result.SN_Resource not exist agent " + handle);
+                    Logic.NEvent.Static.Base.OnWarning("Result.SN_Resource not exist agent " + handle);
                 }
                 else
                 {
                     agent.Property.Actor.Health64 = hp;
                     agent.Property.Actor.Mana     = increaseMp;
 
-                    NEvent.Static.GameResult.OnResource(agent, hp, increaseMp, decreaseMp, increaseSkillPoint, increaseChakra, increaseExperience, increaseGold);
+                    Logic.NEvent.Static.GameResult.OnResource(agent, hp, increaseMp, decreaseMp, increaseSkillPoint, increaseChakra, increaseExperience, increaseGold);
                 }
             }
         }

@@ -26,11 +26,11 @@ namespace Logic.NProtocol.NState.NRun.NResult
             OK = reader.Read(out reviveCount);
             Swift.Infra.Trace.Assert(T == OK);
 
-            if (handle == Static.Entity.User.Handle)
+            if (handle == Logic.Static.Entity.User.Handle)
             {
                 // Revive state is stored only for the local user; other agents only get the event.
-                Static.Entity.User.Property.World.ReviveState = true;
-                NEvent.Static.GameResult.OnReviveReserve(reviveCount);
+                Logic.Static.Entity.User.Property.World.ReviveState = true;
+                Logic.NEvent.Static.GameResult.OnReviveReserve(reviveCount);
             }
             else
             {
@@ -38,12 +38,12 @@ namespace Logic.NProtocol.NState.NRun.NResult
 
                 if (agent != null)
                 {
-                    NEvent.Static.GameResult.OnReviveReserve(agent, reviveCount);
+                    Logic.NEvent.Static.GameResult.OnReviveReserve(agent, reviveCount);
                 }
                 else
                 {
                     // An unknown handle raises a warning, and no event is sent.
-                    NEvent.Static.Base.OnWarning("Result.SN_ReviveReserve not exist agent " + handle);
+                    Logic.NEvent.Static.Base.OnWarning("Result.SN_ReviveReserve not exist agent " + handle);
                 }
             }
         }

@@ -33,11 +33,11 @@ namespace Logic.NProtocol.NState.NRun.NResult
 
             // The local user and other agents receive the same three fields, so keep both branches
             // in step.
-            if (handle == Static.Entity.User.Handle)
+            if (handle == Logic.Static.Entity.User.Handle)
             {
-                Static.Entity.User.Property.Action.UnbeatableCollide.StartTick = startTick;
-                Static.Entity.User.Property.Action.UnbeatableCollide.EndTick = endTick;
-                Static.Entity.User.Property.Action.UnbeatableCollide.Tweenkle = tweenkle;
+                Logic.Static.Entity.User.Property.Action.UnbeatableCollide.StartTick = startTick;
+                Logic.Static.Entity.User.Property.Action.UnbeatableCollide.EndTick = endTick;
+                Logic.Static.Entity.User.Property.Action.UnbeatableCollide.Tweenkle = tweenkle;
             }
             else
             {
@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
                 }
                 else
                 {
-                    NEvent.Static.Base.OnWarning("Result.SN_UnbeatableCollide not exist agent " + handle);
+                    Logic.NEvent.Static.Base.OnWarning("Result.SN_UnbeatableCollide not exist agent " + handle);
                 }
             }
         }

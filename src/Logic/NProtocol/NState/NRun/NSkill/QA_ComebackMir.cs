@@ -34,9 +34,9 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 NFeature.IAgent targetAgent = null;
 
                 // The mover may be the local user, who is not looked up in the agent container.
-                if (Static.Entity.User.Handle == comebackHandle)
+                if (Logic.Static.Entity.User.Handle == comebackHandle)
                 {
-                    comebackAgent = Static.Entity.User;
+                    comebackAgent = Logic.Static.Entity.User;
                 }
                 else
                 {
@@ -57,7 +57,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                     return;
                 }
 
-                NEvent.Static.GameSkill.OnComebackMir(comebackAgent, targetAgent);
+                Logic.NEvent.Static.GameSkill.OnComebackMir(comebackAgent, targetAgent);
             }
         }
     }

@@ -23,11 +23,11 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
                 // The deck is cleared before deserializing, so skills absent from the payload do
                 // not survive.
-                Static.Entity.User.SkillDeck.Clear();
-                Static.Entity.User.SkillDeck.Deserialize(reader);
+                Logic.Static.Entity.User.SkillDeck.Clear();
+                Logic.Static.Entity.User.SkillDeck.Deserialize(reader);
 
-                Static.Entity.User.Property.Battler.OnChanged();
-                NEvent.Static.GameSkill.OnReset();
+                Logic.Static.Entity.User.Property.Battler.OnChanged();
+                Logic.NEvent.Static.GameSkill.OnReset();
             }
         }
     }

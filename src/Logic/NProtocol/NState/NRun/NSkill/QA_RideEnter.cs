@@ -42,9 +42,9 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 Item.BinaryFlyweight flyweight = Item.Static.Instance.BinaryContainer.SearchIndex(itemIndex);
                 Swift.Infra.Trace.Assert(null != flyweight);
 
-                if (Static.Entity.User.Handle == handle)
+                if (Logic.Static.Entity.User.Handle == handle)
                 {
-                    NFeature.NProperty.Suit suit = Static.Entity.User.Property.Suit;
+                    NFeature.NProperty.Suit suit = Logic.Static.Entity.User.Property.Suit;
 
 
                     // A matching set vehicle takes priority over scanning the equipped slots.
@@ -89,15 +89,15 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
                     // The stats refresh runs only for the local user, after the ride type is
                     // settled.
-                    Static.Entity.User.Property.Battler.OnChanged();
-                    NEvent.Static.GameWorld.OnRideEnter(Static.Entity.User,flyweight);
+                    Logic.Static.Entity.User.Property.Battler.OnChanged();
+                    Logic.NEvent.Static.GameWorld.OnRideEnter(Logic.Static.Entity.User,flyweight);
                 }
                 else
                 {
                     // For other riders the search result goes to the event as is, even when no
                     // agent is found.
                     NFeature.IAgent agent = NFeature.NAgent.Static.Container.Search(handle);
-                    NEvent.Static.GameWorld.OnRideEnter(agent,flyweight);
+                    Logic.NEvent.Static.GameWorld.OnRideEnter(agent,flyweight);
                 }
             }
         }

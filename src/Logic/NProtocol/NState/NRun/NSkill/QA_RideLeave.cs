@@ -33,20 +33,20 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 OK = reader.Read(out handle);
                 Swift.Infra.Trace.Assert(T == OK);
 
-                if (Static.Entity.User.Handle == handle)
+                if (Logic.Static.Entity.User.Handle == handle)
                 {
                     // Ride type is reset before the stats refresh so the battler no longer sees a
                     // mount.
-                    Static.Entity.User.Property.Suit.RideType = NFeature.NProperty.Suit.VehicleType.None;
-                    Static.Entity.User.Property.Battler.OnChanged();
-                    NEvent.Static.GameWorld.OnRideLeave(Static.Entity.User);
+                    Logic.Static.Entity.User.Property.Suit.RideType = NFeature.NProperty.Suit.VehicleType.None;
+                    Logic.Static.Entity.User.Property.Battler.OnChanged();
+                    Logic.NEvent.Static.GameWorld.OnRideLeave(Logic.Static.Entity.User);
                 }
                 else
                 {
                     // As in ride enter, the search result goes to the event even when no agent is
                     // found.
                     NFeature.IAgent agent = NFeature.NAgent.Static.Container.Search(handle);
-                    NEvent.Static.GameWorld.OnRideLeave(agent);
+                    Logic.NEvent.Static.GameWorld.OnRideLeave(agent);
                 }
             }
         }

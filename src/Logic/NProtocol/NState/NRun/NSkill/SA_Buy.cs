@@ -24,8 +24,8 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 {
                     // On failure the skill lock is released at the current server tick and nothing
                     // else is read.
-                    ulong serverTick = Static.Entity.ServerTick;
-                    Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick); // 쿨타임 없앤 경우 이팩트 켜지는 거 방지
+                    ulong serverTick = Logic.Static.Entity.ServerTick;
+                    Logic.Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick); // 쿨타임 없앤 경우 이팩트 켜지는 거 방지
                     return;
                 }
 
@@ -36,25 +36,25 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 Swift.Infra.Trace.Assert(null != flyweight);
 
                 // Both the general insert and the purchase insert run for each bought skill.
-                Static.Entity.User.SkillDeck.Insert(flyweight);
-                Static.Entity.User.SkillDeck.BuySkillInsert(flyweight);
+                Logic.Static.Entity.User.SkillDeck.Insert(flyweight);
+                Logic.Static.Entity.User.SkillDeck.BuySkillInsert(flyweight);
 
                 // The latest bought skill with the rush flag replaces any earlier rush skill.
                 if (flyweight.RushQuickSlot == true)
                 {
-                    Static.Entity.User.SkillDeck.RushFlyweight = flyweight;  
+                    Logic.Static.Entity.User.SkillDeck.RushFlyweight = flyweight;  
                 }
 
                 // A skill with second-jump data becomes the deck's second-jump skill.
                 if (flyweight.SecondJump.Null == false)
                 {
-                    Static.Entity.User.SkillDeck.SecondJumpFlyweight = flyweight;
+                    Logic.Static.Entity.User.SkillDeck.SecondJumpFlyweight = flyweight;
                 }
 
-                Static.Entity.User.SkillDeck.SetButtonSkill(flyweight,true);
-				Static.Entity.User.Property.Battler.OnChanged();
+                Logic.Static.Entity.User.SkillDeck.SetButtonSkill(flyweight,true);
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 
-                NEvent.Static.GameSkill.OnBuy(flyweight);
+                Logic.NEvent.Static.GameSkill.OnBuy(flyweight);
             }
         }
     }

@@ -37,10 +37,10 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
 				// The entry is removed first, so adding at an occupied index does not collide with
 				// the old entry.
-				Static.Entity.User.QuickSlot.SkillTree.Remove(oldBarSlotIndex);
-				Static.Entity.User.QuickSlot.SkillTree.Add(oldBarSlotIndex, flyweight);
+				Logic.Static.Entity.User.QuickSlot.SkillTree.Remove(oldBarSlotIndex);
+				Logic.Static.Entity.User.QuickSlot.SkillTree.Add(oldBarSlotIndex, flyweight);
 
-                NEvent.Static.GameSkill.OnChangeQuickSlot(oldBarSlotIndex, flyweight);
+                Logic.NEvent.Static.GameSkill.OnChangeQuickSlot(oldBarSlotIndex, flyweight);
             }
         }
     }

@@ -22,8 +22,8 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 // A failed upgrade releases the skill lock so no effect stays shown.
                 if (ack.Success == false)
                 {
-                    ulong serverTick = Static.Entity.ServerTick;
-                    Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick); // 쿨타임 없앤 경우 이팩트 켜지는 거 방지
+                    ulong serverTick = Logic.Static.Entity.ServerTick;
+                    Logic.Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick); // 쿨타임 없앤 경우 이팩트 켜지는 거 방지
                     return;
                 }
 
@@ -48,7 +48,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                     }
                 }
 
-				Static.Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
             }
         }
 
@@ -63,34 +63,34 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
             // The old index is removed before the upgrade is inserted, so the deck never holds
             // both.
-            Static.Entity.User.SkillDeck.Remove(skillIndex);
-            Static.Entity.User.SkillDeck.Insert(flyweight.Upgrade.Skill);
+            Logic.Static.Entity.User.SkillDeck.Remove(skillIndex);
+            Logic.Static.Entity.User.SkillDeck.Insert(flyweight.Upgrade.Skill);
 
             // Each role is cleared for the old skill before it is set for the new one, so it ends
             // on the upgrade or on nothing.
             if (flyweight.RushQuickSlot == true)
             {
-                Static.Entity.User.SkillDeck.RushFlyweight = null;
+                Logic.Static.Entity.User.SkillDeck.RushFlyweight = null;
             }
 
             if (flyweight.Upgrade.Skill.RushQuickSlot == true)
             {
-                Static.Entity.User.SkillDeck.RushFlyweight = flyweight.Upgrade.Skill;
+                Logic.Static.Entity.User.SkillDeck.RushFlyweight = flyweight.Upgrade.Skill;
             }
 
             // 기존에 스킬을 세카드 점프 하고 있을 경우 일단 제거
             if (flyweight.SecondJump.Null == false)
             {
-                Static.Entity.User.SkillDeck.SecondJumpFlyweight = null;
+                Logic.Static.Entity.User.SkillDeck.SecondJumpFlyweight = null;
             }
 			
 			if(flyweight.Upgrade.Skill.SecondJump.Null == false)
 			{
-				Static.Entity.User.SkillDeck.SecondJumpFlyweight = flyweight.Upgrade.Skill;
+				Logic.Static.Entity.User.SkillDeck.SecondJumpFlyweight = flyweight.Upgrade.Skill;
 			}
 
-			Static.Entity.User.SkillDeck.SetButtonSkill(flyweight.Upgrade.Skill, true);
-            NEvent.Static.GameSkill.OnUpgrade(flyweight, flyweight.Upgrade.Skill);
+			Logic.Static.Entity.User.SkillDeck.SetButtonSkill(flyweight.Upgrade.Skill, true);
+            Logic.NEvent.Static.GameSkill.OnUpgrade(flyweight, flyweight.Upgrade.Skill);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
             Swift.Infra.Trace.Assert(T == read);
 
-            if (Static.Entity.User.Handle == handle)
+            if (Logic.Static.Entity.User.Handle == handle)
             {
                 return;// 유저는 무시
             }
@@ -49,7 +49,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                 return;
             }
 
-            NEvent.Static.GameSkill.OnAim(agent, AimTime, SkillIndex, HasTimeMs);
+            Logic.NEvent.Static.GameSkill.OnAim(agent, AimTime, SkillIndex, HasTimeMs);
         }
     }
 }

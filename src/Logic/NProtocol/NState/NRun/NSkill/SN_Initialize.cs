@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            Static.Entity.User.SkillDeck.Clear();
+            Logic.Static.Entity.User.SkillDeck.Clear();
         }
     }
 }

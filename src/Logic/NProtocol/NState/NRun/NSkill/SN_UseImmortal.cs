@@ -47,7 +47,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
             Swift.Infra.Trace.Assert(null != flyweight);
 
             // Enqueued onto the wait queue, so it plays after any actions already waiting.
-            Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UseImmortal.Create(ServerTimeTick,flyweight,damage,nHp,immortal,ServerActionTimer));
+            Logic.Static.Entity.User.Property.Action.WaitQueue.Enqueue(NFeature.NProperty.NAction.UseImmortal.Create(ServerTimeTick,flyweight,damage,nHp,immortal,ServerActionTimer));
         }
     }
 }

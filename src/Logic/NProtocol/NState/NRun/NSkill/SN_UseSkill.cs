@@ -30,13 +30,13 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                     // fail 되면 스킬 인덱스만 온다.
                     if (reader.Read(out skillIndex) == true)
                     {
-                        NEvent.Static.GameSkill.OnUseSkillFail(skillIndex,ack);
+                        Logic.NEvent.Static.GameSkill.OnUseSkillFail(skillIndex,ack);
                     }
                     // The unlock and close always run on failure, even when no skill index
                     // arrived.
-                    ulong serverTick = Static.Entity.ServerTick;
-                    Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick);
-					Static.Entity.User.Skill.Close();
+                    ulong serverTick = Logic.Static.Entity.ServerTick;
+                    Logic.Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick);
+					Logic.Static.Entity.User.Skill.Close();
                     return;
                 }
 
@@ -45,8 +45,8 @@ namespace Logic.NProtocol.NState.NRun.NSkill
 
                 // Defaults to the local user; other handles are searched, and an unknown one is
                 // dropped.
-                IAgent agent = Static.Entity.User;
-                if (Static.Entity.User.Handle != handle)
+                IAgent agent = Logic.Static.Entity.User;
+                if (Logic.Static.Entity.User.Handle != handle)
                 {
                     agent = NFeature.NAgent.Static.Container.Search(handle);
                 }
@@ -56,7 +56,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
                     return;
                 }
 
-                NEvent.Static.GameSkill.OnUseSkill(agent, skillIndex);
+                Logic.NEvent.Static.GameSkill.OnUseSkill(agent, skillIndex);
             }
         }
     }

@@ -15,10 +15,10 @@ namespace Logic.NProtocol.NState.NRun.NStore
             {
                 if (ack.Success == false)
                 {
-                    NEvent.Static.GameStore.OnCrystalItemBuy(false, ack.Error);
+                    Logic.NEvent.Static.GameStore.OnCrystalItemBuy(false, ack.Error);
                     return;
                 }
-                NEvent.Static.GameStore.OnCrystalItemBuy(true, 0);
+                Logic.NEvent.Static.GameStore.OnCrystalItemBuy(true, 0);
             }
         }
     }

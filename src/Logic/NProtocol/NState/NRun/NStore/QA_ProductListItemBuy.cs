@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NStore
             {
                 if (ack.Success == false)
                 {
-                    NEvent.Static.GameStore.OnBuyItemFail();
+                    Logic.NEvent.Static.GameStore.OnBuyItemFail();
                     return;
                 }
 
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NStore
                 OK = reader.Read(out productNo);
                 Swift.Infra.Trace.Assert(T == OK);
 
-                NEvent.Static.GameStore.OnBuyItem(productNo);
+                Logic.NEvent.Static.GameStore.OnBuyItem(productNo);
             }
         }
     }

@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NStore
                 OK = reader.Read(out tabId);
                 Swift.Infra.Trace.Assert(T == OK);
 
-                NEvent.Static.GameStore.OnStoreOpen(storePriceStep,storeId,tabId);
+                Logic.NEvent.Static.GameStore.OnStoreOpen(storePriceStep,storeId,tabId);
             }
         }
     }

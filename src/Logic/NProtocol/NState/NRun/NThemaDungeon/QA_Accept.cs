@@ -1,8 +1,7 @@
 using System;
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -24,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 					// On failure, the accept event still fires and a world sync is sent for the
 					// current world flyweight index.
 					GameThemaDungeon.OnAccept();
-                    NPerform.NGame.NWorld.CN_Sync.Send(Entity.User.Property.World.Flyweight.Index);
+                    NPerform.NGame.NWorld.CN_Sync.Send(Logic.Static.Entity.User.Property.World.Flyweight.Index);
 					return;
 				}
 
@@ -37,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 				// When idle is true, nothing else is read and no accept event is raised.
 				if(false == idle)
 				{
-                    Static.Entity.GameServer.AwayCallback = null;
+                    Logic.Static.Entity.GameServer.AwayCallback = null;
 
 
                     bool									isCapable; // 수락을 해도 조건이 맞지 않아서 크레이터 대기방으로 가지 못하는 경우
@@ -64,7 +63,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 					Swift.Infra.Trace.Assert(R_OK == result);
 
 
-					NFeature.NProperty.ThemaDungeon		themaDungeon			= Entity.User.ThemaDungeon;
+					NFeature.NProperty.ThemaDungeon		themaDungeon			= Logic.Static.Entity.User.ThemaDungeon;
 
 						themaDungeon.Flyweight				= NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Static.Instance.Container.SearchIndex(flyweightIndex);
 						themaDungeon.ModeIndex				= modeIndex;

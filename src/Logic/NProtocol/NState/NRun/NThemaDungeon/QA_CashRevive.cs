@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -33,10 +32,10 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
 				// Cash is a long and the cost a uint, so the subtraction happens in long. For
 				// example, 100 − 30 gives 70.
-				long									cash = Static.Entity.Account.Cash;
-                    Static.Entity.Account.Cash				= cash - consumeCash;
+				long									cash = Logic.Static.Entity.Account.Cash;
+                    Logic.Static.Entity.Account.Cash				= cash - consumeCash;
                     // The revive counter goes up before OnRevive, so handlers see the new count.
-                    Static.Entity.User.ThemaDungeon.AddCashReviveCount();
+                    Logic.Static.Entity.User.ThemaDungeon.AddCashReviveCount();
 
                     GameWorld.OnRevive();
 			}

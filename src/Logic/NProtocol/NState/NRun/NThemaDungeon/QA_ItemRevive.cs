@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -23,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
                 // This also increments the cash revive counter, the same one the cash revive reply
                 // uses.
-                Entity.User.ThemaDungeon.AddCashReviveCount();
+                Logic.Static.Entity.User.ThemaDungeon.AddCashReviveCount();
 
                 GameWorld.OnRevive();
 			}

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -32,9 +31,9 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 			// The index must exist in the dungeon table; a missing index fails this assert.
 			Swift.Infra.Trace.Assert(null != flyweight);
 
-			Static.Entity.User.ThemaDungeon.Flyweight	= flyweight;
-			Static.Entity.User.ThemaDungeon.ModeIndex	= mode;
-			Static.Entity.User.ThemaDungeon.AutoHunt	= autoHunt;
+			Logic.Static.Entity.User.ThemaDungeon.Flyweight	= flyweight;
+			Logic.Static.Entity.User.ThemaDungeon.ModeIndex	= mode;
+			Logic.Static.Entity.User.ThemaDungeon.AutoHunt	= autoHunt;
 
 			// The reader is passed on still positioned after the three fields, so the event must
 			// read the rest in order.

@@ -1,8 +1,6 @@
 using System;
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -30,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
 			Swift.Infra.Trace.Assert(R_OK == result);
 
-			NFeature.User										user		= Static.Entity.User;
+			NFeature.User										user		= Logic.Static.Entity.User;
 			NFeature.NProperty.ThemaDungeon						property	= user.ThemaDungeon;
 			NFeature.NProperty.ThemaDungeon.Challenge			value		= new NFeature.NProperty.ThemaDungeon.Challenge();
 

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 {
@@ -22,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 			result = reader.Read(out on);
 			Swift.Infra.Trace.Assert(R_OK == result);
 
-			Static.Entity.User.ThemaDungeon.NetPyramid.MainUI	= on;
+			Logic.Static.Entity.User.ThemaDungeon.NetPyramid.MainUI	= on;
 
 			GameThemaDungeon.OnMainUISetting(on);
 		}

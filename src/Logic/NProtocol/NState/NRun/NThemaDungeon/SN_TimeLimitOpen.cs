@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
 			Swift.Infra.Trace.Assert(check == true);
 
-			NEvent.Static.GameThemaDungeon.OnTimeLimitOpen(endTime);
+			Logic.NEvent.Static.GameThemaDungeon.OnTimeLimitOpen(endTime);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			// Nothing is read from the reader, so the handler only raises the event.
-			NEvent.Static.GameThemaDungeon.OnTimeWarning();
+			Logic.NEvent.Static.GameThemaDungeon.OnTimeWarning();
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
 			Swift.Infra.Trace.Assert(check == true);
 
-			NFeature.User user = Static.Entity.User;
+			NFeature.User user = Logic.Static.Entity.User;
 			NFeature.NProperty.ThemaDungeon themaDungeon = user.ThemaDungeon;
 			NFeature.NProperty.ThemaDungeon.Challenge challenge = null;
 			// The index must already exist in ChallengeTree. An unknown index asserts and leaves

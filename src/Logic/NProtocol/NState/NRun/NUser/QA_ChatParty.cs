@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -33,7 +33,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(check == true);
 
-				NFeature.User user = Static.Entity.User;
+				NFeature.User user = Logic.Static.Entity.User;
 				NFeature.Party party = user.Property.Player.Party;
 				// Without a party there is nobody to attribute the message to, so it is dropped.
 				if (party == null)
@@ -47,7 +47,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				// messages are matched by handle first.
 				if (sendHandle == user.Handle)
 				{
-					NEvent.Static.GameUser.ReceiveChatPartyMessage(user.Property.Player.CharNo, sendHandle, myCharName, message);
+					Logic.NEvent.Static.GameUser.ReceiveChatPartyMessage(user.Property.Player.CharNo, sendHandle, myCharName, message);
 					return;
 				}
 
@@ -58,7 +58,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 					return;
 				}
 
-				NEvent.Static.GameUser.ReceiveChatPartyMessage(partner.CharNo, sendHandle, partner.CharName, message);
+				Logic.NEvent.Static.GameUser.ReceiveChatPartyMessage(partner.CharNo, sendHandle, partner.CharName, message);
 			}
 		}
 	}

@@ -18,14 +18,14 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634419u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
 					return;
 				}
 				
-				NEvent.Static.GameUser.OnCheerupReward();
+				Logic.NEvent.Static.GameUser.OnCheerupReward();
 			}
 		}
 	}

@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -56,31 +56,31 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				NTable.NFlyweight.NCustomize.Body.BinaryFlyweight bodyFlyweight  = Logic.NTable.NFlyweight.NCustomize.Body.Static.Instance.BinaryContainer.SearchIndex(bodyIndex);
 				Swift.Infra.Trace.Assert(null != bodyFlyweight);
 				// A missing table row only asserts, so the setter can receive null.
-				Static.Entity.User.Property.Player.SetBody(bodyFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetBody(bodyFlyweight);
 
 				NTable.NFlyweight.NCustomize.Ear.BinaryFlyweight earFlyweight = Logic.NTable.NFlyweight.NCustomize.Ear.Static.Instance.BinaryContainer.SearchIndex(earIndex);
 				Swift.Infra.Trace.Assert(null != earFlyweight);
-				Static.Entity.User.Property.Player.SetEar(earFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetEar(earFlyweight);
 
 				NTable.NFlyweight.NCustomize.Face.BinaryFlyweight faceFlyweight = Logic.NTable.NFlyweight.NCustomize.Face.Static.Instance.BinaryContainer.SearchIndex(faceIndex);
 				Swift.Infra.Trace.Assert(null != faceFlyweight);
-				Static.Entity.User.Property.Player.SetFace(faceFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetFace(faceFlyweight);
 
 				NTable.NFlyweight.NCustomize.Hair.BinaryFlyweight hairFlyweight = Logic.NTable.NFlyweight.NCustomize.Hair.Static.Instance.BinaryContainer.SearchIndex(hairIndex);
 				Swift.Infra.Trace.Assert(null != hairFlyweight);
-				Static.Entity.User.Property.Player.SetHair(hairFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetHair(hairFlyweight);
 
 				NTable.NFlyweight.NCustomize.HairColor.Flyweight hairColorFlyweight = Logic.NTable.NFlyweight.NCustomize.HairColor.Static.Instance.Container.SearchIndex(hairColorIndex);
 				Swift.Infra.Trace.Assert(null != hairColorFlyweight);
-				Static.Entity.User.Property.Player.SetHairColor(hairColorFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetHairColor(hairColorFlyweight);
 
 				NTable.NFlyweight.NCustomize.LensColor.Flyweight lensColorFlyweight = Logic.NTable.NFlyweight.NCustomize.LensColor.Static.Instance.Container.SearchIndex(lensColorIndex);
 				Swift.Infra.Trace.Assert(null != lensColorFlyweight);
-				Static.Entity.User.Property.Player.SetLensColor(lensColorFlyweight);
+				Logic.Static.Entity.User.Property.Player.SetLensColor(lensColorFlyweight);
 
 				// The event gets the raw indices after every setter has run, so listeners see the
 				// player fully updated.
-				NEvent.Static.GameUser.OnCustomizeShape(bodyIndex, earIndex, faceIndex, hairIndex, hairColorIndex, lensColorIndex);
+				Logic.NEvent.Static.GameUser.OnCustomizeShape(bodyIndex, earIndex, faceIndex, hairIndex, hairColorIndex, lensColorIndex);
 			}
 		}
 	}

@@ -15,14 +15,14 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634403u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
-					NEvent.Static.GameUser.OnEnterBeautyShopAck(false);
+					Logic.NEvent.Static.GameUser.OnEnterBeautyShopAck(false);
 					return;
 				}
-				NEvent.Static.GameUser.OnEnterBeautyShopAck(true);
+				Logic.NEvent.Static.GameUser.OnEnterBeautyShopAck(true);
 			}
 		}
 	}

@@ -15,11 +15,11 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634381u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Error == 268644480u)
 				{
-					NEvent.Static.GameFriend.OnNotExistFriend();
+					Logic.NEvent.Static.GameFriend.OnNotExistFriend();
 				}
 			}
 		}

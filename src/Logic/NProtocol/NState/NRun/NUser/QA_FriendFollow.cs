@@ -20,14 +20,14 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
 					// On failure, a world sync is sent for the current world index, so the client
 					// state matches the server again after the failed move.
-					NEvent.Static.GameUser.OnFriendFollowResult(false, ack.Error);
-					NPerform.NGame.NWorld.CN_Sync.Send(Static.Entity.User.Property.World.Flyweight.Index);
+					Logic.NEvent.Static.GameUser.OnFriendFollowResult(false, ack.Error);
+					NPerform.NGame.NWorld.CN_Sync.Send(Logic.Static.Entity.User.Property.World.Flyweight.Index);
 					return;
 				}
 
@@ -38,7 +38,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(check == true);
 
-				NEvent.Static.GameUser.OnFriendFollowResult(isFollow, ack.Error);
+				Logic.NEvent.Static.GameUser.OnFriendFollowResult(isFollow, ack.Error);
 			}
 		}
 	}

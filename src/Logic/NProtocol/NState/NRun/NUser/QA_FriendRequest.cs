@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -30,7 +30,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(check == true);
 
-				NEvent.Static.GameFriend.OnInvite(charName);
+				Logic.NEvent.Static.GameFriend.OnInvite(charName);
 			}
 		}
 	}

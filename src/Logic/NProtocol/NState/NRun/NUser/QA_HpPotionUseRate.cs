@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -34,8 +34,8 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				// The player state is set before the event is raised, so listeners read the new
 				// value.
-				Static.Entity.User.Property.Player.SetHpAutoPotionFlyweight(flyweight);
-				NEvent.Static.GameUser.OnHpPotionUseRate(flyweight);
+				Logic.Static.Entity.User.Property.Player.SetHpAutoPotionFlyweight(flyweight);
+				Logic.NEvent.Static.GameUser.OnHpPotionUseRate(flyweight);
 			}
 		}
 	}

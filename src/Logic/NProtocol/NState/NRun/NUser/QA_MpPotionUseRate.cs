@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -35,8 +35,8 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				// The player state is set before the event is raised, so listeners read the new
 				// value.
-				Static.Entity.User.Property.Player.SetMpAutoPotionFlyweight(flyweight);
-				NEvent.Static.GameUser.OnMpPotionUseRate(flyweight);
+				Logic.Static.Entity.User.Property.Player.SetMpAutoPotionFlyweight(flyweight);
+				Logic.NEvent.Static.GameUser.OnMpPotionUseRate(flyweight);
 			}
 		}
 	}

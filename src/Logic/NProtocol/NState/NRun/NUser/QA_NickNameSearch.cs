@@ -15,15 +15,15 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634418u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
-					NEvent.Static.GameUser.OnUserSearchResult(false);
+					Logic.NEvent.Static.GameUser.OnUserSearchResult(false);
 					return;
 				}
 
-				NEvent.Static.GameUser.OnUserSearchResult(true);
+				Logic.NEvent.Static.GameUser.OnUserSearchResult(true);
 			}
 		}
 	}

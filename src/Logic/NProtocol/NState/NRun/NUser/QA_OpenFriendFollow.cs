@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -33,7 +33,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(check == true);
 
-				NEvent.Static.GameUser.OnOpenFriendFollow(worldIndex, channelIndex);
+				Logic.NEvent.Static.GameUser.OnOpenFriendFollow(worldIndex, channelIndex);
 			}
 		}
 	}

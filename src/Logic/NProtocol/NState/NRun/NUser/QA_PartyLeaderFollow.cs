@@ -23,11 +23,11 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			// On failure, the client resyncs its current world. On success, it only shows a system
 			// message; nothing is read from the reader.
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
-					NPerform.NGame.NWorld.CN_Sync.Send(Static.Entity.User.Property.World.Flyweight.Index);
+					NPerform.NGame.NWorld.CN_Sync.Send(Logic.Static.Entity.User.Property.World.Flyweight.Index);
 					return;
 				}
 		

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -35,14 +35,14 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				NFeature.NProperty.PetDeck.Slot findSlot = null;
 				// An unknown deck index leaves the slots unchanged, but the event below still
 				// fires with the server's values.
-				Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
+				Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
 
 				if (findSlot != null)
 				{
 					findSlot.buffItemIndex = buffItemIndex;
 				}
 
-				NEvent.Static.GameUser.OnSetPetDeckBuffItem(deckIndex, buffItemIndex);
+				Logic.NEvent.Static.GameUser.OnSetPetDeckBuffItem(deckIndex, buffItemIndex);
 			}
 		}
 	}

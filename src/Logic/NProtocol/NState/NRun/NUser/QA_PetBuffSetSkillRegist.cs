@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -34,14 +34,14 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				NFeature.NProperty.PetDeck.Slot findSlot = null;
 				// A missing slot is skipped silently, but the event is raised regardless.
-				Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
+				Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
 
 				if (findSlot != null)
 				{
 					findSlot.buffSetSkillIndex = buffSetSkillIndex;
 				}
 
-				NEvent.Static.GameUser.OnSetPetDeckBuffSetSkill(deckIndex, buffSetSkillIndex);
+				Logic.NEvent.Static.GameUser.OnSetPetDeckBuffSetSkill(deckIndex, buffSetSkillIndex);
 			}
 		}
 	}

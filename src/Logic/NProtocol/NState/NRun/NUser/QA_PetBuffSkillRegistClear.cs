@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -30,7 +30,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				Swift.Infra.Trace.Assert(check == true);
 
 				NFeature.NProperty.PetDeck.Slot findSlot = null;
-				Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
+				Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(deckIndex, out findSlot);
 
 				if (findSlot != null)
 				{
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				}
 
 				ushort buffSkillIndex = 0;
-				NEvent.Static.GameUser.OnSetPetDeckBuffSkill(deckIndex, buffSkillIndex);
+				Logic.NEvent.Static.GameUser.OnSetPetDeckBuffSkill(deckIndex, buffSkillIndex);
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -34,9 +34,9 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				// The fever flag lives on the deck as a whole, not on a slot, so no deck index is
 				// read.
-				Static.Entity.User.PetDeck.EnableFeverBuff = isUseFever;
+				Logic.Static.Entity.User.PetDeck.EnableFeverBuff = isUseFever;
 		
-				NEvent.Static.GameUser.OnSetPetDeckFeverBuff(isUseFever);
+				Logic.NEvent.Static.GameUser.OnSetPetDeckFeverBuff(isUseFever);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634376u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{

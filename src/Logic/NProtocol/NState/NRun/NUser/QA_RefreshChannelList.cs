@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		public uint Code { get { return 268634383u; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -21,8 +21,8 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				// The group is deserialized straight from the remaining payload, so it must be the
 				// last data in the message.
-				NFeature.GameServer.Group group = Static.Entity.GameServer.DeserializeGroup(reader);
-				NEvent.Static.GameUser.OnRefreshChannelList(group);
+				NFeature.GameServer.Group group = Logic.Static.Entity.GameServer.DeserializeGroup(reader);
+				Logic.NEvent.Static.GameUser.OnRefreshChannelList(group);
 			}
 		}
 	}

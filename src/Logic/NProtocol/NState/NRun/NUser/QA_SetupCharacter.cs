@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -39,10 +39,10 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				// Insert's result must be true. The flag is cast to the EFlag enum only for the
 				// event, so any int the server sends is stored as is.
-				bool result = Static.Entity.User.Setup.Insert(eSetupFlag, value);
+				bool result = Logic.Static.Entity.User.Setup.Insert(eSetupFlag, value);
 				Swift.Infra.Trace.Assert(result == true);
 
-				NEvent.Static.GameUser.OnSetupCharacter((NFeature.NProperty.Setup.EFlag.Enum)eSetupFlag, value);
+				Logic.NEvent.Static.GameUser.OnSetupCharacter((NFeature.NProperty.Setup.EFlag.Enum)eSetupFlag, value);
 			}
 		}
 	}

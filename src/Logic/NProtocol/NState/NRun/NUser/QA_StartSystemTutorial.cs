@@ -16,13 +16,13 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 			// Unlike most handlers, this one has no early return on failure: the step is read
 			// either way, and the success flag is passed on with it.
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				short tutorialStep;
 				check = reader.Read(out tutorialStep);
 				Swift.Infra.Trace.Assert(check == true);
 
-				NEvent.Static.GameUser.OnStartSystemTutorial(tutorialStep, ack.Success);
+				Logic.NEvent.Static.GameUser.OnStartSystemTutorial(tutorialStep, ack.Success);
 			}
 		}
 	}

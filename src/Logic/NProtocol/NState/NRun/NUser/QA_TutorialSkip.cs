@@ -14,7 +14,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				NTable.NFlyweight.NStatic.TutorialSkip.Flyweight flyweight = NTable.NFlyweight.NStatic.TutorialSkip.Static.Instance.Container.SearchIndex(indexValue);
 				Swift.Infra.Trace.Assert(null != flyweight);
 
-				NEvent.Static.GameUser.OnSkipTutorial(flyweight);
+				Logic.NEvent.Static.GameUser.OnSkipTutorial(flyweight);
 			}
 		}
 	}

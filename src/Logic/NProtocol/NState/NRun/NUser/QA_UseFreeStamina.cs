@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 			{
 				if (ack.Success == false)
 				{
-					NEvent.Static.GameUser.OnFreeUseStaminaFail(ack.Error);
+					Logic.NEvent.Static.GameUser.OnFreeUseStaminaFail(ack.Error);
 
 					return;
 				}
@@ -41,11 +41,11 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				System.DateTime usedFreeStaminaTime;
 				check = reader.Read(out usedFreeStaminaTime);
 				// The time record is updated before the assert, as soon as the time has been read.
-				Static.Entity.User.Property.TimeRecord.UseFreeStaminaTime = usedFreeStaminaTime;
+				Logic.Static.Entity.User.Property.TimeRecord.UseFreeStaminaTime = usedFreeStaminaTime;
 		
 				Swift.Infra.Trace.Assert(check == true);
 				// The refill and bonus counts go to the event only; they are not stored here.
-				NEvent.Static.GameUser.OnFreeUseStamina(staminaCountToRefill, bonusStaminaCount);
+				Logic.NEvent.Static.GameUser.OnFreeUseStamina(staminaCountToRefill, bonusStaminaCount);
 			}
 		}
 	}

@@ -49,17 +49,17 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(check == true);
 		
-				Static.Entity.Account.TimeRecord.AttendanceComebackUser.subType = table1;
-				Static.Entity.Account.Attendent.AttendanceComebackUserTableIndex = table2;
-				Static.Entity.Account.Attendent.StartComebackUserTime = endTime;
+				Logic.Static.Entity.Account.TimeRecord.AttendanceComebackUser.subType = table1;
+				Logic.Static.Entity.Account.Attendent.AttendanceComebackUserTableIndex = table2;
+				Logic.Static.Entity.Account.Attendent.StartComebackUserTime = endTime;
 				// The show flag is reset first, then set again only if a notice is present, so a
 				// notice-less message hides a banner left from an earlier one.
-				Static.Entity.Account.Attendent.IsShowComebackUser = false;
+				Logic.Static.Entity.Account.Attendent.IsShowComebackUser = false;
 
 				if (isNotice)
 				{
-					Static.Entity.Account.Attendent.IsShowComebackUser = true;
-					NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
+					Logic.Static.Entity.Account.Attendent.IsShowComebackUser = true;
+					Logic.NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
 				}
 			}
 		}

@@ -41,7 +41,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				
 				// The list is cleared before reading, so every message replaces it rather than
 				// adding to it. A count of zero leaves it empty.
-				Static.Entity.Account.Attendent.receiveNewUserAttendanceList.Clear();
+				Logic.Static.Entity.Account.Attendent.receiveNewUserAttendanceList.Clear();
 				int tempIndex = 0;
 				for (int i = 0; i < count; i++)
 				{
@@ -50,7 +50,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 					// tempIndex keeps the largest day, not the last one. For example, days 3, 1, 2
 					// give 3; an empty list gives 0.
 					tempIndex = tempIndex < dayAfterDay ? dayAfterDay : tempIndex;
-					Static.Entity.Account.Attendent.receiveNewUserAttendanceList.Add(dayAfterDay);
+					Logic.Static.Entity.Account.Attendent.receiveNewUserAttendanceList.Add(dayAfterDay);
 				}
 
 				check = reader.Read(out isNotice);
@@ -61,16 +61,16 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				
 				Swift.Infra.Trace.Assert(check == true);
 
-				Static.Entity.Account.Attendent.lastNewUserAttendanceIndex = tempIndex;
-				Static.Entity.Account.Attendent.AttendanceNewUserTableIndex = table1;
-				Static.Entity.Account.Attendent.StartAttendanceTime = endTime;
+				Logic.Static.Entity.Account.Attendent.lastNewUserAttendanceIndex = tempIndex;
+				Logic.Static.Entity.Account.Attendent.AttendanceNewUserTableIndex = table1;
+				Logic.Static.Entity.Account.Attendent.StartAttendanceTime = endTime;
 				// The flag is reset, then set only when a notice is present.
-				Static.Entity.Account.Attendent.IsShownWeek = false;
+				Logic.Static.Entity.Account.Attendent.IsShownWeek = false;
 
 				if (isNotice)
 				{
-					Static.Entity.Account.Attendent.IsShownWeek = true;
-					NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
+					Logic.Static.Entity.Account.Attendent.IsShownWeek = true;
+					Logic.NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
 				}
 			}
 		}

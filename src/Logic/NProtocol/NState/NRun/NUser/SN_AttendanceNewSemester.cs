@@ -42,13 +42,13 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				if (!check)
 					return;
 				
-				Static.Entity.Account.TimeRecord.AttendanceNewSemester.subType = table1;
-				Static.Entity.Account.Attendent.IsShowNewSemester = false;
+				Logic.Static.Entity.Account.TimeRecord.AttendanceNewSemester.subType = table1;
+				Logic.Static.Entity.Account.Attendent.IsShowNewSemester = false;
 
 				if (isNotice)
 				{
-					Static.Entity.Account.Attendent.IsShowNewSemester = true;
-					NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
+					Logic.Static.Entity.Account.Attendent.IsShowNewSemester = true;
+					Logic.NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
 				}
 			}
 		}

@@ -46,15 +46,15 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
 				Swift.Infra.Trace.Assert(flush == true);
 
-				Static.Entity.Account.TimeRecord.AttendanceMonth.subType = table2;
-				Static.Entity.Account.Attendent.AttendanceMonthTableIndex = table1;
+				Logic.Static.Entity.Account.TimeRecord.AttendanceMonth.subType = table2;
+				Logic.Static.Entity.Account.Attendent.AttendanceMonthTableIndex = table1;
 				// The flag is reset, then set only when a notice is present.
-				Static.Entity.Account.Attendent.IsShownMonth = false;
+				Logic.Static.Entity.Account.Attendent.IsShownMonth = false;
 
 				if (isNotice)
 				{
-					Static.Entity.Account.Attendent.IsShownMonth = true;
-					NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
+					Logic.Static.Entity.Account.Attendent.IsShownMonth = true;
+					Logic.NEvent.Static.GameUser.OnAttendanceNotify(isNotice, expiredTime);
 				}
 			}
 		}

@@ -23,8 +23,8 @@ namespace Logic.NProtocol.NState.NRun.NUser
 			check = reader.Read(out CharacterSlotCount);
 
 			// The count is stored as sent; it is not added to the current total.
-			Static.Entity.Account.CharacterSlotCount = CharacterSlotCount;
-			NEvent.Static.GameJoin.OnBuyCharacterSlot();
+			Logic.Static.Entity.Account.CharacterSlotCount = CharacterSlotCount;
+			Logic.NEvent.Static.GameJoin.OnBuyCharacterSlot();
 		}
 	}
 }

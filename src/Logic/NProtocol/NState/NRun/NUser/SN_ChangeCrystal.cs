@@ -21,8 +21,8 @@ namespace Logic.NProtocol.NState.NRun.NUser
 			long cash;
 			check = reader.Read(out cash);
 
-			Static.Entity.Account.Cash = cash;
-			NEvent.Static.GameJoin.OnChangeCrystal();
+			Logic.Static.Entity.Account.Cash = cash;
+			Logic.NEvent.Static.GameJoin.OnChangeCrystal();
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -52,7 +52,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				bool isUserMerge = NConfig.UserView.OnMergeProgress(item, NConfig.UserView.EProgress.CharView);
 				if (isUserMerge == true)
 				{
-					NEvent.Static.GameJoin.OnCompleteView(item);
+					Logic.NEvent.Static.GameJoin.OnCompleteView(item);
 					NConfig.Static.UserView.Tree.Remove(charNo);
 				}
 			}

@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 			bool check = true;
 
-			using (NProtocol.NCode.Ack ack = new Code.Ack(reader))
+			using (NProtocol.Code.Ack ack = new Code.Ack(reader))
 			{
 				if (ack.Success == false)
 				{
@@ -41,9 +41,9 @@ namespace Logic.NProtocol.NState.NRun.NUser
 				{
 					// The local user may not be in the agent container, so the user's own handle
 					// is checked separately. Messages from any other unknown sender are dropped.
-					if (sendHandle == Static.Entity.User.Handle)
+					if (sendHandle == Logic.Static.Entity.User.Handle)
 					{
-						agent = Static.Entity.User;
+						agent = Logic.Static.Entity.User;
 					}
 					else
 					{
@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 					}
 				}
 
-				NEvent.Static.GameUser.ReceiveChatMessage(agent, charNo, message);
+				Logic.NEvent.Static.GameUser.ReceiveChatMessage(agent, charNo, message);
 			}
 		}
 	}

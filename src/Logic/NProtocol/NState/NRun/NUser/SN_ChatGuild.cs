@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
             if (null == guild)
                 return;
 
-            NEvent.Static.GameUser.ReceiveChatGuildMessage(charNo, charName, szText);
+            Logic.NEvent.Static.GameUser.ReceiveChatGuildMessage(charNo, charName, szText);
         }
     }
 }

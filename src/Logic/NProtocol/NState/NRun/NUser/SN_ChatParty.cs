@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
             const bool primitive = true;
 
             // The ack header must be consumed first; a failed ack skips the body entirely.
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;
@@ -45,7 +45,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 // The sender is looked up by handle. The local player is not kept in the party
                 // tree, so its own name and number are used.
                 if (userHandle == entity.Handle)
-                    NEvent.Static.GameUser.ReceiveChatPartyMessage(entity.Property.Player.CharNo, userHandle, myCharName, szText);
+                    Logic.NEvent.Static.GameUser.ReceiveChatPartyMessage(entity.Property.Player.CharNo, userHandle, myCharName, szText);
                 else
                 {
                     NFeature.Party.Partner partner = new NFeature.Party.Partner();
@@ -56,7 +56,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                     if (!found)
                         return;
 
-                    NEvent.Static.GameUser.ReceiveChatPartyMessage(partner.CharNo, userHandle, partner.CharName, szText);
+                    Logic.NEvent.Static.GameUser.ReceiveChatPartyMessage(partner.CharNo, userHandle, partner.CharName, szText);
                 }
             }
         }

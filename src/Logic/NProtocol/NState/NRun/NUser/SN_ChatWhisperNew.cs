@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 Swift.Infra.Trace.Assert(primitive == read);
 
                 // Unlike guild chat, no local state is checked before the whisper is forwarded.
-                NEvent.Static.GameUser.ReceiveChatWhisperMessage(charNo, charName, nickName, szText);
+                Logic.NEvent.Static.GameUser.ReceiveChatWhisperMessage(charNo, charName, nickName, szText);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         /// </summary>
         public void Execute(Reader reader)
         {
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;

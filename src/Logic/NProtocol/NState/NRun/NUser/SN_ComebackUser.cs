@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;

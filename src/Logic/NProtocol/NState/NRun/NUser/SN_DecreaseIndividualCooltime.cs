@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            NEvent.Static.GameUser.OnDecreaseIndividualCooltime(iHead, nNowts);
+            Logic.NEvent.Static.GameUser.OnDecreaseIndividualCooltime(iHead, nNowts);
         }
     }
 }

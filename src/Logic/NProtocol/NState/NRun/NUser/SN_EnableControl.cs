@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
             {
                 // An unknown handle is reported as a warning instead of asserting, because agents
                 // may already have despawned.
-                NEvent.Static.Base.OnWarning("User.SN_EnableControl not exist agentHandle " + handle);
+                Logic.NEvent.Static.Base.OnWarning("User.SN_EnableControl not exist agentHandle " + handle);
                 return;
             }
 
@@ -60,9 +60,9 @@ namespace Logic.NProtocol.NState.NRun.NUser
             if (false == check)
                 return;
 
-            NEvent.Static.GameUser.OnEnableControl(agent, enable, option);
+            Logic.NEvent.Static.GameUser.OnEnableControl(agent, enable, option);
             // Any change in control also closes the auto-play popup.
-            NEvent.Static.GameUser.CloseAutoPlayPopup();
+            Logic.NEvent.Static.GameUser.CloseAutoPlayPopup();
         }
     }
 }

@@ -56,11 +56,11 @@ namespace Logic.NProtocol.NState.NRun.NUser
             // Keeps the stored online flag and infra index, and replaces everything else from the
             // packet.
             friend.InsertData(charNo, find.FriendData.Online, find.FriendData.InfraIndex, channelIndex, charName, job, level, mapIndex, logoutTime, slotWorldIndex);
-            if (null == NEvent.Static.GameFriend)
+            if (null == Logic.NEvent.Static.GameFriend)
                 return;
 
             // The interface is always told the friend is online, whatever the stored flag says.
-            NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
+            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
         }
     }
 }

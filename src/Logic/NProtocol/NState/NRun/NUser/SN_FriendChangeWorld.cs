@@ -60,12 +60,12 @@ namespace Logic.NProtocol.NState.NRun.NUser
             // The existing online state and infra index are kept, since this packet does not carry
             // them.
             friend.InsertData(charNo, find.FriendData.Online, find.FriendData.InfraIndex, channelIndex, charName, job, level, mapIndex, logoutTime, slotWorldIndex);
-            if (null == NEvent.Static.GameFriend)
+            if (null == Logic.NEvent.Static.GameFriend)
                 return;
 
             // The refresh always reports online; the listener may be null before the friend screen
             // exists.
-            NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
+            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
         }
     }
 }

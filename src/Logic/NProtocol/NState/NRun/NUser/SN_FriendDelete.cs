@@ -46,7 +46,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 Logic.Static.Entity.User.Friend.Remove(friendCharNo);
                 // The name is read before removal, but the record found is used, so it is still
                 // valid after Remove.
-                NEvent.Static.GameFriend.OnDelete(friendCharNo, find.FriendData.Name);
+                Logic.NEvent.Static.GameFriend.OnDelete(friendCharNo, find.FriendData.Name);
             }
 
             //내가 친구를 삭제했다 (상대의 답변으로 인해서 신호가 왔다)
@@ -61,7 +61,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                     return;
 
                 Logic.Static.Entity.User.Friend.Remove(charNo);
-                NEvent.Static.GameFriend.OnDelete(charNo, find.FriendData.Name);
+                Logic.NEvent.Static.GameFriend.OnDelete(charNo, find.FriendData.Name);
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (false == headerAck.Success)
                     return;
@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
                 Swift.Infra.Trace.Assert(primitive == read);
 
-                NEvent.Static.GameUser.OnFriendFollowAlarm(charNo);
+                Logic.NEvent.Static.GameUser.OnFriendFollowAlarm(charNo);
             }
         }
     }

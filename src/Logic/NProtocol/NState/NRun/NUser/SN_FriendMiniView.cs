@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;
@@ -62,10 +62,10 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 ranking.AddFriend(charNo, addData);
 
                 //친구목록에 새로운 이벤트 오픈
-                NEvent.Static.GameFriend.OnFriendInsert(charNo);
+                Logic.NEvent.Static.GameFriend.OnFriendInsert(charNo);
 
                 //캐시샵 친구목록에 새로운 이벤트 오픈
-                NEvent.Static.GameFriend.OnCashShopFriendInsert(charNo);
+                Logic.NEvent.Static.GameFriend.OnCashShopFriendInsert(charNo);
             }
         }
     }

@@ -37,9 +37,9 @@ namespace Logic.NProtocol.NState.NRun.NUser
             find.FriendData.Online = false;
             find.FriendData.LogoutTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
-            NEvent.Static.GameFriend.OnOffline(charNo);
+            Logic.NEvent.Static.GameFriend.OnOffline(charNo);
             // WorldIndex is passed where other handlers pass the map index.
-            NEvent.Static.GameFriend.OnReflashItem(find.FriendData.CharNo, find.FriendData.Online, find.FriendData.ChannelIndex, find.FriendData.Level, find.FriendData.WorldIndex, find.FriendData.LogoutTime);
+            Logic.NEvent.Static.GameFriend.OnReflashItem(find.FriendData.CharNo, find.FriendData.Online, find.FriendData.ChannelIndex, find.FriendData.Level, find.FriendData.WorldIndex, find.FriendData.LogoutTime);
         }
     }
 }

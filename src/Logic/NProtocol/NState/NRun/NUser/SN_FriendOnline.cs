@@ -65,13 +65,13 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 // The insert event fires before the null check on GameFriend, unlike the later
                 // calls.
                 if (info.NewFriend)
-                    NEvent.Static.GameFriend.OnFriendInsert(charNo);
+                    Logic.NEvent.Static.GameFriend.OnFriendInsert(charNo);
 
-                if (null == NEvent.Static.GameFriend)
+                if (null == Logic.NEvent.Static.GameFriend)
                     return;
 
-                NEvent.Static.GameFriend.OnOnline(charNo);
-                NEvent.Static.GameFriend.OnReflashItem(info.FriendData.CharNo, info.FriendData.Online, info.FriendData.ChannelIndex, info.FriendData.Level, info.FriendData.WorldIndex, info.FriendData.LogoutTime);
+                Logic.NEvent.Static.GameFriend.OnOnline(charNo);
+                Logic.NEvent.Static.GameFriend.OnReflashItem(info.FriendData.CharNo, info.FriendData.Online, info.FriendData.ChannelIndex, info.FriendData.Level, info.FriendData.WorldIndex, info.FriendData.LogoutTime);
             }
         }
     }

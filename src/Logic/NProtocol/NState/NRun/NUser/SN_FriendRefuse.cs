@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            NEvent.Static.GameFriend.OnFriendRefuse(charName);
+            Logic.NEvent.Static.GameFriend.OnFriendRefuse(charName);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            NEvent.Static.GameFriend.OnInvite(fromCharNo, fromHandle, fromCharName);
+            Logic.NEvent.Static.GameFriend.OnInvite(fromCharNo, fromHandle, fromCharName);
         }
     }
 }

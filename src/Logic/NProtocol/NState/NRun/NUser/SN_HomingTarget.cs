@@ -1,6 +1,6 @@
 namespace Logic.NProtocol.NState.NRun.NUser
 {
-    using Logic.NTable.NSubFlyweight.Actor.BinaryFlyweight;
+    using BinaryHitOffsetElement = Logic.NTable.NSubFlyweight.Actor.BinaryFlyweight.BinaryHitOffsetElement;
     using Swift.Infra.Network.Packet;
 
     //유도의 목표대상을 알려주는 패킷.

@@ -1,6 +1,6 @@
 namespace Logic.NProtocol.NState.NRun.NUser
 {
-    using Logic.NTable.NFlyweight.NCharacter.StaminaPurchase;
+    using Flyweight = Logic.NTable.NFlyweight.NCharacter.StaminaPurchase.Flyweight;
     using Swift.Infra.Network.Packet;
 
     internal class SN_InitStaminaPurchaseInfo : IPacket
@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;

@@ -77,7 +77,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                     userViewInfo.treePets[slotIndex] = optionIndex;
             }
 
-            NEvent.Static.GameUser.OnCompleteUserSearchView(userViewInfo);
+            Logic.NEvent.Static.GameUser.OnCompleteUserSearchView(userViewInfo);
 
             // The entry is removed after the event, so listeners can still see it during the call.
             NConfig.Static.NickNameSearchUserView.Tree.Remove(charNo);

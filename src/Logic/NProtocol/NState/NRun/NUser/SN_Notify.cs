@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            NEvent.Static.GameUser.OnNotify(message);
+            Logic.NEvent.Static.GameUser.OnNotify(message);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (false == headerAck.Success)
                     return;
@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                     location.Add(info);
                 }
 
-                NEvent.Static.GameUser.OnReadLocation(location);
+                Logic.NEvent.Static.GameUser.OnReadLocation(location);
             }
         }
     }

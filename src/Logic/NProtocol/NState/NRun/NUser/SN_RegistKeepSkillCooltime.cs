@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            NEvent.Static.GameUser.OnRegistKeepSkillCooltime(skillHead);
+            Logic.NEvent.Static.GameUser.OnRegistKeepSkillCooltime(skillHead);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             if (NConfig.UserView.OnMergeProgress(info, NConfig.UserView.EProgress.SuitView))
             {
-                NEvent.Static.GameJoin.OnCompleteView(info);
+                Logic.NEvent.Static.GameJoin.OnCompleteView(info);
                 NConfig.Static.UserView.Tree.Remove(charNo);
             }
         }

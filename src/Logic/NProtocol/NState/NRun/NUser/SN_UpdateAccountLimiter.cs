@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
             Logic.Static.Entity.Account.AccountLimiter.Insert((AccountLimiter.EType)type, count, endTime, nextRemainedTime, view, remainedPlaytime);
 
             //자원이 변경되었다는 메세지를 발생시킨다.
-            NEvent.Static.GameUser.OnUpdateAccountLimiter((NFeature.NProperty.AccountLimiter.EType)type, count);
+            Logic.NEvent.Static.GameUser.OnUpdateAccountLimiter((NFeature.NProperty.AccountLimiter.EType)type, count);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             const bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack headerAck = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack headerAck = new Code.Ack(reader))
             {
                 if (!headerAck.Success)
                     return;
@@ -33,7 +33,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
                 Swift.Infra.Trace.Assert(primitive == read);
 
-                NEvent.Static.GameUser.OnUpdateItemTeleport(charSlotNo, option, toMap, differentToMap);
+                Logic.NEvent.Static.GameUser.OnUpdateItemTeleport(charSlotNo, option, toMap, differentToMap);
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             bool primitive = true;
 
-            using (NConnection.EState.NState.NServer.Local.Code.Ack ack = new NConnection.EState.NState.NServer.Local.Code.Ack(reader))
+            using (Code.Ack ack = new Code.Ack(reader))
             {
                 if (!ack.Success)
                     return;
@@ -40,7 +40,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                     Logic.Static.Entity.User.SkillDeck.BonusPointTree.Add(skillIndex, point);
                 }
 
-                NEvent.Static.GameUser.OnUpdateSkillPoint(skillIndex, point);
+                Logic.NEvent.Static.GameUser.OnUpdateSkillPoint(skillIndex, point);
             }
         }
     }

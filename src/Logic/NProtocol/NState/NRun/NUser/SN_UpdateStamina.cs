@@ -31,7 +31,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
             Logic.Static.Entity.Account.SetStamina(option, staminaCount, Logic.Static.Entity.ServerTick);
             Logic.Static.Entity.Account.SetExpandStamina(option, expandStaminaCount, Logic.Static.Entity.ServerTick);
             // Only the base count reaches the event; the expanded count is stored silently.
-            NEvent.Static.GameJoin.OnUpdateStamina(option, staminaCount);
+            Logic.NEvent.Static.GameJoin.OnUpdateStamina(option, staminaCount);
         }
     }
 }

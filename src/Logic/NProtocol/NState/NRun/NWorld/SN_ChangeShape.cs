@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
  
             // The local user's handle is ignored here, so the rest of the message is left unread
             // for it.
-            if (handle == Entity.User.Handle)
+            if (handle == Logic.Static.Entity.User.Handle)
                 return;
 
             IAgent agent = NFeature.NAgent.Static.Container.Search(handle);

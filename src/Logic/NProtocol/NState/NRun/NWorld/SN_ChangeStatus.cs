@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             bool verify;
             verify = reader.Read(out uint handle); Trace.Assert(verify, "World.Status Deserialize Fail");
  
-            if (handle == Entity.User.Handle)
+            if (handle == Logic.Static.Entity.User.Handle)
                 return;
  
             var agent = NFeature.NAgent.Static.Container.Search(handle);

@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             IAgent user = null;
             // The local user is not stored in the agent container, so its handle is matched
             // directly against the user entity.
-            if (userHandle == Entity.User.Handle) { user = Entity.User; }
+            if (userHandle == Logic.Static.Entity.User.Handle) { user = Logic.Static.Entity.User; }
             else { user = NFeature.NAgent.Static.Container.Search(userHandle); }
  
             IAgent monster = NFeature.NAgent.Static.Container.Search(monsterHandle);

@@ -32,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
                         agent = new User(handle, (AReader)reader);
                         // Every agent type shares the local user's world flyweight, so the user's
                         // world must be open before agents enter.
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight; // User Flyweight 데이터는 World 이하에 존재한다.
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight; // User Flyweight 데이터는 World 이하에 존재한다.
                         // Only user-shaped agents carry a suit that needs its tree synced.
                         Suit.SyncTree(agent.Property.Suit);
                     }
@@ -41,49 +41,49 @@ namespace Logic.NProtocol.NState.NRun.NWorld
                 case 1:
                     {
                         agent = new Monster(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 2:
                     {
                         agent = new Stuff(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 3:
                     {
                         agent = new NPC(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 4:
                     {
                         agent = new Pet(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 6:
                     {
                         agent = new Servant(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 5:
                     {
                         agent = new Totem(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 
                 case 8:
                     {
                         agent = new MagicDebris(handle, reader);
-                        agent.Property.World.Flyweight = Entity.User.Property.World.Flyweight;
+                        agent.Property.World.Flyweight = Logic.Static.Entity.User.Property.World.Flyweight;
                     }
                     break;
 

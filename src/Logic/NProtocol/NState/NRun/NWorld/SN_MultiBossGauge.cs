@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             // gauge keeps that request.
             if (multi == false)
             {
-                Entity.User.Expedition.IsRequestMultiBossGauge = false;
+                Logic.Static.Entity.User.Expedition.IsRequestMultiBossGauge = false;
                 GameWorld.OnMultiBossGaugeOff();
                 return;
             }

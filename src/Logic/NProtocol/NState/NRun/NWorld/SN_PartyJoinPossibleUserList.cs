@@ -1,4 +1,3 @@
-using Code;
 using Logic.NFeature;
 using Swift.Infra;
 using Swift.Infra.Network.Packet;
@@ -16,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
         public void Execute(Reader reader)
         {
             bool next = true;
-            using (var lResult = new Ack(reader))
+            using (var lResult = new Code.Ack(reader))
             {
                 if (!lResult.Success)
                     return;
@@ -25,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
                 verify = reader.Read(out ushort listSize); Trace.Assert(next == verify);
 
                 // The user list is read with the size read just before it.
-                Entity.FieldUser.ReadFieldUserList(listSize, reader);
+                Logic.Static.Entity.FieldUser.ReadFieldUserList(listSize, reader);
             }
         }
     }

@@ -1,7 +1,6 @@
 using NGameProcess.NField.NFunction.NUI;
 using Swift.Infra;
 using Swift.Infra.Network.Packet;
-using Code;
 using static Logic.NEvent.Static;
 using static Logic.Static;
 
@@ -18,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
         public void Execute(Reader reader)
         {
             bool next = true;
-            using (var lResult = new Ack(reader))
+            using (var lResult = new Code.Ack(reader))
             {
                 if (!lResult.Success)
                     return;
@@ -31,7 +30,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
                 {
                     verify = reader.Read(out ushort value);
 
-                    Entity.PartyGroup.ReadGroupList(value, reader);
+                    Logic.Static.Entity.PartyGroup.ReadGroupList(value, reader);
                 }
                 else if (eType == (ushort)EType.World)
                 {

@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             if (isOnHPGauge == false)
             {
                 // Gauge off also clears the multi-boss gauge request; a hidden gauge keeps it.
-                Entity.User.Expedition.IsRequestMultiBossGauge = false;
+                Logic.Static.Entity.User.Expedition.IsRequestMultiBossGauge = false;
                 GameWorld.OnSumHPGaugeOff();
                 return;
             }

@@ -1,4 +1,3 @@
-using Code;
 using Swift.Infra.Network.Packet;
 using static Logic.NEvent.Static;
 using static Logic.Static;
@@ -14,13 +13,13 @@ namespace Logic.NProtocol.NState.NRun.NWorld
 
         public void Execute(Reader reader)
         {
-            using (var result = new Ack(reader))
+            using (var result = new Code.Ack(reader))
             {
                 if (!result.Success)
                     return;
 
-                var serverTick = Entity.ServerTick;
-                Entity.User.Property.Action.ChangeToSkillUnLock(serverTick);
+                var serverTick = Logic.Static.Entity.ServerTick;
+                Logic.Static.Entity.User.Property.Action.ChangeToSkillUnLock(serverTick);
                 GameWorld.OnSync();
             }
         }

@@ -19,9 +19,9 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             verify = reader.Read(out bool feverMaxMode);
             verify = reader.Read(out ulong feverModeStartTick); Trace.Assert(next == verify);
 
-            Entity.User.FeverBuff.FeverMode = true;
-            Entity.User.FeverBuff.FeverMaxMode = feverMaxMode;
-            Entity.User.FeverBuff.FeverModeStartTick = feverModeStartTick;
+            Logic.Static.Entity.User.FeverBuff.FeverMode = true;
+            Logic.Static.Entity.User.FeverBuff.FeverMaxMode = feverMaxMode;
+            Logic.Static.Entity.User.FeverBuff.FeverModeStartTick = feverModeStartTick;
             GameWorld.OnUseFeverBuff();
         }
     }

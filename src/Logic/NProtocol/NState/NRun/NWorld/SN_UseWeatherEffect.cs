@@ -31,14 +31,14 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             Buff.BinaryFlyweight skillCode = binary.WeatherEffect.BuffCode;
             if (skillCode != null)
             {
-                NFeature.IAgent value = Entity.User;
+                NFeature.IAgent value = Logic.Static.Entity.User;
                 GameSkill.OnUseSkill(value, skillCode.Index);
             }
 
             // remainTick is an absolute server tick, so the current tick is subtracted; for
             // example, 5000 minus 3000 leaves 2000. A remainTick already past would wrap, since
             // the values are unsigned.
-            ulong remainTick2 = remainTick - Entity.ServerTick;
+            ulong remainTick2 = remainTick - Logic.Static.Entity.ServerTick;
             GameItem.OnUseWeatherEffect(binary, remainTick2, effectDummy, weatherGroundCode);
         }
     }

@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             Trace.Assert(null != place);
 
             // The world is opened before the warp event so handlers see the new world.
-            Entity.User.Property.World.Open(place.World);
+            Logic.Static.Entity.User.Property.World.Open(place.World);
 
             GameWorld.OnWarp(place);
         }

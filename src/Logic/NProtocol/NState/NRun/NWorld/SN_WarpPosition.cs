@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             Trace.Assert(null != place_world);
 
             // Opened before the warp, as in the place warp.
-            Entity.User.Property.World.Open(place_world);
+            Logic.Static.Entity.User.Property.World.Open(place_world);
 
             Place.Flyweight place = new Place.Flyweight();
             place.Direction.SetDefault(direction);

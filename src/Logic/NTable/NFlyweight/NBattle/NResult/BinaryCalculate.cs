@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 using Swift.Infra.IO;
 using Swift.Infra.NFlyweight;
 

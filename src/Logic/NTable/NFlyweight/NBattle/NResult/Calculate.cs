@@ -37,7 +37,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 		/// Sub-sections are registered by name in declaration order, and each name is the sheet
 		/// column prefix. Renaming a string here breaks loading of the existing sheets.
 		/// </summary>
-		public Calculate(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {			Type = new NFlyweight.StrategyRef("Type", this, Static.Instance.CalculateTypeRegister);
+		public Calculate(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {			Type = new NFlyweight.StrategyRef("Type", this, Result.Static.Instance.CalculateTypeRegister);
 			Attack = new NTable.NSubFlyweight.Attack.Flyweight("Attack", this); Attack.SetNullable();
 			Buff=new TBuff("Buff", this); Buff.SetNullable(); 
 			ConsumeServant=new TConsumeServant("ConsumeServant", this); ConsumeServant.SetNullable(); 
@@ -110,7 +110,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				else if(Indirect.Target.Value.Equals("Target")) Indirect.eTarget = NResult.Calculate.TIndirect.ETarget.Target;
 				else NSheet.Static.Error.ValueLoadFail("Wrong Indirect Target Type : " + Indirect.Target.Value);
 			}
-		}		public void OnAfterLink(NResult.Flyweight flyweight) {
+		}		public void OnAfterLink(Result.Flyweight flyweight) {
 			if(!Indirect.Null) {
 				// This runs after linking because Result must already resolve to the referenced
 				// result flyweight before its Hit list can be walked. In OnAfterLoad the reference
@@ -194,12 +194,12 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				if(HitStayAir.Optional.eCondition == NOption.EBoolean.__MAX__) 
 					NSheet.Static.Error.ValueLoadFail("Wrong HitStayAir Condition : " + HitStayAir.Optional.Condition.Value);
 			}
-		}public void OnAfterValidate(NResult.Flyweight flyweight) {
+		}public void OnAfterValidate(Result.Flyweight flyweight) {
 		} 
 		public class TBuff : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.Integer TimeLength; 
-			public NFlyweight.CodeRef<NBuff.Flyweight> Flyweight; 
+			public NFlyweight.CodeRef<Buff.Flyweight> Flyweight; 
 			public TBuff(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				TimeLength = new NFlyweight.Integer("TimeLength", this);
-				Flyweight = new NFlyweight.CodeRef<NBuff.Flyweight>("Flyweight", this);
+				Flyweight = new NFlyweight.CodeRef<Buff.Flyweight>("Flyweight", this);
 			}
 		} 
 		public class TConsumeServant : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.Integer HealthPercent; 
@@ -216,7 +216,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				HealthPercent = new NFlyweight.Integer("HealthPercent", this);
 				Mana = new NFlyweight.Integer("Mana", this);
 				ManaPercent = new NFlyweight.Integer("ManaPercent", this);
-				Relative = new NFlyweight.StrategyRef("Relative", this, Static.Instance.RelativeRegister);
+				Relative = new NFlyweight.StrategyRef("Relative", this, Result.Static.Instance.RelativeRegister);
 				IgnoreHealToDamage = new NFlyweight.Bool("IgnoreHealToDamage", this);
 				
 				// A heal row may leave every amount blank. Each one then counts as 0, and Relative
@@ -224,7 +224,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				Health.SetDefault(0); HealthPercent.SetDefault(0); Mana.SetDefault(0); ManaPercent.SetDefault(0); Relative.SetDefault("All"); IgnoreHealToDamage.SetDefault(false);
 			}
 		} 
-		public class TIndirect : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<NResult.Flyweight> Result; 
+		public class TIndirect : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<Result.Flyweight> Result; 
 			/// <summary>
 			/// None is the initial value, so a section whose Target text fails to parse still reads
 			/// as None later on.
@@ -233,7 +233,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 			public NFlyweight.Integer TimeLength; 
 			public NFlyweight.Integer ResultTimeLength; 
 			public NFlyweight.Integer Effect; 						public NFlyweight.Elements<HitElement> Hit; 
-			public TIndirect(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				Result = new NFlyweight.CodeRef<NResult.Flyweight>("Result", this);
+			public TIndirect(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				Result = new NFlyweight.CodeRef<Result.Flyweight>("Result", this);
 				Target = new NFlyweight.Text("Target", this);
 				TimeLength = new NFlyweight.Integer("TimeLength", this);
 				ResultTimeLength = new NFlyweight.Integer("ResultTimeLength", this);
@@ -258,9 +258,9 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 			}
 
 			public class ExchangeElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.Integer StackCount; 
-				public NFlyweight.CodeRef<NResult.Flyweight> Result; 
+				public NFlyweight.CodeRef<Result.Flyweight> Result; 
 				public ExchangeElement() {					StackCount = new NFlyweight.Integer("StackCount", this);
-					Result = new NFlyweight.CodeRef<NResult.Flyweight>("Result", this);
+					Result = new NFlyweight.CodeRef<Result.Flyweight>("Result", this);
 				}
 			}
 		} 
@@ -270,23 +270,23 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				Buff = new NFlyweight.Elements<BuffElement>("Buff", this);
 			}
 
-			public class BuffElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.CodeRef<NBuff.Flyweight> Flyweight; 
-				public BuffElement() {					Flyweight = new NFlyweight.CodeRef<NBuff.Flyweight>("Flyweight", this);
+			public class BuffElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.CodeRef<Buff.Flyweight> Flyweight; 
+				public BuffElement() {					Flyweight = new NFlyweight.CodeRef<Buff.Flyweight>("Flyweight", this);
 				}
 			}
 		} 
 		public class TRandomBuff : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.Integer TimeLength; 
 			public NFlyweight.Elements<BuffElement> Buff; 
-			public NFlyweight.CodeRef<NBuff.Flyweight> BuffFlyweight; 
+			public NFlyweight.CodeRef<Buff.Flyweight> BuffFlyweight; 
 			public NFlyweight.Elements<OptionalElement>  Optional;
 			public TRandomBuff(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				TimeLength = new NFlyweight.Integer("TimeLength", this);
 				Buff = new NFlyweight.Elements<BuffElement>("Buff", this);
-				BuffFlyweight = new NFlyweight.CodeRef<NBuff.Flyweight>("BuffFlyweight", this);
+				BuffFlyweight = new NFlyweight.CodeRef<Buff.Flyweight>("BuffFlyweight", this);
 				Optional = new NFlyweight.Elements<OptionalElement>("Optional", this);
 			}
 			
-			public class BuffElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.CodeRef<NBuff.Flyweight> Flyweight; 
-				public BuffElement() {					Flyweight = new NFlyweight.CodeRef<NBuff.Flyweight>("Flyweight", this);
+			public class BuffElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.CodeRef<Buff.Flyweight> Flyweight; 
+				public BuffElement() {					Flyweight = new NFlyweight.CodeRef<Buff.Flyweight>("Flyweight", this);
 				}
 			}
 			
@@ -338,7 +338,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 				}
 			}
 		} 
-		public class TShot : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<NResult.Flyweight> Result; 
+		public class TShot : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<Result.Flyweight> Result; 
 			public NFlyweight.Integer ResultEffect; 
 			public NFlyweight.Text Target;  			public enum ETarget { None, Actor, Position, ActorGroundPosition, Target, } public ETarget eTarget = NResult.Calculate.TShot.ETarget.None; 
 			public NFlyweight.Text Type;  			public enum EType { Normal, Linked, LimitedAttack, Curved } public EType eType = NResult.Calculate.TShot.EType.Normal; 
@@ -352,7 +352,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 			public NFlyweight.Bool UseCurvedReturn; 
 			public NFlyweight.Integer CurvedReturnMaxHeight; 
 			public NFlyweight.Bool UseAssassinsMarkShot; 
-			public TShot(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				Result = new NFlyweight.CodeRef<NResult.Flyweight>("Result", this);
+			public TShot(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				Result = new NFlyweight.CodeRef<Result.Flyweight>("Result", this);
 				ResultEffect = new NFlyweight.Integer("ResultEffect", this);
 				Target = new NFlyweight.Text("Target", this);
 				Speed = new NFlyweight.Integer("Speed", this);
@@ -399,14 +399,14 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 			/// defines these fields; it does not choose between the entries.
 			/// </summary>
 			public class MultiResultElement : Swift.Infra.NFlyweight.AElement {				public NFlyweight.Integer TargetCount; 
-				public NFlyweight.CodeRef<NResult.Flyweight> Result; 
+				public NFlyweight.CodeRef<Result.Flyweight> Result; 
 				public MultiResultElement() {					TargetCount = new NFlyweight.Integer("TargetCount", this);
-					Result = new NFlyweight.CodeRef<NResult.Flyweight>("Result", this);
+					Result = new NFlyweight.CodeRef<Result.Flyweight>("Result", this);
 				}
 			}
 		} 
-		public class TWaveShot : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<NResult.Flyweight> WaveResult; 
-			public NFlyweight.CodeRef<NResult.Flyweight> EndResult; 						public NFlyweight.Elements<HitElement> WaveHit; 
+		public class TWaveShot : Swift.Infra.NFlyweight.SubFlyweight {			public NFlyweight.CodeRef<Result.Flyweight> WaveResult; 
+			public NFlyweight.CodeRef<Result.Flyweight> EndResult; 						public NFlyweight.Elements<HitElement> WaveHit; 
 			public NFlyweight.Elements<HitElement> EndHit; 
 			public NFlyweight.Integer WaveDelayTimeLength; 
 			public NFlyweight.Integer WaveResultTimeLength; 
@@ -417,8 +417,8 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 			public NFlyweight.Integer MaxHeight; 
 			public NFlyweight.Integer BulletOffsetX; 
 			public NFlyweight.Integer BulletOffsetY; 
-			public TWaveShot(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				WaveResult = new NFlyweight.CodeRef<NResult.Flyweight>("WaveResult", this);
-				EndResult = new NFlyweight.CodeRef<NResult.Flyweight>("EndResult", this);
+			public TWaveShot(string name, NFlyweight.AFlyweight flyweight) : base(name, flyweight) {				WaveResult = new NFlyweight.CodeRef<Result.Flyweight>("WaveResult", this);
+				EndResult = new NFlyweight.CodeRef<Result.Flyweight>("EndResult", this);
 				WaveHit = new NFlyweight.Elements<HitElement>("WaveHit", this);
 				EndHit = new NFlyweight.Elements<HitElement>("EndHit", this);
 				Speed = new NFlyweight.Integer("Speed", this);

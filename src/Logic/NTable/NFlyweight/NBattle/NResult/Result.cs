@@ -143,7 +143,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 															// No shape could be chosen; Area stays null and the
 															// load is reported as a critical failure.
 															item.Select.Area				= null; 
-															Static.Error.CriticalLoadFail(Flyweight.Code.Value, "Front and Back is all FALSE", "Front와 Back 이 모두 FALSE 이다");	}
+															Swift.Infra.NSheet.Static.Error.CriticalLoadFail(Flyweight.Code.Value, "Front and Back is all FALSE", "Front와 Back 이 모두 FALSE 이다");	}
 
 					// Calculation columns are named per hit, e.g. the third hit reads columns
 					// prefixed "Hit[2].", so index must count every hit in order.
@@ -155,7 +155,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
 					if (string.IsNullOrEmpty(item.ActiveOption.Value) == false)
 					{
 						item.eActiveOption	= NSubFlyweight.Option.GetBoolean(item.ActiveOption.Value);
-						if (item.eActiveOption == NSubFlyweight.Option.Type.EBoolean.__MAX__)	Static.Error.CriticalLoadFail(item.ActiveOption.Value, "Wrong Hit ActiveOption", "잘못된 Hit ActiveOption");
+						if (item.eActiveOption == NSubFlyweight.Option.Type.EBoolean.__MAX__)	Swift.Infra.NSheet.Static.Error.CriticalLoadFail(item.ActiveOption.Value, "Wrong Hit ActiveOption", "잘못된 Hit ActiveOption");
 					}
 					++index;
 				}
@@ -346,7 +346,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NResult
                     {
                         hit.Select.Area = null;
                         // With no shape, the failure is reported with this result's code.
-                        Static.Error.CriticalLoadFail(Code, "Front and Back is all FALSE", "Front와 Back 이 모두 FALSE 이다");
+                        Swift.Infra.NSheet.Static.Error.CriticalLoadFail(Code, "Front and Back is all FALSE", "Front와 Back 이 모두 FALSE 이다");
                     }
 
 					++index;

@@ -159,7 +159,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
         public class StateElement : AElement
         {
             public Integer Order;
-            public CodeRef<Logic.NTable.NFlyweight.NBattle.NSkill.Activator.Flyweight> Activator;
+            public CodeRef<Logic.NTable.NFlyweight.NBattle.Activator.Flyweight> Activator;
             public CodeRef<Logic.NTable.NFlyweight.NBattle.NResult.Result.Flyweight> Result;
             public Integer RepeatCount;
             public Integer NeedHealth;
@@ -175,7 +175,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             public StateElement()
             {
                 Order = new Integer("Order", this);
-                Activator = new CodeRef<Logic.NTable.NFlyweight.NBattle.NSkill.Activator.Flyweight>("Activator", this);
+                Activator = new CodeRef<Logic.NTable.NFlyweight.NBattle.Activator.Flyweight>("Activator", this);
                 Result = new CodeRef<Logic.NTable.NFlyweight.NBattle.NResult.Result.Flyweight>("Result", this);
                 RepeatCount = new Integer("RepeatCount", this);
                 NeedHealth = new Integer("NeedHealth", this);

@@ -3,6 +3,7 @@ namespace Logic.NTable.NFlyweight.NCustomize.NRace
 	using System;
 	using System.Collections.Generic;
 	using Swift.Infra.NFlyweight;
+	using Index = Swift.Infra.NFlyweight.Index;
 	
 	/// <summary>
 	/// Preset hero looks. Each part is an optional reference to another customize table, and binary

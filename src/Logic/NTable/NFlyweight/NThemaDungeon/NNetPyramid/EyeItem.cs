@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Swift.Infra.NFlyweight;
+using Index = Swift.Infra.NFlyweight.Index;
 
 namespace Logic.NTable.NFlyweight.NThemaDungeon.NNetPyramid
 {

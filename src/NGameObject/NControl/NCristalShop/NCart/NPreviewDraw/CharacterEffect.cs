@@ -3,8 +3,6 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField.NAgent;
 using NGameObject.NObject.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;
-using NDev.NUtility.NPool;
-using Logic.Static;
 using ClientLogic.Table.NFlyweight.NItemLayer.Layer;
 using NGameObject.NObject.NCreature;
 

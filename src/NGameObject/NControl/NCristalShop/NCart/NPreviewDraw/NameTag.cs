@@ -3,21 +3,18 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField.NHud;
 using NGameObject.NObject.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NCharacterBody;
 using ClientLogic.Table.NFlyweight.NObjectR;
 using ClientLogic.Table.NFlyweight.NObjectR.CharacterNameTag;
 using ClientLogic.Table.NFlyweight.NItemLayer.Layer;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NCreature;
 using NGameObject.NObject.NCreature.Actor;
-using Spine.Unity;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NItemLayer.EquipLayer;
-using NDev.NUtility.NPool;
 using ClientLogic.Table.NFlyweight.NItemLayer.TX2DLayer;
 using ClientLogic.Table.NFlyweight.NItemLayer.AlphaMask;
 using ClientLogic.Table.NFlyweight.NItem.Item;
-using Logic.Static;
+using static Logic.Static;
 using UIBase.NUtility;
 
 

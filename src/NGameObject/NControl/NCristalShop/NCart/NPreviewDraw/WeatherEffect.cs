@@ -4,7 +4,6 @@ using Swift.Infra;
 
 using NBase.NProcess;
 
-using NBase.NObject.Resource;
 using NGameObject.NObject;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;

@@ -5,9 +5,7 @@ using NBase;
 using UIBase.NComponent;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NFunction.NItemInfoPopup;
-using Logic.NTable.NFlyweight.NEquip;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NSound;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 

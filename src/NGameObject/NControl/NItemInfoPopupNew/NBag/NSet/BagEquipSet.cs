@@ -1,5 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NFeature.NProperty.Suit;
+using static Logic.NFeature.NProperty.Suit;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using System.Collections.Generic;

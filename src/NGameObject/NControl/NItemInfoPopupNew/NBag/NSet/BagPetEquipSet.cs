@@ -1,4 +1,3 @@
-using Logic.Achieve;
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;

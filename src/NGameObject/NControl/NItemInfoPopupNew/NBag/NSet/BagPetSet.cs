@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Logic.Achieve;
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NControl.NTransactionSet;

@@ -1,6 +1,5 @@
-using Logic.Static.Entity.User.Property;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using Swift.Infra.Clock.Static;
+using static Swift.Infra.Clock.Static;
 using System;
 using System.Collections.Generic;
 using UIBase.NComponent;

@@ -6,7 +6,7 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NDynamic;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using Swift.Infra.Clock.Static;
+using static Swift.Infra.Clock.Static;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
 

@@ -1,8 +1,7 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NDynamic;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NStatic.Gender;
-using Logic.Static.Entity.User.Property;
+using Flyweight = Logic.NTable.NFlyweight.NStatic.Gender.Flyweight;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;

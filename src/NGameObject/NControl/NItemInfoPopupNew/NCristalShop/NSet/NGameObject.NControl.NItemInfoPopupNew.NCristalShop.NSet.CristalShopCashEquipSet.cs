@@ -2,7 +2,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 {
     using Language = ClientLogic.Table.NFlyweight.NLanguage.Language;
     using Logic.NTable.NDynamic;
-    using Logic.NTable.NFlyweight.NItem.Item;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
     using NGameObject.NControl.NItemInfoPopup;
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;

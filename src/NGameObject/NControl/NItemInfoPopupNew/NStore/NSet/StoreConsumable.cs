@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Logic.Static.Entity.User.Property;
 using Logic.NTable.NDynamic;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup;
@@ -8,7 +7,6 @@ using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore;
-using Logic.NTable.NFlyweight.NLanguage;
 using NGameProcess.NStatic.NFunction;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 

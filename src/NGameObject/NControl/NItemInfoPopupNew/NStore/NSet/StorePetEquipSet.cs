@@ -1,6 +1,5 @@
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
-	using Logic.Static.Entity.User;
     using ClientLogic.Table.NFlyweight.NLanguage;
 	using UIBase.NComponent;
 	using Logic.NTable.NDynamic;

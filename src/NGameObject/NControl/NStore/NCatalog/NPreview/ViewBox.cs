@@ -1,8 +1,6 @@
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NItemLayer.ImgData;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.StyleCode;
 using NBase.NProcess;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NItem.Item;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 
 namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 {

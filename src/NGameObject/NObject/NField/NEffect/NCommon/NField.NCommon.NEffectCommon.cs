@@ -2,7 +2,6 @@ namespace NGameObject.NObject.NField.NEffect.NCommon
 {
     using System.Linq;
     using UnityEngine;
-    using Logic.NConstant;
     /// <summary>
     /// Owns the visuals and the optional sound of one effect instance. It returns to the pool when
     /// its last visual is released.

@@ -1,8 +1,8 @@
 namespace NGameObject.NObject.NField.NEffect.NDummySetItemData
 {
     using System.Linq;
-    using Logic.NTable.NFlyweight.NItem.SetItems;
-    using Logic.NFeature.NProperty.Suit;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.SetItems.BinaryFlyweight;
+    using static Logic.NFeature.NProperty.Suit;
 
     /// <summary>
     /// Per-slot set-bonus state for a preview character. Index -1 means unset.

@@ -1,6 +1,6 @@
 namespace NGameProcess.NCreature.NUpdater.NAnimation.NDummy
 {
-	using Logic.NTable.NFlyweight.NDummy.Dummy;
+	using BinaryFlyweight = Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight;
 	using NField.NFunction.NStrategy.NDummyType;
 	using NGameObject.NObject;
 

@@ -5,7 +5,7 @@ namespace NGameProcess.NCreature.NUpdater.NAnimation.NPC
 	using ClientLogic.NXml.NCharacter.NAnimation;
 	using ClientLogic.NXml.NCharacter.NAnimation.NData;
 	using ClientLogic.Table.NFlyweight.NBattle.NSkill.BinaryActive;
-	using Logic.NTable.NSubFlyweight.Option.Type;
+	using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NCreature;
 	using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 
 using Logic.NFeature.NProperty.NAction.NJump;
-using Logic.NNetwork.NPacket.NGame.NWorld;
 using Logic.NPerform.NGame.NWorld;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NAgent;

@@ -1,6 +1,5 @@
 using System;
 
-using Logic.NNetwork.NPacket.NGame.NWorld;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NAgent;
 using NPhysics.NMatrix;

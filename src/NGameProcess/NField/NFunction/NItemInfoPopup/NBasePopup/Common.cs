@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Swift.Infra.NFlyweight;
-using Logic.Static.Entity;
+using DateTime = System.DateTime;
 using Logic.NFeature;
 using NGameObject.NControl;
 using NGameObject.NControl.NItemInfoPopup;

@@ -4,7 +4,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
     using ClientLogic.Table.NFlyweight.NItem.Item;
     using UIBase;
     using UnityEngine;
-    using Logic.NTable.NFlyweight.NItem.Item;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
     using NGameProcess.NField.NFunction.NStrategy.NItem;

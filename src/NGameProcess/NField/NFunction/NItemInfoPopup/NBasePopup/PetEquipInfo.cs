@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 {
         using System.Collections.Generic;
-        using Logic.NFeature.NBatch.NCommand.NItem;
         using Logic.NTable.NDynamic;
         using NGameObject.NControl.NItemInfoPopup;
         using NGameObject.NControl.NItemInfoPopup.NCommon.NEtc;
@@ -15,7 +14,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using ClientLogic.Table.NFlyweight.NItem.AccessorySlot;
         using ItemOption = Logic.NTable.NFlyweight.NItem.ItemOption;
         using CashStoreBargainRateType = Logic.NTable.Enum.Item.CashStoreBargainRateType;
-        using Logic.NTable.Global;
         using NGameProcess.NField.NHandler.NControl.CashStoreBargain;
         using UnityEngine.SceneManagement;
         using BaseScene = UIBase.NObject.NScene.BaseScene;

@@ -1,8 +1,10 @@
 using System;
 
 using Logic.NFeature.NProperty.NBattler;
-using Logic.NTable.NFlyweight.NItem.Optiontype;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 using ClientLogic.NField.NArea.NCharacter.NObject.Container.NItem;
 using NGameObject.NControl.NItemPopup.NData.NOptionData;
 using NGameObject.NControl.NItemPopup.NData;
@@ -12,8 +14,6 @@ using Swift.Infra.NFlyweight;
 using ClientLogic.Table.NFlyweight.NItem.Parts;
 using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Option;
-using Logic.NTable.NFlyweight.NItem.PetSetOption;
 
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NDataConverting

@@ -4,8 +4,6 @@ using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NStrategy;
 using ClientLogic.Table.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NBattle.Buff;
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
 

@@ -3,7 +3,6 @@ using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy
 {

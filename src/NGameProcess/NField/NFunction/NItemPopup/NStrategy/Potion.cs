@@ -1,8 +1,6 @@
 using System;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
-using Logic.NTable.NFlyweight.NBattle.Buff;
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage.Language;
 

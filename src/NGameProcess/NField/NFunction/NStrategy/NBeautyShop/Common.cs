@@ -1,7 +1,4 @@
 using Swift.Infra.NFlyweight;
-using Logic.NFeature.NProperty.NCustomize;
-using Logic.NTable.NFlyweight.NNumber.Natural;
-using AssetBundleSource;
 using NGameProcess.NStatic;
 using NGameObject.NObject.NStatic;
 using NGameObject.NObject.NClip;

@@ -1,7 +1,7 @@
 using System;
 using Swift.Infra.NFlyweight;
-using Logic.NTable.NFlyweight.NBeautyShop.BeautyShop;
-using AssetBundleSource;
+using EarElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.EarElement;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
 using NGameObject.NObject.NField.NControl.BeautyShop;
 using NGameObject.NObject.NStatic;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using Swift.Infra.NFlyweight;
-using Logic.NTable.NFlyweight.NBeautyShop.BeautyShop;
-using AssetBundleSource;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
+using HairElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.HairElement;
 using NGameObject.NObject.NField.NControl.BeautyShop;
 using NGameObject.NObject.NStatic;
 

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NBeautyShop.BeautyShop;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NDuty.Festival;
+using Flyweight = Logic.NTable.NFlyweight.NDuty.Festival.Flyweight;
 using System.Collections.Generic;
 using Swift.Infra.NFlyweight;
 

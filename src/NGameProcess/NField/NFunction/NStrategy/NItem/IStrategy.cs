@@ -1,6 +1,6 @@
 using Logic.NFeature;
-using Logic.NFeature.NProperty.Auction;
-using Logic.NTable.NFlyweight.NItem.Item;
+using static Logic.NFeature.NProperty.Auction;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameObject.NControl.ItemInfoPopup;
 using Swift.Infra.NFlyweight;
 

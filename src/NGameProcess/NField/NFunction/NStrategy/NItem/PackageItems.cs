@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NItem
 {
     using Logic.NTable.NFlyweight.NItem;
-    using Logic.NFeature.NProperty.Auction;
+    using static Logic.NFeature.NProperty.Auction;
     using NGameObject.NControl;
 
     /// <summary>

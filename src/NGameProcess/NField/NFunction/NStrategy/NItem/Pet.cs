@@ -2,7 +2,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
 {
     using System;
     using Logic.NTable.NFlyweight.NItem;
-    using Logic.NFeature.NProperty.PetDeck;
+    using static Logic.NFeature.NProperty.PetDeck;
     using NGameObject.NObject.NField.NControl.NItemInfoPopup;
     using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
 

@@ -1,6 +1,6 @@
 using System;
 using Swift.Infra.NFlyweight;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NStore;
 using NGameObject.NControl;

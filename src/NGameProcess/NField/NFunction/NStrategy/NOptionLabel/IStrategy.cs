@@ -1,5 +1,7 @@
 using Logic.NFeature.NProperty.NBattler;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NOptionLabel

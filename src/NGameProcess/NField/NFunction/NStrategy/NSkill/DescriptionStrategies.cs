@@ -10,7 +10,7 @@ using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
 using ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive;
+using StateElement = Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.StateElement;
 using Logic.NTable.NSubFlyweight;
 using Result = Logic.NTable.NFlyweight.NBattle.NResult.Result;
 

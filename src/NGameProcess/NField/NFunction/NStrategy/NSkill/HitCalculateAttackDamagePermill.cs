@@ -1,6 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 
 using NGameObject.NControl.NSkillPopup;

@@ -1,5 +1,3 @@
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
-using Logic.NTable.NFlyweight.NBattle.NRotationBuff;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using Logic.NTable.NSubFlyweight;
 

@@ -1,7 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
-using Logic.NTable.NFlyweight.NBattle.NRotationBuff;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using Logic.NTable.NSubFlyweight;
 

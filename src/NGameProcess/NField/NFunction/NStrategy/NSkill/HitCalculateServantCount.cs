@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 
 using NGameObject.NControl.NSkillPopup;

@@ -5,8 +5,6 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using NGameObject.NControl.NSkillPopup;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
-using Logic.NTable.NFlyweight.NBattle.TargetSelect;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 
 using Table = ClientLogic.Table;

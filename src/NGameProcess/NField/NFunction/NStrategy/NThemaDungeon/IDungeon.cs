@@ -1,9 +1,6 @@
 using Swift.Infra.NFlyweight;
-using Swift.Infra.Serialize;
-using Swift.Infra.Network.Elemental;
 using Logic.NTable.NFlyweight;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattle.NDungeon.Dungeon;
 using NGameProcess.NField.NShare.NObjectCtrl;
 using NGameObject.NObject;
 using Swift.Infra.Network.Packet;

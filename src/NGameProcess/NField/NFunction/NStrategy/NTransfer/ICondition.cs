@@ -1,5 +1,5 @@
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NWorld.Transfer;
+using Flyweight = Logic.NTable.NFlyweight.NWorld.Transfer.Flyweight;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NTransfer

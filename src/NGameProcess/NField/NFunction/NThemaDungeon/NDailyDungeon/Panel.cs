@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
 using Swift.Infra;
-using Logic.Static.Entity;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NPanel;
-using Logic.NFeature.NProperty.ThemaDungeon.Reward;
+using static Logic.NFeature.NProperty.ThemaDungeon.Reward;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NHandler.NControl;
 using NObject = NGameObject.NObject;

@@ -7,7 +7,6 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
     using UnityEngine;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NDummy.Dummy;
-    using Logic.Static.Entity.User.Property;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.NEnterPopup;
     using NGameProcess.NField.NFunction.NUI;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop;

@@ -1,8 +1,11 @@
 namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
 {
     using Logic.NFeature.NProperty.NBattler;
-    using Logic.NTable.NFlyweight.NItem.Item;
-    using Logic.NTable.NSubFlyweight.Option.Type;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
+    using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
+    using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+    using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+    using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
     using NGameObject.NControl;
     using NGameObject.NControl.NItemInfoPopup;
     using NGameObject.NObject.NField.NControl.NItemInfoPopup;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Swift.Infra.Clock;
-using Swift.Flow;
 using Swift.Infra.NFlyweight;
 using ClientLogic.Table.Static;
 using ClientLogic.Table.NFlyweight;
@@ -12,7 +11,10 @@ using ClientLogic.Table.NFlyweight.NItem.Rune;
 using ClientLogic.Table.NFlyweight.NItem.Equipment;
 using ClientLogic.Table.NFlyweight.NItem.EquipmentStat;
 using Logic.NFeature.NProperty.NBattler;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 
 using EValueDataType = NGameObject.NObject.NField.NControl.NItemInfoPopup.EValueDataType;
 using EDescriptionDataType = NGameObject.NObject.NField.NControl.NItemInfoPopup.EDescriptionDataType;

@@ -14,7 +14,6 @@ using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NComponent;
 using NGameProcess.NField.NHandler.NControl.NUserList.NUserListItemSet;
-using Logic.NTable.NFlyweight.NCharacter.Job;
 
 namespace NGameProcess.NField.NFunction.NUserList.NTab
 {

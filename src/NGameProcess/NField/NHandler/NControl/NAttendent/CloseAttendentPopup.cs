@@ -1,6 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NController.NAtom.NControl;
-using Swift.Interface;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

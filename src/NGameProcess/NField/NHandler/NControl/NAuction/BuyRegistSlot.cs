@@ -1,13 +1,10 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NController.NAtom.NControl;
 using NGameProcess.NField.NFunction;
-using Swift.Interface;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 
 using SCAuction = NGameObject.NScene.NField.Auction;
-using Logic.NConfig.NLogic;
-using Swift.Infra.Security.NFormat;
 using NGameObject.NModule.NInventory.NExtension;
 
 

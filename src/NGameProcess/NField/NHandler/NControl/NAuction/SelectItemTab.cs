@@ -1,4 +1,3 @@
-using Swift.Interface;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NAutoPlayPopup
 	using System;
 	using System.Collections.Generic;
 	using Logic.NFeature;
-	using Logic.NTable.NFlyweight.NItem.AutoPotion;
+	using Flyweight = Logic.NTable.NFlyweight.NItem.AutoPotion.Flyweight;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NField.NControl;
 	using NGameProcess.NField.NFunction.NResource.NUI;

@@ -489,7 +489,6 @@ namespace NGameProcess.NField.NHandler.NControl.NChat.NChatPopup
 
 	using NGameProcess.NField.NFunction.NUI;
 	using Logic;
-	using Logic.NTable.NTypeDefine;
 
 	// 쪽지 입력창을 닫는다.
 	public class Cancel : NBase.NObject.IHandler

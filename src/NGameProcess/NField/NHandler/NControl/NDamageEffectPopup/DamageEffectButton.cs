@@ -4,32 +4,21 @@ using NBase.NObject;
 
 using ClientLogic.Table.NFlyweight.NItem;
 
-using Logic.NFeature.NSuit;
 
-using Logic.NTable.NEntity.NBase;
-using Logic.NTable.NEntity.NBase.NSuit;
-using Logic.NTable.NEntity.NBase.NSuit.NSlot;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.NSuit;
-using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
 
-using NBase.NCache.NNode;
 
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NText;
 using NGameObject.NControl.NEffect;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NItemInfoEquipment;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.NBag;
 using NGameObject.NObject.NField.NControl.NCommon;
 using NGameObject.NControl;
-using Logic.NTable.NFlyweight.NItem.NSuit.NEnchant;
-using Logic.NTable.NFlyweight.NEffect.NActive;
 using Logic.NTable.NFlyweight;
 using NGameObject.NControl.NTargetingMarker;
 

@@ -2,7 +2,6 @@ using NBase.NObject;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NDirectUpgrade;
 using NGameProcess.NField.NFunction.NUI;
-using Logic.NTable.NFlyweight.NItem.Item;
 using Logic.NBranch;
 
 namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup

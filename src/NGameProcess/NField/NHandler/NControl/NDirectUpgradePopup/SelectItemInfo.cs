@@ -3,12 +3,8 @@ using UIBase.NComponent;
 using NBase.NObject;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NEntity.NBase.NSuit.NSlot;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.NSuit;
-using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
 using NGameObject.NObject.NField.NControl;
-using Logic.NFeature.NTimeManager;
 using ClientLogic.Table.NFlyweight.NTimeManager;
 using ClientLogic.Table.NFlyweight.NText;
 using System;
@@ -17,7 +13,6 @@ using Logic.NFeature;
 using NGameProcess.NField.NFunction.NUI;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup;
-using Logic.NTable.NFlyweight.NItem.Item;
 using Logic.NBranch;
 
 namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup

@@ -3,7 +3,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NWorld.Elite;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.NTable.NSubFlyweight.Option;
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteDungeon
 {

@@ -1,6 +1,6 @@
 using NGameObject.NObject;
 using Swift.Infra;
-using Logic.NTable.NFlyweight.NEvent.RockPaperScissors;
+using Flyweight = Logic.NTable.NFlyweight.NEvent.RockPaperScissors.Flyweight;
 using NGameProcess.NField.NFunction;
 
 namespace NGameProcess.NField.NHandler.NControl.NEventRockPaperScissors

@@ -2,7 +2,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpedition
 {
     using Logic.NFeature.NProperty;
     using Logic.NPerform.NGame.NExpedition;
-    using Logic.Static;
+    using static Logic.Static;
     using NBase.NObject;
     using NGameObject.NControl.NExpedition;
     using System;

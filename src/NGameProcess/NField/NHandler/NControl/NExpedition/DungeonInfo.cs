@@ -1,6 +1,5 @@
 namespace NGameProcess.NField.NHandler.NControl.NExpedition
 {
-    using Logic.Static;
     using NBase.NObject;
     using NGameObject.NControl;
     using NGameObject.NControl.NExpedition;

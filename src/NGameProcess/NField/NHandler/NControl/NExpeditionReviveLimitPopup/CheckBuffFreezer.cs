@@ -4,7 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionReviveLimitPopup
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NFeature.NProperty;
     using Logic.NTable.NFlyweight.NItem;
-    using Logic.Static;
+    using static Logic.Static;
     using NBase.NObject;
     using NGameObject.NControl;
     using NGameProcess.NField.NFunction.NUI;

@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionReviveLimitPopup
     using Logic.NPerform.NGame.NWorld;
     using Logic.NTable.NDynamic;
     using Logic.NTable.NFlyweight.NShop;
-    using Logic.Static;
+    using static Logic.Static;
     using NBase.NObject;
     using NGameObject.NControl;
     using NGameProcess.NField;

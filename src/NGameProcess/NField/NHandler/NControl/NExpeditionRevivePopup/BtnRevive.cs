@@ -4,7 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionRevivePopup
     using Logic.NPerform.NGame.NExpedition;
     using Logic.NTable.NDynamic;
     using Logic.NTable.NFlyweight.NShop;
-    using Logic.Static;
+    using static Logic.Static;
     using NBase.NObject;
     using NGameObject.NControl;
     using NGameObject.NObject.NField;

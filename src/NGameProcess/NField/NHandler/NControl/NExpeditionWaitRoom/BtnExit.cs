@@ -1,7 +1,6 @@
 using Logic.NFeature.NProperty;
 using NBase;
 using NGameObject;
-using Swift.Infra.Extension;
 using UnityEngine;
 
 namespace NGameProcess.NField.NHandler.NControl.NExpeditionWaitRoom

@@ -1,7 +1,6 @@
 using System;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NMessage;
-using Logic.NTable.NFlyweight.NFeverBuff;
 using NBase;
 using NGameObject;
 using NGameObject.NControl.NFeverBuff;
@@ -10,7 +9,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NFunction.NUI;
-using RalviFen.ServerProtocol.Base.NPDO;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -1,13 +1,10 @@
 using ClientLogic.Table.NFlyweight.NConfig;
-using Logic.NConfig.NKey;
 using NGameObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NChatFilter;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using RalviFen.ServerProtocol.Base.NPDO;
-using SystemUI;
 using UIBase;
 
 

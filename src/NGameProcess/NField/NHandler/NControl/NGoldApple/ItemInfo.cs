@@ -1,5 +1,3 @@
-using Logic.NTable.NFlyweight.NGoldApple.Item;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject;
 using NGameObject.NControl.NItemInfoPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -1,7 +1,6 @@
 using System;
 
 using Config;
-using NBase.NLog;
 using NBase.NObject;
 using Swift.Infra;
 using UnityEngine;

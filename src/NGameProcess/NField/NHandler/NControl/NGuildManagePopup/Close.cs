@@ -1,7 +1,6 @@
 using System;
 
 using Swift.Infra;
-using NBase.NLog;
 using Config;
 using UnityEngine;
 using NBase.NObject;

@@ -6,19 +6,19 @@ using NBase.NObject;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NPotential;
-using Logic.NTable.NSubFlyweight.Option.Type;
+using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
+using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
+using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 using ClientLogic.Table.NFlyweight.NItem;
 using UnityEngine;
 using Swift.Infra;
 using Logic.NConfig;
 using NGameProcess.NField.NFunction;
-using Logic.Static;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NHandler.NControl;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NObject.NField.NControl.NCommon;
-using Logic.NTable.Util.Type;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 {

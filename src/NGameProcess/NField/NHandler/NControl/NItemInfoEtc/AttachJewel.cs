@@ -3,8 +3,6 @@ using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NJewel;
-using Logic.Static;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;

@@ -1,7 +1,6 @@
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
-using Logic.Static;
 using NBase.NObject;
 using NGameObject.NControl;
 using NGameProcess.NField.NFunction;

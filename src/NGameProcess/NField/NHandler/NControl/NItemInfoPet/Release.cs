@@ -4,7 +4,6 @@ using Logic.NTable.NFlyweight.NCharacter;
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.Static;
 using NGameObject.NControl;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NUI;

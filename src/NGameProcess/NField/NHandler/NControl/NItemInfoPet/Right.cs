@@ -1,6 +1,5 @@
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
-using Logic.Static;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NBase.NObject;

@@ -10,7 +10,6 @@ using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NFeature.NProperty;
-using Logic.NPerform.NGame.NSetting;
 using UnityEngine;
 
 /// <summary>

@@ -1,11 +1,9 @@
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.Packet;
-using Packet.ToClient;
 using UnityEngine;
 using QuickSlotType = Logic.StructureWrapper.QuickSlotType;
 

@@ -3,10 +3,9 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
-using Logic.NFeature.NProperty.CountLimit;
-using Logic.Static.Entity.Account;
-using Logic.Static.Entity.User.Property;
+using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
+using Group = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Group;
+using static Logic.NFeature.NProperty.CountLimit;
 using Swift.Infra;
 namespace NGameProcess.NField.NHandler.NControl.NLevelRewardNewPopup
 {

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
+using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
 using NBase.NObject;
 using NGameProcess.NField.NFunction;
 using UIBase.NComponent;

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
 using NBase.NObject;
 using NGameProcess.NField.NFunction;
 namespace NGameProcess.NField.NHandler.NControl.NLevelRewardPopup

@@ -1,6 +1,6 @@
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
+using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
 using Logic.NPerform.NGame.NOperate;
 namespace NGameProcess.NField.NHandler.NControl.NLevelRewardPopup
 {

@@ -5,15 +5,12 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;
 using NGameProcess.NStatic.NUtility;
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
-using Logic.NTable.NDynamic.EventPackage;
-using Logic.NFeature.NProperty.CountLimit;
+using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
+using Group = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Group;
+using ESort = Logic.NTable.NDynamic.EventPackage.ESort;
+using static Logic.NFeature.NProperty.CountLimit;
 using Logic.NEvent;
-using Logic.NPerform.NGame.NAccount;
 using Logic.NPerform.NGame.NOperate;
-using Logic.NNetwork.NProtocol;
-using Logic.Static.Entity.Account;
-using Logic.Static.Entity.User.Property;
 using Swift.Infra;
 namespace NGameProcess.NField.NHandler.NControl.NLevelRewardPopup
 {

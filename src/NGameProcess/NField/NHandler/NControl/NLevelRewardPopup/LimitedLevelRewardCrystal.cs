@@ -4,8 +4,7 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;
-using Logic.NTable.NFlyweight.NLevelReward.LevelReward;
-using Logic.NNetwork.NProtocol;
+using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
 using Logic.NPerform.NGame.NOperate;
 using Swift.Infra;
 namespace NGameProcess.NField.NHandler.NControl.NLevelRewardPopup

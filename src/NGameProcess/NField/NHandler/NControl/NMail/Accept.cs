@@ -4,10 +4,7 @@ using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
-using Logic.NEvent.NResult.NUI;
-using Logic.NFeature.NProperty.Mail;
 using Logic.NPerform.NGame.NMail;
-using Logic.Static.Entity.User;
 namespace NGameProcess.NField.NHandler.NControl.NMail
 {
 	/// <summary>

@@ -7,10 +7,7 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using Logic.NEvent;
-using Logic.NEvent.NResult.NUI;
-using Logic.NFeature.NProperty.Mail;
 using Logic.NPerform.NGame.NMail;
-using Logic.Static.Entity.User;
 using Common;
 namespace NGameProcess.NField.NHandler.NControl.NMail
 {

@@ -1,6 +1,5 @@
 using UIBase.NComponent;
 using NBase.NObject;
-using Logic.NFeature.NProperty.Mail;
 using NGameObject.NObject;
 using NGameObject.NControl;
 using Logic.NEvent;

@@ -4,7 +4,6 @@ using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
-using Logic.NFeature.NProperty.Duty;
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface
 {
 	/// <summary>

@@ -3,8 +3,6 @@ using NBase.NObject;
 using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
-using Logic.NFeature.NProperty.Duty;
-using Logic.NFeature.NProperty.EventDuty;
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface
 {
 	/// <summary>

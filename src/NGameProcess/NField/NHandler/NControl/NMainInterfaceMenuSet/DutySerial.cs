@@ -6,7 +6,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NPerform.NGame.NDuty;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NProperty.NQuest;
 using NGameProcess.NField.NHandler.NControl.NDuty;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet

@@ -17,7 +17,6 @@ using ClientLogic.Table.NFlyweight.NDummy;
 using Logic.NFeature.NProperty;
 using System.Collections.Generic;
 using UnityEngine;
-using NUGUI;
 using Logic.NTable.NFlyweight.NWorld;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap

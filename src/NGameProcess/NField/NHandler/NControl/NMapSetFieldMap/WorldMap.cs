@@ -3,7 +3,7 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NTable.NFlyweight.NWorld.World;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using Function = NGameProcess.NField.NFunction;
 using ETab = NGameObject.NObject.NField.NControl.WorldMap.ETab;
 

@@ -3,7 +3,7 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
-using Logic.NTable.NFlyweight.NWorld.World;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using Function = NGameProcess.NField.NFunction;
 
 #endregion

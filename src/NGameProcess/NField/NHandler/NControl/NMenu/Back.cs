@@ -1,7 +1,4 @@
 using Logic.NTable.NFlyweight.NItem.Equipment;
-using NBase.NFunction;
-using NBase.NObject.Resource.Animation;
-using NBase.NObject.Resource.Sound;
 using NBase.NProcess;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
@@ -9,11 +6,6 @@ using NGameObject.NObject.NField.NControl.NTransactionSet;
 using UnityEngine;
 
 using Logic.NFeature;
-using Logic.Static.Entity.User.Equipment;
-using Logic.Static.Entity.User.Equipment.Gear;
-using Logic.Static.Entity.User.Equipment.Pet;
-using Logic.Static.Entity.User.Skill;
-using Logic.Static.Entity.User.Skill.Active;
 
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NItem.Equipment.Gear.Suit;

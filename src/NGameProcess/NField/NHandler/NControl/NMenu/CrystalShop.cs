@@ -4,9 +4,6 @@ using Logic.NTable.NFlyweight;
 
 using Logic.NPerform.NGame.NStore;
 using Logic.NPerform.NGame.NOperate;
-using Swift.Diagnostics;
-using Architecture.NDesignPattern.NFlyweight;
-using Logic.Static.Entity.NGame;
 
 namespace NGameProcess.NField.NHandler.NControl.NMenu
 {

@@ -1,18 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NBase.NFunction;
-using NBase.NObject.Resource.Animation;
-using NBase.NObject.Resource.Sound;
 using NBase.NProcess;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NObject.NField.NControl.NTransactionSet;
 
 using Logic.NFeature;
-using Logic.Static.Entity.User.Equipment;
-using Logic.Static.Entity.User.Equipment.Gear;
-using Logic.Static.Entity.User.Equipment.Pet;
-using Logic.Static.Entity.User.Skill;
-using Logic.Static.Entity.User.Skill.Active;
 
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NItem.Equipment.Gear.Suit;

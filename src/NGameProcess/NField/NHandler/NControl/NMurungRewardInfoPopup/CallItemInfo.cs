@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using Swift.Infra;
-using Swift.NInput;
-using Swift.NInput.Tween;
 
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
@@ -10,7 +8,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
 using NBase.NObject;
-using NBase.NField;
 
 using Logic;
 using ClientLogic.Table.NFlyweight.NLanguage;

@@ -3,21 +3,14 @@ using UnityEngine.UI;
 
 
 using Swift.Infra;
-using Swift.NInput;
-using Swift.NInput.Tween;
-using Swift.Math;
-using Swift.Collection;
 
 using Logic;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NAttendance.MonthAttendance;
 using ClientLogic.Table.NFlyweight.NAttendance.SeasonPassAttendance;
 using ClientLogic.Table.NFlyweight.NAttendance;
-using Logic.NTable.NFlyweight.NUI;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NLevel;
 using Logic.NTable.NDynamic;
-using Logic.NPerform.NGame.NAttendance;
 
 using NGameObject;
 using NGameObject.NObject;
@@ -25,7 +18,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
-using NBase.NField;
 using NBase.NObject;
 
 using System;

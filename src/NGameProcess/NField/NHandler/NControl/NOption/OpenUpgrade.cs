@@ -11,7 +11,6 @@ using Logic.NFeature.NItem;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NField.NControl;
 using Logic.NPerform.NGame.NDevelop;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 using System;
 

@@ -3,7 +3,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.Slot;
 using Swift.Infra;
-using NLogicPerform.NUIComponent.NScrollableView;
 using NGameObject.NResource;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.Slot;
 using Swift.Infra;
-using Swift.Script;
-using NLogicPerform.NUIComponent.NScrollableView;
 
 namespace NGameProcess.NField.NHandler.NControl.NPetUpgradeEquipPopup
 {

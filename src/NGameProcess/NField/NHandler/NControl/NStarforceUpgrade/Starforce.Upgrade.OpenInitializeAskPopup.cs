@@ -1,6 +1,5 @@
 using NBase.NObject;
 using NGameProcess.NField.NFunction;
-using Logic.Static.NEntity;
 using Logic.NTable.NFlyweight.NUpgrade;
 using Logic.NFeature;
 

@@ -9,7 +9,6 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
 
     using NGameObject.NControl.NTransactionSet;
     using NGameObject.NControl.NTransactionSet.NPet;
-    using NGameObject.NControl.NDataGridSet;
     using NGameObject.NObject.NField.NControl.NCommon;
     using NGameObject.NResource;
 
@@ -18,6 +17,8 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
     using ClientLogic.Table.NFlyweight.NMessage;
 
     // Botton의 Handler
+    // Another version of Close and Expand; Close.cs and Expand.cs beside this file are the ones built.
+#if NTRANSACTIONSETBAG_OTHER_VERSION
     // NTransactionSet > Bag > Close
     public class Close : IHandler {
         public void OnDown() {}
@@ -63,6 +64,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
             NGameProcess.NField.NFunction.NTransactionSet.Bag.Refresh();
         }
     }
+#endif
     
     // NTransactionSet > Bag > Tab
     public class SelectBagTab : IHandler {
@@ -194,6 +196,8 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
         }
     }
     
+    // Another version of BuyMetho (its popup is in no other file); BuyMetho.cs beside this file is the one built.
+#if NTRANSACTIONSETBAG_OTHER_VERSION
     // NTransactionSet > Bag > BuyMetho
     public class BuyMetho : IHandler {
         public void OnDown() {}
@@ -280,6 +284,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
             field.BuyMethoPopup.Control.Enable(true);
         }
     }
+#endif
     
     // NTransactionSet > Bag > ShowCashInfo
     public class ShowCashInfo : IHandler {

@@ -4,7 +4,6 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NBase.NObject;
     using NGameObject.NObject;
     using Swift.Infra;
-    using Logic.NFeature.NProperty.JewelDeck;
     
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
 {
     using NGameObject.NObject;
     using NBase.NObject;
-    using Logic.NFeature.NProperty.JewelDeck;
+    using static Logic.NFeature.NProperty.JewelDeck;
 
     /// <summary>
     /// Shows the next deck page if it exists.

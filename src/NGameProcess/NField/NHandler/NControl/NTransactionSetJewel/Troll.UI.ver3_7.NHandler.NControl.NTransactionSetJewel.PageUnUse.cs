@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NGameObject.NObject;
     using NBase.NObject;
     using Logic.NPerform;
-    using Logic.NFeature.NProperty.JewelDeck;
+    using static Logic.NFeature.NProperty.JewelDeck;
     
 
     /// <summary>

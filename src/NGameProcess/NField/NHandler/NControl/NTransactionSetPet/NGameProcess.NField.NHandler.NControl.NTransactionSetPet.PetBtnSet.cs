@@ -1,4 +1,4 @@
-using Logic.NFeature.NProperty.PetDeck;
+using static Logic.NFeature.NProperty.PetDeck;
 using NGameObject.NObject;
 using NGameObject.NResource.NUI;
 using NGameObject.NResource.NUI.NPicture;

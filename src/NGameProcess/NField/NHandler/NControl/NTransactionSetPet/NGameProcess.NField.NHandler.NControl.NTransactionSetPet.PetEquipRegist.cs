@@ -1,5 +1,5 @@
 using Logic.NBranch;
-using Logic.NFeature.NProperty.Bag;
+using static Logic.NFeature.NProperty.Bag;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NMark.NBase;
 using NGameObject.NObject;

@@ -1,5 +1,4 @@
 using Logic.NBranch;
-using Logic.NFeature.NProperty.Bag;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NMark.NBase.NLabel;
 using NGameObject.NMark.NBase.NList;

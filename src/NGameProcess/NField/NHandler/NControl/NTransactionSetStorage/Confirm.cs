@@ -4,7 +4,6 @@ using Swift.Infra;
 using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NHero.NInven;
-using Logic.NFeature.NProperty.NItem;
 using NGameObject.NObject.NField.NControl.NHero;
 using NGameObject.NObject.NField.NControl.NHero.NInven.NCommon;
 using NGameObject.NObject.NField.NControl.NCommon;

@@ -1,5 +1,4 @@
 using Swift.Infra.NLanguage;
-using Swift.Infra.NColor;
 using ClientLogic.Table.NFlyweight.NSlang;
 
 namespace NGameProcess.NField.NHandler.NControl.NWeatherEffectInputPopup

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 using Swift.Infra.NLanguage;
-using Logic.NConfig.Static.NLogic;
-using Logic.NEntity.NUser.NProperty;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using NGameObject.NControl;
@@ -13,7 +11,6 @@ using NGameObject.NControl.NRankingPopup;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using Logic.NPerform.NGame.NUser;
-using Swift.Infra.NColor;
 using ClientLogic.Table.NFlyweight.NSlang;
 using Logic.NPerform.NGame.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;

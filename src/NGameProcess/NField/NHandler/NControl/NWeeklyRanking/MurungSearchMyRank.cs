@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UIBase.NComponent;
 using Swift.Infra.NLanguage;
-using Logic.NConfig.Static.NLogic;
-using Logic.NEntity.NUser.NProperty;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using NGameObject.NControl;
@@ -14,13 +12,10 @@ using NGameObject.NControl.NRankingPopup;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using Logic.NPerform.NGame.NUser;
-using Swift.Infra.NColor;
 using ClientLogic.Table.NFlyweight.NSlang;
 using Logic.NPerform.NGame.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NPerform.NGame.NWeeklyRanking;
-using Logic.Static.NEntity.NUser.NProperty.NPlayer;
-using Logic.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NWeeklyRanking
 {

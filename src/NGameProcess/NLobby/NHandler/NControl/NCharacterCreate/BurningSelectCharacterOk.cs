@@ -1,5 +1,4 @@
 using System;
-using Logic.Static;
 using NBase.NObject;
 using NBase.NProcess;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction;
-using Logic.NTable.NFlyweight.NStatic.Gender;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate
 {

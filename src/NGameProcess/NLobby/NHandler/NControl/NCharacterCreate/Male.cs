@@ -2,7 +2,6 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction;
 using UnityEngine;
-using Logic.NTable.NFlyweight.NStatic.Gender;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
     /// <summary>

@@ -2,7 +2,6 @@ using NBase.NObject;
 using NBase.NProcess;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction;
-using Logic.NTable.NFlyweight.NStatic.Gender;
 using UnityEngine;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{

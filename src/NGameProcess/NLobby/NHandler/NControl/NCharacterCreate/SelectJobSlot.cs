@@ -3,7 +3,6 @@ using NGameProcess.NLobby.NFunction;
 using NGameProcess.NLobby.NFunction.NUI;
 using UIBase.NComponent;
 using UnityEngine;
-using Logic.NTable.NFlyweight.NStatic.Gender;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
     // 직업선택

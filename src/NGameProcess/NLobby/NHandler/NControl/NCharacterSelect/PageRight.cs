@@ -1,10 +1,5 @@
-using Logic.NConfig.NLogic.NLobby;
-using Logic.Static;
 using NBase.NObject;
 using NBase.NProcess;
-using NBase.NManager;
-using NDefine.NActor;
-using NDefine.NPacket;
 using NGameObject.NControl.NCharacterSelect;
 using NGameObject.NObject.NLobby.NControl;
 using NGameProcess.NLobby.NFunction;

@@ -1,5 +1,3 @@
-using Logic.NConfig.NLogic.NLobby;
-using Logic.NFeature.Account;
 using Logic.NPerform.NGame.NJoin;
 using NBase.NObject;
 using NBase.NProcess;

@@ -1,27 +1,17 @@
 using NBase.NObject;
 using NBase.NProcess;
-using NDefine.NActor;
-using NDefine.NGlobal;
-using NDefine.NPacket;
 using NGameObject.NControl.NCharacterSelect;
 using NGameObject.NControl.NLobby;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;
 using UnityEngine;
-using NBase.NManager;
-using Logic.NConfig.NLogic.NLobby;
-using Logic.NFeature.Account;
 using Logic.NPerform.NGame.NJoin;
 using NGameObject.NControl;
 using NGameProcess.NLobby.NFunction;
 using NUI;
 using UIBase.NComponent;
-using Logic.Static;
-using Logic.NCharacter.NRawData.NProperty;
-using ClientCommon.NResources;
 using NLogic.Static;
-using NBase.NFunction;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterSelect
 {

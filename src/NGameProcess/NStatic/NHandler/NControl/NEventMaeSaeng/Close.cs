@@ -2,8 +2,6 @@ using Swift.Infra;
 using NGameObject.NObject.NStatic.NControl;
 using NGameObject.NControl.NEventMaeSaeng;
 using NGameProcess.NStatic.NFunction;
-using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
-using Logic.NTable.NFlyweight.NBuilding.UserInterface;
 using Logic.NPerform.NGame.NEvent;
 
 

@@ -1,7 +1,7 @@
 using Swift.Infra;
 using NGameObject.NObject.NStatic.NControl;
 using NGameObject.NControl.NEventMaeSaeng;
-using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
+using Flyweight = Logic.NTable.NFlyweight.NEvent.MaeSaeng.Flyweight;
 using Logic.NPerform.NGame.NEvent;
 
 

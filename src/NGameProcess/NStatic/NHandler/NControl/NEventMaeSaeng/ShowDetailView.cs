@@ -2,7 +2,6 @@ using Swift.Infra;
 using NGameObject.NObject.NStatic.NControl;
 using NGameObject.NControl.NEventMaeSaeng;
 using NGameProcess.NStatic.NFunction;
-using Logic.NTable.NFlyweight.NEvent.MaeSaeng;
 
 #pragma warning disable CS1591
 namespace NGameProcess.NStatic.NHandler.NControl.NEventMaeSaeng

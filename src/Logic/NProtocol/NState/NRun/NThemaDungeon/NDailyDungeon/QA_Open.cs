@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
                     return;
                 }
 
-                NEvent.Static.GameThemaDungeon.OnDailyDungeonOpen();
+                Logic.NEvent.Static.GameThemaDungeon.OnDailyDungeonOpen();
             }
         }
     }

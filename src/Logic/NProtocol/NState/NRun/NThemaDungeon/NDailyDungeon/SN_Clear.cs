@@ -17,9 +17,9 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            Static.Entity.User.ThemaDungeon.DailyDungeon.RewardDeserialize(reader);
+            Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.RewardDeserialize(reader);
 
-            NEvent.Static.GameThemaDungeon.OnDailyDungeonClear(Static.Entity.User.ThemaDungeon.DailyDungeon.RewardList);
+            Logic.NEvent.Static.GameThemaDungeon.OnDailyDungeonClear(Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.RewardList);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            NEvent.Static.GameThemaDungeon.OnDailyDungeonFail();
+            Logic.NEvent.Static.GameThemaDungeon.OnDailyDungeonFail();
         }
     }
 }

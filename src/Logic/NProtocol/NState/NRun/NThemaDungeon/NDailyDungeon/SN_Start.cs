@@ -30,11 +30,11 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
 
 			// This packet is the only place shown that turns the timer on, so start and end are
 			// stored with it.
-			Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer = true;			// 서버에서 timer issue를 이걸로만 함.
-			Static.Entity.User.ThemaDungeon.DailyDungeon.StartTime = startTime;
-			Static.Entity.User.ThemaDungeon.DailyDungeon.EndTime = endTime;
+			Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer = true;			// 서버에서 timer issue를 이걸로만 함.
+			Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.StartTime = startTime;
+			Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.EndTime = endTime;
 
-			NEvent.Static.GameThemaDungeon.OnDailyDungeonStart(startTime, endTime);
+			Logic.NEvent.Static.GameThemaDungeon.OnDailyDungeonStart(startTime, endTime);
         }
     }
 }

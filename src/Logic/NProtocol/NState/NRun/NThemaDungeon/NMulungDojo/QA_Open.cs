@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
                 }
             }
 
-            NEvent.Static.GameThemaDungeon.OnMulungDojoOpen();
+            Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoOpen();
         }
     }
 }

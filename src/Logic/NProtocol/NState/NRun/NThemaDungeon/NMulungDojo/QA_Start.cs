@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
 			// The enter-request flag is cleared before the ack check, so it resets on failure too.
-			Static.Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 
             using (var a = new Code.Ack(reader))
             {
@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
                     return;
                 }
 
-                NEvent.Static.GameThemaDungeon.OnMulungDojoStart();
+                Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoStart();
             }
         }
     }

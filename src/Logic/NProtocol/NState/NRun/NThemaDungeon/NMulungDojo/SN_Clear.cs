@@ -17,11 +17,11 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            Static.Entity.User.ThemaDungeon.MulungDojo.Deserialize(reader);
+            Logic.Static.Entity.User.ThemaDungeon.MulungDojo.Deserialize(reader);
 
-            NFeature.NProperty.NThemaDungeon.MulungDojo mulungDojo = Static.Entity.User.ThemaDungeon.MulungDojo;
+            NFeature.NProperty.NThemaDungeon.MulungDojo mulungDojo = Logic.Static.Entity.User.ThemaDungeon.MulungDojo;
 
-            NEvent.Static.GameThemaDungeon.OnMulungDojoClear(mulungDojo.ClearSecond, mulungDojo.ClearFloor, mulungDojo.RankingOrder);
+            Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoClear(mulungDojo.ClearSecond, mulungDojo.ClearFloor, mulungDojo.RankingOrder);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
             OK = reader.Read(out addCount);
             Swift.Infra.Trace.Assert(T == OK);
 
-            NEvent.Static.GameThemaDungeon.OnMulungDojoRoundEffect(floorIndex, addCount);
+            Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoRoundEffect(floorIndex, addCount);
         }
     }
 }

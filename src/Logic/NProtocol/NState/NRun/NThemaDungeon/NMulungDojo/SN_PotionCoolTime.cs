@@ -29,10 +29,10 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
             OK = reader.Read(out coolTimeEndTime);
             Swift.Infra.Trace.Assert(T == OK);
 
-            Static.Entity.User.ThemaDungeon.MulungDojo.CoolTimeStartTime = coolTimeStartTime;
-            Static.Entity.User.ThemaDungeon.MulungDojo.CoolTimeEndTime = coolTimeEndTime;
+            Logic.Static.Entity.User.ThemaDungeon.MulungDojo.CoolTimeStartTime = coolTimeStartTime;
+            Logic.Static.Entity.User.ThemaDungeon.MulungDojo.CoolTimeEndTime = coolTimeEndTime;
 
-            NEvent.Static.GameThemaDungeon.OnMulungDojoPotionCoolTime(coolTimeStartTime, coolTimeEndTime);
+            Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoPotionCoolTime(coolTimeStartTime, coolTimeEndTime);
         }
     }
 }

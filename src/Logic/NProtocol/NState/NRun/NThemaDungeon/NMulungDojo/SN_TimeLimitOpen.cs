@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
             OK = reader.Read(out limitOpenTime);
             Swift.Infra.Trace.Assert(T == OK);
 
-            NEvent.Static.GameThemaDungeon.OnMulungDojoTimeLimitOpen(limitOpenTime);
+            Logic.NEvent.Static.GameThemaDungeon.OnMulungDojoTimeLimitOpen(limitOpenTime);
         }
     }
 }

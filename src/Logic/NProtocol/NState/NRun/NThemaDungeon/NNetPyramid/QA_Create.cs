@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
 			// The enter-request flag is cleared before the ack check, so a failed create also
 			// clears it.
-			Static.Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 
             using (var a = new Code.Ack(reader))
             {
@@ -43,14 +43,14 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
                 OK = reader.Read(out pecple);
                 Swift.Infra.Trace.Assert(T == OK);
 
-                NFeature.User user = Static.Entity.User;
+                NFeature.User user = Logic.Static.Entity.User;
 
 				user.ThemaDungeon.Flyweight = NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Static.Instance.Container.SearchIndex(flyweightIndex);
 				user.ThemaDungeon.ModeIndex = modeIndex;
 
 				// The room opens with the local user's character number and the people count read
 				// above.
-				NEvent.Static.GameThemaDungeon.OnWaitRoomOpen(true, Logic.Static.Entity.User.Property.Player.CharNo, pecple, true);
+				Logic.NEvent.Static.GameThemaDungeon.OnWaitRoomOpen(true, Logic.Static.Entity.User.Property.Player.CharNo, pecple, true);
             }
         }
     }

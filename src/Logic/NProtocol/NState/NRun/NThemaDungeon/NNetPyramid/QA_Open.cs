@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
                     return;
                 }
 
-                NEvent.Static.GameThemaDungeon.OnNetPyramidOpen();
+                Logic.NEvent.Static.GameThemaDungeon.OnNetPyramidOpen();
             }
         }
     }

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 {
@@ -19,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
 			// Cleared before the ack is checked, so a failed reply also lets another enter request
 			// be sent.
-			Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 			using(Code.Ack ack = new Code.Ack(reader))
 			{
 				if(false == ack.Success)
@@ -40,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 				else
 				{
 					// Entering the wait room drops any pending away callback.
-					Static.Entity.GameServer.AwayCallback = null;
+					Logic.Static.Entity.GameServer.AwayCallback = null;
 
 					int									flyweightIndex;
 					// Read order must match the server's write order: flyweight index, mode,
@@ -61,7 +60,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
 					Swift.Infra.Trace.Assert(R_OK == result);
 
-					NFeature.NProperty.ThemaDungeon				themaDungeon			= Entity.User.ThemaDungeon;
+					NFeature.NProperty.ThemaDungeon				themaDungeon			= Logic.Static.Entity.User.ThemaDungeon;
 
 						themaDungeon.Flyweight				= NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Static.Instance.Container.SearchIndex(flyweightIndex);
 						themaDungeon.ModeIndex				= modeIndex;

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 {
@@ -33,7 +32,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
 				// The stored point is set before the event is raised, so handlers see the new
 				// value.
-				Entity.User.ThemaDungeon.NetPyramid.Point	= point;
+				Logic.Static.Entity.User.ThemaDungeon.NetPyramid.Point	= point;
 				GameThemaDungeon.OnNetPyramidChangePoint(point);
 			}
 		}

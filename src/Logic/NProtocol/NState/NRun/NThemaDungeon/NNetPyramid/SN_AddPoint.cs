@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 {
@@ -26,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 			result = reader.Read(out point);
 
 			// Point is an absolute total that overwrites the stored value; it is not added to it.
-			Entity.User.ThemaDungeon.NetPyramid.Point	= point;
+			Logic.Static.Entity.User.ThemaDungeon.NetPyramid.Point	= point;
 			GameThemaDungeon.OnNetPyramidAddPoint(nth, wave, point);
 		}
 	}

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 {
@@ -28,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
             // The eye-item state is read from the rest of the same reader, so it must come after
             // the four fixed fields.
-            Entity.User.ThemaDungeon.NetPyramid.EyeItemDeserialize(reader);
+            Logic.Static.Entity.User.ThemaDungeon.NetPyramid.EyeItemDeserialize(reader);
             NTable.NFlyweight.NThemaDungeon.NNetPyramid.EyeItem.Flyweight flyweight = NTable.NFlyweight.NThemaDungeon.NNetPyramid.EyeItem.Static.Instance.Container.SearchIndex(flyweightIndex);
             // A flyweight index absent from the eye-item table fails this assert.
             Swift.Infra.Trace.Assert(null != flyweight);

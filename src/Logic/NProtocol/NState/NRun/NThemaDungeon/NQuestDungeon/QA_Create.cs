@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 {
@@ -17,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 			bool										R_OK = true;
 
 			// Cleared before the ack check, so a failed create also releases the enter guard.
-			Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 			using(Code.Ack ack = new Code.Ack(reader))
 			{
 				if(false == ack.Success)
@@ -39,14 +38,14 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 
 				Swift.Infra.Trace.Assert(R_OK == result);
 
-				NFeature.NProperty.ThemaDungeon				themaDungeon			= Entity.User.ThemaDungeon;
+				NFeature.NProperty.ThemaDungeon				themaDungeon			= Logic.Static.Entity.User.ThemaDungeon;
 
 					themaDungeon.Flyweight				= NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Static.Instance.Container.SearchIndex(flyweightIndex);
 					themaDungeon.ModeIndex				= modeIndex;
 
 					// The player's own character number is passed where quick enter passes the
 					// created tick, and the capable flag is always true.
-					GameThemaDungeon.OnWaitRoomOpen(true, Entity.User.Property.Player.CharNo, difficulty, true);
+					GameThemaDungeon.OnWaitRoomOpen(true, Logic.Static.Entity.User.Property.Player.CharNo, difficulty, true);
 			}
 		}
 	}

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 {
@@ -18,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 			bool										R_OK = true;
 
 			// Reset before the ack check so a failure does not leave the enter guard set.
-			Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 			using(Code.Ack ack = new Code.Ack(reader))
 			{
 				if(false == ack.Success)
@@ -39,7 +38,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 				else
 				{
 					// Clears any pending away callback once the wait room is entered.
-					Static.Entity.GameServer.AwayCallback = null;
+					Logic.Static.Entity.GameServer.AwayCallback = null;
 
 					int										flyweightIndex;
 					result = reader.Read(out flyweightIndex);
@@ -59,7 +58,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 
 					Swift.Infra.Trace.Assert(R_OK == result);
 
-					NFeature.NProperty.ThemaDungeon				themaDungeon			= Entity.User.ThemaDungeon;
+					NFeature.NProperty.ThemaDungeon				themaDungeon			= Logic.Static.Entity.User.ThemaDungeon;
 
 					themaDungeon.Flyweight				= NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Static.Instance.Container.SearchIndex(flyweightIndex);
 					themaDungeon.ModeIndex				= modeIndex;

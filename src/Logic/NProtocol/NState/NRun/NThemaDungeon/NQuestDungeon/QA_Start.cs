@@ -1,7 +1,5 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuestDungeon
 {

@@ -1,7 +1,5 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuizDungeon
 {
@@ -14,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuizDungeon
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			Entity.User.ThemaDungeon.enterSend = false;
+			Logic.Static.Entity.User.ThemaDungeon.enterSend = false;
 			using(Code.Ack ack = new Code.Ack(reader))
 			{
 				if(false == ack.Success)

@@ -1,7 +1,6 @@
 using Logic.NProtocol;
 using Logic.NProtocol.NCode;
-using Logic.NEvent.Static;
-using Logic.Static;
+using static Logic.NEvent.Static;
 
 namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuizDungeon
 {
@@ -27,10 +26,10 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NQuizDungeon
 			Swift.Infra.Trace.Assert(R_OK == result);
 
 			// Other identity types are ignored without raising an event.
-			if (identityType != Entity.EventReward.Frame)
+			if (identityType != Logic.Static.Entity.EventReward.Frame)
 				return;
 
-			NFeature.EventReward.Reward reward = Entity.EventReward.Search(identity);
+			NFeature.EventReward.Reward reward = Logic.Static.Entity.EventReward.Search(identity);
 			// An identity with no matching local reward is dropped quietly.
 			if (reward == null)
 				return;

@@ -1,7 +1,5 @@
 using Logic.NTable;
-using Logic.NTable.NFlyweight.NItem.Parts;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject.NObject;
 using NGameObject.NObject.NAsset.NFlyweight.NPackage;
 using NGameObject.NObject.NAsset.NFlyweight.NPackage.NPcImagePackage;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
+using Flyweight = Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Flyweight;
 using NGameObject.NControl;
 using NGameObject.NControl.NThemaDungeon.NDailyDungeon;
 

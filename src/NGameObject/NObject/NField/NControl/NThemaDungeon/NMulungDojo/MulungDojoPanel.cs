@@ -1,5 +1,4 @@
 using NGameObject.NControl;
-using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
 using NGameObject.NControl.NThemaDungeon.NMulungDojo;
 
 namespace NGameObject.NObject.NField.NControl.NThemaDungeon.NMulungDojo

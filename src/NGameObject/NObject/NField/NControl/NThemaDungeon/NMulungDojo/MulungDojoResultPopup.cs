@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
 using NGameObject.NControl;
 using NGameObject.NControl.NThemaDungeon.NMulungDojo;
 

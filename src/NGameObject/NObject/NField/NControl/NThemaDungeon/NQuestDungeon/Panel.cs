@@ -1,5 +1,5 @@
 using System;
-using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
+using Flyweight = Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Flyweight;
 using NGameObject.NControl;
 using NGameObject.NControl.NThemaDungeon.NQuestDungeon;
 

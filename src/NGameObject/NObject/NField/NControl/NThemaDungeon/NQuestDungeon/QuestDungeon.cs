@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon;
+using Flyweight = Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Flyweight;
 using NGameObject.NControl;
 using NGameObject.NControl.NThemaDungeon.NQuestDungeon;
 

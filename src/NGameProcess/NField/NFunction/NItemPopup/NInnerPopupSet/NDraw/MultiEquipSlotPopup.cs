@@ -6,7 +6,7 @@ using NGameObject.NObject.NField.NControl;
 using NGameObject.NControl;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NMultiEquipSlotPopup;
-using Logic.NTable.NFlyweight.NItem.Parts;
+using Flyweight = Logic.NTable.NFlyweight.NItem.Parts.Flyweight;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 {

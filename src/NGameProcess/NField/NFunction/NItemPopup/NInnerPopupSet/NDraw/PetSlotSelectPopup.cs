@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using System;
     using System.Linq;
     using NGameObject.NObject.NField.NControl;
-    using NBundle;
     using NGameProcess.NField.NFunction.NResource;
     using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPetSlotSelectPopup;
 

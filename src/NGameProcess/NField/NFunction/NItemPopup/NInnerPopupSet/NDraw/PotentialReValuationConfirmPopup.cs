@@ -7,7 +7,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NConfirmPopup;
     using Logic;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using Logic.NFeature.NProperty.Bag;
+    using static Logic.NFeature.NProperty.Bag;
 
     /// <summary>
     /// Asks for confirmation before a cube is used. It also caches the cube item on the shared

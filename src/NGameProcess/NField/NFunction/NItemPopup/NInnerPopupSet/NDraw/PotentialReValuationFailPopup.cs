@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NFailPopup;
     using Logic;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using Logic.NFeature.NProperty.Bag;
 
     /// <summary>
     /// Shows a failed re-roll message tinted with the color carried in Info.

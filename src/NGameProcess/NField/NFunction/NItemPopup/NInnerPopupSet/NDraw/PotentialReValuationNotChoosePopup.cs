@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NNotChoosePopup;
     using Logic;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using Logic.NFeature.NProperty.Bag;
 
     /// <summary>
     /// Confirm-or-cancel dialog with no data from Info.

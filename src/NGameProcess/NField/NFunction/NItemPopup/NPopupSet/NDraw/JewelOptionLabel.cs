@@ -1,15 +1,10 @@
 using System;
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using UIBase.NComponent;
 using ClientLogic.Driver.NFiniteStateMachine;
 using ClientLogic.Driver.NFiniteStateMachine.NField;
 using ClientLogic.Driver.NSocket.NOpCode.NField;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Equip;
-using Logic.NTable.NFlyweight.NFormula.NJewelCombine;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using UIBase.NComponent;
 using ClientLogic.Driver.NFiniteStateMachine;
 using ClientLogic.Driver.NFiniteStateMachine.NField;

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NStore.Catalog;
+using Flyweight = Logic.NTable.NFlyweight.NStore.Catalog.Flyweight;
 using NGameObject.NControl.NStore.Catalog;
 using Swift.Infra.NFlyweight;
 

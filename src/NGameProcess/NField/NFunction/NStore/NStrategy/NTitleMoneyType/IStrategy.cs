@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NStore.Store.Flyweight;
+using Title = Logic.NTable.NFlyweight.NStore.Store.Flyweight.Title;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStore.NStrategy.NTitleMoneyType

@@ -1,7 +1,8 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NItem.NBuffPotion
 {
     using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
-    using Logic.NTable.NFlyweight.NBattle.Buff;
+    using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight;
+    using Flyweight = Logic.NTable.NFlyweight.NBattle.Buff.Flyweight;
     using Logic.NTable.NSubFlyweight;
     using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
     using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NQuest.Task;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight;
 using NGameObject.NObject.NField;
 using Swift.Infra.NFlyweight;
 

@@ -4,26 +4,11 @@ using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NQuest;
 using NGameObject.NObject.Static;
 using NGameObject;
-using Logic.NTable.NFlyweight.NVillage;
-using Logic.NStatic.NStreet;
-using Logic.NTable.NFlyweight.NStreet;
 using Logic.NTable.NFlyweight.NDummy;
 using NGameObject.NObject.NField.NField;
-using Logic.NTable.NFlyweight.NPrivilege;
-using Logic.NTable.NFlyweight.NField;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.NStatic.NField.NFlyweight;
-using Logic.NStatic.NFlyweight;
-using Logic.NTable.NSubFlyweight.NInteractive;
-using Logic.NTable.NSubFlyweight.NGuide.NFunction;
-using Logic.NTable.NFlyweight.NGuide;
 using NGameProcess.NField.NFunction.NGuideProcess;
-using Logic.NTable.NSubFlyweight.NPresent;
-using Logic.NStatic.NEntry;
 using NGameProcess.NField.NFunction.NStreetDisplay;
-using Logic.NTable.NFlyweight.NEntry;
-using Logic.NFeature.NContext;
-using Logic.Static.Entity.User.Network.NHTTP.NProfile;
 using Logic.NFeature.NProperty;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NActive

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NQuest.Task;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NCondition

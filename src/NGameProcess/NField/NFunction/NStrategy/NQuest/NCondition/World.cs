@@ -2,7 +2,6 @@ using NGameObject.NObject;
 using Swift.Infra.NFlyweight;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NQuest;
-using Logic.NStatic.NQuest.NCondition;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NCondition
 {

@@ -1,4 +1,4 @@
-using Logic.NTable.NSubFlyweight.SwitchCondition;
+using BinaryFlyweight = Logic.NTable.NSubFlyweight.SwitchCondition.BinaryFlyweight;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch

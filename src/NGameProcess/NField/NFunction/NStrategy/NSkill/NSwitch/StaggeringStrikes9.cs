@@ -2,10 +2,7 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch;
-using Logic.Function;
-using Logic.Function.NSkill.NSwitch;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.BinaryCondition;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
 {
@@ -13,7 +10,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
     /// Skill switch condition that passes only while the user's battler has the StaggeringStrikes9
     /// boolean option set.
     /// </summary>
-    public class StaggeringStrikes9 : Logic.Function.NSkill.NSwitch.ICondition, Swift.Infra.NFlyweight.IStrategy
+    public class StaggeringStrikes9 : ICondition, Swift.Infra.NFlyweight.IStrategy
     {
         public StaggeringStrikes9() { }
 

@@ -2,17 +2,14 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch;
-using Logic.Function;
-using Logic.Function.NSkill.NSwitch;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.BinaryCondition;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
 {
     /// <summary>
     /// 텔레포트 업그레이드 4
     /// </summary>
-    public class Teleport_Upgrade4 : Logic.Function.NSkill.NSwitch.ICondition, Swift.Infra.NFlyweight.IStrategy
+    public class Teleport_Upgrade4 : ICondition, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Switch condition for teleport upgrade 4, enabled by the user's battler option of the

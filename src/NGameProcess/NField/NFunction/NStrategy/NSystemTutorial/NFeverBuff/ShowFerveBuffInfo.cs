@@ -1,6 +1,6 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFeverBuff
 {
-    using Logic.Static;
+    using static Logic.Static;
     using NGameProcess.NField.NFunction.NResource.NUI;
     using NGameProcess.NField.NHandler.NControl.NFeverBuff;
     using Swift.Infra;

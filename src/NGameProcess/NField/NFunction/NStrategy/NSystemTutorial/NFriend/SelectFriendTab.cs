@@ -4,7 +4,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
     using Logic.NFeature.NProperty;
     using Logic.NTable.NFlyweight.NCharacter;
     using Logic.NTable.NFlyweight.NWorld;
-    using Logic.Static;
+    using static Logic.Static;
     using NGameObject.NControl.NUserList;
     using NGameObject.NObject;
     using NGameObject.NObject.NField;

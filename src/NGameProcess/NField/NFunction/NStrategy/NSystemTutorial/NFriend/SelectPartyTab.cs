@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Logic.NFeature;
     using Logic.NTable.NFlyweight.NCharacter;
-    using Logic.Static;
+    using static Logic.Static;
     using NGameObject.NControl.NUserList;
     using NGameObject.NObject;
     using NGameObject.NObject.NField;

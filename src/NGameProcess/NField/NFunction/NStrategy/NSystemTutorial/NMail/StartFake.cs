@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NMail
 {
     using System;
-    using Logic.NFeature.NProperty.Mail;
+    using static Logic.NFeature.NProperty.Mail;
     using NGameObject.NControl;
     using NGameObject.NObject;
     using Swift.Infra;

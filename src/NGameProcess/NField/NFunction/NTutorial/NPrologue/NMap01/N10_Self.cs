@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
-using Logic.NTable.NXml.NItem.Potion;
-using Logic.NTable.NXml.NQuest.Work;
-using Logic.NTable.NFlyweight.NVariable.Tutorial;
 using UIBase;
 using UIBase.UITable.UINpcTalk;
 using UIBase.UITable.UITargetMark;

@@ -4,8 +4,6 @@ using UIBase.NComponent;
 using UIBase.UITable.UINpcTalk;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
-using Logic.NTable.NXml.NItem.Potion;
-using Logic.NTable.NXml.NQuest.Work;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap02
 {

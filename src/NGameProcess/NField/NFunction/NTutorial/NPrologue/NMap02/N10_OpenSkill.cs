@@ -1,5 +1,4 @@
 using Logic;
-using Logic.Static;
 using NGameObject.NControl;
 using NGameObject.NControl.NSkill;
 using NGameObject.NObject;

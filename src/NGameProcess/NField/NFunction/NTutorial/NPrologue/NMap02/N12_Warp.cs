@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.NTable.NFlyweight.NWorld;
-using Logic.Static;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NTapjoy;

@@ -1,10 +1,7 @@
-using Logic.Perform.NSelf;
-using Logic.Static;
 using NGameObject.NControl.Safety;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UIBase.NComponent;
-using Swift.Math;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap04
 {

@@ -1,10 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using Logic.Entity.NGameUser.NMyself;
-using Logic.NData.NWeb;
-using Logic.Perform.NSelf;
-using Logic.Static;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NUiObject;

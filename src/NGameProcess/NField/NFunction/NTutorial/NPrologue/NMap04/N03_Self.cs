@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using Logic.Perform.NSelf;
-using Logic.Static;
+using static Logic.Static;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NTapjoy;

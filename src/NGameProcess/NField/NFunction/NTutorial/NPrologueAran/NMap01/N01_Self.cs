@@ -1,7 +1,6 @@
 using System.Collections;
 using Logic.NPerform.NGame.NQuest;
-using Logic.NTable.NFlyweight.NStatic.TutorialSkip;
-using Logic.Static;
+using static Logic.Static;
 using NGameObject.NControl;
 using NGameObject.NObject.NField;
 using UnityEngine;

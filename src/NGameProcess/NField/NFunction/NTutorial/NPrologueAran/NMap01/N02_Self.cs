@@ -1,7 +1,5 @@
 using System.Collections;
 using Logic;
-using Logic.Perform.NSelf;
-using Logic.Static;
 using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Swift.Math.NRandom;
 using NGameProcess.NStatic.NFunction;
 using NGameProcess.NField.NControl.NDialog;
 using NGameProcess.NField.NControl;

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using Swift.Math.NRandom;
 using System.Collections.Generic;
 using Swift.Infra;
-using Logic.Static;
-using Logic.NTable.NFlyweight.NWorld.Place;
 using NGameProcess.NStatic.NFunction;
 using Logic.NPerform.NGame.NItem;
 using Logic.NTable.NFlyweight.NBattle.NSkill;

@@ -1,17 +1,12 @@
 using UnityEngine;
 using System.Collections;
-using Swift.Math.NRandom;
 using System.Collections.Generic;
 using Swift.Infra;
-using Logic.Static;
-using Logic.NTable.NFlyweight.NWorld.Place;
+using static Logic.Static;
 using NGameProcess.NStatic.NFunction;
 using Logic.NPerform.NGame.NItem;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using Logic.NPerform.NGame.NSkill;
-using Logic.NPerform.NGame.NCommon;
-using Logic.NPerform.NGame.NWorld.NCommon;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap04
 {

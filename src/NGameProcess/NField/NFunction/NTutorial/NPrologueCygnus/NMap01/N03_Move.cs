@@ -1,4 +1,3 @@
-using Swift.Math.NRandom;
 using Swift.Infra;
 using NGameProcess.NStatic.NFunction;
 using NGameProcess.NField.NControl.NDialog;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Swift.Math.NRandom;
 using Swift.Infra;
 using NGameProcess.NStatic.NFunction;
 using NGameProcess.NField.NControl.NDialog;

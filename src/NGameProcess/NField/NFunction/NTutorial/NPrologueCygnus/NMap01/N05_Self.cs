@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Swift.Math.NRandom;
 using Swift.Infra;
 using UnityEngine;
 using NGameProcess.NStatic.NFunction;

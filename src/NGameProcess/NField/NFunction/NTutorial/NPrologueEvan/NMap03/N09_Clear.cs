@@ -1,7 +1,6 @@
 using System.Collections;
 using ClientLogic.Table.NXml.Quest.Task;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using Logic.NTable.NFlyweight.NDecide.NSkill;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NQuest;
 using Logic.NTable.NFlyweight.NWorld;

@@ -1,9 +1,7 @@
 using ClientLogic.Table;
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NServer;
 using Logic.NTable.NFlyweight.NStatic;
 using NGameObject.NControl.NMenu;
-using Tapjoy;
 using UIBase.NComponent;
 using UnityEngine;
 using NGameObject.NControl;
@@ -14,7 +12,6 @@ using NGameObject.NObject;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NWorld;
 using Logic.NTable.NFlyweight.NQuest;
-using Logic.NTable.NFlyweight.NJob;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
 {

@@ -1,15 +1,12 @@
 using ClientLogic.Table;
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NServer;
 using Logic.NTable.NFlyweight.NStatic;
-using Tapjoy;
 using UIBase.NComponent;
 using UnityEngine;
 using NGameObject.NObject;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NWorld;
 using Logic.NTable.NFlyweight.NQuest;
-using Logic.NTable.NFlyweight.NJob;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
 {

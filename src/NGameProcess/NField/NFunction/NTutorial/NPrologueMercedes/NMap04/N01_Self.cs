@@ -3,13 +3,6 @@ using UnityEngine;
 using ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
-using Logic.NTable.NFlyweight.NQuest.Task;
-using Logic.NTable.NFlyweight.NWorld.Place;
-using Logic.NTable.NFlyweight.NWorld.World;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NBattle.NSkill.Skill;
-using Logic.NTable.NFlyweight.NActor.NPC.Body;
-using Logic.NTable.NFlyweight.NStatic.TutorialSkip;
 using NGameProcess.NStatic.NFunction;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap04

@@ -1,8 +1,6 @@
 using System.Text;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NController.NAtom.NControl;
-using Swift.Infra.Security;
-using Swift.Interface;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

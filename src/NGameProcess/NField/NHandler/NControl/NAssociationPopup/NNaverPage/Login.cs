@@ -1,6 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NFunction.Networking.NPacket.NHost.NServer;
-using Swift.Interface;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

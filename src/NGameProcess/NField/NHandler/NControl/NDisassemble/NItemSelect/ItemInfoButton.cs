@@ -3,10 +3,7 @@ using UIBase.NComponent;
 using NBase.NObject;
 
 using ClientLogic.Table.NFlyweight.NTimeManager;
-using Logic.NTable.NEntity.NBase.NSuit.NSlot;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.NSuit;
-using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
 using Logic.NFeature;
 using ClientLogic.Table.NFlyweight.NText;
 using System;

@@ -6,8 +6,6 @@ using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.NBag;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject.NControl.NDisassemble;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -5,16 +5,9 @@ using UIBase.NComponent;
 
 using ClientLogic.Table.NFlyweight.NItem;
 
-using Logic.NTable.NEntity.NBase;
-using Logic.NTable.NEntity.NBase.NSuit;
-using Logic.NTable.NEntity.NBase.NSuit.NSlot;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.NSuit;
-using Logic.NTable.NFlyweight.NItem.NSuit.NInherent;
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NFeature;
-using Logic.NFeature.NProperty.NBag;
 using System.Collections.Generic;
 using NGameObject.NControl.NDisassemble;
 using NGameObject.NObject.NField.NControl.NCommon;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using UIBase.NComponent;
-using Logic.Static.Protocol;
 using NGameObject.NObject.NField.NControl;
 using ClientLogic.Table.NFlyweight.NWorld.Elite;
 

@@ -20,7 +20,6 @@ using NGameObject.NObject.NUI.NControl.NBroadcast;
 using NMath = System.Math;
 using UnityEngine;
 using NGameObject;
-using Logic.Static.Protocol;
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteWaitRoom.NExit
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Logic.Static.Protocol;
 using NGameObject.NObject.NField.NControl;
 using ClientLogic.Table.NFlyweight.NWorld.Elite;
 

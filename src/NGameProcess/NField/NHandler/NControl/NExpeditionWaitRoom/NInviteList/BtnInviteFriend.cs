@@ -1,5 +1,4 @@
 using NBase;
-using Swift.Graphics;
 using UnityEngine;
 
 namespace NGameProcess.NField.NHandler.NControl.NExpeditionWaitRoom.NInviteList

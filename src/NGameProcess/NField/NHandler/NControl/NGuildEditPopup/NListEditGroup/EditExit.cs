@@ -1,7 +1,6 @@
 using System;
 
 using Swift.Infra;
-using NBase.NLog;
 using Config;
 using UnityEngine;
 using NBase.NObject;
@@ -16,11 +15,9 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NGuildManagePopup;
 
-using Logic.Static;
 using Logic.NFeature;
 using Logic.NTable;
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NGame;
 using Logic.NPerform;
 using Logic.NPerform.NGame.NGuild;
 

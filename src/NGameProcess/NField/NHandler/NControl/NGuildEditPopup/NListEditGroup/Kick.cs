@@ -1,7 +1,6 @@
 using System;
 
 using Config;
-using NBase.NLog;
 using NBase.NObject;
 using Swift.Infra;
 using UnityEngine;
@@ -15,11 +14,9 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NGuildManagePopup;
 
-using Logic.Static;
 using Logic.NFeature;
 using Logic.NTable;
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NGame;
 using Logic.NPerform;
 using Logic.NPerform.NGame.NGuild;
 

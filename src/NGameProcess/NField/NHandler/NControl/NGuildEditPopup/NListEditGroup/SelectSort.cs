@@ -1,5 +1,4 @@
 using Swift.Infra;
-using NBase.NLog;
 using Config;
 using UnityEngine;
 using NBase.NObject;

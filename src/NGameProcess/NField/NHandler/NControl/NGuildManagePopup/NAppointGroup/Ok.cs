@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NBase.NLog;
 using NBase.NObject;
 
 using NGameObject.NResource;
@@ -10,7 +9,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NGuildManagePopup;
 
-using Logic.Static;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NGuild;

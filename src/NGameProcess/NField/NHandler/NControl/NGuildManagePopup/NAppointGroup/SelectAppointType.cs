@@ -1,4 +1,3 @@
-using NBase.NLog;
 using NBase.NObject;
 
 using NGameObject.NControl;

@@ -6,7 +6,6 @@ using UnityEngine;
 using NBase;
 using NGameProcess.NField.NFunction;
 using NGameObject.NControl.NGuildMenu.NInfoGroup;
-using Logic.NConfig.NContents;
 using ETab = NGameObject.NControl.NGuildMenu.InfoGroup.ETab;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup

@@ -8,7 +8,7 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NFeature.NProperty.Auction;
+using static Logic.NFeature.NProperty.Auction;
 using NGameProcess.NField.NFunction.NAuction;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NItem.Item;

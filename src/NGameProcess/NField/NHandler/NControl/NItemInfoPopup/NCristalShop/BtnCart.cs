@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop
 {
     using global::Logic.NTable.NDynamic;
-    using global::Logic.NTable.NFlyweight.NItem.Item;
 
     using global::NGameObject.NControl;
     using global::NGameObject.NControl.NCristalShop;

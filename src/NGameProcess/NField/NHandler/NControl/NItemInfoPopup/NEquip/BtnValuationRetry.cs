@@ -7,8 +7,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
     using global::ClientLogic.Table.NFlyweight.NItem;
     using global::ClientLogic.Table.NFlyweight.NItem.Item;
 
-    using global::Logic.NTable.NFlyweight.NItem.Item;
-    using global::Logic.NTable.NFlyweight.NItem.Option;
     using global::Logic.NTable.NFlyweight.NPotential;
 
     using global::NGameObject.NControl.NPotentialValudationRetry;

@@ -2,9 +2,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 {
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using ClientLogic.Table.NFlyweight.NResource;
-	using Cold;
-	using Cold.Database;
-	using ExposureTCPIP.UData;
 	using Logic.NFeature;
 	using Logic.NPerform.NGame.NItem;
 	using NBase;

@@ -1,7 +1,5 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet
 {
-	using Cold;
-	using ExposureTCPIP.UData;
 	using NBase;
 	using NBase.NObject;
 	using NGameObject.NControl.NItemPopup.NData;

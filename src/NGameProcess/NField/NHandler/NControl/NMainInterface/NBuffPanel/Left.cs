@@ -3,7 +3,6 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI.NMainInterface;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NBuff.Buff;
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface.NBuffPanel
 {
 	/// <summary>

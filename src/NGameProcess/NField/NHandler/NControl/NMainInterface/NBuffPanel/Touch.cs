@@ -2,7 +2,6 @@ using UIBase.NComponent;
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI.NMainInterface;
-using Logic.NTable.NFlyweight.NBuff.Buff;
 using Logic.NFeature.NResult;
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface.NBuffPanel
 {

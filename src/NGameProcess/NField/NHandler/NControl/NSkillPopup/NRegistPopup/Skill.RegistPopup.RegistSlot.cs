@@ -2,7 +2,6 @@ using System;
 using NBase.NObject;
 using NGameObject.NControl;
 using NGameObject.NObject;
-using Logic.Static.NEntity;
 using Static = UIBase.NComponent.Static;
 using UIBase.NComponent;
 using NObject = NGameObject.NObject;

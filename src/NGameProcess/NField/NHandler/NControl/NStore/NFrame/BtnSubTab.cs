@@ -1,5 +1,5 @@
 using NBase.NObject;
-using Logic.NTable.NFlyweight.NStore.Catalog;
+using Flyweight = Logic.NTable.NFlyweight.NStore.Catalog.Flyweight;
 
 namespace NGameProcess.NField.NHandler.NControl.NStore.NFrame
 {

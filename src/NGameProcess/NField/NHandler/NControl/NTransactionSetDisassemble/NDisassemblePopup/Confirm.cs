@@ -6,12 +6,7 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
-using NUnityEngine;
-using NUnityEngine.NEventSystems;
-using NUnityEngine.NUI;
-using NBase.NAttribute;
 using NControl.NDefinition;
-using NGameModel.NField.NObject;
 using NGameObject.NUnity.NObject;
 using NGameObject.NField.NControl;
 using NGameObject.NField.NControl.NEvent;
@@ -22,9 +17,6 @@ using NGameObject.NRandom.NObject;
 using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
 using Logic.NFeature;
 using NGameObject.NField.NControl.NElement.NGoldLeafShop;
-using Logic.NFeature.NTable.NMetadata;
-using Logic.NFeature.NData.NDetail.NVehicle;
-using Logic.NFeature.NTable.NReadOnly;
 using NGameObject.NField.NControl.NTransactionSet.NDisassemble;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble.NDisassemblePopup

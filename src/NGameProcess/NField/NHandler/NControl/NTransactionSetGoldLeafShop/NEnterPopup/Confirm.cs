@@ -1,7 +1,3 @@
-using NUnityEngine;
-using NUnityEngine.NUI;
-using NUnityEngine.NEventSystems;
-using NUnityEngine.NEventSystems.NExtension;
 using NControl.NDefinition;
 using Logic.NPerform.NGame.NUser;
 using NGameObject.NObject;
@@ -16,15 +12,10 @@ using NGameObject.NField.NObject;
 using NGameObject.NUnity.NObject;
 using NGameObject.NField.NControl.NWindow;
 using NGameProcess.NField.NFunction.NUI;
-using NBase.NAttribute;
 using NGameObject.NField.NControl.NTransactionSet.NGoldLeafShop;
 using NGameObject.NField.NControl.NElement.NGoldLeafShop;
 using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
 using Logic.NFeature;
-using Logic.NFeature.NTable.NReadOnly;
-using Logic.NFeature.NTable.NMetadata;
-using Logic.NFeature.NData.NDetail.NVehicle;
-using Logic.NPerform.NGame.NUser.NHandler;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.NEnterPopup
 {

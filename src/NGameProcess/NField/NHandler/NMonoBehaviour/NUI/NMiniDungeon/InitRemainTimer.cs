@@ -5,8 +5,6 @@ using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup;
 using NGameObject.NObject;
 using Swift.Infra;
 using UnityEngine;
-using Logic.Abstraction.NService;
-using Logic.NFeature.NLogic;
 
 
 namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon

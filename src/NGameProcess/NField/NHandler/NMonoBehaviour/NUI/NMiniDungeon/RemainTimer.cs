@@ -5,8 +5,6 @@ using NGameObject.NControl;
 using NGameObject.NControl.NMiniDungeon;
 using Swift.Infra;
 using UnityEngine;
-using Logic.Abstraction.NService;
-using Logic.NFeature.NLogic;
 
 namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Logic;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.PackageItems;
-using Logic.NTable.NFlyweight.NItem.Item;
 
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using Swift.Infra.NFlyweight;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
@@ -16,7 +13,6 @@ using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Driver.NSocket.NComponent.NItem;
 using ClientLogic.Interpret.NItem.NEquip;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using Swift.Infra.NFlyweight;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
@@ -14,7 +11,6 @@ using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using ClientLogic.Driver.NSocket.NComponent.NItem;
 using ClientLogic.Interpret.NItem.NEquip;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
@@ -11,7 +8,6 @@ using ClientLogic.Driver.NSocket.NOpCode.NField;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

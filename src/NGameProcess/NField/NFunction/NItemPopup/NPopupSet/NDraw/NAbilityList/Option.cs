@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Swift.Collection.NGridTree;
-using Swift.Collection.NDoubleVariableGridTree;
-using Swift.Collection.NResizableArray;
 using Swift.Infra.NFlyweight;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
@@ -14,7 +11,6 @@ using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Driver.NSocket.NComponent.NItem;
 using ClientLogic.Interpret.NItem.NEquip;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -2,13 +2,10 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NDummy.CAttack;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
 using ClientLogic.Table.NFlyweight.NNPC.CNPC;
@@ -21,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// Plain hit calculator; all filtering, hit counting and hit effects live in
     /// Common.AttackExecute, so changes there affect every attack type.
     /// </summary>
-    public class Attack : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class Attack : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         public Attack() { }
 

@@ -2,13 +2,10 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NDummy.CAttack;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
@@ -18,7 +15,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 공격 치료
     /// </summary>
-    public class AttackAndHeal : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class AttackAndHeal : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Runs exactly the same attack path as Attack; nothing here applies a heal.

@@ -2,13 +2,10 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NDummy.CAttack;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater;
@@ -19,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 차지 공격
     /// </summary>
-    public class ChargeAttack : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class ChargeAttack : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Releases a stored charge: if Charge saved a command, that command is used instead of

@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using ClientLogic.Table.NFlyweight.NDummy.Dummy;
 using UnityEngine;
 using ClientLogic.NXml.DummyAnimation;

@@ -3,11 +3,9 @@ using System.Linq;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 
@@ -16,7 +14,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 체공 정지
     /// </summary>
-    public class HitStayAir : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class HitStayAir : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Freezes a jumping attacker in the air for a time after a hit.

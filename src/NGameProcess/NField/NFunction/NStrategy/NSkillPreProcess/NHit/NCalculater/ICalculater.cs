@@ -1,4 +1,4 @@
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
 using NGameObject.NObject.NField.NSkillPreProcessor;
 using Swift.Infra.NFlyweight;
 

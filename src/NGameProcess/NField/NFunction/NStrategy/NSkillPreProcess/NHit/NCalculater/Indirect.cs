@@ -3,13 +3,11 @@ using System.Linq;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NBattle.NResult.BinaryCalculate;
+using TIndirect = Logic.NTable.NFlyweight.NBattle.NResult.BinaryCalculate.TIndirect;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
@@ -17,7 +15,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 직접공격이 실패했을 때. 하위 결과를 실행한다.
     /// </summary>
-    public class Indirect : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class Indirect : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Runs a sub-result after a delay, either by firing into empty space or by following up on

@@ -2,11 +2,9 @@ using System;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 
@@ -15,7 +13,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 무시
     /// </summary>
-    public class None : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class None : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Does nothing at all; it lets table rows name a calculator with no effect.

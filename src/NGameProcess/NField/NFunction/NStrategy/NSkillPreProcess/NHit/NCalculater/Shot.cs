@@ -3,13 +3,11 @@ using System.Linq;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
+using Command = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
-using Logic.NTable.NFlyweight.NBattle.NResult.BinaryCalculate;
+using TShot = Logic.NTable.NFlyweight.NBattle.NResult.BinaryCalculate.TShot;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
 using NGameObject.NObject.NField.NResult;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
@@ -19,7 +17,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
     /// <summary>
     /// 투사체 발사
     /// </summary>
-    public class Shot : Logic.Function.NSkillPreProcess.NHit.NCalculater.ICalculater, Swift.Infra.NFlyweight.IStrategy
+    public class Shot : ICalculater, Swift.Infra.NFlyweight.IStrategy
     {
         /// <summary>
         /// Fires a projectile, with travel time taken from distance and speed.

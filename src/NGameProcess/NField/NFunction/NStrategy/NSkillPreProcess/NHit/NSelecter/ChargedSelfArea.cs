@@ -5,9 +5,6 @@ using UnityEngine;
 
 using Swift.Infra.NFlyweight;
 
-using Logic.NState;
-using Logic.NState.NField;
-using Logic.NState.NField.NObject;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
 using Logic.NTable.NFlyweight.NBattle.NResult;

@@ -1,23 +1,16 @@
 using Swift;
 using UIBase;
-using Logic.Static.Factory.Item;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.Static.Entity.User.Suit;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.Private;
 using Logic.NTable.NFlyweight.NBag;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.Equip;
 using NGameObject.NObject;
 using UnityEngine;
 using NGameProcess.NField.NFunction.NItemPopup;
 using Logic.NPerform.NGame.NItem;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NFeature.NProperty.Suit;
-using Logic.Static.Entity.User.PetDeck;
-using Logic.NFeature.NProperty.PetDeck;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info {
     /// <summary>

@@ -1,14 +1,10 @@
 using Swift;
 using UIBase;
-using Logic.Static.Factory.Item;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.Static.Entity.User.Suit;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.Private;
 using Logic.NTable.NFlyweight.NBag;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
-using Logic.NTable.NFlyweight.NItem.Equip;
 using NGameObject.NObject;
 using UnityEngine;
 using NGameProcess.NField.NFunction.NItemPopup;

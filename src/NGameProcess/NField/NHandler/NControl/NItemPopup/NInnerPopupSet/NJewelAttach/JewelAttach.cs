@@ -1,5 +1,3 @@
-using Logic.Static.Entity;
-using Logic.NConfig.Static.NLogic;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NItem;
 using NGameObject.NControl.NItemPopup.NData;

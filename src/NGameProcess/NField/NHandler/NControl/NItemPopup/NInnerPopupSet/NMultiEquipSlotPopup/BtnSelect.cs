@@ -1,4 +1,3 @@
-using Logic.NConfig.Static.NLogic;
 using Logic.NPerform.NGame.NItem;
 using NGameObject.NObject;
 

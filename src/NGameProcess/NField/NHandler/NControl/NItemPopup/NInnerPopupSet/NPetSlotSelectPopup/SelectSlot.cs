@@ -1,5 +1,4 @@
 using NGameObject.NControl.NItemPopup.NData;
-using Logic.NConfig.Static.NLogic;
 using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 using NGameProcess.NField.NFunction.NUI;

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPoten
 	using NGameProcess.NField.NFunction.NUI;
 	using Logic.NFeature;
 	using Logic.NPerform.NGame.NItem;
-	using Logic.Static.Entity;
 	using System;
 
 	/// <summary>

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgra
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 	using NGameProcess.NField.NFunction.NUI;
 	using Logic.NFeature;
-	using Logic.Static.Entity;
 
 	/// <summary>
 	/// Opens the ToadHammer tab only for an unsealed, valued item with a Count of at least 1.

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgra
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 	using NGameProcess.NField.NFunction.NUI;
 	using Logic.NFeature;
-	using Logic.Static.Entity;
 
 	/// <summary>
 	/// Opens the Upgrade tab only for an unsealed item.

@@ -1,4 +1,3 @@
-using Logic.NFeature.NProperty.NBag;
 using NField.NData.NIndicator;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameObject.NIndicator;

@@ -3,8 +3,6 @@ using NGameObject.NObject;
 using NGameObject.NIndicator;
 using NGameObject.NControl.NItemPopup.NPopup;
 using NGameObject.NControl.NItemPopup.NData;
-using Logic.NTable.NFlyweight.NItem.Period;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NPackageList;
 using NGameObject.NControl.NItem.NPopupSet.NBox;

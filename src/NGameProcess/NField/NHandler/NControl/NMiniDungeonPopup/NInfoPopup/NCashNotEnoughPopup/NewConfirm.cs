@@ -1,6 +1,5 @@
 using UnityEngine;
 using Swift.Infra;
-using Swift.NUI;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;

@@ -9,7 +9,6 @@ using NGameObject.NControl;
 using NGameObject.NControl.NMiniDungeonPopup;
 using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup;
 using NGameObject.NObject;
-using Logic.Static.NEntity.NAccount;
 using Logic.NPerform.NGame.NMiniDungeon;
 using NMainInterfacePopup = NGameObject.NControl.NMainInterfacePopup;
 using NGameProcess.NField.NFunction;

@@ -2,7 +2,6 @@ using UnityEngine;
 using NGameObject.NObject;
 using NBase.NObject;
 
-using NBase.NField;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NMonsterSet
 {

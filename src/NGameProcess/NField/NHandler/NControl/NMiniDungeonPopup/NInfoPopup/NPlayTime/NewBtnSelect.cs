@@ -1,8 +1,6 @@
 using UnityEngine;
-using Swift.NUI;
 using NGameObject.NObject;
 using NBase.NObject;
-using NBase.NField;
 using UIBase.NComponent;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NPlayTime

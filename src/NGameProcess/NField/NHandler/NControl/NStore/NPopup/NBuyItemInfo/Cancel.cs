@@ -1,6 +1,6 @@
 using NBase.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NTable.NFlyweight.NStore.ProductList;
+using Flyweight = Logic.NTable.NFlyweight.NStore.ProductList.Flyweight;
 using NGameProcess.NField.NFunction.NStore.NItemInfoPopup;
 using Swift.Infra;
 

@@ -1,4 +1,3 @@
-using Logic.NTable.NFlyweight.NThemaDungeon.NNetPyramid.EyeItem;
 using NGameProcess.NField.NFunction.NThemaDungeon.NNetPyramid;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NNetPyramid.NPanel

@@ -1,4 +1,3 @@
-using Logic.NFeature.NProperty.NThemaDungeon.NNetPyramid.NModeType;
 using NGameProcess.NField.NFunction.NThemaDungeon.NNetPyramid;
 
 

@@ -1,5 +1,4 @@
 using System;
-using Logic.NTable.NFlyweight.NThemaDungeon.NNetPyramid.EyeItem;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NNetPyramid.NPanel
 {

@@ -1,24 +1,16 @@
 using Logic;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
-using Logic.NFeature.NProperty.NDuty;
 using Logic.NTable;
 using Logic.NTable.NFlyweight;
-using Logic.NTable.NFlyweight.NCombinedDuty;
-using Logic.NTable.NFlyweight.NCombinedDuty.NCompensation;
-using Logic.NTable.NFlyweight.NMonster;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NGuild;
-using Logic.NTable.NFlyweight.NGuild.Level;
-using Logic.NTable.NFlyweight.NGuild.NLevel;
 using Swift;
 using Swift.Infra;
 using NGameProcess.NField.NFunction;
 using NGameObject.NObject;		
 using NGameObject.NControl.NThemaDungeon.NNetPyramid.NResultPopup;
 using NGameObject.NControl;
-using Util.Function;
-using DebugView;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NQuestDungeon.NQuestDungeon
 {

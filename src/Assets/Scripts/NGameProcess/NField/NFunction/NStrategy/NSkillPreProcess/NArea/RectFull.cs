@@ -1,5 +1,3 @@
-using Swift.Geometrical.Basic;
-
 namespace Assets.Scripts.NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NArea
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
+using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NArea

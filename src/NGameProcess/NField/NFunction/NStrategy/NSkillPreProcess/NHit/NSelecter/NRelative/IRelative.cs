@@ -1,5 +1,4 @@
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative

@@ -11,9 +11,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NTable.NFlyweight.NBag;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon;
-using Logic.Static.Entity.User;
 using Logic.NFeature;
-using Logic.NTable.NFlyweight.NItem.Item;
 using NGameObject.NControl.NItemPopup.NData.ContentsData;
 using Logic.NTable.NFlyweight.NItem;
 

@@ -6,34 +6,19 @@ using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 
-using Logic.Static.Entity.User.Property.Player.Level;
-using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
 
-using Logic.NTable.NFlyweight.NItem.Equip;
-using Logic.NTable.NFlyweight.NItem.Movement;
-using Logic.NTable.NFlyweight.NItem.Box;
-using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
-using Logic.NTable.NFlyweight.NItem.Potential;
-using Logic.NTable.NFlyweight.NItem.Refine;
-using Logic.NTable.NFlyweight.NItem.Upgrade;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NTable.NFlyweight.NBag;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.Static.Entity.Party;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NLocationMoveProcess;
 using NGameProcess.NField.NFunction.NItemPopup;
 using Logic.NPerform.NGame.NItem;
 using NGameObject.NControl.NItemPopup.Types;
-using Logic.NTable.NFlyweight.NItem.Extra.BagExpand;
 using NGameObject.NObject.NField.NControl.NBagExpandPopup;
-using Logic.Static.Entity.User.Bag;
-using Logic.Static.Scene.Bag;
-using Logic.Static.Entity.User.Character.Slot;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
     /// <summary>

@@ -7,24 +7,12 @@ using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 
-using Logic.Static.Entity.User.Property.Player.Level;
-using Logic.NTable.NFlyweight.NNonPlayerCharacter.NNonPlayerCharacter;
 
-using Logic.NTable.NFlyweight.NItem.Equip;
-using Logic.NTable.NFlyweight.NItem.Movement;
-using Logic.NTable.NFlyweight.NItem.Extra;
-using Logic.NTable.NFlyweight.NItem.Box;
-using Logic.NTable.NFlyweight.NItem.Potential.ValuationPotential;
-using Logic.NTable.NFlyweight.NItem.Potential;
-using Logic.NTable.NFlyweight.NItem.Refine;
-using Logic.NTable.NFlyweight.NItem.Upgrade;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using Logic.NFeature.NProperty.Suit;
 using Logic.NTable.NFlyweight.NBag;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using Logic.Static.Entity.Party;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NLocationMoveProcess;

@@ -3,13 +3,11 @@ using UIBase;
 using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NData.ContentsData;
-using Logic.Static.Entity.User.Jewel;
 using Logic.NConfig;
 using Logic.NPerform.NGame.NItem;
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
-using Logic.NTable.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {

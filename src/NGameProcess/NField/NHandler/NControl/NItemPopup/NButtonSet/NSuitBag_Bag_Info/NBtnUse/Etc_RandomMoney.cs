@@ -1,6 +1,5 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
-    using Logic.Static.Entity.User;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NNotification;
     using NGameProcess.NField.NFunction.NResource;

@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
     using ClientLogic.NEntity.NMyProperty;
-    using Logic.Static.Entity.User;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NResource;

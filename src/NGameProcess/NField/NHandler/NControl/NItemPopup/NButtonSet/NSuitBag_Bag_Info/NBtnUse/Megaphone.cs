@@ -1,9 +1,8 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
-    using Logic.NTable.NFlyweight.NItem.Item;
+    using BinaryMegaphone = Logic.NTable.NFlyweight.NItem.Item.BinaryMegaphone;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource;
-    using Logic.Static.Entity;
     using ClientLogic.NEntity.NMyProperty;
     using ClientLogic.Table.NFlyweight.NItem.Item;
     using ClientLogic.Table.NFlyweight.NLanguage;

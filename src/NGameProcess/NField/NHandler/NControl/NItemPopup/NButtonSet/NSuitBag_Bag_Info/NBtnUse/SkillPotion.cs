@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using System;
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NPerform.NGame;
-    using Logic.Static.Entity.User;
     using NGameProcess.NField.NFunction;
     using ClientLogic.Table.NFlyweight.NLanguage;
 

@@ -4,8 +4,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NPerform.NGame;
-    using Logic.Static.Entity.User;
-    using Logic.Static.Entity.User.Property.Player;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NNotification;
     using NGameObject.NControl;

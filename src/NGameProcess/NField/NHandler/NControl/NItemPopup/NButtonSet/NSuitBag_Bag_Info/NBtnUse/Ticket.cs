@@ -5,12 +5,8 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NMenuVisible;
     using ClientLogic.Table.NFlyweight.NMessage;
-    using Logic.NConfig.NLogic;
-    using Logic.NFeature.NProperty.Ticket;
+    using static Logic.NFeature.NProperty.Ticket;
     using Logic.NPerform.NGame;
-    using Logic.Static.Entity.User;
-    using Logic.Static.Entity.User.Property;
-    using Logic.Static.Entity.User.Property.Player;
     using NGameProcess.NField.NFunction.NResource;
 
     /// <summary>

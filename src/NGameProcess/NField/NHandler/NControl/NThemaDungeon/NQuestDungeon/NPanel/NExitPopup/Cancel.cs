@@ -1,4 +1,3 @@
-using Logic.NFeature.NProperty.NThemaDungeon.NNetPyramid.NModeType;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NQuestDungeon.NPanel.NExitPopup
 {

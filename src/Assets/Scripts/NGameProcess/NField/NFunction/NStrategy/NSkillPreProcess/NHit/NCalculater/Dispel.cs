@@ -1,11 +1,8 @@
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NSkillPreProcessor;
-using Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight;
 using Logic.NFeature;
 using Logic.NTable.NSubFlyweight;
-using Logic.NTable.NSubFlyweight.Command.BinaryFlyweight;
-using Logic.NTable.NFlyweight.NEffect.Effect;
 using Logic.NFeature.NResult;
 
 namespace Assets.Scripts.NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater

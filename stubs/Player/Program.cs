@@ -1,0 +1,35 @@
+// Stands in for the Unity player: creates the root GameObject with the game's start component
+// (NHandler.Main, found by name as a scene names its scripts), then runs frames until the given
+// count is reached or the game quits.
+using System;
+using UnityEngine;
+
+namespace Player
+{
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+
+            Type main = Type.GetType("NHandler.Main, Assembly-CSharp");
+            if (main == null)
+            {
+                Console.Error.WriteLine("NHandler.Main is not in the build yet.");
+                return 1;
+            }
+
+            GameObject root = new GameObject("Main");
+            root.AddComponent(main);
+
+            int frame = 0;
+            while (frame < frames && !FrameLoop.QuitRequested)
+            {
+                FrameLoop.RunFrame();
+                frame++;
+            }
+            Console.WriteLine("Player: " + frame + " frames" + (FrameLoop.QuitRequested ? ", the game quit." : "."));
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for LeanTween: the easing kinds.
+public enum LeanTweenType
+{
+    notUsed,
+    linear,
+    easeOutQuad,
+    easeInQuad,
+    easeInOutQuad
+}

@@ -1,0 +1,92 @@
+// Stands in for the Unity engine: Application (paths, platform, quit, log events).
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public static event LogCallback logMessageReceived;
+
+        internal static bool HasLogListeners { get { return logMessageReceived != null; } }
+
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            LogCallback handler = logMessageReceived;
+            if (handler != null)
+            {
+                handler(condition, stackTrace, type);
+            }
+        }
+
+        public static void Quit()
+        {
+            FrameLoop.QuitRequested = true;
+        }
+
+        public static bool isPlaying { get { return true; } }
+
+        public static bool isEditor { get { return false; } }
+
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
+                {
+                    return RuntimePlatform.WindowsPlayer;
+                }
+                return RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+            }
+        }
+
+        public static string dataPath
+        {
+            get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
+        }
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Path.Combine(Path.GetTempPath(), "unity-player-data");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static string temporaryCachePath
+        {
+            get
+            {
+                string path = Path.Combine(Path.GetTempPath(), "unity-player-cache");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static int targetFrameRate { get; set; } = -1;
+
+        public static bool runInBackground { get; set; }
+
+        public static string bundleIdentifier { get; set; } = string.Empty;
+
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.Out.WriteLine("Application.OpenURL: " + url);
+        }
+    }
+}

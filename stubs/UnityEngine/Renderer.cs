@@ -1,0 +1,302 @@
+// Stands in for the Unity engine: renderers, MeshFilter, Mesh and TextMesh (they keep what they are given and draw nothing).
+using System;
+
+namespace UnityEngine
+{
+    public enum TextAnchor
+    {
+        UpperLeft = 0,
+        UpperCenter = 1,
+        UpperRight = 2,
+        MiddleLeft = 3,
+        MiddleCenter = 4,
+        MiddleRight = 5,
+        LowerLeft = 6,
+        LowerCenter = 7,
+        LowerRight = 8
+    }
+
+    public enum TextAlignment
+    {
+        Left = 0,
+        Center = 1,
+        Right = 2
+    }
+
+    public class Renderer : Component
+    {
+        private Material[] m_Materials = new Material[0];
+        private bool m_Instanced;
+
+        public bool enabled { get; set; } = true;
+
+        public bool isVisible { get { return false; } }
+
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
+
+        public bool receiveShadows { get; set; }
+
+        public int sortingOrder { get; set; }
+
+        public string sortingLayerName { get; set; } = "Default";
+
+        public Material sharedMaterial
+        {
+            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+            set { m_Materials = new Material[] { value }; m_Instanced = false; }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])m_Materials.Clone(); }
+            set { m_Materials = (Material[])value.Clone(); }
+        }
+
+        public Material material
+        {
+            get
+            {
+                Material m = sharedMaterial;
+                if (m != null && !m_Instanced)
+                {
+                    m = new Material(m);
+                    m.name = sharedMaterial.name + " (Instance)";
+                    m_Materials[0] = m;
+                    m_Instanced = true;
+                }
+                return m;
+            }
+            set
+            {
+                sharedMaterial = value;
+            }
+        }
+
+        public Material[] materials
+        {
+            get { return sharedMaterials; }
+            set { sharedMaterials = value; }
+        }
+
+        public virtual Bounds bounds
+        {
+            get
+            {
+                MeshFilter filter = GetComponent<MeshFilter>();
+                Bounds local = filter != null && filter.sharedMesh != null ? filter.sharedMesh.bounds : new Bounds();
+                Transform t = transform;
+                Bounds world = new Bounds(t.TransformPoint(local.center), Vector3.zero);
+                Vector3 e = local.extents;
+                for (int i = 0; i < 8; i++)
+                {
+                    world.Encapsulate(t.TransformPoint(local.center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                }
+                return world;
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        private Vector3[] m_Positions = new Vector3[0];
+
+        public Color startColor { get; set; } = Color.white;
+
+        public Color endColor { get; set; } = Color.white;
+
+        public float startWidth { get; set; } = 1f;
+
+        public float endWidth { get; set; } = 1f;
+
+        public bool useWorldSpace { get; set; } = true;
+
+        public int positionCount
+        {
+            get { return m_Positions.Length; }
+            set { Array.Resize(ref m_Positions, value); }
+        }
+
+        public void SetVertexCount(int count)
+        {
+            positionCount = count;
+        }
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            m_Positions[index] = position;
+        }
+
+        public Vector3 GetPosition(int index)
+        {
+            return m_Positions[index];
+        }
+
+        public void SetColors(Color start, Color end)
+        {
+            startColor = start;
+            endColor = end;
+        }
+
+        public void SetWidth(float start, float end)
+        {
+            startWidth = start;
+            endWidth = end;
+        }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+
+        public Mesh mesh
+        {
+            get
+            {
+                if (sharedMesh == null)
+                {
+                    sharedMesh = new Mesh();
+                }
+                return sharedMesh;
+            }
+            set
+            {
+                sharedMesh = value;
+            }
+        }
+    }
+
+    public sealed class Mesh : Object
+    {
+        private Vector3[] m_Vertices = new Vector3[0];
+
+        public Vector3[] vertices
+        {
+            get { return (Vector3[])m_Vertices.Clone(); }
+            set { m_Vertices = (Vector3[])value.Clone(); RecalculateBounds(); }
+        }
+
+        public int vertexCount { get { return m_Vertices.Length; } }
+
+        public Vector2[] uv { get; set; } = new Vector2[0];
+
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
+
+        public Vector3[] normals { get; set; } = new Vector3[0];
+
+        public Color[] colors { get; set; } = new Color[0];
+
+        public Color32[] colors32 { get; set; } = new Color32[0];
+
+        public int[] triangles { get; set; } = new int[0];
+
+        public Bounds bounds { get; set; }
+
+        public void Clear()
+        {
+            m_Vertices = new Vector3[0];
+            uv = new Vector2[0];
+            uv2 = new Vector2[0];
+            normals = new Vector3[0];
+            colors = new Color[0];
+            colors32 = new Color32[0];
+            triangles = new int[0];
+            bounds = new Bounds();
+        }
+
+        public void RecalculateBounds()
+        {
+            if (m_Vertices.Length == 0)
+            {
+                bounds = new Bounds();
+                return;
+            }
+            Bounds b = new Bounds(m_Vertices[0], Vector3.zero);
+            foreach (Vector3 v in m_Vertices)
+            {
+                b.Encapsulate(v);
+            }
+            bounds = b;
+        }
+
+        public void RecalculateNormals()
+        {
+            Vector3[] result = new Vector3[m_Vertices.Length];
+            int[] tris = triangles;
+            for (int i = 0; i + 2 < tris.Length; i += 3)
+            {
+                Vector3 n = Vector3.Cross(m_Vertices[tris[i + 1]] - m_Vertices[tris[i]], m_Vertices[tris[i + 2]] - m_Vertices[tris[i]]);
+                result[tris[i]] += n;
+                result[tris[i + 1]] += n;
+                result[tris[i + 2]] += n;
+            }
+            for (int i = 0; i < result.Length; i++)
+            {
+                result[i] = result[i].normalized;
+            }
+            normals = result;
+        }
+
+        public void Optimize()
+        {
+            // The mesh is never drawn, so there is no vertex cache order to improve.
+        }
+
+        public void MarkDynamic()
+        {
+            // The mesh is never uploaded, so there is no buffer usage to choose.
+        }
+    }
+
+    public sealed class TextMesh : Component
+    {
+        public string text { get; set; } = string.Empty;
+
+        public Color color { get; set; } = Color.white;
+
+        public Font font { get; set; }
+
+        public int fontSize { get; set; }
+
+        public float characterSize { get; set; } = 1f;
+
+        public float lineSpacing { get; set; } = 1f;
+
+        public TextAnchor anchor { get; set; }
+
+        public TextAlignment alignment { get; set; }
+    }
+
+    public class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string name)
+        {
+            this.name = name;
+        }
+
+        public Material material { get; set; }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode
+    {
+        Off = 0,
+        On = 1,
+        TwoSided = 2,
+        ShadowsOnly = 3
+    }
+}

@@ -1,0 +1,179 @@
+// Stands in for the Unity engine: Resources and TextAsset (text files under <BaseDirectory>/Resources, placeholders for art).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        private byte[] m_Bytes;
+
+        public TextAsset() : this(string.Empty)
+        {
+        }
+
+        public TextAsset(string text)
+        {
+            m_Bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+        }
+
+        internal TextAsset(byte[] bytes, string assetName)
+        {
+            m_Bytes = bytes;
+            name = assetName;
+        }
+
+        public string text
+        {
+            get
+            {
+                int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+            }
+        }
+
+        public byte[] bytes { get { return m_Bytes; } }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> s_Placeholders = new Dictionary<string, Object>();
+
+        private static string Root
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
+        }
+
+        private static string FindFile(string path)
+        {
+            string full = Path.Combine(Root, path.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(full);
+            string file = Path.GetFileName(full);
+            if (!Directory.Exists(dir) || file.Length == 0)
+            {
+                return null;
+            }
+            foreach (string candidate in Directory.GetFiles(dir, file + ".*"))
+            {
+                if (Path.GetFileNameWithoutExtension(candidate) == file)
+                {
+                    return candidate;
+                }
+            }
+            return null;
+        }
+
+        public static Object Load(string path)
+        {
+            string file = FindFile(path);
+            return file != null ? new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file)) : Placeholder(path, typeof(GameObject));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (systemTypeInstance == null || systemTypeInstance == typeof(Object))
+            {
+                return Load(path);
+            }
+            if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+            {
+                string file = FindFile(path);
+                return file != null ? new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file)) : null;
+            }
+            return Placeholder(path, systemTypeInstance);
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object[] LoadAll(string path)
+        {
+            return LoadAll(path, typeof(Object));
+        }
+
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            List<Object> assets = new List<Object>();
+            string dir = Path.Combine(Root, path);
+            if (Directory.Exists(dir) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+            {
+                foreach (string file in Directory.GetFiles(dir))
+                {
+                    assets.Add(new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file)));
+                }
+            }
+            return assets.ToArray();
+        }
+
+        private static Object Placeholder(string path, Type type)
+        {
+            return Placeholder("Resources/" + path, path.Substring(path.LastIndexOf('/') + 1), type);
+        }
+
+        internal static Object Placeholder(string where, string assetName, Type type)
+        {
+            string key = type.FullName + ":" + where;
+            Object asset;
+            if (s_Placeholders.TryGetValue(key, out asset) && asset)
+            {
+                return asset;
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object))
+            {
+                GameObject go = new GameObject(assetName, false);
+                asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
+            }
+            else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                asset = (Object)Activator.CreateInstance(type, true);
+                asset.name = assetName;
+            }
+            else
+            {
+                return null;
+            }
+            s_Placeholders[key] = asset;
+            return asset;
+        }
+
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            List<T> found = new List<T>(Object.FindObjectsOfType<T>());
+            foreach (Object asset in s_Placeholders.Values)
+            {
+                T t = asset as T;
+                if (t != null)
+                {
+                    found.Add(t);
+                }
+            }
+            return found.ToArray();
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            List<string> unused = new List<string>();
+            foreach (KeyValuePair<string, Object> pair in s_Placeholders)
+            {
+                if (!pair.Value)
+                {
+                    unused.Add(pair.Key);
+                }
+            }
+            foreach (string key in unused)
+            {
+                s_Placeholders.Remove(key);
+            }
+            return new AsyncOperation();
+        }
+    }
+}
