@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using UIBase.NObject.NList;
 
 public class UIDraggablePanel3 : UIScrollView
 {
@@ -885,38 +886,4 @@ public class UIDraggablePanel3 : UIScrollView
         }
         return new Bounds(Vector3.zero, Vector3.zero);
     }
-}
-
-public class UIListItem : MonoBehaviour
-{
-    public int Index;
-
-    public UIListItem()
-    {
-        // -1 marks a cell that has not yet been given an index.
-        Index = -1;
-        Prev = Next = null;
-    }
-
-    public UIListItem Prev
-    {
-        get;
-        set;
-    }
-
-    public UIListItem Next
-    {
-        get;
-        set;
-    }
-
-
-    public void SetIndex(int index)
-    {
-        if (Index == index)
-            return;
-
-        Index = index;
-    }
-
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
 
-using static Logic.Static;
 
 using Logic.NPerform.NLogic.NChecker;
 using Flyweight = Logic.NTable.NFlyweight.NBattle.Target.Flyweight;
@@ -18,6 +17,7 @@ using Logic;
 
 namespace ClientLogic
 {
+	using static Logic.Static;
 	namespace NAction
 	{
 		public class AgentComparer : IComparer< Logic.NFeature.NResult.Target.AgentInfo >

@@ -152,14 +152,16 @@ namespace Logic
 				return;
 			}
 
-			foreach(Option.Integer d in option.IntegerList)
+			for(int i = 0; i < option.IntegerList.Count; ++i)
 			{
+				Option.Integer d = option.IntegerList[i];
 				if( index != d.Index )
 				{
 					continue;
 				}
 
 				d.Value += value;
+				option.IntegerList[i] = d;
 				return;
 			}
 
@@ -194,14 +196,16 @@ namespace Logic
 			// Repeated inserts for one slot add into the existing entry, so each slot appears at
 			// most once in PercentList.
 			Percent v = new Percent(value);
-			foreach(Option.Percentage d in option.PercentList)
+			for(int i = 0; i < option.PercentList.Count; ++i)
 			{
+				Option.Percentage d = option.PercentList[i];
 				if( index != d.Index )
 				{
 					continue;
 				}
 
 				d.Value += v;
+				option.PercentList[i] = d;
 				return;
 			}
 
@@ -240,14 +244,16 @@ namespace Logic
 			}
 
 			Permill v = new Permill(value);
-			foreach(Option.Permillage d in option.PermillList)
+			for(int i = 0; i < option.PermillList.Count; ++i)
 			{
+				Option.Permillage d = option.PermillList[i];
 				if( index != d.Index )
 				{
 					continue;
 				}
 
 				d.Value += v;
+				option.PermillList[i] = d;
 				return;
 			}
 

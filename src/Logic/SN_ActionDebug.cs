@@ -79,7 +79,7 @@ namespace Logic
                                 {
                                     // Only an NPC or monster carries the trailing enter block;
                                     // other agent types do not have one to read.
-                                    if (zone.Type == IAgentType.NPC || zone.Type == IAgentType.MONSTER)
+                                    if (zone.Type == NFeature.NAgent.Type.NPC || zone.Type == NFeature.NAgent.Type.Monster)
                                     {
                                         Actor actor = new Actor();
                                         actor.DeserializeEnter(reader);

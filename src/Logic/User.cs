@@ -6,8 +6,9 @@ using Swift.Infra.Basis;
 using Swift.Infra.IO;
 using Logic.NTable;
 using BinaryCombinationElement = Logic.NTable.NFlyweight.NItem.SetItems.BinaryCombinationElement;
-using PetDeck = Logic.NFeature.PetDeck;
-using JewelDeck = Logic.NFeature.JewelDeck;
+using PetDeck = Logic.NFeature.NProperty.PetDeck;
+using JewelDeck = Logic.NFeature.NProperty.JewelDeck;
+using NSubFlyweight = Logic.NTable.NSubFlyweight;
 
 namespace Logic
 {
@@ -136,7 +137,7 @@ namespace Logic
                         }
 
                         // Slot Item
-                        foreach (KeyValuePair<ulong, NFeature.Suit.Slot> pairIter in user.Property.Suit.SlotTree)
+                        foreach (KeyValuePair<ulong, NFeature.NProperty.Suit.Slot> pairIter in user.Property.Suit.SlotTree)
                         {
                             // An item is skipped for expiry, a seal, or an equip level above the
                             // user's, and a skipped item adds none of its options.
@@ -325,7 +326,7 @@ namespace Logic
                         }
 
                         // SetItem
-                        foreach (KeyValuePair<NTable.NFlyweight.NItem.SetItems.BinaryFlyweight, NFeature.Suit.SetItemBundle> pairIter in user.Property.Suit.SetItemsTree)
+                        foreach (KeyValuePair<NTable.NFlyweight.NItem.SetItems.BinaryFlyweight, NFeature.NProperty.Suit.SetItemBundle> pairIter in user.Property.Suit.SetItemsTree)
                         {
                             NTable.NFlyweight.NItem.SetItems.BinaryFlyweight lhsIterator = pairIter.Key;
                             // Combination is read in order and stops at the first condition above

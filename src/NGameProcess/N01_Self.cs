@@ -1,10 +1,9 @@
 using System.Collections;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using QA = ClientLogic.QA;
 
 namespace NGameProcess
 {

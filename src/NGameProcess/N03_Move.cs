@@ -1,10 +1,8 @@
-using ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
 using NGameObject.NObject;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using QA = ClientLogic.QA;
 
 namespace NGameProcess
 {

@@ -1,6 +1,6 @@
 using System.Collections;
 using ClientLogic;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
 using NGameObject.NObject;
@@ -10,7 +10,6 @@ using N = Logic.NTable.NFlyweight;
 using NCreateRole = NGameObject.NTapjoy.UserFunnel.NCreateRole;
 using NLevelUp = NGameObject.NTapjoy.UserFunnel.NLevelUp;
 using NSystem = NGameObject.NTapjoy.UserFunnel.NSystem;
-using QA = ClientLogic.QA;
 
 namespace NGameProcess
 {

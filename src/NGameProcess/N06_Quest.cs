@@ -1,9 +1,8 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using QA = ClientLogic.QA;
 
 namespace NGameProcess
 {

@@ -1,5 +1,5 @@
 using ClientLogic;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
@@ -7,7 +7,6 @@ using N = Logic.NTable.NFlyweight;
 using NCreateRole = NGameObject.NTapjoy.UserFunnel.NCreateRole;
 using NLevelUp = NGameObject.NTapjoy.UserFunnel.NLevelUp;
 using NSystem = NGameObject.NTapjoy.UserFunnel.NSystem;
-using QA = ClientLogic.QA;
 
 namespace NGameProcess
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using ClientLogic.Table.NXml.Quest.Task;
 using NBase.NProcess.NPerform;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
@@ -7,7 +6,6 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using QA = ClientLogic.QA;
 using S = Logic.Static;
 
 namespace NGameProcess

@@ -54,5 +54,16 @@ namespace NHandler
         {
             NBase.NProcess.Updater.LateUpdate();
         }
+
+        /// <summary>
+        /// Puts the in-game log reporter on an object of its own: the Reporter first, since
+        /// ReporterGUI takes it from the same object when it wakes.
+        /// </summary>
+        public void CreateReporter()
+        {
+            GameObject reporter = new GameObject("Reporter");
+            reporter.AddComponent<Reporter>();
+            reporter.AddComponent<ReporterGUI>();
+        }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 
-using UIBase.NManager;
-
 using System.Collections.Generic;
 
 using ClientLogic.NXml;
@@ -29,7 +27,7 @@ namespace UIBase
 		{
 			get
 			{
-				return managerTree[(Int32)EManager.CameraManager] as CameraManager;
+				return managerTree[(Int32)EManager.UICameraManager] as CameraManager;
 			}
 		}
 
@@ -37,7 +35,7 @@ namespace UIBase
 		{
 			get
 			{
-				return managerTree[(Int32)EManager.DepthManager] as DepthManager;
+				return managerTree[(Int32)EManager.UIDepthManager] as DepthManager;
 			}
 		}
 
@@ -69,7 +67,7 @@ namespace UIBase
 			go.transform.parent = instance.transform;
 			go.transform.localScale = Vector3.one;
 			
-			var camera = go.GetComponentInChildren<Camera>();
+			var camera = go.GetComponentInChildren<UnityEngine.Camera>();
 
 		 	if (null != camera)
 			{

@@ -13,7 +13,7 @@ namespace Player
             int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
 
             Type main = Type.GetType("NHandler.Main, Assembly-CSharp");
-            if (main == null)
+            if (main == null || !typeof(MonoBehaviour).IsAssignableFrom(main))
             {
                 Console.Error.WriteLine("NHandler.Main is not in the build yet.");
                 return 1;

@@ -25,16 +25,6 @@ namespace UnityEngine
             throw NotAndroid();
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            throw NotAndroid();
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            throw NotAndroid();
-        }
-
         public T Get<T>(string fieldName)
         {
             throw NotAndroid();

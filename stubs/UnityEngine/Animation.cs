@@ -1,29 +1,11 @@
 // Stands in for the Unity engine: legacy Animation, AnimationClip, AnimationState and AnimationCurve (curves evaluate; nothing moves).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode
-    {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
-    }
-
     public struct Keyframe
     {
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-            inTangent = 0f;
-            outTangent = 0f;
-        }
-
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             this.time = time;
@@ -52,31 +34,7 @@ namespace UnityEngine
             m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
         }
 
-        public Keyframe[] keys
-        {
-            get { return m_Keys.ToArray(); }
-            set { m_Keys.Clear(); m_Keys.AddRange(value); m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-        }
-
-        public int length { get { return m_Keys.Count; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time)
-            {
-                i++;
-            }
-            m_Keys.Insert(i, key);
-            return i;
-        }
+        public Keyframe[] keys { get { return m_Keys.ToArray(); } }
 
         public float Evaluate(float time)
         {
@@ -113,20 +71,11 @@ namespace UnityEngine
             float tangent = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
         }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
     }
 
     public sealed class AnimationClip : Object
     {
         private readonly Dictionary<string, AnimationCurve> m_Curves = new Dictionary<string, AnimationCurve>();
-
-        public bool legacy { get; set; } = true;
-
-        public WrapMode wrapMode { get; set; }
 
         public float length
         {
@@ -135,9 +84,9 @@ namespace UnityEngine
                 float end = 0f;
                 foreach (AnimationCurve curve in m_Curves.Values)
                 {
-                    if (curve.length > 0)
+                    foreach (Keyframe key in curve.keys)
                     {
-                        end = Mathf.Max(end, curve[curve.length - 1].time);
+                        end = Mathf.Max(end, key.time);
                     }
                 }
                 return end;
@@ -170,33 +119,20 @@ namespace UnityEngine
             this.clip = clip;
             this.name = name;
             speed = 1f;
-            weight = 1f;
         }
 
-        public AnimationClip clip { get; private set; }
+        internal AnimationClip clip { get; private set; }
 
         public string name { get; set; }
-
-        public bool enabled { get; set; }
 
         public float time { get; set; }
 
         public float speed { get; set; }
 
-        public float weight { get; set; }
-
-        public WrapMode wrapMode { get; set; }
-
         public float length { get { return clip != null ? clip.length : 0f; } }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
     }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         private readonly List<AnimationState> m_States = new List<AnimationState>();
         private AnimationState m_Playing;
@@ -204,71 +140,36 @@ namespace UnityEngine
 
         public AnimationClip clip { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
-        public WrapMode wrapMode { get; set; }
-
         public AnimationState this[string name]
         {
-            get { return m_States.Find(s => s.name == name); }
+            get
+            {
+                AnimationState state = m_States.Find(s => s.name == name);
+                if (state == null && clip != null && clip.name == name)
+                {
+                    state = new AnimationState(clip, name);
+                    m_States.Add(state);
+                }
+                return state;
+            }
         }
 
         public bool isPlaying
         {
             get
             {
-                if (m_Playing == null)
+                if (m_Playing == null || m_Playing.speed == 0f)
                 {
                     return false;
                 }
-                WrapMode mode = m_Playing.wrapMode != WrapMode.Default ? m_Playing.wrapMode : wrapMode;
-                if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever)
-                {
-                    return true;
-                }
-                float speed = Mathf.Abs(m_Playing.speed);
-                return speed > 0f && (Time.time - m_PlayStart) * speed < m_Playing.length;
+                float t = m_Playing.time + m_Playing.speed * (Time.time - m_PlayStart);
+                return m_Playing.speed > 0f ? t < m_Playing.length : t > 0f;
             }
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            RemoveClip(newName);
-            m_States.Add(new AnimationState(clip, newName));
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            m_States.RemoveAll(s => s.name == clipName);
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state = this[name];
-            return state != null ? state.clip : null;
-        }
-
-        public int GetClipCount()
-        {
-            return m_States.Count;
-        }
-
-        public bool IsPlaying(string name)
-        {
-            return isPlaying && m_Playing.name == name;
         }
 
         public bool Play()
         {
-            if (clip == null)
-            {
-                return false;
-            }
-            if (this[clip.name] == null)
-            {
-                AddClip(clip, clip.name);
-            }
-            return Play(clip.name);
+            return clip != null && Play(clip.name);
         }
 
         public bool Play(string animation)
@@ -279,58 +180,26 @@ namespace UnityEngine
                 return false;
             }
             m_Playing = state;
-            state.enabled = true;
-            state.time = 0f;
             m_PlayStart = Time.time;
             return true;
         }
 
         public void Stop()
         {
-            if (m_Playing != null)
+            foreach (AnimationState state in m_States)
             {
-                m_Playing.enabled = false;
-                m_Playing.time = 0f;
+                state.time = 0f;
             }
             m_Playing = null;
         }
 
-        public void Stop(string name)
-        {
-            if (m_Playing != null && m_Playing.name == name)
-            {
-                Stop();
-            }
-        }
-
         public void Rewind()
         {
-            if (m_Playing != null)
+            foreach (AnimationState state in m_States)
             {
-                m_Playing.time = 0f;
-                m_PlayStart = Time.time;
+                state.time = 0f;
             }
-        }
-
-        public void Rewind(string name)
-        {
-            if (m_Playing != null && m_Playing.name == name)
-            {
-                Rewind();
-            }
-        }
-
-        public void Sample()
-        {
-            if (m_Playing != null)
-            {
-                m_Playing.time = (Time.time - m_PlayStart) * m_Playing.speed;
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_States.ToArray().GetEnumerator();
+            m_PlayStart = Time.time;
         }
     }
 }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return true; } }
 
-        public static bool isEditor { get { return false; } }
-
         public static RuntimePlatform platform
         {
             get
@@ -63,19 +61,7 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get
-            {
-                string path = Path.Combine(Path.GetTempPath(), "unity-player-cache");
-                Directory.CreateDirectory(path);
-                return path;
-            }
-        }
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         public static string bundleIdentifier { get; set; } = string.Empty;
 

@@ -14,13 +14,7 @@ namespace UnityEngine
 
         public float volume { get; set; } = 1f;
 
-        public float pitch { get; set; } = 1f;
-
         public bool loop { get; set; }
-
-        public bool mute { get; set; }
-
-        public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying
         {

@@ -63,42 +63,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float m_Until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            m_Until = Time.realtimeSinceStartup + time;
-        }
-
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get { return true; } }
@@ -106,7 +70,5 @@ namespace UnityEngine
         public float progress { get { return 1f; } }
 
         public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -150,7 +150,7 @@ namespace UnityEngine
             MethodInfo withArg = null;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && (withoutArg == null || withArg == null); t = t.BaseType)
             {
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (m.Name != name || m.ContainsGenericParameters)
                     {
@@ -181,7 +181,7 @@ namespace UnityEngine
             }
             try
             {
-                return m.Invoke(m.IsStatic ? null : target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
+                return m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
             }
             catch (TargetInvocationException e)
             {

@@ -14,10 +14,6 @@ namespace UnityEngine
 
         public int fontSize { get; set; }
 
-        public bool wordWrap { get; set; }
-
-        public bool richText { get; set; }
-
         public TextAnchor alignment { get; set; }
     }
 

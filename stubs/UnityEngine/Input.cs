@@ -16,12 +16,6 @@ namespace UnityEngine
 
         public Vector2 position { get; set; }
 
-        public Vector2 deltaPosition { get; set; }
-
-        public float deltaTime { get; set; }
-
-        public int tapCount { get; set; }
-
         public TouchPhase phase { get; set; }
     }
 
@@ -31,15 +25,9 @@ namespace UnityEngine
 
         public static int touchCount { get { return s_NoTouches.Length; } }
 
-        public static Touch[] touches { get { return s_NoTouches; } }
-
-        public static bool multiTouchEnabled { get; set; } = true;
-
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         public static bool anyKey { get { return false; } }
-
-        public static bool anyKeyDown { get { return false; } }
 
         public static Touch GetTouch(int index)
         {
@@ -65,16 +53,6 @@ namespace UnityEngine
         {
             return false;
         }
-
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
     }
 
     public enum TouchScreenKeyboardType
@@ -96,8 +74,6 @@ namespace UnityEngine
         public bool active { get; set; }
 
         public bool done { get; private set; }
-
-        public bool wasCanceled { get; private set; }
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure)
         {

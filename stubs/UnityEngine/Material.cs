@@ -26,6 +26,10 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
 
+        private Material()
+        {
+        }
+
         public Material(Shader shader)
         {
             this.shader = shader;
@@ -61,29 +65,9 @@ namespace UnityEngine
             return m_Properties.TryGetValue(name, out value) && value is T ? (T)value : fallback;
         }
 
-        public bool HasProperty(string name)
-        {
-            return m_Properties.ContainsKey(name);
-        }
-
         public void SetFloat(string name, float value)
         {
             m_Properties[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return Get(name, 0f);
-        }
-
-        public void SetInt(string name, int value)
-        {
-            m_Properties[name] = (float)value;
-        }
-
-        public int GetInt(string name)
-        {
-            return (int)Get(name, 0f);
         }
 
         public void SetColor(string name, Color value)
@@ -99,11 +83,6 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 value)
         {
             m_Properties[name] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return Get(name, Vector4.zero);
         }
 
         public void SetTexture(string name, Texture value)

@@ -10,8 +10,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Started;
         [NonSerialized] internal bool m_OnEnableCalled;
 
-        public bool useGUILayout { get; set; }
-
         internal void Activated()
         {
             if (m_Destroyed || (object)m_GameObject == null || !m_GameObject.m_InScene || !m_GameObject.activeInHierarchy)
@@ -79,11 +77,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             FrameLoop.StopCoroutines(this, c => c.m_Routine == routine);
@@ -122,16 +115,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             FrameLoop.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return FrameLoop.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return FrameLoop.IsInvoking(this, methodName);
         }
 
         public static void print(object message)

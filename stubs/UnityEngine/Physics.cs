@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public bool isTrigger { get; set; }
 
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
         public virtual Bounds bounds
         {
             get { return new Bounds(transform.position, Vector3.zero); }
@@ -45,10 +43,6 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
 
         public bool useGravity { get; set; } = true;
-
-        public Vector3 velocity { get; set; }
-
-        public float mass { get; set; } = 1f;
     }
 
     public struct Ray
@@ -123,32 +117,6 @@ namespace UnityEngine
             return s_Layers.TryGetValue(layerName, out layer) ? layer : -1;
         }
 
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> pair in s_Layers)
-            {
-                if (pair.Value == layer)
-                {
-                    return pair.Key;
-                }
-            }
-            return string.Empty;
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
-        }
-
         public static implicit operator int(LayerMask mask)
         {
             return mask.m_Mask;
@@ -164,37 +132,9 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-
         public static RaycastHit[] RaycastAll(Ray ray)
         {
-            return RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
-        {
-            return RaycastAll(ray, maxDistance, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
             return new RaycastHit[0];
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = new RaycastHit();
-            return false;
         }
     }
 }

@@ -28,21 +28,6 @@ namespace UnityEngine
             s_Values[key] = value;
         }
 
-        public static float GetFloat(string key)
-        {
-            return Get(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Get(key, defaultValue);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            s_Values[key] = value;
-        }
-
         public static string GetString(string key)
         {
             return Get(key, string.Empty);
@@ -56,16 +41,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             s_Values[key] = value;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return s_Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            s_Values.Remove(key);
         }
 
         public static void DeleteAll()

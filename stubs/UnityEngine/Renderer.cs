@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: renderers, MeshFilter, Mesh and TextMesh (they keep what they are given and draw nothing).
+// Stands in for the Unity engine: renderers, MeshFilter, Mesh, TextMesh and Font (they keep what they are given and draw nothing).
 using System;
 
 namespace UnityEngine
@@ -25,7 +25,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        private Material[] m_Materials = new Material[0];
+        private Material m_Material;
         private bool m_Instanced;
 
         public bool enabled { get; set; } = true;
@@ -36,46 +36,29 @@ namespace UnityEngine
 
         public bool receiveShadows { get; set; }
 
-        public int sortingOrder { get; set; }
-
-        public string sortingLayerName { get; set; } = "Default";
-
         public Material sharedMaterial
         {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { m_Materials = new Material[] { value }; m_Instanced = false; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = (Material[])value.Clone(); }
+            get { return m_Material; }
+            set { m_Material = value; m_Instanced = false; }
         }
 
         public Material material
         {
             get
             {
-                Material m = sharedMaterial;
-                if (m != null && !m_Instanced)
+                if (m_Material != null && !m_Instanced)
                 {
-                    m = new Material(m);
-                    m.name = sharedMaterial.name + " (Instance)";
-                    m_Materials[0] = m;
+                    Material copy = new Material(m_Material);
+                    copy.name = m_Material.name + " (Instance)";
+                    m_Material = copy;
                     m_Instanced = true;
                 }
-                return m;
+                return m_Material;
             }
             set
             {
                 sharedMaterial = value;
             }
-        }
-
-        public Material[] materials
-        {
-            get { return sharedMaterials; }
-            set { sharedMaterials = value; }
         }
 
         public virtual Bounds bounds
@@ -107,49 +90,26 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        private Vector3[] m_Positions = new Vector3[0];
+        private readonly Vector3[] m_Positions = new Vector3[2];
 
         public Color startColor { get; set; } = Color.white;
 
         public Color endColor { get; set; } = Color.white;
 
-        public float startWidth { get; set; } = 1f;
-
-        public float endWidth { get; set; } = 1f;
-
-        public bool useWorldSpace { get; set; } = true;
-
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, value); }
-        }
-
-        public void SetVertexCount(int count)
-        {
-            positionCount = count;
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
+            if (index < 0 || index >= m_Positions.Length)
+            {
+                Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+                return;
+            }
             m_Positions[index] = position;
-        }
-
-        public Vector3 GetPosition(int index)
-        {
-            return m_Positions[index];
         }
 
         public void SetColors(Color start, Color end)
         {
             startColor = start;
             endColor = end;
-        }
-
-        public void SetWidth(float start, float end)
-        {
-            startWidth = start;
-            endWidth = end;
         }
     }
 
@@ -188,13 +148,9 @@ namespace UnityEngine
 
         public Vector2[] uv { get; set; } = new Vector2[0];
 
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
-
         public Vector3[] normals { get; set; } = new Vector3[0];
 
         public Color[] colors { get; set; } = new Color[0];
-
-        public Color32[] colors32 { get; set; } = new Color32[0];
 
         public int[] triangles { get; set; } = new int[0];
 
@@ -204,10 +160,8 @@ namespace UnityEngine
         {
             m_Vertices = new Vector3[0];
             uv = new Vector2[0];
-            uv2 = new Vector2[0];
             normals = new Vector3[0];
             colors = new Color[0];
-            colors32 = new Color32[0];
             triangles = new int[0];
             bounds = new Bounds();
         }
@@ -249,11 +203,6 @@ namespace UnityEngine
         {
             // The mesh is never drawn, so there is no vertex cache order to improve.
         }
-
-        public void MarkDynamic()
-        {
-            // The mesh is never uploaded, so there is no buffer usage to choose.
-        }
     }
 
     public sealed class TextMesh : Component
@@ -267,8 +216,6 @@ namespace UnityEngine
         public int fontSize { get; set; }
 
         public float characterSize { get; set; } = 1f;
-
-        public float lineSpacing { get; set; } = 1f;
 
         public TextAnchor anchor { get; set; }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -132,7 +133,7 @@ namespace UnityEngine
                 GameObject go = new GameObject(assetName, false);
                 asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
             }
-            else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 asset = (Object)Activator.CreateInstance(type, true);
                 asset.name = assetName;

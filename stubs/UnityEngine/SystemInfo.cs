@@ -23,8 +23,6 @@ namespace UnityEngine
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
 
         public static string deviceModel { get { return Environment.MachineName; } }
-
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 
     public static class QualitySettings
@@ -87,11 +85,6 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             return JsonSerializer.Deserialize<T>(json, s_Options);
-        }
-
-        public static string ToJson(object obj)
-        {
-            return JsonSerializer.Serialize(obj, obj.GetType(), s_Options);
         }
     }
 

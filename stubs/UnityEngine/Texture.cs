@@ -68,8 +68,6 @@ namespace UnityEngine
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 
         public TextureWrapMode wrapMode { get; set; }
-
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -125,16 +123,6 @@ namespace UnityEngine
             {
                 m_Pixels[i] = colors[i];
             }
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])m_Pixels.Clone();
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length));
         }
 
         public void Apply()
@@ -264,11 +252,6 @@ namespace UnityEngine
         {
             m_Pixels = new Color32[m_Width * m_Height];
             return true;
-        }
-
-        public bool IsCreated()
-        {
-            return m_Pixels != null;
         }
 
         public void Release()

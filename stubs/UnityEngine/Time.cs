@@ -19,22 +19,12 @@ namespace UnityEngine
 
         public static float unscaledTime { get { return s_UnscaledTime; } }
 
-        public static float unscaledDeltaTime { get { return FrameStep; } }
-
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
-
-        public static float fixedTime { get { return s_FixedTime; } }
-
         public static float fixedDeltaTime { get; set; } = 0.02f;
-
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get { return s_FrameCount; } }
 
         public static float realtimeSinceStartup { get { return s_Realtime; } }
-
-        public static int captureFramerate { get; set; }
     }
 }

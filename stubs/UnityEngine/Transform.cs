@@ -17,8 +17,6 @@ namespace UnityEngine
         {
         }
 
-        public bool hasChanged { get; set; }
-
         public Transform parent
         {
             get { return m_Parent; }
@@ -43,19 +41,19 @@ namespace UnityEngine
         public Vector3 localPosition
         {
             get { return m_LocalPosition; }
-            set { m_LocalPosition = value; hasChanged = true; }
+            set { m_LocalPosition = value; }
         }
 
         public Quaternion localRotation
         {
             get { return m_LocalRotation; }
-            set { m_LocalRotation = value; hasChanged = true; }
+            set { m_LocalRotation = value; }
         }
 
         public Vector3 localScale
         {
             get { return m_LocalScale; }
-            set { m_LocalScale = value; hasChanged = true; }
+            set { m_LocalScale = value; }
         }
 
         public Vector3 localEulerAngles
@@ -102,25 +100,13 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
+        public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
-        }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Matrix4x4 localToWorldMatrix
+        internal Matrix4x4 localToWorldMatrix
         {
             get
             {
@@ -129,7 +115,7 @@ namespace UnityEngine
             }
         }
 
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+        public Matrix4x4 worldToLocalMatrix { get { return Matrix4x4.Inverse(localToWorldMatrix); } }
 
         public void SetParent(Transform parent)
         {
@@ -188,7 +174,6 @@ namespace UnityEngine
             {
                 p.m_Children.Add(this);
             }
-            hasChanged = true;
         }
 
         public Transform GetChild(int index)
@@ -228,18 +213,6 @@ namespace UnityEngine
             return Find(n);
         }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; (object)t != null; t = t.m_Parent)
-            {
-                if ((object)t == parent)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public void DetachChildren()
         {
             foreach (Transform child in m_Children.ToArray())
@@ -248,40 +221,9 @@ namespace UnityEngine
             }
         }
 
-        public int GetSiblingIndex()
-        {
-            return (object)m_Parent == null ? 0 : m_Parent.m_Children.FindIndex(x => (object)x == this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if ((object)m_Parent == null)
-            {
-                return;
-            }
-            List<Transform> siblings = m_Parent.m_Children;
-            RemoveExact(siblings, this);
-            siblings.Insert(Mathf.Clamp(index, 0, siblings.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
         public Vector3 TransformPoint(Vector3 position)
         {
             return localToWorldMatrix.MultiplyPoint3x4(position);
-        }
-
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
         }
 
         public Vector3 InverseTransformPoint(Vector3 position)
@@ -289,130 +231,9 @@ namespace UnityEngine
             return worldToLocalMatrix.MultiplyPoint3x4(position);
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return localToWorldMatrix.MultiplyVector(vector);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            return worldToLocalMatrix.MultiplyVector(vector);
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            position += (object)relativeTo == null ? translation : relativeTo.TransformDirection(translation);
-        }
-
         public void Rotate(Vector3 eulers)
         {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = m_LocalRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-        }
-
-        public void Rotate(Vector3 axis, float angle)
-        {
-            Rotate(axis, angle, Space.Self);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self)
-            {
-                localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-            }
-            else
-            {
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-            }
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 dir = worldPosition - position;
-            if (dir.sqrMagnitude > 0f)
-            {
-                rotation = Quaternion.LookRotation(dir, worldUp);
-            }
+            localRotation = m_LocalRotation * Quaternion.Euler(eulers);
         }
 
         public IEnumerator GetEnumerator()

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Block;
 using Logic.NFeature.NProperty.NAction;
 
 namespace ClientLogic.NAction

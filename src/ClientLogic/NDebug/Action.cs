@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Cash;
 using System.Collections.Generic;
 
 using UnityEngine;
@@ -7,9 +6,6 @@ using Logic.NFeature;
 using Logic.NFeature.NResult;
 using Logic.NPerform.NGame.NWorld;
 
-using ClientLogic.NGameProcess;
-using ClientLogic.NSkill;
-using ClientLogic.NGameObject.NObject;
 using ClientLogic.Table.NFlyweight.NItem;
 
 using NGameObject.NObject.NField;

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Cash;
 using System.Collections.Generic;
 
 using UnityEngine;
@@ -6,9 +5,6 @@ using UnityEngine;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
 
-using ClientLogic.NGameProcess;
-using ClientLogic.NSkill;
-using ClientLogic.NGameObject.NObject;
 using ClientLogic.Table.NFlyweight.NItem;
 
 using NGameObject.NObject.NField;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientLogic.NDataTable;
 using NBase.NObject;
 
 

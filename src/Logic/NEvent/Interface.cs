@@ -457,6 +457,12 @@ namespace Logic.NEvent
 
 		// 초대됨
 		void OnInvited(ulong charNo, string charName, long expeditionNo, int expeditionIndex, int modeIndex, ushort localInfraIndex);
+
+		// 오류 결과 코드
+		void OnErrorMessage(uint result);
+
+		// 원정대 정보 열림
+		void OnOpenInfo(uint level, bool success);
 	}
 	#endregion
 

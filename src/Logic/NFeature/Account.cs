@@ -316,7 +316,7 @@ namespace Logic.NFeature
                 // LobbyUser reads its own fields from the reader, so createTime, charNo, joinFlag
                 // and leaveTime must come after it in this order.
                 LobbyUser character = new LobbyUser(key, reader);
-                Suit.SyncTree(character.Property.Suit);
+                Logic.NPerform.NLogic.NProcess.Suit.SyncTree(character.Property.Suit);
 
                 t8 createTime;
                 flag = reader.Read(out createTime);

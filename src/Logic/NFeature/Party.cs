@@ -91,7 +91,7 @@ namespace Logic.NFeature
                 Partner partner = new Partner(reader);
                 UserTree.Add(partner.Handle, partner);
             }
-            if (Logic.NFeature.Static.Entity.User.Handle != leaderHandle)
+            if (Logic.Static.Entity.User.Handle != leaderHandle)
                 Leader = UserTree[leaderHandle];
         }
 
@@ -113,10 +113,10 @@ namespace Logic.NFeature
             for (ushort i = 0; i < partyCount; i++)
             {
                 Partner partner = new Partner(reader);
-                if (Logic.NFeature.Static.Entity.User.Handle != partner.Handle)
+                if (Logic.Static.Entity.User.Handle != partner.Handle)
                     UserTree.Add(partner.Handle, partner);
             }
-            if (Logic.NFeature.Static.Entity.User.Handle != leaderHandle)
+            if (Logic.Static.Entity.User.Handle != leaderHandle)
                 Leader = UserTree[leaderHandle];
         }
 
@@ -135,14 +135,14 @@ namespace Logic.NFeature
             for (ushort i = 0; i < partyCount; i++)
             {
                 Partner partner = new Partner(reader);
-                if (Logic.NFeature.Static.Entity.User.Handle == partner.Handle) continue;
+                if (Logic.Static.Entity.User.Handle == partner.Handle) continue;
 
                 UserTree.Add(partner.Handle, partner);
             }
 
             // Auto-join is switched off after every member update, and then the rest check runs
             // again against the new roster.
-            Logic.NFeature.Static.Entity.User.Property.Player.AutoJoin = false;
+            Logic.Static.Entity.User.Property.Player.AutoJoin = false;
             NGameProcess.NField.NFunction.Party.PartyRestCheck();
         }
     }

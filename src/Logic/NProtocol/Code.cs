@@ -88,6 +88,14 @@ namespace Logic.NProtocol
 
         }
 
+        /// <summary>
+        /// Why the server dropped the client; AUTO (0) is a plain kick with no error of its own.
+        /// </summary>
+        public enum DISCONNECT_REASON : uint
+        {
+            AUTO = 0,
+        }
+
         public class StoreType
         {
             public const byte Empty = 0;

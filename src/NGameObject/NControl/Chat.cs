@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NCondition;
 using Logic;
 using Logic.NFeature;
 using Logic.NProtocol;

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NCondition;
 using Logic;
 using static Logic.HotTime;
 using Logic.NFeature;

@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ClientLogic.NFlyweight;
-using ClientLogic.Table.NFlyweight.Quest;
-using ClientLogic.Table.NFlyweight.Sound;
-using ClientLogic.Table.NFlyweight.Reward;
-using ClientLogic.Tween.NMove;
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using UIBase.NComponent;
@@ -15,8 +10,6 @@ using NProperty = Logic.NFeature.NProperty;
 using UnityEngine;
 using NGameObject.NControl;
 using NGameObject.NControl.NDuty;
-using ReceiveColorAni = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni;
-using NUI = Logic.NFeature.NUI;
 
 namespace NGameObject.NControl
 {

@@ -1,13 +1,9 @@
 using System;
-using ClientLogic.NFlyweight;
-using ClientLogic.Table.NFlyweight.Shader;
 using NBase.NObject.NFlyweight;
 using UIBase.NComponent;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
-using NUI = Logic.NFeature.NUI;
 
-using ClientLogic.Table.NFlyweight.Monster;
 using NGameProcess.NField.NFunction.NArena;
 using UnityEngine;
 

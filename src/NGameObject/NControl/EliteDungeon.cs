@@ -1,7 +1,4 @@
 using System;
-using ClientLogic.NFlyweight;
-using ClientLogic.Table.NFlyweight.Monster;
-using ClientLogic.Table.NFlyweight.Shader;
 using NBase.NObject.NFlyweight;
 using NProperty = Logic.NFeature.NProperty;
 using UIBase.NComponent.NList;
@@ -10,13 +7,7 @@ using NGameProcess.NField.NFunction.NEliteDungeon;
 using NGameObject.NControl.UICommon;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction.NTune;
-using ReceiveColorAni = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni;
-using ReceiverValue = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni.NShader.NEffect.NReceiverValue;
 using UnityEngine;
-using NUI = Logic.NFeature.NUI;
-using LogicProtoEvt = Logic.Static.ProtocolEvent;
-using NModeInc = Logic.NFeature.NModeInitiator;
-using NModeSys = Logic.NFeature.NModeSystem;
 
 
 namespace NGameObject.NControl

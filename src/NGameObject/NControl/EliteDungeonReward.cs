@@ -2,9 +2,6 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
-using ClientLogic.NFlyweight;
-using ClientLogic.Table.NFlyweight.Event;
-using ClientLogic.Table.NFlyweight.Item;
 
 using UnityEngine;
 using System.Collections.Generic;
@@ -15,20 +12,8 @@ using UIBase.NComponent.NList;
 
 
 
-using No = Logic.NFeature.NModeInitiator.Start.Root.Operation.NNo;
-using LogicProtoConst = Logic.Protocol.NConstants;
-using InstEquip = Logic.NFeature.NProperty.User.NItem.Instance.Equip;
-using NType = Logic.NFeature.NProperty.User.NItem.NType;
 using NProperty = Logic.NFeature.NProperty;
-using NUser = Logic.NFeature.NController.NUser;
-using ReceiveColorAni = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni;
-using ReceiverValue = ClientLogic.Table.NFlyweight.Shader.ReceiveColorAni.NShader.NEffect.NReceiverValue;
-using NUI = Logic.NFeature.NUI;
 
-using ClientLogic.Table.NFlyweight.Language;
-using ClientLogic.Table.NFlyweight.DropGroup;
-using ClientLogic.Table.NFlyweight.DropGroupItem;
-using ClientLogic.Table.NFlyweight.Monster;
 using NGameObject.NControl.NCharacter;
 
 namespace NGameObject.NControl

@@ -1,6 +1,6 @@
 #region
 
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
+using static ClientLogic.Table.NFlyweight.NCharacter.Job;
 using UIBase.NComponent;
 
 #endregion

@@ -1,18 +1,6 @@
 using UnityEngine;
 using ClientLogic;
-using ClientLogic.NDataBase.NProperty;
-using ClientLogic.NUtility.NLogger;
-using ClientLogic.NU.NWeb;
-using ClientLogic.NBaseSystem.NYutnoriSystem;
-using ClientLogic.NBaseSystem.NCrewSystem;
 using ClientLogic.Table.NFlyweight.NUI;
-using ClientLogic.NUtility.NCamera;
-using ClientLogic.NUI.NListView;
-using ClientLogic.NUtility;
-using ClientLogic.NUI.NWidget;
-using ClientLogic.NUI;
-using ClientLogic.NUtility.NTutorial;
-using ClientLogic.NUtility.NItemTooltip;
 using UIBase;
 
 namespace NGameObject.NControl

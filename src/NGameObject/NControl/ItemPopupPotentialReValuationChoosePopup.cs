@@ -120,7 +120,7 @@ namespace NGameObject.NControl
 
                 // The code string must name a member of the enum that matches the sort type, or
                 // Enum.Parse throws. Any other sort type leaves the value empty.
-                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Int)
+                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     var enumOption = (NSubOption.Type.EInteger)Enum.Parse(typeof(NSubOption.Type.EInteger), optionCodeStr);
                     convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
@@ -160,7 +160,7 @@ namespace NGameObject.NControl
 
                 string convertValue = string.Empty;
 
-                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Int)
+                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     var enumOption = (NSubOption.Type.EInteger)Enum.Parse(typeof(NSubOption.Type.EInteger), optionCodeStr);
                     convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);

@@ -82,7 +82,7 @@ namespace NGameObject.NControl
 
                 // The code string has to parse as a member of the enum for its sort type; unknown
                 // sort types show an empty value.
-                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Int)
+                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     var enumOption = (NSubOption.Type.EInteger)Enum.Parse(typeof(NSubOption.Type.EInteger), optionCodeStr);
                     convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using NGameObject.NControl.NLevelRewardHighPopup;
 using System;
 using UIBase;

@@ -13,7 +13,6 @@ using NUtility.UIControl;
 using NUtility.GameConstant;
 using UI.NDataTable;
 using NLogic = Logic.Static;
-using NEntity = Logic.Static.Entity;
 using NGameProcess.NField.NFunction;
 
 namespace NGameObject.NControl

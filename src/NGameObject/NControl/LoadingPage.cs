@@ -2,7 +2,6 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NGameProcess.NField.NFunction;
 using NLogic = Logic.Static;
-using NEntity = Logic.Static.Entity;
 using NUI = UI.NDataTable;
 using NUtility;
 using NUtility.NClass;

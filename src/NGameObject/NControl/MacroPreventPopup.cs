@@ -6,7 +6,6 @@ using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NData;
 using NLogic = Logic.Static;
-using NEntity = Logic.Static.Entity;
 using NBase.NObject.NFlyweight;
 using NUtility.NClass;
 using NUtility.UIControl;

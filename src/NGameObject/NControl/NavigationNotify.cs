@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using NBase.NObject.NFlyweight;
 using Swift.Infra;
 using NBase.NObject;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NMonster.Monster;
-using ClientLogic.Table.NFlyweight.NWorld.Stage;
 
 using NBase.NObject;
 using NBase.NObject.NFlyweight;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 using NBase.NObject;
 using NBase.NProcess.NPerform;

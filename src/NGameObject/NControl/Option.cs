@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using NGameObject.NControl.NOption;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 using NBase.NProcess.NPerform;
 using NGameProcess.NPerform.NCommunity;

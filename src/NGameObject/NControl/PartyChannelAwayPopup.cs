@@ -3,7 +3,6 @@ using UnityEngine;
 using NGameObject.NControl.NHud.NLogin.NParty;
 
 using NGameProcess.NPerform.NCommunity;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 namespace NGameObject.NControl
 {

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using UnityEngine;
 
 using NBase.NObject.NFlyweight;

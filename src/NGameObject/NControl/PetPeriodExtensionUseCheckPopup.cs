@@ -1,6 +1,5 @@
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using Logic.NFeature;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl

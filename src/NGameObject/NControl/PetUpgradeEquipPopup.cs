@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using NBase.NObject.NFlyweight;
 using NBase.NProcess.NPerform;
 using UIBase.NComponent;

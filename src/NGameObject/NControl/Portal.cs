@@ -3,7 +3,7 @@ using System.Text;
 
 using UnityEngine;
 
-using ClientLogic.Table.NFlyweight.NWorld.Warp;
+using static ClientLogic.Table.NFlyweight.NWorld.Warp;
 using UIBase.NComponent;
 
 using Swift.Infra;

@@ -1,9 +1,7 @@
 namespace NGameObject.NControl
 {
     using UnityEngine;
-    using ClientLogic.Table.NFlyweight.NCharacter.NCreature;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using ClientLogic.Table.NFlyweight.NQuest;
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;

@@ -1,7 +1,6 @@
 namespace NGameObject.NControl
 {
     using UnityEngine;
-    using ClientLogic.Table.NFlyweight.NQuest;
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;

@@ -2,7 +2,6 @@ namespace NGameObject.NControl
 {
     using UIBase;
     using UIBase.NComponent;
-    using ClientLogic.Table.NFlyweight.NQuest;
     using NGameObject.NObject.NField;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NStrategy.NTask;

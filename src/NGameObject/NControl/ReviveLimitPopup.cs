@@ -1,4 +1,3 @@
-using ClientLogic.NAuth;
 using CashRevive = Logic.NTable.NFlyweight.NShop.CashRevive;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;

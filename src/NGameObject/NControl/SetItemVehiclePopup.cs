@@ -2,13 +2,9 @@ using UnityEngine;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.NControl.NItem.NProduct;
 using ClientLogic.Table.NFlyweight.NVehicle;
 using Logic.NFeature;
 using NGameObject.NObject;
-using ClientLogic.NData;
-using ClientLogic.Table.NFlyweight.NVehicle.Option;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NItem.Item.VehicleOption;
 

@@ -9,7 +9,6 @@ using NGameObject.NControl.NQuest.NInfomation;
 using UIBase.NComponent;
 using UnityEngine;
 using  TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
-using ClientLogic.Table.NData;
 
 namespace NGameObject.NControl
 {

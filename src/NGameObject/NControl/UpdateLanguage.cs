@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using System;
 using System.Collections.Generic;
 using System.IO;

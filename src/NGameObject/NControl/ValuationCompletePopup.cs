@@ -5,7 +5,6 @@ using UIBase.NComponent;
 using UnityEngine;
 using Global = NGameObject.NObject.NStatic.Global;
 using TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 namespace NGameObject.NControl
 {

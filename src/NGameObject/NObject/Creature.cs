@@ -879,7 +879,7 @@ namespace NGameObject.NObject
                 var BL = corners[1];
                 var TR = corners[2];
                 var TL = corners[0];
-                var clipper = component.gameObject.AddComponent<ClientLogic.Clipper>();
+                var clipper = component.gameObject.AddComponent<Clipper>();
                 clipper.Initialize(component, BL, TR, TL);
             }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NUI.UI;
-using ClientLogic.Table.NFlyweight.NAssetInfo;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NResource.NUI;
 using NGameProcess.NField.NFunction.NResource.NUI;
@@ -12,7 +10,6 @@ using NEvent = NBase.NObject.NEvent;
 using NGameProcess.NField.NFunction.NTutorialStep;
 using NGameProcess.NField.NFunction.NTutorialStep.NInterface;
 using NGameProcess.NField.NFunction.NTutorialStep.NEvent;
-using ClientLogic.Table.NFlyweight.NSystemTutorial;
 #endregion
 
 namespace NGameObject.NObject

@@ -51,7 +51,7 @@ namespace NGameProcess.NCreature
 			// Draw priority depends on who owns the creature: 600 for the local user, 1100 for
 			// other users, and 1000 for non-user agents. UI builders pass 200.
 			var priority = 1000u;
-			if( ownerAgent.Type == Logic.NFeature.AgentType.User )
+			if( ownerAgent.Type == Logic.NFeature.NAgent.Type.User )
 			{					
 				if( ownerAgent == Entity.User )
 				{

@@ -1,7 +1,7 @@
 namespace NGameProcess.NCreature
 {
 	using ClientLogic.NXml.NCharacter.NAnimation;
-	using ClientLogic.Table.NFlyweight.NDummy.Dummy;
+	using static ClientLogic.Table.NFlyweight.NDummy.Dummy;
 	using NBase;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NCreature;

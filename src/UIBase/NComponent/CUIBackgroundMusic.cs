@@ -1,5 +1,4 @@
 using NBase.NObject;
-using UIBase.NManager;
 using UnityEngine;
 
 namespace UIBase.NComponent

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIBase.NManager;
 using NBase.NObject;
 
 namespace UIBase.NComponent

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using NGameObject.NResource;
 
-using ClientLogic.Table.NFlyweight.NUI.Icon;
 
 namespace UIBase.NComponent
 {

@@ -1,6 +1,6 @@
 namespace UIBase.NComponent
 {
-    using ReferenceCollection;
+    using static ReferenceCollection;
 
     /// <summary>
     /// Wraps a UISlider with a value clamp and an optional timed animation toward a target ratio.

@@ -1,6 +1,5 @@
 namespace UIBase.NComponent
 {
-    using ReferenceCollection;
     using UnityEngine;
 
     /// <summary>

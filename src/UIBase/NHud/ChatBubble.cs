@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientLogic.Os;
 using UIBase.NComponent;
 
 namespace UIBase.NHud

@@ -3,7 +3,6 @@ using UIBase.NComponent;
 using UnityEngine;
 using ClientLogic;
 using NGameObject.NObject.NPet;
-using ClientLogic.Bundle.NCPacket2.NMessage;
 
 namespace UIBase.NHud
 {

@@ -48,10 +48,10 @@ public class UIPanel : MonoBehaviour
             Transform t = transform;
             return new Vector3[]
             {
-                t.TransformPoint(x0, y0, 0f),
-                t.TransformPoint(x0, y1, 0f),
-                t.TransformPoint(x1, y1, 0f),
-                t.TransformPoint(x1, y0, 0f)
+                t.TransformPoint(new Vector3(x0, y0, 0f)),
+                t.TransformPoint(new Vector3(x0, y1, 0f)),
+                t.TransformPoint(new Vector3(x1, y1, 0f)),
+                t.TransformPoint(new Vector3(x1, y0, 0f))
             };
         }
     }

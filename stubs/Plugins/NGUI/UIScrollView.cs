@@ -164,6 +164,11 @@ public class UIScrollView : MonoBehaviour
         }
         Bounds b = bounds;
         Vector4 clip = mPanel.finalClipRegion;
+        if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
+        {
+            clip.z -= 2f * mPanel.clipSoftness.x;
+            clip.w -= 2f * mPanel.clipSoftness.y;
+        }
         float scrolledX = (clip.x - clip.z * 0.5f) - b.min.x;
         float scrolledY = b.max.y - (clip.y + clip.w * 0.5f);
         float ratioX = b.size.x > clip.z ? scrolledX / (b.size.x - clip.z) : 0f;

@@ -35,7 +35,7 @@ public class UIWidget : MonoBehaviour
     public bool isVisible { get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; } }
 
     // Share of the size that lies left of and below the pivot: (0, 1) for TopLeft, (0.5, 0.5) for Center.
-    public Vector2 pivotOffset
+    protected Vector2 pivotOffset
     {
         get
         {
@@ -57,10 +57,10 @@ public class UIWidget : MonoBehaviour
             Transform t = transform;
             return new Vector3[]
             {
-                t.TransformPoint(x0, y0, 0f),
-                t.TransformPoint(x0, y1, 0f),
-                t.TransformPoint(x1, y1, 0f),
-                t.TransformPoint(x1, y0, 0f)
+                t.TransformPoint(new Vector3(x0, y0, 0f)),
+                t.TransformPoint(new Vector3(x0, y1, 0f)),
+                t.TransformPoint(new Vector3(x1, y1, 0f)),
+                t.TransformPoint(new Vector3(x1, y0, 0f))
             };
         }
     }

@@ -53,7 +53,7 @@ namespace Logic.NFeature.NItem
 				}
 				//서버시간을 참조. 
 				//서버 시간이 아직 종료시간이 지나지 않았다면 false
-				if(Clock.Static.ServerTime.LocalTime() < this.endTime)
+				if(Swift.Infra.Clock.Static.ServerTime.LocalTime() < this.endTime)
 				{
 					return false; //아직 안지났다면 만료되지 않았으므로 false
 				}

@@ -194,7 +194,7 @@ namespace Logic.NFeature.NProperty {
 				return Dead.Create(reader);
 				
 			case 3:
-				return Skill.Create(reader);
+				return NAction.NExtra.Skill.Create(reader);
 				
 			case 4:
 				return Ride.Create(reader);

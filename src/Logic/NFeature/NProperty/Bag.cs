@@ -353,7 +353,7 @@ namespace Logic.NFeature.NProperty
         {
             #region Field
             private Logic.NTable.NFlyweight.NItem.Package.Flyweight flyweight = null;
-            private Dictionary<UInt64, Logic.NFeature.NProperty.Item> itemTree = new Dictionary<UInt64, Logic.NFeature.NProperty.Item>();
+            private Dictionary<UInt64, Logic.NFeature.Item> itemTree = new Dictionary<UInt64, Logic.NFeature.Item>();
             #endregion
 
             #region Constructor
@@ -369,7 +369,7 @@ namespace Logic.NFeature.NProperty
             {
                 get { return this.flyweight; }
             }
-            public Dictionary<UInt64, Logic.NFeature.NProperty.Item> ItemTree
+            public Dictionary<UInt64, Logic.NFeature.Item> ItemTree
             {
                 get { return this.itemTree; }
             }

@@ -124,6 +124,7 @@ namespace Logic.NFeature.NProperty
 			return dailyTaskTree.GetEnumerator();
 		}
 		#endregion
+		public Dictionary<int, Task> DailyTaskTree { get { return dailyTaskTree; } }
 		public Dictionary<int, Task> SerialTaskTree { get { return serialTaskTree; } }
 		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> DailyHistoryTree { get { return dailyHistoryTree; } }
 		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> SerialHistoryTree { get { return serialHistoryTree; } }

@@ -4,7 +4,6 @@ using System.Xml;
 using Swift.Infra;
 using Swift.Infra.IO;
 using UnityEngine;
-using Logic.NConfig;
 using static Logic.NConfig.Static;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NItem;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
-using Item = Logic.NGame.NEntity.NUser.NBag.NItem.Item;
-using IAgent = Logic.NGame.NEntity.NUser.NBag.NItem.IAgent;
+using Item = Logic.NFeature.Item;
+using IAgent = Logic.NFeature.IAgent;
 
 
 namespace Logic.NFeature.NProperty

@@ -1,7 +1,5 @@
 using System;
 using System.Xml;
-using Item = Logic.NGame.NEntity.NUser.NBag.NItem.Item;
-using IAgent = Logic.NGame.NEntity.NUser.NBag.NItem.IAgent;
 
 namespace Logic.NFeature.NProperty
 {

@@ -75,7 +75,7 @@ namespace Logic.NFeature.NProperty
 			set
 			{
 				level = value;
-				Logic.NStatic.Static.Entity.User.Property.Battler.OnChanged();
+				Logic.Static.Entity.User.Property.Battler.OnChanged();
 				// A level flagged for survey records its index. The index stays until
 				// ReleaseSurveyLevel clears it, so a later non-survey level does not erase a
 				// pending one.
@@ -568,8 +568,8 @@ namespace Logic.NFeature.NProperty
 			account.Cash = cash;
 			// Stamina values are tied to the current server tick. The false argument is passed to
 			// both setters the same way.
-			account.SetStamina(false, stamina, Logic.NStatic.Static.Entity.ServerTick);
-			account.SetExpandStamina(false, expandStamina, Logic.NStatic.Static.Entity.ServerTick);
+			account.SetStamina(false, stamina, Logic.Static.Entity.ServerTick);
+			account.SetExpandStamina(false, expandStamina, Logic.Static.Entity.ServerTick);
 
 			Job = Logic.NTable.NFlyweight.NCharacter.Job.Static.Instance.Container.SearchIndex(jobIndex);
 			if (Job == null)

@@ -318,6 +318,16 @@ namespace Logic.NFeature.NProperty {
 
 			public ushort CurrentJobType { get; set;}
 			public ushort CurrentSearchType { get; set;}
+
+			/// <summary>
+			/// Values of CurrentSearchType: the whole ranking, friends only, guild members only.
+			/// </summary>
+			public class SearchType
+			{
+				public const ushort SearchType_Total = 0;
+				public const ushort SearchType_Friend = 1;
+				public const ushort SearchType_Guild = 2;
+			}
 		}
 	}
 

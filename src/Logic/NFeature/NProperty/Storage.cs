@@ -5,6 +5,7 @@ namespace Logic.NFeature.NProperty
     using Logic.NTable.NFlyweight.NItem;
     using NTable.NFlyweight.NStorage;
     using NTable.NFlyweight.NItem;
+    using Item = Logic.NFeature.Item;
     using static NSystem.Static;
 
     using System.Xml;

@@ -4,6 +4,7 @@ namespace Logic.NFeature.NProperty
     using Logic.NTable.NFlyweight;
     using Logic.NTable.NFlyweight.NItem;
     using NTable.NFlyweight.NItem;
+    using Item = Logic.NFeature.Item;
     using static NSystem.Static;
 
     using System.Xml;

@@ -7,7 +7,6 @@ using Logic.NFeature.NProperty;
 using Logic.NTable.NFlyweight.NItem;
 
 
-using TYPE_INVENTORY = Logic.NController.NGame.NWindow.NContents.CaracterWindow.Enum_Inventory;
 
 namespace Logic.NFeature.NProperty
 {

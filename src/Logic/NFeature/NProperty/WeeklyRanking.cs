@@ -20,6 +20,8 @@ namespace Logic.NFeature.NProperty
 		/// than a range.
 		/// </summary>
 		public enum Enum_RankTypeFromTime { None=0, CurrentWeek = 1, LastWeek = 16, Complete = 17 };
+		// 무릉 랭킹 구간 (탭 순서와 같음)
+		public enum RankingType { Beginner = 0, Expert = 1, Master = 2 };
 
 		public class Data
 		{

@@ -148,7 +148,7 @@ namespace Logic.NFeature.NResult
 
                     // The local player is looked up separately because the agent container is not
                     // searched for the user's own handle.
-                    if (agentHandle == Logic.NFeature.Static.Entity.User.Handle) { element.agent = NFeature.Static.Entity.User; }
+                    if (agentHandle == Logic.Static.Entity.User.Handle) { element.agent = Logic.Static.Entity.User; }
                     else element.agent = NFeature.NAgent.Static.Container.Search(agentHandle);
 
                     // An unknown agent is skipped before its optional index byte is read. If the

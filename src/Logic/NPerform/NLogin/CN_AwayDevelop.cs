@@ -37,7 +37,7 @@ namespace Logic.NPerform.NLogin
 			Static.Entity.Channel.Post(writer);
 			// The state switches only after posting, which blocks a second send through this
 			// command.
-			Static.Entity.State = new Logic.NProtocol.NState.QA_Away.Away();
+			Static.Entity.State = new QA_Away.Away();
         }
 
         #endregion

@@ -4,6 +4,9 @@ using Vector3 = UnityEngine.Vector3 ;
 using Swift.Infra ;
 using Logic.NTable ;
 using Logic.NTable.NFlyweight ;
+using NCharacter = Logic.NTable.NFlyweight.NCharacter;
+using NDummy = Logic.NTable.NFlyweight.NDummy;
+using NBattle = Logic.NTable.NFlyweight.NBattle;
 
 namespace Logic.NPerform.NTester
 {

@@ -78,7 +78,7 @@ namespace Logic.NPerform.NTester
                     case Type.AgentContainer :
                     {
                         // One block is written per agent, in the container's enumeration order.
-                        foreach(var pair in NAgent.Static.Container)
+                        foreach(var pair in NFeature.NAgent.Static.Container)
                         {
                             pair.Value.Serialize(writer);
                         }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction;
 using NGameObject;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 
 namespace NGameObject.NControl.NBeautyShopPopup
 {

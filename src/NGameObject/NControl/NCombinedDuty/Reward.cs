@@ -158,7 +158,7 @@ namespace NGameObject.NControl.NCombinedDuty
 				var wc3 = wcs[0];
 
 				var unit = this.effectSprite.Sprite;
-				var clipper = unit.gameObject.AddComponent<ClientLogic.Clipper>();
+				var clipper = unit.gameObject.AddComponent<Clipper>();
 				clipper.Initialize(unit, wc1, wc2, wc3);
 
 				// Keeps the effect drawn one render-queue step above the item's title.

@@ -2,7 +2,7 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup;
 
 using NGameProcess.NField.NFunction.NDirectUpgrade;

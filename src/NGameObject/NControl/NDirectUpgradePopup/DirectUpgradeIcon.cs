@@ -3,7 +3,7 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 
 using Logic.NFeature;
 

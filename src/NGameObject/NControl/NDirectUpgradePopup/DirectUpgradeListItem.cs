@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic;
 using Logic.NFeature;
 using NGameObject.NObject;

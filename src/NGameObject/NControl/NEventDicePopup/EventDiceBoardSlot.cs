@@ -1,4 +1,3 @@
-using ClientLogic.Network.NGateway.NEventDice.NGetBoard;
 using UnityEngine;
 using Logic.NFeature;
 using UBNC = UIBase.NComponent;

@@ -5,7 +5,6 @@ using UIBase.NListItem;
 
 using Logic.NTable.NFlyweight.NItem;
 
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NItem;
 
 using UnityEngine;

@@ -1,7 +1,6 @@
 using NGameObject.NObject;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
-using ClientLogic.NViewEvent.NFieldMap;
 
 using Logic.NFeature;
 

@@ -3,13 +3,7 @@ using UIBase.NComponent;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using static Logic.NFeature.Guild;
-using ClientLogic.Table.NFlyweight.Common;
-using ClientLogic.Table.NFlyweight.NMonster;
-using ClientLogic.Table.NFlyweight.NProfession;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.NFlyweight.Common.Tuple;
-using ClientLogic.Table.NFlyweight.NItem.StatpointBonus;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameObject.NControl;
 using NGameObject.NControl.NGuildMenu;
 namespace NGameObject.NControl.NGuildMenu {

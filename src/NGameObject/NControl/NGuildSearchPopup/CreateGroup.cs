@@ -6,8 +6,6 @@ using UIBase.NObject;
 using UnityEngine;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NProfession;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 namespace NGameObject.NControl.NGuildSearchPopup {
     /// <summary>
     /// Guild creation panel. Update keeps the displayed price and CurrentCost in line with whether

@@ -6,7 +6,6 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using static Logic.NFeature.Guild;
 using NGameProcess.NField.NHandler.NControl.NGuild;
 using UIBase.NObject;
-using ClientLogic.Table.NFlyweight.NProfession;
 
 namespace NGameObject.NControl.NGuildSearchPopup {
     /// <summary>

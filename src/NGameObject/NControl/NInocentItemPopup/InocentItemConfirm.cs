@@ -11,16 +11,11 @@ using Logic.NFeature;
 using NGameProcess.NField.NHandler.NControl;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using NGameProcess.NField.NFunction.NInventory;
-using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using UIBase;
-using ClientLogic.Table.NFlyweight.Common;
 using NGameProcess.NField.NFunction.NUpgrade;
 using NGameProcess.NField.NModel.Common.Element;
 using NGameProcess.NField.NModel.Common;
 using NGameProcess.NField.NFunction.NDirectUpgrade;
-using ClientLogic.Table.NFlyweight.NItem.StatpointBonus;
-using ClientLogic.Table.NFlyweight.NProfession;
 
 namespace NGameObject.NControl.NInocentItemPopup {
     /// <summary>

@@ -1,7 +1,5 @@
 using UIBase.NObject;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.Common.Tuple;
-using ClientLogic.Table.NFlyweight.NMouseTooltip;
 using UIBase;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NItem;

@@ -9,9 +9,7 @@ using Swift.Infra.Basis;
 using NGameProcess;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction.NItemIdentifying;
-using ClientLogic.Table.NFlyweight.Common.Tuple;
 using NGameProcess.NField.NFunction;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NItem;
 
 namespace NGameObject.NControl.NItemInfoPopup {

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NReward;
 using UIBase;

@@ -1,5 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using System;
 using UIBase;
 using UIBase.NComponent;

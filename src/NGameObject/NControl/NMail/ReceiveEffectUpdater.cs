@@ -163,7 +163,7 @@ namespace NGameObject.NControl.NMail
                 EzPackedSprite sprite = effectSprite.Sprite;
                 // A new Clipper and RenderQueueObserver are added on every effect start and are
                 // never removed here.
-                var clipper = sprite.gameObject.AddComponent<ClientLogic.Clipper>();
+                var clipper = sprite.gameObject.AddComponent<Clipper>();
                 clipper.Initialize(sprite, ltWorldPoint, rtWorldPoint, rbWorldPoint);
 
                 {

@@ -4,7 +4,6 @@ using UIBase.NObject;
 using UIBase.NComponent;
 using UIBase.NContainer.NMenu;
 
-using ClientLogic.Static.NLog;
 
 
 namespace NGameObject.NControl.NMainInterface

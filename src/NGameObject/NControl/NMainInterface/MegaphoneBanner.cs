@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NEffect;
 
-using ClientLogic.Static.NLog;
 
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NSprite;
-using ClientLogic.Table.NFlyweight.NMegaphoneAssetOffsetTable;
-using ClientLogic.Table.NFlyweight.NServer.NUserCharacter;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
 

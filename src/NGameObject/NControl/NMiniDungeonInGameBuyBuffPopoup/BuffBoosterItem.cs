@@ -1,6 +1,6 @@
 using NGameObject.NObject;
 using UIBase.NComponent;
-using ClientLogic.Table.NFlyweight.NMiniDungeon.BuffBooster;
+using static ClientLogic.Table.NFlyweight.NMiniDungeon.BuffBooster;
 using UnityEngine;
 using Logic;
 

@@ -3,8 +3,6 @@ using NGameProcess.NField.NGrid.NUI;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
-using ClientLogic.NPacket.NPacketData.NS2CPacketData;
-using ClientLogic.Static;
 
 namespace NGameObject.NControl.NOption
 {

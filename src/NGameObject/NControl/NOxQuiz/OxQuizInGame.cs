@@ -5,22 +5,12 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NData;
 using NGameProcess.NField.NPlayer;
 using NGameProcess.NWorld.NFunction.NData;
-using ClientLogic.NPacket.NPacketData.NS2CPacketData;
 using UIBase.NBundle.Atom;
 using UIBase.NBundle.Combine;
 using UIBase.NBundle.MoleculeInterface;
 using UIBase.NBundle.Organism;
 using UIBase.NBundle.Organism.NGridScroll;
 using UIBase.NComponent;
-using ClientLogic.Static;
-using ClientLogic.Framework.NApplication;
-using ClientLogic.Framework.NApplication.NDesign.NBuilder;
-using ClientLogic.Framework.NApplication.NEvent;
-using ClientLogic.Framework.NApplication.NEvent.NDispatch;
-using ClientLogic.NModel.NTransact;
-using ClientLogic.NModel.NTransact.NCommand;
-using ClientLogic.NModel.NTransact.NOperator;
-using ClientLogic.NModel.NTransact.NTransaction.NQuest.NRewardNow;
 
 namespace NGameObject.NControl.NOxQuiz
 {

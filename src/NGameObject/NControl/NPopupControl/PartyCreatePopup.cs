@@ -1,8 +1,6 @@
 using UIBase.NComponent;
 using System.Collections.Generic;
 using NBase.NObject;
-using ClientLogic.Table.NFlyweight.NEntity;
-using ClientLogic.Static;
 using NGameProcess.NField.NFunction;
 
 using UnityEngine;
@@ -14,7 +12,6 @@ using NGameProcess.NField.NHandler.NControl.NKeyEvent;
 
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature;
-using ClientLogic.Table.NFlyweight.NProperty;
 using NGameProcess.NField.NHandler.NControl.NPetScroll;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;

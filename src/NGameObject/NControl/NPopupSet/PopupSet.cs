@@ -1,6 +1,4 @@
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using NLogic.NFeature;
 using NLogic.NFeature.NProperty;
 
@@ -16,14 +14,11 @@ using NGameProcess.NField.NLand.NFrustum;
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
 
-using ClientLogic.Table.NFlyweight.NEffect.Resistance;
-using ClientLogic.Table.NFlyweight.NItem.Tag;
 
 using NLogic.NFeature.NProperty.NActor;
 
 using NGameObject.NControl.NHud;
 
-using ClientLogic.Table.NFlyweight.NItem.NCategory;
 
 namespace NGameObject.NControl.NPopupSet
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
 
-using ClientLogic.Static;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NItem;
 

@@ -1,4 +1,3 @@
-using ClientLogic.Const.NOption;
 using Logic;
 
 using NGameObject;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using ClientLogic.Table.NRawData.NGame.NSlotMachine;
-using ClientLogic.Manager.Internal;
 
 namespace NGameObject.NControl.NSelectUser
 {

@@ -2,7 +2,6 @@ using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
 using NGameObject.NControl.NServerJoin2.NGroupListItem;
-using ClientLogic.Manager.Internal.NGroupInfo;
 
 namespace NGameObject.NControl.NServerJoin2
 {

@@ -1,4 +1,3 @@
-using ClientLogic.Manager.Internal;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;

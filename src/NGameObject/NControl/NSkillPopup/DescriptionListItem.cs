@@ -1,8 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
-using ClientLogic.Table.NRawData.NGame.NSlotMachine;
-using ClientLogic.Manager.Internal;
 
 namespace NGameObject.NControl.NSkillPopup
 {

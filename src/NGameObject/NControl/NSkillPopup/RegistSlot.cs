@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using ClientLogic.Manager.Internal;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using Define;

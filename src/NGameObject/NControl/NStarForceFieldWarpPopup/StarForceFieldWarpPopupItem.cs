@@ -1,4 +1,3 @@
-using ClientLogic.Manager.Internal;
 using NGameProcess.NField.NHandler.NControl.NStarForceFieldWarpPopup;
 using UnityEngine;
 using UIBase.NComponent;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NStarforceUpgrade;
 using NGameProcess.NField.NHandler.NControl.NStarforceUpgrade;
-using ClientLogic.Table.NFlyweight.NQuest;
 using NGameProcess.NField.NFunction.NSound;
 using ClientLogic.Table.NFlyweight.NSound;
 

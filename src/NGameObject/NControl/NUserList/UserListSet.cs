@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using Logic;
-using ClientLogic.Table.NFlyweight.NEnum.NCharacter;
 
 namespace NGameObject.NControl.NUserList
 {	

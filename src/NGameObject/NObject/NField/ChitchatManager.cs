@@ -71,7 +71,7 @@ namespace NGameObject.NObject.NField
 
             Trace.Assert(null != usedFlyweight);
             //토막말 시간 랜덤화
-            ulong currentTick = (ulong)Clock.Ticker.TickCount;
+            ulong currentTick = (ulong)Swift.Infra.Clock.Ticker.TickCount;
             // A random delay within the interval spreads the first lines out, so agents registered
             // together do not all speak at once.
             currentTick += (ulong)UnityEngine.Random.Range(0, usedFlyweight.IntervalTime.Value);
@@ -135,7 +135,7 @@ namespace NGameObject.NObject.NField
         // 토막말 처리
         public void Update()
         {
-            ulong currentTick = (ulong)Clock.Ticker.TickCount;
+            ulong currentTick = (ulong)Swift.Infra.Clock.Ticker.TickCount;
             if (currentTick < this.nextUpdate)
             {
                 return;
@@ -259,7 +259,7 @@ namespace NGameObject.NObject.NField
             }
 
             //토막말 예약
-            ulong currentTick = (ulong)Clock.Ticker.TickCount + (ulong)nextFlyweight.IntervalTime.Value;
+            ulong currentTick = (ulong)Swift.Infra.Clock.Ticker.TickCount + (ulong)nextFlyweight.IntervalTime.Value;
             ReserveData reserveData;
             reserveData.chatTick = currentTick;
             reserveData.agent = agent;

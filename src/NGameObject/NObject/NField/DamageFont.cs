@@ -1,6 +1,5 @@
 using UnityEngine;
 using Swift;
-using NLogic = Logic.NEvent.NField.NAction;
 
 namespace NGameObject.NObject.NField
 {

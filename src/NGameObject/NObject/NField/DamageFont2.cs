@@ -1,7 +1,6 @@
 using UnityEngine;
 using Swift;
 
-using NLogic = Logic.NEvent.NField.NAction;
 
 namespace NGameObject.NObject.NField
 {

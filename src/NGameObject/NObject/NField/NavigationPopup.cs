@@ -1,3 +1,6 @@
+using Task = Logic.NTable.NFlyweight.NQuest.Task;
+using Dummy = Logic.NTable.NFlyweight.NDummy.Dummy;
+using Warp = Logic.NTable.NFlyweight.NWorld.Warp;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -11,8 +11,6 @@ using Logic.NTable.NDynamic;
 using Logic.NFeature.NProperty;
 using Logic.NFeature;
 using Logic.NConfig;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 
 namespace NGameObject.NObject.NField
 {

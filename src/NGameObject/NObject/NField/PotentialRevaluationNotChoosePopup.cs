@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using Logic.NConfig;
 
 namespace NGameObject.NObject.NField

@@ -2,8 +2,6 @@ using UnityEngine;
 using Swift;
 using Logic.NConfig;
 using Logic.NFeature;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 
 namespace NGameObject.NObject.NField
 {

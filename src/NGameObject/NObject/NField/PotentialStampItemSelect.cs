@@ -1,8 +1,6 @@
 using UnityEngine;
 using Swift;
 using Logic.NConfig;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 
 namespace NGameObject.NObject.NField
 {

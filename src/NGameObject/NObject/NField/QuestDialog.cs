@@ -1,3 +1,5 @@
+using Task = Logic.NTable.NFlyweight.NQuest.Task;
+using Dummy = Logic.NTable.NFlyweight.NDummy.Dummy;
 using Logic.NFeature;
 using NGameObject.NObject.NField.NControl;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Task = Logic.NTable.NFlyweight.NQuest.Task;
 
 namespace NGameObject.NObject.NField
 {

@@ -1,3 +1,4 @@
+using Task = Logic.NTable.NFlyweight.NQuest.Task;
 using Logic.NConfig;
 using Swift.Infra;
 using NGameObject.NObject.NField.NControl;

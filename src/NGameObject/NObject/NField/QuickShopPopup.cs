@@ -1,8 +1,6 @@
 using UnityEngine;
 using Logic.NConfig;
 using NGameObject.NControl;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using Logic.NTable.NDynamic;

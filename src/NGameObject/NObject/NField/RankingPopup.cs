@@ -5,8 +5,6 @@ using Logic.NTable.NDynamic;
 using NGameObject.NControl;
 using NGameObject.NManager.NCatalog;
 using Logic.NFeature.NProperty;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 using NResource;
 using NGameProcess.NAccount;
 using NGameProcess.NResource;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Logic.NConfig;
-using ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using static ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
 using NGameObject.NControl;
 
 namespace NGameObject.NObject.NField

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 using Logic.NConfig;
 
 namespace NGameObject.NObject.NField

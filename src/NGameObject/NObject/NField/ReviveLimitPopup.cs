@@ -1,6 +1,5 @@
 using UnityEngine;
 using NGameObject.NControl;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 
 namespace NGameObject.NObject.NField
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NEffect.ScreenFx;
+using static ClientLogic.Table.NFlyweight.NEffect.ScreenFx;
 using NGameObject.NControl;
 
 namespace NGameObject.NObject.NField

@@ -7,8 +7,6 @@ using NGameObject.NControl;
 using static Logic.NFeature.GameServer;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
-using ClientLogic.Table.NFlyweight.NControl.NewPopupMessage;
 using Logic.NTable.NDynamic;
 
 namespace NGameObject.NObject.NField

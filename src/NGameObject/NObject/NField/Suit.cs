@@ -1,7 +1,6 @@
 using UnityEngine;
 using Swift;
 using Logic.NConfig;
-using ClientLogic.Table.NFlyweight.NControl.PopupMessage;
 
 namespace NGameObject.NObject.NField
 {

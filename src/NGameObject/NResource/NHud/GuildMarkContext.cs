@@ -1,6 +1,5 @@
 using NGameObject.NObject.NField;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NGuild.Mark;
 namespace NGameObject.NResource.NHud
 {
 	/// <summary>

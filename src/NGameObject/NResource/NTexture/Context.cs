@@ -3,8 +3,6 @@ using NGameObject.NResource.NMonoBehaviour.NLoad;
 using NGameObject.NControl;
 using NGameObject;
 using NGameObject.NObject;
-using ClientLogic.NFlyweight;
-using ClientLogic.Table.NFlyweight.NTexture.Texture;
 using ClientLogic;
 
 namespace NGameObject.NResource.NTexture

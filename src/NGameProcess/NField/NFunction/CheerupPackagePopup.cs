@@ -101,7 +101,7 @@ namespace NGameProcess.NField.NFunction
             // product
             List<global::Logic.NTable.NDynamic.EventPackage.Product> productList = new List<global::Logic.NTable.NDynamic.EventPackage.Product>();
             // Only cheer-up products on sale at the current server local time are listed.
-            Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Clock.Static.ServerTime.LocalTime(), global::Logic.NTable.NDynamic.EventPackage.ESort.CheerupPackage, productList);
+            Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Swift.Infra.Clock.Static.ServerTime.LocalTime(), global::Logic.NTable.NDynamic.EventPackage.ESort.CheerupPackage, productList);
 
             foreach (global::Logic.NTable.NDynamic.EventPackage.Product iterator in productList)
             {

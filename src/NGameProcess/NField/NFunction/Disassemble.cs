@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItem.Grade;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;

@@ -1,5 +1,4 @@
-using ClientLogic.NXml.DummyAnimation;
-using ClientLogic.Table.NFlyweight.NDummy.Dummy;
+using static ClientLogic.Table.NFlyweight.NDummy.Dummy;
 using NGameObject.NObject.NField;
 using System;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ClientLogic.Table.NFlyweight.NEffect.Effect;
+using static ClientLogic.Table.NFlyweight.NEffect.Effect;
 using static Logic.NFeature.NResult.Target;
 using NBase;
 using NGameObject.NObject.NField;

@@ -178,7 +178,7 @@ namespace NGameProcess.NField.NFunction
 
             // Server time converted to local time is compared with StartTime and EndTime. Both
             // bounds are inclusive, and tasks outside the window are left off the list.
-            System.DateTime CurrentTime = Clock.Static.ServerTime.LocalTime();
+            System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             Dictionary<int, Task> SortTree = new Dictionary<int, Task>();
 
             foreach (KeyValuePair<int, Task> keyPanir in Logic.Static.Entity.Account.EventDuty.TaskTree)
@@ -708,7 +708,7 @@ namespace NGameProcess.NField.NFunction
             // 전시용 순번.
             byte count = 0;
 
-            System.DateTime CurrentTime = Clock.Static.ServerTime.LocalTime();
+            System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             Logic.NFeature.NProperty.Duty duty = Logic.Static.Entity.User.Property.Duty;
             foreach (KeyValuePair<int, Task> keyPanir in Logic.Static.Entity.Account.EventDuty.TaskTree)
             {
@@ -764,7 +764,7 @@ namespace NGameProcess.NField.NFunction
             // skipped and only the check below runs.
             if (field.MainInterface.Control.MenuContainer.CombinedEventDutyMenu.gameObject.activeSelf == false)
             { 
-                System.DateTime CurrentTime = Clock.Static.ServerTime.LocalTime();
+                System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
                 // 현재 진행중인 퀘스트가 있는지 검사
                 bool IsProgressQuest = false;
@@ -802,7 +802,7 @@ namespace NGameProcess.NField.NFunction
             // here.
             if (field.MainInterface.Control.MenuContainer.CombinedEventDutyCheck == true)
             {
-                System.DateTime CurrentTime = Clock.Static.ServerTime.LocalTime();
+                System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
                 // 현재 진행중인 퀘스트가 있는지 검사
                 bool IsProgressQuest = false;
@@ -823,7 +823,7 @@ namespace NGameProcess.NField.NFunction
             }
             else
             {
-                System.DateTime CurrentTime = Clock.Static.ServerTime.LocalTime();
+                System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 
                 // 현재 진행중인 퀘스트가 있는지 검사
                 bool IsProgressQuest = false;

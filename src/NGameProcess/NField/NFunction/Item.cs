@@ -14,7 +14,6 @@ using NGameObject.NControl.NItemPopup;
 using NBase.NProcess;
 using NGameProcess.NField.NFunction.NResource;
 using NGameObject.NObject.Var;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Swift.Infra;
 using NGameObject.NObject.NField.NControl.NInven;
 using NGameObject.NControl.NBag;
@@ -45,7 +44,7 @@ namespace NGameProcess.NField.NFunction
             Field field = NGameObject.NObject.Static.Instance.Field;
 
             //퀵슬롯에 넣은 아이템이 추가됨
-            if (Logic.NFeature.Item.ePlace.Undefined != item.Base.Flyweight.QuickSlotPlace)
+            if (Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None != item.Base.Flyweight.QuickSlotPlace)
             {
                 Dictionary<byte, PotionSlot> dicSlot = field.MainInterface.Control.ControlContainer.PotionSlotTree;
                 // Two passes: first the usable potion slots, then their view copies.
@@ -176,7 +175,7 @@ namespace NGameProcess.NField.NFunction
             //퀵슬롯에 넣은 아이템이 삭제됨
             Field field = NGameObject.NObject.Static.Instance.Field;
 
-            if (Logic.NFeature.Item.ePlace.Undefined != item.Base.Flyweight.QuickSlotPlace)
+            if (Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None != item.Base.Flyweight.QuickSlotPlace)
             {
                 Dictionary<byte, PotionSlot> dicSlot = field.MainInterface.Control.ControlContainer.PotionSlotTree;
                 for (int i = 0; i < 2; i++)

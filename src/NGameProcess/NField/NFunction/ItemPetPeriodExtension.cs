@@ -1,7 +1,7 @@
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
 using NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 
 
 namespace NGameProcess.NField.NFunction

@@ -74,7 +74,7 @@ namespace NGameProcess.NField.NFunction
         {
             // Items with no quick slot place cannot be registered, so no popup opens for them.
             // This check reads target before the null assert below.
-            if (Logic.NFeature.Item.EnQuickSlotPlace.None == target.QuickSlotPlace)
+            if (Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None == target.QuickSlotPlace)
                 return;
 
             // Get UIContext.

@@ -328,7 +328,7 @@ namespace NGameProcess.NField.NFunction
 				NStrategy.NOptionLabel.IStrategy strategy = optionLabelFlyweight.UINumberFormat.Value as NStrategy.NOptionLabel.IStrategy;
 				
 				string convertValue = string.Empty;
-				if (optionFlyweight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.EInteger)
+				if (optionFlyweight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
 				{
 					// The option code must be an exact member name of the enum for its sort type,
 					// or Enum.Parse throws. A sort type outside these three leaves the value

@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NFunction
 {
     using LFlyweight = Logic.NTable.NFlyweight.NWorld.Warp.Flyweight;
-    using LPlayer = Logic.Static.Entity.User.Property.Player;
 
     /// <summary>
     /// Static helpers that decide whether a warp may be used, checking the destination's required
@@ -33,7 +32,7 @@ namespace NGameProcess.NField.NFunction
                 {
                     // The player passes at exactly the required level. For example, level 30 opens
                     // a world that requires 30.
-                    bool open = (LPlayer.Level.Level.Index.Value >= ToPlace.World.RequiredLevel);
+                    bool open = (Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value >= ToPlace.World.RequiredLevel);
                     if (!open) return PortalCondition.Close_Level;
                 }
                 // This runs only after the level check has passed, so a portal closed by level

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NPotentialStamp;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NPotential;

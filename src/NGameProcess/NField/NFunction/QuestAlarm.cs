@@ -4,9 +4,8 @@ namespace NGameProcess.NField.NFunction
     using UnityEngine;
     using Logic;
     using NBase;
-    using ClientLogic.Table.NFlyweight.NDummy.Dummy;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using ClientLogic.Table.NXml.Quest;
+    using Flyweight = ClientLogic.Table.NXml.Quest.Flyweight;
     using NCommon;
     using NGameObject.NControl.NMainInterface.NProfile.NSet;
     using System.Text;

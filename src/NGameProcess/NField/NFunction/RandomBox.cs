@@ -159,7 +159,7 @@ namespace NGameProcess.NField.NFunction
 
             var itemFlyweight = item.Base.Flyweight;
             var period = item.Period;
-            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.None)
+            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.Infinite)
                 return false;
 
             if (period.TermDate != 0)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using NGameObject.NControl;
 using NGameObject.NObject;
 
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
+using static ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NHandler.NControl.NRankingPopup;
 

@@ -1,6 +1,6 @@
 using UserView = Logic.NConfig.UserView;
 using Logic.NFeature.NProperty;
-using Entity = Logic.Static.Entity;
+using static Logic.Static;
 using NGameObject.NControl.NRankingPopup;
 using NGameProcess.NField.NFunction.NCommunity;
 using NGameProcess.NField.NFunction.NResource.NUI;

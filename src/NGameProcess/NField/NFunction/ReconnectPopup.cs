@@ -1,4 +1,3 @@
-using Entity = Logic.Static.Entity;
 using NGameObject.NControl.NReconnectPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -1,7 +1,7 @@
 using Logic.NConfig;
 using Logic.NFeature.NProperty;
 using Ring = Logic.NTable.NFlyweight.NDuty.Ring;
-using Entity = Logic.Static.Entity;
+using static Logic.Static;
 using Swift.Infra;
 using System;
 

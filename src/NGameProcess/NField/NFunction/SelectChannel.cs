@@ -11,6 +11,7 @@ using NGameObject.NControl.NSelectChannel;
 using Channel = Logic.NFeature.GameServer.Channel;
 
 using UnityEngine;
+using UIBase.NObject.NList;
 
 using System;
 using System.Collections.Generic;

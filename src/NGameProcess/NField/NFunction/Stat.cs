@@ -10,7 +10,6 @@ namespace NGameProcess.NField.NFunction {
 	using NGameObject.NControl.NStat;
 	using NGameObject.NControl.NStat.NProperty;
 	using NGameProcess.NItemDescription;
-	using ClientLogic.Table.NFlyweight.NCharacter.Job;
 	using NBase.NProcess;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NFeature;

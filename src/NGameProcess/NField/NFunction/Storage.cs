@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using static Logic.Static;
 using Logic.NFeature;
 using UIBase.NComponent;
+using UIBase.NObject.NList;
 using Swift.Infra;
 using Device;
 using NGameObject.NControl.NTransactionSet;

@@ -7,6 +7,7 @@ using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NFeature;
 using Logic.NFeature.NProperty.NBattler;
+using Option = Logic.NFeature.NProperty.NBattler.Option;
 using static Logic.NConfig.UserView;
 using Swift.Infra;
 using NSelectUser = NGameProcess.NField.NHandler.NControl.NSelectUser;

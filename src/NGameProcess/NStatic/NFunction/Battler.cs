@@ -1,7 +1,6 @@
 using TableCharacter = Logic.NTable.NFlyweight.NCharacter;
 using TableItem = Logic.NTable.NFlyweight.NItem;
 using TableSubLogic = Logic.NTable.NSubFlyweight;
-using TableSublocation = Logic.NTable.NSubFlyweight.NCommon.NSublocation;
 using TableUpgrade = Logic.NTable.NFlyweight.NUpgrade;
 
 namespace NGameProcess.NStatic.NFunction

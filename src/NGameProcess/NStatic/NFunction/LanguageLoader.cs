@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Swift.Infra;
 using Swift.Infra.NLanguage.NFlyweight;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 using Swift.Infra.NLanguage.NSheet;
-using ClientLogic.Table.NXml.Quest;
 
 using UnityEngine;
 

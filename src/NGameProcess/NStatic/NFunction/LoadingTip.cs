@@ -3,8 +3,6 @@ using NGameObject.NObject.NStatic;
 using NBase;
 
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
-using ClientLogic.Table.NFlyweight.NLoadingTip.LoadingTip;
 using Swift.Infra;
 using Swift.Infra.NFlyweight;
 

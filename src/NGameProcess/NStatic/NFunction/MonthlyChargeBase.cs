@@ -10,8 +10,6 @@ using NGameObject.NObject.NStatic;
 using NGameObject.NObject.NStatic.NControl;
 using NBase;
 
-using ClientLogic.Table.NFlyweight.NTexture.Texture;
-using ClientLogic.Table.NStructure.MonthlyChargePackage;
 
 using UnityEngine;
 using Logic.NTable.NDynamic;

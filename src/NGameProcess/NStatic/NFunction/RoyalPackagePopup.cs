@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Swift.Infra;
-using ClientLogic.Table.NFlyweight.NTexture.Texture;
 using Logic.NTable.NDynamic;
 using NGameObject;
 using NGameObject.NObject.NStatic;

@@ -3,7 +3,6 @@ namespace NGameProcess.NTitle.NFunction
 	using System.Collections.Generic;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using ClientLogic.Table.NFlyweight.NMessage;
-	using ClientLogic.Table.NFlyweight.NPlanetType;
 	using NGameObject.NControl;
 	using Swift.Infra.NFlyweight;
 	using UIBase.NComponent;

@@ -6,7 +6,6 @@ using Swift.Infra.NFlyweight;
 
 namespace ClientLogic.Table.NFlyweight.NItem
 {
-    using ClientLogic.Table.NSubFlyweight;
     public class Parts
     {
         //Sub

@@ -4,7 +4,6 @@ using Swift.Infra;
 using Swift.Infra.NFlyweight;
 using Index = Swift.Infra.NFlyweight.Index;
 using ClientLogic.Table.NFlyweight.NDummy;
-using ClientLogic.Table.NFlyweight.NChitchatCondition;
 
 namespace ClientLogic.Table.NFlyweight.NMessage
 {

@@ -1,5 +1,4 @@
 using Swift.Infra.Network.Packet;
-using NExpedition = Logic.NEvent.Static.GameExpedition;
 using ICommand    = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NExpedition

@@ -1,6 +1,5 @@
 using Swift.Infra.Network.Packet;
 using static Logic.NFeature.GameServer;
-using NExpedition = Logic.NEvent.Static.GameExpedition;
 using ICommand    = Logic.NPerform.ICommand;
 
 namespace Logic.NPerform.NGame.NExpedition

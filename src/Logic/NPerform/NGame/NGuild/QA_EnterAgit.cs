@@ -50,7 +50,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 			public void OnChannelAway()
 			{
-				NEvent.GameGuild.OnEnterAgitAway();
+				Logic.NEvent.Static.GameGuild.OnEnterAgitAway();
 			}
 		}
 	}

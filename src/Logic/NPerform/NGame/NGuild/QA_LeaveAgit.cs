@@ -47,7 +47,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 			public void OnChannelAway()
 			{
-				NEvent.GameGuild.OnLeaveAgitAway();
+				Logic.NEvent.Static.GameGuild.OnLeaveAgitAway();
 			}
 		}
 	}

@@ -4,6 +4,7 @@ namespace Logic.NPerform.NGame.NItem
 	using Swift.Infra.Network.Packet;
 	using NFeature;
 	using Logic.NTable.NFlyweight.NItem;
+	using Item = Logic.NFeature.Item;
 
 	/// <summary>
 	/// Sends item.Base.ItemNo rather than an item handle, plus an int count. item must not be null,

@@ -4,6 +4,7 @@ namespace Logic.NPerform.NGame.NItem
 	using Swift.Infra.Network.Packet;
 	using NFeature;
 	using Logic.NTable.NFlyweight.NItem;
+	using Item = Logic.NFeature.Item;
 
 	/// <summary>
 	/// Same ItemNo-plus-count layout as CQ_MoveFromBagToStorage; only the packet number marks the

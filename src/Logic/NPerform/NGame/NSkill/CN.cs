@@ -7,6 +7,8 @@ using Logic.NFeature.NResult;
 using Logic.NPerform.NLogic.NChecker;
 using Logic.NTable.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
+using Target = Logic.NFeature.NResult.Target;
+using Rule = Logic.NPerform.NLogic.NChecker.Rule;
 
 namespace Logic.NPerform.NGame.NSkill
 {

@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
             foreach (var iter in Logic.NFeature.NAgent.Static.Container)
             {
                 var agent = iter.Value;
-                if (agent.Type == Swift.Table.ENpcFuncType.eNpcFunc_MonsterNormal)
+                if (agent.Type == Logic.NFeature.NAgent.Type.Monster)
                 {
                     dummyHandle = agent.Handle;
                     break;

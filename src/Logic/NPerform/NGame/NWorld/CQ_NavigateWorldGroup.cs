@@ -59,9 +59,9 @@ namespace Logic.NPerform.NGame.NWorld
             {
                 w.Write(size);
             }
-            Entity.Channel.Post(w);
+            Logic.Static.Entity.Channel.Post(w);
             // The navigating flag is set on posting, before the server answers.
-            Entity.User.Property.Control.NavigateWorld = true;
+            Logic.Static.Entity.User.Property.Control.NavigateWorld = true;
         }
         #endregion
         #region static

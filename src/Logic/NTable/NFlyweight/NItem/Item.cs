@@ -4427,7 +4427,7 @@ namespace Logic.NTable.NFlyweight.NItem
             }
 
             public CodeIndexContainer BinaryContainer { get; private set; }
-            public class CodeIndexContainer
+            public class CodeIndexContainer : IItemBinaryContainer
             {
                 public CodeIndexContainer() { }
 

@@ -23,6 +23,21 @@ namespace Logic.NTable.NFlyweight.NRandomBox {
 				this.BonusItem = new Elements<Gacha.BonusItem>("BonusItem", this);
 				this.Special.SetDefault(false);
 			}
+
+			/// <summary>
+			/// The client row paired with this one: the row at the same place in the client
+			/// expiration chain of the same code, or null when that chain is shorter.
+			/// </summary>
+			public new AFlyweight pair {
+				get {
+					var client = ClientLogic.Table.NFlyweight.NRandomBox.RandomBox.Static.Instance.ExpirationContainer.Search(this.Expiration.Code.Value);
+					for (var logic = Static.Instance.ExpirationContainer.Search(this.Expiration.Code.Value); logic != null && client != null; logic = logic.next, client = client.next) {
+						if (logic == this.Expiration)
+							return client.Parent;
+					}
+					return null;
+				}
+			}
 		}
 
 		class Extend : IExtend {

@@ -6,7 +6,6 @@ using UIBase;
 using UIBase.NComponent;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NStatic.NFunction;
 using NGameObject.NControl.NShopLimitNotice;
 using Logic.NTable.NDynamic;

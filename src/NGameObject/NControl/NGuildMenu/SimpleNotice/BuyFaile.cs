@@ -4,9 +4,7 @@ using NGameProcess.NField.NFunction.NGuild;
 using Logic.NFeature;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.Common;
 using UIBase.NObject;
-using ClientLogic.Table.NFlyweight.NProfession;
 namespace NGameObject.NControl.NGuildMenu.SimpleNotice {
     // Component
     public class BuyFaile : MonoBehaviour {

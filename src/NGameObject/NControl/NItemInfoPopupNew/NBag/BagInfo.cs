@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NBag {

@@ -9,14 +9,12 @@ using NGameProcess.NField.NFunction.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NConsume;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NConsume.NCartridgeBox;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NSetItemPopup;
-using ClientLogic.Table.NFlyweight.NSuit;
 
 using Logic.NFeature;
 using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using UIBase.NComponent;
 using UnityEngine;
 
-using EInsideType = Logic.NTable.NFlyweight.NItem.NRandomBox.RateInfo.Rate.EInsideType;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NCommon
 {

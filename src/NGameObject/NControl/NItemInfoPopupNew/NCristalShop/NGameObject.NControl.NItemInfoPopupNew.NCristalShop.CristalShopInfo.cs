@@ -1,6 +1,6 @@
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop
 {
-    using ClientLogic.Table.NFlyweight.NItem.Item;
+    using static ClientLogic.Table.NFlyweight.NItem.Item;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NStrategy.NItem;
     using System;

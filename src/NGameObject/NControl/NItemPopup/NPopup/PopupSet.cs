@@ -1,6 +1,7 @@
 using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
+using UIBase.NComponent.NList;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 
 namespace NGameObject.NControl.NItemPopup.NPopup {		// PopupSet

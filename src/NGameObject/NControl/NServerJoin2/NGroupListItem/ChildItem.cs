@@ -1,7 +1,6 @@
 using UnityEngine;
 using UIBase.NComponent;
 using static Logic.NFeature.GameServer;
-using ClientLogic.Manager.Internal.NGroupInfo;
 
 namespace NGameObject.NControl.NServerJoin2.NGroupListItem
 {

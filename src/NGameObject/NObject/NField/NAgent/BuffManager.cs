@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NBase;
-using ClientLogic.Table.NFlyweight.NBattle.Buff;
+using static ClientLogic.Table.NFlyweight.NBattle.Buff;
 using Logic.NFeature.NProperty;
 using NObject.NCollection.Property;
 using NGameObject.NResource;

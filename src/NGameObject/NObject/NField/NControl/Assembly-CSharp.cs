@@ -470,7 +470,6 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Swift.Infra.NFlyweight;
     using Logic.NTable.NFlyweight.NBattle.NSkill;
-    using ClientLogic.Table.NFlyweight.NBattle.NSkill.Description;
     
     
     /// <summary>
@@ -750,7 +749,6 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
     using System.Text;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using System.Collections.Generic;
-    using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
     using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
     using UnityEngine;
     using Swift.Infra.Basis;

@@ -8,7 +8,6 @@ namespace NGameObject.NObject.NField.NControl
     using UIBase.NObject.NList;
     using NGameObject.NControl;
     using NGameObject.NControl.NEliteDungeonBootyPopup;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
     using System;
     using UnityEngine;
     using UIBase.NComponent.NList;

@@ -1,6 +1,3 @@
-using ClientLogic.Table.NDynamic.EventPackage;
-using ClientLogic.Table.NDynamic;
-using ClientLogic.Table.NFlyweight.NLevelReward;
 
 namespace NGameObject.NObject.NField.NControl
 {

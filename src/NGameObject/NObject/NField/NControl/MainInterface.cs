@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClientLogic.Packet.NInbound.NExplorer.NGacha;
 
 namespace NGameObject.NObject.NField.NControl
 {

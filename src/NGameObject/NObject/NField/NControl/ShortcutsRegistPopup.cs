@@ -2,7 +2,7 @@ namespace NGameObject.NObject.NField.NControl
 {
     using System.Collections.Generic;
     using ClientLogic.Table.NFlyweight.NBattle.NSkill;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
+    using static ClientLogic.Table.NFlyweight.NItem.Item;
 
     /// <summary>
     /// State for the shortcut registration popup, keyed by slot number.

@@ -1,8 +1,5 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using ClientLogic.Table.NFlyweight.NItem.Equipment;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
-    using ClientLogic.Table.NFlyweight.NMessage.FailType;
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
     using NGameObject.NControl;

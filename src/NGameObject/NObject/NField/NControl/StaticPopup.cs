@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using ClientLogic.Table.NFlyweight.NMessage.FailType;
+    using static ClientLogic.Table.NFlyweight.NMessage.FailType;
     using Logic.NFeature;
 
     /// <summary>

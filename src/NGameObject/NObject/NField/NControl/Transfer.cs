@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace NGameObject.NObject.NField.NControl
 {
+    using WorldGroup = Logic.NTable.NFlyweight.NWorld.WorldGroup;
     using Logic.NFeature.NAgent;
     using NGameObject.NControl.NTransfer;
 

@@ -1,6 +1,5 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using ClientLogic.Table.NFlyweight.NNickName.NNickName;
 
     /// <summary>
     /// Stateless holder exposing the valuation-complete popup's typed control.

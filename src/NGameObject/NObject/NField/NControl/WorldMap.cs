@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 namespace NGameObject.NObject.NField.NControl
 {
+    using WorldGroupSet = Logic.NTable.NFlyweight.NWorld.WorldGroupSet;
+    using WorldGroup = Logic.NTable.NFlyweight.NWorld.WorldGroup;
     using NGameObject.NObject.NField.NControl.NMapSet.NWorldMap;
     using NGameProcess;
     using NGameProcess.NField.NFunction.NWorldMap;

@@ -3,7 +3,6 @@ using NDamage.NXml;
 using System;
 using System.Collections.Generic;
 using NBase.NObject;
-using ClientLogic.Table.NFlyweight.NItem.DamageSkin;
 using NGameObject.NObject.NField.NHud;
 
 namespace NGameObject.NObject.NField.NDamageFont2

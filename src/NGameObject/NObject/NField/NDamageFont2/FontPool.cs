@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NItem.DamageSkin;
 using System.Collections.Generic;
 using NGameObject.NObject.NAgent.NEffect;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NField;
-using ClientLogic.Table.NFlyweight.NCompression;
 using System.Collections.Generic;
 
 namespace NGameObject.NObject.NField.NHud

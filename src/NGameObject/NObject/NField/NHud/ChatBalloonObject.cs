@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NField;
-using ClientLogic.Table.NFlyweight.NCompression;
 
 namespace NGameObject.NObject.NField.NHud
 {

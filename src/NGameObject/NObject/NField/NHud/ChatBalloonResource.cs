@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NCreature;
 using System.Collections.Generic;
 
 namespace NGameObject.NObject.NField.NHud

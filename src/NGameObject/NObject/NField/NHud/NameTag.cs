@@ -1,10 +1,4 @@
 using System.Collections.Generic;
-using ClientLogic.Logic.Static.Entity.Agent.FieldAgent.Map;
-using ClientLogic.Logic.Static.Entity.User.Property.Player.Job.Actor;
-using ClientLogic.Logic.Static.Entity.User.Property.Player.Job.Actor.Property;
-using ClientLogic.Table.NFlyweight.NCharacter.Appearance;
-using ClientLogic.Table.NFlyweight.NCharacter.Decoration;
-using ClientLogic.Table.NFlyweight.NNameTag.NameTag;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NLogic;
 using UnityEngine;

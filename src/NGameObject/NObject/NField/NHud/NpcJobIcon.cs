@@ -1,4 +1,3 @@
-using ClientLogic.Logic.Static.Entity.Agent.FieldAgent.Map;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;
 using UIBase.NComponent;

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NNotify.NotifyFrame;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NHandler.NControl;
 using UIBase.NComponent;

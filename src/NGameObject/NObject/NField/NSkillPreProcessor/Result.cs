@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using BinaryHitOffsetElement = Logic.NTable.NSubFlyweight.Actor.BinaryFlyweight.BinaryHitOffsetElement;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
-using ClientLogic.NRemote.Module.NHTML.NProtocol.NHtml.NMethod.NImage;
 
 namespace NGameObject.NObject.NField.NSkillPreProcessor
 {

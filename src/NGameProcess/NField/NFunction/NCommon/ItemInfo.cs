@@ -5,6 +5,7 @@ using NGameObject.NObject.NField.NControl.NCommon;
 using NBase.NObject;
 using Logic.NFeature;
 using Logic.NFeature.NProperty.NBattler;
+using Option = Logic.NFeature.NProperty.NBattler.Option;
 using Logic.NTable.NFlyweight.NItem;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NUpgrade.Default.BinaryFlyweight;
 using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;

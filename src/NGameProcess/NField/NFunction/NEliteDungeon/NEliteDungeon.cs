@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common;
 using ClientLogic.Table.NFlyweight.NMessage;
-using ClientLogic.Table.NFlyweight.NWorld.Elite;
 using NGameObject.NControl.NEliteDungeon;
 using NGameObject.NControl.NEliteEffect;
 using NGameProcess.NField.NFunction.NResource;

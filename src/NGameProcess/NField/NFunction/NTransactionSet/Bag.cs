@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UIBase.NObject.NList;
 using Trace = Swift.Infra.Trace;
 
 

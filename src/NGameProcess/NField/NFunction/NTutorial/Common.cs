@@ -18,6 +18,7 @@ using Logic.NFeature;
 
 namespace NGameProcess.NField.NFunction.NTutorial
 {
+	using World = Logic.NTable.NFlyweight.NWorld.World;
 	public static class Common
 	{
 		#region 스테이지 등록 직업명

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using Flyweight = Logic.NTable.NFlyweight.NStatic.TutorialSkip.Flyweight;
 
 namespace NGameProcess.NField.NFunction.NTutorial

@@ -128,7 +128,7 @@ namespace NGameProcess.NField.NFunction.NUI
 		{
 			// The consumable popup's register button is enabled only when the item has a quick
 			// slot place. A value of None disables it.
-			if (Logic.NDefine.NItem.Define.None != flyweight.QuickSlotPlace)
+			if (Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None != flyweight.QuickSlotPlace)
 				button.Enable();
 			else
 				button.Disable();

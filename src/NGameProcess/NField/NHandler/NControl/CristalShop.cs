@@ -7,7 +7,6 @@ using NGameObject.NObject.NField;
 using NGameProcess.NStatic;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NResource;

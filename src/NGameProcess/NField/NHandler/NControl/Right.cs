@@ -7,7 +7,7 @@ using Logic.NFeature.NProperty.NAction.NBase;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using ClientLogic.NAction;
 using Logic.NFeature.NResult;
-using ClientLogic.NNet;
+using Target = Logic.NFeature.NResult.Target;
 using UnityEngine;
 using Logic.NTable.NFlyweight.NBattle;
 using NGameProcess.NField.NFunction.NOpenClose.NUI;

@@ -8,7 +8,6 @@ using NGameObject.NControl;
 using NGameObject.NControl.NPlayerControl;
 using UIBase;
 using UIBase.NHud.CombatStatus;
-using Dat = ClientLogic.Table.NFlyweight.NHotkey.Data;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature.NProperty;

@@ -1,7 +1,6 @@
+using Logic;
 namespace NGameProcess.NField.NHandler.NSwift
 {
-	using ClientLogic.Log;
-	using Logic;
 	using Logic.NEvent;
 	using static Logic.Static;
 	using Logic.NTable.NFlyweight.NBattle.NSkill;
@@ -601,7 +600,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 		public void OnEntryRun()
 		{
 			// Active events are looked up using the server clock converted to local time.
-			System.DateTime now = Clock.Static.ServerTime.LocalTime();
+			System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			Logic.NTable.NFlyweight.NEvent.RockPaperScissors.Flyweight active = RockPaperScissors.Static.Instance.GetActive(now);
 			if (active != null)
 			{

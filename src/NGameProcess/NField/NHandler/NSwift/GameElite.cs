@@ -1,6 +1,7 @@
 using NGameObject.NObject.NField;
 using Logic.NFeature;
 using Logic.NTable.NFlyweight.NWorld;
+using World = Logic.NTable.NFlyweight.NWorld.World;
 namespace NGameProcess.NField.NHandler.NSwift
 {
     class GameElite : Logic.NEvent.IGameElite

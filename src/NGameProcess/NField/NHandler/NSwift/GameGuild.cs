@@ -706,7 +706,7 @@ namespace NGameProcess.NField.NHandler.NSwift
                         var banquet = banquetPair.Value;
                         // The timer uses the first banquet in the tree's order that has not yet
                         // ended, compared against server time converted to local time.
-                        if(Clock.Static.ServerTime.LocalTime() < banquet.endTime)
+                        if(Swift.Infra.Clock.Static.ServerTime.LocalTime() < banquet.endTime)
                         {
                             objectField.MainInterface.Control.GuildBanquetTimer.Open(banquet.endTime);
                             break;

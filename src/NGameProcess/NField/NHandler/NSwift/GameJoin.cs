@@ -3,8 +3,6 @@ using System.Linq;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NMessage;
-using ClientLogic.Table.NFlyweight.NNotice;
-using ClientLogic.Table.NFlyweight.NPacket;
 
 using NGameObject.NObject.NStatic;
 

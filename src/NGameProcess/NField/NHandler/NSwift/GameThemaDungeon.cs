@@ -344,7 +344,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 				Logic.Static.Entity.User.ThemaDungeon.QuestDungeon.QuestEndTime = endTime;
 				// Seconds until the end in server-local time, truncated. For example, 90.7 s left
 				// gives 90. A deadline already passed gives a negative number.
-				remainTime = (int)(Logic.Static.Entity.User.ThemaDungeon.QuestDungeon.QuestEndTime - Clock.Static.ServerTime.LocalTime()).TotalSeconds;
+				remainTime = (int)(Logic.Static.Entity.User.ThemaDungeon.QuestDungeon.QuestEndTime - Swift.Infra.Clock.Static.ServerTime.LocalTime()).TotalSeconds;
 				NField.NFunction.NThemaDungeon.NQuestDungeon.Panel.SetRemainTime(remainTime);
 			}
 		}

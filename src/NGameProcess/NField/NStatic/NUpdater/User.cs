@@ -308,7 +308,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
                 {
                     // Inventory and storage items are reported only when marked for expire-delete;
                     // items in other places are always reported.
-                    if (data.place == Logic.NFeature.NExpirePeriod.ExpirePeriod.Place.Inven || data.place == Logic.NFeature.NExpirePeriod.ExpirePeriod.Place.Storage)
+                    if (data.place == Logic.NFeature.NExpirePeriod.ExpirePeriod.Place.Inventory || data.place == Logic.NFeature.NExpirePeriod.ExpirePeriod.Place.Storage)
                     {
                         if (data.expireDelete == false) 
                             continue;

@@ -4,6 +4,7 @@ using Logic.NEvent;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using Logic.NTable.NFlyweight.NWorld;
+using World = Logic.NTable.NFlyweight.NWorld.World;
 
 namespace NGameProcess.NLobby.NHandler.NSwift
 {

@@ -14,6 +14,7 @@ namespace ClientLogic.NXml.NCharacter.NAnimation.NData {
 		{
 			Delay				= 0;
 			SpriteIndex			= 0;
+			SpriteName			= string.Empty;
 			AttackSpeed			= false;
 			ConvertDirection	= false;
 			LinkAction			= string.Empty;
@@ -27,6 +28,8 @@ namespace ClientLogic.NXml.NCharacter.NAnimation.NData {
 		public uint Delay { get; set; }
 
 		public int SpriteIndex { get; set; }
+
+		public string SpriteName { get; set; }
 
         /// <summary>
         /// Frames flagged here are dropped while the attack speed option is on.
@@ -56,6 +59,9 @@ namespace ClientLogic.NXml.NCharacter.NAnimation.NData {
             frame.Delay = uint.Parse (xmlNode.Attributes ["Delay"].InnerText);
             if (null != xmlNode.Attributes ["SpriteIndex"]) {
                 frame.SpriteIndex = int.Parse (xmlNode.Attributes ["SpriteIndex"].InnerText);
+            }
+            if (null != xmlNode.Attributes ["SpriteName"]) {
+                frame.SpriteName = xmlNode.Attributes ["SpriteName"].InnerText;
             }
             if (null != xmlNode.Attributes ["AttackSpeed"]) {
                 frame.AttackSpeed = bool.Parse (xmlNode.Attributes ["AttackSpeed"].InnerText);

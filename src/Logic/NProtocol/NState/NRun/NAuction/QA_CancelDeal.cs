@@ -35,9 +35,9 @@ namespace Logic.NProtocol.NState.NRun.NAuction
                 NFeature.NProperty.Auction.AuctionItem auctionItem = null;
                 // The sell list is keyed by item number; if the entry is absent, a null auction
                 // item is passed to the event.
-                if(Logic.Static.Entity.User.Auction.TradeSellItemTree.TryGetValue(item.Base.ItemNo, out auctionItem))
+                if(Logic.Static.Entity.User.Auction.TradeSellItemTree.TryGetValue((long)item.Base.ItemNo, out auctionItem))
                 {
-                    Logic.Static.Entity.User.Auction.TradeSellItemTree.Remove(item.Base.ItemNo);
+                    Logic.Static.Entity.User.Auction.TradeSellItemTree.Remove((long)item.Base.ItemNo);
                 }
                 
                 // The auction number comes from the packet, not from the removed entry, so it is

@@ -67,7 +67,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 
                 // Dictionary.Add throws if this item number is already listed, so a repeated
                 // registration reply must not reach here.
-                Logic.Static.Entity.User.Auction.TradeSellItemTree.Add(item.Base.ItemNo, aitem);                
+                Logic.Static.Entity.User.Auction.TradeSellItemTree.Add((long)item.Base.ItemNo, aitem);                
                 // The standard-price value is passed to the event and is not kept on the auction
                 // item.
                 Logic.NEvent.Static.GameAuction.OnItemSalesRegistration(aitem, useStandardPrice);    

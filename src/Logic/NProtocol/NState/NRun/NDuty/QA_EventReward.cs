@@ -7,7 +7,6 @@ using Logic.NTable.NFlyweight.NReward;
 using Logic.NTable.NFlyweight.NWorld;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -46,14 +45,14 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                 // The duty must already be in the task tree, added by the event update; an unknown
                 // index is only traced and nothing is raised.
-                if (!Account.EventDuty.TaskTree.ContainsKey(dutyIndex))
+                if (!Logic.Static.Entity.Account.EventDuty.TaskTree.ContainsKey(dutyIndex))
                 {
-                    TraceSystem.Fail("QA_EventReward Invalid dutyIndex : " + dutyIndex);
+                    NSystem.Static.Trace.Fail("QA_EventReward Invalid dutyIndex : " + dutyIndex);
                     Trace.Fail("Invalid dutyIndex : " + dutyIndex);
                     return;
                 }
 
-                Task task = Account.EventDuty.TaskTree[dutyIndex];
+                Task task = Logic.Static.Entity.Account.EventDuty.TaskTree[dutyIndex];
                 // Received is set before the event is raised, so handlers see the reward as taken.
                 task.Received = true;
 

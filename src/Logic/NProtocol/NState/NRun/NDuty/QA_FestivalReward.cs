@@ -39,8 +39,8 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 Trace.Assert(__assert == __state);
 
                 // The time stored is the local time of the server clock, not the device clock.
-                Account.TimeRecord.ReceivedFestivalReward.dateTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
-                Account.TimeRecord.ReceivedFestivalReward.subType = subType;
+                Logic.Static.Entity.Account.TimeRecord.ReceivedFestivalReward.dateTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
+                Logic.Static.Entity.Account.TimeRecord.ReceivedFestivalReward.subType = subType;
 
 
                 GameDuty.OnFestivalReward(subType);

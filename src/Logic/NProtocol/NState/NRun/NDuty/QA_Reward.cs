@@ -1,12 +1,12 @@
 #region
 
+using Task = Logic.NTable.NFlyweight.NDuty.Task;
 using Logic.NEvent;
 using static Logic.NEvent.Static;
 using Logic.NTable.NFlyweight.NReward;
 using Logic.NTable.NFlyweight.NWorld;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -53,7 +53,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                 if (null == task)
                 {
-                    TraceSystem.Fail("QA_Reward Wrong DutyIndex : " + dutyIndex);
+                    NSystem.Static.Trace.Fail("QA_Reward Wrong DutyIndex : " + dutyIndex);
 
                     GameDuty.OnRewardFail();
                     return;
@@ -65,7 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                 if (null == reward)
                 {
-                    TraceSystem.Fail("QA_Reward Wrong rewardIndex : " + rewardIndex);
+                    NSystem.Static.Trace.Fail("QA_Reward Wrong rewardIndex : " + rewardIndex);
 
                     GameDuty.OnRewardFail();
                     return;

@@ -5,7 +5,6 @@ using static Logic.NEvent.Static;
 using static Logic.NFeature.NProperty.Duty;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -35,19 +34,19 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
             Trace.Assert(__assert == __state);
 
-            Task.Flyweight dutyTask = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+            NTable.NFlyweight.NDuty.Task.Flyweight dutyTask = NTable.NFlyweight.NDuty.Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
 
             if (null == dutyTask)
             {
-                TraceSystem.Fail("SN_Insert Wrong DutyIndex : " + dutyIndex);
+                NSystem.Static.Trace.Fail("SN_Insert Wrong DutyIndex : " + dutyIndex);
                 return;
             }
 
-            Task.Flyweight task;
+            NTable.NFlyweight.NDuty.Task.Flyweight task;
             // The subIndex must be a step inside this duty's own TaskTree.
             if (!dutyTask.TaskTree.TryGetValue(subIndex, out task))
             {
-                TraceSystem.Fail("SN_Insert Wrong Duty SubIndex DutyIndex : "
+                NSystem.Static.Trace.Fail("SN_Insert Wrong Duty SubIndex DutyIndex : "
                                  + dutyIndex + " SubIndex : " + subIndex);
                 return;
             }

@@ -6,7 +6,6 @@ using static Logic.NFeature.NProperty.Duty;
 using Logic.NTable.NFlyweight.NWorld;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -32,11 +31,11 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             bool __state = reader.Read(out short dutyIndex);
             Trace.Assert(__assert == __state);
 
-            Task.Flyweight task = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+            NTable.NFlyweight.NDuty.Task.Flyweight task = NTable.NFlyweight.NDuty.Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
 
             if (null == task)
             {
-                TraceSystem.Fail("SN_InsertHistory Wrong DutyIndex : " + dutyIndex);
+                NSystem.Static.Trace.Fail("SN_InsertHistory Wrong DutyIndex : " + dutyIndex);
                 return;
             }
 

@@ -1,10 +1,10 @@
 #region
 
+using Task = Logic.NTable.NFlyweight.NDuty.Task;
 using Logic.NEvent;
 using static Logic.NEvent.Static;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
             if (null == task)
             {
-                TraceSystem.Fail("SN_Remove Wrong DutyIndex : " + dutyIndex);
+                NSystem.Static.Trace.Fail("SN_Remove Wrong DutyIndex : " + dutyIndex);
                 return;
             }
 

@@ -6,7 +6,6 @@ using static Logic.NFeature.NProperty.Duty;
 using Logic.NTable.NFlyweight.NWorld;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -39,11 +38,11 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             __state = reader.Read(out int count);
             Trace.Assert(__assert == __state);
 
-            Task.Flyweight globalTask = Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
+            NTable.NFlyweight.NDuty.Task.Flyweight globalTask = NTable.NFlyweight.NDuty.Task.Static.Instance.ParentContainer.SearchIndex(dutyIndex);
 
             if (null == globalTask)
             {
-                TraceSystem.Fail("SN_Update Wrong DutyIndex : " + dutyIndex);
+                NSystem.Static.Trace.Fail("SN_Update Wrong DutyIndex : " + dutyIndex);
                 return;
             }
 
@@ -60,10 +59,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                     // stored before the count is applied.
                     if (!Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.TryGetValue(dutyIndex, out dutyTask))
                     {
-                        Task.Flyweight task;
+                        NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                         {
-                            TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                            NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                              + dutyIndex + " SubIndex : " + subIndex);
                             return;
                         }
@@ -80,10 +79,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                         // in that step, and completion is checked against the new step's goal.
                         if (subIndex != dutyTask.TaskFlyweight.SubIndex.Value)
                         {
-                            Task.Flyweight task;
+                            NTable.NFlyweight.NDuty.Task.Flyweight task;
                             if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                             {
-                                TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                                NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                                  + dutyIndex + " SubIndex : " + subIndex);
                                 return;
                             }
@@ -117,10 +116,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                     // dictionary, but follow the same create, change or compare rules.
                     if (!Logic.Static.Entity.User.Property.Duty.SearchDailyTask(dutyIndex, out dutyTask))
                     {
-                        Task.Flyweight task;
+                        NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                         {
-                            TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                            NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                              + dutyIndex + " SubIndex : " + subIndex);
                             return;
                         }
@@ -135,10 +134,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                     {
                         if (subIndex != dutyTask.TaskFlyweight.SubIndex.Value)
                         {
-                            Task.Flyweight task;
+                            NTable.NFlyweight.NDuty.Task.Flyweight task;
                             if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                             {
-                                TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                                NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                                  + dutyIndex + " SubIndex : " + subIndex);
                                 return;
                             }
@@ -168,10 +167,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             {
                 if (!Logic.Static.Entity.User.Property.Duty.FestivalTaskTree.TryGetValue(dutyIndex, out dutyTask))
                 {
-                    Task.Flyweight task;
+                    NTable.NFlyweight.NDuty.Task.Flyweight task;
                     if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                     {
-                        TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                        NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                          + dutyIndex + " SubIndex : " + subIndex);
                         return;
                     }
@@ -186,10 +185,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     if (subIndex != dutyTask.TaskFlyweight.SubIndex.Value)
                     {
-                        Task.Flyweight task;
+                        NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                         {
-                            TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                            NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                              + dutyIndex + " SubIndex : " + subIndex);
                             return;
                         }
@@ -221,10 +220,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     if (!Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.TryGetValue(dutyIndex, out dutyTask))
                     {
-                        Task.Flyweight task;
+                        NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                         {
-                            TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                            NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                              + dutyIndex + " SubIndex : " + subIndex);
                             return;
                         }
@@ -239,10 +238,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                     {
                         if (subIndex != dutyTask.TaskFlyweight.SubIndex.Value)
                         {
-                            Task.Flyweight task;
+                            NTable.NFlyweight.NDuty.Task.Flyweight task;
                             if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                             {
-                                TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                                NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                                  + dutyIndex + " SubIndex : " + subIndex);
                                 return;
                             }
@@ -272,10 +271,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
             {
                 if (!Logic.Static.Entity.User.Property.Duty.SerialTaskTree.TryGetValue(dutyIndex, out dutyTask))
                 {
-                    Task.Flyweight task;
+                    NTable.NFlyweight.NDuty.Task.Flyweight task;
                     if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                     {
-                        TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                        NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                          + dutyIndex + " SubIndex : " + subIndex);
                         return;
                     }
@@ -290,10 +289,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 {
                     if (subIndex != dutyTask.TaskFlyweight.SubIndex.Value)
                     {
-                        Task.Flyweight task;
+                        NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
                         {
-                            TraceSystem.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
+                            NSystem.Static.Trace.Fail("SN_Update Wrong Duty SubIndex DutyIndex : "
                                              + dutyIndex + " SubIndex : " + subIndex);
                             return;
                         }

@@ -8,7 +8,6 @@ using Logic.NTable.NDynamic;
 using Logic.NTable.NFlyweight.NWorld;
 using UnityEngine;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 
@@ -47,13 +46,13 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
             if (null == dutyRef)
             {
-                TraceSystem.Fail("SN_UpdateEvent Wrong DutyIndex : " + dutyIndex);
+                NSystem.Static.Trace.Fail("SN_UpdateEvent Wrong DutyIndex : " + dutyIndex);
                 return;
             }
 
             // A new state starts at 0 and not received, and is then overwritten at once by the
             // values read.
-            if (!Account.EventDuty.TaskTree.ContainsKey(dutyIndex))
+            if (!Logic.Static.Entity.Account.EventDuty.TaskTree.ContainsKey(dutyIndex))
             {
                 var task = new Task();
 
@@ -63,10 +62,10 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                 // The key is dutyRef.Index; the lookup below assumes it equals dutyIndex, or it
                 // would throw KeyNotFoundException.
-                Account.EventDuty.TaskTree.Add(task.Index, task);
+                Logic.Static.Entity.Account.EventDuty.TaskTree.Add(task.Index, task);
             }
 
-            var dutyState = Account.EventDuty.TaskTree[dutyIndex];
+            var dutyState = Logic.Static.Entity.Account.EventDuty.TaskTree[dutyIndex];
 
             dutyState.Count = dutyCount;
             dutyState.Received = received;

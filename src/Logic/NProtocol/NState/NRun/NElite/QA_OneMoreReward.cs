@@ -6,7 +6,6 @@ using Logic.NPerform.NGame.NWorld;
 using Logic.NTable.NDynamic;
 using Swift.Infra.Clock;
 using Trace = Swift.Infra.Trace;
-using TraceSystem = Logic.NSystem.Static.Trace;
 
 #endregion
 

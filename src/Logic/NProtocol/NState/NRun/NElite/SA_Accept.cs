@@ -2,6 +2,7 @@
 
 using System;
 using Logic.NEvent;
+using static Logic.NEvent.Static;
 using Logic.NPerform.NGame.NWorld;
 using Logic.NTable.NFlyweight.NWorld;
 using Trace = Swift.Infra.Trace;

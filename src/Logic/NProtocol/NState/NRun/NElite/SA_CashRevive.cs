@@ -39,8 +39,8 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
                 Trace.Assert(__assert == __state);
 
-                long currentCash = Account.Cash;
-                Account.Cash = currentCash - cash;
+                long currentCash = Logic.Static.Entity.Account.Cash;
+                Logic.Static.Entity.Account.Cash = currentCash - cash;
 
                 // The count goes up before OnRevive, so handlers see the updated count.
                 Logic.Static.Entity.User.Property.Elite.AddCashReviveCount();

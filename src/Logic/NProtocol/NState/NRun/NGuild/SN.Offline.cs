@@ -50,7 +50,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// Logout time is stamped with the client's server-clock local time, not a value
 				// read from the packet.
-				guilder.viewData.logoutTime = Clock.Static.ServerTime.LocalTime( );
+				guilder.viewData.logoutTime = Swift.Infra.Clock.Static.ServerTime.LocalTime( );
 			}
 			// Requests a re-sort of the member list, since the online state changed.
 			Logic.Static.Entity.User.Property.Guilder.Guild.AddSortFrame( );

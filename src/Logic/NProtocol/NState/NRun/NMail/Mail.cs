@@ -116,7 +116,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
 				Trace.Assert(success == true);
 				
-                Mail.MailType mailType = isCharacterFirst ? Mail.MailType.CharacterMail : Mail.MailType.AccountMail;
+                Mail.MailType mailType = isCharacterFirst ? Mail.MailType.Character : Mail.MailType.Account;
 				Mail.Data mail = new Mail.Data
 					(   mailNo
 					,   fromCharNo
@@ -142,7 +142,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
                     {
                         // Account mail addressed to a different character is skipped, with no
                         // count or refresh event.
-                        if (charNo != Logic.Static.Entity.User.Property.Player.CharNo)
+                        if ((ulong)charNo != Logic.Static.Entity.User.Property.Player.CharNo)
                         {
                             // Mail for this character goes into the character mailbox even though
                             // its type was already set to character mail.
@@ -227,7 +227,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 			
             Trace.Assert(success == true);
 
-            Mail.MailType mailType = isCharacterFirst ? Mail.MailType.CharacterMail : Mail.MailType.AccountMail;
+            Mail.MailType mailType = isCharacterFirst ? Mail.MailType.Character : Mail.MailType.Account;
             Mail.Data mail = new Mail.Data
                 (mailNo
                 , fromCharNo
@@ -251,7 +251,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
             {
                 if (charNo != 0)
                 {
-                    if (charNo != Logic.Static.Entity.User.Property.Player.CharNo)
+                    if ((ulong)charNo != Logic.Static.Entity.User.Property.Player.CharNo)
                     {
                         return;
                     }

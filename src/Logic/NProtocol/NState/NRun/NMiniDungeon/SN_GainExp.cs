@@ -45,7 +45,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             NFeature.User user = Logic.Static.Entity.User;
             user.Property.MiniDungeon.RemainSec = remainSec;
-            Collection collection = user.Property.MiniDungeon.collection;
+            NFeature.NProperty.MiniDungeon.Collection collection = user.Property.MiniDungeon.collection;
 
 
             // Base and buffed experience are stored separately; the event receives their sum.

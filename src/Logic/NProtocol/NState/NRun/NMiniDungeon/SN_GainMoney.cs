@@ -45,7 +45,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             NFeature.User user = Logic.Static.Entity.User;
             user.Property.MiniDungeon.RemainSec = remainSec;
-            Collection collection = user.Property.MiniDungeon.collection;
+            NFeature.NProperty.MiniDungeon.Collection collection = user.Property.MiniDungeon.collection;
 
 
             // Values replace the stored ones and are not added, so each notice carries the running

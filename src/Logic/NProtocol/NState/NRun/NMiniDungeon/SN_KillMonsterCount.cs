@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             NFeature.User user = Logic.Static.Entity.User;
             user.Property.MiniDungeon.RemainSec = remainSec;
-            Collection collection = user.Property.MiniDungeon.collection;
+            NFeature.NProperty.MiniDungeon.Collection collection = user.Property.MiniDungeon.collection;
 
 
             // The tree is cleared first so it holds only this notice's two entries.

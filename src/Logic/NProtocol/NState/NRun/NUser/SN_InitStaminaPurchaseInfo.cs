@@ -35,7 +35,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
                 int nNextPurchaseCnt = nPurchaseCnt + 1;
 
-                Flyweight nextPurchaseData = Static.Instance.Container.SearchIndex(nNextPurchaseCnt);
+                Flyweight nextPurchaseData = Logic.NTable.NFlyweight.NCharacter.StaminaPurchase.Static.Instance.Container.SearchIndex(nNextPurchaseCnt);
 
                 // Reaching the cap with no next row fails this assert, but the null row is stored
                 // anyway.

@@ -2,8 +2,6 @@ using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NAgent;
 using NGameObject.NObject.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItemLayer.Layer;
 using NGameObject.NObject.NCreature;
 
 

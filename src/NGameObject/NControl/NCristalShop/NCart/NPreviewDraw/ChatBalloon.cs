@@ -3,8 +3,6 @@ using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NItem;
 using NBase.NProcess.NPerform;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NChatBalloon.ChatBalloon;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NFunction;
 using NGameObject.NObject.NField;

@@ -3,17 +3,10 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField.NHud;
 using NGameObject.NObject.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NObjectR;
-using ClientLogic.Table.NFlyweight.NObjectR.CharacterNameTag;
-using ClientLogic.Table.NFlyweight.NItemLayer.Layer;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NCreature;
 using NGameObject.NObject.NCreature.Actor;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.NFlyweight.NItemLayer.EquipLayer;
-using ClientLogic.Table.NFlyweight.NItemLayer.TX2DLayer;
-using ClientLogic.Table.NFlyweight.NItemLayer.AlphaMask;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using static Logic.Static;
 using UIBase.NUtility;
 

@@ -3,22 +3,12 @@ using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NObjectR;
-using ClientLogic.Table.NFlyweight.NObjectR.CharacterNameTag;
-using ClientLogic.Table.NFlyweight.NItemLayer.Layer;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NCreature;
 using NGameObject.NObject.NCreature.Actor;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.NFlyweight.NItemLayer.EquipLayer;
-using ClientLogic.Table.NFlyweight.NItemLayer.TX2DLayer;
-using ClientLogic.Table.NFlyweight.NItemLayer.AlphaMask;
-using ClientLogic.Table.NFlyweight.NDummy.Dummy;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NDummy;
 using Logic.NFeature;
-using ClientLogic.Table.NFlyweight.NItem.Equip;
-using ClientLogic.Table.NFlyweight.NItemLayer.PetEquipLayer;
 
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NItem;
-using ClientLogic.Table.NFlyweight.NVehicle.Vehicle;
 using NGameProcess.NCreature;
 using UnityEngine;
 

@@ -5,7 +5,7 @@ using Swift.Infra;
 using NBase.NProcess;
 
 using NGameObject.NObject;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 using NGameProcess.NField;

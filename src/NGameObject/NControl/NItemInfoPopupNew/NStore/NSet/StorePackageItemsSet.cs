@@ -2,9 +2,11 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
     using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NTable.NDynamic;
+	using Static = Logic.NTable.NDynamic.Static;
     using Logic.NTable.NFlyweight.NItem;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
+    using PackageItems = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.PackageItems;
     using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore;
     using NGameProcess.NStatic.NFunction;
@@ -113,7 +115,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				string buyerText = string.Empty;
 				// EBuyer None reads as an account-wide limit; any other buyer value leaves the
 				// label empty.
-				if( Logic.NTable.NDynamic.CountLimit.SubFlyweight.EBuyer.None == cristalShopFly.CountLimit.Buyer )
+				if( Logic.NTable.NDynamic.CountLimit.SubFlyweight.EBuyer.Account == cristalShopFly.CountLimit.Buyer )
 				{
 					buyerText = Language.Static.Instance.GetMessage( "ItemInfoPopup_CristalShop_Account_Buyer" );
 				}

@@ -3,6 +3,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
     using ClientLogic.Table.NFlyweight.NLanguage;
 	using UIBase.NComponent;
 	using Logic.NTable.NDynamic;
+	using Static = Logic.NTable.NDynamic.Static;
     using Logic.NTable.NFlyweight.NItem;
     using Logic.NTable.NFlyweight.NStatic;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;
@@ -126,7 +127,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 			if( cristalShopFly.UseCountLimit )
 			{
 				string buyerText = string.Empty;
-				if( Logic.NTable.NDynamic.CountLimit.SubFlyweight.EBuyer.None == cristalShopFly.CountLimit.Buyer )
+				if( Logic.NTable.NDynamic.CountLimit.SubFlyweight.EBuyer.Account == cristalShopFly.CountLimit.Buyer )
 				{
 					buyerText = Language.Static.Instance.GetMessage( "ItemInfoPopup_CristalShop_Account_Buyer" );
 				}

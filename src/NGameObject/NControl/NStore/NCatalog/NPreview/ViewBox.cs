@@ -1,5 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItemLayer.ImgData;
 using Logic.NTable.NFlyweight.NItem;
 using NBase.NProcess;
 using NBase.NProcess.NPerform;

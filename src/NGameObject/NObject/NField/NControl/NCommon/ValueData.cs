@@ -1,4 +1,4 @@
-using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
+using static ClientLogic.Table.NFlyweight.NItem.OptionLabel;
 
 namespace NGameObject.NObject.NField.NControl.NCommon
 {

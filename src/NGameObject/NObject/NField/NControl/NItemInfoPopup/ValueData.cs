@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
 
 namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 {

@@ -78,7 +78,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                         Logic.NTable.NFlyweight.NItem.Option.Flyweight optionFlyweight = Logic.NTable.NFlyweight.NItem.Option.Static.Instance.Container.SearchIndex(optionNo);
                         // Only Normal entries are matched here because Enum.Parse below would
                         // throw for a code that belongs to the Percent or Permill enums.
-                        if(optionFlyweight.SortType != Logic.NTable.NFlyweight.NItem.Option.Type.Normal)
+                        if(optionFlyweight.SortType != Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                         {
                             continue;
                         }
@@ -562,7 +562,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         {
             string textPeriod = String.Empty;
 
-            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.None)
+            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.Infinite)
                 return textPeriod;
 
             // 영구 항아리인 경우
@@ -661,7 +661,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var itemFlyweight = item.Base.Flyweight;
             
-            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.None)
+            if (itemFlyweight.ePeriodEnableType == PeriodEnableType.Infinite)
                 return false;
             
             var itemPeriod = item.Period;

@@ -1,13 +1,11 @@
 namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 {
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
     using UIBase;
     using UnityEngine;
     using NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
     using NGameProcess.NField.NFunction.NStrategy.NItem;
-    using ClientLogic.Table.NFlyweight.NItem.UsageFlag;
     using Code.NGlobal;
 
     public static class Consumable

@@ -1,14 +1,13 @@
 namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 {
         using Swift.Infra.NFlyweight;
-        using UIBase.ReferenceCollection;
         using Logic.NTable.NDynamic;
         using NGameObject.NControl.NItemInfoPopup;
         using NGameObject.NControl.NItemInfoPopupNew.NCommon;
         using NGameObject.NControl.NItemInfoPopupNew.NCommon.NListItems;
         using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
         using UnityEngine;
-        using ClientLogic.Table.NFlyweight.NItem.Item;
+        using static ClientLogic.Table.NFlyweight.NItem.Item;
         using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
 
         /// <summary>

@@ -9,14 +9,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
         using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
         using Swift.Infra.NFlyweight;
-        using UIBase.ReferenceCollection;
         using UnityEngine;
-        using ClientLogic.Table.NFlyweight.NItem.AccessorySlot;
-        using ItemOption = Logic.NTable.NFlyweight.NItem.ItemOption;
-        using CashStoreBargainRateType = Logic.NTable.Enum.Item.CashStoreBargainRateType;
         using NGameProcess.NField.NHandler.NControl.CashStoreBargain;
         using UnityEngine.SceneManagement;
-        using BaseScene = UIBase.NObject.NScene.BaseScene;
 
         /// <summary>
         /// Static helpers that fill the pet gear popup: base info, option stats, upgrade level,

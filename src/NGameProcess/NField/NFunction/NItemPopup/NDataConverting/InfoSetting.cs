@@ -1,18 +1,17 @@
 using System;
 
 using Logic.NFeature.NProperty.NBattler;
+using Option = Logic.NFeature.NProperty.NBattler.Option;
 using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
 using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
-using ClientLogic.NField.NArea.NCharacter.NObject.Container.NItem;
 using NGameObject.NControl.NItemPopup.NData.NOptionData;
 using NGameObject.NControl.NItemPopup.NData;
 
 using Swift.Infra.NFlyweight;
 
-using ClientLogic.Table.NFlyweight.NItem.Parts;
-using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
+using static ClientLogic.Table.NFlyweight.NItem.Parts;
 using Logic.NTable.NFlyweight.NItem;
 
 

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NStrategy;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
-using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
 
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy

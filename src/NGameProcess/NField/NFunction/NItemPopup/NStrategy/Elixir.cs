@@ -2,8 +2,6 @@ using System;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NStrategy;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy

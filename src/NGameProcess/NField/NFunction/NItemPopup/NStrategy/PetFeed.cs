@@ -1,8 +1,6 @@
 using System;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy
 {

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NFlyweight.NUI.UI;
+using static ClientLogic.Table.NFlyweight.NUI.UI;
 using ClientLogic.NXml;
 using NGameObject.NControl;
 using NGameObject.NObject;

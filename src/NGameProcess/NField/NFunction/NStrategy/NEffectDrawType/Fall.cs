@@ -1,7 +1,6 @@
 using System;
 using NGameObject.NObject.NField.NEffect.NCommon;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NEffect.Effect;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
 {

@@ -1,5 +1,5 @@
 using Swift.Infra.NFlyweight;
-using ClientLogic.Table.NFlyweight.NEffect.Effect;
+using static ClientLogic.Table.NFlyweight.NEffect.Effect;
 using NGameObject.NObject.NField.NEffect.NCommon;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NGameObject.NObject.NField.NEffect.NCommon;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NEffect.Effect;
 using NPhysics.NMatrix;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NFlyweight.NMessage.FailType;
+using static ClientLogic.Table.NFlyweight.NMessage.FailType;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NFailMessage

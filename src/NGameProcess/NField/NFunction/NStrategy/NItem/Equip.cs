@@ -19,14 +19,9 @@ using LItem = Logic.NFeature.Item;
 using LSProperty = Logic.NFeature.NProperty.Suit;
 using LAProperty = Logic.NFeature.NProperty.Auction;
 
-using LApFlyweight = Logic.NTable.NFlyweight.NAccess.Ap.Essential.Flyweight;
-using LERoleQuery = Logic.NTable.NFlyweight.NEnum.Role.EQuery;
 using LItemFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using LItemFlyweightEquip = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight.Equip;
 using LPartsFlyweight = Logic.NTable.NFlyweight.NItem.Parts.Flyweight;
-using LRoleFlyweight = Logic.NTable.NFlyweight.NRole.Flyweight;
-using LRoleRecord = Logic.NTable.NFlyweight.NRole.Record;
-using LWeaponFlyweight = Logic.NTable.NFlyweight.NItem.Weapon.Flyweight;
 using LEShopList = Logic.NTable.NFlyweight.NShop.ShopList;
 using LEStore = Logic.NTable.NFlyweight.NStore;
 

@@ -6,14 +6,11 @@ using NGameObject;
 using Logic.NFeature.NProperty.NBattler;
 using Logic.NTable.NFlyweight.NItem;
 using NGameProcess.NField.NFunction.NResource;
-using Logic.NTable.NFlyweight.NEquipment.NTactical;
-using Tactical = Logic.NTable.NFlyweight.NEquipment.NTactical.Tactical;
 using FeatureOption = Logic.NFeature.NProperty.NBattler.Option;
 using FlyweightOption = Logic.NTable.NSubFlyweight.Option;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
 using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
-using Logic.NTable.NFlyweight.NEquipment.NArmor;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NOptionLabel
 {

@@ -5,7 +5,7 @@ using Swift.Infra;
 using static Logic.NFeature.NProperty.Ticket;
 using DayElement = Logic.NTable.NFlyweight.NThemaDungeon.DailyDungeon.DayElement;
 using ModeElement = Logic.NTable.NFlyweight.NThemaDungeon.DailyDungeon.ModeElement;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NDailyDungeon;
 using NObject = NGameObject.NObject;
@@ -340,7 +340,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
                 return true;
             }
             // 오픈 중인지 체크.
-            DateTime localTime = Clock.Static.ServerTime.LocalTime();
+            DateTime localTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             DayOfWeek day = localTime.DayOfWeek;
             return flyweight.DailyDungeon.Flyweight.DayTree.ContainsKey(day);
         }
@@ -399,7 +399,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             CreateBossList();
 
             //초기 보스 정보.
-            var currentTime = Clock.Static.ServerTime.LocalTime();
+            var currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             var dayOfWeek = currentTime.DayOfWeek;
             // Day covers are set before anything is focused, so the initial state matches today.
             SelectDay(dayOfWeek);

@@ -3,7 +3,7 @@ using UnityEngine;
 using Swift.Infra;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NPanel;
 using static Logic.NFeature.NProperty.ThemaDungeon.Reward;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NHandler.NControl;
 using NObject = NGameObject.NObject;
 using NControl = NGameObject.NControl;
@@ -79,7 +79,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             }
 
             NControl.NThemaDungeon.NDailyDungeon.Panel control = field.DailyDungeonPanel.Control;
-            DateTime currentTime = Clock.Static.ServerTime.LocalTime();
+            DateTime currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             TimeSpan remainTime = (endTime - currentTime);
 
             string strTimerFormat = "{0}{1} : {2}";
@@ -137,7 +137,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             {
                 field.DailyDungeonPanel.Control.EnableRewardAnim = true;
                 field.DailyDungeonPanel.Control.SortCard();
-                field.DailyDungeonPanel.Control.RewardAnimStartTime = Clock.Static.ServerTime.LocalTime().AddSeconds(3.0);//3초 대기후 애니메이션 시작.
+                field.DailyDungeonPanel.Control.RewardAnimStartTime = Swift.Infra.Clock.Static.ServerTime.LocalTime().AddSeconds(3.0);//3초 대기후 애니메이션 시작.
             }
 
             if (RewardType.GoldLeaf == card.Reward.Type)

@@ -1,5 +1,4 @@
 using System;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NFeature;
 using NGameObject;
 using NGameObject.NControl;
@@ -16,7 +15,6 @@ using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop;
 using NGameProcess.NField.NFunction.NUI;
 using Logic.NTable.NFlyweight;
-using ClientLogic.Table.NFlyweight.NResource;
 using NGameProcess.NField.NFunction.NItemPopup;
 using UnityEngine;
 using NGameObject.NControl.NItemPopup.Types;

@@ -1,5 +1,4 @@
 using System;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NFeature;
 using NGameObject;
 using NGameObject.NControl;
@@ -16,7 +15,6 @@ using Logic.NTable.NFlyweight;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NItemPopup;
-using ClientLogic.Table.NFlyweight.NResource;
 
 using Flyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using UnityEngine;

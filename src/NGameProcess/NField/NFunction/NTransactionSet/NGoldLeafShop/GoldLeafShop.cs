@@ -8,12 +8,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
     using NGameObject.NObject.NField.NControl.NTransactionSet;
     using NGameObject.NControl.NTransactionSet;
     using NGameProcess.NField.NFunction.NResource.NUI;
-    using ClientLogic.Table.NFlyweight.NShop.ShopList;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using UnityEngine;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
-    using ClientLogic.Table.NFlyweight.NItem.Grade;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetBag;
 
 

@@ -1,13 +1,11 @@
 namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
 {
-    using ClientLogic.Table.NFlyweight.NShop.ShopList;
     using NGameProcess.NField.NFunction.NUI;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop;
     using UnityEngine;
     using NGameObject.NObject.NField.NControl;
     using NGameObject.NObject.NField;
     using NGameObject.NControl;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
 
     /// <summary>
     /// Has no members; nothing here is called.

@@ -6,7 +6,6 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
     using NGameProcess.NField.NFunction.NResource.NUI;
     using UnityEngine;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using ClientLogic.Table.NFlyweight.NDummy.Dummy;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.NEnterPopup;
     using NGameProcess.NField.NFunction.NUI;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop;

@@ -16,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 	using NGameObject.NObject.NField.NPolicy;
 	using NGameObject.NObject.Static;
 	
-	using Entity = Logic.Static.Entity;
+	using static Logic.Static;
 	
 	public class EventCoinShop
 	{

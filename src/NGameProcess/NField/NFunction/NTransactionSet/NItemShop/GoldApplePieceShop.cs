@@ -2,7 +2,6 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 {
     using System;
     using System.Collections.Generic;
-    using ClientLogic.Table.NFlyweight.NShop.ShopList;
     using NGameProcess.NStatic.NFunction;
     using UnityEngine;
     using NGameObject.NControl.NTransactionSet.NItemShop;
@@ -10,12 +9,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
     using NGameObject.NObject.NField;
     using NGameObject.NObject.NField.NControl;
     using NGameObject.NObject.NField.NControl.NTransactionSet;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
     using NGameProcess.NField.NFunction.NResource.NUI;
     using ClientLogic.Table.NFlyweight.NLanguage;
-    using ClientLogic.Table.NFlyweight.NItem.Grade;
     using Logic.NTable.NFlyweight.NCharacter;
-    using ClientLogic.Table.NFlyweight.NStatic.Gender;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetGoldApplePieceShop;
     using NGameProcess.NField.NHandler.NControl.NTransactionSetBag;
     using Swift.Infra;

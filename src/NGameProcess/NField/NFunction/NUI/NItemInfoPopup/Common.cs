@@ -1,6 +1,7 @@
 namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
 {
     using Logic.NFeature.NProperty.NBattler;
+    using Option = Logic.NFeature.NProperty.NBattler.Option;
     using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
     using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
     using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
@@ -606,7 +607,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
         {
             textPeriod = string.Empty;
             var flyweight = item.Base.Flyweight;
-            if (flyweight.ePeriodEnableType == Logic.NTable.NFlyweight.NItem.Item.PeriodEnableType.None)
+            if (flyweight.ePeriodEnableType == Logic.NTable.NFlyweight.NItem.Item.PeriodEnableType.Infinite)
             {
                 return false;
             }
@@ -782,7 +783,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
 
             totalMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_DescEventCountLimit_Account");
             // The limit text says per account unless the limit is counted per character.
-            if (shopItemFlyweight.EventCountLimit.Code.Flyweight.eUser == ClientLogic.Table.NFlyweight.NEventCountLimitCode.Use.User.Character)
+            if (shopItemFlyweight.EventCountLimit.Code.Flyweight.eUser == Logic.NTable.NFlyweight.NEventCountLimit.EventCountLimit.EUser.Character)
             {
                 totalMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_DescEventCountLimit_Character");
             }
@@ -814,7 +815,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             remainMessage = string.Format(remainMessage, remain);
 
             totalMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_DescEventCountLimit_Account");
-            if (productListFlyweight.EventCountLimit.Code.Flyweight.eUser == ClientLogic.Table.NFlyweight.NEventCountLimitCode.Use.User.Character)
+            if (productListFlyweight.EventCountLimit.Code.Flyweight.eUser == Logic.NTable.NFlyweight.NEventCountLimit.EventCountLimit.EUser.Character)
             {
                 totalMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_DescEventCountLimit_Character");
             }

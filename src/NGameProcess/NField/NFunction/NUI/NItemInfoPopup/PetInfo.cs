@@ -3,13 +3,7 @@ using System.Collections.Generic;
 
 using Swift.Infra.Clock;
 using Swift.Infra.NFlyweight;
-using ClientLogic.Table.Static;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItem.Rune;
-using ClientLogic.Table.NFlyweight.NItem.Equipment;
-using ClientLogic.Table.NFlyweight.NItem.EquipmentStat;
 using Logic.NFeature.NProperty.NBattler;
 using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;

@@ -1,6 +1,4 @@
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NWorld.World;
 using Logic.NConfig;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;

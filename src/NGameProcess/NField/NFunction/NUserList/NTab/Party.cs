@@ -3,16 +3,11 @@ using System;
 using UnityEngine;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
-using ClientLogic.Message.NData.NMessage.NData.NCommon;
-using ClientLogic.Message.NData.NMessage.NData.NPlayer;
 using NGameObject.NObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NUserList;
 using NGameObject.NControl.NUserList.NUserListItemSet;
-using ClientLogic.Table.NFlyweight.NCharacter.Base;
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NComponent;
 using NGameProcess.NField.NHandler.NControl.NUserList.NUserListItemSet;
 
 namespace NGameProcess.NField.NFunction.NUserList.NTab

@@ -12,7 +12,6 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
-using ClientLogic.Table.NFlyweight.NText;
 using NGameObject.NControl.NEffect;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NItemInfoEquipment;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using UIBase.NComponent;
-using ClientLogic.Table.NFlyweight.NWorld.Elite;
+using static ClientLogic.Table.NFlyweight.NWorld.Elite;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteDungeon

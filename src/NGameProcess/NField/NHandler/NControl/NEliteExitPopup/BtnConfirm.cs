@@ -1,6 +1,5 @@
 using UnityEngine;
 using NGameObject.NObject.NField;
-using ClientLogic.NConfig;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;

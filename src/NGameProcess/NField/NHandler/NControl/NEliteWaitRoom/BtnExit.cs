@@ -3,18 +3,12 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.Layer.NJump.NControl;
-using ClientLogic.NConfig;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.Domain.NDistrict;
-using ClientLogic.Table.NFlyweight.NField;
-using ClientLogic.Table.Domain.NNetwork.NSocket;
 using NGameObject.NObject.Layer.NBroadcast.NControl;
 using ClientLogic.Table.NFlyweight.NEffect;
 using ClientLogic.Table.NFlyweight.NTexture;
 using NGameObject.NObject.NUI.NControl.NBroadcast;
 using ClientLogic.Table.NFlyweight.NUI;
-using ClientLogic.Table.Domain.NUI;
-using ClientLogic.Table.NFlyweight.NEnumeration;
 using NMath = System.Math;
 using NGameObject.NControl;
 

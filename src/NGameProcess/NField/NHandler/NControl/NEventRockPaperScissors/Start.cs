@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NControl.NEventRockPaperScissors
 			{
 				return;
 			}
-			System.DateTime now = Clock.Static.ServerTime.LocalTime();
+			System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			// No active event at the current server time means no round can start.
 			Flyweight info = Logic.NTable.NFlyweight.NEvent.RockPaperScissors.Static.Instance.GetActive(now);
 			if (info == null)

@@ -31,7 +31,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpedition
 
         public void OnUp()
         {
-            DateTime now = Clock.Static.ServerTime.LocalTime();
+            DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             global::NGameObject.NControl.NExpedition.DungeonInfo key = UIBase.NComponent.Static.Instance.Temp.Key as global::NGameObject.NControl.NExpedition.DungeonInfo;
             // A locked dungeon, or one whose first open time is still in the future, cannot be
             // selected unless DevOpen is set.

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NConfig;
 using NGameObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NChatFilter;

@@ -17,7 +17,6 @@ using NGameProcess.NField.NFunction.NUI;
 
 
 using Action = System.Action;
-using Common = NGameProcess.NField.NFunction.NUI.Common;
 
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction;

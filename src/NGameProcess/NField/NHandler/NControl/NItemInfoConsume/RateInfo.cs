@@ -3,7 +3,7 @@ using Swift.Infra;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using static ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoConsume
 {

@@ -9,11 +9,8 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NControl.NItemInfoPopup;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItem.Grade;
 using Logic.NTable.NFlyweight.NMasterPiece;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.NLibrary;
 using UnityEngine;
 
 /// <summary>

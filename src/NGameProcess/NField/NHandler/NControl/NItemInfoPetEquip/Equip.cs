@@ -8,7 +8,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NFeature.NProperty;
 using UnityEngine;
 

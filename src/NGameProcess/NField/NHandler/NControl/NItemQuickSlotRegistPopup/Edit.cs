@@ -2,7 +2,6 @@ using NGameObject.NObject;
 using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.Packet;
-using QuickSlotType = Logic.StructureWrapper.QuickSlotType;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup
 {

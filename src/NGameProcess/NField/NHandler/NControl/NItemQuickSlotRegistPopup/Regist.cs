@@ -5,7 +5,6 @@ using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.Packet;
 using UnityEngine;
-using QuickSlotType = Logic.StructureWrapper.QuickSlotType;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup
 {

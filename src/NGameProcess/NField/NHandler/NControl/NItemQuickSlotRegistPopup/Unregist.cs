@@ -4,7 +4,6 @@ using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.Packet;
 using NGameProcess.NField.NFunction.NQuickSlot;
-using QuickSlotType = Logic.StructureWrapper.QuickSlotType;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup
 {

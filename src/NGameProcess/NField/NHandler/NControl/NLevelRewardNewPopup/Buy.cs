@@ -45,7 +45,7 @@ namespace NGameProcess.NField.NHandler.NControl.NLevelRewardNewPopup
 
 			// Sale window check uses server time so a changed device clock cannot move it; both
 			// Begin and Expire are inclusive.
-			var series = Clock.Static.ServerTime.LocalTime();
+			var series = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			if (null == obj.Product || obj.Product.Begin > series || series > obj.Product.Expire)
 			{
 				SystemMessage.Notify("LevelRewardPopupNewCharacterBuyLimited");

@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NControl.NLevelRewardPopup
 			var products = new List<Logic.NTable.NDynamic.EventPackage.Product>();
 			// An empty product list means no limited package is on sale at the current server
 			// time.
-			Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Clock.Static.ServerTime.LocalTime(), ESort.LimitedLevelRewardPackage, products);
+			Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Swift.Infra.Clock.Static.ServerTime.LocalTime(), ESort.LimitedLevelRewardPackage, products);
 			if(products.Count == 0)
 			{
 				SystemMessage.Notify("LevelRewardPopupNewCharacterBuyLimited");

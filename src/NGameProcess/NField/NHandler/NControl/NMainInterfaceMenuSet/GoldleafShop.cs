@@ -1,5 +1,3 @@
-using ClientLogic.Comment;
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using Common;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NGuild;
@@ -14,7 +12,6 @@ using NGameObject.NResource;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UnityEngine;
-using ClientLogic.Comment.NReadySetGo;
 using NGameObject.NObject.NClient.NCreature;
 using NGameObject.NObject.NClient.NCreature.NNotUser;
 using NGameProcess.NCommon;

@@ -1,6 +1,4 @@
 using System;
-using ClientLogic.Comment;
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
 using Common;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NGuild;
@@ -15,7 +13,6 @@ using NGameObject.NResource;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UnityEngine;
-using ClientLogic.Comment.NReadySetGo;
 using NGameObject.NObject.NClient.NCreature;
 using NGameObject.NObject.NClient.NCreature.NNotUser;
 using NGameProcess.NCommon;

@@ -1,5 +1,3 @@
-using ClientLogic.Table.NFlyweight.NCharacter.Job;
-using ClientLogic.Table.NFlyweight.NMonster.Monster;
 using Common;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;

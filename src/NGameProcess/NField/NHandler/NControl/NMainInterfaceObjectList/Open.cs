@@ -1,5 +1,4 @@
 using ClientLogic.Table.NFlyweight.NMessage;
-using ClientLogic.Table.NFlyweight.NMessage.NDataExtend;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NUserList;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -1,5 +1,4 @@
 using ClientLogic.Table.NFlyweight.NMessage;
-using ClientLogic.Table.NFlyweight.NMessage.NDataExtend;
 using NBase.NObject;
 using NGameProcess.NField.NFunction.NUI;
 

@@ -81,7 +81,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
 
             field.MasterPiece.Control.InputblockForward.SetActive(false);
 
-            Logic.NFeature.NGame.NItem.Bag bag = Logic.Static.Entity.User.Bag;
+            Logic.NFeature.NProperty.Bag bag = Logic.Static.Entity.User.Bag;
             bool IsPremium = field.MasterPiece.MasterPieceItem.Base.Flyweight.MasterPieceItem.Premium;
 
             // This finds another ticket with the same premium flag, for the next press. When there

@@ -116,7 +116,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMegaphoneNH
 
             // The focus item's megaphone category picks the layout: Nomal opens the normal layout,
             // any other category opens the high one. focusItem is assumed to be non-null here.
-            if (focusItem.Base.Flyweight.Megaphone.Category == ClientLogic.Table.NFlyweight.NSystem.Megaphone.ECategory.Nomal)
+            if (focusItem.Base.Flyweight.Megaphone.Category == Logic.NTable.NFlyweight.NItem.Item.BinaryMegaphone.ECategory.Normal)
                 megaphoneSubmitPopup.NomalOpen();
             else
                 megaphoneSubmitPopup.HightOpen();

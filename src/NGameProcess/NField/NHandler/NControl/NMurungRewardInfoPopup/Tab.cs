@@ -1,7 +1,5 @@
 using NBase.NObject;
 
-using ClientLogic.Table.NFlyweight.NItem.NEquip.NEquip;
-using ClientLogic.Table.NFlyweight.NItem.NEquip.NEquipHorn;
 
 namespace NGameProcess.NField.NHandler.NControl.NMurungRewardInfoPopup
 {

@@ -6,9 +6,6 @@ using Swift.Infra;
 
 using Logic;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NAttendance.MonthAttendance;
-using ClientLogic.Table.NFlyweight.NAttendance.SeasonPassAttendance;
-using ClientLogic.Table.NFlyweight.NAttendance;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NDynamic;
 

@@ -1,5 +1,6 @@
 using System;
 using Logic.NPerform.NGame.NItem;
+using UIBase.NObject.NList;
 
 namespace NGameProcess.NField.NHandler.NControl.NSuitQuickEquipPopup
 {

@@ -6,8 +6,6 @@ using NGameObject.NObject;
 using Logic.NTable.NFlyweight;
 using Logic.NTable;
 
-using ClientLogic.NPerform;
-using ClientLogic.NTable.NFlyweight.NLanguage;
 
 using Define.NScene.NTown.NCustom;
 

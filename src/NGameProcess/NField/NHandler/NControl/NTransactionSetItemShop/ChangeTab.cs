@@ -1,5 +1,6 @@
 using UnityEngine;
 using UIBase;
+using UIBase.NObject.NList;
 
 using NGameObject;
 

@@ -1,7 +1,7 @@
 using Swift.Infra;
 using UnityEngine;
 using NBase.NObject;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 
 using NGameFieldControl = NGameObject.NObject.NField.NControl;
 using NGameResource = NGameObject.NResource;

@@ -14,7 +14,6 @@ using NGameObject.NObject.NField;
 using Logic.NPerform.NGame.NUser;
 using ClientLogic.Table.NFlyweight.NSlang;
 using Logic.NPerform.NGame.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using Logic.NPerform.NGame.NWeeklyRanking;
 
 namespace NGameProcess.NField.NHandler.NControl.NWeeklyRanking

@@ -1,5 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NChatBalloon.ChatBalloon;
 
 using NBase;
 using NGameObject.NObject;

@@ -8,7 +8,7 @@ using NGameObject.NObject.NAsset.NFlyweight.NPackage.NGameObject;
 using NGameObject.NObject.NField.NEffect.NDamageFont;
 using NGameObject.NObject.NField;
 
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
 

@@ -43,7 +43,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.NDuty
         public bool CheckReward()
         {
             // Taken once, so every task in this pass is tested against the same instant.
-            var now = Clock.Static.ServerTime.LocalTime();
+            var now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             foreach (var pair in Logic.Static.Entity.Account.EventDuty.TaskTree)
             {
                 var task = pair.Value;

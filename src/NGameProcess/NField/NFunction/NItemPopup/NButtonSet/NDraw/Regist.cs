@@ -55,7 +55,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 			}
 
 			// Items with no quick-slot place cannot be registered.
-			if (Logic.NTable.NFlyweight.NItem.QuickSlotPlace.None == info.ItemFlyweight.QuickSlotPlace)
+			if (Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None == info.ItemFlyweight.QuickSlotPlace)
 			{
 				Setting(popupType, popup, false);
 

@@ -9,7 +9,6 @@ using NGameObject.NControl.NItemPopup.Types;
 using UnityEngine;
 using NBase.NObject;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
+using static ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NFunction.NItemPopup.NStrategy;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse;

@@ -1,5 +1,4 @@
 using System;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NContentsSet.NDraw

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NContentsSet.NDraw

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UIBase.NComponent;
-using ClientLogic.Driver.NFiniteStateMachine;
-using ClientLogic.Driver.NFiniteStateMachine.NField;
-using ClientLogic.Driver.NSocket.NOpCode.NField;
 using Logic.NTable.NFlyweight.NItem;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using ClientLogic.Driver.NFiniteStateMachine;
-using ClientLogic.Driver.NFiniteStateMachine.NField;
-using ClientLogic.Driver.NSocket.NOpCode.NField;
 using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;

@@ -1,8 +1,7 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NItem.NBuffPotion
 {
-    using ClientLogic.Table.NFlyweight.NItem.OptionLabel;
     using BinaryFlyweight = Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight;
-    using Flyweight = Logic.NTable.NFlyweight.NBattle.Buff.Flyweight;
+    using Flyweight = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight;
     using Logic.NTable.NSubFlyweight;
     using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
     using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NField.NControl;
 

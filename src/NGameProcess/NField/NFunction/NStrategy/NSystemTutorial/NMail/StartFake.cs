@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NMail
             MailBox control = field.MailBox.Control;
 
             // 가짜 메일을 가계정우편에 삽입합니다.
-            DateTime nowTime = Clock.Static.ServerTime.LocalTime();
+            DateTime nowTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             // The fake mail uses mail number -1, which ClearFake passes to OnRemoveMail. It
             // expires 30 days after the current server time.
             Data mailData = new Data(-1, 0, "Mail_SortEvent_EliteReward_Memo", nowTime, nowTime.AddDays(30.0d), 6, 2002, 1, MailType.Account, 0, 0);

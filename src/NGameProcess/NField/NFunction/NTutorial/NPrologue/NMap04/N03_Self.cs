@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using static Logic.Static;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NTapjoy;
@@ -14,6 +13,7 @@ using NGameObject.NControl;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap04
 {
+    using static Logic.Static;
     /// <summary>
     /// Last prologue step, for Tutorial08 step 1. It runs self-talk under the letterbox, then the
     /// tag-out effects, wearable equipment, default quick slots and the clear banner. OnExit

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02

@@ -1,5 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject.NField;
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NControl;
 using NGameObject.NControl.NTransactionSet;
 using NGameObject.NObject;

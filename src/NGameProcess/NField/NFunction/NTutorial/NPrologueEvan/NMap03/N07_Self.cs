@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NQuest;
 using System.Collections;

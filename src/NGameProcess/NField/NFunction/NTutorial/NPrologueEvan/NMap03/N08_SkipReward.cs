@@ -1,5 +1,5 @@
 using System.Collections;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NQuest;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System.Collections;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NQuest;

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using Logic.NTable.NFlyweight.NQuest;
 using Logic.NTable.NFlyweight.NWorld;
 using System.Collections;

@@ -1,4 +1,4 @@
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 

@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NStatic.NFunction;

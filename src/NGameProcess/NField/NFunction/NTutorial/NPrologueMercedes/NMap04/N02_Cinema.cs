@@ -1,5 +1,5 @@
 using UnityEngine;
-using ClientLogic.Table.NXml.Quest.Task;
+using static ClientLogic.Table.NXml.Quest.Task;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 

@@ -2,10 +2,8 @@ using UnityEngine;
 using UIBase.NComponent;
 using NBase.NObject;
 
-using ClientLogic.Table.NFlyweight.NTimeManager;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NFeature;
-using ClientLogic.Table.NFlyweight.NText;
 using System;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;

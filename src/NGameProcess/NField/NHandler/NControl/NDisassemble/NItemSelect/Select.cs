@@ -3,7 +3,6 @@ using UIBase.NComponent;
 using NBase.NObject;
 
 using ClientLogic.Table.NFlyweight.NItem;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NFeature;
 using NGameObject.NControl.NDisassemble;

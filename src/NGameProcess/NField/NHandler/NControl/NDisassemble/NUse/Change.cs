@@ -8,10 +8,10 @@ using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NFeature;
+using Item = Logic.NFeature.Item;
 using System.Collections.Generic;
 using NGameObject.NControl.NDisassemble;
 using NGameObject.NObject.NField.NControl.NCommon;
-using ClientLogic.Table.NFlyweight.NItem.Item;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
 namespace NGameProcess.NField.NHandler.NControl.NDisassemble.NUse

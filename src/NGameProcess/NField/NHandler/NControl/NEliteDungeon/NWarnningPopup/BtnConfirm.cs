@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UIBase.NComponent;
 using NGameObject.NObject.NField.NControl;
-using ClientLogic.Table.NFlyweight.NWorld.Elite;
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteDungeon.NWarnningPopup
 {

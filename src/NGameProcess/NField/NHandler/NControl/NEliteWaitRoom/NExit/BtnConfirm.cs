@@ -4,15 +4,9 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.Layer.NJump.NControl;
 using NGameObject.NObject.Layer.NBroadcast.NControl;
 
-using ClientLogic.NConfig;
 using ClientLogic.Table.NFlyweight;
-using ClientLogic.Table.Domain.NDistrict;
-using ClientLogic.Table.Domain.NNetwork.NSocket;
-using ClientLogic.Table.NFlyweight.NField;
 using ClientLogic.Table.NFlyweight.NEffect;
 using ClientLogic.Table.NFlyweight.NTexture;
-using ClientLogic.Table.Domain.NUI;
-using ClientLogic.Table.NFlyweight.NEnumeration;
 using ClientLogic.Table.NFlyweight.NUI;
 
 using NGameObject.NObject.NUI.NControl.NBroadcast;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using NGameObject.NObject.NField.NControl;
-using ClientLogic.Table.NFlyweight.NWorld.Elite;
 
 using UIBase.NComponent;
 using UIBase.NComponent.NList;

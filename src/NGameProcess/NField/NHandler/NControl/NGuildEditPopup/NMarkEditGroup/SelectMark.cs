@@ -1,4 +1,5 @@
 using UnityEngine;
+using UIBase.NObject.NList;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NMarkEditGroup
 {

@@ -55,7 +55,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NAppointGroup
                 if (
                         (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.SubMaster && guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.subleader) ||
                         (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.Member && guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.normal) ||
-                        (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.Member && guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.manager)
+                        (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.Member && guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.subleader)
                     )
                 {
                     NFunction.NUI.SystemMessage.Notify("Guild_EqualGrade");

@@ -60,7 +60,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NAppointGroup
             }
 
             // 길드장인 경우는 선택할 수 없다.
-            if (field.GuildManagePopup.item.Guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.master)
+            if (field.GuildManagePopup.item.Guilder.grade == Logic.NFeature.Guild.Guilder.EGrade.leader)
             {
                 return;
             }

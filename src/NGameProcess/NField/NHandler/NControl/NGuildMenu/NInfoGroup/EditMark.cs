@@ -6,6 +6,7 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using System.Collections.Generic;
 using UIBase.NComponent;
+using UIBase.NObject.NList;
 using UnityEngine;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup

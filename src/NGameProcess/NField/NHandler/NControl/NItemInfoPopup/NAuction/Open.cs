@@ -11,8 +11,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using static Logic.NFeature.NProperty.Auction;
 using NGameProcess.NField.NFunction.NAuction;
 using UnityEngine;
-using ClientLogic.Table.NFlyweight.NItem.Item;
-using ClientLogic.Table.NFlyweight.NItem.Grade;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 /// <summary>

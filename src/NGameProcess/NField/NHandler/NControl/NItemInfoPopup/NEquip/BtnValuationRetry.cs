@@ -174,7 +174,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
                 NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy strategy = label.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
                 string valueStr = string.Empty;
 
-                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Default)
+                if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     // Each option code must match an enum member name in its sort type; an unknown
                     // code throws when parsed.

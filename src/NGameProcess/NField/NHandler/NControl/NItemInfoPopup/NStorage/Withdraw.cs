@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 {
 	using ClientLogic.Table.NFlyweight.NLanguage;
-	using ClientLogic.Table.NFlyweight.NResource;
 	using Logic.NFeature;
 	using Logic.NPerform.NGame.NItem;
 	using NBase;

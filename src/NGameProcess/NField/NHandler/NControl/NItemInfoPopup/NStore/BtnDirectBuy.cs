@@ -2,6 +2,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore
 {
 	using Logic.NTable.NFlyweight.NItem;
 	using Logic.NTable.NDynamic;
+	using CristalShop = Logic.NTable.NDynamic.CristalShop;
 	using NBase;
 	using NBase.NObject;
 	using NGameObject;

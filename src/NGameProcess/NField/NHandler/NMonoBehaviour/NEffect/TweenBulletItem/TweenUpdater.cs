@@ -10,7 +10,6 @@ using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NBattle;
 using Logic.NTable.NFlyweight.NBattle;
-using Dat = ClientLogic.Table.NFlyweight.NHotkey.Data;
 using Logic.NPerform.NGame.NGuild;
 using System.Linq;
 

@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			if( LogicObject == null )
 				return;
 			
-			lastUpdateTime = Clock.Static.ServerTime.LocalTime();
+			lastUpdateTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			initRemainMin = LogicObject.InitRemainMin;
 		}
 		
@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			Logic.NFeature.User user = Logic.Static.Entity.User;
 			Logic.NFeature.NProperty.World world = user.Property.World;
 
-			DateTime currentTime = Clock.Static.ServerTime.LocalTime();
+			DateTime currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			TimeSpan elapsedTimeSpan = ( currentTime - lastUpdateTime );
 			
 			// Only the Minutes component is checked, so the tick happens once a full minute has

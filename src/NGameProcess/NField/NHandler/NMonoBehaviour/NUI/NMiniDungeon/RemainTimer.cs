@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			if( LogicObject == null )
 				return;
 			
-			lastUpdateTime = Clock.Static.ServerTime.LocalTime();
+			lastUpdateTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			remainSec = LogicObject.RemainSec;
 		}
 		
@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			Logic.NFeature.User user = Logic.Static.Entity.User;
 			Logic.NFeature.NProperty.World world = user.Property.World;
 			
-			DateTime currentTime = Clock.Static.ServerTime.LocalTime();
+			DateTime currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			TimeSpan elapsedTimeSpan = ( currentTime - lastUpdateTime );
 			
 			// Only the Seconds component is checked, so the tick happens once at least a whole

@@ -8,7 +8,6 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 	using NGameObject.NControl.NItemPopup.NData;
 	using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
 
-	using ClientLogic.Table.NFlyweight.NLanguage.Language;
 
 	using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem;
 

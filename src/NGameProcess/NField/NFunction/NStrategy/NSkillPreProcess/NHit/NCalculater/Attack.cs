@@ -8,7 +8,6 @@ using Logic.NTable.NSubFlyweight;
 using Logic.NFeature.NResult;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
-using ClientLogic.Table.NFlyweight.NNPC.CNPC;
 using NGameProcess.NField.NFunction.NUI;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 

@@ -8,7 +8,6 @@ using Logic.NTable.NDynamic;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NFeature;
 using Logic.NPerform.NGame.NMiniDungeon;
-using ClientLogic.Table.NFlyweight.NMessage.NMessageType.NMessageType;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 using NGameObject.NObject;

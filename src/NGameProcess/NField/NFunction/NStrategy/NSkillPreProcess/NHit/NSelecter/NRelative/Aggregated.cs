@@ -13,12 +13,12 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
         /// </summary>
         public static bool CanHitTargetSelected(Logic.NFeature.IAgent agent)
         {
-            if (agent.Type == Logic.NFeature.EAgentType.Character)
+            if (agent.Type == Logic.NFeature.NAgent.Type.User)
             {
                 return true;
             }
 
-            if (agent.Type == Logic.NFeature.EAgentType.Pet)
+            if (agent.Type == Logic.NFeature.NAgent.Type.Pet)
             {
                 return true;
             }

@@ -3,7 +3,6 @@ using UIBase.NComponent;
 using NBase.NObject;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameObject.NObject.NField.NControl;
-using ClientLogic.Table.NFlyweight.NTimeManager;
 using NGameObject.NControl.NCristalShop.NPopup.NItemSelectBuy;
 using NGameProcess.NField.NFunction.NUI;
 

@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using Logic.NPerform.NGame;
     using NGameProcess.NField.NFunction.NResource;
     using NGameObject.NObject.NField.NControl;
-    using ClientLogic.NEntity.NMyProperty;
     using NGameProcess.NField.NFunction;
 
 

@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NNotification;
     using NGameObject.NObject.NField.NControl;
-    using ClientLogic.NEntity.NMyProperty;
     using NGameProcess.NField.NFunction.NResource;
     using NGameProcess.NField.NHandler.NControl.NAnotherMsg.NPotentialScroll;
 

@@ -4,7 +4,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using NGameProcess.NField.NFunction.NNotification;
     using NGameProcess.NField.NFunction.NResource;
     using Logic.NPerform.NGame;
-    using ClientLogic.NEntity.NMyProperty;
     using NGameProcess.NField.NFunction.NExternalClient;
 
 

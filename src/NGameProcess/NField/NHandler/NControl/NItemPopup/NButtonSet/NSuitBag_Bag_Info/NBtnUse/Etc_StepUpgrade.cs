@@ -1,6 +1,5 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
-    using ClientLogic.NEntity.NMyProperty;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NResource;

@@ -3,8 +3,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using BinaryMegaphone = Logic.NTable.NFlyweight.NItem.Item.BinaryMegaphone;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource;
-    using ClientLogic.NEntity.NMyProperty;
-    using ClientLogic.Table.NFlyweight.NItem.Item;
     using ClientLogic.Table.NFlyweight.NLanguage;
 
 

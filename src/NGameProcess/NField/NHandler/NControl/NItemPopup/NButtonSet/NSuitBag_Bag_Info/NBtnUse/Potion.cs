@@ -1,8 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
     using System;
-    using ClientLogic.NEntity.NMyProperty;
-    using ClientLogic.Table.NFlyweight.NCharacter.CharacterClass;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NPerform.NGame;

@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
     using System;
-    using ClientLogic.NEntity.NMyProperty;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using ClientLogic.Table.NFlyweight.NMenuVisible;
     using ClientLogic.Table.NFlyweight.NMessage;
@@ -51,7 +50,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             }
 
             //티켓레벨을 검사한다.
-            if (iteminfo.ItemFlyweight.Ticket.TicketType == Logic.NTable.NFlyweight.NItem.Item.BinaryTicket.ETicketType.Elite)
+            if (iteminfo.ItemFlyweight.Ticket.TicketType == Logic.NTable.NFlyweight.NItem.Item.BinaryTicket.ETicketType.EliteDungeon)
             {
                 // Elite tickets also need the level at which the elite dungeon menu opens; when
                 // that entry is absent, that level check is skipped.
