@@ -687,7 +687,7 @@ namespace ClientLogic
 				    bool direction;
 				    // Direction is taken from truncated x values and must match the attacker's
 				    // facing.
-				    Coordinate.GetDirection(
+				    NPhysics.NMatrix.Coordinate.GetDirection(
 						(int) target.AttackerPosition.x, 
 						(int) targetPosition.x, 
 						out direction );
@@ -716,7 +716,7 @@ namespace ClientLogic
 					Vector3 targetPosition = fieldAgent.gameObject.transform.position;
 					
 					int cost = 0;
-					Coordinate.GetDistance(
+					NPhysics.NMatrix.Coordinate.GetDistance(
 						(int) target.AttackerPosition.x, (int) target.AttackerPosition.y, 
 						(int) targetPosition.x, (int) targetPosition.y, out cost );
 					

@@ -8,7 +8,6 @@ using NGameObject;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
-using NGameObject.NObject.NModel;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NTexture;
 using NBase.NProcess.NPerform;

@@ -1,4 +1,8 @@
+using System.IO;
+using Logic.NTable.NFlyweight.NQuest;
 using Logic.NTable.NFlyweight.NShop;
+using Swift.Infra.IO;
+using Swift.Infra.NFlyweight;
 using Xunit;
 
 namespace AssemblyCSharp.Tests
@@ -8,7 +12,7 @@ namespace AssemblyCSharp.Tests
         // Sheet text as the game's files hold it: type line, column types, column names, rows.
         private static string Sheet(string names, params string[] rows)
         {
-            return "GachaShop\n" + names + "\n" + names + "\n" + string.Join("\n", rows) + "\n";
+            return "Sheet\n" + names + "\n" + names + "\n" + string.Join("\n", rows) + "\n";
         }
 
         [Fact]
@@ -41,6 +45,68 @@ namespace AssemblyCSharp.Tests
             Assert.NotNull(shop.Container.SearchCode("NT_Tagged"));
             Assert.NotNull(shop.Container.SearchCode("NT_Plain"));
             Assert.Null(shop.Container.SearchCode("NT_Hidden"));
+        }
+    
+        private const string TaskColumns = "Code,Index,SubIndex,Sort,Active.Type,Condition.MinLevel,Passive[0].Sort,Passive[0].Code,Passive[0].Count";
+
+        [Fact]
+        public void QuestTasksLoadExportAndImportThroughTheGameLoaderAndChainBySubIndex()
+        {
+            var table = Task.Static.Instance;
+            Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("QuestTask", "questtask.csv", Sheet(TaskColumns,
+                "NT_Q,9301,0,Epic,Talk,10,,,",
+                "NT_Q,9301,2,Epic,Talk,0,Item,,1",
+                "NT_Q,9301,1,Epic,Self,0,Monster,,5")));
+
+            // The loader links and validates the sheet, then writes and reads the binary form, as
+            // the table export and the game's import do.
+            var loader = Swift.Infra.NSheet.Static.FileList.LoaderTree["QuestTask"];
+            loader.Link();
+            loader.Validate();
+            string path = Path.GetTempFileName();
+            using (var writer = new DeviceWriter(path))
+            {
+                loader.Serializer.Serialize(writer);
+            }
+            using (var reader = new DeviceReader(path))
+            {
+                loader.Serializer.Deserialize(reader);
+            }
+            File.Delete(path);
+            loader.Serializer.Link();
+            loader.Serializer.Validate();
+
+            Task.BinaryFlyweight quest = table.BinaryParentContainer.SearchIndex(9301);
+            Assert.Same(quest, table.BinaryParentContainer.SearchCode("NT_Q"));
+            Assert.Equal(Task.BinaryFlyweight.ESort.Epic, quest.Sort);
+            Assert.Equal(10, quest.Condition.MinLevel);
+            // Rows came in as 0, 2, 1; the chain follows SubIndex.
+            Assert.Same(quest.TaskTree[0], quest.TaskTree[1].RootTask);
+            Assert.Same(quest.TaskTree[1], quest.TaskTree[0].NextTask);
+            Assert.Same(quest.TaskTree[2], quest.TaskTree[1].NextTask);
+            Assert.Null(quest.TaskTree[2].NextTask);
+            Assert.Equal(1, quest.TaskTree[2].BeforeSubIndex);
+
+            // The character's quest progress reads the task's passives.
+            var progress = new Logic.NFeature.NProperty.Quest.Task();
+            progress.Initialize(quest, quest.TaskTree[1], new[] { 3 }, 7UL);
+            Assert.Equal(3, progress.PassiveTree[0].Count);
+            Assert.Equal(5, progress.PassiveTree[0].Flyweight.Count);
+            Assert.Equal(Task.BinaryFlyweight.EPassive.Monster, progress.PassiveTree[0].Flyweight.eSort);
+        }
+
+        [Fact]
+        public void ATaskRepeatingItsSubIndexOrNamingAnotherQuestIndexIsRefused()
+        {
+            var table = Task.Static.Instance;
+            Swift.Infra.NSheet.Static.FileList.FileLoad("QuestTask", "questtask.csv", Sheet(TaskColumns,
+                "NT_D,9401,0,Normal,Talk,0,,,",
+                "NT_D,9401,0,Normal,Remote,0,,,",
+                "NT_D,9402,1,Normal,Talk,0,,,"));
+
+            var quest = ((Container<Task.Flyweight>)table.Container.Parent).SearchCode("NT_D");
+            Assert.Equal(1, quest.TaskTree.Count);
+            Assert.Equal("Talk", quest.Active.Type.Text);
         }
     }
 }

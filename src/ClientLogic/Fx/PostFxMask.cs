@@ -133,7 +133,7 @@ namespace ClientLogic.Fx
                 return;
             }
 
-            Texture = NPerform.Resource.AsyncLoadTexture(asset, null, LoadTextureSuccess, LoadTextureFailure, 1000u);
+            Texture = NBase.NProcess.NPerform.Resource.AsyncLoadTexture(asset, null, LoadTextureSuccess, LoadTextureFailure, 1000u);
         }
 
         private void LoadTextureSuccess(NBase.NObject.Resource.Texture resource)

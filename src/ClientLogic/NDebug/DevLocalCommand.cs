@@ -65,7 +65,7 @@ namespace ClientLogic.NDebug
 
         private static void Notify(string msg)
         {
-            SystemMessage.Notify(
+            NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(
                 msg, 
                 ClientLogic.Table.NFlyweight.NMessage.MessageType.Static.Instance.Container.SearchCode("Alert")
             );

@@ -1,6 +1,6 @@
 using NGameObject.NObject;
 using NPhysics.NMatrix;
-using NPhysics.NTable.Map;
+using static NPhysics.NTable.Map;
 using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -4,7 +4,6 @@ using NGameObject.NControl;
 using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
-using UIBase.NComponent.NMessage;
 using UnityEngine;
 
 namespace NGameObject.NControl

@@ -3,7 +3,6 @@ using Logic.NProtocol;
 using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
-using UIBase.NComponent.NMessage;
 using UnityEngine;
 
 namespace NGameObject.NControl

@@ -2,7 +2,6 @@ using Logic;
 using NGameObject.NControl.NCristalShop;
 using NGameObject.NControl.NCristalShop.NPopup;
 using UIBase.NComponent;
-using UIBase.NComponent.NMessage;
 using UnityEngine;
 
 namespace NGameObject.NControl

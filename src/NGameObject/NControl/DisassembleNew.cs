@@ -8,7 +8,6 @@ using Swift.Infra.Basis;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
-using UIBase.NComponent.NMessage;
 using UnityEngine;
 
 namespace NGameObject.NControl

@@ -1,6 +1,5 @@
 using NGameObject.NControl;
 using UIBase.NComponent;
-using UIBase.NComponent.NMessage;
 
 namespace NGameObject.NControl
 {

@@ -4,7 +4,6 @@ using System;
 using Swift.Infra.Clock;
 using UIBase.NComponent;
 using Summon;
-using UIBase.NTransition;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using NUtility;
 using NGameObject.NControl.NDuty;
 using Summon;
 using UIBase.NComponent;
-using UIBase.NTransition;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -7,7 +7,6 @@ using UnityEngine;
 using NUtility.NClass;
 using UIBase.NObject;
 using System;
-using UIBase.NData;
 using NUtility;
 using NUtility.UIControl;
 using NUtility.GameConstant;

@@ -3,7 +3,6 @@ using NUtility;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;
-using UIBase.NData;
 using NLogic = Logic.Static;
 using NBase.NObject.NFlyweight;
 using NUtility.NClass;

@@ -7,7 +7,6 @@ using NUtility;
 using NUtility.NClass;
 using UIBase;
 using UIBase.NComponent;
-using UIBase.NData;
 using UIBase.NObject;
 using UnityEngine;
 using NUtility.UIControl;

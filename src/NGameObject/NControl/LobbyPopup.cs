@@ -8,7 +8,6 @@ using NUtility.NClass;
 using System.Collections.Generic;
 using UIBase;
 using UIBase.NComponent;
-using UIBase.NData;
 using UIBase.NObject;
 using UnityEngine;
 using NUtility.UIControl;

@@ -19,7 +19,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackControl.Push(this);
+            StackControl.Push(this);
         }
     }
 }

@@ -3,8 +3,6 @@ using UIBase.NComponent;
 using NGameProcess.NField.NFunction;
 using UIBase;
 using UIBase.NObject;
-using UIBase.NControl;
-using UIBase.NGuide;
 using System;
 
 using SystemTutorialFunction = NGameProcess.NField.NFunction.SystemTutorial;

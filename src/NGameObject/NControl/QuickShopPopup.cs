@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UIBase;
 using UIBase.NComponent;
-using UIBase.NGuide;
 using UIBase.NObject;
 using UIBase.NObject.NList;
 

@@ -56,7 +56,7 @@ namespace UIBase.NComponent
       playing = true;
       // Playing null on the scene sound first, then the built-in track, so only the built-in music
       // is heard.
-      Static.Instance.SceneSound.PlayBGM(null);
+      NBase.NObject.Static.Instance.SceneSound.PlayBGM(null);
       Sound.SoundModule.Instance.PlayBuildInBGM(Path, Loop);
     }
 

@@ -125,7 +125,7 @@ public class CUIItemIcon : AsyncIconTextureFactory.IAsyncTexture
       texturePath = string.Empty;
 
       if (string.IsNullOrEmpty(iconName)) { return; }
-      var obj = Static.Instance.BinaryContainer.SearchCode(iconName);
+      var obj = ClientLogic.Table.NFlyweight.NUI.Icon.Static.Instance.BinaryContainer.SearchCode(iconName);
       if (obj != null)
       {
         texturePath = obj.Path;

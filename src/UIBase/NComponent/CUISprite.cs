@@ -89,7 +89,7 @@ namespace UIBase.NComponent
             Sprite.MakePixelPerfect();
         }
 
-        public virtual void SetSpriteCustomSize(string name, int ratio)
+        public virtual void SetSpriteCustomSize(string name, int ratio = 1)
         {
             if (Sprite.spriteName == name)
             {

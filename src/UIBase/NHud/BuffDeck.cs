@@ -4,7 +4,6 @@ using ClientLogic.Table.NFlyweight.NBattle.NSkill;
 using UIBase.NHud.NBuffDeck;
 using NGameObject;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NPet;
 using ClientLogic;
 
 namespace UIBase.NHud

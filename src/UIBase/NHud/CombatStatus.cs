@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;
 using ClientLogic;
-using NGameObject.NObject.NPet;
 
 namespace UIBase.NHud
 {

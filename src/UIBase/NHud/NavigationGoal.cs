@@ -30,11 +30,11 @@ namespace UIBase.NHud
 				this.GameObject.transform.localPosition = Vector3.zero;
 				this.GameObject.transform.localScale = Vector3.one;
 
-				var asset = NObject.NFlyweight.Static.Instance.AssetContainer.Insert(path, false);
+				var asset = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert(path, false);
 
 				// The icon loads in the background. OnLoadSuccess parents it later, so Update
 				// cannot assume the icon exists yet.
-				this.resource = NPerform.Resource.AsyncLoadGameObject(asset, null, this.OnLoadSuccess, null, false, 1000u, false);
+				this.resource = NBase.NProcess.NPerform.Resource.AsyncLoadGameObject(asset, null, this.OnLoadSuccess, null, false, 1000u, false);
 			}
 
 			public void EnableNamePlate(bool enable)
@@ -72,7 +72,7 @@ namespace UIBase.NHud
 
 					if (this.LogicObject.resource != null)
 					{
-						NPerform.Resource.Unload(this.LogicObject.resource);
+						NBase.NProcess.NPerform.Resource.Unload(this.LogicObject.resource);
 						// Cleared so a second OnDestroy does not unload it again.
 						this.LogicObject.resource = null;
 					}

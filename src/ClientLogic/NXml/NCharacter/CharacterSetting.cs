@@ -22,12 +22,14 @@ namespace ClientLogic.NXml.NCharacter
         }
 
         /// <summary>
-        /// One sprite part. A null Ani plays the part in the Action sort.
+        /// One sprite part. A null Ani plays the part in the Action sort; a part with FixedWinding
+        /// is not mirrored with the character's facing.
         /// </summary>
         public class Node
         {
             public string Name = string.Empty;
             public string Ani;
+            public bool FixedWinding;
             public Group Parent;
         }
 

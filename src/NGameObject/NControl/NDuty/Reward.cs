@@ -279,13 +279,13 @@ namespace NGameObject.NControl.NDuty
                     if(d != null)
                     {
                         string msgMessage = string.Format(d.Msg.Value, count);
-                        SystemMessage.Notify(msgMessage, msg.MessageType.Flyweight);
+                        NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(msgMessage, msg.MessageType.Flyweight);
                     }
                 }
 
                 if(duty.Type == Duty.EType.EventDaily)
                 {
-                    SystemMessage.Notify("EventDuty_RewardFail_MissionComplete_O_Association_O");
+                    NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("EventDuty_RewardFail_MissionComplete_O_Association_O");
                 }
 
                 this.dutyItem = null;

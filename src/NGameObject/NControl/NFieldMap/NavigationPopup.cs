@@ -1,6 +1,5 @@
 using UIBase.NComponent;
 using UIBase.NObject.NList;
-using UIBase.NPopup.NMessageTextPopup;
 using UnityEngine;
 
 namespace NGameObject.NControl.NFieldMap

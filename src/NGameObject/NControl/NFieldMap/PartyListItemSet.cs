@@ -1,7 +1,6 @@
 using UIBase.NObject.NList;
 
 using UIBase.NComponent;
-using UIBase.NListItem;
 
 using Logic.NTable.NFlyweight.NItem;
 

@@ -1,5 +1,4 @@
 using UIBase.NComponent;
-using UIBase.NListItem;
 using UIBase.NObject.NList;
 using UnityEngine;
 

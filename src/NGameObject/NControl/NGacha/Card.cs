@@ -1,6 +1,5 @@
 using Logic.NTable.NFlyweight.NItem;
 using UIBase.NComponent;
-using UIBase.NControl.NStage.NGacha;
 using UIBase.NObject.NList;
 using UnityEngine;
 

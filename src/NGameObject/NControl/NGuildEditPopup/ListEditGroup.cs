@@ -1,10 +1,8 @@
 namespace NGameObject.NControl.NGuildEditPopup
 {
     using UIBase.NComponent;
-    using UIBase.NControl;
     using UIBase.NObject;
     using UIBase.NObject.NList;
-    using UIBase.NPopup;
     using UnityEngine;
 
     public class ListEditGroup : MonoBehaviour 

@@ -2,7 +2,6 @@ using Swift.Infra.Clock;
 
 using UIBase.NObject;
 using UIBase.NComponent;
-using UIBase.NContainer.NMenu;
 
 
 

@@ -2,7 +2,6 @@ using NGameObject.NObject;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UIBase.NObject;
-using UIBase.NResource;
 using UnityEngine;
 
 namespace NGameObject.NControl.NMasterPiece

@@ -5,11 +5,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NPlayer;
 using NGameProcess.NField.NPlayer.NEvent.NAction.NMouse;
 using NGameProcess.NWorld.NFunction.NData;
-using UIBase.NBundle.Atom;
-using UIBase.NBundle.Combine;
-using UIBase.NBundle.MoleculeInterface;
-using UIBase.NBundle.Organism;
-using UIBase.NBundle.Organism.NGridScroll;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NOxQuiz

@@ -3,11 +3,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NData;
 using NGameProcess.NField.NPlayer;
 using NGameProcess.NWorld.NFunction.NData;
-using UIBase.NBundle.Atom;
-using UIBase.NBundle.Combine;
-using UIBase.NBundle.MoleculeInterface;
-using UIBase.NBundle.Organism;
-using UIBase.NBundle.Organism.NGridScroll;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 

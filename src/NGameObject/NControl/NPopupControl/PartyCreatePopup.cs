@@ -113,7 +113,7 @@ namespace NGameObject.NControl.NPopupControl
             foreach (var button in Button_List)
             {
                 // 혹시 process가 동작하고 있을수도 있으니까 둘다체크.
-                if (button.EventType == CUIButton.ETouchEvent.None)
+                if (button.EventType == CUIButton.ETouchEvent.Event_Custom)
                 {
                     if (button.EventString().Equals("Event_Close"))
                         return button;

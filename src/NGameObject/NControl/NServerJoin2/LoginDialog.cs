@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameObject.NControl.NServerJoin;
 using UIBase.NComponent;
-using UIBase.NControl;
 
 namespace NGameObject.NControl.NServerJoin2
 {

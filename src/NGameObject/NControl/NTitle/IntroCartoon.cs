@@ -15,7 +15,6 @@ namespace NGameObject.NControl.NTitle {
 
 
 	using UIBase.NComponent;
-	using UIBase.NScene;
 
 	/// <summary>
 	/// Loads a fixed sequence of comic panels, each chapter preceded by a title page, and shows one

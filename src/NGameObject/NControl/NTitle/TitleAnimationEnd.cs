@@ -10,7 +10,6 @@ namespace NGameObject.NControl.NTitle {
 
 
 	using UIBase.NComponent;
-	using UIBase.NScene;
 
 	/// <summary>
 	/// Receives the animation event at the end of the title animation and marks it finished on the

@@ -86,7 +86,7 @@ namespace NGameObject.NObject.NCreature
                             Swift.Infra.Trace.Breadcrumb("null == this.Agent.ActionNew.Walker.Terrain");
                         }
                     }
-                    catch(System.Exception)
+                    catch(global::System.Exception)
                     {
                         // 안씀
                     }

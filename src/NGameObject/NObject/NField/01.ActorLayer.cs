@@ -35,8 +35,8 @@ namespace NGameObject.NObject.NField
             private int currentValue;
             private int maxValue;
 
-            private System.Collections.Generic.Queue<ActorLayer.Data> queue
-                = new System.Collections.Generic.Queue<ActorLayer.Data>();
+            private global::System.Collections.Generic.Queue<ActorLayer.Data> queue
+                = new global::System.Collections.Generic.Queue<ActorLayer.Data>();
 
             /// <summary>
             /// Example with (3, 50): values run 4, 5, ... 50, then 4 again. Wrapped values can

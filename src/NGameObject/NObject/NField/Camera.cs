@@ -66,9 +66,9 @@ namespace NGameObject.NObject.NField
         // Camera Focus 상태
         private FocusData focusData = new FocusData();
         private ShakeData _shake = new ShakeData();
-        private System.Collections.Generic.Dictionary<ESort, IState> stateTree = new System.Collections.Generic.Dictionary<ESort, IState>();
+        private global::System.Collections.Generic.Dictionary<ESort, IState> stateTree = new global::System.Collections.Generic.Dictionary<ESort, IState>();
 
-        public System.Collections.Generic.Dictionary<ESort, IState> StateTree { get { return stateTree; } }
+        public global::System.Collections.Generic.Dictionary<ESort, IState> StateTree { get { return stateTree; } }
 
         // 카메라 클래스...
         public Camera()

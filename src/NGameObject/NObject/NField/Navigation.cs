@@ -11,8 +11,6 @@ using NGameProcess.NField.NFunction.NUI;
 using System.Collections.Generic;
 using System;
 using Swift.Infra;
-using UIBase.NHud.NavigationGoal;
-using UIBase.NHud.NavigationArrow;
 using NGameProcess.NField.NFunction;
 #endregion
 
@@ -430,7 +428,7 @@ namespace NGameObject.NObject.NField
                     return false;
                 }
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Trace.Breadcrumb("Terrain is null");
                 Trace.Exception(e);

@@ -1,6 +1,5 @@
 using PetEquipLevel = Logic.NTable.NFlyweight.NItem.PetEquipLevel;
 using PetLevel = Logic.NTable.NFlyweight.NItem.PetLevel;
-using ClientLogic.Table.NFlyweight.NStateChange;
 using Logic.NFeature;
 
 namespace NGameObject.NObject.NField

@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// Holds the player's quest lists, rebuilt lazily: setting Refresh makes the next read of any

@@ -17,7 +17,7 @@ namespace NGameObject.NObject.NField {
           
         }
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() {
             return this.tree.GetEnumerator();
         }
 

@@ -1,5 +1,5 @@
 namespace NGameObject.NObject.NField {
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 
 	public class QuickSkillManager {
 

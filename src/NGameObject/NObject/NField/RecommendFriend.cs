@@ -1,5 +1,5 @@
 namespace NGameObject.NObject.NField {
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 
 	/// <summary>
 	/// Suggested friends, limited to maxCount entries; each entry is dropped once its PassedTime

@@ -8,7 +8,7 @@ namespace NGameObject.NObject.NField
         /// </summary>
         public Shot(ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight effect, ulong tick, uint timeLength, UnityEngine.Vector3 fromPosition, Target toTarget)
         {
-            this.VisualList = new System.Collections.Generic.List<Visual>();
+            this.VisualList = new global::System.Collections.Generic.List<Visual>();
 
             this.Effect = effect;
             this.Tick = tick;
@@ -32,7 +32,7 @@ namespace NGameObject.NObject.NField
         /// </summary>
         public uint TimeLength { get; private set; }//! ms.
 
-        public System.Collections.Generic.List<Shot.Visual> VisualList { get; private set; }
+        public global::System.Collections.Generic.List<Shot.Visual> VisualList { get; private set; }
 
         public UnityEngine.Vector3 FromPosition { get { return this.fromPosition; } }
         public Target ToTarget { get; private set; }

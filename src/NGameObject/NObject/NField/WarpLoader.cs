@@ -16,10 +16,9 @@ namespace NGameObject.NObject.NField
 	using Logic.NFeature;
 	using Logic.NFeature.NProperty;
 	using Swift.Infra;
-	using System.Collections;
-	using System.Collections.Generic;
-	using UIBase.NHud.NavigationArrow;
-	using UIBase.NResource;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using static UIBase.NHud.NavigationArrow;
 	using UnityEngine;
 
 	using WorldFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;

@@ -1,7 +1,7 @@
 namespace NGameObject.NObject.NStatic  { 
     using NGameObject.NObject.NStatic.NBag;
-    using System.Collections;
-    using System.Collections.Generic;
+    using global::System.Collections;
+    using global::System.Collections.Generic;
 
     using Logic.NTable.NFlyweight;
     /// <summary>

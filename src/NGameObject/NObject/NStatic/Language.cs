@@ -1,5 +1,5 @@
 namespace NGameObject.NObject.NStatic {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using UnityEngine;
     using NBase.NObject;
 

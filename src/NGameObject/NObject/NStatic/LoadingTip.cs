@@ -1,5 +1,5 @@
 namespace NGameObject.NObject.NStatic {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     /// <summary>
     /// 로딩창에서 출력할 쪽지 데이터
     /// </summary>
@@ -29,7 +29,7 @@ namespace NGameObject.NObject.NStatic {
         /// Sorting reorders the list in place, so indexes used with TryGetValue change meaning
         /// afterward.
         /// </summary>
-        public void Sort(System.Comparison<string> comparison)
+        public void Sort(global::System.Comparison<string> comparison)
         {
             this.languageList.Sort(comparison);
         }

@@ -37,7 +37,7 @@ namespace NGameProcess.NTitle.NFunction
 			string messageKey = string.Format("0x{0}", errorCode.ToString("X8"));
 			// The error code is formatted as eight uppercase hex digits. For example, 0x1F becomes
 			// "0x0000001F".
-			Language.Flyweight languageInfo = Language.Static.Instance.Container.SearchCode(messageKey);
+			Language.BinaryFlyweight languageInfo = Language.Static.Instance.Container.SearchCode(messageKey);
 			if (languageInfo == null) {
 				// テーブルに登録されていないメッセージ.
 				string message = string.Format("0x{0} / 0x{1}", packetCode.ToString("X8"), errorCode.ToString("X8"));

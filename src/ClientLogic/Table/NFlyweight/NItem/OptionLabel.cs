@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Logic;
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;
+using ClientLogic.Table.NSubFlyweight;
 
 namespace ClientLogic.Table.NFlyweight.NItem
 {

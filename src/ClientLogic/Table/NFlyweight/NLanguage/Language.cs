@@ -117,7 +117,7 @@ namespace ClientLogic.Table.NFlyweight.NLanguage
 				if (country == Country.KOR){ encoding = Encoding.GetEncoding(51949);}
 				else { encoding = Encoding.UTF8; }
 			
-				string data = Common.LoadText(listFile);
+				string data = NGameProcess.NTitle.NState.Common.LoadText(listFile);
 				Swift.Infra.NSheet.Table table = new Swift.Infra.NSheet.Table(data);
 
 				Dictionary<string, string> codeTable = null;
@@ -142,7 +142,7 @@ namespace ClientLogic.Table.NFlyweight.NLanguage
 
 					string languageFile = string.Format("{0}/{1}/{2}", masterDir, country, filename);
 					
-					string languageData = Common.LoadText(encoding, languageFile);
+					string languageData = NGameProcess.NTitle.NState.Common.LoadText(encoding, languageFile);
 
 					// A missing file is only logged, and the table is still built from the null
 					// data.
@@ -251,7 +251,7 @@ namespace ClientLogic.Table.NFlyweight.NLanguage
 
 								// Offset advances by the byte count each Write returns, so an .ifo
 								// entry points at the start of its bucket in the .tbl.
-								offset += tableLanguage.Write(count);
+								offset += (int)tableLanguage.Write(count);
 
 								foreach(var message in codePair.Value)
 								{
@@ -260,8 +260,8 @@ namespace ClientLogic.Table.NFlyweight.NLanguage
 									// the binary output.
 									string msg = message.Value.Replace("\\n", "\n");
 
-									offset += tableLanguage.Write(code);
-									offset += tableLanguage.Write(msg);
+									offset += (int)tableLanguage.Write(code);
+									offset += (int)tableLanguage.Write(msg);
 								}
 							}
 						}

@@ -184,7 +184,7 @@ namespace ClientLogic.Table.NFlyweight.NMessage {
 			/// Returns a random line for this dummy and type, or null when none is configured. A
 			/// null dummy throws.
 			/// </summary>
-			public BinaryFlyweight GetTalk(Table.NFlyweight.NDummy.Dummy.BinaryFlyweight dummy, BinaryFlyweight.EType type) {
+			public BinaryFlyweight GetTalk(ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight dummy, BinaryFlyweight.EType type) {
 				// 查找模式字典
 				System.Collections.Generic.Dictionary<BinaryFlyweight.EType, System.Collections.Generic.Dictionary<int, ushort>> typeDictionary = null;
 				dicTalkMap.TryGetValue(dummy.Index, out typeDictionary);

@@ -470,9 +470,14 @@ namespace Logic.NTable.NFlyweight.NQuest {
 
 		#region Serializer
 		public class Serializer : ISerializer {
+			/// <summary>
+			/// Writes the tasks each quest took in; a row the sheet loader refused (a repeated
+			/// SubIndex, or a code and index naming two quests) is not written.
+			/// </summary>
 			public void Serialize(AWriter writer) {
-				foreach (AFlyweight flyweight in Static.Instance.Container)
-					BinaryFlyweight.Serialize(flyweight as Flyweight, writer);
+				foreach (AFlyweight quest in (Container<Flyweight>)Static.Instance.Container.Parent)
+					foreach (AFlyweight task in quest.IndexChildTree.Values)
+						BinaryFlyweight.Serialize(task as Flyweight, writer);
 			}
 
 			/// <summary>

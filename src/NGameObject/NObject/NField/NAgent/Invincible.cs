@@ -95,7 +95,7 @@ namespace NGameObject.NObject.NField.NAgent
 			/// Unity starts this coroutine itself; the flag is checked before each colour change so
 			/// a stop takes effect within one step.
 			/// </summary>
-			private System.Collections.IEnumerator Start()
+			private global::System.Collections.IEnumerator Start()
 			{
 				while(true)
 				{

@@ -82,7 +82,7 @@ namespace NGameObject.NObject.NField.NControl {
 }
 
 namespace NGameObject.NObject.NField.NDamageFont {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using UnityEngine;
     
     
@@ -94,19 +94,19 @@ namespace NGameObject.NObject.NField.NDamageFont {
         
         private bool _isInitAnim;
         
-        private System.Single _displayStartTime;
+        private global::System.Single _displayStartTime;
         
         private List<NObjectProperty.IAction> _listAction = new List<NObjectProperty.IAction>();
         
-        private System.Single _displayLength = 1F;
+        private global::System.Single _displayLength = 1F;
         
-        private System.Single _limitY = 30F;
+        private global::System.Single _limitY = 30F;
         
-        private System.Single _hideStartRatio = 0.7F;
+        private global::System.Single _hideStartRatio = 0.7F;
         
-        private System.Single _betweenOffset = -8F;
+        private global::System.Single _betweenOffset = -8F;
         
-        private System.Single _height;
+        private global::System.Single _height;
         
         private UnityEngine.Vector3 position;
         
@@ -178,7 +178,7 @@ namespace NGameObject.NObject.NField.NDamageFont {
         /// does not start faded or mid-animation.
         /// </summary>
         private void Destroy() {
-            System.Collections.Generic.List<FontSprite>.Enumerator enumerator = _listSpriteInfo.GetEnumerator();
+            global::System.Collections.Generic.List<FontSprite>.Enumerator enumerator = _listSpriteInfo.GetEnumerator();
             try {
                 for (
                 ; enumerator.MoveNext() == true; ) {
@@ -213,7 +213,7 @@ namespace NGameObject.NObject.NField.NDamageFont {
             float z = 0F;
             float startX = 0F;
             float height = 0F;
-            System.Collections.Generic.List<FontSprite>.Enumerator enumerator = _listSpriteInfo.GetEnumerator();
+            global::System.Collections.Generic.List<FontSprite>.Enumerator enumerator = _listSpriteInfo.GetEnumerator();
             try {
                 for (
                 ; enumerator.MoveNext() == true; ) {
@@ -302,7 +302,7 @@ namespace NGameObject.NObject.NField.NDamageFont {
 
 namespace NGameObject.NObject.NField.NHud {
     using UnityEngine;
-    using System;
+    using global::System;
     using NGameObject.NObject.NUnits;
     
     
@@ -404,13 +404,13 @@ namespace NGameObject.NObject.NField.NHud {
             if ((actor.NPCTimer.gameObject.activeInHierarchy == false)) {
                 return;
             }
-            System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
+            global::System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             // Server local time is packed as HHMMSS in one int to match the table's convert times.
             // For example, 13:05:09 becomes 130509.
             int time = (((now.Hour * 10000) 
                         + (now.Minute * 100)) 
                         + now.Second);
-            System.DateTime baseTime = now;
+            global::System.DateTime baseTime = now;
             // This rewinds to midnight of the same day, so the window's end time can be added back
             // as an offset.
             baseTime = baseTime.AddSeconds((-1 * baseTime.Second));

@@ -13,7 +13,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 초점 시각
         /// </summary>
-        public System.DateTime FocusDateTime
+        public global::System.DateTime FocusDateTime
         {
             get;
             private set;

@@ -8,14 +8,14 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 선택 트리
         /// </summary>
-        private System.Collections.Generic.Dictionary<byte, ushort>
-            choiceTree = new System.Collections.Generic.Dictionary<byte, ushort>();
+        private global::System.Collections.Generic.Dictionary<byte, ushort>
+            choiceTree = new global::System.Collections.Generic.Dictionary<byte, ushort>();
 
         /// <summary>
         /// 활성화 트리
         /// </summary>
-        private System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>
-            enableTree = new System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>();
+        private global::System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>
+            enableTree = new global::System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>();
 
         /// <summary>
         /// [생성자]
@@ -84,7 +84,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 선택 트리
         /// </summary>
-        public System.Collections.Generic.Dictionary<byte, ushort>
+        public global::System.Collections.Generic.Dictionary<byte, ushort>
             ChoiceTree
         {
             get
@@ -107,7 +107,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 활성화 트리
         /// </summary>
-        public System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>
+        public global::System.Collections.Generic.List<NGameObject.NControl.NBoxInfoPopup.InfoPopup.EComponent>
             EnableTree
         {
             get

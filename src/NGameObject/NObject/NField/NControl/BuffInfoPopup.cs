@@ -8,7 +8,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 버프 리스트
         /// </summary>
-        public System.Collections.Generic.List<NObject.NField.NAgent.BuffManager.Buff>
+        public global::System.Collections.Generic.List<NObject.NField.NAgent.BuffManager.Buff>
             BuffList
         {
             // This holds whatever list is assigned and may be null until set; it is not copied.

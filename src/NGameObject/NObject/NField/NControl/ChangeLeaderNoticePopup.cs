@@ -8,7 +8,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 캐릭터 번호
         /// </summary>
-        private System.UInt64 charNo = 1;
+        private global::System.UInt64 charNo = 1;
 
         /// <summary>
         /// 캐릭터 번호

@@ -8,8 +8,8 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 전략 트리
         /// </summary>
-        private System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>
-            strategyTree = new System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>();
+        private global::System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>
+            strategyTree = new global::System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>();
 
         public NGameObject.NControl.CombinedDutyPopup.TaskType TaskType = NGameObject.NControl.CombinedDutyPopup.TaskType.None;
 
@@ -38,7 +38,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <summary>
         /// 전략 트리
         /// </summary>
-        public System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>
+        public global::System.Collections.Generic.Dictionary<int, NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.IStrategy>
             StrategyTree
         {
             get

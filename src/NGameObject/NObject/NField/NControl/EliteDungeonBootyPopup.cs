@@ -4,11 +4,10 @@ namespace NGameObject.NObject.NField.NControl
 {
     using Flyweight = Logic.NTable.NFlyweight.NWorld.Elite.Flyweight;
     using RewardItems = Logic.NTable.NFlyweight.NWorld.Elite.RewardItems;
-    using UIBase.NControl.NList;
     using UIBase.NObject.NList;
     using NGameObject.NControl;
     using NGameObject.NControl.NEliteDungeonBootyPopup;
-    using System;
+    using global::System;
     using UnityEngine;
     using UIBase.NComponent.NList;
     using NGameProcess.NField.NFunction.NResource.NUI;

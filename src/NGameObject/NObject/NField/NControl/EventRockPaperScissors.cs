@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-	using System;
+	using global::System;
 	using NBase.NObject;
 	using NBase.NObject.NFlyweight;
 	using NGameObject.NControl;

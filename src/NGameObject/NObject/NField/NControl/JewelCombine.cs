@@ -26,7 +26,7 @@ namespace NGameObject.NObject.NField.NControl
 		/// Keyed by a uint id; it is never created here, so a caller must assign it before any
 		/// lookup.
 		/// </summary>
-		public System.Collections.Generic.Dictionary<uint, JewelCombineStackCount> DicJewelCombineStackCount;
+		public global::System.Collections.Generic.Dictionary<uint, JewelCombineStackCount> DicJewelCombineStackCount;
 
 		public NGameObject.NControl.JewelCombine Control
 		{

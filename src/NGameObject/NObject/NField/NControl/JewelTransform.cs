@@ -23,7 +23,7 @@ namespace NGameObject.NObject.NField.NControl
 		/// Never created here, so a caller must assign it before use; keyed like the combine
 		/// dictionary.
 		/// </summary>
-		public System.Collections.Generic.Dictionary<uint, JewelTransformStackCount> DicJewelTransformStackCount;
+		public global::System.Collections.Generic.Dictionary<uint, JewelTransformStackCount> DicJewelTransformStackCount;
 
 		/// <summary>
 		/// Casts to the control type spelled JewelTrasnform, which is the name the control class

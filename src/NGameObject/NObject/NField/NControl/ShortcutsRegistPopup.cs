@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using ClientLogic.Table.NFlyweight.NBattle.NSkill;
     using static ClientLogic.Table.NFlyweight.NItem.Item;
 

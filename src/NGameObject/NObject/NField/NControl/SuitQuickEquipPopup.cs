@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
     using NGameObject.NControl;

@@ -108,7 +108,7 @@ namespace NGameObject.NObject.NField.NHud
 				lineCount = text.Length / charCountInLine;
 				int remain = text.Length % charCountInLine;
 
-				System.Text.StringBuilder builder = new System.Text.StringBuilder();
+				global::System.Text.StringBuilder builder = new global::System.Text.StringBuilder();
 
 				for (int i = 0; i < lineCount; ++i)
 				{

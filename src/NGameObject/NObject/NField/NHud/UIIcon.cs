@@ -42,9 +42,9 @@ namespace NGameObject.NObject.NField.NHud
 
             mesh = new Mesh();
 
-            System.Collections.Generic.List<Vector3> vertices = new System.Collections.Generic.List<Vector3>();
-            System.Collections.Generic.List<Vector2> uv = new System.Collections.Generic.List<Vector2>();
-            System.Collections.Generic.List<int> indices = new System.Collections.Generic.List<int>();
+            global::System.Collections.Generic.List<Vector3> vertices = new global::System.Collections.Generic.List<Vector3>();
+            global::System.Collections.Generic.List<Vector2> uv = new global::System.Collections.Generic.List<Vector2>();
+            global::System.Collections.Generic.List<int> indices = new global::System.Collections.Generic.List<int>();
 
             vertices.Add(new Vector3(0, 0, 0));
             // Vertices are scaled by 2, for example a 32x32 texture becomes a 64x64 quad. The

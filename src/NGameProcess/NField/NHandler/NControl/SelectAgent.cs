@@ -15,7 +15,6 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NFeature.NResult;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction;
-using UIBase.NTriggerSystem;
 using UIBase.NComponent;
 using NGameObject.NConfig.Static;
 

@@ -7,7 +7,7 @@ using NGameObject.NObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NPlayerControl;
 using UIBase;
-using UIBase.NHud.CombatStatus;
+using CombatStatus = UIBase.NHud.CombatStatus;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature.NProperty;

@@ -532,7 +532,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
             // {1} 처리
             string attachTypeValue = string.Empty;
-            Item.BinaryFlyweight mailItem = null;
+            ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight mailItem = null;
 
             switch( attachType )
             {
@@ -546,7 +546,7 @@ namespace NGameProcess.NField.NHandler.NSwift
                     attachTypeValue = attachValue.ToString();
                     break;
                 case 6:
-                    mailItem = Item.Static.Instance.BinaryContainer.SearchIndex( (int)attachKey );
+                    mailItem = ClientLogic.Table.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex( (int)attachKey );
                     if(mailItem != null)
                     {
                         attachTypeValue = Language.Static.Instance.GetMessage( mailItem.Language );

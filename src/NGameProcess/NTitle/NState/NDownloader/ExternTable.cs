@@ -453,7 +453,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 				string qualityUser = Config.GetCell(optionTable, "TextureQualityUser");
 				string qualityAB = Config.GetCell(optionTable, "TextureQualityAB");
 				if (qualityUser != qualityAB) {
-					Swift.Static.Instance.DownloadInfo.DeleteDownloads();
+					Static.Instance.DownloadInfo.DeleteDownloads();
 					Config.SetCell(optionTable, "TextureQualityAB", new Cell("Value", qualityUser.ToString()));
 					Saver.Save();
 				}
@@ -1219,7 +1219,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 
 			Static.Instance.PackageContainer.Clear();
 
-			Swift.Static.Instance.DownloadInfo.Clear();
+			Static.Instance.DownloadInfo.Clear();
 			ALogicObjectComponent<ExternTable>.Combine<Component>(global::Common.SingletonMonoBehaviour<global::NHandler.Main>.Instance.gameObject, this, null);
 		}
 	}

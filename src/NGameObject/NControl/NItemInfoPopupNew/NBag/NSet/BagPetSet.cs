@@ -105,7 +105,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             /* 비교 대상 장비 찾기 */
             // 1. 현재 선택된 비교 장비
             // 2. 첫번째 슬롯
-            Item comparedItem = bagInfo.FocusComparedItem;
+            Logic.NFeature.Item comparedItem = bagInfo.FocusComparedItem;
             if (null == comparedItem)
             {
                 foreach (var slot in Logic.Static.Entity.User.PetDeck.SlotTree.Values) // @desc 첫번째 슬롯에서만 들어와집니다.

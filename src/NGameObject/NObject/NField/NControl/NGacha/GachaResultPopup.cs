@@ -5,7 +5,7 @@ namespace NGameObject.NObject.NField.NControl.NGacha
 		/// <summary>
 		/// Items won by the gacha; never created here, so the caller must assign it.
 		/// </summary>
-		public System.Collections.Generic.List<Logic.NFeature.Item> listItem;
+		public global::System.Collections.Generic.List<Logic.NFeature.Item> listItem;
 
 		public NGameObject.NControl.NGacha.GachaResultPopup Control
 		{

@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NEffect.NCommon
 {
-    using System.Linq;
+    using global::System.Linq;
     using UnityEngine;
     /// <summary>
     /// Owns the visuals and the optional sound of one effect instance. It returns to the pool when

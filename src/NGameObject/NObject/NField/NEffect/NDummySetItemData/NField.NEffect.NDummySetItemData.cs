@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NEffect.NDummySetItemData
 {
-    using System.Linq;
+    using global::System.Linq;
     using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.SetItems.BinaryFlyweight;
     using static Logic.NFeature.NProperty.Suit;
 
@@ -14,7 +14,7 @@ namespace NGameObject.NObject.NField.NEffect.NDummySetItemData
         public UISprite BackgroundSprite;
         public int CharacterRanderQueOrder;
         public ClientLogic.Table.NFlyweight.NItem.SetEffect.Flyweight SetEffectFlyweight;
-        public System.Collections.Generic.Dictionary<BinaryFlyweight, ViewSetItemBundle> SetItemsTree;
+        public global::System.Collections.Generic.Dictionary<BinaryFlyweight, ViewSetItemBundle> SetItemsTree;
 
         public DrawData()
         {

@@ -5,9 +5,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 	using UnityEngine;
 	using NGameObject.NObject.NPolicy;
 	
-	using UIBase.NInterface.NHandler;
 	
-	using UIBase.NObject.NControl;
 	using UIBase.NObject.NList;
 	
 	using NGameObject.NObject.NControl;

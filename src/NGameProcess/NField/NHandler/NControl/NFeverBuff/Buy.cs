@@ -52,7 +52,7 @@ namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
             // Prices equal to the user's money pass; only a strictly smaller balance is rejected,
             // so 100 money buys a 100 item.
             if (Logic.Static.Entity.User.Bag.Money < feverBuffListItem.Flyweight.Money.Value) {
-                SystemMessage.Notify("SystemMsg_LackMoney");
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("SystemMsg_LackMoney");
                 return;
             }
 
@@ -102,7 +102,7 @@ namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
         {
             // Shows a fixed notice using the "Manage" message type; nothing is bought.
             MessageType.Flyweight flyweight = MessageType.Static.Instance.Container.SearchCode("Manage");
-            SystemMessage.Notify("준비중입니다.", flyweight);
+            NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("준비중입니다.", flyweight);
         }
     }
 

@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPet
                 return;
             }
 
-            Item item = NGameObject.NObject.Static.Instance.Field.ItemInfoPopup.FocusItem;
+            Logic.NFeature.Item item = NGameObject.NObject.Static.Instance.Field.ItemInfoPopup.FocusItem;
             if (item == null)
             {
                 return;

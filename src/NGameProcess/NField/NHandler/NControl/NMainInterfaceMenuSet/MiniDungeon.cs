@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
             // 상태이상 체크
             if(!Logic.Static.Entity.User.Property.Battler.IsEnable)
             {
-                SystemMessage.Notify("CannotUseAutoMove");
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("CannotUseAutoMove");
                 return;
             }
             // Only sends the open request; the window itself is not built here.

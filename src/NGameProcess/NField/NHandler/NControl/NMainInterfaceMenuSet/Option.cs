@@ -34,7 +34,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
             // 상태이상 체크
             if(!Logic.Static.Entity.User.Property.Battler.IsEnable)
             {
-                SystemMessage.Notify("CannotUseAutoMove");
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("CannotUseAutoMove");
                 return;
             }
 

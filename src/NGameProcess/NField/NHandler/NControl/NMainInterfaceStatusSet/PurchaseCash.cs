@@ -21,7 +21,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceStatusSet
         public void OnUp()
         {
             MessageType.Flyweight flyweightType = MessageType.Static.Instance.Container.SearchCode("Manage");            
-            SystemMessage.Notify("준비중입니다.", flyweightType);
+            NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("준비중입니다.", flyweightType);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace NGameProcess.NField.NHandler.NControl.NOption
             // ItemInfoPopup anyway.
             if (Static.Instance.Field.ItemInfoPopup != null)
             {
-                Item item = Static.Instance.Field.ItemInfoPopup.FocusItem;
+                Logic.NFeature.Item item = Static.Instance.Field.ItemInfoPopup.FocusItem;
                 if (item == null || item.Equip == null || item.Equip.DefaultFlyweight == null || item.Base.Flyweight.Equip.Upgrade.Null)
                     itemEnalbe = false;
 

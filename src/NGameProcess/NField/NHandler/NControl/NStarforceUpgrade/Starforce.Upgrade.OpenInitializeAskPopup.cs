@@ -30,7 +30,7 @@ namespace NGameProcess.NField.NHandler.NControl.NStarforceUpgrade
 		public void OnUp()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-			Item item = StarforceUpgrade.SelectedItem;
+			Logic.NFeature.Item item = StarforceUpgrade.SelectedItem;
 			// With no selected item or no cost table, nothing opens.
 			if( item == null )
 				return;

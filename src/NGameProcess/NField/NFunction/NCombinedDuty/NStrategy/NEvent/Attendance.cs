@@ -35,7 +35,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.NEvent
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			NGameObject.NControl.NCombinedDuty.NEvent.Event @event = field.CombinedDutyPopup.Control.Event;
 			((UnityEngine.Component)@event.Attendance).gameObject.SetActive(false);
-			ClientLogic.Table.NFlyweight.NLanguage.Language language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+			ClientLogic.Table.NFlyweight.NLanguage.Language.Static language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
 			if (IsNewUserActive())
 			{
 				AddTab(@event, NGameObject.NControl.NCombinedDuty.NEvent.Attendance.EType.Normal, language.GetMessage("AttendanceNormal_UITabLanguage"));

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UIBase;
-using UIBase.UITable.UINpcTalk;
-using UIBase.UITable.UITargetMark;
-using UIBase.UITable.UIArrowMark;
 using NGameObject.NControl.NEquipInfoPopup;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap01

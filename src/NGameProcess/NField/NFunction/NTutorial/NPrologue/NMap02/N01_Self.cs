@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UIBase;
 using UIBase.NComponent;
-using UIBase.UITable.UINpcTalk;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 

@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDisassemble.NItemSelect
 
             NGameObject.NObject.NField.NControl.DisassembleItem disassembleItem = field.DisassembleItem;
 
-            Item currentItem = disassembleItem.LogicItem;
+            Logic.NFeature.Item currentItem = disassembleItem.LogicItem;
             NGameObject.NControl.DisassembleItem control = disassembleItem.Control;
 
             control.CloseButton.Handler = new NUse.Close();

@@ -3,7 +3,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameObject.NObject;
 using NGameObject.NControl.NEliteWaitRoom;
-using UIBase.NComponent.NLocalization;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteWaitRoom.NPublicRoom

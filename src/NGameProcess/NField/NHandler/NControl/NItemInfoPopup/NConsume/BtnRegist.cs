@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NConsume
 {
 using NBase.NObject;
-using UIBase.NObject.UI;
 using NGameObject.NObject;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon.NListItems;
 using Logic.NFeature;
@@ -34,7 +33,7 @@ public class BtnRegist : IHandler
 
     public void OnUp()
     {
-        Item focusItem = Static.Instance.Field.ItemInfoPopup.FocusItem;
+        Logic.NFeature.Item focusItem = Static.Instance.Field.ItemInfoPopup.FocusItem;
         if (focusItem == null)
             return;
 
