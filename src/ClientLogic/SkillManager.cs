@@ -5,7 +5,6 @@ using Swift.Infra.NFlyweight;
 
 using NBase.NObject;
 using NBase.NObject.NFlyweight;
-using NGameObject.NObject.NFlyweight;
 
 using NBase.NProcess;
 using NGameObject.NObject;

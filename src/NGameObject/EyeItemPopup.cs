@@ -3,7 +3,6 @@ namespace NGameObject
     using UIBase;
     using UIBase.NComponent;
     using UIBase.NObject.NList;
-    using NUIEvent = NControl.EventHandler;
 
     namespace NControl
     {

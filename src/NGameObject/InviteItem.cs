@@ -5,7 +5,6 @@ namespace NGameObject
     using UIBase;
     using UIBase.NComponent;
     using UIBase.NObject.NList;
-    using NUIEvent = NControl.EventHandler;
     using Logic;
 
     namespace NControl

@@ -5,7 +5,6 @@ namespace NGameObject
     using UIBase.NComponent;
     using UIBase.NObject.NList;
     using UnityEngine;
-    using NUIEvent = NControl.EventHandler;
 
     namespace NControl
     {

@@ -5,7 +5,6 @@ namespace NGameObject
     using UnityEngine;
     using UIBase;
     using UIBase.NComponent;
-    using NUIEvent = NControl.EventHandler;
     using NTable = Logic.NTable;
     using NObject;
 

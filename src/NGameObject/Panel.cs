@@ -4,7 +4,6 @@ namespace NGameObject
     using System.Collections.Generic;
     using UnityEngine;
     using UIBase;
-    using NUIEvent = NControl.EventHandler;
     using NControl;
 
     namespace NControl.NThemaDungeon

@@ -5,8 +5,6 @@ namespace NGameObject
     using UIBase.NComponent;
     using UIBase.NObject.NList;
     using UnityEngine;
-    using UnityEngine.UI;
-    using NUIEvent = NControl.EventHandler;
 
     namespace NControl
     {

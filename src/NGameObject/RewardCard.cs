@@ -3,7 +3,6 @@ namespace NGameObject
     using System;
     using UnityEngine;
     using UIBase;
-    using NUIEvent = NControl.EventHandler;
     using NControl;
 
     namespace NControl.NThemaDungeon

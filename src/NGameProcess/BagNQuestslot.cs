@@ -1,14 +1,11 @@
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using Logic.NPerform.NGame.NQuest;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NQuest;
 using Logic.NTable.NFlyweight.NStatic;
 using Logic.NTable.NFlyweight.NWorld;
-using NGameObject.NController.NOperate;
 using NGameObject.NControl;
-using NGameObject.NControl.NActor;
-using NGameObject.NControl.NQuestIcon;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NMessage;
 using System;

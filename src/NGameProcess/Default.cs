@@ -8,7 +8,7 @@ using Swift.Infra;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NBase;
 using NBase.NObject;
-using NBase.NObject.Downloader;
+using static NBase.NObject.Downloader;
 using NBase.NProcess.NPerform;
 using Version = ClientLogic.NXml.Version;
 
@@ -45,7 +45,7 @@ internal class Default : ALogicObject, LoadResourceReady.IDownloader
 		NBase.NObject.Static.Instance.PackageContainer.Clear();
 		Static.Instance.DownloadInfo.Clear();
 
-		Component.Combine<Component>( Common.SingletonMonoBehaviour<NHandler.Main>.Instance.gameObject, this, null );
+		Component.Combine<Component>( global::Common.SingletonMonoBehaviour<global::NHandler.Main>.Instance.gameObject, this, null );
 	}
 
 	public bool Complete { get; private set; }

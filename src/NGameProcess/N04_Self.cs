@@ -1,6 +1,6 @@
 using System.Collections;
 using ClientLogic;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
 using NGameObject.NObject;
@@ -8,9 +8,6 @@ using NGameObject.NObject.NField;
 using Swift.Infra;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using NCreateRole = NGameObject.NTapjoy.UserFunnel.NCreateRole;
-using NLevelUp = NGameObject.NTapjoy.UserFunnel.NLevelUp;
-using NSystem = NGameObject.NTapjoy.UserFunnel.NSystem;
 using S = Logic.Static;
 
 namespace NGameProcess

@@ -1,15 +1,12 @@
 using System.Collections;
 using ClientLogic;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using NCreateRole = NGameObject.NTapjoy.UserFunnel.NCreateRole;
-using NLevelUp = NGameObject.NTapjoy.UserFunnel.NLevelUp;
-using NSystem = NGameObject.NTapjoy.UserFunnel.NSystem;
 
 namespace NGameProcess
 {

@@ -1,12 +1,9 @@
 using ClientLogic;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;
 using N = Logic.NTable.NFlyweight;
-using NCreateRole = NGameObject.NTapjoy.UserFunnel.NCreateRole;
-using NLevelUp = NGameObject.NTapjoy.UserFunnel.NLevelUp;
-using NSystem = NGameObject.NTapjoy.UserFunnel.NSystem;
 
 namespace NGameProcess
 {

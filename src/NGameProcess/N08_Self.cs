@@ -1,5 +1,5 @@
 using System.Collections;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;

@@ -2,7 +2,6 @@ namespace NGameObject.NControl {
 	using global::ClientLogic.Table.NFlyweight.NLanguage;
 
 
-	using NGameObject.NObject.NHitter.NMotion;
 
 
 	using UIBase;

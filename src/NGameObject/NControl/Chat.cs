@@ -5,8 +5,6 @@ using NBase.NObject;
 using NGameObject.NControl.NChat;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction.NChat;
-using NGameProcess.NField.NFunction.NLanguage;
-using NLogic.NManager.NTimeout;
 using Swift.Infra.Basis;
 using Swift.Infra.Clock;
 using System;

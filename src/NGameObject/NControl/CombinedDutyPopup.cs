@@ -3,8 +3,6 @@ using NGameObject.NControl.NCombinedDuty;
 using NGameObject.NControl.NCombinedDuty.NDuty;
 using NGameObject.NControl.NCombinedDuty.NEvent;
 using NGameObject.NControl.NCombinedDuty.NQuestDungeonDuty;
-using NGameProcess.NField.NFunction.NLanguage;
-using NLogic.NManager.NTimeout;
 using System;
 using System.Collections.Generic;
 using UIBase.NComponent;

@@ -1,7 +1,6 @@
 using Logic;
 using Logic.NEvent;
 using NGameObject.NControl;
-using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UnityEngine;

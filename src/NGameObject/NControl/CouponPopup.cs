@@ -1,7 +1,6 @@
 using Logic;
 using NGameObject.NControl;
 using NGameObject.NObject;
-using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Logic;
 using Logic.NProtocol;
-using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Logic;
 using Logic.NFeature;
 using Logic.NProtocol;
 using NGameObject.NControl.NTransactionSet;
-using NGameProcess.NField.NFunction.NLanguage;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using static Logic.HotTime;
 using Logic.NFeature;
 using Logic.NProtocol;
 using NGameObject.NControl.NDisassembleNew;
-using NGameProcess.NField.NFunction.NLanguage;
 using Swift.Infra.Basis;
 using System.Collections.Generic;
 using UIBase.NComponent;

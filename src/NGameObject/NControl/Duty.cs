@@ -5,7 +5,6 @@ using NBase.NObject.NFlyweight;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using NGameProcess.NField.NFunction;
-using NGameProcess.NField.NFunction.NDuty;
 using NProperty = Logic.NFeature.NProperty;
 using UnityEngine;
 using NGameObject.NControl;

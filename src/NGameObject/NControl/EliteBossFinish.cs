@@ -4,7 +4,6 @@ using UIBase.NComponent;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
 
-using NGameProcess.NField.NFunction.NArena;
 using UnityEngine;
 
 namespace NGameObject.NControl

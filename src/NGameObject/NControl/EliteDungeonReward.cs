@@ -14,7 +14,6 @@ using UIBase.NComponent.NList;
 
 using NProperty = Logic.NFeature.NProperty;
 
-using NGameObject.NControl.NCharacter;
 
 namespace NGameObject.NControl
 {

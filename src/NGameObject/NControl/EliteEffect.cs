@@ -5,7 +5,6 @@ using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
 
 using System.Collections.Generic;
-using NGameProcess.NField.NFunction.NArena;
 using UnityEngine;
 
 namespace NGameObject.NControl

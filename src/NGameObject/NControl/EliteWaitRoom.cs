@@ -1,11 +1,8 @@
-using NUtility;
 
 using System;
 using Swift.Infra.Clock;
 using UIBase.NComponent;
-using Summon;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl
 {

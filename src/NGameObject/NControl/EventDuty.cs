@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using NUtility;
 
 using NGameObject.NControl.NDuty;
-using Summon;
 using UIBase.NComponent;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl
 {

@@ -1,5 +1,4 @@
 using Swift;
-using Summon;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl

@@ -1,7 +1,5 @@
-using Summon;
 using UIBase.NComponent;
 using UnityEngine;
-using NUtility;
 
 namespace NGameObject.NControl
 {

@@ -1,6 +1,4 @@
-using NUtility;
 
-using Summon;
 using UIBase.NComponent;
 using UnityEngine;
 

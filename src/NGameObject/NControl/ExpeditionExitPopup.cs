@@ -1,5 +1,4 @@
 using Swift;
-using Summon;
 using UIBase.NComponent;
 using UnityEngine;
 

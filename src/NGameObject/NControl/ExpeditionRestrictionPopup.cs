@@ -2,7 +2,6 @@ using UnityEngine;
 
 using NBase;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NSound;
 using ClientLogic.Table.NFlyweight.NSound;
 
 

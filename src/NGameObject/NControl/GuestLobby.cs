@@ -1,6 +1,6 @@
 #region
 
-using static ClientLogic.Table.NFlyweight.NCharacter.Job;
+using Flyweight = ClientLogic.Table.NFlyweight.NCharacter.Job.Flyweight;
 using UIBase.NComponent;
 
 #endregion

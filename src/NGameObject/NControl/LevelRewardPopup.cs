@@ -11,11 +11,8 @@ using NGameObject.NControl.NLevelRewardPopup;
 
 using NLogic = Logic.Static;
 
-using NUI = UI.NDataTable;
-using NNetwork = NBase.NNetwork.NGamePacket;
 using NBase.NObject.NFlyweight;
 using NBase.NObject;
-using NUtility.NClass;
 
 namespace NGameObject.NControl
 {

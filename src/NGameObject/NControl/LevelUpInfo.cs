@@ -4,13 +4,8 @@ using NBase.NObject.NFlyweight;
 using UIBase;
 using UIBase.NComponent;
 using UnityEngine;
-using NUtility.NClass;
 using UIBase.NObject;
 using System;
-using NUtility;
-using NUtility.UIControl;
-using NUtility.GameConstant;
-using UI.NDataTable;
 using NLogic = Logic.Static;
 using NGameProcess.NField.NFunction;
 

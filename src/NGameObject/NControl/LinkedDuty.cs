@@ -1,14 +1,9 @@
 using NGameProcess.NField.NFunction;
-using NUtility;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;
 using NLogic = Logic.Static;
 using NBase.NObject.NFlyweight;
-using NUtility.NClass;
-using NUtility.UIControl;
-using NUtility.GameConstant;
-using UI.NDataTable;
 
 using NBase.NObject;
 

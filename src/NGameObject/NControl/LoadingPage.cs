@@ -2,15 +2,10 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NGameProcess.NField.NFunction;
 using NLogic = Logic.Static;
-using NUI = UI.NDataTable;
-using NUtility;
-using NUtility.NClass;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;
-using NUtility.UIControl;
-using NUtility.GameConstant;
 
 namespace NGameObject.NControl
 {

@@ -2,16 +2,11 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NGameProcess.NField.NFunction;
 using NLogic = Logic.Static;
-using NUI = UI.NDataTable;
-using NUtility;
-using NUtility.NClass;
 using System.Collections.Generic;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;
-using NUtility.UIControl;
-using NUtility.GameConstant;
 
 
 namespace NGameObject.NControl

@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
 using UIBase.NComponent;
-using NGameObject.NPacket.NControl;
-using NGameObject.NPacket.NControl.NMap;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using Logic.NTable;
 using Logic.NTable.NFlyweight;
 using Logic;
-using NGameProcess.NNetwork.NZeroChannel;
 using NGameProcess.NStatic;
 
 namespace NGameObject.NControl {

@@ -10,7 +10,6 @@ using Logic.NFeature;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NControl.NMasterPiece;
 using NGameObject.NObject.NStatic;
-using NGameObject.NObject.NUIObject;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 

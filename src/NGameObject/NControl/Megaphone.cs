@@ -13,9 +13,7 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NStatic;
 using NGameObject.NObject.NField.NControl;
 
-using NGameObject.NPacket.NControl.NUserInput;
 
-using NGameObject.NControl.NNetwork;
 
 namespace NGameObject.NControl {
 	/// <summary>

@@ -1,7 +1,6 @@
 namespace NGameObject.NControl {
 
 	using UIBase.NComponent;
-    using NGameObject.NPacket.NControl.NProperty;
 
     /// <summary>
     /// Megaphone popup for attaching a selected bag item to the message.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 using NGameObject.NObject;
-using NGameObject.NComponent;
 using NGameObject.NObject.NStatic;
 using NGameObject.NObject.NField.NControl;
 

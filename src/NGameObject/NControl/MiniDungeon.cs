@@ -2,8 +2,6 @@ using UnityEngine;
 
 using NBase;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NSound;
-using NGameProcess.NField.NFunction.NNotice;
 using NGameProcess.NField.NFunction.NMiniDungeon;
 using Logic.NTable.NFlyweight.NMiniDungeon;
 using NGameObject.NControl.NMiniDungeon;

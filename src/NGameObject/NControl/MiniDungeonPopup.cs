@@ -2,9 +2,7 @@ using UnityEngine;
 
 using NBase;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NSound;
 using NGameObject.NControl.NMiniDungeonPopup;
-using NGameProcess.NField.NScene.NZone.NMini;
 using NGameProcess.NField.NFunction.NMiniDungeon;
 using Logic.NTable.NFlyweight.NMiniDungeon;
 

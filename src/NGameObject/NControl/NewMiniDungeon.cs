@@ -6,7 +6,6 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NBase.NProcess.NPerform;
 
-using NGameObject.NDirector.NWorld;
 
 using NGameObject.NControl.NMiniDungeon;
 

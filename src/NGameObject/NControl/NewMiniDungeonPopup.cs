@@ -6,7 +6,6 @@ using NBase.NObject;
 using NBase.NObject.NFlyweight;
 using NBase.NProcess.NPerform;
 
-using NGameObject.NDirector.NWorld;
 
 using NGameObject.NControl.NMiniDungeonPopup;
 
@@ -24,7 +23,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.InfoPopup.Info.BtnClose);
+            StackBackButton.Push(this.InfoPopup.Info.BtnClose);
         }
 
         public override void SetTutorial()

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using NGameObject.NControl.NNewOption;
-using NGameObject.NControl.NNewOption.NSetting;
-using NGameObject.NControl.NNewOption.NSetting.NEffectSetting;
 
 namespace NGameObject.NControl
 {
@@ -51,7 +49,7 @@ namespace NGameObject.NControl
         #region IControl
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.CloseButton);
+            StackBackButton.Push(this.CloseButton);
         }
 
         public override void SetTutorial()

@@ -15,7 +15,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.CloseButton);
+            StackBackButton.Push(this.CloseButton);
         }
 	}
 }

@@ -8,7 +8,6 @@ using NBase.NProcess.NPerform;
 using NGameObject.NControl.NNicknameChangePopupField;
 
 using Swift.Infra;
-using Data;
 
 namespace NGameObject.NControl
 {
@@ -22,7 +21,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.ChangePopup.CancelButton);
+            StackBackButton.Push(this.ChangePopup.CancelButton);
         }
     }
 }

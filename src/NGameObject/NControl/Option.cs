@@ -3,11 +3,9 @@ using UnityEngine;
 using NGameObject.NControl.NOption;
 
 using NBase.NProcess.NPerform;
-using NGameProcess.NPerform.NCommunity;
 using UIBase.NComponent;
 using Swift.Infra;
 
-using NLogic.NFeature.NSystemModule.NLogicChat;
 using NGameObject.NControl.NTransactionSet;
 
 namespace NGameObject.NControl

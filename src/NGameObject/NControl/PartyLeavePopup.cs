@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using NGameObject.NControl.NHud.NLogin.NParty;
 
-using NGameProcess.NPerform.NCommunity;
 
 namespace NGameObject.NControl
 {
@@ -16,7 +14,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.BtnCancel);
+            StackBackButton.Push(this.BtnCancel);
         }
     }
 }

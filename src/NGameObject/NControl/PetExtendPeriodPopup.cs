@@ -1,5 +1,4 @@
 
-using Data;
 using Swift.Infra;
 
 using System;
@@ -27,7 +26,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.CancelButton);
+            StackBackButton.Push(this.CancelButton);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.CancelButton);
+            StackBackButton.Push(this.CancelButton);
         }
     }
 }

@@ -1,5 +1,5 @@
 using Logic.NFeature;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl
@@ -16,7 +16,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.BtnCancel);
+            StackBackButton.Push(this.BtnCancel);
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Text;
 
 using UnityEngine;
 
-using static ClientLogic.Table.NFlyweight.NWorld.Warp;
+using EType = ClientLogic.Table.NFlyweight.NWorld.Warp.EType; using Flyweight = ClientLogic.Table.NFlyweight.NWorld.Warp.Flyweight;
 using UIBase.NComponent;
 
 using Swift.Infra;

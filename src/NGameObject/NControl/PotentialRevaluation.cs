@@ -14,7 +14,7 @@ namespace NGameObject.NControl
 
         public override void SetBackButton()
         {
-            this.StackBackButton.Push(this.Valuation.CloseButton);
+            StackBackButton.Push(this.Valuation.CloseButton);
         }
 
         public override void SetTutorial()

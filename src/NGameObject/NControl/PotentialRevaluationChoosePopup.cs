@@ -12,15 +12,11 @@ namespace NGameObject.NControl
 
 	
 	using Logic.NFeature;
-	using NGameObject.NObject.NComponent;
 	using NGameObject.NObject.NField.NControl;
 	using NGameProcess;
 	using NGameProcess.NStatic.NFunction;
 	using NGameProcess.NField.NFunction;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
-	using NGameProcess.NPattern;
-	using NGameProcess.NNoneField;
-	using NGameProcess.NServer.NMessage.NNormalItem;
 	
 	/// <summary>
 	/// Lets the player compare the current potential with the newly rolled one; isNew records which

@@ -3,7 +3,6 @@ namespace NGameObject.NControl
     using UnityEngine;
     using UIBase;
     using UIBase.NComponent;
-    using NGameProcess.NPattern;
 
     /// <summary>
     /// The back key acts like confirm, since this popup has no cancel button.

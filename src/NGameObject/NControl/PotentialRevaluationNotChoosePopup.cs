@@ -3,7 +3,6 @@ namespace NGameObject.NControl
 	using UnityEngine;
 	using UIBase;
 	using UIBase.NComponent;
-	using NGameProcess.NPattern;
 	
 	/// <summary>
 	/// Warns before leaving re-appraisal without a choice; the back key cancels.

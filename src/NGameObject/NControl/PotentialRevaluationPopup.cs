@@ -3,8 +3,6 @@ namespace NGameObject.NControl
     using UnityEngine;
     using UIBase;
     using UIBase.NComponent;
-    using NGameProcess.NGameObject.IControl;
-    using NGameProcess.NPattern;
 
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace NGameObject.NControl
 	using UIBase.NComponent;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 	using ClientLogic.Table.NFlyweight.NItem;
-	using NGameProcess.NPattern;
 
 	/// <summary>
 	/// Holds the widgets and progress of the scroll screen; it adds a Result step and a success or

@@ -3,7 +3,6 @@ namespace NGameObject.NControl
 	using UnityEngine;
 	using UIBase;
 	using UIBase.NComponent;
-	using NGameProcess.NPattern;
 	using NGameProcess.NStatic.NFunction;
 
 	/// <summary>

@@ -5,7 +5,6 @@ namespace NGameObject.NControl
 	using UIBase;
 	using UIBase.NComponent;
 	using Logic.NFeature;
-	using NGameProcess.NPattern;
 
 	/// <summary>
 	/// Item list for choosing a scroll target; the back key closes it.

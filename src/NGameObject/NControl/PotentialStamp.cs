@@ -4,8 +4,6 @@ namespace NGameObject.NControl
 	using UnityEngine;
 	using UIBase;
 	using UIBase.NComponent;
-	using NGameProcess.NPattern;
-	using NGameObject.NObject.NComponent;
 	using NGameObject.NObject.NField.NControl;
 	
 	/// <summary>

@@ -5,7 +5,6 @@ namespace NGameObject.NControl
 	using UIBase.NComponent;
 	using ClientLogic.Table.NFlyweight.NItem;
 	using Logic.NFeature;
-	using NGameProcess.NPattern;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 	using NGameProcess.NStatic.NFunction;
 

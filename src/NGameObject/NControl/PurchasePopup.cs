@@ -4,9 +4,7 @@ namespace NGameObject.NControl
     using UnityEngine;
     using UIBase;
     using UIBase.NComponent;
-    using NGameObject.NField;
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NPattern;
 
     /// <summary>
     /// Purchase popup; once hidden it closes itself after five seconds.

@@ -5,7 +5,6 @@ namespace NGameObject.NControl
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;
-    using NGameProcess.NPattern;
     using NGameProcess.NStatic;
     using NGameProcess.NStatic.NFunction;
 

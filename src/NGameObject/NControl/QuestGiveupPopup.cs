@@ -4,9 +4,6 @@ namespace NGameObject.NControl
     using UIBase.NComponent;
     using NGameObject.NObject.NField;
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NField.NFunction.NStrategy.NTask;
-    using NGameProcess.NGameObject;
-    using NGameProcess.NPattern;
 
     /// <summary>
     /// Quest give-up popup; the back key acts like confirm, since this popup has no cancel button.

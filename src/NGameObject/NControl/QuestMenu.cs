@@ -4,30 +4,16 @@ namespace NGameObject.NControl
     using UIBase;
     using UIBase.NComponent;
     using NGameObject.NObject;
-    using NGameObject.NObject.NComponent;
-    using NGameObject.NObject.NFloat;
-    using NGameObject.NObject.NGui;
     using NGameProcess.NField;
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NStrategy;
-    using NGameProcess.NPattern;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Logic.NFeature;
     using Logic.NTable.NFlyweight.NQuest;
-    using NGameObject.NControl.NNoneScrollListElement;
-    using NGameProcess.NGameObject.IControl;
-    using NGameProcess.NGameObject;
-    using NGameProcess.NServer.NMessage.NQuestion.NCourse;
     using NGameObject.NObject.NField.NControl;
-    using NGameObject.NControl.NNoneScrollListElement.NItemBag.NItemSearch;
     using ClientLogic.Table.NFlyweight.NEffect;
-    using NGameObject.NObject.NEffect;
-    using NGameObject.NObject.NComponent.NAnimation;
-    using NGameObject.NObject.NComponent.NAsset;
-    using NGameProcess.NNoneField;
     using NGameProcess.NStatic;
     using NGameProcess.NStatic.NFunction;
-    using NGameObject.NObject.NEffect.Fluent;
 
     /// <summary>
     /// Quest menu; the normal and event layouts each have their own recommend list and quest list,

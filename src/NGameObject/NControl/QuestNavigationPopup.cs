@@ -4,9 +4,6 @@ namespace NGameObject.NControl
     using UIBase.NComponent;
     using NGameObject.NObject.NField;
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NField.NFunction.NStrategy.NTask;
-    using NGameProcess.NGameObject;
-    using NGameProcess.NPattern;
 
     /// <summary>
     /// Quest navigation popup; the back key acts like confirm.

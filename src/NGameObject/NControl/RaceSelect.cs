@@ -6,7 +6,6 @@ using UIBase;
 using UIBase.NComponent;
 using NGameObject;
 using NGameObject.NObject;
-using NInterface = NGameObject.NInterface;
 using NControl = NGameObject.NControl;
 
 namespace NGameObject.NControl

@@ -5,7 +5,6 @@ using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NHandler.NControl.NRevivePopup;
 using UIBase.NComponent;
 using UnityEngine;
-using Immortal.Define.NDefine;
 
 namespace NGameObject.NControl
 { 

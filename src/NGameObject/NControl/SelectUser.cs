@@ -3,7 +3,6 @@ using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameObject.NControl.NSelectUser;
 using System.Collections.Generic;
 using UIBase.NComponent;
-using Immortal.Define.NDefine;
 
 namespace NGameObject.NControl
 {

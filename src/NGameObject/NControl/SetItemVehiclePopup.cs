@@ -6,7 +6,6 @@ using ClientLogic.Table.NFlyweight.NVehicle;
 using Logic.NFeature;
 using NGameObject.NObject;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using ClientLogic.Table.NFlyweight.NItem.Item.VehicleOption;
 
 namespace NGameObject.NControl
 {

@@ -1,6 +1,4 @@
-using Immortal.Define.NArchive;
 using Logic;
-using NGameObject.NControl.NShortcuts;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UIBase.NComponent;
 using UnityEngine;

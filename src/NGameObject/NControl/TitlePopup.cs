@@ -1,12 +1,6 @@
 using NBase.NProcess;
 using NGameObject.NControl.NOption;
-using NGameProcess.NLanguage;
-using Global = NGameObject.NObject.NStatic.Global;
-using NGameObject.NObject.Table;
-using NGameProcess.NGlobal;
-using NGameProcess.NRes;
 using System;
-using TableName = NGameObject.NObject.TableName;
 using UnityEngine;
 
 namespace NGameObject.NControl

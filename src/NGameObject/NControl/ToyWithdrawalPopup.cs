@@ -1,14 +1,8 @@
-using NGameObject.NControl.NStorage;
-using NGameObject.NControl.NGift;
 using NGameObject.NObject;
-using NGameProcess.NGlobal;
 using NGameObject.NObject.NStatic;
 using NBase.NProcess;
-using NGameObject.NControl.NInventory;
-using NGameObject.NControl.NQuest.NInfomation;
 using UIBase.NComponent;
 using UnityEngine;
-using  TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
 
 namespace NGameObject.NControl
 {

@@ -1,9 +1,4 @@
 using NBase.NProcess;
-using NGameObject.NControl.NGift;
-using NGameObject.NControl.NQuest;
-using NGameObject.NControl.NQuest.NInfomation;
-using NGameObject.NControl.NSkill.NInfo;
-using NGameObject.NControl.NStorage;
 using NGameObject.NControl.NTransactionSet;
 using NGameObject.NControl.NUpgrade;
 using UIBase.NComponent;

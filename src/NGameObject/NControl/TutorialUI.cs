@@ -1,13 +1,7 @@
 using NBase.NProcess;
-using NGameObject.NControl.NCashShop;
-using NGameObject.NObject.Network;
 using NGameObject.NControl.NTutorialUI;
-using NGameObject.NControl.NServerTransfer;
-using NGameObject.NControl.NServerTransfer.NLotation;
 using UIBase.NComponent;
 using UnityEngine;
-using Global = NGameObject.NObject.NStatic.Global;
-using TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
 
 namespace NGameObject.NControl
 {

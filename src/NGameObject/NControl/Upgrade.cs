@@ -2,7 +2,6 @@ using NBase.NProcess;
 using NGameObject.NObject;
 using UnityEngine;
 using UIBase.NComponent;
-using NGameObject.NControl.NItemOption;
 using NGameObject.NControl.NUpgrade;
 
 namespace NGameObject.NControl

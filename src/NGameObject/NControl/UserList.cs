@@ -6,9 +6,7 @@ using UnityEngine;
 namespace NGameObject.NControl
 {
     using Field = NObject.Field;
-    using Global = NObject.NStatic.Global;
     using NGameObject.NControl.NUserList;
-    using NGameObject.NControl.NGift;
 
     /// <summary>
     /// Player list screen; it wraps UserListSet, whose close button is the back key target.

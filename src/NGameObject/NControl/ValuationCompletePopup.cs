@@ -1,10 +1,7 @@
-using NGameObject.NControl.NCashShop;
 using NBase.NProcess;
 using NGameObject.NControl.NTransactionSet;
 using UIBase.NComponent;
 using UnityEngine;
-using Global = NGameObject.NObject.NStatic.Global;
-using TableVariable = ClientLogic.Table.NFlyweight.NLanguage.Language.Variable;
 
 namespace NGameObject.NControl
 {

@@ -1131,7 +1131,7 @@ namespace NGameObject.NObject
                 bool visible = NGameProcess.NField.NFunction.Quest.UpdateNpcAnimationInUI(dummy.DummyFlyweight, this);
                 if (true == visible)
                 {
-                    var field = Common.Singleton<NBase.Static>.Instance.Field as NField.Field;
+                    var field = Common.Singleton<NBase.Static>.Instance.Field as NObject.Field;
                     if (null != field.QuestMenu)
                     {
                         CheckNPCUpdate = NGameProcess.NField.NFunction.QuestMenu.AddCharacterHead(this);

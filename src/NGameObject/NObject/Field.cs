@@ -4,12 +4,8 @@ using UnityEngine;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NResource.NUI;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NEvent = NBase.NObject.NEvent;
 
 #region Add System Tutorial
-using NGameProcess.NField.NFunction.NTutorialStep;
-using NGameProcess.NField.NFunction.NTutorialStep.NInterface;
-using NGameProcess.NField.NFunction.NTutorialStep.NEvent;
 #endregion
 
 namespace NGameObject.NObject

@@ -1,5 +1,4 @@
 using System;
-using NGameObject.NMonoBehaviour.NLoad;
 using UnityEngine;
 namespace NGameObject.NResource
 {

@@ -1,7 +1,7 @@
 namespace NGameProcess.NCreature
 {
 	using ClientLogic.NXml.NCharacter.NAnimation;
-	using static ClientLogic.Table.NFlyweight.NDummy.Dummy;
+	using BinaryFlyweight = ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight;
 	using NBase;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NCreature;

@@ -27,10 +27,10 @@ namespace NGameObject.NControl.NBeautyShopPopup
       if(false == gameObject.activeSelf)
         return;
 
-      BeautyShop.ESpendType type = BeautyShop.GetSpendType(field.BeautyShopPopup.FocusFlyweight);
+      NGameProcess.NField.NFunction.NStrategy.NBeautyShop.Common.ESpendType type = NGameProcess.NField.NFunction.NStrategy.NBeautyShop.Common.GetSpendType(field.BeautyShopPopup.FocusFlyweight);
 
       // Coupon cost shows the coupon icon and "1" with buying turned off.
-      if(BeautyShop.ESpendType.Coupon == type)
+      if(NGameProcess.NField.NFunction.NStrategy.NBeautyShop.Common.ESpendType.Coupon == type)
       {
       	var coupon = field.BeautyShopBuyPopup.FocusBeautyShop.Coupon;
         var couponItem = coupon.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
@@ -41,14 +41,14 @@ namespace NGameObject.NControl.NBeautyShopPopup
         this.Coupon.SetSprite(couponItem.IconName, true);
         this.CostDescription.SetText("1");
       }
-      else if(type == BeautyShop.ESpendType.CommonCrystal)
+      else if(type == NGameProcess.NField.NFunction.NStrategy.NBeautyShop.Common.ESpendType.CommonCrystal)
       {
         this.BuyButton.SetState(false, true);
         this.Crystal.Enable();
         this.Coupon.Disable();
         this.CostDescription.SetText(field.BeautyShop.FocusBeautyShop.CommonCost.Value.ToString());
       }
-      else if(type == BeautyShop.ESpendType.IndividualCrystal)
+      else if(type == NGameProcess.NField.NFunction.NStrategy.NBeautyShop.Common.ESpendType.IndividualCrystal)
       {
 
         this.BuyButton.SetState(true, true);

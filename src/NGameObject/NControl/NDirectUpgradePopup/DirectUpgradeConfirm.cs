@@ -2,7 +2,7 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup;
 
 using NGameProcess.NField.NFunction.NDirectUpgrade;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UIBase;
 using UIBase.NComponent;
 
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
 using Logic.NFeature;
 

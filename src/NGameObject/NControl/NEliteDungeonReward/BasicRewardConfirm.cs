@@ -2,7 +2,6 @@ using ClientLogic;
 using Logic;
 using Logic.NConfig;
 using Logic.NFeature;
-using NGameProcess.NField.NHandler.Reward.EliteDungeon;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NUtility;

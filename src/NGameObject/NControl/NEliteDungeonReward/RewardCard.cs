@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NGameObject.NControl.NNormalDungeonRewardPopup;
 using NRandom = UnityEngine.Random;
 using UBNC = UIBase.NComponent;
 

@@ -1,4 +1,3 @@
-using NGameProcess.NField.NHandler.NControl.NEventReward;
 using UIBase.NObject.NList;
 using UBNC = UIBase.NComponent;
 

@@ -5,9 +5,6 @@ using UIBase.NObject.NList;
 using Logic.NFeature;
 
 
-using NGameObject.NPopup.NRestoreItem;
-using NGameObject.NPopup.NTradePopup;
-using NGameObject.NPopup.NTradePopup.NOptChangePopup;
 using NGameProcess.NField.NHandler.NControl.NMapSetFieldMap.PartyList;
 using UnityEngine;
 

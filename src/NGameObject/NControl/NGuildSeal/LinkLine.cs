@@ -1,22 +1,11 @@
 using UIBase.NObject;
 using UIBase.NComponent;
 using UnityEngine;
-using NGameProcess.NHandler.Common;
-using NGameProcess.NField.NFunction.NInventory.Engrave;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameProcess.NField.NFunction.NInventory;
 using Swift.Infra.Basis;
-using NGameProcess.NField.NFunction.NPortrait;
 using NGameProcess.NField.NFunction;
-using NGameProcess.NField.NFunction.NPortrait.Common;
-using NGameObject.NControl.NPortraitStudio;
-using NGameObject.NControl.NPortraitStudio.Menu;
-using NGameProcess.NField.NHandler.NControl.NPortraitStudio;
 using NGameProcess.NField.NHandler.NControl;
-using NGameProcess.NField.NModel;
-using NGameProcess.NField.NFunction.NChatting.Receiver;
-using NGameProcess.NField.NModel.Common;
 namespace NGameObject.NControl.NGuildSeal {
     // Component
     public class LinkLine : MonoBehaviour {

@@ -1,6 +1,4 @@
 using UIBase;
-using NGameProcess.NField.NFunction.NGuild;
-using NGameProcess.NField.NHandler.NControl.NGuild;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;

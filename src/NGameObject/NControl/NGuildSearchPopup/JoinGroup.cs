@@ -1,10 +1,8 @@
 using UIBase;
-using NGameProcess.NField.NFunction.NGuild;
 using UIBase.NComponent;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using static Logic.NFeature.Guild;
-using NGameProcess.NField.NHandler.NControl.NGuild;
 using UIBase.NObject;
 
 namespace NGameObject.NControl.NGuildSearchPopup {

@@ -4,7 +4,6 @@ using UIBase.NObject;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight;
-using NGameProcess.NField.NHandler.NControl.NGuild;
 
 namespace NGameObject.NControl.NGuildSearchPopup {
     /// <summary>

@@ -4,8 +4,6 @@ using UIBase;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NItem;
 using NGameObject.NObject;
-using NGameProcess.NField.NFunction.NInventory;
-using NGameProcess.NField.NFunction.NClassChange;
 
 namespace NGameObject.NControl.NItemInfoPopup {
     // Component

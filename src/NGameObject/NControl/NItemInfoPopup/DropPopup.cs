@@ -1,14 +1,11 @@
 using UIBase.NObject;
 using UIBase.NComponent;
 using UnityEngine;
-using NGameProcess.NHandler.Common;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameProcess.NField.NFunction.NInventory;
 using Swift.Infra.Basis;
 using NGameProcess;
 using NGameProcess.NField;
-using NGameProcess.NField.NFunction.NItemIdentifying;
 using NGameProcess.NField.NFunction;
 using ClientLogic.Table.NFlyweight.NItem;
 

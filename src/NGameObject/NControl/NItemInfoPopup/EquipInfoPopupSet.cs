@@ -1,11 +1,6 @@
-using NGame;
-using NGame.NHelper;
-using NGameObject.NControl.NItemInfoPopupNew.EventCoinInfo;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemInfoPopup
 {

@@ -1,8 +1,6 @@
-using NGame;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemInfoPopup
 {

@@ -1,4 +1,3 @@
-using NGame;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;

@@ -1,10 +1,8 @@
-using NGame;
 using NGameObject.NControl.NItemInfoPopup.NPetPopup;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemInfoPopup
 {

@@ -1,7 +1,6 @@
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemInfoPopup
 {

@@ -1,6 +1,4 @@
-using NGame;
-using NGame.NHelper;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using UIBase.NComponent;
 using UIBase.NObject;
 using UIBase.NObject.NList;

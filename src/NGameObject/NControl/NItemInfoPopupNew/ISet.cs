@@ -1,4 +1,4 @@
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 
 namespace NGameObject.NControl.NItemInfoPopupNew {
     /// <summary>

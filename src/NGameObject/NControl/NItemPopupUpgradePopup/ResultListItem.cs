@@ -4,7 +4,6 @@ using UIBase.NObject;
 using UIBase.NObject.NList;
 using NBase;
 using Logic.NFeature;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NItemPopupUpgradePopup
 {

@@ -1,5 +1,4 @@
 using NGameProcess.NField.NFunction;
-using NGameProcess.NField.NReward;
 using UIBase;
 using UIBase.NComponent;
 using UIBase.NObject;

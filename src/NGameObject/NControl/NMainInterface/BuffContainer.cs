@@ -4,7 +4,6 @@ using UIBase;
 using UIBase.NUtility;
 using UIBase.NComponent;
 using NGameProcess.NField;
-using NGameObject.NObject.NField.NAgent.SubAgent;
 using NGameObject.NObject.NField;
 using Logic.NFeature;
 

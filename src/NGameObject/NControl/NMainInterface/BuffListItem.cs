@@ -2,10 +2,7 @@ using UIBase.NObject.NList;
 using UIBase.NComponent;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NAgent;
-using NGameObject.NObject.NField.NAgent.NPlayerAgent;
-using NGameObject.NObject.NField.NAgent.SubAgent;
 using UIBase.NObject;
-using NUtility;
 using Swift.Infra;
 
 namespace NGameObject.NControl.NMainInterface

@@ -5,14 +5,9 @@ using UIBase;
 using UIBase.NUtility;
 using UIBase.NComponent;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NField.NAgent.SubAgent;
-using NGameObject.NObject.NField.NAgent.NPlayerAgent;
 using NGameProcess.NField;
 using NGameObject.NObject.NField.NAgent;
-using OperateStruct = OperateStruct._Operate;
-using NFunction;
 using Logic.NFeature;
-using NUtility;
 
 namespace NGameObject.NControl.NMainInterface
 {

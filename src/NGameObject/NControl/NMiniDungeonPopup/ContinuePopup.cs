@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NSound;
 using ClientLogic.Table.NFlyweight.NSound;
 
 namespace NGameObject.NControl.NMiniDungeonPopup

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NMiniDungeonPopup

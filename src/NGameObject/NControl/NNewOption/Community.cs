@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NGameObject.NToast;
 
 using UIBase.NComponent;
 

@@ -5,10 +5,8 @@ using UIBase.NComponent;
 using ClientLogic.NXml;
 
 
-using NGameObject.NBase;
 using NGameObject.NObject.NField.NControl.NCommon;
 
-using NGameProcess.NField.NState;
 
 
 using Swift.Infra;

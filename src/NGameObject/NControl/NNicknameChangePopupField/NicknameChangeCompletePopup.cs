@@ -2,9 +2,7 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameProcess;
 using NGameObject.NControl.NNicknameChangePopupField;
-using NGameProcess.NField.NHandler.NControl.NNicknameChangePopupField.NNicknameChangeCompletePopup;
 using NGameProcess.NField;
-using NGameObject.NField;
 
 namespace NGameObject.NControl.NNicknameChangePopupField
 {

@@ -3,7 +3,6 @@ using UIBase.NComponent;
 using Logic.NFeature.NProperty;
 using Logic.NTable.NFlyweight;
 using NGameObject.NControl.NNicknameChangePopupField;
-using NGameProcess.NField.NHandler.NControl.NNicknameChangePopupField.NNicknameChangeConfirmPopup;
 
 namespace NGameObject.NControl.NNicknameChangePopupField
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameProcess.NField;
 using NGameObject.NControl;
-using NGameProcess.NField.NHandler.NControl.NNicknameChangePopupField.NNicknameChangeFailPopup;
 using NGameObject.NControl.NNicknameChangePopupField;
 
 namespace NGameObject.NControl.NNicknameChangePopupField

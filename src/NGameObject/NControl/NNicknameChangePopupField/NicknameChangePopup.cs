@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameObject.NControl;
 using UIBase.NComponent;
-using NGameProcess.NField.NHandler.NControl.NNicknameChangePopupField;
 
 namespace NGameObject.NControl.NNicknameChangePopupField
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 
-using NGameProcess.NField.NHandler.NControl.NOption.NDevCommandSet;
 
 namespace NGameObject.NControl.NOption
 {

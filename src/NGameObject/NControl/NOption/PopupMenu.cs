@@ -1,5 +1,4 @@
 using UnityEngine;
-using NGameProcess.NField.NGrid.NUI;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;

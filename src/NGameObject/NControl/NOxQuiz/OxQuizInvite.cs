@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using NGameObject.NObject.NField.NControl;
-using NGameProcess.NField.NFunction.NResource.NData;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameProcess.NField.NPlayer;
-using NGameProcess.NField.NPlayer.NEvent.NAction.NMouse;
-using NGameProcess.NWorld.NFunction.NData;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NOxQuiz

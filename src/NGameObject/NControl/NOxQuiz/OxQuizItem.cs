@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using NGameObject.NObject.NField.NControl;
-using NGameProcess.NField.NFunction.NResource.NData;
-using NGameProcess.NField.NPlayer;
-using NGameProcess.NWorld.NFunction.NData;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NOxQuiz

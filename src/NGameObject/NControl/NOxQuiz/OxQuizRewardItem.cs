@@ -1,8 +1,5 @@
 using UnityEngine;
 using NGameObject.NObject.NField.NControl;
-using NGameProcess.NField.NFunction.NResource.NData;
-using NGameProcess.NField.NPlayer;
-using NGameProcess.NWorld.NFunction.NData;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 

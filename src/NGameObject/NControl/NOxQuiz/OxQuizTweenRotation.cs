@@ -1,7 +1,4 @@
 using NGameObject.NObject.NField.NControl;
-using NGameProcess.NField.NFunction.NResource.NData;
-using NGameProcess.NField.NPlayer;
-using NGameProcess.NWorld.NFunction.NData;
 using UIBase.NComponent;
 using UnityEngine;
 

@@ -8,11 +8,9 @@ using NGameProcess.NField.NHandler.NControl.NPopupControl;
 
 
 using UIBase.NObject.NList;
-using NGameProcess.NField.NHandler.NControl.NKeyEvent;
 
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NFeature;
-using NGameProcess.NField.NHandler.NControl.NPetScroll;
 using Logic.NTable.NFlyweight.NItem;
 using ClientLogic.Table.NFlyweight.NLanguage;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using static Logic.NFeature.GameServer;
 using UIBase.NComponent;
-using NGameObject.NControl.NServerJoin;
 
 namespace NGameObject.NControl.NServerJoin2
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NGameObject.NControl.NServerJoin;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NServerJoin2

@@ -1,11 +1,9 @@
 using UIBase.NComponent;
 using UIBase.NObject;
 using UnityEngine;
-using NGameProcess.NField.NHandler.NControl.NItemWindow;
 using ClientLogic.Table.NFlyweight.NBattle.NSkill;
 using NGameProcess.NField.NHandler.NControl.NSkillMenu;
 using UIBase.NObject.NList;
-using NGameObject.NControl.NRegistSkillPopup;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 
 namespace NGameObject.NControl.NShortcutsRegistPopup

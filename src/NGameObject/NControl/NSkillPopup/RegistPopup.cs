@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NGameObject.NControl.NReadyInventory;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using UIBase.NComponent;
 using UIBase.NObject.NList;

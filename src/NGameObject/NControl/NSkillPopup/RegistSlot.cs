@@ -2,7 +2,6 @@ using UnityEngine;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
-using Define;
 
 namespace NGameObject.NControl.NSkillPopup
 {

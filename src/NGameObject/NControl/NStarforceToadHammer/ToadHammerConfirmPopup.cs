@@ -1,4 +1,3 @@
-using NGameObject.NControl.NItemShop;
 using UIBase.NObject.NList;
 using UIBase.NComponent;
 

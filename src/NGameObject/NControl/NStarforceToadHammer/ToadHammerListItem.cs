@@ -3,7 +3,6 @@ using UIBase.NObject;
 using UIBase.NObject.NList;
 using UnityEngine;
 using Logic.NFeature;
-using Define;
 namespace NGameObject.NControl.NStarforceToadHammer
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using NGameObject.NControl.NItemBreakPopup;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NStarforceToadHammer

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NItemInfoPopup.NStarforceUpgrade;
 using NGameProcess.NField.NHandler.NControl.NStarforceUpgrade;
-using NGameProcess.NField.NFunction.NSound;
 using ClientLogic.Table.NFlyweight.NSound;
 
 namespace NGameObject.NControl.NStarforceUpgrade

@@ -6,7 +6,6 @@ namespace NGameObject.NControl.NTitle {
 	using UnityEngine;
 
 
-	using NScene;
 
 
 	using NGameObject;

@@ -2,7 +2,6 @@ namespace NGameObject.NControl.NTitle {
 	using UnityEngine;
 
 
-	using NScene;
 
 
 	using NGameObject;

@@ -1,4 +1,3 @@
-using NGameProcess.NModel.NUpgrade;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -8,7 +8,6 @@ using NBase.NFileCache.NFeature;
 using ClientLogic.NXml;
 
 using Common;
-using NGameObject.NObject.NField.NFragment;
 
 namespace NGameObject.NObject.NField
 {

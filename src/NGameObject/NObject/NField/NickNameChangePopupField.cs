@@ -1,12 +1,5 @@
 using UnityEngine;
 using Swift.Infra;
-using NGameProcess.NAccount;
-using NGameObject.NManager;
-using NGameObject.NManager.NCatalog;
-using NGameProcess.NResource;
-using NResource;
-using NGameProcess.NProtocol;
-using NGameProcess.NDefine;
 using Logic.NTable.NDynamic;
 using Logic.NFeature.NProperty;
 using Logic.NFeature;

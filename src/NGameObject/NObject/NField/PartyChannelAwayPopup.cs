@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using Swift;
 using Swift.Infra;
-using NGameObject.NManager;
-using NGameProcess.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
 namespace NGameObject.NObject.NField

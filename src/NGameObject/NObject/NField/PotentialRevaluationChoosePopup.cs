@@ -1,5 +1,5 @@
 using Logic.NFeature;
-using PotentialGrade = Logic.NTable.NFlyweight.NPotential.PotentialGrade.PotentialGrade;
+using PotentialGrade = Logic.NTable.NFlyweight.NPotential.PotentialGrade;
 using Logic.NFeature.NItem;
 
 namespace NGameObject.NObject.NField

@@ -4,13 +4,6 @@ using NGameObject.NControl;
 using Logic.NFeature;
 using Logic.NFeature.NProperty;
 using Logic.NTable.NDynamic;
-using NResource;
-using NGameProcess.NProtocol;
-using NGameProcess.NDefine;
-using NGameObject.NManager;
-using NGameObject.NManager.NCatalog;
-using NGameProcess.NAccount;
-using NGameProcess.NResource;
 using Swift.Infra;
 
 namespace NGameObject.NObject.NField

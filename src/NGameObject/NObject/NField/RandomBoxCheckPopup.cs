@@ -1,7 +1,6 @@
 using Swift;
 using NGameObject.NControl;
 using Logic.NConfig;
-using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
 
 namespace NGameObject.NObject.NField
 {

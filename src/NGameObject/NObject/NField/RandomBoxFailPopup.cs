@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameObject.NControl;
 using Logic.NConfig;
-using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
 using Logic.NFeature.NProperty;
 
 namespace NGameObject.NObject.NField

@@ -1,6 +1,5 @@
 using NGameObject.NControl;
 using Logic.NConfig;
-using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
 using RandomBox = Logic.NTable.NFlyweight.NItem.Item.RandomBox;
 
 namespace NGameObject.NObject.NField

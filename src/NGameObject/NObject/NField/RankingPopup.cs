@@ -3,11 +3,7 @@ using Swift;
 using Logic.NConfig;
 using Logic.NTable.NDynamic;
 using NGameObject.NControl;
-using NGameObject.NManager.NCatalog;
 using Logic.NFeature.NProperty;
-using NResource;
-using NGameProcess.NAccount;
-using NGameProcess.NResource;
 
 namespace NGameObject.NObject.NField
 {

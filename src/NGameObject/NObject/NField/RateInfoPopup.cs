@@ -1,6 +1,6 @@
 using UnityEngine;
 using Logic.NConfig;
-using static ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using Flyweight = ClientLogic.Table.NFlyweight.NRandomBox.RateInfo.Flyweight;
 using NGameObject.NControl;
 
 namespace NGameObject.NObject.NField

@@ -1,5 +1,5 @@
 using UnityEngine;
-using static ClientLogic.Table.NFlyweight.NEffect.ScreenFx;
+using Flyweight = ClientLogic.Table.NFlyweight.NEffect.ScreenFx.Flyweight;
 using NGameObject.NControl;
 
 namespace NGameObject.NObject.NField

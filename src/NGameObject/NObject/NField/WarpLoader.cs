@@ -1,17 +1,12 @@
 namespace NGameObject.NObject.NField
 {
 	using NGameObject.NControl;
-	using NGameObject.NObject.NHud;
-	using NGameObject.NObject.NTutorial;
 	using NGameProcess;
 	using NGameProcess.NField;
 	using NGameProcess.NField.NFunction;
-	using NGameProcess.NField.NFunction.NClientLogic;
 	using NGameProcess.NField.NFunction.NResource.NUI;
 	using NGameProcess.NField.NFunction.NStrategy.NWorldChange;
-	using NGameProcess.NField.NFunction.NStrategy.NWorldChange.LoadComplete;
-	using NGameProcess.NField.NFunction.NThemaDungeon.NMulungDojo;
-	using NGameProcess.NField.NFunction.NThemaDungeon.NNetPyramid;
+	using static NGameProcess.NField.NFunction.NStrategy.NWorldChange.LoadComplete;
 	using NGameProcess.NStatic.NFunction;
 	using Logic.NFeature;
 	using Logic.NFeature.NProperty;

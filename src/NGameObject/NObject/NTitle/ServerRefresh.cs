@@ -1,4 +1,3 @@
-using NGameObject.NTable;
 
 namespace NGameObject.NObject.NTitle 
 {

@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NFlyweight.NDummy.Dummy;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight;
 using NGameObject.NObject.NField;
 using System;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static ClientLogic.Table.NFlyweight.NEffect.Effect;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight;
 using static Logic.NFeature.NResult.Target;
 using NBase;
 using NGameObject.NObject.NField;

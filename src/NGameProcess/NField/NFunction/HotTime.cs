@@ -8,7 +8,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NControl.NMainInterface;
-using NGameObject.NObject.Var;
 using NBase.NProcess;
 using NGameProcess.NField.NFunction.NResource;
 using ClientLogic.NDebug;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Logic;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NField.NAgent.Invincible;
+using static NGameObject.NObject.NField.NAgent.Invincible;
 using NGameObject.NObject;
 using UnityEngine;
 using NGameProcess.NField.NFunction.NUI;

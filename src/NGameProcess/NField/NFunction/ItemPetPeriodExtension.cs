@@ -1,7 +1,7 @@
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
 using NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
 
 namespace NGameProcess.NField.NFunction

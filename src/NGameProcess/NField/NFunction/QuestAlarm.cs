@@ -7,7 +7,6 @@ namespace NGameProcess.NField.NFunction
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Flyweight = ClientLogic.Table.NXml.Quest.Flyweight;
     using NCommon;
-    using NGameObject.NControl.NMainInterface.NProfile.NSet;
     using System.Text;
     using System.Collections.Generic;
     using System.Linq;

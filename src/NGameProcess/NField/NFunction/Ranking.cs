@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using NGameObject.NControl;
 using NGameObject.NObject;
 
-using static ClientLogic.Table.NFlyweight.NCharacter.Job;
+using Flyweight = ClientLogic.Table.NFlyweight.NCharacter.Job.Flyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NHandler.NControl.NRankingPopup;
 

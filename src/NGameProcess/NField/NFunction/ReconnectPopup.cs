@@ -1,4 +1,3 @@
-using NGameObject.NControl.NReconnectPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;

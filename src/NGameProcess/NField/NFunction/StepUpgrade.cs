@@ -10,7 +10,6 @@ using NBase.NProcess.NPerform;
 
 using NGameObject;
 using NGameObject.NControl;
-using NGameObject.NControl.NStepUpgrade;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;

@@ -1,4 +1,4 @@
-using NGameObject.NObject.NStatic.NBag.Package;
+using static NGameObject.NObject.NStatic.NBag.Package;
 
 namespace NGameProcess.NStatic.NBag
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using NBase.NObject;
-using NBase.NObject.Resource;
+using static NBase.NObject.Resource;
 using IState = NGameObject.NObject.Title.IState;
 using Swift.Infra.NSheet;
 using Swift.Infra.NFlyweight;

@@ -94,7 +94,7 @@ namespace NGameProcess.NTitle.NState
             }
 
             // Success goes to CompleteLoadResource; an error changes this to the popup state.
-            var nextState = NGameProcess.NTitle.NState.Static.Instance.CompleteLoadResource;
+            NGameObject.NObject.Title.IState nextState = NGameProcess.NTitle.NState.Static.Instance.CompleteLoadResource;
 
             if (null == this.downloader.Error)
             {

@@ -7,7 +7,6 @@ using Common;
 
 using NGameObject;
 using NHandler;
-using NSound;
 
 namespace NGameProcess.NTitle.NState
 {
@@ -42,7 +41,7 @@ namespace NGameProcess.NTitle.NState
             NGameObject.NObject.Static.Instance.Title.TitleControl.Control.LoginGroup.SetActive(true);
             NGameObject.NObject.Static.Instance.Title.TitleControl.Control.LoginLabel.SetActive(true);
 
-            Common.SingletonMonoBehaviour<NHandler.Main>.Instance.TapjoyListener.CreatePlacement("TouchToStart");
+            global::Common.SingletonMonoBehaviour<global::NHandler.Main>.Instance.TapjoyListener.CreatePlacement("TouchToStart");
             // This stores the opposite of the current guest flag, so the first OnUpdate always
             // sees a change and sets the account-login button to match. Enabled means guest,
             // disabled means not guest.

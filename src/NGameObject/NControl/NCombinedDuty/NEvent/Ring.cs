@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameObject.NControl.NCombinedDuty.NEvent
 {

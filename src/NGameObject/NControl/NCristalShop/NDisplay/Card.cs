@@ -7,7 +7,6 @@ using UIBase.NComponent;
 
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NStatic.NFunction;
-using NGameObject.NControl.NShopLimitNotice;
 using Logic.NTable.NDynamic;
 
 namespace NGameObject.NControl.NCristalShop.NDisplay

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NGuild;
-using NGameProcess.NField.NFunction.NFortune;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using UIBase.NObject;

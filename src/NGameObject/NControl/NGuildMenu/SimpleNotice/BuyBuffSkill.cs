@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using NGameProcess.NField.NFunction.NGuild;
 using Logic.NFeature;
 using Swift.Infra.Basis;
 using ClientLogic.Table.NFlyweight.NLanguage;

@@ -1,6 +1,4 @@
-using NGame;
 using NGameObject.NControl;
-using NGameObject.NControl.NTooltip;
 using NGameObject.NObject;
 using UIBase.NComponent;
 using UIBase.NObject;

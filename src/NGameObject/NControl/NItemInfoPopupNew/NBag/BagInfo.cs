@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NBag {
     public class BagInfo : AItemInfoPopup {

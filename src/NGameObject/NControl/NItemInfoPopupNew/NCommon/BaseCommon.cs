@@ -4,14 +4,10 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using ClientLogic.Table.NFlyweight.NRandomBox;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon.NBaseEquip;
 using NGameObject.NObject;
-using NGameObject.NObject.Shortcut.Scraper;
-using NGameProcess.NField.NFunction.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NConsume;
-using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NConsume.NCartridgeBox;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NSetItemPopup;
 
 using Logic.NFeature;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using UIBase.NComponent;
 using UnityEngine;
 

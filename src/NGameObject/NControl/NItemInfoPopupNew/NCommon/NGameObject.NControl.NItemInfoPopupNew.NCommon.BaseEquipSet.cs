@@ -3,7 +3,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCommon
     using NBase.NObject.NFlyweight;
     using NBase.NProcess.NUpdater;
     using NGameObject.NControl.NItemInfoPopup;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
     using UIBase.NComponent;
     using UnityEngine;

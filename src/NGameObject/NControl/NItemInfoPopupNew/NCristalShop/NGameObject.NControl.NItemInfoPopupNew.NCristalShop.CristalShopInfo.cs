@@ -1,7 +1,7 @@
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop
 {
-    using static ClientLogic.Table.NFlyweight.NItem.Item;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NStrategy.NItem;
     using System;
     using System.Collections.Generic;

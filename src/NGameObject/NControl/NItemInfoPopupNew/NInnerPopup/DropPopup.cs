@@ -1,4 +1,4 @@
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NDropPopup;
 using UIBase.NComponent;

@@ -1,5 +1,5 @@
 using ClientLogic.Table.NFlyweight.NItem;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NStrategy.NItem;
 using System.Collections.Generic;
 

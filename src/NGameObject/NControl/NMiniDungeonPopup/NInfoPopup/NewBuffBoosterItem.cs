@@ -1,6 +1,6 @@
 using NGameObject.NObject;
 using UIBase.NComponent;
-using static ClientLogic.Table.NFlyweight.NMiniDungeon.BuffBooster;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NMiniDungeon.BuffBooster.BinaryFlyweight;
 using UnityEngine;
 using Logic;
 

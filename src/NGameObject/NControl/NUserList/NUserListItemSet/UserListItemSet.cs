@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UIBase.NObject.NList;
 
-namespace NGameObject.NControl.NUserList.NUserListItemSet
+namespace NGameObject.NControl.NUserList
 {
 	/// <summary>
 	/// 유저 리스트 아이템

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NBase;
-using static ClientLogic.Table.NFlyweight.NBattle.Buff;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NBattle.Buff.BinaryFlyweight;
 using Logic.NFeature.NProperty;
-using NObject.NCollection.Property;
 using NGameObject.NResource;
 
 namespace NGameObject.NObject.NField.NAgent

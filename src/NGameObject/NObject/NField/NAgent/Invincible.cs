@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Creature.Animation.Sort;
 
 namespace NGameObject.NObject.NField.NAgent
 {

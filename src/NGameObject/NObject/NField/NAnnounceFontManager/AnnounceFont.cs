@@ -1,12 +1,7 @@
-using NGameObject.NControl.NAnnounceFontPool;
-using NGameObject.NObject.NField.NResource;
-using NGameObject.NUI.NComponent;
-using NGameProcess.NField.NFunction.NAnnounceFontManager;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NControl;
 using NBase.NObject;
 using UnityEngine;
-using NGameObject.NControl.NField.NAnnounceFont;
 
 #if UNITY_EDITOR
 #else

@@ -303,7 +303,6 @@ namespace NGameObject.NObject.NField.NDamageFont {
 namespace NGameObject.NObject.NField.NHud {
     using UnityEngine;
     using global::System;
-    using NGameObject.NObject.NUnits;
     
     
     public class NPCTimer {
@@ -742,7 +741,6 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
 }
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
-    using NGameObject.NObject.NField.NHUDRoot.NSkillPopup;
     using ClientLogic.Table.NFlyweight.NBattle.NSkill;
     using UIBase.NComponent;
     using Logic.NTable.NSubFlyweight;

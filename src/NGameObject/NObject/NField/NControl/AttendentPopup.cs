@@ -1,4 +1,3 @@
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
 

@@ -1,6 +1,5 @@
 using NGameObject.NControl;
 using NGameObject.NObject.NField.NControl.NCommon;
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NAuction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;

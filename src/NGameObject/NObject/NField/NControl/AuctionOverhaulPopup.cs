@@ -1,7 +1,5 @@
 using NGameObject.NControl;
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameProcess.NField.NHandler.NControl.NAuctionOverhaulPopup;
 using Swift.Infra;
 
 namespace NGameObject.NObject.NField.NControl

@@ -1,6 +1,4 @@
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameProcess.NField.NHandler.NControl.NAuctionUnablePopup;
 using Swift.Infra;
 
 namespace NGameObject.NObject.NField.NControl

@@ -1,5 +1,4 @@
 using NGameObject.NObject.NField.NControl.NCommon;
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;
 

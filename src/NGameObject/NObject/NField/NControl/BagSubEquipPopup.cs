@@ -1,6 +1,4 @@
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameObject.NUI;
 using Swift.Infra;
 using Logic;
 using Logic.NFeature;

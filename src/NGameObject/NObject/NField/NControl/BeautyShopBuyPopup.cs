@@ -1,5 +1,4 @@
 using NGameObject.NControl.NBeautyShop;
-using NGameObject.NObject.NField.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Swift.Infra;

@@ -40,7 +40,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <param name = "onFinished">종료 콜백</param>
         public static void Open(string uiTableCode, UIBase.NComponent.CUICinema.OnFinished onFinished)
         {
-            NObject.NField.Field field = Static.Instance.Field;
+            NObject.Field field = Static.Instance.Field;
             if (field == null)
             {
                 return;
@@ -61,7 +61,7 @@ namespace NGameObject.NObject.NField.NControl
         /// </summary>
         public static void Close()
         {
-            NObject.NField.Field field = Static.Instance.Field;
+            NObject.Field field = Static.Instance.Field;
             if (field == null)
             {
                 return;
@@ -92,7 +92,7 @@ namespace NGameObject.NObject.NField.NControl
         /// <param name = "cinema">Cinema</param>
         private static void LoadComplete(Cinema cinema)
         {
-            NObject.NField.Field field = Static.Instance.Field;
+            NObject.Field field = Static.Instance.Field;
             if (field == null)
             {
                 return;

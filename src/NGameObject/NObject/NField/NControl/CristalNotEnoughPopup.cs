@@ -87,7 +87,7 @@ namespace NGameObject.NObject.NField.NControl
         public static void Open(OpenType openType, bool darkBackground = false)
         {
             // Field is used without a null check here, unlike Cinema.Open.
-            NObject.NField.Field field = Static.Instance.Field;
+            NObject.Field field = Static.Instance.Field;
 
             // NotEnoughUI가 다른 UI에서 자동으로 닫히지 않기 문에 중복 오픈되는 것을 방지하기 위함.
             if (field.CristalNotEnoughPopup != null)
@@ -105,7 +105,7 @@ namespace NGameObject.NObject.NField.NControl
         /// </summary>
         private static void LoadComplete(CristalNotEnoughPopup objectControl)
         {
-            NObject.NField.Field field = Static.Instance.Field;
+            NObject.Field field = Static.Instance.Field;
 
             // This asserts that the loaded object is the one Open stored; a Close and reopen
             // during loading would trip it.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NGameObject.NControl.NDisassembleNewConfirmPopup;
 
 namespace NGameObject.NObject.NField.NControl
 {

@@ -2,7 +2,7 @@ namespace NGameObject.NObject.NField.NControl
 {
     using NGameObject.NControl;
     using NGameObject.NControl.NTransactionSet;
-    using Logic.NTable.NFlyweight.NShop.ShopList;
+    using static Logic.NTable.NFlyweight.NShop.ShopList;
 
     public class EventCoinShop : AObjectControl
     {

@@ -8,6 +8,7 @@ using Logic.NFeature;
 
 namespace NGameObject.NObject.NField.NControl
 {
+    using World = Logic.NTable.NFlyweight.NWorld.World;
     /// <summary>
     /// State for the field map screen: the focused group, point and dummy, the drawn points and
     /// roads, the active tab and its strategies.

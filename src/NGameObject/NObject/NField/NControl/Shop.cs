@@ -1,7 +1,7 @@
 namespace NGameObject.NObject.NField.NControl
 {
     using Logic.NFeature;
-    using Logic.NTable.NFlyweight.NShop.ShopList;
+    using static Logic.NTable.NFlyweight.NShop.ShopList;
     using NGameObject.NControl.NTransactionSet;
     using NGameObject.NControl;
 

@@ -2,7 +2,7 @@ namespace NGameObject.NObject.NField.NControl
 {
     using global::System.Collections.Generic;
     using ClientLogic.Table.NFlyweight.NBattle.NSkill;
-    using static ClientLogic.Table.NFlyweight.NItem.Item;
+    using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
     /// <summary>
     /// State for the shortcut registration popup, keyed by slot number.

@@ -3,7 +3,6 @@ namespace NGameObject.NObject.NField.NControl
     using Logic.NFeature;
     using Logic.NFeature.NAgent;
     using NGameObject.NControl;
-    using NGameObject.NControl.NRankTitle;
 
     /// <summary>
     /// State for the skill popup: the icon being shown and which popup variant to display.

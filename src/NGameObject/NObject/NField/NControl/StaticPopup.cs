@@ -1,6 +1,6 @@
 namespace NGameObject.NObject.NField.NControl
 {
-    using static ClientLogic.Table.NFlyweight.NMessage.FailType;
+    using Flyweight = ClientLogic.Table.NFlyweight.NMessage.FailType.Flyweight;
     using Logic.NFeature;
 
     /// <summary>

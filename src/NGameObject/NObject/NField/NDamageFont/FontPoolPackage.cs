@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NGameObject.NObject.NAgent.NEffect;
 
 namespace NGameObject.NObject.NField.NDamageFont
 {

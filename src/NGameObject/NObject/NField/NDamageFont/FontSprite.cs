@@ -1,4 +1,3 @@
-using NGameObject.NObject.NAgent.NEffect;
 
 namespace NGameObject.NObject.NField.NDamageFont
 {

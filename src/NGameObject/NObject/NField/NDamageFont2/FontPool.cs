@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NGameObject.NObject.NAgent.NEffect;
 
 namespace NGameObject.NObject.NField.NDamageFont2
 {

@@ -2,7 +2,6 @@ namespace NGameObject.NObject.NField.NHud
 {
 	using NBase;
 	using NBase.NProcess.NPerform;
-	using NGameObject.NObject.NField.NController;
 	
 	/// <summary>
 	/// Fever mark over an agent; holds the effect and blink handles so Destroy can unload them

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NGameObject.NBinder;
 
 namespace NGameObject.NObject.NField.NHud
 {

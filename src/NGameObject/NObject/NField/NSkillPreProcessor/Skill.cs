@@ -4,7 +4,6 @@ using Logic.NTable.NFlyweight.NBattle.NSkill;
 using StateElement = Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.StateElement;
 using Logic.NFeature;
 using Logic.NFeature.NResult;
-using NGameObject.NCommon;
 
 
 namespace NGameObject.NObject.NField.NSkillPreProcessor

@@ -1,4 +1,3 @@
-using NGameObject.NTable;
 using NGameObject.NPurchase;
 using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Purchase = Logic.NTable.NDynamic.Purchase;

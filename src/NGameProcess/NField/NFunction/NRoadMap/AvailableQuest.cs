@@ -1,6 +1,5 @@
 using Logic.NPerform.NGame.NQuest;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
-using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
 using NGameProcess.NField.NFunction.NParty;

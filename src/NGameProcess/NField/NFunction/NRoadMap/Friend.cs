@@ -1,6 +1,5 @@
 using ClientLogic.NXml;
 using Logic.NPerform.NGame.NUser;
-using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
 using NGameProcess.NField.NFunction.NParty;

@@ -1,4 +1,3 @@
-using NGameObject.NControl.NMapSet;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
 using NGameProcess.NField.NFunction.NParty;

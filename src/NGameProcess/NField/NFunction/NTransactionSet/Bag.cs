@@ -10,9 +10,7 @@ using Trace = Swift.Infra.Trace;
 
 
 
-using NGameObject.NField.NControl.NBattle;
 using NGameObject.NControl.NTransactionSet;
-using NGameObject.NField.NControl.NTransactionSet;
 
 
 namespace NGameProcess.NField.NFunction.NTransactionSet

@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using Flyweight = Logic.NTable.NFlyweight.NStatic.TutorialSkip.Flyweight;
 
 namespace NGameProcess.NField.NFunction.NTutorial

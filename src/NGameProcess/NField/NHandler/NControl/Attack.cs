@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Linq;
 using Logic.NPerform.NGame.NSkill;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
-using NGameObject.NObject.NField.Control;
+using static NGameObject.NObject.NField.Control;
 
 namespace NGameProcess.NField.NHandler.NControl
 {
@@ -19,7 +19,7 @@ namespace NGameProcess.NField.NHandler.NControl
         {
             Common.ReleaseAuto();
 
-            NGameObject.NObject.NField.NControl.Control control = NGameObject.NObject.Static.Instance.Field.Control;
+            NGameObject.NObject.NField.Control control = NGameObject.NObject.Static.Instance.Field.Control;
             if ( control.IsLock( ControlType.Attack ) )
             {
                 return;

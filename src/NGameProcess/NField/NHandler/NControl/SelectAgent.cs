@@ -1,6 +1,5 @@
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
-using NGameObject.Enum;
 using NGameObject.NResource;
 using Logic.NPerform.NGame.NUser;
 using Logic.NFeature;
@@ -16,7 +15,6 @@ using Logic.NFeature.NResult;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction;
 using UIBase.NComponent;
-using NGameObject.NConfig.Static;
 
 namespace NGameProcess.NField.NHandler.NControl
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using NGameObject;
 using NGameObject.NObject;
 using NGameObject.NControl;
-using NGameObject.NControl.NPlayerControl;
 using UIBase;
 using CombatStatus = UIBase.NHud.CombatStatus;
 using Logic.NTable.NFlyweight.NItem;
@@ -14,7 +13,6 @@ using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NItem;
 using Logic.NPerform.NGame.NSkill;
 using Logic.NPerform.NGame.NUser;
-using NGameObject.NPawn;
 using Logic.NTable.NFlyweight.NQuest;
 
 namespace NGameProcess.NField.NHandler.NMonoBehaviour

@@ -13,7 +13,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;     
-using NGameObject.NObject.NField.NControl.NElement;     
 
 using NObject = NGameObject.NObject;
 using NUI = NGameProcess.NField.NFunction.NUI;

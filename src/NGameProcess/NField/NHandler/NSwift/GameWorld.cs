@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Swift.Infra;
 using UIBase.NHud;
-using NGameObject.NObject.NSystem.Develop;
+using static NGameObject.NObject.NSystem.Develop;
 
 namespace NGameProcess.NField.NHandler.NSwift
 {

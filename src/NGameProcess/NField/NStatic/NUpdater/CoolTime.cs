@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NGameObject.NObject.NField.CoolTime;
+using static NGameObject.NObject.NField.CoolTime;
 using Logic.NTable.NFlyweight.NItem;
 
 namespace NGameProcess.NField.NStatic.NUpdater

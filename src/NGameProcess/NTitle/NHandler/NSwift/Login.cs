@@ -45,7 +45,7 @@ namespace NGameProcess.NTitle.NHandler.NSwift
 
 			NFunction.TitlePopup.Close( );
 
-			NStatic.Keyboard.Close();
+			NGameProcess.NStatic.Keyboard.Close();
 		}
 		/// <summary>
 		/// 로그인 대기 열 입장.

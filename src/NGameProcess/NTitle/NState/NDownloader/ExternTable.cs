@@ -1,11 +1,10 @@
 namespace NGameProcess.NTitle.NState.NDownloader {
 	using ClientLogic.NXml;
-	using Common;
 	using NBase;
 	using NBase.NFileCache.NFeature;
 	using NBase.NFileCache.NFunction;
 	using NBase.NObject;
-	using NBase.NObject.Downloader;
+	using static NBase.NObject.Downloader;
 	using NBase.NProcess.NPerform;
 	using NGameObject.NObject.NTitle.NControl;
 	using Swift;
@@ -18,6 +17,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
     using ClientLogic.Table.NFlyweight.NLanguage;
 	using Config = NBase.NFileCache.NFunction.Config;
 	using Package = NBase.NObject.Package;
+	using Static = NGameProcess.NTitle.NState.Static;
 	using Version = ClientLogic.NXml.Version;
 
     // ------
@@ -421,7 +421,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 			/// 開始.
 			/// </summary>
 			private void Start() {
-				Static.Instance.PackageContainer.Clear();
+				NBase.NObject.Static.Instance.PackageContainer.Clear();
 				downloadPackTree = new Dictionary<Pack, Pack>();
 				downloadTree = new Dictionary<Package, Package>();
 				packageInfoTree = new Dictionary<string, PackageInfo>();
@@ -458,7 +458,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					Saver.Save();
 				}
 
-				Static.Instance.RemoteResource = ClientLogic.NXml.Config.ResourcePatchUse;
+				NBase.NObject.Static.Instance.RemoteResource = ClientLogic.NXml.Config.ResourcePatchUse;
 
 				// 書き込み先ディレクトリを作る（起動時1回のみ）
 				string rootPath = Package.rootPath;
@@ -504,7 +504,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 
                 string resourceText = string.Empty;
 				string tableText = string.Empty;
-				if (Static.Instance.RemoteResource) {
+				if (NBase.NObject.Static.Instance.RemoteResource) {
 					// XMLのファイル名
 					string assetBundleURL = Version.GetResourceURL() + "AssetBundle.xml";
 					if (true == antiCache) {
@@ -841,11 +841,11 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					}
 
 					foreach (KeyValuePair<Pack, Pack> pair in downloadPackTree) {
-						Static.Instance.Downloader.AddDownload(pair.Value);
+						NBase.NObject.Static.Instance.Downloader.AddDownload(pair.Value);
 					}
 
 					foreach (KeyValuePair<string, TableInfo> pair in downloadTableTree) {
-						Static.Instance.Downloader.AddDownload(pair.Value);
+						NBase.NObject.Static.Instance.Downloader.AddDownload(pair.Value);
 					}
 				}
 
@@ -859,8 +859,8 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					yield break;
 				}
 
-				while (Static.Instance.Downloader.Exist(sort)) {
-					IWWW www = Static.Instance.Downloader.CurrentWWW;
+				while (NBase.NObject.Static.Instance.Downloader.Exist(sort)) {
+					IWWW www = NBase.NObject.Static.Instance.Downloader.CurrentWWW;
 					if (www != null && null != downloadUI) {
 						// The completion callbacks remove finished items from the three trees, so
 						// the count of finished items is the starting total minus what remains.
@@ -920,7 +920,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 				LogicObject.Error = error;
 				// Cancelling by Sort stops every download in this batch, not only the failed
 				// package.
-				Static.Instance.Downloader.CancelDownload(package.Sort);
+				NBase.NObject.Static.Instance.Downloader.CancelDownload(package.Sort);
 				NBase.NProcess.NPerform.Package.Destroy(package);
 			}
 
@@ -952,7 +952,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 				LogicObject.Error = "UIWifiWarningPopup_Description_WriteFailure";
 				LogicObject.Complete = true;
 				LogicObject.bytesToDownload = GetBytesToDownload() + download.Bytes;
-				Static.Instance.Downloader.CancelDownload(sort);
+				NBase.NObject.Static.Instance.Downloader.CancelDownload(sort);
 
 				Debug.Log("DownloadFail: " + download.URL + " / " + LogicObject.Error);
 
@@ -969,7 +969,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					Swift.Infra.Static.Trace.OnDownload(www.BytesDownloaded, string.Empty, www.Error, pack.Bytes, (int)Application.internetReachability);
 					if (www.Error != null) {
 						Debug.Log("DownloadFail : " + download.URL + " / " + www.Error);
-						Static.Instance.Downloader.CancelDownload(pack.Sort);
+						NBase.NObject.Static.Instance.Downloader.CancelDownload(pack.Sort);
 						return;
 					}
 					// The pack is removed before the disk checks, so a later write failure still
@@ -1063,7 +1063,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					Swift.Infra.Static.Trace.OnDownload(www.BytesDownloaded, string.Empty, www.Error, tableInfo.Bytes, (int)Application.internetReachability);
 					if (www.Error != null) {
 						Debug.Log("DownloadFail : " + download.URL + " / " + www.Error);
-						Static.Instance.Downloader.CancelDownload(tableInfo.Sort);
+						NBase.NObject.Static.Instance.Downloader.CancelDownload(tableInfo.Sort);
 						return;
 					}
 
@@ -1217,7 +1217,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 				return;
 			}
 
-			Static.Instance.PackageContainer.Clear();
+			NBase.NObject.Static.Instance.PackageContainer.Clear();
 
 			Static.Instance.DownloadInfo.Clear();
 			ALogicObjectComponent<ExternTable>.Combine<Component>(global::Common.SingletonMonoBehaviour<global::NHandler.Main>.Instance.gameObject, this, null);

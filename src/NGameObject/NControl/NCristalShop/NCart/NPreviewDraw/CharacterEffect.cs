@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NAgent;
-using NGameObject.NObject.NItem;
 using NGameObject.NObject.NCreature;
 
 

@@ -2,7 +2,6 @@ using NGameObject.NObject;
 using UnityEngine;
 using NDamage.NXml;
 using NGameProcess.NField.NFunction;
-using NGameObject.NObject.NCreature.Actor;
 using Logic.NFeature;
 
 namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw

@@ -1,11 +1,9 @@
 using System;
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NObject.NItem;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NCreature;
-using NGameObject.NObject.NCreature.Actor;
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NDummy;
 using Logic.NFeature;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NObject.NItem;
 using NGameProcess.NCreature;
 using UnityEngine;
 

@@ -5,7 +5,7 @@ using Swift.Infra;
 using NBase.NProcess;
 
 using NGameObject.NObject;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 using NGameProcess.NField;

@@ -1,5 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using static Logic.NFeature.NProperty.Suit;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEtc;

@@ -1,12 +1,10 @@
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using NGameProcess.NField.NFunction.Equip;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip.NPetEquip;
-using NGameProcess.NField.NHandler.Message;
 using UIBase.NComponent;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NControl.NTransactionSet;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip.NPet;
-using NGameProcess.NField.NHandler.Message;
 using UIBase.NComponent;
 using UnityEngine;
 

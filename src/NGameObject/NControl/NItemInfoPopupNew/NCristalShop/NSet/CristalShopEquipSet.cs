@@ -1,4 +1,4 @@
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using static Swift.Infra.Clock.Static;
 using System;
 using System.Collections.Generic;

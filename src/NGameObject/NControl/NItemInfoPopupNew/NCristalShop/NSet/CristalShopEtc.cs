@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NDynamic;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using static Swift.Infra.Clock.Static;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;

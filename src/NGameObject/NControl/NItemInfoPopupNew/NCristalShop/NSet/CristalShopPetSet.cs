@@ -3,7 +3,7 @@ using Logic.NTable.NDynamic;
 using Logic.NTable.NFlyweight.NItem;
 using Flyweight = Logic.NTable.NFlyweight.NStatic.Gender.Flyweight;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;

@@ -5,7 +5,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
     using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
     using NGameObject.NControl.NItemInfoPopup;
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;

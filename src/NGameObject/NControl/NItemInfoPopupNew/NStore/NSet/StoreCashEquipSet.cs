@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Logic.NTable.NDynamic;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup;
-using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore;
 using NGameProcess.NStatic.NFunction;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameProcess.NField.NFunction.NItemInfoPopupNew;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {

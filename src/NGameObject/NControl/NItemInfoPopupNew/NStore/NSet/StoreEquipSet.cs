@@ -1,7 +1,7 @@
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using System;
     using UIBase.NComponent;
     using UnityEngine;

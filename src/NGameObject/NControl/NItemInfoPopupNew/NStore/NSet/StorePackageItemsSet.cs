@@ -4,10 +4,9 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 	using Logic.NTable.NDynamic;
 	using Static = Logic.NTable.NDynamic.Static;
     using Logic.NTable.NFlyweight.NItem;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
     using PackageItems = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.PackageItems;
-    using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore;
     using NGameProcess.NStatic.NFunction;
     using UIBase.NComponent;

@@ -6,9 +6,8 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 	using Static = Logic.NTable.NDynamic.Static;
     using Logic.NTable.NFlyweight.NItem;
     using Logic.NTable.NFlyweight.NStatic;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
-    using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStore;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;

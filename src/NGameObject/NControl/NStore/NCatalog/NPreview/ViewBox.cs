@@ -9,7 +9,6 @@ using NGameProcess.NCreature;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NWeatherEffect;
-using NGameProcess.NField.NHandler.NControl.ViewBox;
 using Swift.Infra;
 using System.Collections.Generic;
 using UIBase.NComponent;

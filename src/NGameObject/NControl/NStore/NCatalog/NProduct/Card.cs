@@ -1,5 +1,4 @@
 using NGameProcess.NField.NFunction.NStore.NStrategy.NBuyType;
-using NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon;
 using NGameProcess.NStatic.NFunction;
 using UIBase.NComponent;
 using UnityEngine;

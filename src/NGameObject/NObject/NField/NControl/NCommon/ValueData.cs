@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NFlyweight.NItem.OptionLabel;
+using Flyweight = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight;
 
 namespace NGameObject.NObject.NField.NControl.NCommon
 {

@@ -4,7 +4,7 @@ namespace NGameProcess.NCreature.NUpdater.NAnimation.NDummy
 	using NField.NFunction.NStrategy.NDummyType;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NCreature;
-	using NGameObject.NObject.NCreature.Actor;
+	using static NGameObject.NObject.NCreature.Actor;
 
 	/// <summary>
 	/// A quest override name beats the type strategy. Field actors use the strategy's base

@@ -4,7 +4,7 @@ namespace NGameProcess.NCreature.NUpdater.NAnimation.NPC
 	using ClientLogic.NXml;
 	using ClientLogic.NXml.NCharacter.NAnimation;
 	using ClientLogic.NXml.NCharacter.NAnimation.NData;
-	using static ClientLogic.Table.NFlyweight.NBattle.NSkill.BinaryActive;
+	using StateElement = ClientLogic.Table.NFlyweight.NBattle.NSkill.BinaryActive.StateElement;
 	using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 	using NGameObject.NObject;
 	using NGameObject.NObject.NCreature;

@@ -7,7 +7,7 @@ using Logic.NFeature;
 using NGameObject.NControl;
 using NGameObject.NControl.NItemInfoPopup;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
-using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameObject.NObject.NField.NControl.NItemInfoPopup;
 using NGameProcess.NCreature;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;

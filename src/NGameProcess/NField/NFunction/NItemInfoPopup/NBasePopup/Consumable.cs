@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
     using UIBase;
     using UnityEngine;
-    using NGameObject.NObject.NField.NControl.ItemInfoPopup;
+    using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
     using NGameProcess.NField.NFunction.NStrategy.NItem;
     using Code.NGlobal;

@@ -5,7 +5,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using NGameObject.NControl.NItemInfoPopup;
         using NGameObject.NControl.NItemInfoPopupNew.NCommon;
         using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
-        using static ClientLogic.Table.NFlyweight.NItem.Item;
+        using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
         using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
 
         /// <summary>

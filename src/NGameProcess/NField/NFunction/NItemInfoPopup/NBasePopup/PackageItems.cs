@@ -7,7 +7,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using NGameObject.NControl.NItemInfoPopupNew.NCommon.NListItems;
         using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
         using UnityEngine;
-        using static ClientLogic.Table.NFlyweight.NItem.Item;
+        using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
         using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
 
         /// <summary>

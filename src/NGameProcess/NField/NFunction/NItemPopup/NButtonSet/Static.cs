@@ -1,5 +1,5 @@
 using NGameObject.NControl.NItemPopup;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet
 {

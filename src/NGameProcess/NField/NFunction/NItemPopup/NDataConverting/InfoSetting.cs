@@ -11,7 +11,7 @@ using NGameObject.NControl.NItemPopup.NData;
 
 using Swift.Infra.NFlyweight;
 
-using static ClientLogic.Table.NFlyweight.NItem.Parts;
+using MainOption = ClientLogic.Table.NFlyweight.NItem.Parts.MainOption;
 using Logic.NTable.NFlyweight.NItem;
 
 

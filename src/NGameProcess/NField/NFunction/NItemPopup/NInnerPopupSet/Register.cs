@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NModel.NDraw;
 using NGameObject.NControl.NItemPopup.NView.NDraw;

@@ -1,9 +1,6 @@
 using UnityEngine;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NModel.NDraw;
-using NGameObject.NControl.NItemPopup.NView.NDraw;
-using NGameObject.NControl.NItemPopup.NViewModel.NDraw;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NStrategy;
 
 

@@ -1,6 +1,6 @@
 using System;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy
 {

@@ -1,8 +1,8 @@
-using static ClientLogic.Table.NFlyweight.NUI.UI;
+using Flyweight = ClientLogic.Table.NFlyweight.NUI.UI.Flyweight;
 using ClientLogic.NXml;
 using NGameObject.NControl;
 using NGameObject.NObject;
-using NGameObject.NResource.Common;
+using static NGameObject.NResource.Common;
 using NGameObject.NResource.NMonoBehaviour.NLoad;
 using UnityEngine;
 

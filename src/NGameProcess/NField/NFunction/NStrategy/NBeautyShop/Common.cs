@@ -1,7 +1,6 @@
 using Swift.Infra.NFlyweight;
 using NGameProcess.NStatic;
 using NGameObject.NObject.NStatic;
-using NGameObject.NObject.NClip;
 using NGameObject.NObject;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop

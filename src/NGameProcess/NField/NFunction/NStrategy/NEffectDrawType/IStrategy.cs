@@ -1,5 +1,5 @@
 using Swift.Infra.NFlyweight;
-using static ClientLogic.Table.NFlyweight.NEffect.Effect;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight;
 using NGameObject.NObject.NField.NEffect.NCommon;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NFlyweight.NMessage.FailType;
+using Flyweight = ClientLogic.Table.NFlyweight.NMessage.FailType.Flyweight;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NFailMessage

@@ -1,7 +1,7 @@
 using Logic.NFeature;
 using static Logic.NFeature.NProperty.Auction;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
-using NGameObject.NControl.ItemInfoPopup;
+using static NGameObject.NControl.ItemInfoPopup;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NItem

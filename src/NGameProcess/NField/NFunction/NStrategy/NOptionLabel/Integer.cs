@@ -1,5 +1,4 @@
 using NGameObject.NObject;
-using NGameObject.NObject.Static;
 using Swift.Infra.NFlyweight;
 using UnityEngine;
 using NGameObject;

@@ -8,7 +8,7 @@ using Swift.Infra.NFlyweight;
 using UIBase.NComponent;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
-using static ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using StateElement = Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.StateElement;
 using Logic.NTable.NSubFlyweight;

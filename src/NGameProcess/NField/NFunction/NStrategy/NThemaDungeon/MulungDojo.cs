@@ -1,4 +1,3 @@
-using NGameObject.NObject.NField.NControl.NUI;
 using UnityEngine;
 
 

@@ -5,7 +5,7 @@ using Swift.Infra;
 using static Logic.NFeature.NProperty.Ticket;
 using DayElement = Logic.NTable.NFlyweight.NThemaDungeon.DailyDungeon.DayElement;
 using ModeElement = Logic.NTable.NFlyweight.NThemaDungeon.DailyDungeon.ModeElement;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NDailyDungeon;
 using NObject = NGameObject.NObject;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Swift.Infra;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NPanel;
 using static Logic.NFeature.NProperty.ThemaDungeon.Reward;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NHandler.NControl;
 using NObject = NGameObject.NObject;
 using NControl = NGameObject.NControl;

@@ -17,7 +17,7 @@ using NGameProcess.NField.NFunction.NUI;
 using Logic.NTable.NFlyweight;
 using NGameProcess.NField.NFunction.NItemPopup;
 using UnityEngine;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using Flyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
 namespace NGameProcess.NField.NFunction.NTransactionSet.NBag

@@ -13,7 +13,7 @@ using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl;
 using Logic.NTable.NFlyweight;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NItemPopup;
 
 using Flyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;

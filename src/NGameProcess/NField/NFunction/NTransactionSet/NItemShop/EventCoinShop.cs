@@ -12,7 +12,6 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 	using NGameObject.NObject.NField;
 	using NGameObject.NObject.NField.NControl;
 	using NGameObject.NObject.NField.NPolicy;
-	using NGameObject.NObject.Static;
 	
 	using static Logic.Static;
 	

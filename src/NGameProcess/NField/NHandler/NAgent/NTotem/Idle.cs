@@ -1,5 +1,5 @@
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NField.AgentObject;
+using static NGameObject.NObject.NField.AgentObject;
 
 namespace NGameProcess.NField.NHandler.NAgent.NTotem
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NField.AgentObject;
+using static NGameObject.NObject.NField.AgentObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NCreature;
 using ClientLogic.NXml.NCharacter;

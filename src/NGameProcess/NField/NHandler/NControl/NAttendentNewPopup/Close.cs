@@ -1,5 +1,4 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameObject.NController.NAtom.NControl;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

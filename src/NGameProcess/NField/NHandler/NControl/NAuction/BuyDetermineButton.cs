@@ -1,11 +1,8 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameObject.NController.NAtom.NControl;
 using NGameProcess.NField.NFunction;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 
-using SCAuction = NGameObject.NScene.NField.Auction;
-using NGameObject.NModule.NInventory.NExtension;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NAuction

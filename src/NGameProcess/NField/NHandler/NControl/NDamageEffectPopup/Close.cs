@@ -12,14 +12,12 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
-using NGameObject.NControl.NEffect;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NItemInfoEquipment;
 using Logic.NFeature;
 using NGameObject.NObject.NField.NControl.NCommon;
 using NGameObject.NControl;
 using Logic.NTable.NFlyweight;
-using NGameObject.NControl.NTargetingMarker;
 
 namespace NGameProcess.NField.NHandler.NControl.NDamageEffectPopup
 {

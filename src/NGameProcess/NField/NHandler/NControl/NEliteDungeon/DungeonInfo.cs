@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using UIBase.NComponent;
-using static ClientLogic.Table.NFlyweight.NWorld.Elite;
+using Flyweight = ClientLogic.Table.NFlyweight.NWorld.Elite.Flyweight;
 using ClientLogic.Table.NFlyweight.NLanguage;
 
 namespace NGameProcess.NField.NHandler.NControl.NEliteDungeon

@@ -2,13 +2,10 @@ using UnityEngine;
 
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameObject.NObject.Layer.NJump.NControl;
 using NGameObject.NObject.NField;
 using ClientLogic.Table.NFlyweight;
-using NGameObject.NObject.Layer.NBroadcast.NControl;
 using ClientLogic.Table.NFlyweight.NEffect;
 using ClientLogic.Table.NFlyweight.NTexture;
-using NGameObject.NObject.NUI.NControl.NBroadcast;
 using ClientLogic.Table.NFlyweight.NUI;
 using NMath = System.Math;
 

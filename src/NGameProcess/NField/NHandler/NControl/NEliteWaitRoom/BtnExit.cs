@@ -2,12 +2,9 @@ using UnityEngine;
 
 using UIBase.NComponent;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.Layer.NJump.NControl;
 using ClientLogic.Table.NFlyweight;
-using NGameObject.NObject.Layer.NBroadcast.NControl;
 using ClientLogic.Table.NFlyweight.NEffect;
 using ClientLogic.Table.NFlyweight.NTexture;
-using NGameObject.NObject.NUI.NControl.NBroadcast;
 using ClientLogic.Table.NFlyweight.NUI;
 using NMath = System.Math;
 using NGameObject.NControl;

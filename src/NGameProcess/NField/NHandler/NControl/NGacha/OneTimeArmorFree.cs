@@ -1,6 +1,5 @@
 using NGameObject;
 using NGameObject.NControl;
-using NGameObject.NControl.NChatFilter;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -1,7 +1,7 @@
 using NGameObject;
 using NGameObject.NControl.NItemInfoPopup;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -7,7 +7,6 @@ using UnityEngine;
 
 using NGameObject.NResource;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NUI;
 using NGameObject.NObject.NField.NControl;
 
 

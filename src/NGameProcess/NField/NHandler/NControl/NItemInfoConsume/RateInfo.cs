@@ -3,7 +3,7 @@ using Swift.Infra;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using static ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using Flyweight = ClientLogic.Table.NFlyweight.NRandomBox.RateInfo.Flyweight;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoConsume
 {

@@ -1,5 +1,4 @@
 using Logic.NFeature;
-using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;

@@ -1,5 +1,4 @@
 using NGameObject.NObject;
-using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.Packet;
 

@@ -1,6 +1,5 @@
 using Logic.NFeature;
 using NGameObject.NObject;
-using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.Packet;
 using NGameProcess.NField.NFunction.NQuickSlot;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using NGameObject.NObject.NField.NControl.NSkill;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface
 {

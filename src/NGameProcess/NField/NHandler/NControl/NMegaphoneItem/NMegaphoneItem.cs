@@ -1,7 +1,5 @@
 using UnityEngine;
-using NGameObject.NField;
 using NGameObject.NObject;
-using NGameObject.NLogic;
 using Swift.Infra;
 
 namespace NGameProcess.NField.NHandler.NControl.NMegaphoneItem

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NGameObject.NField;
 using NGameObject.NObject;
-using NGameObject.NLogic;
 using Swift.Infra;
 
 namespace NGameProcess.NField.NHandler.NControl.NMegaphoneItemRegistPopup

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NBase.NProcess;
-using NGameObject.NObject.NControl;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NObject.NField.NControl.NTransactionSet;
 

@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NHandler.NControl.NNavigation
         public void OnUp()
         {
             Field field = Static.Instance.Field;
-            global::NGameObject.NControl.Navigation data = field.Navigation;
+            global::NGameObject.NObject.NField.Navigation data = field.Navigation;
             data.Close();
         }
     }

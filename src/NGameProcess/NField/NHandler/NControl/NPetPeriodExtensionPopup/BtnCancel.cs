@@ -1,7 +1,6 @@
 using Logic;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.Slot;
 using Swift.Infra;
 
 namespace NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup

@@ -1,10 +1,9 @@
 using Logic;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.Slot;
 using Swift.Infra;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup
 {

@@ -31,7 +31,7 @@ namespace NGameProcess.NField.NHandler.NControl.NStarForceFieldWarpPopup
             NGameObject.NControl.StarForceFieldWarpConfirmPopup control = field.StarForceFieldWarpConfirmPopup.Control;
 
             // The index saved in the confirm popup is sent before both popups are closed.
-            Logic.NPerform.NGame.NWorld.QA_StarForceFieldTeleport.Send(control.flyweightIndex);
+            Logic.NPerform.NGame.NWorld.QA_StarForceFieldTeleport.Send(field.StarForceFieldWarpConfirmPopup.flyweightIndex);
 
             // 팝업 닫기
             NFunction.StarForceFieldWarpPopup.ClosePopup();

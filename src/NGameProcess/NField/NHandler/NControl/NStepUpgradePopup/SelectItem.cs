@@ -7,7 +7,6 @@ namespace NGameProcess.NField.NHandler.NControl.NStepUpgradePopup
     using Logic.NFeature;
     using Logic.NBranch;
     using NGameObject.NControl.NItemPopup.NData;
-    using NGameObject.NControl.NItemPopup.Types;
 
     /// <summary>
     /// Selects an item for step upgrade after checking it can be upgraded.

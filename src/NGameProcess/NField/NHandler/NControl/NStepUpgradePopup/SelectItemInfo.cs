@@ -6,7 +6,7 @@ namespace NGameProcess.NField.NHandler.NControl.NStepUpgradePopup
     using NGameProcess.NField.NFunction.NUI;
     using Logic.NFeature;
     using NGameObject.NControl.NItemPopup.NData;
-    using NGameObject.NControl.NItemPopup.Types;
+    using static NGameObject.NControl.NItemPopup.Types;
 
     /// <summary>
     /// Opens item details for the chosen item, using the newer item popup when that branch define

@@ -1,7 +1,7 @@
 using Swift.Infra;
 using UnityEngine;
 using NBase.NObject;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
 using NGameFieldControl = NGameObject.NObject.NField.NControl;
 using NGameResource = NGameObject.NResource;

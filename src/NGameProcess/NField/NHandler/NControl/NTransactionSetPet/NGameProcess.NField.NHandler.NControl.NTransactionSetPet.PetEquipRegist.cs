@@ -1,7 +1,6 @@
 using Logic.NBranch;
 using static Logic.NFeature.NProperty.Bag;
 using Logic.NTable.NFlyweight.NItem;
-using NGameObject.NMark.NBase;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -1,7 +1,5 @@
 using Logic.NBranch;
 using Logic.NTable.NFlyweight.NItem;
-using NGameObject.NMark.NBase.NLabel;
-using NGameObject.NMark.NBase.NList;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;

@@ -3,9 +3,6 @@ using NBase.NObject;
 using Swift.Infra;
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.NHero.NInven;
-using NGameObject.NObject.NField.NControl.NHero;
-using NGameObject.NObject.NField.NControl.NHero.NInven.NCommon;
 using NGameObject.NObject.NField.NControl.NCommon;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetStorage

@@ -1,7 +1,6 @@
 using NBase.NObject;
 using NBase.NProcess;
 using NGameObject.NControl.NCharacterSelect;
-using NGameObject.NControl.NLobby;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;

@@ -1,6 +1,5 @@
 using Swift.Infra;
 using NGameObject.NObject.NStatic.NControl;
-using NGameObject.NControl.NEventMaeSaeng;
 using Flyweight = Logic.NTable.NFlyweight.NEvent.MaeSaeng.Flyweight;
 using Logic.NPerform.NGame.NEvent;
 

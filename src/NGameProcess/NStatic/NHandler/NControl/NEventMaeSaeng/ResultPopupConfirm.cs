@@ -1,6 +1,5 @@
 using Swift.Infra;
 using NGameObject.NObject.NStatic.NControl;
-using NGameObject.NControl.NEventMaeSaeng;
 using NGameProcess.NStatic.NFunction;
 
 #pragma warning disable CS1591

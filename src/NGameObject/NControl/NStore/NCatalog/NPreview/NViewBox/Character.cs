@@ -12,8 +12,6 @@ using NGameProcess.NStatic.NFunction;
 using NGameObject;
 using NGameObject.NObject;
 using NGameObject.NObject.NStatic;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage.NPcImagePackage;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NEffect.NDummySetItemData;
 

@@ -1,8 +1,6 @@
 using Logic.NTable;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NObject;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage.NPcImagePackage;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NAgent;
 

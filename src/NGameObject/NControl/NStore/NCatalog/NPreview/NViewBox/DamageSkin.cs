@@ -8,7 +8,7 @@ using NGameObject.NObject.NAsset.NFlyweight.NPackage.NGameObject;
 using NGameObject.NObject.NField.NEffect.NDamageFont;
 using NGameObject.NObject.NField;
 
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField;
 using NGameProcess.NField.NFunction;
 

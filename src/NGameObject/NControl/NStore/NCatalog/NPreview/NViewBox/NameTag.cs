@@ -36,9 +36,9 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             // The preview view box is looked up through the store each call, so the store's
             // Preview catalog must already exist; the "as" cast yields null otherwise and the next
             // line throws.
-            NGameObject.NControl.NStore.Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
-            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.NCatalog.Catalog.CatalogType.Preview);
-            NGameObject.NControl.NStore.NCatalog.NPreview.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.NPreview.Preview;
+            NGameObject.NControl.Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
+            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Preview);
+            NGameObject.NControl.NStore.NCatalog.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.Preview;
             NGameObject.NControl.NStore.NCatalog.NPreview.ViewBox viewBox = preview.ViewBox;
             UISprite pcAttachPointSprite = viewBox.PCAttachPoint;
 

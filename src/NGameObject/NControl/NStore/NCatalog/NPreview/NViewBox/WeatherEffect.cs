@@ -165,8 +165,8 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             if (itemEffectIndex != null)
             {
                 Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
-                NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.NCatalog.Catalog.CatalogType.Preview);
-                NGameObject.NControl.NStore.NCatalog.NPreview.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.NPreview.Preview;
+                NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Preview);
+                NGameObject.NControl.NStore.NCatalog.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.Preview;
                 NGameObject.NControl.NStore.NCatalog.NPreview.ViewBox viewBox = preview.ViewBox;
 
                 CreateCollider();
@@ -206,9 +206,9 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight itemClient = objectField.WeatherEffectCristalShopPreview.ItemFlyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
             ClientLogic.Table.NFlyweight.NFloatNotice.FloatNotice.Flyweight floatNoticeFlyweight = itemClient.WeatherEffect.FloatNoticeCode;
 
-            NGameObject.NControl.NStore.Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
-            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.NCatalog.Catalog.CatalogType.Preview);
-            NGameObject.NControl.NStore.NCatalog.NPreview.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.NPreview.Preview;
+            NGameObject.NControl.Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
+            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Preview);
+            NGameObject.NControl.NStore.NCatalog.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.Preview;
             NGameObject.NControl.NStore.NCatalog.NPreview.ViewBox viewBox = preview.ViewBox;
 
             string noticeMessage = control.Message;
@@ -252,8 +252,8 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
         private static void CreateCollider()
         {
             Store storeObjectControl = NGameObject.NObject.Static.Instance.Field.Store.Control;
-            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.NCatalog.Catalog.CatalogType.Preview);
-            NGameObject.NControl.NStore.NCatalog.NPreview.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.NPreview.Preview;
+            NGameObject.NControl.NStore.NCatalog.ICatalog viewBoxControl = storeObjectControl.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Preview);
+            NGameObject.NControl.NStore.NCatalog.Preview preview = viewBoxControl as NGameObject.NControl.NStore.NCatalog.Preview;
             NGameObject.NControl.NStore.NCatalog.NPreview.ViewBox viewBox = preview.ViewBox;
 
             NGameObject.NObject.Field objectField = NGameObject.NObject.Static.Instance.Field;

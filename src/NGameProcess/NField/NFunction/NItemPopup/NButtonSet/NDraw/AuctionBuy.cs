@@ -1,4 +1,4 @@
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 {

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 using NGameObject.NControl.NItemPopup;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using NGameObject.NControl.NItemPopup;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 using Logic.NFeature;
 

@@ -6,7 +6,7 @@ using Logic;
 using UnityEngine;
 
 using NGameObject.NControl.NItemPopup;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 
 using Logic.NFeature;
 

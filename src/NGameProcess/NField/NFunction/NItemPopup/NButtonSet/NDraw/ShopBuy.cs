@@ -3,8 +3,8 @@ using System;
 using UnityEngine;
 
 using NGameObject.NControl.NItemPopup;
-using NGameObject.NControl.NItemPopup.NPopup.UpdateSet;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.NPopup.UpdateSet;
+using static NGameObject.NControl.NItemPopup.Types;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 {

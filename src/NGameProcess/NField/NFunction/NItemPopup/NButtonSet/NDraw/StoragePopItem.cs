@@ -6,7 +6,7 @@ using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_I
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw

@@ -5,7 +5,7 @@ using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_I
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using UnityEngine;
 using NBase.NObject;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse;

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
-using static ClientLogic.Table.NFlyweight.NItem.Item;
+using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NFunction.NItemPopup.NStrategy;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using UnityEngine;
 using NBase.NObject;
 

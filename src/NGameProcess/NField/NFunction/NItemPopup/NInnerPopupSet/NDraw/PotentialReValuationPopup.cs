@@ -11,7 +11,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using NGameObject.NObject;
     using NGameObject.NObject.NField.NControl;
     using Object = UnityEngine.Object;
-    using NGameObject.NControl.NItemPopup.NPopup.UpdateSet;
+    using static NGameObject.NControl.NItemPopup.NPopup.UpdateSet;
     using NBase;
     using TextColor = NGameObject.NObject.NField.NControl.NCommon.TextColor;
     

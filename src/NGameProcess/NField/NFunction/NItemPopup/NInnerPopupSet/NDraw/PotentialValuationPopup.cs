@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
     using NFunction.NResource.NUI;
     using NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialValuationPopup;
     using NGameObject.NObject.NField.NControl;
-    using NGameObject.NControl.NItemPopup.NPopup.UpdateSet;
+    using PotentialValuation = NGameObject.NControl.NItemPopup.NPopup.UpdateSet.PotentialValuation;
     using NBase;
     
     /// <summary>

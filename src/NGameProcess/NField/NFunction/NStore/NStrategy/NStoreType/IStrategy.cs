@@ -1,4 +1,3 @@
-using NGameObject.NControl.Store;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStore.NStrategy.NStoreType

@@ -1,7 +1,5 @@
 using UnityEngine;
 using NCommon;
-using NGameObject.NObject.Story.Daemon;
-using NGameObject.NObject.Story.Daemon.PartsCompose;
 using Logic.NFeature.NProperty.NAction;
 using Logic.NFeature.NProperty.NAction.NExtra;
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch

@@ -2,8 +2,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
 {
     using System.Collections.Generic;
     using Logic.NTable.NFlyweight.NQuest;
-    using NGameObject.NObject.NField.Quest;
-    using NGameObject.NObject.NField.SystemTutorial.Subject;
+    using static NGameObject.NObject.NField.Quest;
 
     /// <summary>
     /// Strategy컨텐츠 형식을 정의하는 컨텐츠 클래스

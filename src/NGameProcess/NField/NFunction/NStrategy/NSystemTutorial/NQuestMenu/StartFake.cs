@@ -2,7 +2,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
 {
     using System.Collections.Generic;
     using Logic.NTable.NFlyweight.NQuest;
-    using NGameObject.NObject.NField.Quest;
+    using static NGameObject.NObject.NField.Quest;
     using NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu;
     using NGameObject.NControl;
     using NGameObject.NObject;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UIBase;
-using NGameObject.NControl.NEquipInfoPopup;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap01
 {

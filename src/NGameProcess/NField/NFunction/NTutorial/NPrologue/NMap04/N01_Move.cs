@@ -1,4 +1,3 @@
-using NGameObject.NControl.Safety;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UIBase.NComponent;

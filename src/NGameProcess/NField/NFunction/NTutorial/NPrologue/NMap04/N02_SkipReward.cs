@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Logic;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.NUiObject;
 using NGameObject.NTapjoy;
 using UIBase.NComponent;
 using UnityEngine;

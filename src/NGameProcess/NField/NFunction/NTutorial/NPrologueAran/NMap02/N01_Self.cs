@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02

@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using UnityEngine;

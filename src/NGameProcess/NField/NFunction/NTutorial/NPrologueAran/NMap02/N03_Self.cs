@@ -1,5 +1,5 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NObject.NField;
 using System.Collections;
 using UnityEngine;

@@ -1,6 +1,6 @@
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 {
-	internal class N05_EquipPotion : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N05_EquipPotion : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		{
 			// Build fails when the task, the map or either tutorial potion is not found, so the
 			// step cannot run without both potion items.
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran04", 2);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran04", 2);
 			bool result;
 			if (this.task == null)
 			{
@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				if (this.world == null)
 				{
 					result = false;
@@ -59,11 +59,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task))
 			{
 				result = false;
 			}
@@ -78,7 +78,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		{
 			bool result;
 			// Any character other than Aran treats this step as already complete.
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
@@ -86,26 +86,26 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			{
 				result = false;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
 			else
 			{
-				result = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask);
+				result = global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask);
 			}
 			return result;
 		}
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIMenuBag();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIPotion();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIMenuBag();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIPotion();
 			// A quick slot is filled only when it is empty and a channel exists; slot 0 takes the
 			// HP potion and slot 1 the MP potion, and slots the player set already are kept.
 			if (!global::Logic.Static.Entity.User.QuickSlot.ItemTree.ContainsKey(0) && global::Logic.Static.Entity.Channel != null)
@@ -119,29 +119,29 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			// The flag is set before the coroutine starts so IsComplete cannot pass during the 2.1
 			// second potion highlight.
 			this.effectPending = true;
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.StartCoroutine(this.PotionEffect());
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CQ_Self(this.task);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.StartCoroutine(this.PotionEffect());
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CQ_Self(this.task);
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ClearNotify();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ClearNotify();
 		}
 
 		public override void OnUpdate()
 		{
 			// These calls repeat every frame so the forced level and hidden HUD parts hold even if
 			// other code shows them again.
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUIMenuVertical();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUIMenuVertical();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 		}
 
 		public override void OnWait()
@@ -187,7 +187,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		}
 	}
 
-	internal class N06_Self : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N06_Self : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -201,7 +201,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran04", 3);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran04", 3);
 			bool result;
 			if (this.task == null)
 			{
@@ -209,7 +209,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				result = (this.world != null);
 			}
 			return result;
@@ -218,11 +218,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task))
 			{
 				result = false;
 			}
@@ -236,50 +236,50 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
 			else
 			{
-				result = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask);
+				result = global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask);
 			}
 			return result;
 		}
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIController();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.StartCoroutine(this.SelfTalk());
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIController();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.StartCoroutine(this.SelfTalk());
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 		}
 
 		public override void OnWait()
@@ -312,12 +312,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		private global::System.Collections.IEnumerator SelfTalk()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.TalkSelf(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.TalkSelf(false);
 			yield break;
 		}
 	}
 
-	internal class N07_Self : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N07_Self : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -331,7 +331,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran05", 1);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran05", 1);
 			bool result;
 			if (this.task == null)
 			{
@@ -339,7 +339,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				result = (this.world != null);
 			}
 			return result;
@@ -348,11 +348,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestStart(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestStart(this.task))
 			{
 				result = false;
 			}
@@ -366,47 +366,47 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
 			else
 			{
-				result = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask);
+				result = global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask);
 			}
 			return result;
 		}
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.StartCoroutine(this.SelfTalk());
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.StartCoroutine(this.SelfTalk());
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 		}
 
 		public override void OnWait()
@@ -439,12 +439,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		private global::System.Collections.IEnumerator SelfTalk()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.TalkSelf(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.TalkSelf(false);
 			yield break;
 		}
 	}
 
-	internal class N08_Self : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N08_Self : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -460,7 +460,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran05", 2);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran05", 2);
 			bool result;
 			if (this.task == null)
 			{
@@ -468,7 +468,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				result = (this.world != null);
 			}
 			return result;
@@ -477,11 +477,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task))
 			{
 				result = false;
 			}
@@ -495,27 +495,27 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
 			else
 			{
-				result = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask);
+				result = global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask);
 			}
 			return result;
 		}
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
 			// SelfTalk starts only from the load callback, so the timer begins once the skill UI
 			// exists.
 			this.aranTutorialSkill = global::NGameProcess.NField.NFunction.NResource.NUI.Loader<global::NGameObject.NObject.NField.NControl.AranTutorialSkill>.Load(new global::NGameProcess.NField.NFunction.NResource.NUI.Loader<global::NGameObject.NObject.NField.NControl.AranTutorialSkill>.LoadSuccess(this.LoadCompleteSkillUI));
@@ -523,21 +523,21 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 		}
 
 		public override void OnWait()
@@ -577,7 +577,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			global::NGameProcess.NField.NFunction.NResource.NUI.Loader<global::NGameObject.NObject.NField.NControl.AranTutorialSkill>.Unload(this.aranTutorialSkill);
 			this.aranTutorialSkill = null;
 			yield return new global::UnityEngine.WaitForSeconds(0.5f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.TalkSelf(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.TalkSelf(false);
 			yield break;
 		}
 
@@ -586,11 +586,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			// The field is read rather than the parameter, so this callback assumes Load has
 			// already returned and stored the control.
 			this.aranTutorialSkill.Control.Enable(true);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.StartCoroutine(this.SelfTalk());
+			global::NGameProcess.NField.NFunction.NTutorial.Common.StartCoroutine(this.SelfTalk());
 		}
 	}
 
-	internal class N09_OpenSkill : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N09_OpenSkill : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -616,7 +616,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran05", 3);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran05", 3);
 			bool result;
 			if (this.task == null)
 			{
@@ -624,7 +624,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				result = (this.world != null);
 			}
 			return result;
@@ -633,11 +633,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task))
 			{
 				result = false;
 			}
@@ -651,11 +651,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
@@ -663,7 +663,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			{
 				global::NGameObject.NObject.Field field = global::NGameObject.NObject.Static.Instance.Field;
 				// Completion needs the next task done and also the skill menu closed.
-				if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask))
+				if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask))
 				{
 					result = (field.SkillMenu == null);
 				}
@@ -677,42 +677,42 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIAttack();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUISkill();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIPotion();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIMenuBag();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIMenuSkill();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIAttack();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUISkill();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIPotion();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIMenuBag();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIMenuSkill();
 			global::NGameObject.NObject.Field field = global::NGameObject.NObject.Static.Instance.Field;
 			// Focus starts on the main menu button; the skill entry inside the menu is released so
 			// it only takes focus once the menu is open.
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton, false, false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton, false, false);
 			global::UIBase.NComponent.CUIButton cuibutton = field.Menu.Control.Tree[global::NGameObject.NControl.Menu.EType.Skill].Button;
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseFocus2(cuibutton);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_PressMenu");
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseFocus2(cuibutton);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_PressMenu");
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ClearNotify();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ClearNotify();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUIMenuVertical();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUIMenuVertical();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 			global::NGameObject.NObject.Field field = global::NGameObject.NObject.Static.Instance.Field;
 			if (field == null)
 			{
@@ -725,10 +725,10 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 				if (field.Menu.Control.gameObject.activeInHierarchy)
 				{
 					global::UIBase.NComponent.CUIButton cuibutton = field.Menu.Control.Tree[global::NGameObject.NControl.Menu.EType.Skill].Button;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.RaiseTutorialPanel(field.Menu.Control.gameObject);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(cuibutton, false, false);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_PressSkill");
+					global::NGameProcess.NField.NFunction.NTutorial.Common.RaiseTutorialPanel(field.Menu.Control.gameObject);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(cuibutton, false, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_PressSkill");
 					this.triggerMenu = true;
 				}
 				return;
@@ -740,12 +740,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 				if (!field.Menu.Control.gameObject.activeInHierarchy)
 				{
 					global::UIBase.NComponent.CUIButton cuibutton2 = field.Menu.Control.Tree[global::NGameObject.NControl.Menu.EType.Skill].Button;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseFocus2(cuibutton2);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseFocus2(cuibutton2);
 				}
 				if (field.SkillMenu != null && null != field.SkillMenu.Control)
 				{
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.RaiseTutorialPanel(field.SkillMenu.Control.gameObject);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(true);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.RaiseTutorialPanel(field.SkillMenu.Control.gameObject);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(true);
 					// If the first skill no longer shows level "1" it has already been raised, so
 					// the select and level-up steps are marked done and the guide jumps to the
 					// register slot.
@@ -754,8 +754,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 					// exactly "1" for an unraised skill.
 					if (null != firstIcon && "1" == firstIcon.lbLevel.text)
 					{
-						global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(firstIcon.Btn, true, false);
-						global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_SkillLevelup");
+						global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(firstIcon.Btn, true, false);
+						global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_SkillLevelup");
 					}
 					else
 					{
@@ -764,8 +764,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 						// Slot index 1 is the register target in every branch below; it must match
 						// the slot the later steps check.
 						global::NGameObject.NControl.NSkillPopup.RegistSlot registSlot = field.SkillMenu.Control.RegistSlots[1];
-						global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(registSlot.BtnRegist, true, false);
-						global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_SkillRegist");
+						global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(registSlot.BtnRegist, true, false);
+						global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_SkillRegist");
 					}
 					this.triggerSkillMenu = true;
 				}
@@ -774,44 +774,44 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			if (!this.triggerSelectSkill)
 			{
 				global::NGameObject.NControl.NSkill.SkillIcon firstIcon2 = Skill.GetFirstIcon();
-				if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.IsFocusPressed(firstIcon2.Btn))
+				if (global::NGameProcess.NField.NFunction.NTutorial.Common.IsFocusPressed(firstIcon2.Btn))
 				{
 					this.triggerSelectSkill = true;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(true);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(field.SkillMenu.Control.BtnLevelUp, true, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(true);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(field.SkillMenu.Control.BtnLevelUp, true, false);
 					// The pressed button is stored in Temp before its OnUp handler is called by
 					// hand, so the release runs as if the player had let go of that button.
 					global::UIBase.NComponent.Static.Instance.Temp = firstIcon2.Btn;
 					firstIcon2.Btn.Handler.OnUp();
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_SkillLevelup");
+					global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_SkillLevelup");
 				}
 				return;
 			}
 			if (!this.triggerSelectLevelup)
 			{
-				if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.IsFocusPressed(field.SkillMenu.Control.BtnLevelUp))
+				if (global::NGameProcess.NField.NFunction.NTutorial.Common.IsFocusPressed(field.SkillMenu.Control.BtnLevelUp))
 				{
 					this.triggerSelectLevelup = true;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(true);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(true);
 					global::NGameObject.NControl.NSkillPopup.RegistSlot registSlot2 = field.SkillMenu.Control.RegistSlots[1];
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(registSlot2.BtnRegist, true, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(registSlot2.BtnRegist, true, false);
 					global::UIBase.NComponent.Static.Instance.Temp = field.SkillMenu.Control.BtnLevelUp;
 					field.SkillMenu.Control.BtnLevelUp.Handler.OnUp();
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_SkillRegist");
+					global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_SkillRegist");
 				}
 				return;
 			}
 			if (!this.triggerSelectSlot)
 			{
 				global::NGameObject.NControl.NSkillPopup.RegistSlot registSlot3 = field.SkillMenu.Control.RegistSlots[1];
-				if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.IsFocusPressed(registSlot3.BtnRegist))
+				if (global::NGameProcess.NField.NFunction.NTutorial.Common.IsFocusPressed(registSlot3.BtnRegist))
 				{
 					this.triggerSelectSlot = true;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(true);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(field.SkillMenu.Control.BtnClose, true, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(true);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(field.SkillMenu.Control.BtnClose, true, false);
 					global::UIBase.NComponent.Static.Instance.Temp = registSlot3.BtnRegist;
 					registSlot3.BtnRegist.Handler.OnUp();
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_CloseSkill");
+					global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_CloseSkill");
 				}
 				return;
 			}
@@ -823,8 +823,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 				{
 					this.triggerMenuClose = true;
 					global::UIBase.InputBlocker.Instance.DisableBackground();
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(false);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CQ_Self(this.task);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CQ_Self(this.task);
 				}
 				return;
 			}
@@ -859,7 +859,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		}
 	}
 
-	internal class N10_Self : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N10_Self : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -873,7 +873,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran06", 1);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran06", 1);
 			bool result;
 			if (this.task == null)
 			{
@@ -881,7 +881,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.world = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.world = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				result = (this.world != null);
 			}
 			return result;
@@ -890,11 +890,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.world))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.world))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestStart(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestStart(this.task))
 			{
 				result = false;
 			}
@@ -908,50 +908,50 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
 			else
 			{
-				result = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask);
+				result = global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask);
 			}
 			return result;
 		}
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIController();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.StartCoroutine(this.SelfTalk());
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIController();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.StartCoroutine(this.SelfTalk());
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UnlockInput();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UnlockInput();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
 		}
 
 		public override void OnWait()
@@ -984,12 +984,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		private global::System.Collections.IEnumerator SelfTalk()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.TalkSelf(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.TalkSelf(false);
 			yield break;
 		}
 	}
 
-	internal class N11_Warp : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N11_Warp : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -1009,7 +1009,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran06", 2);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran06", 2);
 			bool result;
 			if (this.task == null)
 			{
@@ -1017,21 +1017,21 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			}
 			else
 			{
-				this.fromWorld = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_22ReadytoLeave1_0");
+				this.fromWorld = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_22ReadytoLeave1_0");
 				if (this.fromWorld == null)
 				{
 					result = false;
 				}
 				else
 				{
-					this.toWorld = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_24DeadEndForest_0");
+					this.toWorld = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_24DeadEndForest_0");
 					if (this.toWorld == null)
 					{
 						result = false;
 					}
 					else
 					{
-						this.place = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindPlace("Rien_24DeadEndForest_0_Start1");
+						this.place = global::NGameProcess.NField.NFunction.NTutorial.Common.FindPlace("Rien_24DeadEndForest_0_Start1");
 						result = (this.place != null);
 					}
 				}
@@ -1042,11 +1042,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.fromWorld))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.fromWorld))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task))
 			{
 				result = false;
 			}
@@ -1060,11 +1060,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task) && !global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.fromWorld))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task) && !global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.fromWorld))
 			{
 				result = true;
 			}
@@ -1077,45 +1077,45 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIController();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIController();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowAllWarp();
 			// Six arrows, 200 apart along X from 600 to 1600 at the same height and angle, mark
 			// the way to the warp; OnExit deletes them all.
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(600f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(800f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(1000f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(1200f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(1400f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(1600f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(600f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(800f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(1000f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(1200f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(1400f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(1600f, 400f, 90f);
 		}
 
 		public override void OnExit()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.DeleteAllEffect();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.DeleteAllArrow();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ReleaseAllFocus2(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ClearNotify();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.DeleteAllEffect();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.DeleteAllArrow();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseAllFocus2(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ClearNotify();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
 			// Passing false here, unlike the true passed on the next map, is the only difference
 			// between the two arrow updates.
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UpdateArrowVisible(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UpdateArrowVisible(false);
 			global::NGameObject.NObject.Field field = global::NGameObject.NObject.Static.Instance.Field;
 			// The notify flag flips both ways, so walking off the gate and back shows the move
 			// hint and then the use hint again, once per change rather than every frame.
@@ -1124,29 +1124,29 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 				if (!this.triggerWarpNotify)
 				{
 					this.triggerWarpNotify = true;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_UseWarp");
+					global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_UseWarp");
 				}
 				// Only the band of X from 358 up to 380 counts, assuming CheckPositionX tests
 				// reaching at least the given X; past 380 the player is left free to move.
-				if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckPositionX(358f) && !global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckPositionX(380f))
+				if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckPositionX(358f) && !global::NGameProcess.NField.NFunction.NTutorial.Common.CheckPositionX(380f))
 				{
 					// At the gate the hero is stopped and input is locked, so the only way on is
 					// the focused up button, which uses the warp.
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CaptureFocus2(field.MainInterface.Control.ControlContainer.UpButton, false, false);
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.SetStand();
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.LockInput();
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(field.MainInterface.Control.ControlContainer.UpButton, false, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.SetStand();
+					global::NGameProcess.NField.NFunction.NTutorial.Common.LockInput();
 				}
 			}
 			else if (this.triggerWarpNotify)
 			{
 				this.triggerWarpNotify = false;
-				global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.NotifySimpleText("UITutorialUI_MoveToWarp");
+				global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_MoveToWarp");
 			}
 			// Leaving the start map is taken as the warp having happened, so the task is reported
 			// here; IsComplete needs both the pass and the map change.
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.fromWorld))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.fromWorld))
 			{
-				global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CQ_Self(this.task);
+				global::NGameProcess.NField.NFunction.NTutorial.Common.CQ_Self(this.task);
 			}
 		}
 

@@ -1,6 +1,6 @@
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 {
-	internal class N01_Quest : global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.State
+	internal class N01_Quest : global::NGameProcess.NField.NFunction.NTutorial.State
 	{
 		private global::Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task;
 
@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 
 		public override bool Build()
 		{
-			this.task = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindTask("TutorialAran07", 1);
+			this.task = global::NGameProcess.NField.NFunction.NTutorial.Common.FindTask("TutorialAran07", 1);
 			bool result;
 			if (this.task == null)
 			{
@@ -26,21 +26,21 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 			}
 			else
 			{
-				this.fromWorld = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_24DeadEndForest_0");
+				this.fromWorld = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_24DeadEndForest_0");
 				if (this.fromWorld == null)
 				{
 					result = false;
 				}
 				else
 				{
-					this.toWorld = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindWorld("Rien_25ReadytoLeave2_0");
+					this.toWorld = global::NGameProcess.NField.NFunction.NTutorial.Common.FindWorld("Rien_25ReadytoLeave2_0");
 					if (this.toWorld == null)
 					{
 						result = false;
 					}
 					else
 					{
-						this.dummy = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FindDummy("LostKid_01");
+						this.dummy = global::NGameProcess.NField.NFunction.NTutorial.Common.FindDummy("LostKid_01");
 						result = (this.dummy != null);
 					}
 				}
@@ -51,11 +51,11 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 		public override bool IsActive()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.fromWorld))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.fromWorld))
 			{
 				result = false;
 			}
-			else if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestStart(this.task))
+			else if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestStart(this.task))
 			{
 				result = false;
 			}
@@ -69,15 +69,15 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 		public override bool IsComplete()
 		{
 			bool result;
-			if (!global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.Aran))
+			if (!global::NGameProcess.NField.NFunction.NTutorial.Common.CheckRaceType(global::NGameProcess.NField.NFunction.NTutorial.Common.Aran))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestPass(this.task))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestPass(this.task))
 			{
 				result = true;
 			}
-			else if (global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckQuestComplete(this.task.NextTask) && !global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CheckWorld(this.fromWorld))
+			else if (global::NGameProcess.NField.NFunction.NTutorial.Common.CheckQuestComplete(this.task.NextTask) && !global::NGameProcess.NField.NFunction.NTutorial.Common.CheckWorld(this.fromWorld))
 			{
 				// Past this step once the next task is complete and the player has left the forest
 				// map.
@@ -92,47 +92,47 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 
 		public override void OnEntry()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemAran();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideMainUI();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIStatus();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIController();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMainUIJump();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(900f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(700f, 400f, 90f);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateArrow(500f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemAran();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideMainUI();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIStatus();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIController();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMainUIJump();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(900f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(700f, 400f, 90f);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.CreateArrow(500f, 400f, 90f);
 		}
 
 		public override void OnExit()
 		{
 			// The fake Aran outfit set on each entry is cleared here, on leaving this step.
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeSuitItemClear();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.DeleteAllArrow();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ClearNotify();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeSuitItemClear();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.DeleteAllArrow();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ClearNotify();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowSystemMessage();
 		}
 
 		public override void OnUpdate()
 		{
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.FakeLevel(250);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowHpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowMpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowExpValue(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.ShowCombatObject(false);
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSelfQuestIcon();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideQuestDialogCloseButton();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideSystemMessage();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.HideAllWarp();
-			global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.UpdateArrowVisible(true);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.FakeLevel(250);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowHpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowMpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowExpValue(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.ShowCombatObject(false);
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSelfQuestIcon();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideQuestDialogCloseButton();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideSystemMessage();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.HideAllWarp();
+			global::NGameProcess.NField.NFunction.NTutorial.Common.UpdateArrowVisible(true);
 			if (!this.triggerEffect)
 			{
 				// The quest effect is made once, on the first frame the target agent exists; until
 				// then it is tried again each frame.
-				global::NGameObject.NObject.NField.Agent agent = global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.GetAgent(this.dummy);
+				global::NGameObject.NObject.NField.Agent agent = global::NGameProcess.NField.NFunction.NTutorial.Common.GetAgent(this.dummy);
 				if (agent != null)
 				{
 					this.triggerEffect = true;
-					global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.CreateQuestEffect2(agent.LogicAgent, false);
+					global::NGameProcess.NField.NFunction.NTutorial.Common.CreateQuestEffect2(agent.LogicAgent, false);
 				}
 			}
 			global::NGameObject.NObject.Field field = global::NGameObject.NObject.Static.Instance.Field;
@@ -140,7 +140,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap03
 			// the player is talking to the target.
 			if (field.QuestDialog != null && null != field.QuestDialog.Control)
 			{
-				global::NGameProcess.NField.NFunction.NTutorial.NPrologueAran.Common.DeleteAllEffect();
+				global::NGameProcess.NField.NFunction.NTutorial.Common.DeleteAllEffect();
 			}
 		}
 

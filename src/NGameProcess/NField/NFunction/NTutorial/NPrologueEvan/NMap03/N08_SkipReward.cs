@@ -1,5 +1,5 @@
 using System.Collections;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NQuest;
 using UnityEngine;

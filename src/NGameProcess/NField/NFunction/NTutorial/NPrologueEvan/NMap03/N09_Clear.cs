@@ -1,5 +1,5 @@
 using System.Collections;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using Logic.NTable.NFlyweight.NBattle.NSkill;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NQuest;

@@ -1,4 +1,4 @@
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using Logic.NTable.NFlyweight.NQuest;
 using Logic.NTable.NFlyweight.NWorld;
 using System.Collections;

@@ -1,7 +1,6 @@
 using ClientLogic.Table;
 using Logic.NTable.NFlyweight;
 using Logic.NTable.NFlyweight.NStatic;
-using NGameObject.NControl.NMenu;
 using UIBase.NComponent;
 using UnityEngine;
 using NGameObject.NControl;

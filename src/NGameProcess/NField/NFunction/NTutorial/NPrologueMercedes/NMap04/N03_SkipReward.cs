@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using static ClientLogic.Table.NXml.Quest.Task;
+using Page = ClientLogic.Table.NXml.Quest.Task.Page;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 

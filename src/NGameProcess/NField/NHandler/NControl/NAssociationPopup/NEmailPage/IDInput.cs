@@ -1,5 +1,4 @@
 using NBase.NObject;
-using NGameObject.NObject.NField.NAssociationPopup.NEmailPage;
 using NGameProcess.NStatic;
 
 

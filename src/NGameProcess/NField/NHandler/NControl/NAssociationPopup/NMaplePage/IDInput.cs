@@ -1,6 +1,5 @@
 using NBase.NObject;
 using NGameObject.NControl.NAssociationPopup;
-using NGameObject.NObject.NStatic.NExtention;
 using NGameProcess.NStatic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Text;
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameObject.NController.NAtom.NControl;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

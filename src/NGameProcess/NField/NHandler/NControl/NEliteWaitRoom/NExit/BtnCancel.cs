@@ -1,15 +1,11 @@
 using UIBase.NComponent;
-using NGameObject.NObject.Layer;
 using NGameObject.NObject.NField;
-using NGameObject.NObject.Layer.NJump.NControl;
-using NGameObject.NObject.Layer.NBroadcast.NControl;
 
 using ClientLogic.Table.NFlyweight;
 using ClientLogic.Table.NFlyweight.NEffect;
 using ClientLogic.Table.NFlyweight.NTexture;
 using ClientLogic.Table.NFlyweight.NUI;
 
-using NGameObject.NObject.NUI.NControl.NBroadcast;
 
 using NMath = System.Math;
 

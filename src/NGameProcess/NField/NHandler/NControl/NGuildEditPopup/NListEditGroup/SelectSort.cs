@@ -5,7 +5,6 @@ using NBase.NObject;
 
 using NGameObject.NResource;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NUI;
 using NGameObject.NObject.NField.NControl;
 
 

@@ -9,7 +9,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameObject.NControl.NGuildMenu;
-using NGameObject.NControl.NGuildMenu.NGuildOverallGroup.NReformGuilderListFrame;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 {

@@ -5,7 +5,6 @@ using Swift.Infra;
 using UnityEngine;
 using NBase;
 using NGameProcess.NField.NFunction;
-using NGameObject.NControl.NGuildMenu.NInfoGroup;
 using ETab = NGameObject.NControl.NGuildMenu.InfoGroup.ETab;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup

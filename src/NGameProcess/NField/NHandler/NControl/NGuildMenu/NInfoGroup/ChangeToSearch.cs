@@ -2,9 +2,7 @@ using Swift.Infra;
 using UnityEngine;
 using NBase;
 using NGameProcess.NField.NFunction;
-using NGameObject.NControl.NGuildMenu.NInfoGroup;
 using NGameObject.NObject;
-using NGameObject.NControl.NGuildMenu.NSearchGroup;
 using ESortType = NGameObject.NControl.NGuildMenu.SearchGroup.ESortType;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup

@@ -9,7 +9,7 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
-using static ClientLogic.Table.NFlyweight.NRandomBox.RateInfo;
+using Flyweight = ClientLogic.Table.NFlyweight.NRandomBox.RateInfo.Flyweight;
 using UIBase.NComponent.NList;
 using ClientLogic.Table.NFlyweight.NLanguage;
 

@@ -1,13 +1,11 @@
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NIndicator;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NPopup;
 using NGameProcess.NField.NHandler.NControl.NItemBox;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
-using NGameObject.EquipEvaluationPopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NPopupSet
 {

@@ -1,4 +1,4 @@
-using NGameObject.NControl.NNewOption.Community;
+using static NGameObject.NControl.NNewOption.Community;
 
 namespace NGameProcess.NField.NHandler.NControl.NNewOption.NCommunity {
 	/// <summary>

@@ -1,5 +1,4 @@
 using NGameObject.NConfig;
-using NGameObject.NObject.NField.NControl.NNewOption;
 using NGameObject.NControl.NNewOption;
 using UIBase;
 using ClientLogic.Table.NFlyweight.NLanguage;

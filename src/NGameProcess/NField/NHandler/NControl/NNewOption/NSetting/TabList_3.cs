@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NMessage;
 using NBase.NObject;
 using NGameObject.NConfig;
-using NGameObject.NObject.NField.NControl.NNewOption;
 using NGameObject.NControl.NNewOption;
 using NGameProcess.NField.NFunction.NUI;
 

@@ -1,5 +1,4 @@
 using NGameObject.NConfig;
-using NGameObject.NObject.NField.NControl.NNewOption;
 using NGameObject.NControl.NNewOption;
 
 namespace NGameProcess.NField.NHandler.NControl.NNewOption.NSetting

@@ -1,23 +1,12 @@
 using Logic.NPerform.NGame.NUser;
 using NGameObject.NControl.NTransactionSet;
-using NGameObject.NField;
-using NGameObject.NField.NControl.NElement;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using NControl.NDefinition;
-using NGameObject.NUnity.NObject;
-using NGameObject.NField.NControl;
-using NGameObject.NField.NControl.NEvent;
-using NGameObject.NField.NControl.NTransactionSet;
-using NGameObject.NField.NObject;
-using NGameObject.NField.NControl.NWindow;
-using NGameObject.NRandom.NObject;
 using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
 using Logic.NFeature;
-using NGameObject.NField.NControl.NElement.NGoldLeafShop;
-using NGameObject.NField.NControl.NTransactionSet.NDisassemble;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble.NDisassemblePopup
 {

@@ -1,18 +1,7 @@
 using NControl.NDefinition;
 using Logic.NPerform.NGame.NUser;
-using NGameObject.NField.NObject;
-using NGameObject.NRandom.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameObject.NField.NControl;
-using NGameObject.NField.NControl.NElement;
-using NGameObject.NField.NControl.NEvent;
-using NGameObject.NField.NControl.NTransactionSet;
-using NGameObject.NField.NObject;
-using NGameObject.NUnity.NObject;
-using NGameObject.NField.NControl.NWindow;
 using NGameProcess.NField.NFunction.NUI;
-using NGameObject.NField.NControl.NTransactionSet.NGoldLeafShop;
-using NGameObject.NField.NControl.NElement.NGoldLeafShop;
 using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
 using Logic.NFeature;
 

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.NCube;
 using NGameObject.NControl.NPotentialValudationRetry;
-using NGameObject.NObject.NField.NItem.NPetEquip;
 using NGameObject.NObject.NField.NControl.NCommon;
 using ClientLogic.Table;
 using NUI.NCommon.Button;

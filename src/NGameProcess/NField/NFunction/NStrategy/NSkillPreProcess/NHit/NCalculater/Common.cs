@@ -6,9 +6,8 @@ using NGameObject.NObject.NField;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter.NRelative;
 using NGameObject.NObject.NField.NSkillPreProcessor;
 using UnityEngine;
-using static ClientLogic.NXml.DummyAnimation;
+using Frame = ClientLogic.NXml.DummyAnimation.Frame;
 using NGameProcess.NField.NFunction.NUI;
-using NGameObject.NObject.NField.NResult;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater

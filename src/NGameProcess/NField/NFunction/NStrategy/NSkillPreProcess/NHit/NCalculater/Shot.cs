@@ -9,7 +9,6 @@ using Logic.NTable.NSubFlyweight;
 using Logic.NFeature.NResult;
 using TShot = Logic.NTable.NFlyweight.NBattle.NResult.BinaryCalculate.TShot;
 using NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter;
-using NGameObject.NObject.NField.NResult;
 using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater

@@ -4,7 +4,6 @@ using System.Linq;
 using Swift;
 using UIBase;
 using Logic.NTable.NFlyweight.NItem;
-using NGameObject.NControl.NItemPopup.Private;
 using Logic.NTable.NFlyweight.NBag;
 using Logic.NFeature;
 using NGameObject.NObject;
@@ -13,7 +12,7 @@ using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NHandler.NControl.NItemPopup;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using BinaryCombinationElement = Logic.NTable.NFlyweight.NItem.SetItems.BinaryCombinationElement;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NData;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info {

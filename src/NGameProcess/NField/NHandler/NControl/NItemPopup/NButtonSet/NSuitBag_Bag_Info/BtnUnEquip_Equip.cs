@@ -1,8 +1,6 @@
 using Swift;
 using UIBase;
 using Logic.NTable.NFlyweight.NItem;
-using NGameObject.NControl.NItemPopup.Types;
-using NGameObject.NControl.NItemPopup.Private;
 using Logic.NTable.NFlyweight.NBag;
 using Logic.NFeature;
 using NGameObject.NObject;

@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup
 {
 	using NGameObject.NControl.NItemPopup.NData;
-	using NGameObject.NControl.NItemPopup.NData.ContentsData;
+	using static NGameObject.NControl.NItemPopup.NData.ContentsData;
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 	using Logic.NFeature;
 	using ClientLogic.Table.NFlyweight.NLanguage;

@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialValuationPopup
 {
 	using NGameObject.NControl.NItemPopup.NData;
-	using NGameObject.NControl.NItemPopupPotentialValuationPopup;
 	using NGameProcess.NField.NFunction.NUI;
 	using Logic.NFeature;
 	using Logic.NPerform.NGame.NItem;

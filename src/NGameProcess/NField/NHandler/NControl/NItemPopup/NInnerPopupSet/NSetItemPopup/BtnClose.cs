@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NSetItemPopup
 {
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
-	using NGameObject.NControl.NItemPopup.Types;
+	using static NGameObject.NControl.NItemPopup.Types;
 
 	/// <summary>
 	/// Closes the set item popup.

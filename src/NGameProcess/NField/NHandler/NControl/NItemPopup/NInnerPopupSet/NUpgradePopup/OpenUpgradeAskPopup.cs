@@ -1,6 +1,5 @@
 using NField.NData.NIndicator;
 using NGameObject.NControl.NItemPopupUpgradePopup;
-using NGameObject.NIndicator;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI;
 

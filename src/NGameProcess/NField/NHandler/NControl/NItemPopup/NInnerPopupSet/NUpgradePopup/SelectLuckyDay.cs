@@ -1,6 +1,5 @@
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using NGameObject.NControl.NItemPopupUpgradePopup;
-using NGameObject.NIndicator;
 using NGameObject.NObject;
 using NField.NData.NIndicator;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using NGameObject.NObject;
-using NGameObject.NIndicator;
 using NGameObject.NControl.NItemPopup.NPopup;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NPackageList;
-using NGameObject.NControl.NItem.NPopupSet.NBox;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NBoxList;
 using UI;
 

@@ -10,7 +10,6 @@ using NGameObject.NControl.NMiniDungeonPopup;
 using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup;
 using NGameObject.NObject;
 using Logic.NPerform.NGame.NMiniDungeon;
-using NMainInterfacePopup = NGameObject.NControl.NMainInterfacePopup;
 using NGameProcess.NField.NFunction;
 using NObject = NGameObject.NObject;
 

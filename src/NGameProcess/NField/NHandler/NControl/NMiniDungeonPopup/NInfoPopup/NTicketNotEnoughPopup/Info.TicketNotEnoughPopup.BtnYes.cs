@@ -1,7 +1,6 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameObject.NControl;
-using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup.NTicketNotEnoughPopup;
 using NGameObject.NControl.NMiniDungeonPopup;
 using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup;
 using UIBase.NComponent;

@@ -9,7 +9,6 @@ using Swift;
 using Swift.Infra;
 using NGameProcess.NField.NFunction;
 using NGameObject.NObject;		
-using NGameObject.NControl.NThemaDungeon.NNetPyramid.NResultPopup;
 using NGameObject.NControl;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NQuestDungeon.NQuestDungeon

@@ -1,9 +1,7 @@
 using System;
 using Swift;
 using UIBase;
-using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 

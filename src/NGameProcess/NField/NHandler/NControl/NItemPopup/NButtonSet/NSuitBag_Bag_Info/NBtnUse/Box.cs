@@ -2,9 +2,7 @@ using Swift;
 using Swift.Infra;
 
 using UIBase;
-using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.Interface.Handler;
 using NGameProcess.NField.NFunction.NItemPopup;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
@@ -12,7 +10,6 @@ using Logic.NTable.NFlyweight.NBag;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon;
 using Logic.NFeature;
-using NGameObject.NControl.NItemPopup.NData.ContentsData;
 using Logic.NTable.NFlyweight.NItem;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {

@@ -1,8 +1,6 @@
 using Swift;
 using UIBase;
-using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 
@@ -17,8 +15,6 @@ using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NLocationMoveProcess;
 using NGameProcess.NField.NFunction.NItemPopup;
 using Logic.NPerform.NGame.NItem;
-using NGameObject.NControl.NItemPopup.Types;
-using NGameObject.NObject.NField.NControl.NBagExpandPopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {
     /// <summary>

@@ -1,8 +1,6 @@
 using Swift;
 using UIBase;
-using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 

@@ -1,8 +1,6 @@
 using Swift;
 using UIBase;
-using NGameObject.NControl.NItemPopup.Private;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NData.ContentsData;
 
 using ClientLogic.Table.NFlyweight.NMessage;
 
@@ -13,7 +11,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NTable.NFlyweight.NBag;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using UIBase.NComponent;
-using NGameObject.NControl.NItemPopup.Types;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NFunction.NLocationMoveProcess;

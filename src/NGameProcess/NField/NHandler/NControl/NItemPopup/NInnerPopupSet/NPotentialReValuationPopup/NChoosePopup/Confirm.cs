@@ -1,6 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NChoosePopup
 {
-	using NGameObject.NControl.NItemPopup.Types;
+	using static NGameObject.NControl.NItemPopup.Types;
 	using NGameObject.NControl.NItemPopupPotentialReValuationPopup;
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 	using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;

@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NCompletePopup
 {
 	using NGameObject.NControl.NItemPopup.NData;
-	using NGameObject.NControl.NItemPopup.Types;
+	using static NGameObject.NControl.NItemPopup.Types;
 	using NGameObject.NControl.NItemPopupPotentialReValuationPopup;
 	using NGameObject.NObject.NField.NControl.NCommon;
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;

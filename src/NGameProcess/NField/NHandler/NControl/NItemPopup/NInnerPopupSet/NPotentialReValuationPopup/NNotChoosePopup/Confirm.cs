@@ -1,6 +1,6 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPotentialReValuationPopup.NNotChoosePopup
 {
-	using NGameObject.NControl.NItemPopup.Types;
+	using static NGameObject.NControl.NItemPopup.Types;
 	using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 	using Logic.NFeature;
 	using Logic.NPerform.NGame.NItem;

@@ -1,7 +1,6 @@
 using NBase.NObject;
 using System.Collections.Generic;
 using NGameObject.NControl.NStore.NCatalog.NPreview;
-using NGameObject.NControl.NStore.NCatalog.NPreview.NCart;
 using Logic.NTable.NFlyweight.NItem;
 
 namespace NGameProcess.NField.NHandler.NControl.NStore.NCatalog.NPreview.NCart

@@ -1,5 +1,4 @@
 using NBase.NObject;
-using NGameObject.NControl.NStore.NCatalog.NPreview.NCart;
 
 namespace NGameProcess.NField.NHandler.NControl.NStore.NCatalog.NPreview.NCart
 {

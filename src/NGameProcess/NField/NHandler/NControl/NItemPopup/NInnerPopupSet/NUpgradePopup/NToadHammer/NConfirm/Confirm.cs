@@ -2,7 +2,6 @@ using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using NGameObject.NObject;
-using NGameObject.NIndicator;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgradePopup.NToadHammer.NConfirm
 {

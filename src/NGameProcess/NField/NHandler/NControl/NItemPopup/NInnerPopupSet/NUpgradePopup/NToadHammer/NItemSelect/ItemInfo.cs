@@ -1,7 +1,6 @@
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NInner.NComponent;
 using NGameObject.NControl.NItemPopup.NPopup;
-using NGameObject.NControl.NItemPopup.Types;
+using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NItemPopup;
 using UI;

@@ -1,10 +1,7 @@
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NInner.NComponent;
 using NGameObject.NControl.NItemPopup.NPopup;
-using NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using NGameObject.NControl.NItemPopupUpgradePopup;
-using NGameObject.NIndicator;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NItemPopup;
 using NField.NData.NIndicator;

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class Auction : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

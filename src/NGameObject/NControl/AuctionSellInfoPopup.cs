@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class AuctionSellInfoPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

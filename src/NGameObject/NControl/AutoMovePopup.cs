@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class AutoMovePopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class Blessing : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

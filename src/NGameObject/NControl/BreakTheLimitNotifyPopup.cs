@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class BreakTheLimitNotifyPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class BurningEventPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

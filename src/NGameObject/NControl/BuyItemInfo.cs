@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class BuyItemInfo : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

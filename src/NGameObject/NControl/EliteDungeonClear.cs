@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EliteDungeonClear : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

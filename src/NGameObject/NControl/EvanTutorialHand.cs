@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EvanTutorialHand : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

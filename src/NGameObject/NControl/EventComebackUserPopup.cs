@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventComebackUserPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

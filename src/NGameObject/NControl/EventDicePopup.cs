@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventDicePopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

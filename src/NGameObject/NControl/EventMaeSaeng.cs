@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventMaeSaeng : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

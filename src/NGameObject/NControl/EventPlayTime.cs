@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventPlayTime : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

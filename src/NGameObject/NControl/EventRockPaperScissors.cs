@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventRockPaperScissors : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class EventWelcomeRewardPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

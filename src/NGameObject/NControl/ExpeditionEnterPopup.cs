@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class ExpeditionEnterPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStore
+{
+    public class Catalog : UnityEngine.MonoBehaviour
+    {
+    }
+}

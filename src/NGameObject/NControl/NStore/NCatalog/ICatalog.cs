@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStore.NCatalog
+{
+    public abstract class ICatalog : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStore.NCatalog
+{
+    public class MainBanner : ICatalog
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NTransactionSet
+{
+    public class ItemShop : UnityEngine.MonoBehaviour
+    {
+    }
+}

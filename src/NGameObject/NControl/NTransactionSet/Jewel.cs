@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NTransactionSet
+{
+    public class Jewel : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class Skill : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

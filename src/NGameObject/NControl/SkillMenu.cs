@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class SkillMenu : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

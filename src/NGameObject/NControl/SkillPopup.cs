@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class SkillPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class StarForceFieldWarpPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class StarforceTransmission : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class StarforceUpgrade : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

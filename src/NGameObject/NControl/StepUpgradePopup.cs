@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class StepUpgradePopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

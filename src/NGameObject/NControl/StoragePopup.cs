@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class StoragePopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class Store : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}

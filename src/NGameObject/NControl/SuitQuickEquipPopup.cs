@@ -1,0 +1,9 @@
+namespace NGameObject.NControl
+{
+    public class SuitQuickEquipPopup : IControl
+    {
+        public override void SetBackButton()
+        {
+        }
+    }
+}
