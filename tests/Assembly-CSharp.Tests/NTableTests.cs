@@ -105,7 +105,7 @@ namespace AssemblyCSharp.Tests
                 "NT_D,9402,1,Normal,Talk,0,,,"));
 
             var quest = ((Container<Task.Flyweight>)table.Container.Parent).SearchCode("NT_D");
-            Assert.Equal(1, quest.TaskTree.Count);
+            Assert.Single(quest.IndexChildTree);
             Assert.Equal("Talk", quest.Active.Type.Text);
         }
     }

@@ -22,5 +22,10 @@ namespace NGameObject.NControl
             SuccessPopup.gameObject.SetActive(false);
             FailPopup.gameObject.SetActive(false);
         }
+
+        public override void SetBackButton()
+        {
+            // Each inner popup pushes its own button when it opens.
+        }
     }
 }

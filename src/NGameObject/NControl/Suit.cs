@@ -6,5 +6,10 @@ namespace NGameObject.NControl
     public class Suit : IControl
     {
         public NTransactionSet.Suit suit;
+
+        public override void SetBackButton()
+        {
+            // Shown beside the bag, whose close button the back key presses.
+        }
     }
 }

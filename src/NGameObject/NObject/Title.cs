@@ -5,7 +5,7 @@ namespace NGameObject.NObject
   using NBase;
   using NControl = NGameObject.NObject.NTitle.NControl;
 
-  public class Title : NObject.IScene
+  public class Title : NBase.NObject.IScene
   {
     public interface IState
     {

@@ -9,6 +9,7 @@ using ClientLogic.Table.NFlyweight.NCustomize;
 using ClientLogic.Table.NFlyweight.NItemLayer;
 using ClientLogic.Table.NFlyweight.NVehicle;
 using static Logic.Static;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NCreature
 {

@@ -21,6 +21,8 @@ namespace NGameObject.NObject.NField
             public int FromTick;
             public bool ShowRevivePopup;
             public NObject.Creature GhostCreature;
+            public NEffect.NormalRoot TombEffect;
+            public NEffect.NormalRoot GhostEffect;
         }
 
         /// <summary>

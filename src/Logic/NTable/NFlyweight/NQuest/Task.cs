@@ -15,7 +15,6 @@ namespace Logic.NTable.NFlyweight.NQuest {
 		[Flyweight("QuestTask")]
 		public class Flyweight : AFlyweight {
 			public Parent<Flyweight> Quest;
-			public Parent<Flyweight>.ChildTree TaskTree;
 			public Text Sort;
 			public Bool DisableGiveup;
 			public Integer RecommendLevel;
@@ -110,7 +109,6 @@ namespace Logic.NTable.NFlyweight.NQuest {
 			public Flyweight() {
 				// Rows are keyed by Code, Index and SubIndex; the first row of a code is the parent.
 				this.Quest = new Parent<Flyweight>("Code", "Index", "SubIndex", this);
-				this.TaskTree = new Parent<Flyweight>.ChildTree(this.IndexChildTree);
 				this.Sort = new Text("Sort", this);
 				this.DisableGiveup = new Bool("DisableGiveup", this);
 				this.RecommendLevel = new Integer("RecommendLevel", this);

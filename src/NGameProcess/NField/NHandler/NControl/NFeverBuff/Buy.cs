@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
 
             // Temp key must hold the pressed FeverBuffListItem; any other type gives null and
             // throws here.
-            FeverBuffListItem feverBuffListItem = Static.Instance.Temp.Key as FeverBuffListItem;
+            FeverBuffListItem feverBuffListItem = UIBase.NComponent.Static.Instance.Temp.Key as FeverBuffListItem;
             if (false == feverBuffListItem.isBuy) {
                 return;
             }

@@ -3,6 +3,7 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using Logic.NPerform.NGame.NItem;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

@@ -3,6 +3,7 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

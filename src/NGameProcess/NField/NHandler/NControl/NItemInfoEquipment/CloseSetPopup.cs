@@ -2,6 +2,7 @@
 
 using NBase.NObject;
 using NGameObject.NObject;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

@@ -7,6 +7,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NTransactionSet.NBag;
 using NGameProcess.NField.NFunction.NTransactionSet.NItemShop;
 using ETab = NGameObject.NControl.NTransactionSet.ItemShop.ETab;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

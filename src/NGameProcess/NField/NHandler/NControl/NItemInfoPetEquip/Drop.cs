@@ -12,6 +12,7 @@ using NGameObject.NControl.NItemInfoPopup;
 using Logic.NTable.NFlyweight.NMasterPiece;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for the drop button of the item info popup. A bag item switches the popup to its drop

@@ -10,6 +10,7 @@ using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NFeature.NProperty;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for the equip button on a pet gear item. It opens the pet slot picker and marks which

@@ -8,6 +8,7 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NMegaphoneItemRegistPopup;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Closes the item info popup opened from the megaphone item picker without choosing the item.

@@ -8,6 +8,7 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NMegaphoneItemRegistPopup;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Confirms the focused item for the megaphone post, then closes the item info popup.

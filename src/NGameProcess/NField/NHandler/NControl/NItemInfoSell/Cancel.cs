@@ -9,6 +9,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NGameObject.NObject.NField;
 	using NGameProcess.NField.NFunction.NResource.NUI;
 	using NGameProcess.NField.NHandler.NControl.NMyContentPopup.NItemButtonSet;
+	using Static = NGameObject.NObject.Static;
 
 	/// <summary>
 	/// Closes the sell popup, resetting the sell count and focus before unloading it.

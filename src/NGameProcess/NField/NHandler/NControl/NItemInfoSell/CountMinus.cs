@@ -6,6 +6,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NGameObject;
 	using NGameObject.NObject;
     using NGameProcess.NField.NFunction.NProgressBar;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// Lowers the sell count by one, never going below 1.

@@ -5,6 +5,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NBase.NObject;
 	using NGameObject;
 	using NGameObject.NObject;
+	using Static = NGameObject.NObject.Static;
 
 	/// <summary>
 	/// Raises the sell count by one, stopping at the item's stack count.

@@ -10,6 +10,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NGameObject.NObject.NField;
 	using NGameProcess.NField.NFunction.NResource.NUI;
 	using NGameProcess.NField.NHandler.NControl.NMyContentPopup.NItemButtonSet;
+	using Static = NGameObject.NObject.Static;
 
 	/// <summary>
 	/// Sends a sell request for the focused item, choosing a whole-stack or partial sale.

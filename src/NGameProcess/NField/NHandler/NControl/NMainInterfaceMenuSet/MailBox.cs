@@ -5,6 +5,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NMail;
 using Swift.Infra;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
         /// </summary>
         public void OnUp()
         {
-            global::NGameObject.NObject.NStatic.NControl.MonthlyChargePopup popup = Static.Instance.MonthlyBattlePopup;
+            global::NGameObject.NObject.NStatic.NControl.MonthlyChargePopup popup = NGameObject.NObject.NStatic.Static.Instance.MonthlyBattlePopup;
             if(popup != null)
                 return;
 

@@ -1,5 +1,6 @@
 using NBase.NObject;
 using NGameObject.NObject;
+using Static = NGameObject.NObject.Static;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet

@@ -8,6 +8,7 @@ using NGameObject.NObject.NField.NControl;
 using Swift.Infra;
 using NBase.NObject;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

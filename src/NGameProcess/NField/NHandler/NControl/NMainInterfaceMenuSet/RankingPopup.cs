@@ -4,6 +4,7 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NRanking;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

@@ -9,6 +9,7 @@ using NGameObject.NResource;
 using NBase.NObject;
 using Swift.Infra;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceObjectList
 {

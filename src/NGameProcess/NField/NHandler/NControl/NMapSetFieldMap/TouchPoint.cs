@@ -4,6 +4,7 @@ using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
 using NGameProcess.NField.NFunction;
 using Function = NGameProcess.NField.NFunction;
 using Point = NGameObject.NObject.NField.NControl.NMapSet.NFieldMap.Point;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap
 {

@@ -6,6 +6,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using Function = NGameProcess.NField.NFunction;
 using ETab = NGameObject.NObject.NField.NControl.WorldMap.ETab;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap
 {

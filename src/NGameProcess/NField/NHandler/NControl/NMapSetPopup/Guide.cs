@@ -6,6 +6,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using System.Collections.Generic;
 using Function = NGameProcess.NField.NFunction;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
 {

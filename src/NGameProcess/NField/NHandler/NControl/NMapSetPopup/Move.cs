@@ -7,6 +7,7 @@ using NGameProcess.NField.NFunction.NUI;
 using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NSkill;
 using Logic.NPerform.NGame.NWorld;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
 {

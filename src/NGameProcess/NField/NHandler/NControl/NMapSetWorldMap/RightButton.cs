@@ -6,6 +6,7 @@ using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using Function = NGameProcess.NField.NFunction;
 using ETab = NGameObject.NObject.NField.NControl.WorldMap.ETab;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

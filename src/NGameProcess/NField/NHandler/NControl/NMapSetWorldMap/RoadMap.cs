@@ -5,6 +5,7 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using Function = NGameProcess.NField.NFunction;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

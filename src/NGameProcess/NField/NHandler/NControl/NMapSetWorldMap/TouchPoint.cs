@@ -5,6 +5,7 @@ using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using Function = NGameProcess.NField.NFunction;
 using Point = NGameObject.NObject.NField.NControl.NMapSet.NWorldMap.Point;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetWorldMap
 {

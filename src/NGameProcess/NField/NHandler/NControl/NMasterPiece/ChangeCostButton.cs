@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using Function = NGameProcess.NField.NFunction;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
 {

@@ -4,6 +4,7 @@ using NGameObject.NObject;
 using Swift.Infra;
 using NGameObject.NControl.NItemPopup.NData;
 using static NGameObject.NControl.NItemPopup.Types;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup
 {

@@ -7,6 +7,7 @@ using NGameObject.NControl.NOxQuizPopup;
 using NGameProcess.NField.NFunction.NOxQuiz;
 using NGameProcess.NField.NFunction.NThemaDungeon;
 using NGameProcess.NField.NFunction.NStrategy.NThemaDungeon;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NPopupControl
 {

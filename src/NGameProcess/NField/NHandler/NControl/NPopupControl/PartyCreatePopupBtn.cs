@@ -4,6 +4,7 @@ using NGameObject.NObject;
 using Swift.Infra;
 using NGameObject.NControl.NPopupControl;
 using UnityEngine;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NPopupControl
 {

@@ -2,6 +2,7 @@ using Logic;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
 using Swift.Infra;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NPopupControl
 {

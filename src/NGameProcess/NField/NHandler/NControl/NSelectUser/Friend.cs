@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NSelectUser
     using NGameObject;
     using NGameObject.NObject;
     using NGameProcess.NField.NFunction.NUserList;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// 친구초대

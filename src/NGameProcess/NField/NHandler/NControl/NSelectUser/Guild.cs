@@ -6,6 +6,7 @@ namespace NGameProcess.NField.NHandler.NControl.NSelectUser
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NUI;
     using NGameProcess.NField.NFunction.NUserList;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// 길드초대

@@ -6,6 +6,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop
     using NBase.NObject;
     using NGameObject.NObject;
     using NGameObject.NObject.NField.NControl;
+    using Static = NGameObject.NObject.Static;
 
 
     /// <summary>

@@ -4,6 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop
     using NGameObject.NObject;
     using NGameObject.NObject.NField.NControl;
     using Logic.NFeature;
+    using Static = NGameObject.NObject.Static;
 
 
     /// <summary>

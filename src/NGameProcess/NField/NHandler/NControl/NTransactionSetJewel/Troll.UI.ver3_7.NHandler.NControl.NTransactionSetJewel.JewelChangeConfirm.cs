@@ -4,6 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NBase.NObject;
     using Logic.NPerform;
     using Logic.NFeature;
+    using Static = NGameObject.NObject.Static;
 
 
     /// <summary>

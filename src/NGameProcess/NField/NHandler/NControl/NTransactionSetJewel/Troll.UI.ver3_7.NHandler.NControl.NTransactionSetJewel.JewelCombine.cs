@@ -6,6 +6,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using UnityEngine;
     using Swift.Infra;
     using NGameProcess.NField.NHandler.NControl.NJewelCombine;
+    using Static = NGameObject.NObject.Static;
 
 
     /// <summary>

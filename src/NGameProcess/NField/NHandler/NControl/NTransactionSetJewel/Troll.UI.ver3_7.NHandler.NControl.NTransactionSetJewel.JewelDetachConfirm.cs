@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NGameObject.NObject;
     using NBase.NObject;
     using Logic.NPerform;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// Sends the jewel in the focused slot back to the bag.

@@ -8,6 +8,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using UnityEngine;
     using NGameProcess.NField.NFunction.NResource.NUI;
     using NGameProcess.NField.NHandler.NControl.NJewelTransform;
+    using Static = NGameObject.NObject.Static;
 
 
 

@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NBase.NObject;
     using NGameObject.NObject;
     using NGameObject.NObject.NField.NControl;
+    using Static = NGameObject.NObject.Static;
 
 
     /// <summary>

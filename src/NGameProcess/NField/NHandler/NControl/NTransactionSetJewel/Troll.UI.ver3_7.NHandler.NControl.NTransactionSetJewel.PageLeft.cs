@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NGameObject.NObject;
     using NBase.NObject;
     using static Logic.NFeature.NProperty.JewelDeck;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// Shows the previous deck page if it exists.

@@ -4,6 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
     using NBase.NObject;
     using Logic.NPerform;
     using static Logic.NFeature.NProperty.JewelDeck;
+    using Static = NGameObject.NObject.Static;
     
 
     /// <summary>

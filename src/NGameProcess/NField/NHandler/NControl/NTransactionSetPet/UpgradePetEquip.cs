@@ -9,6 +9,7 @@ using NGameProcess.NField.NFunction.NUI;
 using Swift.Infra;
 using UnityEngine;
 using NGameObject.NResource;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPet
 {

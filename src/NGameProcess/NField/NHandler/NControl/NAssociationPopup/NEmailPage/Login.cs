@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NHandler.NControl.NAssociationPopup.NEmailPage
         public void OnUp()
         {
             // Calls GetCyletixSn on the facade.
-            Static.Instance.Facade.GetCyletixSn();
+            NGameObject.NToy.Static.Instance.Facade.GetCyletixSn();
         }
     }
 }

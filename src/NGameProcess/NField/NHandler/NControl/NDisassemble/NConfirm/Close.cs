@@ -1,6 +1,7 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NDisassemble.NConfirm
 {

@@ -1,6 +1,7 @@
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NBase.NObject;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NDisassemble.NItemSelect
 {

@@ -9,6 +9,7 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameObject.NControl.NGuildMenu;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 {

@@ -1,6 +1,7 @@
 using NBase.NObject;
 using NGameObject.NControl;
 using NGameObject.NObject;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 {

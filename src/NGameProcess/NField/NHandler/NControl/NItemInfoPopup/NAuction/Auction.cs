@@ -10,6 +10,7 @@ using Logic.NFeature;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NPerform.NGame.NAuction;
 using NGameProcess.NField.NFunction.NUI;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for listing the focused item at auction. It runs the local checks in turn and, if all

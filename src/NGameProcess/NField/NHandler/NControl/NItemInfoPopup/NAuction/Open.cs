@@ -12,6 +12,7 @@ using static Logic.NFeature.NProperty.Auction;
 using NGameProcess.NField.NFunction.NAuction;
 using UnityEngine;
 using ClientLogic.Table.NFlyweight.NLanguage;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for an auction listing: it opens the buy popup for the listing given at construction.

@@ -5,6 +5,7 @@ using NGameObject.NObject;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon.NListItems;
 using Logic.NFeature;
 using NGameProcess.NField.NFunction;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Opens the quick slot registration popup for the focused item's type.

@@ -12,6 +12,7 @@ using NGameProcess.NField.NFunction.NUI;
 using Flyweight = ClientLogic.Table.NFlyweight.NRandomBox.RateInfo.Flyweight;
 using UIBase.NComponent.NList;
 using ClientLogic.Table.NFlyweight.NLanguage;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for the drop-rate button. A press opens the rate web page; the load callback fills the

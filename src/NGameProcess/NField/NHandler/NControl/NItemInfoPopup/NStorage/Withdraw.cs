@@ -17,6 +17,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 	using Swift.Infra;
 	using UIBase;
     using UnityEngine;
+    using Static = NGameObject.NObject.Static;
 
     /// <summary>
     /// Handles the withdraw button in the item info popup, moving the focused storage item into the

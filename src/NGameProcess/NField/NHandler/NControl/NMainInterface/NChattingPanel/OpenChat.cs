@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NChat;
 using NGameProcess.NField.NFunction.NUI.NMainInterface;
+using Static = NGameObject.NObject.Static;
 namespace NGameProcess.NField.NHandler.NControl.NMainInterface.NChattingPanel
 {
 	/// <summary>

@@ -5,6 +5,7 @@ using NBase.NObject;
 
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

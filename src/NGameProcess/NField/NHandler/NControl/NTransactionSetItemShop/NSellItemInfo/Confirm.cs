@@ -11,6 +11,7 @@ using NGameObject.NObject.NStatic.NBag;
 using NGameObject.NControl.NTransactionSet;
 
 using Logic.NFeature;
+using Static = NGameObject.NObject.Static;
 
 #endregion
 

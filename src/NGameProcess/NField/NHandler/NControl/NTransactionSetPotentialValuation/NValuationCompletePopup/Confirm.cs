@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPotentialValuation.NValuationCompletePopup
 {

@@ -1,6 +1,7 @@
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NCristalShop;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NCristalShop.NPopup.NItemBuySuccess
 {

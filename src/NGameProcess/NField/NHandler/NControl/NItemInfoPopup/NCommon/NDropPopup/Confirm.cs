@@ -6,6 +6,7 @@ using Logic.NPerform.NGame.NItem;
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Confirms a drop from the drop view by sending the drop request for the focused item.

@@ -6,6 +6,7 @@ using NGameObject.NControl.NItemInfoPopupNew.NCommon.NListItems;
 using NGameProcess.NField.NFunction.NItemInfoPopup;
 using NGameObject.NObject;
 using NGameObject;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Handler for one entry in a package contents list. It highlights the entry and opens its detail

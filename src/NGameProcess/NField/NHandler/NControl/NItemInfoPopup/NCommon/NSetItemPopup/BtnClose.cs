@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NSetItemP
 using NGameObject;
 using NBase.NObject;
 using NGameObject.NObject;
+using Static = NGameObject.NObject.Static;
 
 /// <summary>
 /// Hides the set-option panel in all four item info layouts, since any of them may be showing it.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using NGameObject.NObject;
 using NBase.NObject;
+using Static = NGameObject.NObject.Static;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NMonsterSet

@@ -5,6 +5,7 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NBase.NObject;
+using Static = NGameObject.NObject.Static;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NTicketNotEnoughPopup
 {

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NAnnounceFontPool
+{
+    public class AnnounceFont : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NItemInfoPopup
+{
+    public class SetStatListItem : UIBase.NObject.NList.UIListItem
+    {
+    }
+}

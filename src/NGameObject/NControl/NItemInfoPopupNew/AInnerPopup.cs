@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NItemInfoPopupNew
+{
+    public abstract class AInnerPopup : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NMasterPiece
+{
+    public class MainInterface : UnityEngine.MonoBehaviour
+    {
+    }
+}

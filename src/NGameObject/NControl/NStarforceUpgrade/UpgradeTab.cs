@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStarforceUpgrade
+{
+    public class UpgradeTab : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStoragePopup
+{
+    public class MoneyTransaction : UnityEngine.MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStoragePopup
+{
+    public class StorageExpansion : UnityEngine.MonoBehaviour
+    {
+    }
+}

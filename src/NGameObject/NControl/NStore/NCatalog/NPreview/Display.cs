@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NStore.NCatalog.NPreview
+{
+    public class Display : UnityEngine.MonoBehaviour
+    {
+    }
+}

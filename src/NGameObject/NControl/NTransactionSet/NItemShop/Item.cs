@@ -1,0 +1,6 @@
+namespace NGameObject.NControl.NTransactionSet.NItemShop
+{
+    public class Item
+    {
+    }
+}

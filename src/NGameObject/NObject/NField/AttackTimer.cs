@@ -1,0 +1,6 @@
+namespace NGameObject.NObject.NField
+{
+    public class AttackTimer
+    {
+    }
+}

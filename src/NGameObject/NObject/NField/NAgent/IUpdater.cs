@@ -1,0 +1,6 @@
+namespace NGameObject.NObject.NField.NAgent
+{
+    public interface IUpdater
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NGameObject.NObject.NField.NEffect
+{
+    public class WeatherEffect : NBase.ALogicObject
+    {
+    }
+}

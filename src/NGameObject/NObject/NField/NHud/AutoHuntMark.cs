@@ -1,0 +1,6 @@
+namespace NGameObject.NObject.NField.NHud
+{
+    public class AutoHuntMark
+    {
+    }
+}

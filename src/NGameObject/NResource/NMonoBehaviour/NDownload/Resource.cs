@@ -1,0 +1,6 @@
+namespace NGameObject.NResource.NMonoBehaviour.NDownload
+{
+    public class Resource
+    {
+    }
+}
