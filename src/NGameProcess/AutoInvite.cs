@@ -4,6 +4,7 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NStatic;
 using NHandler;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess
 {

@@ -7,7 +7,6 @@ using Logic.NTable.NFlyweight.NStatic;
 using Logic.NTable.NFlyweight.NWorld;
 using NGameObject.NControl;
 using NGameObject.NObject;
-using NGameProcess.NField.NFunction.NMessage;
 using System;
 using System.Collections;
 using System.Linq;

@@ -3,7 +3,6 @@ using NGameObject;
 using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
-using NGameProcess.NField.NFunction.NMap;
 
 namespace NGameProcess
 {

@@ -3,7 +3,6 @@ using Swift.Infra;
 using Common;
 using NHandler;
 using UnityEngine;
-using UnityEngine.UI;
 using UIBase;
 using NGameObject.NObject;
 

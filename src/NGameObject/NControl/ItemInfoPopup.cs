@@ -232,15 +232,15 @@ namespace NGameObject.NControl
 			BasicObject.SetActive(false);
 			InnerPopupObject.SetActive(true);
 
-			if (false == (NItemInfoPopupNew.AInnerPopup.EInnerPopupType.None < innerPopupInfoData.InnerPopupType && 
-				innerPopupInfoData.InnerPopupType < NItemInfoPopupNew.AInnerPopup.EInnerPopupType.__Max__))
+			if (false == (NGameObject.NObject.NField.NControl.ItemInfoPopup.InnerPopups.None < innerPopupInfoData.InnerPopupType && 
+				innerPopupInfoData.InnerPopupType < NGameObject.NObject.NField.NControl.ItemInfoPopup.InnerPopups.__Max__))
 			{
 				return;
 			}
 
-			// InnerPopupList must follow the order of AInnerPopup.EInnerPopupType, starting just
+			// InnerPopupList must follow the order of ItemInfoPopup.InnerPopups, starting just
 			// after None. For example, type 1 maps to index 0.
-			var contentsIndex = (int)(innerPopupInfoData.InnerPopupType - 1); // ・AInnerPopup.EInnerPopupType 카테고리 -1 가 인덱스
+			var contentsIndex = (int)(innerPopupInfoData.InnerPopupType - 1); // ・ItemInfoPopup.InnerPopups 카테고리 -1 가 인덱스
 
 			// Unlike Open, this does not activate the inner panel's GameObject itself.
 			this.InnerPopupList[contentsIndex].Open(innerPopupInfoData);

@@ -3,7 +3,6 @@ using UIBase.NObject.NList;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using NGame;
-using UnityEngine.UI;
 using System;
 using NGame.NHelper;
 

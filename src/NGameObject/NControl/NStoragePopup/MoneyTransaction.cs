@@ -1,6 +1,13 @@
+using UIBase.NComponent;
+using UnityEngine;
+
 namespace NGameObject.NControl.NStoragePopup
 {
-    public class MoneyTransaction : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Number pad that picks how much money goes into or out of the storage.
+    /// </summary>
+    public class MoneyTransaction : MonoBehaviour
     {
+        public CUIText MoneyValue;
     }
 }

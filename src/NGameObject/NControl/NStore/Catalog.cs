@@ -1,6 +1,30 @@
+using System.Collections.Generic;
+
 namespace NGameObject.NControl.NStore
 {
+    /// <summary>
+    /// The store's catalog pages, one per CatalogType and in that order.
+    /// </summary>
     public class Catalog : UnityEngine.MonoBehaviour
     {
+        public enum CatalogType
+        {
+            MainBanner,
+            Product,
+            Preview,
+            MapMove,
+        }
+
+        public List<NCatalog.ICatalog> CatalogList;
+
+        public NCatalog.ICatalog GetCatalog(CatalogType type)
+        {
+            return CatalogList[(int)type];
+        }
+
+        public void CatalogActive(CatalogType type, bool active)
+        {
+            GetCatalog(type).gameObject.SetActive(active);
+        }
     }
 }

@@ -16,7 +16,6 @@ using Product = Logic.NTable.NDynamic.EventPackage.Product;
 using Logic.NPerform.NGame.NEvent;
 using NBase;
 using NGameObject.NPurchase;
-using NGameProcess.NStatic.NHandler.NControl.NEventPackage;
 
 #pragma warning disable CS1591
 

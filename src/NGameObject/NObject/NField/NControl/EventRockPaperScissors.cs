@@ -32,6 +32,17 @@ namespace NGameObject.NObject.NField.NControl
 		/// Stages of one round in order: none, choosing a hand, waiting for the result, showing the
 		/// result.
 		/// </summary>
+		/// <summary>
+		/// State of the whole game, kept as an int in PlayGameType: none yet, a game going on,
+		/// the game finished.
+		/// </summary>
+		public enum EPlayGameType
+		{
+			None,
+			OnGoind,
+			Finish
+		}
+
 		public enum PlayType
 		{
 			None,

@@ -15,7 +15,6 @@ using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
 using NGameProcess.NField.NScene.NController;
 using Swift.Infra;
 using UnityEngine;
-using UnityEngine.UI;
 using FieldItemInfo = NGameObject.NObject.NField.NControl.NCommon.ItemInfo;
 
 namespace NGameProcess.NField.NFunction.NCommon

@@ -10,7 +10,6 @@ using Logic.NFeature.NResult;
 using Target = Logic.NFeature.NResult.Target;
 using UnityEngine;
 using Logic.NTable.NFlyweight.NBattle;
-using NGameProcess.NField.NFunction.NOpenClose.NUI;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NAction;
 using NGameProcess.NField.NFunction.NAction.NBase;

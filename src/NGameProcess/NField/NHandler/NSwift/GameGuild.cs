@@ -35,7 +35,7 @@ namespace NGameProcess.NField.NHandler.NSwift
         {
             if (NObject.Static.Instance.Field.GuildMenu != null)
             {
-                NStatic.Keyboard.Close();
+                NGameProcess.NStatic.Keyboard.Close();
                 Guild.InitializeGuildMenu();
             }
 
@@ -57,7 +57,7 @@ namespace NGameProcess.NField.NHandler.NSwift
         {
             if (NObject.Static.Instance.Field.GuildMenu != null)
             {
-                NStatic.Keyboard.Close();
+                NGameProcess.NStatic.Keyboard.Close();
                 Guild.InitializeGuildMenu();
             }
 
@@ -92,7 +92,7 @@ namespace NGameProcess.NField.NHandler.NSwift
                 // the search group.
                 guildControl.SearchGroup.Clear();
                 guildControl.InfoGroup.Clear();
-                NStatic.Keyboard.Close();
+                NGameProcess.NStatic.Keyboard.Close();
                 Guild.InitializeGuildMenu();
             }
 
@@ -132,7 +132,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             {
                 var guildControl = NObject.Static.Instance.Field.GuildMenu.Control;
                 guildControl.SearchGroup.Clear();
-                NStatic.Keyboard.Close();
+                NGameProcess.NStatic.Keyboard.Close();
                 Guild.InitializeGuildMenu();
             }
 

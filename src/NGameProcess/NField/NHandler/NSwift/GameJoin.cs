@@ -23,13 +23,8 @@ using NGameObject.NObject;
 using NGameObject.NToy;
 using NGameObject.NToy.NComponent;
 
-using NGameProcess.NAction;
-using NGameProcess.NAction.NComponent;
 using NGameProcess.NCreature;
-using NGameProcess.NCreature.NComponent;
-using NGameProcess.NCreature.NComponent.NArtificialIntelligence;
 using NGameProcess.NField;
-using NGameProcess.NRequest.NFunction;
 
 using NBase.NProcess;
 

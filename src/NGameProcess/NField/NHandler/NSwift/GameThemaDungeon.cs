@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
 		public void OnAccept()
 		{
-			NStatic.Keyboard.Close();
+			NGameProcess.NStatic.Keyboard.Close();
 			// Invite data is released only after acceptance is confirmed, because OnAcceptAway
 			// reads it when the request is sent.
 			Logic.Static.Entity.User.ThemaDungeon.ReleaseInvite();

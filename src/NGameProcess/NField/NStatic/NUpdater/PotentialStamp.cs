@@ -7,6 +7,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 	using NGameObject.NObject;
 	using NGameObject.NControl;
 	using NGameProcess.NField.NFunction;
+	using Keyboard = NBase.NProcess.NUpdater.Keyboard;
 
 	/// <summary>
 	/// Per-frame driver for the stamping effect, stepping state Start, Processing, Complete and

@@ -11,7 +11,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using Swift.Infra.NFlyweight;
         using UnityEngine;
         using NGameProcess.NField.NHandler.NControl.CashStoreBargain;
-        using UnityEngine.SceneManagement;
 
         /// <summary>
         /// Static helpers that fill the pet gear popup: base info, option stats, upgrade level,

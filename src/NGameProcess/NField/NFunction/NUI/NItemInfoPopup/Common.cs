@@ -14,7 +14,6 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
     using NGameProcess.NStatic.NFunction;
     using System;
     using UnityEngine;
-    using UnityEngine.UI;
     using IData = NGameObject.NObject.NField.NControl.NItemInfoPopup.IData;
 
     public static class Common

@@ -1,7 +1,6 @@
 using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using AgentObject = NGameObject.NObject.NField.AgentObject;
-using NGameProcess.NField.NHandler.NAgent.NDummy;
 using NGameObject.NObject.NField.NHud;
 
 namespace NGameProcess.NField.NHandler.NAgent.NMonster

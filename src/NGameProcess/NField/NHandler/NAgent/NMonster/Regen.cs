@@ -1,6 +1,5 @@
 using NGameObject.NObject.NField;
 using AgentObject = NGameObject.NObject.NField.AgentObject;
-using NGameProcess.NField.NHandler.NAgent.NDummy;
 
 namespace NGameProcess.NField.NHandler.NAgent.NMonster
 {

@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NHandler.NControl.NAuctionBuyRegistSlotPopup
 	using Logic;
 	using NGameProcess.NField.NFunction;
 	using NGameProcess.NField.NFunction.NUI;
-	using NGameProcess.NField.NHandler.NControl.NIAPPopup;
 	using UnityEngine;
 
 	/// <summary>

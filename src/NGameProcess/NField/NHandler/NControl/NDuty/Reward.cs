@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using NBase.NObject;
-using NGameProcess.NField.NFunction.NAudio;
 using NGameObject.NObject;
 using NGameObject.NControl.NDuty;
 using Logic.NFeature.NProperty;

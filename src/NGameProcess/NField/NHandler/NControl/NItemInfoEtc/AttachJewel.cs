@@ -9,7 +9,6 @@ using NGameProcess.NField.NFunction.NUI;
 using NGameObject.NControl;
 using NBase.NObject;
 using UnityEngine;
-using UnityEngine.UI;
 using Swift.Infra;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;

@@ -7,7 +7,6 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NControl;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NState;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoPet
 {

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NBase.NObject;
 	using NGameObject;
 	using NGameObject.NObject;
-    using NGameProcess.NField.NFunction.NProgressBar;
     using Static = NGameObject.NObject.Static;
 
     /// <summary>

@@ -9,7 +9,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoSell
 	using NGameObject.NObject;
 	using NGameObject.NObject.NField;
 	using NGameProcess.NField.NFunction.NResource.NUI;
-	using NGameProcess.NField.NHandler.NControl.NMyContentPopup.NItemButtonSet;
 	using Static = NGameObject.NObject.Static;
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
-using NGameProcess.Packet;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup
 {

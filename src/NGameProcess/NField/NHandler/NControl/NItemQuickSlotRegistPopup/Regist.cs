@@ -2,7 +2,6 @@ using Logic.NFeature;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.Packet;
 using UnityEngine;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup

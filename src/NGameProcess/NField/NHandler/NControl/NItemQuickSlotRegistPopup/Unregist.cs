@@ -1,8 +1,6 @@
 using Logic.NFeature;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction;
-using NGameProcess.Packet;
-using NGameProcess.NField.NFunction.NQuickSlot;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemQuickSlotRegistPopup
 {

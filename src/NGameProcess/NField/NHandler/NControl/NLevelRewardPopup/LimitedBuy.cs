@@ -4,7 +4,6 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NStatic.NUtility;
 using Flyweight = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight;
 using Group = Logic.NTable.NFlyweight.NLevelReward.LevelReward.Group;
 using ESort = Logic.NTable.NDynamic.EventPackage.ESort;

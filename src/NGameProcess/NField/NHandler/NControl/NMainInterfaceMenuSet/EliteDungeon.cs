@@ -1,5 +1,4 @@
 using NGameObject.NObject;
-using NGameProcess.NCommon;
 using NGameProcess.NField.NFunction.NUI;
 using Logic.NPerform.NGame.NElite;
 

@@ -7,9 +7,7 @@ using NGameObject.NResource;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UnityEngine;
-using NGameProcess.NCommon;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NFunction.NTransactionSet.NProduction;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

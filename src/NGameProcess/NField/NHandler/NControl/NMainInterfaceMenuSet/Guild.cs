@@ -8,8 +8,6 @@ using NGameObject.NResource;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UnityEngine;
-using NGameProcess.NCommon;
-using NGameProcess.NField.NFunction.NTransactionSet.NProduction;
 using NGameProcess.NField.NFunction.NUI;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet

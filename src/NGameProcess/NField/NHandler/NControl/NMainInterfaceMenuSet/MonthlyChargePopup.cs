@@ -2,7 +2,6 @@ using NBase.NObject;
 using NGameObject.NObject.NStatic.NControl;
 using NGameProcess.NStatic.NFunction;
 using NGameObject.NObject.NStatic;
-using NGameProcess.NField.NHandler.NControl.NEvent;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

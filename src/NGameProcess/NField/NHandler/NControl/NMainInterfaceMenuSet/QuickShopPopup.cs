@@ -1,5 +1,4 @@
 using NBase.NObject;
-using NGameProcess.NField.NHandler.NControl.NQuickShop;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NMessage;
 using NBase.NObject;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NHandler.NControl.NMessageBox;
 using Logic.NPerform.NGame.NOperate;
 using Logic.NPerform.NGame.NStore;
 

@@ -4,7 +4,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NTitle;
-using NGameProcess.NTitle.NMainMenuScene;
 using NBase.NProcess;
 
 namespace NGameProcess.NField.NHandler.NControl.NNewOption

@@ -6,6 +6,7 @@ using NGameProcess.NStatic;
 
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess.NField.NHandler.NControl.NOption
 {

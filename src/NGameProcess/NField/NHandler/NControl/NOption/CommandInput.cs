@@ -3,6 +3,7 @@ using UnityEngine;
 using NBase.NObject;
 using NGameObject.NObject;
 using NGameProcess.NStatic;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess.NField.NHandler.NControl.NOption
 {

@@ -7,7 +7,6 @@ using Logic.NFeature.NProperty;
 using NGameObject.NControl;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NFunction.NWeeklyRanking;
 using NGameObject.NControl.NRankingPopup;
 using NGameObject.NObject;
 using NGameObject.NObject.NField;

@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate
 {

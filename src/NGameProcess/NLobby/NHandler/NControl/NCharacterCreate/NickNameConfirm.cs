@@ -5,6 +5,7 @@ using NGameProcess.NLobby.NFunction;
 using NGameProcess.NLobby.NFunction.NUI;
 using NGameProcess.NStatic;
 using UnityEngine;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
     /// <summary>

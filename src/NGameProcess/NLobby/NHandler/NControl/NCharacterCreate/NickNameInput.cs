@@ -3,6 +3,7 @@ using NBase.NProcess;
 using NGameProcess.NLobby.NFunction;
 using NGameProcess.NStatic;
 using UnityEngine;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
     // 키보드 입력 

@@ -4,6 +4,7 @@ using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction;
 using NGameProcess.NStatic;
 using UnityEngine;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
     // 처음으로 돌아가기

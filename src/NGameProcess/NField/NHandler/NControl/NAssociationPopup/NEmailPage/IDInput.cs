@@ -1,5 +1,6 @@
 using NBase.NObject;
 using NGameProcess.NStatic;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NAssociationPopup.NEmailPage

@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NControl.NAssociationPopup;
 using NGameProcess.NStatic;
 using UnityEngine;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NAssociationPopup.NMaplePage

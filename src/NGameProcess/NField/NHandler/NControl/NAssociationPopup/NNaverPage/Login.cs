@@ -1,5 +1,4 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
-using NGameProcess.NField.NFunction.Networking.NPacket.NHost.NServer;
 using UnityEngine;
 using Debug = Swift.Infra.Trace;
 

@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup
         {
             NGameObject.NControl.NGuildMenu.NoticeWritePopup control = NObject.Static.Instance.Field.NoticeWritePopup.Control;
             if (control.gameObject.activeInHierarchy)
-                NStatic.Keyboard.Close();
+                NGameProcess.NStatic.Keyboard.Close();
 
             Field field = NObject.Static.Instance.Field;
             NGUI.Loader<NGameObject.NObject.NField.NControl.NoticeWritePopup>.Unload(field.NoticeWritePopup);

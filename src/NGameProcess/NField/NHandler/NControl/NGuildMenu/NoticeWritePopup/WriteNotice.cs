@@ -59,7 +59,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup
 
             // Cleanup only runs once a request has been sent; every early return leaves the popup
             // and its text untouched.
-            NStatic.Keyboard.Close();
+            NGameProcess.NStatic.Keyboard.Close();
             noticeWritePopupControl.TextData = string.Empty;
 
             Field field = NObject.Static.Instance.Field;

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet
 	using NGameObject.NControl;
 	using NGameObject.NObject;
 	using NGameProcess.NField.NFunction.NResource.NUI;
-	using NGameProcess.NField.NFunction.NWebBrowser;
 	using UIBase;
 
 	/// <summary>

@@ -3,7 +3,6 @@ using NGameObject.NObject;
 using NGameObject.NControl.NItemPopup.NData;
 using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NPopup;
-using NGameProcess.NField.NHandler.NControl.NItemBox;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet;
 

@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NControl.NUserList;
 using NGameObject.NObject;
 using NGameProcess.NStatic;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 {
 	/// <summary>

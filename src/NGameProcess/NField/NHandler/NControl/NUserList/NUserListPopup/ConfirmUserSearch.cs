@@ -5,6 +5,7 @@ using NGameObject.NObject;
 using Logic.NPerform.NGame.NUser;
 using NGameProcess.NStatic;
 using System;
+using Keyboard = NGameProcess.NStatic.Keyboard;
 namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 {
 	public class ConfirmUserSearch : IHandler

@@ -3,7 +3,6 @@ using NBase.NObject;
 using NGameObject.NObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NMiniDungeonPopup.NInfoPopup;
-using NGameProcess.NField.NFunction.NItemUseRestriction;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NBuffBooster
 {

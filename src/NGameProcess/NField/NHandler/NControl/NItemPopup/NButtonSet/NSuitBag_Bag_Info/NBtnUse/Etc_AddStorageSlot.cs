@@ -12,7 +12,6 @@ using Logic.NTable.NFlyweight.NBag;
 using ClientLogic.Table.NFlyweight.NLanguage;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NFunction.NLocationMoveProcess;
 using NGameProcess.NField.NFunction.NItemPopup;
 using Logic.NPerform.NGame.NItem;
 

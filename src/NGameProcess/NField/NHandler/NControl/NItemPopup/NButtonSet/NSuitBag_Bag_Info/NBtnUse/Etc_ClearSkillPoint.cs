@@ -13,7 +13,6 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon;
 using NGameProcess.NField.NFunction.NUI;
-using NGameProcess.NField.NFunction.NLocationMoveProcess;
 using Logic.NPerform.NGame.NItem;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse {

@@ -1,10 +1,8 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NField.NFunction.NNotification;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource;
-    using NGameProcess.NField.NHandler.NControl.NAnotherMsg.NPotentialScroll;
 
     /// <summary>
     /// 잠재능력개방스크롤

@@ -1,10 +1,8 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse
 {
     using NGameObject.NObject.NField.NControl;
-    using NGameProcess.NField.NFunction.NNotification;
     using NGameProcess.NField.NFunction.NResource;
     using Logic.NPerform.NGame;
-    using NGameProcess.NField.NFunction.NExternalClient;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NPerform.NGame;
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NField.NFunction.NBroadcasting;
 
     public class Potion : NBase.NObject.IHandler
     {

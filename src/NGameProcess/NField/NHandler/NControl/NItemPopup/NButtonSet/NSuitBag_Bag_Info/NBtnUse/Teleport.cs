@@ -5,12 +5,10 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using ClientLogic.Table.NFlyweight.NMessage;
     using Logic.NPerform.NGame;
     using NGameProcess.NField.NFunction;
-    using NGameProcess.NField.NFunction.NNotification;
     using NGameObject.NControl;
     using NGameObject.NObject.NField;
     using NGameProcess.NField.NFunction.NResource;
     using Logic.NTable.NFlyweight.NWorld;
-    using NGameProcess.NField.NFunction.NNewDialogQuest;
     using NGameObject.NObject.NField.NControl;
 
 

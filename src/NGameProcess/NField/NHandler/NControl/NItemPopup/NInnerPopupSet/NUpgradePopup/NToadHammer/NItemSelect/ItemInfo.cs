@@ -5,7 +5,6 @@ using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NItemPopup;
 using UI;
 using UnityEngine;
-using UnityEngine.UI;
 using UIBase.NComponent;
 using NGameObject.NControl.NItemPopupUpgradePopup.NToadHammer;
 

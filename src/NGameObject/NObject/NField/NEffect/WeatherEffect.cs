@@ -1,6 +1,0 @@
-namespace NGameObject.NObject.NField.NEffect
-{
-    public class WeatherEffect : NBase.ALogicObject
-    {
-    }
-}
