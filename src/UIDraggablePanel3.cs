@@ -200,13 +200,13 @@ public class UIDraggablePanel3 : UIScrollView
     Vector3 _firstPosition = Vector3.zero;
     Vector3 _prevPosition = Vector3.zero;
 
-    private int _itemCount = 0;
+    protected int _itemCount = 0;
 
     private Transform _firstTemplate = null;
 
     private Transform _lastTemplate = null;
 
-    private DuplexList<UIListItem> _shownList = new DuplexList<UIListItem>();
+    protected DuplexList<UIListItem> _shownList = new DuplexList<UIListItem>();
 
     private int _minShowCount = 0;
 

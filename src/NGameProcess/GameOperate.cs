@@ -3,6 +3,7 @@ using UnityEngine;
 using UIBase;
 using Logic.NPerform.NGame.NJoin;
 using NGameObject;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess
 {

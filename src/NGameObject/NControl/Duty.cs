@@ -34,7 +34,7 @@ namespace NGameObject.NControl
         public Daily DailyTask;
         public Serial SerialTask;
         public EventDaily EventDailyTask;
-        public EventSerial EventSerialTask;
+        public NDuty.EventSerial EventSerialTask;
         public DutyListItem RewardAnimationDutyItem;
         public GameObject InputBlockForward;
         public Reward reward;

@@ -6,7 +6,6 @@ using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NEliteDungeon;
 using NGameObject.NControl.UICommon;
 using NGameProcess.NField;
-using NGameProcess.NField.NFunction.NTune;
 using UnityEngine;
 
 

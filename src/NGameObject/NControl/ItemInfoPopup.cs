@@ -168,8 +168,8 @@ namespace NGameObject.NControl
 		public GameObject NewFormat = null;
 		public GameObject BasicObject = null;
 		public GameObject InnerPopupObject = null;
-		public List<NItemInfoPopupNew.AItemInfoPopup> ContentsPopupList; // Enums.ItemCategory-Etc 
-		public List<NItemInfoPopupNew.AInnerPopup> InnerPopupList; // Enums.ItemCategory-Etc
+		public List<NItemInfoPopupNew.AItemInfoPopup> ContentsPopupList; // ItemInfoPopup.Contents-Etc 
+		public List<NItemInfoPopupNew.AInnerPopup> InnerPopupList; // ItemInfoPopup.Contents-Etc
 		public GameObject ScreenInputBlock = null;
 
 
@@ -205,12 +205,12 @@ namespace NGameObject.NControl
 				popup.gameObject.SetActive(false);
 			}
 
-			if (false == (Enums.ItemCategory.None < infoData.ContentsType && infoData.ContentsType < Enums.ItemCategory.__Max__))
+			if (false == (NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.None < infoData.ContentsType && infoData.ContentsType < NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.__Max__))
 			{
 				return false;
 			}
 
-			// ContentsPopupList must be ordered like Enums.ItemCategory, starting just after None.
+			// ContentsPopupList must be ordered like ItemInfoPopup.Contents, starting just after None.
 			// Its count must be at least __Max__ - 1. For example, category 1 maps to index 0, and
 			// the last valid category maps to the last required slot.
 			var contentsIndex = (int)(infoData.ContentsType - 1); // ・アイテムカテゴリー -1 がインデックスに
@@ -252,7 +252,7 @@ namespace NGameObject.NControl
 		/// <param name="infoData"></param>
 		public void MultipleOpen(NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
 		{
-			if (false == (Enums.ItemCategory.None < infoData.ContentsType && infoData.ContentsType < Enums.ItemCategory.__Max__))
+			if (false == (NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.None < infoData.ContentsType && infoData.ContentsType < NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.__Max__))
 			{
 				return;
 			}
@@ -266,7 +266,7 @@ namespace NGameObject.NControl
 		/// <param name="infoData"></param>
 		public void MultipleClose(NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
 		{
-			if (false == (Enums.ItemCategory.None < infoData.ContentsType && infoData.ContentsType < Enums.ItemCategory.__Max__))
+			if (false == (NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.None < infoData.ContentsType && infoData.ContentsType < NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.__Max__))
 			{
 				return;
 			}
@@ -280,7 +280,7 @@ namespace NGameObject.NControl
 		/// <param name="infoData"></param>
 		public void ValuationEffectStart(NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
 		{
-			if (false == (Enums.ItemCategory.None < infoData.ContentsType && infoData.ContentsType < Enums.ItemCategory.__Max__))
+			if (false == (NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.None < infoData.ContentsType && infoData.ContentsType < NGameObject.NObject.NField.NControl.ItemInfoPopup.Contents.__Max__))
 			{
 				return;
 			}

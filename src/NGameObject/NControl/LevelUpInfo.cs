@@ -24,7 +24,7 @@ namespace NGameObject.NControl
         public string LevelupSoundPath;
 
         public Asset LevelupSoundAsset { get; set; }
-        public Sound LevelupSound { get; set; }
+        public NBase.NObject.Sound LevelupSound { get; set; }
 
         //초기화
         public void Init()

@@ -30,7 +30,7 @@ namespace NGameObject.NControl
 
         public Asset SoundAsset { get; set; }
 
-        public Sound Sound { get; set; }
+        public NBase.NObject.Sound Sound { get; set; }
 
         public List<NNavigationNotify.NotifyArg> ListNotify;
 

@@ -59,7 +59,7 @@ namespace NGameObject.NControl
         public GameObject Effect;
 
         public NControl.NItemInfoPopup.NEquipInfoPopup.UpgradeGrade UpgradeGrade;
-        public Sound ShineSound;
+        public NBase.NObject.Sound ShineSound;
 
         private UIWidget[] widgets;
         /// <summary>

@@ -1,9 +1,9 @@
 namespace NGameObject.NControl
 {
-    public class SkillMenu : IControl
+    /// <summary>
+    /// The skill menu as the field loads it; the field code handles it as the Skill control.
+    /// </summary>
+    public class SkillMenu : Skill
     {
-        public override void SetBackButton()
-        {
-        }
     }
 }

@@ -49,9 +49,9 @@ namespace NGameObject.NControl.NEliteDungeonReward
         private ulong SelectEndTick;
         private List<int> ItemIndexList = new List<int>();
 
-        private Sound sound;
+        private NBase.NObject.Sound sound;
         private float soundEndTick;
-        public Sound Sound { get { return sound; } }
+        public NBase.NObject.Sound Sound { get { return sound; } }
 
         /// <summary>
         /// remainTick is the time left to pick, in ticks; itemIndexList fills cards in order, so it

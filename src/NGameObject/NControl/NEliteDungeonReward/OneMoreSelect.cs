@@ -25,9 +25,9 @@ namespace NGameObject.NControl.NEliteDungeonReward
 		public CUIText TextSelectTime;
 		public List<RewardCard> CardList;
 
-		private Sound sound;
+		private NBase.NObject.Sound sound;
 		private float soundEndTick;
-		public Sound Sound { get { return sound; } }
+		public NBase.NObject.Sound Sound { get { return sound; } }
 
 		private OneMoreSelect.AnimState animState;
 

@@ -1,4 +1,3 @@
-using NGame;
 using System.Collections.Generic;
 using UIBase.NComponent;
 using UIBase.NObject.NList;

@@ -27,7 +27,7 @@ namespace NGameObject.NControl.NSkillPopup
         /// </summary>
         public GameObject PlusIcon;
 
-        public Skill.BinaryFlyweight Flyweight { get; set; }
+        public Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight Flyweight { get; set; }
 
         public void SetType(bool isRegistType)
         {

@@ -15,14 +15,14 @@ namespace NGameObject.NObject.NField
         private Dictionary<Context, int> heavyContextTree;
         private HashSet<Visual> heavyVisualTree;
 
-        private HashSet<Sound> guestSoundTree;
-        private HashSet<Sound> hitSoundTree;
+        private HashSet<NBase.NObject.Sound> guestSoundTree;
+        private HashSet<NBase.NObject.Sound> hitSoundTree;
 
         private Dictionary<GameObject, NGameObject.NObject.NField.NDamageFont.FontObjectComponent> fontTree = new Dictionary<GameObject, NGameObject.NObject.NField.NDamageFont.FontObjectComponent>();
         private Dictionary<GameObject, NGameObject.NObject.NField.NDamageFont2.FontObjectComponent> fontTree2 = new Dictionary<GameObject, NDamageFont2.FontObjectComponent>();
         private Dictionary<GameObject, GameObject> fontRemoveTree = new Dictionary<GameObject, GameObject>();
 
-        private List<Sound> removeSoundList;
+        private List<NBase.NObject.Sound> removeSoundList;
 
         private float accum;
 
@@ -31,10 +31,10 @@ namespace NGameObject.NObject.NField
             heavyContextTree = new Dictionary<Context, int>();
             heavyVisualTree = new HashSet<Visual>();
 
-            guestSoundTree = new HashSet<Sound>();
-            hitSoundTree = new HashSet<Sound>();
+            guestSoundTree = new HashSet<NBase.NObject.Sound>();
+            hitSoundTree = new HashSet<NBase.NObject.Sound>();
 
-            removeSoundList = new List<Sound>();
+            removeSoundList = new List<NBase.NObject.Sound>();
 
             HitVisualCount = 0;
             DamageFontCount = 0;
@@ -50,12 +50,12 @@ namespace NGameObject.NObject.NField
             get { return heavyVisualTree; }
         }
 
-        public HashSet<Sound> GuestSoundTree
+        public HashSet<NBase.NObject.Sound> GuestSoundTree
         {
             get { return guestSoundTree; }
         }
 
-        public HashSet<Sound> HitSoundTree
+        public HashSet<NBase.NObject.Sound> HitSoundTree
         {
             get { return hitSoundTree; }
         }
@@ -124,7 +124,7 @@ namespace NGameObject.NObject.NField
             var iter = guestSoundTree.GetEnumerator();
             while (iter.MoveNext())
             {
-                Sound sound = iter.Current;
+                NBase.NObject.Sound sound = iter.Current;
 
                 if (sound.IsStop)
                 {
@@ -135,7 +135,7 @@ namespace NGameObject.NObject.NField
             var enumerator = removeSoundList.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Sound sound = enumerator.Current;
+                NBase.NObject.Sound sound = enumerator.Current;
 
                 guestSoundTree.Remove(sound);
             }
@@ -149,7 +149,7 @@ namespace NGameObject.NObject.NField
             var iter = hitSoundTree.GetEnumerator();
             while (iter.MoveNext())
             {
-                Sound sound = iter.Current;
+                NBase.NObject.Sound sound = iter.Current;
 
                 if (sound.IsStop)
                 {
@@ -160,7 +160,7 @@ namespace NGameObject.NObject.NField
             var enumerator = removeSoundList.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Sound sound = enumerator.Current;
+                NBase.NObject.Sound sound = enumerator.Current;
 
                 hitSoundTree.Remove(sound);
             }

@@ -21,7 +21,7 @@ namespace NGameObject.NObject.NField
             /// </summary>
             public class Context
             {
-                public World.BinaryFlyweight toWorld = null;
+                public global::Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight toWorld = null;
                 public Dummy.BinaryFlyweight targetDummy;
                 public List<Warp.Flyweight> path = null;
                 public Task.BinaryFlyweight task = null;

@@ -15,7 +15,6 @@ using NGameProcess.NField.NFunction.NStrategy.NBeautyShop;
 
 using NGameProcess.NField.NFunction.NResource.NUI;
 
-using NGameProcess.NField.NFunction.NResource.NPath;
 
 
 namespace NGameProcess.NField.NFunction

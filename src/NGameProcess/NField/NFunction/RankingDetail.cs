@@ -2,7 +2,6 @@ using UserView = Logic.NConfig.UserView;
 using Logic.NFeature.NProperty;
 using static Logic.Static;
 using NGameObject.NControl.NRankingPopup;
-using NGameProcess.NField.NFunction.NCommunity;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NRankingNoticePopup;
 using NGameProcess.NField.NHandler.NControl.NRankingPopup;

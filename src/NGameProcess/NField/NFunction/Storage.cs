@@ -7,7 +7,6 @@ using UIBase.NObject.NList;
 using Swift.Infra;
 using Device;
 using NGameObject.NControl.NTransactionSet;
-using NGameObject.NControl.NBagTabContent;
 using Logic.NTable.NFlyweight.NPotential;
 using NGameProcess.NField.NFunction.NStorage;
 

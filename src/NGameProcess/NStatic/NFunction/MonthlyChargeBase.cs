@@ -14,8 +14,10 @@ using NBase;
 using UnityEngine;
 using Logic.NTable.NDynamic;
 using Product = Logic.NTable.NDynamic.EventPackage.Product;
+using MonthlyChargePopupModel = NGameObject.NObject.NStatic.NControl.MonthlyChargePopup;
 using Swift.Infra;
 using NGameObject.NControl.NMainInterface.NMenuGroup;
+using NPerform = NBase.NProcess.NPerform;
 
 namespace NGameProcess.NStatic.NFunction
 {
@@ -27,7 +29,7 @@ namespace NGameProcess.NStatic.NFunction
     {
         abstract protected string UIName { get; }
         abstract protected string PrefKey { get; }
-        abstract protected MonthlyChargePopup Popup { get; set; }
+        abstract protected MonthlyChargePopupModel Popup { get; set; }
         abstract protected Menu MenuIcon { get; }
         abstract protected Logic.NTable.NDynamic.EventPackage.ESort PackageSort { get; }
         abstract protected Logic.NFeature.NProperty.TimeRecordAccount.Stock BuyTimeRecord { get; }
@@ -41,7 +43,7 @@ namespace NGameProcess.NStatic.NFunction
 
         abstract protected void refresh();
 
-        protected void openImpl(ClientLogic.Table.NFlyweight.NTexture.Texture.Flyweight backgroundTexture, Dictionary<int, MonthlyChargePopup.ItemInfo> itemInfoTree, MonthlyChargePopup.PurchasedInfo purchasedInfo)
+        protected void openImpl(ClientLogic.Table.NFlyweight.NTexture.Texture.Flyweight backgroundTexture, Dictionary<int, MonthlyChargePopupModel.ItemInfo> itemInfoTree, MonthlyChargePopupModel.PurchasedInfo purchasedInfo)
         {
             if (null != Popup)
             {
@@ -54,7 +56,7 @@ namespace NGameProcess.NStatic.NFunction
 
             // The popup is created asynchronously; LoadComplete finishes setting up the control
             // once it arrives.
-            Popup = NGameProcess.NField.NFunction.NResource.NUI.Loader<MonthlyChargePopup>.Load(UIName, LoadComplete);
+            Popup = NGameProcess.NField.NFunction.NResource.NUI.Loader<MonthlyChargePopupModel>.Load(UIName, LoadComplete);
             Popup.ItemInfoTree = itemInfoTree;
             Popup.Purchased = purchasedInfo;
 
@@ -64,7 +66,7 @@ namespace NGameProcess.NStatic.NFunction
             NBase.PlayerPrefs.SetString(PrefKey, Swift.Infra.Clock.Static.ServerTime.LocalTime().DayOfYear.ToString());
         }
 
-        protected virtual void LoadComplete(MonthlyChargePopup popup)
+        protected virtual void LoadComplete(MonthlyChargePopupModel popup)
         {
             // A load finishing after the popup was closed or replaced would break this assertion.
             Swift.Infra.Trace.Assert(popup == Popup);
@@ -111,8 +113,8 @@ namespace NGameProcess.NStatic.NFunction
             }
 
             // ready Data
-            MonthlyChargePopup.PurchasedInfo purchasedInfo = new MonthlyChargePopup.PurchasedInfo();
-            Dictionary<int, MonthlyChargePopup.ItemInfo> itemInfoTree = new Dictionary<int, MonthlyChargePopup.ItemInfo>();
+            MonthlyChargePopupModel.PurchasedInfo purchasedInfo = new MonthlyChargePopupModel.PurchasedInfo();
+            Dictionary<int, MonthlyChargePopupModel.ItemInfo> itemInfoTree = new Dictionary<int, MonthlyChargePopupModel.ItemInfo>();
             ClientLogic.Table.NFlyweight.NTexture.Texture.Flyweight backFly;
             if (false == setProducts(itemInfoTree, purchasedInfo, out backFly))
             {
@@ -216,7 +218,7 @@ namespace NGameProcess.NStatic.NFunction
             Popup = null;
         }
 
-        virtual protected bool setProducts(Dictionary<int, MonthlyChargePopup.ItemInfo> itemInfoTree, MonthlyChargePopup.PurchasedInfo purchasedInfo
+        virtual protected bool setProducts(Dictionary<int, MonthlyChargePopupModel.ItemInfo> itemInfoTree, MonthlyChargePopupModel.PurchasedInfo purchasedInfo
                                 , out ClientLogic.Table.NFlyweight.NTexture.Texture.Flyweight backgroundTexture)
         {
             backgroundTexture = null;
@@ -282,7 +284,7 @@ namespace NGameProcess.NStatic.NFunction
                 if (itemInfoTree.ContainsKey(rank))
                 { return false; }
 
-                MonthlyChargePopup.ItemInfo itemInfo = new MonthlyChargePopup.ItemInfo();
+                MonthlyChargePopupModel.ItemInfo itemInfo = new MonthlyChargePopupModel.ItemInfo();
                 itemInfo.Purchase = purchase;
                 itemInfo.Product = product;
                 itemInfo.LocalProduct = localProduct;

@@ -19,7 +19,6 @@ using Logic.NTable.NFlyweight.NDummy;
 using BuffFlyweight = Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight;
 
 // Client
-using Client.NFeature;
 
 // NBase
 using NBase.NObject;
@@ -27,16 +26,6 @@ using NBase.NObject.NFlyweight;
 using NBase.NProcess;
 
 // NGameObject
-using NGameObject.NControl.NField.NMiniMap;
-using NGameObject.NObject.NField.NContent.NUser;
-using NGameObject.NObject.NProduction;
-using NGameObject.NObject.NField.NFunction.NEntity.NServer;
-using NGameObject.NObject.NField.NFunction.NEntity.NClient;
-using NGameObject.NObject.NField.NFunction.NNavi;
-using NGameObject.NObject.NField.NFunction.NStrategy.NAnimatorway;
-using NGameObject.NObject.NField.NFunction.NUI;
-using NGameObject.NObject.NField.NFunction.NUtility;
-using NGameObject.NObject.NField.NFunction.NVirtual;
 using NGameObject.NObject.NCreature;
 using NGameObject.NObject.NField;
 

@@ -28,7 +28,7 @@ namespace NGameObject.NObject.NField.NControl
 
         public WorldGroup.Flyweight FocusGroup { get; set; }
 
-        public Texture TextureResource { get; set; }
+        public NBase.NObject.Resource.Texture TextureResource { get; set; }
 
         public Dictionary<WorldGroup.Flyweight, Point> PointTree
         {

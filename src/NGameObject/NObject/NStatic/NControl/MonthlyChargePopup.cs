@@ -81,7 +81,7 @@ namespace NGameObject.NObject.NStatic.NControl
             // texture that is already unloaded.
             if (this.BackgroundImage != null)
             {
-                Resource.Unload(this.BackgroundImage);
+                NBase.NProcess.NPerform.Resource.Unload(this.BackgroundImage);
                 this.BackgroundImage = null;
             }
 

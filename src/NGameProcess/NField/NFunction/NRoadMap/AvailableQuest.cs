@@ -2,8 +2,6 @@ using Logic.NPerform.NGame.NQuest;
 using BinaryFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
-using NGameProcess.NField.NFunction.NParty;
-using NGameProcess.NField.NFunction.NQuest;
 using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NRoadMap

@@ -1,7 +1,5 @@
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
-using NGameProcess.NField.NFunction.NParty;
-using NGameProcess.NField.NFunction.NQuest;
 
 namespace NGameProcess.NField.NFunction.NRoadMap
 {

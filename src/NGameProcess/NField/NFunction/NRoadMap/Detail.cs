@@ -2,7 +2,6 @@ using ClientLogic.NXml;
 using static Logic.NFeature.Party;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
-using NGameProcess.NField.NFunction.NParty;
 using UIBase.NComponent.NList;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using ClientLogic.NXml;
 using Logic.NPerform.NGame.NUser;
 using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl.NMapSet.NFieldMap;
-using NGameProcess.NField.NFunction.NParty;
 
 namespace NGameProcess.NField.NFunction.NRoadMap
 {

@@ -41,8 +41,8 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
             NGameObject.NObject.NStatic.NBag.Package.Item staticItem = place.TotalPackage.DicItem[((uint)index)];
             Logic.NFeature.Item itemInfo = Logic.Static.Entity.User.Bag.GetItem(staticItem.Handle);
 
-            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.Type;
-            NGameObject.NField.NControl.NTransactionSet.IBag bag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(bagType);
+            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.Type;
+            NGameProcess.NField.NFunction.NTransactionSet.IBag bag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(bagType);
 
             // Items whose package code matches the selected tab get a normal slot. Items from
             // other packages in the same place are drawn as virtual slots.
@@ -151,7 +151,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
             }
 
             // 가방 겍체의 Bag 스크립트에 접근한다.
-            NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(type);
+            NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(type);
             try
             {
                 // 위치 설정
@@ -332,7 +332,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
             try
             {
                 // 가방 겍체의 Bag 스크립트에 접근한다.
-                NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(sceneField.Bag.BagType);
+                NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(sceneField.Bag.BagType);
                 // A null strategy is only logged. The Close call right after it then throws, and
                 // that exception is caught and reported below.
                 if (null == strategyBag)
@@ -362,9 +362,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
         public static void ReCreate()
         {
             // 가방 타입 구하기
-            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.Type;
+            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.Type;
             // 가방 타입에 따른 컨테이너
-            NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(bagType);
+            NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(bagType);
 
             NGameObject.NObject.Field sceneField = NGameObject.NObject.Static.Instance.Field;
 
@@ -445,8 +445,8 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
 
             if (NGameObject.NControl.NTransactionSet.Bag.ESelectMode.Info == bag.SelectMode)
             {
-                NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.Type;
-                NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(bagType);
+                NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.Type;
+                NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(bagType);
 
                 strategyBag.SelectSlot(BagSlot, itemInfo);
             }
@@ -519,9 +519,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
 
             // **정렬
             // 가방 타입 구하기
-            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.Type;
+            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.Type;
             // 가방 타입에 따른 컨테이너
-            NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(bagType);
+            NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(bagType);
 
             // 탭 갯신
             strategyBag.SelectTab(tab);
@@ -567,8 +567,8 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
 
         public static void RefreshShownList()
         {
-            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.Type;
-            NGameObject.NField.NControl.NTransactionSet.IBag strategyBag = NGameObject.NField.NControl.NTransactionSet.Bag.Static.Instance.GetBag(bagType);
+            NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType bagType = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.Type;
+            NGameProcess.NField.NFunction.NTransactionSet.IBag strategyBag = NGameProcess.NField.NFunction.NTransactionSet.Static.Instance.GetBag(bagType);
 
             NGameObject.NObject.Field sceneField = NGameObject.NObject.Static.Instance.Field;
             // This null check runs after GetBag, so only the field access below is guarded.

@@ -9,13 +9,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 	using NGameObject.NObject;
 	using NGameObject.NObject.NField;
 	using NGameObject.NObject.NField.NControl;
-	using NGameObject.NObject.NField.NState.NUI.NMainInterface;
 	using NGameObject.NObject.NStatic.NBag;
-	using NGameObject.NObject.NStatic.NField;
-	using NGameObject.NObject.NStatic.NNews;
-	using NGameObject.NObject.NStatic.NQuest;
-	using NGameObject.NObject.NStatic.NTown;
-	using NGameObject.NObject.NStatic.NWindow;
 	using NGameProcess.NField.NFunction;
 	using NGameProcess.NField.NFunction.NAction.NExtra;
 	using NGameProcess.NField.NFunction.NOxQuiz;

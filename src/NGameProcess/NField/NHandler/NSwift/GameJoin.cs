@@ -18,10 +18,8 @@ using Flyweight = Logic.NTable.NFlyweight.NCharacter.StaminaPurchase.Flyweight;
 
 using NGameObject.NControl;
 using NGameObject.NControl.NMainInterface;
-using NGameObject.NControl.NPanel;
 using NGameObject.NObject;
 using NGameObject.NToy;
-using NGameObject.NToy.NComponent;
 
 using NGameProcess.NCreature;
 using NGameProcess.NField;

@@ -4,6 +4,7 @@ using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NControl.NTransactionSet;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupBagInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
@@ -29,7 +30,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
 
         public override void InitSetting(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             this.BtnEquip.gameObject.SetActive(false);
             this.BtnDrop.gameObject.SetActive(false);
@@ -55,7 +56,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
 
         public override bool Open(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             var openType = (BagInfo.OpenType)item.OpenType;
             switch (openType)

@@ -1,4 +1,5 @@
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
 using static Swift.Infra.Clock.Static;
 using System;
 using System.Collections.Generic;
@@ -34,7 +35,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         /// </summary>
         public override void InitSetting(InfoData infoData)
         {
-            CristalShopInfo data = infoData as CristalShopInfo;
+            PopupCristalShopInfo data = infoData as PopupCristalShopInfo;
 
             // Time Limit
             TextCountLimit.gameObject.SetActive(false);
@@ -80,7 +81,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         /// </summary>
         public override bool Open(InfoData infoData)
         {
-            CristalShopInfo data = infoData as CristalShopInfo;
+            PopupCristalShopInfo data = infoData as PopupCristalShopInfo;
 
             CristalShopInfo.OpenType type = (CristalShopInfo.OpenType)data.OpenType;
 
@@ -261,7 +262,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
                 return;
             }
 
-            CristalShopInfo data = infoData as CristalShopInfo;
+            PopupCristalShopInfo data = infoData as PopupCristalShopInfo;
             Logic.NTable.NDynamic.CristalShop cristalShopFly = Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Search(data.CristalShopIndex);
 
             //=======================================

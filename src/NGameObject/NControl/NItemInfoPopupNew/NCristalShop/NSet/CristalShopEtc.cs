@@ -6,6 +6,7 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NDynamic;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
 using static Swift.Infra.Clock.Static;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
@@ -34,7 +35,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
         public override void InitSetting(InfoData infoData)
         {
-            CristalShopInfo info = infoData as CristalShopInfo;
+            PopupCristalShopInfo info = infoData as PopupCristalShopInfo;
             TextCountLimit.gameObject.SetActive(false);
             TextPeriod.gameObject.SetActive(false);
             TextSellDesc.gameObject.SetActive(false);
@@ -69,7 +70,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
         public override bool Open(InfoData infoData)
         {
-            CristalShopInfo info = infoData as CristalShopInfo;
+            PopupCristalShopInfo info = infoData as PopupCristalShopInfo;
 
             CristalShopInfo.OpenType openType = (CristalShopInfo.OpenType)info.OpenType;
             // Rejects the None and Max sentinels and anything outside them; returning false tells
@@ -260,7 +261,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
                 return;
             }
 
-            CristalShopInfo info = infoData as CristalShopInfo;
+            PopupCristalShopInfo info = infoData as PopupCristalShopInfo;
             CristalShop cristalShopData = Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Search(info.CristalShopIndex);
 
             if (0 == cristalShopData.PackageItemList.Count)

@@ -6,6 +6,7 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NDynamic;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
 using static Swift.Infra.Clock.Static;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
@@ -32,7 +33,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         
         public override void InitSetting(InfoData infoData)
         {
-            CristalShopInfo info = infoData as CristalShopInfo;
+            PopupCristalShopInfo info = infoData as PopupCristalShopInfo;
             TextCountLimit.gameObject.SetActive(false);          
             TextSellDesc.gameObject.SetActive(false);
             Cost.gameObject.SetActive(false);
@@ -63,7 +64,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
         public override bool Open(InfoData infoData)
         {
-            CristalShopInfo info = infoData as CristalShopInfo;
+            PopupCristalShopInfo info = infoData as PopupCristalShopInfo;
 
             CristalShopInfo.OpenType openType = (CristalShopInfo.OpenType)info.OpenType;
             // The None and Max sentinels and any out-of-range value abort the open.

@@ -4,6 +4,7 @@ using Logic.NTable.NFlyweight.NItem;
 using Flyweight = Logic.NTable.NFlyweight.NStatic.Gender.Flyweight;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
@@ -48,7 +49,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         /// </summary>
         public override void InitSetting(InfoData infoData)
         {
-            CristalShopInfo cristalShopInfo = infoData as CristalShopInfo;
+            PopupCristalShopInfo cristalShopInfo = infoData as PopupCristalShopInfo;
 
             TextCountLimit.gameObject.SetActive(false);
             TextPeriod.gameObject.SetActive(false);
@@ -84,7 +85,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         /// </summary>
         public override bool Open(InfoData infoData)
         {
-            CristalShopInfo cristalShopInfo = infoData as CristalShopInfo;
+            PopupCristalShopInfo cristalShopInfo = infoData as PopupCristalShopInfo;
 
             CristalShopInfo.OpenType openType = (CristalShopInfo.OpenType)cristalShopInfo.OpenType;
             if (openType != CristalShopInfo.OpenType.CartMove   &&
@@ -248,7 +249,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
                 return;
             }
 
-            CristalShopInfo cristalShopInfo = infoData as CristalShopInfo;
+            PopupCristalShopInfo cristalShopInfo = infoData as PopupCristalShopInfo;
 
             CristalShop cristalShopFly = Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Search(cristalShopInfo.CristalShopIndex);
             if (0 == cristalShopFly.PackageItemList.Count)

@@ -6,6 +6,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
     using NGameObject.NControl.NItemInfoPopup;
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
     using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
@@ -136,7 +137,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
         /// </summary>
         public override void InitSetting(InfoData infoData)
         {
-            NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
+            NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
             this.TextCountLimit.gameObject.SetActive(false);
             this.TextPeriod.gameObject.SetActive(false);
             this.TextSellDesc.gameObject.SetActive(false);
@@ -160,7 +161,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
         public override bool Open(InfoData infoData)
         {
-            NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
+            NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
             NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType openType = (NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType) info.OpenType;
             // Only CartMove and DirectBuy are valid main modes here. Anything else makes Open
             // fail.
@@ -304,7 +305,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType openType = (NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType) infoData.OpenType;
             if (openType == NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType.PackageItemDetail)
             {
-                NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
+                NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
                 Logic.NTable.NDynamic.CristalShop shop = Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Search(info.CristalShopIndex);
                 if (shop.PackageItemList.Count != 0)
                 {

@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using System.Collections.Generic;
         using Logic.NTable.NDynamic;
         using NGameObject.NControl.NItemInfoPopup;
-        using NGameObject.NControl.NItemInfoPopup.NCommon.NEtc;
         using NGameObject.NControl.NItemInfoPopupNew.NCommon;
         using NGameObject.NObject.NField.NControl.NItemInfoPopup;
         using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;

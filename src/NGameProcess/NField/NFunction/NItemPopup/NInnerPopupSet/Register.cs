@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using static NGameObject.NControl.NItemPopup.Types;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameObject.NControl.NItemPopup.NModel.NDraw;
-using NGameObject.NControl.NItemPopup.NView.NDraw;
-using NGameObject.NControl.NItemPopup.NViewModel.NDraw;
 
 using NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw;
 

@@ -10,7 +10,6 @@ using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl.NItemInfoPopup;
 
 using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
-using NGameProcess.NField.NFunction.NUI.NItemInfoPopup.NStrategy;
 
 using System.Collections.Generic;
 

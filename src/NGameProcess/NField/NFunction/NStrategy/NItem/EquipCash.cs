@@ -10,7 +10,6 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NObject.NField.NControl.NItemInfoPopup;
-using NGameProcess.NField.NFunction.NUtility;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NFeature;
 using UnityEngine;

@@ -1,7 +1,6 @@
 namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
 {
     using Swift.Infra;
-    using NGameObject.NControl.NTransactionSet.NGoldLeafShop;
     using NGameObject.NObject.NField;
     using NGameObject.NObject.NField.NControl;
     using NGameObject.NControl;

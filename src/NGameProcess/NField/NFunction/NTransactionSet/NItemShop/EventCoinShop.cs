@@ -3,15 +3,12 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using NGameObject.NObject.NPolicy;
 	
 	
 	using UIBase.NObject.NList;
 	
-	using NGameObject.NObject.NControl;
 	using NGameObject.NObject.NField;
 	using NGameObject.NObject.NField.NControl;
-	using NGameObject.NObject.NField.NPolicy;
 	
 	using static Logic.Static;
 	

@@ -11,6 +11,7 @@ using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NFunction.NUI;
 using UIBase.NComponent;
 using UnityEngine;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
 {

@@ -1,10 +1,10 @@
 using NGameObject;
 using NGameObject.NControl;
-using NGameObject.NControl.NChatFilter;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using UIBase;
+using NObject = NGameObject.NObject;
 
 
 namespace NGameProcess.NField.NHandler.NControl.NGoldApple

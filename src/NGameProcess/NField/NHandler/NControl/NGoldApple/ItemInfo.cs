@@ -7,6 +7,7 @@ using NGameProcess.NField.NFunction.NItemPopup;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using Swift.Infra;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NGoldApple
 {

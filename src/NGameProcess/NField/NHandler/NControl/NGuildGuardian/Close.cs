@@ -1,6 +1,5 @@
 using System;
 
-using Config;
 using NBase.NObject;
 using Swift.Infra;
 using UnityEngine;

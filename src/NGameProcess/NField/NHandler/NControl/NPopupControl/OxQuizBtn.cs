@@ -1,9 +1,7 @@
 using Logic;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NControl.Slot;
 using Swift.Infra;
-using NGameObject.NControl.NOxQuizPopup;
 using NGameProcess.NField.NFunction.NOxQuiz;
 using NGameProcess.NField.NFunction.NThemaDungeon;
 using NGameProcess.NField.NFunction.NStrategy.NThemaDungeon;

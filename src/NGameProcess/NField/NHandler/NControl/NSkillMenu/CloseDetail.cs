@@ -1,4 +1,5 @@
 using NBase;
+using NObject = NBase.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NSkillMenu
 {

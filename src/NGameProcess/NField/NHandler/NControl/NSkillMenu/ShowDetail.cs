@@ -1,5 +1,6 @@
 using NBase;
 using NGameObject.NControl.NSkill;
+using NObject = NBase.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NSkillMenu
 {

@@ -4,7 +4,6 @@ using NGameObject.NResource.NUI;
 using NGameObject.NResource.NUI.NPicture;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
-using NGameProcess.NField.NFunction.NResource.NUI.NPicture;
 using Swift.Infra;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPet

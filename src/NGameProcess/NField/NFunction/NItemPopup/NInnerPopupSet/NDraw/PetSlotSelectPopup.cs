@@ -30,7 +30,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPetSlotSelectPopup = NUI.Loader<ItemPopupPetSlotSelectPopup>.Load(LoadComplete);
+            field.ItemPopupPetSlotSelectPopup = NResource.NUI.Loader<ItemPopupPetSlotSelectPopup>.Load(LoadComplete);
             field.ItemPopupPetSlotSelectPopup.Info = info;
         }
 
@@ -45,7 +45,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 
             field.ItemPopupPetSlotSelectPopup.Info = null;
 
-            NUI.Loader<ItemPopupPetSlotSelectPopup>.Unload(field.ItemPopupPetSlotSelectPopup);
+            NResource.NUI.Loader<ItemPopupPetSlotSelectPopup>.Unload(field.ItemPopupPetSlotSelectPopup);
             field.ItemPopupPetSlotSelectPopup = null;
         }
 

@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPotentialReValuationChoosePopup = NUI.Loader<ItemPopupPotentialReValuationChoosePopup>.Load(LoadComplete);
+            field.ItemPopupPotentialReValuationChoosePopup = NResource.NUI.Loader<ItemPopupPotentialReValuationChoosePopup>.Load(LoadComplete);
             field.ItemPopupPotentialReValuationChoosePopup.info = info;
             field.ItemPopupPotentialReValuationChoosePopup.valuedItem = info.ContentsData.PotentialReValuationChoose.ValuedItem;
             field.ItemPopupPotentialReValuationChoosePopup.newGradeFlyweight = info.ContentsData.PotentialReValuationChoose.NewGradeFlyweight;
@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            NUI.Loader<ItemPopupPotentialReValuationChoosePopup>.Unload(field.ItemPopupPotentialReValuationChoosePopup);
+            NResource.NUI.Loader<ItemPopupPotentialReValuationChoosePopup>.Unload(field.ItemPopupPotentialReValuationChoosePopup);
             field.ItemPopupPotentialReValuationChoosePopup = null;
         }
 

@@ -26,7 +26,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPotentialReValuationCompletePopup = NUI.Loader<ItemPopupPotentialReValuationCompletePopup>.Load(LoadComplete);
+            field.ItemPopupPotentialReValuationCompletePopup = NResource.NUI.Loader<ItemPopupPotentialReValuationCompletePopup>.Load(LoadComplete);
             field.ItemPopupPotentialReValuationCompletePopup.ValuedItem = info.ContentsData.PotentialReValuationComplete.ValuedItem;
         }
 
@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            NUI.Loader<ItemPopupPotentialReValuationCompletePopup>.Unload(field.ItemPopupPotentialReValuationCompletePopup);
+            NResource.NUI.Loader<ItemPopupPotentialReValuationCompletePopup>.Unload(field.ItemPopupPotentialReValuationCompletePopup);
             field.ItemPopupPotentialReValuationCompletePopup = null;
         }
 

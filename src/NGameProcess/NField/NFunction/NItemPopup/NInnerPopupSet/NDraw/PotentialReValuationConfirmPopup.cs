@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPotentialReValuationConfirmPopup = NUI.Loader<ItemPopupPotentialReValuationConfirmPopup>.Load(LoadComplete);
+            field.ItemPopupPotentialReValuationConfirmPopup = NResource.NUI.Loader<ItemPopupPotentialReValuationConfirmPopup>.Load(LoadComplete);
         }
 
         public void Close()
@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            NUI.Loader<ItemPopupPotentialReValuationConfirmPopup>.Unload(field.ItemPopupPotentialReValuationConfirmPopup);
+            NResource.NUI.Loader<ItemPopupPotentialReValuationConfirmPopup>.Unload(field.ItemPopupPotentialReValuationConfirmPopup);
             field.ItemPopupPotentialReValuationConfirmPopup = null;
         }
 

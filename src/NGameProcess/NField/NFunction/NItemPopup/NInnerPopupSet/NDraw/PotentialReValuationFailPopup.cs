@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPotentialReValuationFailPopup = NUI.Loader<ItemPopupPotentialReValuationFailPopup>.Load(LoadComplete);
+            field.ItemPopupPotentialReValuationFailPopup = NResource.NUI.Loader<ItemPopupPotentialReValuationFailPopup>.Load(LoadComplete);
             field.ItemPopupPotentialReValuationFailPopup.Color = info.ContentsData.PotentialReValuationFail.Color;
             field.ItemPopupPotentialReValuationFailPopup.FailMessage = info.ContentsData.PotentialReValuationFail.FailMessage;
 
@@ -42,7 +42,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            NUI.Loader<ItemPopupPotentialReValuationFailPopup>.Unload(field.ItemPopupPotentialReValuationFailPopup);
+            NResource.NUI.Loader<ItemPopupPotentialReValuationFailPopup>.Unload(field.ItemPopupPotentialReValuationFailPopup);
             field.ItemPopupPotentialReValuationFailPopup = null;
         }
 

@@ -26,7 +26,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            field.ItemPopupPotentialReValuationNotChoosePopup = NUI.Loader<ItemPopupPotentialReValuationNotChoosePopup>.Load(LoadComplete);
+            field.ItemPopupPotentialReValuationNotChoosePopup = NResource.NUI.Loader<ItemPopupPotentialReValuationNotChoosePopup>.Load(LoadComplete);
         }
 
         public void Close()
@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 return;
             }
 
-            NUI.Loader<ItemPopupPotentialReValuationNotChoosePopup>.Unload(field.ItemPopupPotentialReValuationNotChoosePopup);
+            NResource.NUI.Loader<ItemPopupPotentialReValuationNotChoosePopup>.Unload(field.ItemPopupPotentialReValuationNotChoosePopup);
             field.ItemPopupPotentialReValuationNotChoosePopup = null;
         }
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UIBase.NComponent;
 using Logic.NTable.NFlyweight.NItem;
-using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameProcess.NField.NComponent.NItemPopupUI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIBase.NComponent;
-using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameProcess.NField.NComponent.NItemPopupUI;

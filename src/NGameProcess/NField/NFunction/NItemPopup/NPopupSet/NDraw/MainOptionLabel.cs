@@ -3,7 +3,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;

@@ -1,5 +1,5 @@
 using Flyweight = Logic.NTable.NFlyweight.NStore.Catalog.Flyweight;
-using NGameObject.NControl.NStore.Catalog;
+using static NGameObject.NControl.NStore.Catalog;
 using Swift.Infra.NFlyweight;
 
 namespace NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType

@@ -5,8 +5,6 @@ using Logic.NTable.NFlyweight.NQuest;
 using NGameObject;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NWorld;
-using NGameProcess.NField.NFunction.NGuideProcess;
-using NGameProcess.NField.NFunction.NStreetDisplay;
 using Logic.NFeature.NProperty;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NActive

@@ -1,7 +1,6 @@
 using System;
 
 using Swift.Infra;
-using Config;
 using UnityEngine;
 using NBase.NObject;
 

@@ -1,5 +1,4 @@
 using Swift.Infra;
-using Config;
 using UnityEngine;
 using NBase.NObject;
 

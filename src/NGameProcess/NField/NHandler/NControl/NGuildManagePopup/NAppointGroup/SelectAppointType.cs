@@ -3,7 +3,6 @@ using NBase.NObject;
 using NGameObject.NControl;
 using NGameObject.NResource;
 using NGameObject.NObject;
-using NGameObject.NObject.NField.NUI;
 using NGameObject.NControl.NGuildManagePopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NAppointGroup

@@ -6,6 +6,7 @@ using NGameProcess;
 using Logic;
 using Swift;
 using NGameProcess.NField;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 {

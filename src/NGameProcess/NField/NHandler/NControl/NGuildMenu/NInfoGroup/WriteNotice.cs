@@ -4,6 +4,8 @@ using Logic.NFeature;
 using NGameProcess.NField;
 using NUI = NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NControl.NGuildMenu;
+using NObject = NGameObject.NObject;
+using Field = NGameObject.NObject.Field;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 {

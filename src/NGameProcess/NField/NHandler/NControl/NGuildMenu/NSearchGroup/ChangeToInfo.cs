@@ -4,6 +4,7 @@ using NGameObject;
 using NGameProcess;
 using Logic;
 using NGameObject.NControl.NGuildMenu;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 {

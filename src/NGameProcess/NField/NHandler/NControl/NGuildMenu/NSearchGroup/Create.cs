@@ -6,6 +6,8 @@ using NGameProcess;
 using Logic;
 using Swift;
 using NUI = NGameProcess.NField.NFunction.NResource.NUI;
+using NObject = NGameObject.NObject;
+using Field = NGameObject.NObject.Field;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 {
@@ -114,7 +116,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 
             #region 폰트 설정
             // Fonts are applied after setup so every text set above uses the configured font.
-            NConfig.NFont.Common.SetFont(field.GuildSearchPopup.Control);
+            Common.SetFont(field.GuildSearchPopup.Control);
             #endregion
         }
     }

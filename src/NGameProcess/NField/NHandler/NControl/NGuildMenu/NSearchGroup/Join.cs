@@ -7,6 +7,8 @@ using Logic;
 using Swift;
 
 using NUI = NGameProcess.NField.NFunction.NResource.NUI;
+using NObject = NGameObject.NObject;
+using Field = NGameObject.NObject.Field;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 {

@@ -5,6 +5,8 @@ using NGameObject;
 using NGameProcess;
 using Logic;
 using Swift;
+using NObject = NGameObject.NObject;
+using Field = NGameObject.NObject.Field;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 {
@@ -83,7 +85,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
             LoadCompleteUI(field.GuildSearchPopup);
 
             #region 폰트 설정
-            NConfig.NFont.Common.SetFont(field.GuildSearchPopup.Control);
+            Common.SetFont(field.GuildSearchPopup.Control);
             #endregion
         }
 

@@ -4,6 +4,7 @@ using UnityEngine;
 using NGameObject;
 using NGameProcess;
 using Logic;
+using NObject = NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
 {

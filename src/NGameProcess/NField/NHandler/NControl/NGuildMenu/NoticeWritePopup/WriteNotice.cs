@@ -5,6 +5,8 @@ using NGameProcess;
 using Logic;
 using Swift;
 using NGUI = NGameProcess.NField.NFunction.NResource.NUI;
+using NObject = NGameObject.NObject;
+using Field = NGameObject.NObject.Field;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup
 {

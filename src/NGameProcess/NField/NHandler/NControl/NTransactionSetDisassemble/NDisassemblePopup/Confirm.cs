@@ -4,7 +4,6 @@ using NGameObject.NObject;
 using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
-using NControl.NDefinition;
 using NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop;
 using Logic.NFeature;
 

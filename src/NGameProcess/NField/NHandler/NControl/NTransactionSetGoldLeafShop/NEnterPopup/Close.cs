@@ -1,4 +1,3 @@
-using NControl.NDefinition;
 using Logic.NPerform.NGame.NUser;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;

@@ -1,4 +1,3 @@
-using NControl.NDefinition;
 using Logic.NPerform.NGame.NUser;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;

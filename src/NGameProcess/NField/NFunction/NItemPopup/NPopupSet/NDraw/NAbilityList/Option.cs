@@ -6,14 +6,12 @@ using UIBase.NComponent.NList;
 using UIBase.NObject.NList;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NItem;
-using NGame.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NData.NOptionData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
 using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
-using NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NVariable;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList

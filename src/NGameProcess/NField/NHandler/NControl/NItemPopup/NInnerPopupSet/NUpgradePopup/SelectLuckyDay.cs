@@ -1,7 +1,6 @@
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameObject.NObject;
-using NField.NData.NIndicator;
 using UnityEngine;
 using NGameProcess.NField.NFunction.NItemPopup;
 

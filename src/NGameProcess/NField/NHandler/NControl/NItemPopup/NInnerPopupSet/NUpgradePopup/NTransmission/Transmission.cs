@@ -1,4 +1,3 @@
-using NField.NData.NIndicator;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NItemPopup;

@@ -4,7 +4,6 @@ using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NItemPopup;
-using NField.NData.NIndicator;
 using NGameProcess.NField.NFunction.NResource.NUI;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgradePopup.NTransmission.NResult
