@@ -201,7 +201,7 @@ namespace NGameProcess
                     {
                         NLobby.NFunction.NUI.SystemMessage.Notify("ChangeCharacterName_Success");
 
-                        NStatic.NFunction.NickNameChangePopup.Close();
+                        NGameProcess.NStatic.NFunction.NickNameChangePopup.Close();
 
                         // The slots are refreshed before the last character is selected, so the
                         // new name is shown.
@@ -222,7 +222,7 @@ namespace NGameProcess
                     public void OnBlockNickName(long charNo)
                     {
                         NBase.NObject.Static.Instance.Fader.FadeIn();
-                        NStatic.NFunction.NickNameChangePopup.Open(charNo);
+                        NGameProcess.NStatic.NFunction.NickNameChangePopup.Open(charNo);
 
                         CharacterData data = null;
                         if (Entity.Account.CharacterTree.TryGetValue(charNo, out data))

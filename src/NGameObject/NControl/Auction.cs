@@ -1,9 +1,34 @@
+using UIBase.NComponent;
+using UnityEngine;
+
 namespace NGameObject.NControl
 {
+    /// <summary>
+    /// Auction house: the buy and sell tabs, the money and crystal held, and the state of the
+    /// current search.
+    /// </summary>
     public class Auction : IControl
     {
+        public enum EState
+        {
+            None,
+            Searching,
+            Complate,
+            EmptySearchItem,
+        }
+
+        public CUIText Money;
+        public CUIText Crystal;
+        public GameObject buyTab;
+        public GameObject SellTab;
+        public CUIListNew SellInvenSlotList;
+        public CUIButton CloseButton;
+
+        public EState state;
+
         public override void SetBackButton()
         {
+            StackBackButton.Push(CloseButton);
         }
     }
 }

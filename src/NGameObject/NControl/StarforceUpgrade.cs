@@ -1,9 +1,45 @@
+using UIBase.NComponent;
+using UnityEngine;
+using NGameObject.NControl.NStarforceUpgrade;
+
 namespace NGameObject.NControl
 {
+    /// <summary>
+    /// Star force upgrade window with upgrade, transmission and toad hammer tabs plus its result,
+    /// notice and mini game popups.
+    /// </summary>
     public class StarforceUpgrade : IControl
     {
+        public enum ETab
+        {
+            Upgrade,
+            Transmission,
+            ToadHammer,
+        }
+
+        public CUITab Tab;
+        public CUIButton CloseButton;
+        public CUIButton ButtonUpgradeTab;
+        public CUIButton ButtonTransmissionTab;
+        public CUIButton ButtonToadhammerTab;
+
+        public GameObject BaseFrame;
+
+        public UpgradeTab UpgradeTab;
+        public TransmissionTab TransmissionTab;
+        public ToadHammerTab ToadHammerTab;
+
+        public UpgradeAskPopup UpgradeAskPopup;
+        public UpgradeNoticePopup UpgradeNoticePopup;
+        public UpgradeResultPopup UpgradeResultPopup;
+        public UpgradeMiniGamePopup UpgradeMiniGamePopup;
+
+        public FailPopup FailPopup;
+
         public override void SetBackButton()
         {
+            // Back closes the whole upgrade window.
+            StackBackButton.Push(CloseButton);
         }
     }
 }

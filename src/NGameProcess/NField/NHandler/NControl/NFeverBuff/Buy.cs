@@ -79,7 +79,7 @@ namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
 
         public void OnUp()
         {
-            NStatic.NFunction.CristalCharge.Open();
+            NGameProcess.NStatic.NFunction.CristalCharge.Open();
         }
     }
 

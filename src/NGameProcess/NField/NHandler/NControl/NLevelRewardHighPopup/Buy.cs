@@ -92,7 +92,7 @@ namespace NGameProcess.NField.NHandler.NControl.NLevelRewardHighPopup
                 return;
             }
 
-            NStatic.NFunction.PurchasePopup.Open(field.LevelRewardHighPopup.Product, field.LevelRewardHighPopup.Purchase, field.LevelRewardHighPopup.LocalProduct);
+            NGameProcess.NStatic.NFunction.PurchasePopup.Open(field.LevelRewardHighPopup.Product, field.LevelRewardHighPopup.Purchase, field.LevelRewardHighPopup.LocalProduct);
         }
 
         public void OnLongDown()
