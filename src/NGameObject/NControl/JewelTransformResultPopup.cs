@@ -322,7 +322,7 @@ namespace NGameObject.NControl
 				EffectMaterial2UITexture = EffectMaterial2Sprite.Sprite.gameObject.GetComponent<UITexture>();
 				EffectMaterial3UITexture = EffectMaterial3Sprite.Sprite.gameObject.GetComponent<UITexture>();
 
-				Asset changeAsset = Static.Instance.AssetContainer.Insert(SoundPath);
+				Asset changeAsset = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert(SoundPath);
 				NBase.NObject.Static.Instance.SceneSound.PlayUIEffect(changeAsset);
 			}
 		}

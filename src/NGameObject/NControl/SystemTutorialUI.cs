@@ -80,7 +80,7 @@ namespace NGameObject.NControl
         /// </summary>
         private void LateUpdate()
         {
-            Field field = Static.Instance.Field;
+            Field field = NObject.Static.Instance.Field;
 
             // The reconnect and skip popups are allowed to stay above the tutorial, so it does not
             // raise itself over them.

@@ -54,7 +54,7 @@ namespace NGameObject.NControl
 
         public void Update()
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             
             Logic.NFeature.FieldUser fieldUser = Logic.Static.Entity.FieldUser;
             // Processes the field user load once, then resets the flag so the update runs only

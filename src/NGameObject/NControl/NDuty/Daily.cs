@@ -33,7 +33,7 @@ namespace NGameObject.NControl.NDuty
             DateTime currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             DateTime dateMidnight = currentTime.AddSeconds(currentTime.Second * -1).AddMinutes(currentTime.Minute * -1).AddHours(currentTime.Hour * -1);
 
-            var hourOffset = Static.NService.InitTime.DailyDutyHour;
+            var hourOffset = Logic.NConfig.Static.NService.InitTime.DailyDutyHour;
 
             // Reset is the next day's midnight plus DailyDutyHour. At 22:30 with hour 6 the
             // countdown reads 07:30:00.

@@ -73,7 +73,7 @@ namespace NGameObject.NControl.NDuty
             }
 
             // The format takes the reset hour as {0}.
-            string msg = string.Format(this.InitHourFormat, Static.NService.InitTime.DailyDutyHour);
+            string msg = string.Format(this.InitHourFormat, Logic.NConfig.Static.NService.InitTime.DailyDutyHour);
             InitExireTime.SetText(msg);
         }
     }

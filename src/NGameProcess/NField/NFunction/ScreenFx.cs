@@ -25,14 +25,14 @@ namespace NGameProcess.NField.NFunction
       // by the field.
       Close();
       
-      Field fieldObject = Static.Instance.Field;
+      Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
       if(null == fieldObject)
       {
         return;
       }
       
       NGameObject.NControl.MainInterface mainInterface
-      	= Static.Instance.Field.MainInterface.Control;
+      	= global::NGameObject.NObject.Static.Instance.Field.MainInterface.Control;
       if(null == mainInterface)
       {
         //main interface wiil be added to list after Essence load
@@ -61,7 +61,7 @@ namespace NGameProcess.NField.NFunction
       NGameObject.NObject.NField.NControl.ScreenFx objectControl)
     {
       NGameObject.NControl.MainInterface mainInterface
-      	= Static.Instance.Field.MainInterface.Control;
+      	= global::NGameObject.NObject.Static.Instance.Field.MainInterface.Control;
       
       // Each failure path below calls Close, which stops and unloads the control, so no half-built
       // effect stays on screen.
@@ -114,7 +114,7 @@ namespace NGameProcess.NField.NFunction
     /// </summary>
     public static void Close()
     {
-      Field fieldObject = Static.Instance.Field;
+      Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
       if(null == fieldObject)
       {
         return;

@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NFunction {
 		}
 		
 		public static void Open(Logic.NFeature.Item useItem) {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			// Only one step-upgrade popup at a time; a repeat Open keeps the first popup and the
 			// item it was given.
 			if (null != field.StepUpgradePopup) {
@@ -41,7 +41,7 @@ namespace NGameProcess.NField.NFunction {
 		}
 
 		public static void CloseHandler() {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			if (null == field.StepUpgradePopup) {
 				return;
 			}
@@ -58,7 +58,7 @@ namespace NGameProcess.NField.NFunction {
 		}
 		
 		private static void LoadComplete(NGameObject.NObject.NField.NControl.StepUpgradePopup objectControl) {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			Trace.Assert(objectControl == field.StepUpgradePopup);
 			NGameObject.NControl.StepUpgradePopup stepUpgradePopupControl = field.StepUpgradePopup.Control;
 
@@ -69,7 +69,7 @@ namespace NGameProcess.NField.NFunction {
 		}
 
 		public static void SetSelectItemPopup() {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			NGameObject.NControl.StepUpgradePopup stepUpgradePopupControl = field.StepUpgradePopup.Control;
 
 			if (null != field.ItemInfoPopup) {
@@ -82,7 +82,7 @@ namespace NGameProcess.NField.NFunction {
 		}
 
 		public static void SetConfirmPopup(Logic.NFeature.Item item) {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 
 			field.StepUpgradePopup.targetItem = item;
 			field.StepUpgradePopup.Control.PopupEnable(NGameObject.NControl.StepUpgradePopup.Type.Confirm);
@@ -90,20 +90,20 @@ namespace NGameProcess.NField.NFunction {
 		}
 
 		public static void SetResultPopup(int prevLv, int finalLv) {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 
 			field.StepUpgradePopup.Control.PopupEnable(NGameObject.NControl.StepUpgradePopup.Type.Result);
 			field.StepUpgradePopup.Control.StepUpgradeResultPopup.SetPopup(prevLv, finalLv);
 		}
 
 		public static void StartConfirmAnimation(int prevLv, int finalLv) {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			field.StepUpgradePopup.Control.StepUpgradeConfirmPopup.StartAnimation(prevLv, finalLv);
 		}
 
 		#region Handler
 		public static void ConfirmHandler() {
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			// With no target chosen, confirming closes the whole popup instead of sending a
 			// request.
 			if (null == field.StepUpgradePopup.targetItem) {

@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction
     {
         public static void Process(Info info)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             // Only one profile screen can be open at a time, so a second request while one is
             // loading or shown is dropped.
             if (null != field.SelectUser)
@@ -38,7 +38,7 @@ namespace NGameProcess.NField.NFunction
         // OnSuccess
         private static void LoadComplete(SelectUser objectControl)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             Trace.Assert(objectControl == field.SelectUser);
             // Wires every button handler and fills each panel; it reads field.SelectUser.info,
             // which Process set before the load finished.
@@ -79,7 +79,7 @@ namespace NGameProcess.NField.NFunction
                 }
             }
             // 유저 Id 선언
-            NGameObject.NControl.SelectUser selectuser = Static.Instance.Field.SelectUser.Control;
+            NGameObject.NControl.SelectUser selectuser = global::NGameObject.NObject.Static.Instance.Field.SelectUser.Control;
             selectuser.Enable(true);
             selectuser.CharNo = field.SelectUser.info.view.charNo;
             selectuser.CharName = field.SelectUser.info.view.charName;
@@ -371,7 +371,7 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         private static void LoadComplete(UnityEngine.Object obj, IContext context)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             field.LoadCompleteUI(obj, context);
             LoadComplete(field.SelectUser);
             NGameProcess.NField.NHandler.NControl.Common.SetFont(field.SelectUser.Control);
@@ -383,7 +383,7 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         private static void LoadCompleteTexture(NBase.NObject.Resource.Texture resource)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             NGameObject.NControl.SelectUser selectUser = field.SelectUser.Control;
             selectUser.Info.Texture.SetTexture(selectUser.Info.Texture.Resource.Value, true);
         }

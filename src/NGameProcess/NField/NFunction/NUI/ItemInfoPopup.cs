@@ -46,7 +46,7 @@ namespace NGameProcess.NField.NFunction.NUI
             else
             {
 
-			    Field field = Static.Instance.Field;
+			    Field field = global::NGameObject.NObject.Static.Instance.Field;
 
 			    // When a popup already exists it is reused. Only the focused item changes and the
 			    // view is redrawn; the buttons stay wired from when the popup was first built.
@@ -74,7 +74,7 @@ namespace NGameProcess.NField.NFunction.NUI
             }
             else
             {
-			    Field field = Static.Instance.Field;
+			    Field field = global::NGameObject.NObject.Static.Instance.Field;
 
 			    // The existing popup is reused for an equipped item too. The redraw reads
 			    // FocusItem back from the popup, which has just been set to the same item.
@@ -107,7 +107,7 @@ namespace NGameProcess.NField.NFunction.NUI
 
 			// The strategy runs first. The register button is set up only when a popup control
 			// exists, because this method can run while no popup is loaded.
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			if (null == field.ItemInfoPopup)
 				return;
 
@@ -278,7 +278,7 @@ namespace NGameProcess.NField.NFunction.NUI
 		/// </summary>
 		public static void Close()
 		{
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 
 			field.ItemInfoPopup.FocusItem = null;
 			Loader<ItemInfoPopupControl>.Unload(field.ItemInfoPopup);
@@ -292,7 +292,7 @@ namespace NGameProcess.NField.NFunction.NUI
 		private static void OnLoadCompleteForSuitBagItem(ItemInfoPopupControl objectControl)
 		{
 			BuildItemInfoPopup(objectControl);
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			field.Suit.FocusStorageItem = field.ItemInfoPopup.FocusItem;
 			ShowBagItemInfo(field.ItemInfoPopup.FocusItem);
 		}
@@ -300,13 +300,13 @@ namespace NGameProcess.NField.NFunction.NUI
 		private static void OnLoadCompleteForEquippedItem(ItemInfoPopupControl objectControl)
 		{
 			BuildItemInfoPopup(objectControl);
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			ShowSuitItemInfo(field.ItemInfoPopup.FocusItem);
 		}
 
 		private static void BuildItemInfoPopup(ItemInfoPopupControl objectControl)
 		{
-			Field field = Static.Instance.Field;
+			Field field = global::NGameObject.NObject.Static.Instance.Field;
 			// The loaded control has to be the instance already stored in the field by the Show
 			// method that started the load.
 			Trace.Assert(objectControl == field.ItemInfoPopup);

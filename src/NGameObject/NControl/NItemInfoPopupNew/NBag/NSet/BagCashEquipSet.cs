@@ -106,8 +106,8 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet {
         /// equipment view is not open.
         /// </summary>
         private Logic.NFeature.Item SetSuitPopup( PopupBagInfo bagInfo ) {
-            var field = Static.Instance.Field;
-            var suit = Static.Instance.Field.Suit;
+            var field = global::NGameObject.NObject.Static.Instance.Field;
+            var suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             if ( suit == null || null == suit.Control ) {
                 return null;
             }

@@ -72,11 +72,11 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
 
         public void ShowBagItemInfo(LItem logicItem)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = logicItem.Base.Flyweight.Equip.Parts.Code.Value;
 
-            var suit = Static.Instance.Field.Suit;
+            var suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             // Without the equipped-set window there is no tab to switch and no slot to focus. The
             // item is then shown alone, with no comparison against worn gear.
             if(null == suit)
@@ -221,7 +221,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyItemShopBuyItemInfo(LItemFlyweight flyweight, int price)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 
@@ -275,7 +275,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyGoldLeafShopBuyItemInfo(LItemFlyweight flyweight, int price)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 
@@ -320,7 +320,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyEventCoinShopBuyItemInfo(LItemFlyweight flyweight, LEShopList.Flyweight.Item shopItemFlyweight)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 
@@ -366,7 +366,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyEventCoinShopBuyItemInfo(LItemFlyweight flyweight, LEStore.ProductList.Flyweight productListFlyweight)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 
@@ -418,7 +418,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyMureungShopBuyItemInfo(LItemFlyweight flyweight, int price, LEShopList.Flyweight.Item shopItemFlyweight)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 
@@ -464,7 +464,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowDummyMureungShopBuyItemInfo(LItemFlyweight flyweight, int price, LEStore.ProductList.Flyweight productListFlyweight)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
 
             var itemFlyweightPartsCode = flyweight.Equip.Parts.Code.Value;
 

@@ -68,10 +68,10 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowBagItemInfo(Logic.NFeature.Item logicItem)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = logicItem.Base.Flyweight.Equip.Parts.Code.Value;
-            Suit suit = Static.Instance.Field.Suit;
+            Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             // A null Suit means the equipment screen is not open. There is then no tab to switch
             // and no worn item to compare with, so the plain bag popup is shown.
             if (suit == null)
@@ -205,7 +205,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyItemShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int price)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -259,7 +259,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyGoldLeafShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int price)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -302,7 +302,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyEventCoinShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, Logic.NTable.NFlyweight.NShop.ShopList.Flyweight.Item shopItemFlyweight)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -345,7 +345,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyEventCoinShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, Logic.NTable.NFlyweight.NStore.ProductList.Flyweight productListFlyweight)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -396,7 +396,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyMureungShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int price, Logic.NTable.NFlyweight.NShop.ShopList.Flyweight.Item shopItemFlyweight)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -439,7 +439,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         }
         public void ShowDummyMureungShopBuyItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int price, Logic.NTable.NFlyweight.NStore.ProductList.Flyweight productListFlyweight)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = flyweight.Equip.Parts.Code.Value;
 
@@ -505,10 +505,10 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// </summary>
         public void ShowMegaphoneItemInfo(Logic.NFeature.Item logicItem)
         {
-            Field fieldObject = Static.Instance.Field;
+            Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = logicItem.Base.Flyweight.Equip.Parts.Code.Value;
-            Suit suit = Static.Instance.Field.Suit;
+            Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             if (suit == null)
             {
                 NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo info = EquipInfo.ReadInfo(logicItem, logicItem.Equip.Count);

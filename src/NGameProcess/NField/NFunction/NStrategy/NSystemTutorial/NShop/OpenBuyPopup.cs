@@ -19,7 +19,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NShop
         /// </summary>
         public void Execute(string args)
         {
-            Field field = Static.Instance.Field;
+            Field field = global::NGameObject.NObject.Static.Instance.Field;
             if(null == field.ItemInfoPopup || null == field.ItemInfoPopup.Control) { return; }
 
             IHandler handler = null;

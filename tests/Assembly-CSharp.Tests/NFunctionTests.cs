@@ -1,0 +1,69 @@
+using NGameProcess.NField.NFunction.NResource.NUI;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class NFunctionTests
+    {
+        // The input blocker the way the UI root holds it: a root with its dimming panel, hidden.
+        private static GameObject Blocker()
+        {
+            var root = new GameObject("InputBlocker");
+            var blocker = root.AddComponent<UIBase.InputBlocker>();
+            var panel = new GameObject("Panel");
+            panel.transform.parent = root.transform;
+            blocker.Panel = panel.AddComponent<UIPanel>();
+            root.SetActive(false);
+            return root;
+        }
+
+        [Fact]
+        public void LoadingIndicatorBlocksTouchesWhileShownAndClearsCachesOncePerShowing()
+        {
+            GameObject root = Blocker();
+            int unloads = 0;
+            System.Action count = () => unloads++;
+            LoadingIndicator.onUnload += count;
+            try
+            {
+                // A login and a purchase may both ask for it: the second request changes nothing.
+                LoadingIndicator.Show();
+                LoadingIndicator.Show();
+                Assert.Equal(1, unloads);
+                Assert.True(root.activeSelf);
+
+                LoadingIndicator.Hide();
+                Assert.False(root.activeSelf);
+
+                // A later wait is a new loading start.
+                LoadingIndicator.Show();
+                Assert.Equal(2, unloads);
+                Assert.True(root.activeSelf);
+            }
+            finally
+            {
+                LoadingIndicator.Hide();
+                LoadingIndicator.onUnload -= count;
+                Object.DestroyImmediate(root);
+            }
+        }
+
+        [Fact]
+        public void HidingTheLoadingIndicatorWhenItIsNotShownLeavesTheBlockerAlone()
+        {
+            GameObject root = Blocker();
+            try
+            {
+                // Another owner (a tutorial step) has raised the blocker.
+                UIBase.InputBlocker.Instance.Enable();
+                LoadingIndicator.Hide();
+                Assert.True(root.activeSelf);
+            }
+            finally
+            {
+                Object.DestroyImmediate(root);
+            }
+        }
+    }
+}
