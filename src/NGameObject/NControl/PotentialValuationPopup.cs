@@ -68,8 +68,8 @@ namespace NGameObject.NControl
 				Percent value = new Percent(stock.value);
 				HottimeMetho = (int)(originMetho - (originMetho*value));
 
-				string origin = Common.FormatMoneyType((ulong)originMetho);
-				string convert = Common.FormatMoneyType((ulong)HottimeMetho);
+				string origin = NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)originMetho);
+				string convert = NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)HottimeMetho);
 
 				// Shows the old price struck through in grey, then the discounted price.
 				Price.SetText("[777777][s]"+origin+"[/s][-] "+convert);

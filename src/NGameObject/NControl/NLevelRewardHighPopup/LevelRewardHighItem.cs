@@ -49,7 +49,7 @@ namespace NGameObject.NControl.NLevelRewardHighPopup
 
             // A negative levelReward would wrap to a huge value in this ulong cast, so callers
             // pass zero or more.
-            string formatLevelReward = Common.FormatMoneyType((ulong)levelReward);
+            string formatLevelReward = NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)levelReward);
             TextLevelReward.SetText(formatLevelReward, false);
         }
     }

@@ -50,7 +50,7 @@ namespace NGameObject.NControl.NLevelRewardPopup
             }
 
             // A negative levelReward would wrap in this ulong cast, so callers pass zero or more.
-            string formatLevelReward = Common.FormatMoneyType((ulong)levelReward);
+            string formatLevelReward = NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)levelReward);
             TextLevelReward.SetText(formatLevelReward, false);
         }
     }

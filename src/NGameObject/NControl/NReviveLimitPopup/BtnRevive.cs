@@ -102,11 +102,11 @@ namespace NGameObject.NControl.NReviveLimitPopup
 					// isHyper selects the hyper revive ticket in place of the normal one.
 					if (this.isHyper)
 					{
-						itemCount = Common.GetPeriodItemStackCount(cashReviveCode.HyperReviveItemCode);
+						itemCount = NGameProcess.NField.NFunction.Common.GetPeriodItemStackCount(cashReviveCode.HyperReviveItemCode);
 					}
 					else
 					{
-						itemCount = Common.GetPeriodItemStackCount(cashReviveCode.reviveItemCode);
+						itemCount = NGameProcess.NField.NFunction.Common.GetPeriodItemStackCount(cashReviveCode.reviveItemCode);
 					}
 
 
@@ -153,9 +153,9 @@ namespace NGameObject.NControl.NReviveLimitPopup
 				var itemCount = 0;
 
 				if (isHyper)
-					itemCount = Common.GetPeriodItemStackCount(cashReviveCode.HyperReviveItemCode);
+					itemCount = NGameProcess.NField.NFunction.Common.GetPeriodItemStackCount(cashReviveCode.HyperReviveItemCode);
 				else
-					itemCount = Common.GetPeriodItemStackCount(cashReviveCode.reviveItemCode);
+					itemCount = NGameProcess.NField.NFunction.Common.GetPeriodItemStackCount(cashReviveCode.reviveItemCode);
 
 				var cashValue = textCashValue.Label.text;
 				if (itemCount.ToString() == cashValue)

@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NFunction
     #region 익명 네임 스페이스
     using UnityEngine;
     using Logic;
+    using Static = Logic.Static;
     using NBase;
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Flyweight = ClientLogic.Table.NXml.Quest.Flyweight;

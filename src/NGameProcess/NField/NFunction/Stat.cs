@@ -14,6 +14,7 @@ namespace NGameProcess.NField.NFunction {
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NFeature;
 	using Logic.NFeature.NProperty.NBattler;
+	using User = Logic.NFeature.NProperty.NBattler.User;
 	using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 	using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 	using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;

@@ -11,6 +11,7 @@ using Option = Logic.NFeature.NProperty.NBattler.Option;
 using static Logic.NConfig.UserView;
 using Swift.Infra;
 using NSelectUser = NGameProcess.NField.NHandler.NControl.NSelectUser;
+using SelectUser = NGameObject.NObject.NField.NControl.SelectUser;
 
 namespace NGameProcess.NField.NFunction
 {

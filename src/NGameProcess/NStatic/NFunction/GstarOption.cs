@@ -104,7 +104,7 @@ namespace NGameProcess.NStatic.NFunction
 			control.ConnectSet.SetActive(false);
 			control.GameSet.SetActive(false);
 			control.PasswordText.SetText(string.Empty, false);
-			NGameObject.NObject.NStatic.Keyboard.Open(CallbackInput, true);
+			NGameProcess.NStatic.Keyboard.Open(CallbackInput, true);
 		}
 		
 		public static bool CheckPassword()
@@ -125,7 +125,7 @@ namespace NGameProcess.NStatic.NFunction
 			}
 			else
 			{
-				NGameObject.NObject.NStatic.Keyboard.Close();
+				NGameProcess.NStatic.Keyboard.Close();
 				if (CheckPassword())
 				{
 					GstarOption.OpenMenuSet();
@@ -133,7 +133,7 @@ namespace NGameProcess.NStatic.NFunction
 				else
 				{
 					control.PasswordText.SetText(string.Empty, false);
-					NGameObject.NObject.NStatic.Keyboard.Open(CallbackInput, true);
+					NGameProcess.NStatic.Keyboard.Open(CallbackInput, true);
 				}
 			}
 		}

@@ -122,7 +122,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             string message;
             // GetPeriodText reports whether the item is time-limited and fills the text shown
             // under it.
-            bool isPeriodic = Common.GetPeriodText(bagInfo.FocusItem, out message);
+            bool isPeriodic = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(bagInfo.FocusItem, out message);
             if (false == isPeriodic)
             {
                 // 기간제 아님.

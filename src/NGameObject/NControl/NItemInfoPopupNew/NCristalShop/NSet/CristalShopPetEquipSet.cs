@@ -181,7 +181,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
             if (cristalShopFly.PeriodFlyweight != null)
             {
-                string period = Common.GetPeriodText(cristalShopInfo.FocusItemFlyweight, cristalShopFly.PeriodFlyweight);
+                string period = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(cristalShopInfo.FocusItemFlyweight, cristalShopFly.PeriodFlyweight);
 
                 TextPeriod.gameObject.SetActive(true);
                 TextPeriod.SetText(period);
@@ -318,7 +318,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
             if (findPackageitemData.PeriodFlyweight != null)
             {
-                string period = Common.GetPeriodText(findPackageitemData.ItemFlyweight, findPackageitemData.PeriodFlyweight);
+                string period = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(findPackageitemData.ItemFlyweight, findPackageitemData.PeriodFlyweight);
 
                 TextPeriod.gameObject.SetActive(true);
                 TextPeriod.SetText(period);

@@ -6,7 +6,6 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
     using NGameObject.NControl.NItemInfoPopup;
     using NGameObject.NControl.NItemInfoPopupNew.NCommon;
     using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
-using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
     using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
@@ -137,7 +136,7 @@ using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.C
         /// </summary>
         public override void InitSetting(InfoData infoData)
         {
-            NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
+            NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
             this.TextCountLimit.gameObject.SetActive(false);
             this.TextPeriod.gameObject.SetActive(false);
             this.TextSellDesc.gameObject.SetActive(false);
@@ -161,7 +160,7 @@ using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.C
 
         public override bool Open(InfoData infoData)
         {
-            NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
+            NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
             NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType openType = (NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType) info.OpenType;
             // Only CartMove and DirectBuy are valid main modes here. Anything else makes Open
             // fail.
@@ -305,7 +304,7 @@ using PopupCristalShopInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.C
             NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType openType = (NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType) infoData.OpenType;
             if (openType == NGameObject.NControl.NItemInfoPopupNew.NCristalShop.CristalShopInfo.OpenType.PackageItemDetail)
             {
-                NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.PopupCristalShopInfo;
+                NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo info = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.CristalShopInfo;
                 Logic.NTable.NDynamic.CristalShop shop = Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Search(info.CristalShopIndex);
                 if (shop.PackageItemList.Count != 0)
                 {

@@ -171,7 +171,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 
             if (cristalShop.PeriodFlyweight != null)
             {
-                string periodText = Common.GetPeriodText(csInfo.FocusItemFlyweight, cristalShop.PeriodFlyweight);
+                string periodText = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(csInfo.FocusItemFlyweight, cristalShop.PeriodFlyweight);
 
                 TextPeriod.gameObject.SetActive(true);
                 TextPeriod.SetText(periodText);
@@ -306,7 +306,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 
             if (fly.PeriodFlyweight != null)
             {
-                string periodText = Common.GetPeriodText(fly.ItemFlyweight, fly.PeriodFlyweight);
+                string periodText = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(fly.ItemFlyweight, fly.PeriodFlyweight);
 
                 TextPeriod.gameObject.SetActive(true);
                 TextPeriod.SetText(periodText);

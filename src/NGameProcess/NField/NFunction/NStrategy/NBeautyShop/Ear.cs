@@ -169,7 +169,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
 				drawData.EarFlyweight = item.Flyweight;
 
 				//창 해제/발동 시점에 필요한 정보 저장정보 추가
-				Item beautyShopItem = new Item();
+				NGameObject.NObject.NField.NControl.BeautyShop.Item beautyShopItem = new NGameObject.NObject.NField.NControl.BeautyShop.Item();
 				beautyShopItem.DataOrder = order;
 				beautyShopItem.DrawData = drawData;
 				beautyShopItem.listItem = listItem;

@@ -182,7 +182,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
 				drawData.FaceFlyweight = item.Flyweight;
 
 				//창 해제/발동 시점에 필요한 정보 저장정보 추가
-				Item beautyShopItem = new Item();
+				NGameObject.NObject.NField.NControl.BeautyShop.Item beautyShopItem = new NGameObject.NObject.NField.NControl.BeautyShop.Item();
 				// DataOrder keeps the table order, such as MaleList.Count plus the position for a
 				// female player, so cost lookups by table order still hit the right element.
 				beautyShopItem.DataOrder = dataOrder;

@@ -188,7 +188,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
 				drawData.HairFlyweight = item.Flyweight;
 
 				//창 해제/발동 시점에 필요한 정보 저장정보 추가
-				Item beautyShopItem = new Item();
+				NGameObject.NObject.NField.NControl.BeautyShop.Item beautyShopItem = new NGameObject.NObject.NField.NControl.BeautyShop.Item();
 				// Stores the table order, offset by the male count for a female player, so it
 				// differs from the DicItem key.
 				beautyShopItem.DataOrder = dataOrder;

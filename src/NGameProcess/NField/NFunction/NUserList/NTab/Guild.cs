@@ -89,7 +89,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
                 var tabUser = userListItem.TabList[(int)eTab] as NGameObject.NControl.NUserList.NUserListItemSet.TabGuild;
                 bool ban = false;
                 // Only members of the Normal grade are passed the ban flag.
-                if (Logic.NFeature.Guild.GuildType.Normal == guilderData.grade) ban = true;
+                if (Logic.NFeature.Guild.Guilder.EGrade.normal == guilderData.grade) ban = true;
                 tabUser.Set(guilderData.online, ban, userListItem.TextName, jobName, guilderData.viewData.level.Level.Index.Value.ToString());
                 control.UserListSet.TextCounting.SetText(itemCount.ToString(), false);
             }

@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 		/// </summary>
 		public override void ChangeTab()
 		{
-			UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
+			NGameObject.NControl.UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
 
 			userList.UserListSet.MaxUserListCount = Logic.NConfig.Static.NLogic.Community.PartyLimit;
 			// The counter starts at 0 and stays there if there is no party; it is only rewritten
@@ -171,7 +171,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			{
 				return;
 			}
-			UserList userList = userListUI.Control;
+			NGameObject.NControl.UserList userList = userListUI.Control;
 			if (userList.UserListSet.eTab != UserListSet.ETab.Party)
 			{
 				return;
@@ -237,7 +237,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			}
 
 			UserListSet.ETab eTab = UserListSet.ETab.Party;
-			UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
+			NGameObject.NControl.UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
 			foreach (ListItem listItem in userList.UserListSet.UserListGroup.ListItem)
 			{
 				NGameObject.NControl.NUserList.UserListItemSet userListItemSet = listItem.Item as NGameObject.NControl.NUserList.UserListItemSet;
@@ -306,7 +306,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			}
 
 			UserListSet.ETab eTab = UserListSet.ETab.Party;
-			UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
+			NGameObject.NControl.UserList userList = NGameObject.NObject.Static.Instance.Field.UserList.Control;
 
 			//重複チェック
 			foreach (ListItem listItem in userList.UserListSet.UserListGroup.ListItem)

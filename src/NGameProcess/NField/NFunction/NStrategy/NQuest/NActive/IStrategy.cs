@@ -16,6 +16,6 @@ namespace NGameProcess.NField.NFunction.NStrategy.NQuest.NActive
 
         bool CanSelf(BinaryFlyweight taskFlyweight);
 
-        void Update(Agent agent, BinaryFlyweight taskFlyweight);
+        void Update(NGameObject.NObject.NField.Agent agent, BinaryFlyweight taskFlyweight);
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NCommon;
 using Logic.NFeature.NProperty.NAction;
 using Logic.NFeature.NProperty.NAction.NExtra;
 namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch

@@ -35,7 +35,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NGuildMenu
             {
                 field.GuildMenu = context.GuildMenu;
                 List<Logic.NFeature.Guild.SearchInfo> searchList = new List<Logic.NFeature.Guild.SearchInfo>();
-                Guild.RefreshSearchList(searchList);
+                global::NGameProcess.NField.NFunction.Guild.RefreshSearchList(searchList);
                 QA_SearchNew.Send();
             }
         }

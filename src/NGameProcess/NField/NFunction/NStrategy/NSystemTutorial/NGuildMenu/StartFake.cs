@@ -164,12 +164,12 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NGuildMenu
             }
 
             // 길드목록을 갱신합니다.
-            Guild.RefreshSearchList(guildList);
+            global::NGameProcess.NField.NFunction.Guild.RefreshSearchList(guildList);
 
             // 길드장 정보를 갱신합니다.
             foreach(var fakeData in fakeList)
             {
-                Guild.RefreshSearchLeaderInfo(fakeData.GuildNo, fakeData.LeaderNo, fakeData.LeaderName);
+                global::NGameProcess.NField.NFunction.Guild.RefreshSearchLeaderInfo(fakeData.GuildNo, fakeData.LeaderNo, fakeData.LeaderName);
             }
 
             // Clears the field's guild menu reference once the fake list has been pushed. From

@@ -1,0 +1,143 @@
+using System.Linq;
+using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
+using HairColorElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.HairColorElement;
+using NGameObject.NObject.NStatic;
+
+
+namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
+{
+	/// <summary>
+	/// Strategy for the hair color tab. Like body, one list serves both genders, so list position
+	/// and table order are the same number.
+	/// </summary>
+	class HairColor : IType, Swift.Infra.NFlyweight.IStrategy
+	{
+		public HairColor(){}
+		public string Type
+		{
+			get
+			{
+				return "HairColor";
+			}
+		}
+
+		public int GetIndividualCost( Flyweight flyweight, int order )
+		{
+			HairColorElement element;
+			if( false == flyweight.HairColor.Tree.TryGetValue( order, out element ) )
+			{
+				UnityEngine.Debug.LogError("Not Contains Tree / order : " + order );
+				return 0;
+			}
+
+			return element.Cost.Value;
+		}
+
+		public string GetLanguageName( Flyweight flyweight, int order )
+		{
+			HairColorElement element;
+			if( false == flyweight.HairColor.Tree.TryGetValue( order, out element ) )
+			{
+				UnityEngine.Debug.LogError("Not Contains Tree / order : " + order );
+				return string.Empty;
+			}
+
+			return ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( element.Flyweight.Flyweight.Language.Value );
+		}
+
+		public string GetLabel( Flyweight flyweight )
+		{
+			return ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( "HairColorLabel" );
+		}
+
+		public void Initialize()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+			field.BeautyShop.ShopType = NGameObject.NObject.NField.NControl.BeautyShop.EShop.HairColor;
+			Restore();
+		}
+
+		/// <summary>
+		/// Puts the item name back to the player's current hair color.
+		/// </summary>
+		public void Restore()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+			string languageMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( Logic.Static.Entity.User.Property.Player.HairColor.Language.Value );
+			field.BeautyShop.Control.ItemName.SetText( languageMessage );
+		}
+
+		/// <summary>
+		/// Rebuilds the list as body does; each entry previews the player's head in that color.
+		/// </summary>
+		public void SetList( Flyweight flyweight )
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+			UIBase.NComponent.CUIListNew uilist = field.BeautyShop.Control.List;
+
+			uilist.RemoveAll();
+			uilist.ResetPosition();
+
+			field.BeautyShop.DicItem.Clear();
+
+			NGameProcess.NField.NHandler.NControl.NBeautyShop.SelectItem selectEvent = new NGameProcess.NField.NHandler.NControl.NBeautyShop.SelectItem();
+			Common.ESpendType spendType = Common.GetSpendType( flyweight );
+
+			int order = 0;
+			foreach( HairColorElement item in flyweight.HairColor.List )
+			{
+				UIBase.NObject.NList.UIListItem uiListItem = uilist.Add( new UIBase.NComponent.NList.ListItem(), false );
+				NGameObject.NControl.NBeautyShop.ListItem listItem = uiListItem.GetComponent<NGameObject.NControl.NBeautyShop.ListItem>();
+
+				bool isOwn = Logic.Static.Entity.User.Property.Player.HairColor == item.Flyweight.Flyweight;
+				if( isOwn )
+				{
+					listItem.SetType( NGameObject.NControl.NBeautyShop.ListItem.EType.Own );
+				}
+				else
+				{
+					listItem.Button.Handler = selectEvent;
+					listItem.SetType( NGameObject.NControl.NBeautyShop.ListItem.EType.NoneSelect );
+				}
+				listItem.Button.SetReturnKey( order );
+				listItem.SetTitle( ( order + 1 ).ToString() );
+
+				// Only an individual price shows the cost label, and the preview then sits on top.
+				bool showCost = Common.ESpendType.IndividualCrystal == spendType;
+				listItem.Cost.gameObject.SetActive( showCost );
+				if( showCost )
+				{
+					listItem.Cost.SetText( item.Cost.Value.ToString(), false );
+				}
+				UIBase.NComponent.CUISprite attach = showCost ? listItem.AttachPointTop : listItem.AttachPointBottom;
+
+				CharacterDrawData drawData = Common.CreateBaseDrawData();
+				drawData.HairColorFlyweight = item.Flyweight.Flyweight;
+
+				NGameObject.NObject.NField.NControl.BeautyShop.Item beautyShopItem = new NGameObject.NObject.NField.NControl.BeautyShop.Item();
+				beautyShopItem.DataOrder = order;
+				beautyShopItem.DrawData = drawData;
+				beautyShopItem.listItem = listItem;
+				beautyShopItem.IsOwn = isOwn;
+				field.BeautyShop.DicItem.Add( order, beautyShopItem );
+
+				Common.CreateHead( drawData, attach.gameObject, attach.Sprite );
+
+				order++;
+			}
+			uilist.Sort();
+		}
+
+		/// <summary>
+		/// True when the player still has the first (basic) color of the list.
+		/// </summary>
+		public bool IsEquiped( Flyweight flyweight )
+		{
+			HairColorElement element = flyweight.HairColor.List.First();
+			return Logic.Static.Entity.User.Property.Player.HairColor == element.Flyweight.Flyweight;
+		}
+	}
+}

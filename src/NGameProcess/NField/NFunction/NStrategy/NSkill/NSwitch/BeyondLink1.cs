@@ -1,0 +1,30 @@
+namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
+{
+    /// <summary>
+    /// BeyondLink1 condition
+    /// </summary>
+    public class BeyondLink1 : ICondition
+    {
+		#region プロパティ
+		/// <summary>
+		/// 戦略の種類
+		/// </summary>
+		public string Type { get { return "BeyondLink1"; } }
+		#endregion
+
+		#region パブリック関数
+
+		/// <summary>
+		/// 実行条件を確認
+		/// </summary>
+		/// <param name="flyweight">行動の軽量データ</param>
+		/// <param name="condition">条件の軽量データ</param>
+		public bool Check(Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight,
+				Logic.NTable.NSubFlyweight.SwitchCondition.BinaryFlyweight.ConditionElement condition)
+		{
+			// Reads the fixed BeyondLink1 flag from the shared Battler option; flyweight and condition are not used.
+			return Logic.Static.Entity.User.Property.Battler.Option.GetBoolean(Logic.NTable.NSubFlyweight.Option.Type.EBoolean.BeyondLink1);
+		}
+		#endregion
+    }
+}
