@@ -4,9 +4,6 @@ using Swift;
 using Swift.Infra;
 using Swift.Infra.IO;
 using Logic.NTable.NFlyweight.NItem;
-using Logic.NTable.NSubFlyweight.Option.Cost;
-using Logic.NTable.NSubFlyweight.Option.Merit;
-using Logic.NTable.NSubFlyweight.Option.Pet;
 
 namespace Logic.NFeature.NItem
 {

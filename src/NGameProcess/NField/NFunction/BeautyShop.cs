@@ -371,7 +371,7 @@ namespace NGameProcess.NField.NFunction
 			return Common.AttachNpcOnUI(binaryFlyweight, true, parent.gameObject, attachSprite.gameObject, scale);
 		}
 
-		public static void OpenEnterPopup(Agent agent)
+		public static void OpenEnterPopup(NGameObject.NObject.NField.Agent agent)
 		{
 			// Entry is refused while the user's battler is disabled.
 			if (Logic.Static.Entity.User.Property.Battler.IsEnable == false)

@@ -11,7 +11,7 @@ namespace NGameProcess.NField.NFunction
         /// returns null when there is no dummy, no animation data, no active animating sprite, no
         /// entry for the animation name, or no entry for the current frame index.
         /// </summary>
-        public static ClientLogic.NXml.DummyAnimation.Frame GetCurFrame(Agent agent)
+        public static ClientLogic.NXml.DummyAnimation.Frame GetCurFrame(NGameObject.NObject.NField.Agent agent)
         {
             if(agent.LogicAgent.Property.Dummy == null)
             {

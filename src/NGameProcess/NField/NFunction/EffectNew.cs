@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction
         /// strategy, then the sound, and registers heavy effects with the effect manager so they
         /// count toward the limit.
         /// </summary>
-        private static Context BuildContext(BinaryFlyweight flyweight, ulong tick, Vector3 position, bool direction, int layer, Agent agent, uint sourceHandle)
+        private static Context BuildContext(BinaryFlyweight flyweight, ulong tick, Vector3 position, bool direction, int layer, NGameObject.NObject.NField.Agent agent, uint sourceHandle)
         {
             var context = Context.Capture(flyweight, tick, position, direction, layer, agent);
             context.SourceHandle = sourceHandle;
@@ -58,7 +58,7 @@ namespace NGameProcess.NField.NFunction
         /// Same as BuildContext, but visuals are added under the given interface root object. The
         /// sourceHandle argument feeds only the limit check; it is not stored on the context.
         /// </summary>
-        private static Context BuildContextUI(GameObject rootObject, BinaryFlyweight flyweight, ulong tick, Vector3 position, bool direction, int layer, Agent agent, uint sourceHandle)
+        private static Context BuildContextUI(GameObject rootObject, BinaryFlyweight flyweight, ulong tick, Vector3 position, bool direction, int layer, NGameObject.NObject.NField.Agent agent, uint sourceHandle)
         {
             var context = Context.Capture(flyweight, tick, position, direction, layer, agent);
 
@@ -85,7 +85,7 @@ namespace NGameProcess.NField.NFunction
             return context;
         }
 
-        public static void SkillLoad(BinaryFlyweight flyweight, Agent agent, ulong tick, ushort skillIndex, byte skillOrder, int skillActionFrame)
+        public static void SkillLoad(BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent, ulong tick, ushort skillIndex, byte skillOrder, int skillActionFrame)
         {
 			// When the device's effect-visibility setting reports true for this agent, nothing is
 			// spawned.
@@ -106,7 +106,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void FlashLoad(BinaryFlyweight flyweight, Agent agent, ulong tick, int fromX, int fromY, int toX, int toY, int factorPercent)
+        public static void FlashLoad(BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent, ulong tick, int fromX, int fromY, int toX, int toY, int factorPercent)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent.LogicAgent, null) == true)
 			{
@@ -132,7 +132,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void BuffLoad(BinaryFlyweight flyweight, Agent agent, Logic.NFeature.NResult.Buff logicBuff, uint delayTimeLength)
+        public static void BuffLoad(BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent, Logic.NFeature.NResult.Buff logicBuff, uint delayTimeLength)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent.LogicAgent, null) == true)
 			{
@@ -162,7 +162,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static NormalRoot NormalAgentLoad(ulong tick, BinaryFlyweight flyweight, Agent agent, bool direction, bool infinite = false, bool hitEffect = false)
+        public static NormalRoot NormalAgentLoad(ulong tick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent, bool direction, bool infinite = false, bool hitEffect = false)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent.LogicAgent, null) == true)
 			{
@@ -186,7 +186,7 @@ namespace NGameProcess.NField.NFunction
             return root;
         }
 
-        public static void HitAgentLoad(ulong tick, BinaryFlyweight flyweight, Agent defender, Agent attacker, bool direction)
+        public static void HitAgentLoad(ulong tick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent defender, NGameObject.NObject.NField.Agent attacker, bool direction)
         {
 			// Both attacker and defender are passed, so the visibility setting can consider either
 			// side of the hit.
@@ -219,7 +219,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void SplitHitAgentLoad(ulong tick, BinaryFlyweight flyweight, Agent defender, Agent attacker, bool direction, int splitCount)
+        public static void SplitHitAgentLoad(ulong tick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent defender, NGameObject.NObject.NField.Agent attacker, bool direction, int splitCount)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(attacker.LogicAgent, defender.LogicAgent) == true)
 			{
@@ -335,7 +335,7 @@ namespace NGameProcess.NField.NFunction
         /// <summary>
         /// Set-item effects are not subject to the effect-visibility check.
         /// </summary>
-        public static void SetItemLoad(ulong tick, Agent agent, bool isAnimationType, bool isRandomType, BinaryFlyweight effectFlyweight, ClientLogic.Table.NFlyweight.NItem.SetEffect.Flyweight setEffectFlyweight)
+        public static void SetItemLoad(ulong tick, NGameObject.NObject.NField.Agent agent, bool isAnimationType, bool isRandomType, BinaryFlyweight effectFlyweight, ClientLogic.Table.NFlyweight.NItem.SetEffect.Flyweight setEffectFlyweight)
         {
             var root = SetItemRoot.Capture(agent, isAnimationType, agent.Creature.Memento.AnimationName, setEffectFlyweight);
 
@@ -379,7 +379,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void BulletLoad(ulong fromTick, BinaryFlyweight flyweight, Agent agent, bool direction, AgentInfo? fromAgentInfo, AgentInfo toAgentInfo, int toTargetFrontMaxWidth, uint moveTimeLength, Vector2 effectPosition, uint markerHandle, bool vertical, bool verticalUp)
+        public static void BulletLoad(ulong fromTick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent, bool direction, AgentInfo? fromAgentInfo, AgentInfo toAgentInfo, int toTargetFrontMaxWidth, uint moveTimeLength, Vector2 effectPosition, uint markerHandle, bool vertical, bool verticalUp)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent.LogicAgent, null) == true)
 			{
@@ -444,7 +444,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void CurvedBulletLoad(ulong fromTick, BinaryFlyweight flyweight, Agent fromAgent, Vector3 fromPosition, Vector3 toPosition, uint moveTimeLength, uint markerHandle, bool direction, bool vertical, bool Return)
+        public static void CurvedBulletLoad(ulong fromTick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent fromAgent, Vector3 fromPosition, Vector3 toPosition, uint moveTimeLength, uint markerHandle, bool direction, bool vertical, bool Return)
         {
 			if(NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(fromAgent.LogicAgent, null) == true)
 			{
@@ -466,7 +466,7 @@ namespace NGameProcess.NField.NFunction
         /// <summary>
         /// Stuff effects are not subject to the effect-visibility check.
         /// </summary>
-        public static void StuffLoad(ulong tick, BinaryFlyweight flyweight, Agent agent)
+        public static void StuffLoad(ulong tick, BinaryFlyweight flyweight, NGameObject.NObject.NField.Agent agent)
         {
             var root = StuffRoot.Capture(agent);
             var context = BuildContext(flyweight, tick, agent.transform.position, agent.ActionNew.LookDirection, agent.gameObject.layer, agent, agent.LogicAgent.Handle);
@@ -539,7 +539,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void CharacterEmissionEffectLoad(ulong tick, Agent agent, ClientLogic.Table.NFlyweight.NItem.CharacterEffect.BinaryFlyweight charEffectFlyweight, float angle)
+        public static void CharacterEmissionEffectLoad(ulong tick, NGameObject.NObject.NField.Agent agent, ClientLogic.Table.NFlyweight.NItem.CharacterEffect.BinaryFlyweight charEffectFlyweight, float angle)
         {
             var root = EmissionEffectRoot.Capture(agent, charEffectFlyweight, angle);
 
@@ -570,7 +570,7 @@ namespace NGameProcess.NField.NFunction
             }
         }
 
-        public static void CharacterTraceEffectLoad(ulong tick, Agent agent, ClientLogic.Table.NFlyweight.NItem.CharacterEffect.BinaryFlyweight charEffectFlyweight)
+        public static void CharacterTraceEffectLoad(ulong tick, NGameObject.NObject.NField.Agent agent, ClientLogic.Table.NFlyweight.NItem.CharacterEffect.BinaryFlyweight charEffectFlyweight)
         {
             var root = TraceEffectRoot.Capture(agent, charEffectFlyweight);
 

@@ -7,8 +7,6 @@ using ClientLogic.Table.NFlyweight.NChronicle;
 using UIBase.NComponent.NList;
 using NGameObject.NControl.NCombinedDuty;
 using UIBase.NComponent;
-using NGameProcess.NField.NHandler.NControl.NAssociationInfo;
-using NGameProcess.NField.NHandler.NControl.NInventory;
 using NGameObject.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameObject.NObject.NField.NControl;

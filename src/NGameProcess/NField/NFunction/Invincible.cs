@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction
     public class Invincible
     {
         //무적 시작
-        public static void Start(Agent agent, bool isFromUpdater, bool isTwinkle)
+        public static void Start(NGameObject.NObject.NField.Agent agent, bool isFromUpdater, bool isTwinkle)
         {
             agent.Invincible.IsFromUpdater = isFromUpdater;
             agent.Invincible.IsTwinkle = isTwinkle;
@@ -50,15 +50,15 @@ namespace NGameProcess.NField.NFunction
         }
 
         //무적 끝
-        public static void End(Agent agent)
+        public static void End(NGameObject.NObject.NField.Agent agent)
         {
             //이미 그 몹을 맞으면 뒈지네?
             if (0 != agent.dicCollidedAgent.Count)
             {
                 if (null != Logic.Static.Entity.Channel)
                 {
-                    KeyValuePair<uint, Agent> pair = agent.dicCollidedAgent.First();
-                    Agent agentCollide = pair.Value;
+                    KeyValuePair<uint, NGameObject.NObject.NField.Agent> pair = agent.dicCollidedAgent.First();
+                    NGameObject.NObject.NField.Agent agentCollide = pair.Value;
                     // Action type 6 reports a vertical collision using y; any other type reports a
                     // horizontal one using x and the facing direction.
                     if (6 == agent.ActionNew.Stock.Base.Type)

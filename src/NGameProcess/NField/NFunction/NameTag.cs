@@ -9,16 +9,16 @@ namespace NGameProcess.NField.NFunction
 	/// </summary>
 	class NameTag
 	{
-		public static void LoadDefault( Agent agent )
+		public static void LoadDefault( NGameObject.NObject.NField.Agent agent )
 		{
 			LoadNew( agent, false );
 		}
 
-		public static void LoadNamePlate( Agent agent ) {
+		public static void LoadNamePlate( NGameObject.NObject.NField.Agent agent ) {
 			LoadNew( agent, true );
 		}
 
-		public static void LoadAll( Agent agent ) {
+		public static void LoadAll( NGameObject.NObject.NField.Agent agent ) {
 			LoadNew( agent, true );
 		}
 
@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NFunction
 		/// Picks the plate style from an equipped Ring_Cash item with a NamePlate, preferring the
 		/// lowest slot offset below 4.
 		/// </summary>
-		public static void LoadNew( Agent agent, bool isLoadName ) {
+		public static void LoadNew( NGameObject.NObject.NField.Agent agent, bool isLoadName ) {
 			// Offsets grow more negative as plates stack; each plate moves the next one down by
 			// its height plus a 2-unit gap.
 			float offset = -5f;
@@ -183,7 +183,7 @@ namespace NGameProcess.NField.NFunction
 		/// Same layout as LoadNew, but the plate style comes from the player's NameTag property
 		/// instead of an equipped ring.
 		/// </summary>
-		public static void Load( Agent agent, bool isLoadName )
+		public static void Load( NGameObject.NObject.NField.Agent agent, bool isLoadName )
 		{
 			float	offset = -5;
 

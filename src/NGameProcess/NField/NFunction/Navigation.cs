@@ -135,7 +135,7 @@ namespace NGameProcess.NField.NFunction
             Field field = NGameObject.NObject.Static.Instance.Field;
             Logic.NFeature.User user = Logic.Static.Entity.User;
             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight curWorld = user.Property.World.Flyweight;
-            Agent pcAgent = field.PC;
+            NGameObject.NObject.NField.Agent pcAgent = field.PC;
 
             // 找不到導航目標
             List<Warp.Flyweight> path;
@@ -309,7 +309,7 @@ namespace NGameProcess.NField.NFunction
             }
 
             NavigationPopup.Context context = field.NavigationPopup.context;
-            Agent pcAgent = field.PC;
+            NGameObject.NObject.NField.Agent pcAgent = field.PC;
 
             // 確認是否可以導航
             if (field.Control.IsLock( Control.ControlType.Move ) || (pcAgent.LogicAgent.Property.Control.Enable))

@@ -103,13 +103,7 @@ namespace NGameProcess.NLobby.NFunction
 
 		private static void LoadCompleteTexture(NBase.NObject.Resource.Texture resource)
 		{
-			NGameObject.NControl.RaceSelect control = Object.Control;
-			// A texture of a race left before it arrived is released instead of shown.
-			if (resource != control.Texture.Resource) {
-				NBase.NProcess.NPerform.Resource.Unload(resource);
-				return;
-			}
-			control.Texture.SetTexture(resource.Value, false);
+			Object.Control.Texture.SetTexture(resource.Value, false);
 		}
 
 		private static void releaseTexture(NGameObject.NControl.RaceSelect control)

@@ -9,7 +9,7 @@ namespace NGameProcess.NField.NFunction.NAction
 		public float x;
 		public float y;
 		public IJump nextState;
-		public JumpAfter (ulong tick, float x, float y, IJump nextState)
+		public JumpAfter (ulong tick, float x, float y, IJump nextState = null)
 		{
 			this.tick = tick;
 			this.x = x;

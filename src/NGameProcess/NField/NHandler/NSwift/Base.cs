@@ -594,7 +594,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 		public void OnEntryRun()
 		{
 			// Active events are looked up using the server clock converted to local time.
-			System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
+			global::System.DateTime now = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			Logic.NTable.NFlyweight.NEvent.RockPaperScissors.Flyweight active = RockPaperScissors.Static.Instance.GetActive(now);
 			if (active != null)
 			{

@@ -16,6 +16,9 @@ using NGameObject.NObject.NField.NControl;
 
 using NObject = NGameObject.NObject;
 using NUI = NGameProcess.NField.NFunction.NUI;
+using Guild = NGameProcess.NField.NFunction.Guild;
+using GuildSimplePopup = NGameProcess.NField.NFunction.GuildSimplePopup;
+using Ranking = NGameProcess.NField.NFunction.Ranking;
 
 namespace NGameProcess.NField.NHandler.NSwift
 {

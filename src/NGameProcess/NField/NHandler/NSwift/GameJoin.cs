@@ -29,6 +29,8 @@ using NBase.NProcess;
 using UIBase.NComponent;
 
 using UnityEngine;
+using SelectChannel = NGameProcess.NField.NFunction.SelectChannel;
+using Storage = NGameProcess.NField.NFunction.Storage;
 
 
 

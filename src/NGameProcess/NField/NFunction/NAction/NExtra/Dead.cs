@@ -12,7 +12,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
         public Dead() { }
 
         public ExtraAfter Update(ulong tick,
-                                 Agent agent)
+                                 NGameObject.NObject.NField.Agent agent)
 
         {
             var after = new ExtraAfter(false);

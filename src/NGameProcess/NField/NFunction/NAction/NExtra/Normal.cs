@@ -16,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
         /// <summary>
         /// Notifies the agent of the extra change before storing it on the action.
         /// </summary>
-        public static void Set(Agent agent,
+        public static void Set(NGameObject.NObject.NField.Agent agent,
                                NGameObject.NObject.NField.NAgent.Action action)
         {
             var logicNormal = Logic.NFeature.NProperty.NAction.NExtra.Normal.Create(null);
@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
         }
 
         public ExtraAfter Update(ulong tick, 
-                                 Agent agent) 
+                                 NGameObject.NObject.NField.Agent agent) 
         {
             var after = new ExtraAfter(false);
             return after;

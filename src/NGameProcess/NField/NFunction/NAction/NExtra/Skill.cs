@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
         /// Copies the given skill into a new logic object and attaches attackKey, then notifies
         /// before setting.
         /// </summary>
-        public static void Set(Agent agent,
+        public static void Set(NGameObject.NObject.NField.Agent agent,
                                Logic.NFeature.NProperty.NAction.NExtra.Skill logicSkill,
                                int attackKey)
         {
@@ -34,7 +34,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
                                      Static.Skill);
         }
 
-        public ExtraAfter Update(ulong tick, Agent agent)
+        public ExtraAfter Update(ulong tick, NGameObject.NObject.NField.Agent agent)
         {
             var skill = agent.ActionNew.Stock.Extra as Logic.NFeature.NProperty.NAction.NExtra.Skill;
             // The skill is still active strictly before EndTick and ends on the tick that reaches

@@ -11,7 +11,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
     {
         public Wings() { }
 
-        public static void Set(Agent agent,
+        public static void Set(NGameObject.NObject.NField.Agent agent,
                                Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight logicSkill)
         {
             var wings = Logic.NFeature.NProperty.NAction.NExtra.Wings.Create(logicSkill);
@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
                                      Static.Skill);
         }
 
-        public ExtraAfter Update(ulong tick, Agent agent)
+        public ExtraAfter Update(ulong tick, NGameObject.NObject.NField.Agent agent)
         {
             if(false == agent.ActionNew.Stock.Jump.IsJumping)
             {

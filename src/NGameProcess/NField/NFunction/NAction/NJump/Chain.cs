@@ -139,7 +139,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
         /// </summary>
         public ulong UpdateEnd(ulong beforeTick,
                                ulong tick,
-                               Agent agent,
+                               NGameObject.NObject.NField.Agent agent,
                                NGameObject.NObject.NField.NAgent.Action action,
                                float baseX,
                                float baseY,

@@ -114,7 +114,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
         /// the terrain, notifies the server and may chain a trampoline rise. Otherwise it may
         /// restart the fall.
         /// </summary>
-        public ulong UpdateEnd(ulong beforeTick, ulong tick, Agent agent, NGameObject.NObject.NField.NAgent.Action action, float baseX, float baseY, float jumpX, float jumpY, IJump nextState)
+        public ulong UpdateEnd(ulong beforeTick, ulong tick, NGameObject.NObject.NField.Agent agent, NGameObject.NObject.NField.NAgent.Action action, float baseX, float baseY, float jumpX, float jumpY, IJump nextState)
         {
             var logicFall = action.Stock.Jump as Logic.NFeature.NProperty.NAction.NJump.Fall;
             bool isFallWithMove = false;

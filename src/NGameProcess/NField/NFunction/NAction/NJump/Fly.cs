@@ -91,7 +91,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
             return after2;
         }
 
-        public ulong UpdateEnd(ulong beforeTick, ulong tick, Agent agent, NGameObject.NObject.NField.NAgent.Action action, float baseX, float baseY, float jumpX, float jumpY, IJump nextState)
+        public ulong UpdateEnd(ulong beforeTick, ulong tick, NGameObject.NObject.NField.Agent agent, NGameObject.NObject.NField.NAgent.Action action, float baseX, float baseY, float jumpX, float jumpY, IJump nextState)
         {
             var logicJump = action.Stock.Jump as Logic.NFeature.NProperty.NAction.NJump.Fly;
 

@@ -4,14 +4,13 @@ using Logic.NFeature.NProperty.NAction.NJump;
 using NPhysics.NMatrix;
 using UnityEngine;
 using Logic.NPerform.NGame.NWorld;
-using Action = NGameObject.NObject.NField.NAgent.Action;
 
 namespace NGameProcess.NField.NFunction.NAction.NJump
 {
     public class Rise : IUpdater , IJump
     {
         public Rise() { }
-        public static void Set(Action action, ulong tick,
+        public static void Set(NGameObject.NObject.NField.NAgent.Action action, ulong tick,
             int offset, int speed, int height, int baseHeight, int effectIndex,
             bool downJump, int afterFallSpeed)
         {
@@ -19,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
                 offset, speed, height, baseHeight, effectIndex, downJump, afterFallSpeed, false, 0, -1);
             action.SetJump(oRise, Static.Rise);
         }
-        public JumpAfter UpdateBegin(ulong tick, Action action)
+        public JumpAfter UpdateBegin(ulong tick, NGameObject.NObject.NField.NAgent.Action action)
         {
             Logic.NFeature.NProperty.NAction.NJump.Rise oRise =
                 action.Stock.Jump as Logic.NFeature.NProperty.NAction.NJump.Rise;
@@ -68,7 +67,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
         }
         public ulong UpdateEnd(
             ulong beforeTick, ulong tick,
-            NGameObject.NObject.NField.Agent agent, Action action,
+            NGameObject.NObject.NField.Agent agent, NGameObject.NObject.NField.NAgent.Action action,
             float baseX, float baseY,
             float jumpX, float jumpY,
             IJump nextState)

@@ -9,7 +9,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
         using Swift.Infra.NFlyweight;
         using UnityEngine;
-        using NGameProcess.NField.NHandler.NControl.CashStoreBargain;
 
         /// <summary>
         /// Static helpers that fill the pet gear popup: base info, option stats, upgrade level,

@@ -42,7 +42,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
 				return string.Empty;
 			}
 
-			return ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( element.Flyweight.Flyweight.Language.Value );
+			// Lens colors have no language name; the entry is named by the tab label and the number
+			// its list title shows.
+			return string.Format( "{0} {1}", GetLabel( flyweight ), order + 1 );
 		}
 
 		public string GetLabel( Flyweight flyweight )
@@ -59,14 +61,13 @@ namespace NGameProcess.NField.NFunction.NStrategy.NBeautyShop
 		}
 
 		/// <summary>
-		/// Puts the item name back to the player's current lens color.
+		/// Lens colors have no language name, so the item name goes back to the tab label.
 		/// </summary>
 		public void Restore()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 
-			string languageMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( Logic.Static.Entity.User.Property.Player.LensColor.Language.Value );
-			field.BeautyShop.Control.ItemName.SetText( languageMessage );
+			field.BeautyShop.Control.ItemName.SetText( ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( "LensColorLabel" ) );
 		}
 
 		/// <summary>

@@ -3,7 +3,6 @@ namespace NGameProcess.NField.NFunction.NStrategy.NFailMessage
     using Swift.Infra;
     using Swift.Infra.NFlyweight;
     using UnityEngine;
-    using NGameProcess.NField.NHandler.NState.NFailMessage;
     using NLoginInfra = NInfra.NLogin;
     using GameObject   = NGameObject;
     using Utility      = NGameProcess.NField.NFunction.NUtility;

@@ -1127,10 +1127,10 @@ class IndirectHitCalculateBuffOption : IDescription, IStrategy
 
       // Only the first entry of ProcesssElements is used; any further options of the buff are not
       // described.
-      foreach (Option buffOption in
+      foreach (var buffProcess in
         hitElement.Calculate.Buff.Flyweight.ProcesssElements)
       {
-        option = buffOption;
+        option = buffProcess.Option;
         break;
       }
 

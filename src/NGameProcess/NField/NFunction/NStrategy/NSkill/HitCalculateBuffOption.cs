@@ -77,7 +77,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill
                     // Only the first process element is taken; elementIndex is not used here.
                     foreach (var processElement in hitItr.Calculate.Buff.Flyweight.ProcesssElements)
                     {
-                        resultOption = processElement;
+                        resultOption = processElement.Option;
                         break;
                     }
 

@@ -86,9 +86,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill
 
                         foreach (var processElement in buffElement.ProcesssElements)
                         {
-                            // The option is taken from the process element's own option flyweight,
-                            // not from the element itself as in the plain buff.
-                            resultOption = processElement.Option.Flyweight;
+                            // The option is the first process element's own option.
+                            resultOption = processElement.Option;
                             break;
                         }
                         break;

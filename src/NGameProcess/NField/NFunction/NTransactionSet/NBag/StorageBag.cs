@@ -216,30 +216,30 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
             field.ItemInfoPopup.Control.Enable(true);
             field.ItemInfoPopup.Control.EquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-            field.ItemInfoPopup.Control.EquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.EquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
 
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-            field.ItemInfoPopup.Control.CashEquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.CashEquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
 
             field.ItemInfoPopup.Control.ConsumableInfoPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoConsume.Close();
             field.ItemInfoPopup.Control.ConsumableInfoPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
-            field.ItemInfoPopup.Control.ConsumableInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.ConsumableInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.EtcInfoPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEtc.Close();
             field.ItemInfoPopup.Control.EtcInfoPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
-            field.ItemInfoPopup.Control.EtcInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.EtcInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
 
             field.ItemInfoPopup.Control.PetPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Close();
-            field.ItemInfoPopup.Control.PetPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.PetPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.PetPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
 
             field.ItemInfoPopup.Control.PetEquipPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPetEquip.Close();
-            field.ItemInfoPopup.Control.PetEquipPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.PetEquipPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.PetEquipPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
 
             NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowStorageBagItemInfo(field.ItemInfoPopup.FocusItem);
@@ -257,30 +257,30 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
             field.ItemInfoPopup.Control.Enable(true);
             field.ItemInfoPopup.Control.EquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-            field.ItemInfoPopup.Control.EquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.EquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
             field.ItemInfoPopup.Control.EquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
 
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-            field.ItemInfoPopup.Control.CashEquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.CashEquipInfoPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
             field.ItemInfoPopup.Control.CashEquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
 
             field.ItemInfoPopup.Control.ConsumableInfoPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoConsume.Close();
             field.ItemInfoPopup.Control.ConsumableInfoPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
-            field.ItemInfoPopup.Control.ConsumableInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.ConsumableInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.EtcInfoPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEtc.Close();
             field.ItemInfoPopup.Control.EtcInfoPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
-            field.ItemInfoPopup.Control.EtcInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.EtcInfoPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
 
             field.ItemInfoPopup.Control.PetPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Close();
-            field.ItemInfoPopup.Control.PetPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.PetPopupSet.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.PetPopupSet.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
 
             field.ItemInfoPopup.Control.PetEquipPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPetEquip.Close();
-            field.ItemInfoPopup.Control.PetEquipPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Withdraw();
+            field.ItemInfoPopup.Control.PetEquipPopup.WithdrawButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage.Withdraw();
             field.ItemInfoPopup.Control.PetEquipPopup.StoreButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoCommon.Store();
 
             NGameProcess.NField.NHandler.NControl.Common.SetFont(field.ItemInfoPopup.Control);

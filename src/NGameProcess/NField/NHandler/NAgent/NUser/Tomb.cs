@@ -5,6 +5,7 @@ using static NGameObject.NObject.NField.AgentObject;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NCreature;
 using ClientLogic.NXml.NCharacter;
+using Agent = NGameObject.NObject.NField.Agent;
 
 namespace NGameProcess.NField.NHandler.NAgent.NUser
 {

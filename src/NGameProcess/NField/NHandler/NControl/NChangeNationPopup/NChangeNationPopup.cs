@@ -12,6 +12,7 @@ namespace NGameProcess.NField.NHandler.NControl.NChangeNationPopup
 	using Logic;
 	
 	using UnityEngine;
+	using PlayerPrefs = UnityEngine.PlayerPrefs;
 	
 	//! NChangeNationPopup 닫기 버튼의 핸들러
 	public class Cancel : NBase.NObject.IHandler

@@ -10,6 +10,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionRevivePopup
     using NGameProcess.NField.NFunction.NUI;
     using UIBase.NComponent.NList;
     using UIBase.NObject;
+    using Bag = Logic.NFeature.NProperty.Bag;
 
     /// <summary>
     /// Toggles the buff freezer option on the revive popup.

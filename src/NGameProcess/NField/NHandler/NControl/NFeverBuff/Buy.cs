@@ -12,6 +12,7 @@ using NGameProcess.NField.NFunction.NUI;
 using UIBase.NComponent;
 using UnityEngine;
 using NObject = NGameObject.NObject;
+using FeverBuff = NGameObject.NObject.NField.NControl.FeverBuff;
 
 namespace NGameProcess.NField.NHandler.NControl.NFeverBuff
 {

@@ -4,6 +4,7 @@ using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
+using Menu = NGameProcess.NField.NFunction.NUI.Menu;
 namespace NGameProcess.NField.NHandler.NControl.NMail
 {
 	public class Close : IHandler

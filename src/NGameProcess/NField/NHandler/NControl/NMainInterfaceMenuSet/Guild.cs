@@ -81,9 +81,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 			if (Logic.NConfig.NContents.Static.Instance.Container.IsEnableVersion(Logic.NConfig.NContents.Container.EType.GuildReform))
 			{
 				field.GuildMenu.Control.InfoGroup.ReformEditDescButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditDescription();
-				field.GuildMenu.Control.InfoGroup.Reform_ConditionButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditCondition();
-				field.GuildMenu.Control.InfoGroup.Reform_DestroyButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditDestroy();
-				field.GuildMenu.Control.InfoGroup.Reform_ExitButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditExit();
+				field.GuildMenu.Control.InfoGroup.Reform_ConditionButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditCondition();
+				field.GuildMenu.Control.InfoGroup.Reform_DestroyButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditDestroy();
+				field.GuildMenu.Control.InfoGroup.Reform_ExitButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditExit();
 				field.GuildMenu.Control.InfoGroup.Reform_AttdanceButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.Attendance();
 				field.GuildMenu.Control.InfoGroup.Reform_StrongHoldButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.MoveAgit();
 				field.GuildMenu.Control.InfoGroup.Reform_PartyButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.StartBanquet();
@@ -91,9 +91,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 			else
 			{
 				field.GuildMenu.Control.InfoGroup.EditDescButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditDescription();
-				field.GuildMenu.Control.InfoGroup.ConditionButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditCondition();
-				field.GuildMenu.Control.InfoGroup.DestroyButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditDestroy();
-				field.GuildMenu.Control.InfoGroup.ExitButton.Handler = new NHandler.NControl.NGuildMenu.NInfoGroup.EditExit();
+				field.GuildMenu.Control.InfoGroup.ConditionButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditCondition();
+				field.GuildMenu.Control.InfoGroup.DestroyButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditDestroy();
+				field.GuildMenu.Control.InfoGroup.ExitButton.Handler = new NHandler.NControl.NGuildEditPopup.NListEditGroup.EditExit();
 			}
 			// Each sort tab gets the same SelectSort handler. Only the active layout's tab is
 			// linked.

@@ -18,6 +18,7 @@ using Logic.NFeature.NProperty;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic.NTable.NFlyweight.NWorld;
+using Suit = Logic.NFeature.NProperty.Suit;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap
 {

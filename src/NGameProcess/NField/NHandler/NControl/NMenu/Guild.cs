@@ -72,9 +72,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMenu
             if (isEnableReform)
             {
                 field.GuildMenu.Control.InfoGroup.ReformEditDescButton.Handler = new NGuildMenu.NInfoGroup.EditDescription();
-                field.GuildMenu.Control.InfoGroup.Reform_ConditionButton.Handler = new NGuildMenu.NInfoGroup.EditCondition();
-                field.GuildMenu.Control.InfoGroup.Reform_DestroyButton.Handler = new NGuildMenu.NInfoGroup.EditDestroy();
-                field.GuildMenu.Control.InfoGroup.Reform_ExitButton.Handler = new NGuildMenu.NInfoGroup.EditExit();
+                field.GuildMenu.Control.InfoGroup.Reform_ConditionButton.Handler = new NGuildEditPopup.NListEditGroup.EditCondition();
+                field.GuildMenu.Control.InfoGroup.Reform_DestroyButton.Handler = new NGuildEditPopup.NListEditGroup.EditDestroy();
+                field.GuildMenu.Control.InfoGroup.Reform_ExitButton.Handler = new NGuildEditPopup.NListEditGroup.EditExit();
                 field.GuildMenu.Control.InfoGroup.Reform_AttdanceButton.Handler = new NGuildMenu.NInfoGroup.Attendance();
                 field.GuildMenu.Control.InfoGroup.Reform_StrongHoldButton.Handler = new NGuildMenu.NInfoGroup.MoveAgit();
                 field.GuildMenu.Control.InfoGroup.Reform_PartyButton.Handler = new NGuildMenu.NInfoGroup.StartBanquet();
@@ -82,9 +82,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMenu
             else
             {
                 field.GuildMenu.Control.InfoGroup.EditDescButton.Handler = new NGuildMenu.NInfoGroup.EditDescription();
-                field.GuildMenu.Control.InfoGroup.ConditionButton.Handler = new NGuildMenu.NInfoGroup.EditCondition();
-                field.GuildMenu.Control.InfoGroup.DestroyButton.Handler = new NGuildMenu.NInfoGroup.EditDestroy();
-                field.GuildMenu.Control.InfoGroup.ExitButton.Handler = new NGuildMenu.NInfoGroup.EditExit();
+                field.GuildMenu.Control.InfoGroup.ConditionButton.Handler = new NGuildEditPopup.NListEditGroup.EditCondition();
+                field.GuildMenu.Control.InfoGroup.DestroyButton.Handler = new NGuildEditPopup.NListEditGroup.EditDestroy();
+                field.GuildMenu.Control.InfoGroup.ExitButton.Handler = new NGuildEditPopup.NListEditGroup.EditExit();
             }
 
             // The sort tab is chosen by a separate config flag, independent of GuildReform, so all

@@ -6,6 +6,8 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NRanking;
+using Menu = NGameProcess.NField.NFunction.NUI.Menu;
+using WeeklyRanking = Logic.NFeature.NProperty.WeeklyRanking;
 
 namespace NGameProcess.NField.NHandler.NControl.NMenu
 {

@@ -6,6 +6,7 @@ using NGameProcess.NField.NFunction.NMiniDungeon;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using Swift.Infra;
+using MiniDungeon = NGameProcess.NField.NFunction.NMiniDungeon.MiniDungeon;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff
 {

@@ -15,6 +15,10 @@ using NGameProcess.NStatic;
 using Swift.Infra;
 using UIBase;
 using UnityEngine;
+using UserInfo = NGameProcess.NField.NHandler.NControl.NOption.UserInfo;
+using Auction = NGameProcess.NField.NHandler.NControl.NOption.Auction;
+using Setup = NGameProcess.NField.NHandler.NControl.NOption.Setup;
+using SelectChannel = NGameProcess.NField.NHandler.NControl.NOption.SelectChannel;
 
 namespace NGameProcess.NField.NHandler.NControl.NNewOption
 {

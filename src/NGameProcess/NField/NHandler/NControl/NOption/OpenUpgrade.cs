@@ -13,6 +13,7 @@ using NGameObject.NObject.NField.NControl;
 using Logic.NPerform.NGame.NDevelop;
 
 using System;
+using StarforceUpgrade = NGameProcess.NField.NFunction.StarforceUpgrade;
 
 namespace NGameProcess.NField.NHandler.NControl.NOption
 {

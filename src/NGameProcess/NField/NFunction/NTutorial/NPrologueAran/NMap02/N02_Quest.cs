@@ -107,7 +107,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			// until it returns a value, then stops.
 			if (!triggerEffect)
 			{
-				Agent agent = Common.GetAgent(dummy);
+				NGameObject.NObject.NField.Agent agent = Common.GetAgent(dummy);
 				if (agent != null)
 				{
 					triggerEffect = true;

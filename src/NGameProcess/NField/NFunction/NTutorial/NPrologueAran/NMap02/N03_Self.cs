@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 
 		private Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight dummy;
 
-		private Agent dummyNpcAgent;
+		private NGameObject.NObject.NField.Agent dummyNpcAgent;
 
 		private bool triggerChatBalloon;
 

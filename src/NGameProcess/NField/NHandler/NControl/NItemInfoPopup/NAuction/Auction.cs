@@ -66,7 +66,7 @@ public class Auction : IHandler
         }
 
         //!  퀵슬롯에 등록된 아이템은 경매판매 불가
-        System.Collections.Generic.Dictionary<byte, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight> quickSlotItemTree =
+        global::System.Collections.Generic.Dictionary<byte, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight> quickSlotItemTree =
             Logic.Static.Entity.User.QuickSlot.ItemTree;
 
         // Quick slots 0 and 1 are the only ones checked; an item whose type sits in either one

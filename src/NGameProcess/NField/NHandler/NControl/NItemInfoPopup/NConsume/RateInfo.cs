@@ -71,7 +71,7 @@ public class RateInfo: IHandler
         if (rateInfo.SpecialSubInfoTree.Count == 0)
             Field.RateInfoPopup.Control.SpecialTabDisableButton.Disable();
 
-        foreach (System.Collections.Generic.KeyValuePair<int, Flyweight.TSubInfo> pair in rateInfo.NormalSubInfoTree)
+        foreach (global::System.Collections.Generic.KeyValuePair<int, Flyweight.TSubInfo> pair in rateInfo.NormalSubInfoTree)
         {
             ListItem ItemData = new ListItem();
             UIBase.NObject.NList.UIListItem newListItem = Field.RateInfoPopup.Control.ItemList.Add(ItemData);

@@ -41,7 +41,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             global::Logic.NFeature.Item comparedItem = null;
             // Remembers the last matching item seen before the current compared item, which is the
             // previous one in tree order.
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)
@@ -67,7 +67,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
 
 
             global::Logic.NFeature.Item lastCodeItem = null;
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)

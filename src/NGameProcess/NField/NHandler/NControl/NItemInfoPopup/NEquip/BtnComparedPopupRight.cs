@@ -41,7 +41,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             global::NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo itemInfo = NGameProcess.NField.NFunction.NUI.NItemInfoPopup.EquipInfo.ReadInfo(focus, 1);
             global::Logic.NFeature.Item comparedItem = null;
             // Keeps the last same-slot item before the current compared item.
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)
@@ -66,7 +66,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
 
             // No earlier match, so it wraps to the last matching item in the tree.
             global::Logic.NFeature.Item lastCodeItem = null;
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)

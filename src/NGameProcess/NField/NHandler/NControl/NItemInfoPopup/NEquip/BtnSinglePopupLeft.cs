@@ -36,7 +36,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             
             string code = focus.Base.Flyweight.Equip.Parts.Code.Value;
             global::Logic.NFeature.Item changeItem = null;
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)
@@ -63,7 +63,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             // The focused item was first or not found, so it wraps to the last match, or to null
             // if none match.
             global::Logic.NFeature.Item lastCodeItem = null;
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)

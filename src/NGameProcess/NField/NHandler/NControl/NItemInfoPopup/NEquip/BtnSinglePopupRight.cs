@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             string code = focus.Base.Flyweight.Equip.Parts.Code.Value;
             bool findFocus = false;
             global::Logic.NFeature.Item changeItem = null;
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)
@@ -68,7 +68,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             // The focused item was last, or not in the tree, so it wraps to the first match.
             global::Logic.NFeature.Item firstChangeItem = null;
 
-            foreach (System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
+            foreach (global::System.Collections.Generic.KeyValuePair<ulong, global::Logic.NFeature.NProperty.Suit.Slot> pair in global::Logic.Static.Entity.User.Property.Suit.SlotTree)    // item 찾아 이동한다.
             {
                 global::Logic.NFeature.Item item = pair.Value.Item;
                 if (item.Base.Flyweight.Equip.Null == true)

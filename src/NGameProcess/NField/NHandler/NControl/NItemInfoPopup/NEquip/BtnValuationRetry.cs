@@ -178,18 +178,18 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
                 {
                     // Each option code must match an enum member name in its sort type; an unknown
                     // code throws when parsed.
-                    Logic.NTable.NSubFlyweight.Option.Type.EInteger key = (Logic.NTable.NSubFlyweight.Option.Type.EInteger)System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EInteger), code);
+                    Logic.NTable.NSubFlyweight.Option.Type.EInteger key = (Logic.NTable.NSubFlyweight.Option.Type.EInteger)global::System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EInteger), code);
 
                     valueStr = strategy.GetConvertValue(key, value);
                 }
                 else if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent)
                 {
-                    Logic.NTable.NSubFlyweight.Option.Type.EPercent key = (Logic.NTable.NSubFlyweight.Option.Type.EPercent)System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPercent), code);
+                    Logic.NTable.NSubFlyweight.Option.Type.EPercent key = (Logic.NTable.NSubFlyweight.Option.Type.EPercent)global::System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPercent), code);
                     valueStr = strategy.GetConvertValue(key, value);
                 }
                 else if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Permill)
                 {
-                    Logic.NTable.NSubFlyweight.Option.Type.EPermill key = (Logic.NTable.NSubFlyweight.Option.Type.EPermill)System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPermill), code);
+                    Logic.NTable.NSubFlyweight.Option.Type.EPermill key = (Logic.NTable.NSubFlyweight.Option.Type.EPermill)global::System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPermill), code);
                     valueStr = strategy.GetConvertValue(key, value);
                 }
 

@@ -12,6 +12,7 @@ using NGameObject.NControl.NTransactionSet;
 
 using Logic.NFeature;
 using Static = NGameObject.NObject.Static;
+using Package = NGameObject.NObject.NStatic.NBag.Package;
 
 #endregion
 

@@ -7,7 +7,7 @@ using ClientLogic.Table;
 using NUI.NCommon.Button;
 using NGameObject.NControl.NTransactionSet;
 
-namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPotentialReValuation.NCubeSelect
+namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPotentialRevaluation.NCubeSelect
 {
     /// <summary>
     /// Helpers for the cube selection popup in the potential re-valuation screen.

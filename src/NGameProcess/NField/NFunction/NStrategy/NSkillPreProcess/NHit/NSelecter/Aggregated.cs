@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using ClientLogic.NDebug;
+using Coordinate = NPhysics.NMatrix.Coordinate;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter
 {

@@ -1,6 +1,7 @@
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecter
 {
     using System.Collections.Generic;
+    using Coordinate = NPhysics.NMatrix.Coordinate;
 
     /// <summary>
     /// Selects wave-attack targets stage by stage: the first stage gathers and sorts candidates per

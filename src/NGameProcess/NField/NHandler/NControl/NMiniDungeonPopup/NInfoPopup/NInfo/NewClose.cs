@@ -6,6 +6,7 @@ using NGameObject.NObject.NField.NControl;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NBase.NObject;
 using NGameProcess.NField.NFunction.NMiniDungeon;
+using MiniDungeon = NGameProcess.NField.NFunction.NMiniDungeon.MiniDungeon;
 
 namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NInfo
 {

@@ -5,6 +5,7 @@ using NGameObject.NObject.NField.NControl.NItemInfoPopup;
 using NGameObject.NControl;
 using NGameObject.NObject.NField.NControl.NStarforceTransmission;
 using NGameObject.NControl.NStarforceTransmission;
+using TransmissionResultPopup = NGameObject.NObject.NField.NControl.NStarforceTransmission.TransmissionResultPopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NStarforceUpgrade.NTransmission.NResult
 {

@@ -6,6 +6,7 @@ using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NWeeklyRanking;
+using RankingPopup = NGameObject.NObject.NField.NControl.RankingPopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NMulungDojo.NMulungDojo
 {

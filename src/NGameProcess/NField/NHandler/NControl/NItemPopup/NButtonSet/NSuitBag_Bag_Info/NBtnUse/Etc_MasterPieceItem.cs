@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using NGameProcess.NField.NFunction;
     using NGameProcess.NField.NFunction.NResource;
     using NGameObject.NObject.NField.NControl;
+    using MasterPiece = NGameProcess.NField.NFunction.MasterPiece;
 
 
     /// <summary>

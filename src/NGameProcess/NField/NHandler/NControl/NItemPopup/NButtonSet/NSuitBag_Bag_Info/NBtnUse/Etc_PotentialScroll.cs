@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using NGameProcess.NField.NFunction;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource;
+    using PotentialScroll = NGameProcess.NField.NFunction.PotentialScroll;
 
     /// <summary>
     /// 잠재능력개방스크롤
