@@ -10,7 +10,7 @@ public class AsyncIconTextureFactory
     /// <summary>
     /// An icon that asks for the texture at TexturePath and takes it in onTextureLoaded.
     /// </summary>
-    public abstract class IAsyncTexture : MonoBehaviour
+    public abstract class IAsyncTexture : UIBase.NComponent.IComponent
     {
         public abstract string TexturePath { get; }
 

@@ -63,7 +63,7 @@ namespace NGameObject
                         UnityEngine.Object.Destroy(GameObject);
                     }
 
-                    Combine<FeverMode>(Static.Instance.Field.OwnerlessRoot, this, "FeverMode");
+                    NBase.ALogicObjectComponent2<FeverBuffManager>.Combine<FeverMode>(Static.Instance.Field.OwnerlessRoot, this, "FeverMode");
                 }
 
                 /// <summary>

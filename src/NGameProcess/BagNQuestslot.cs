@@ -26,6 +26,9 @@ namespace NGameProcess
                 {
                     namespace NMap03
                     {
+                        using World = Logic.NTable.NFlyweight.NWorld.World;
+                        using Item = Logic.NTable.NFlyweight.NItem.Item;
+                        using Static = NGameObject.NObject.Static;
                         /// <summary>
                         /// First tutorial step of this group. It makes the player open the menu,
                         /// then the bag, pick the first consumable, register it to a quick slot,

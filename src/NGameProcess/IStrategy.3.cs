@@ -1,6 +1,5 @@
 using PopupType = NGameObject.NControl.NItemPopup.Types.PopupType;
 using Info = NGameObject.NControl.NItemPopup.NData.Info;
-using Item = Logic.NTable.NFlyweight.NItem.Item;
 
 namespace NGameProcess
 {
@@ -12,6 +11,7 @@ namespace NGameProcess
             {
                 namespace NStrategy
                 {
+                    using Item = Logic.NTable.NFlyweight.NItem.Item;
                     /// <summary>
                     /// Per-item-kind popup strategy picked through the flyweight strategy lookup.
                     /// </summary>

@@ -17,6 +17,8 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Agent = NGameObject.NObject.NField.Agent;
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// First step: the player talks to themself until the first quest is accepted, and then the camera
 /// pans to the NPC and back.

@@ -16,6 +16,7 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Step that highlights the right-move button until the player presses it once.
 /// </summary>

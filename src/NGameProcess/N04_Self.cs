@@ -22,6 +22,7 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Self-talk step that offers to skip the prologue when the quest is refused.
 /// </summary>

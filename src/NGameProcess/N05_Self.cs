@@ -20,6 +20,7 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Self-talk step for task 4; it is complete only once the task passes, with no next-task check.
 /// </summary>

@@ -16,6 +16,8 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Agent = NGameObject.NObject.NField.Agent;
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Step that asks the player to talk to the NPC, marking the NPC with a quest effect once the NPC
 /// spawns.

@@ -17,6 +17,8 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Agent = NGameObject.NObject.NField.Agent;
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Step that completes the NPC's second task and shows the success banner on exit.
 /// </summary>

@@ -20,6 +20,8 @@ namespace NPrologue
 {
 namespace NMap01
 {
+using Agent = NGameObject.NObject.NField.Agent;
+using Static = NGameObject.NObject.Static;
 /// <summary>
 /// Rope step: the NPC moves to the rope, and the player is guided to jump onto it and climb.
 /// </summary>

@@ -35,7 +35,7 @@ namespace NGameProcess
                                 if (null != field.ItemPopupPetEquipConfirmPopup)
                                     return;
 
-                                field.ItemPopupPetEquipConfirmPopup = NUI.Loader<ItemPopupPetEquipConfirmPopup>.Load(LoadComplete);
+                                field.ItemPopupPetEquipConfirmPopup = NResource.NUI.Loader<ItemPopupPetEquipConfirmPopup>.Load(LoadComplete);
                                 field.ItemPopupPetEquipConfirmPopup.Info = info;
                             }
 
@@ -48,7 +48,7 @@ namespace NGameProcess
 
                                 field.ItemPopupPetEquipConfirmPopup.Info = null;
 
-                                NUI.Loader<ItemPopupPetEquipConfirmPopup>.Unload(field.ItemPopupPetEquipConfirmPopup);
+                                NResource.NUI.Loader<ItemPopupPetEquipConfirmPopup>.Unload(field.ItemPopupPetEquipConfirmPopup);
                                 field.ItemPopupPetEquipConfirmPopup = null;
                             }
 

@@ -35,7 +35,7 @@ namespace NGameProcess
                                 if (null != field.ItemPopupPetEquipReplacePopup)
                                     return;
 
-                                field.ItemPopupPetEquipReplacePopup = NUI.Loader<ItemPopupPetEquipReplacePopup>.Load(LoadComplete);
+                                field.ItemPopupPetEquipReplacePopup = NResource.NUI.Loader<ItemPopupPetEquipReplacePopup>.Load(LoadComplete);
                                 field.ItemPopupPetEquipReplacePopup.Info = info;
                             }
 
@@ -48,7 +48,7 @@ namespace NGameProcess
 
                                 field.ItemPopupPetEquipReplacePopup.Info = null;
 
-                                NUI.Loader<ItemPopupPetEquipReplacePopup>.Unload(field.ItemPopupPetEquipReplacePopup);
+                                NResource.NUI.Loader<ItemPopupPetEquipReplacePopup>.Unload(field.ItemPopupPetEquipReplacePopup);
                                 field.ItemPopupPetEquipReplacePopup = null;
                             }
 

@@ -6,6 +6,7 @@ namespace NGameObject.NControl
 
 	//  ClientLogic
 	using ClientLogic;
+	using NXml = ClientLogic.NXml;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 
 	//  Common
@@ -18,6 +19,7 @@ namespace NGameObject.NControl
 
 	//  NGameObject
 	using NGameObject.NObject;
+	using Static = NGameObject.NObject.Static;
 
 	//  NHandler
 	using NHandler;

@@ -4,7 +4,6 @@ using NProperty = Logic.NFeature.NProperty;
 using UIBase.NComponent.NList;
 using UIBase.NComponent;
 using NGameProcess.NField.NFunction.NEliteDungeon;
-using NGameObject.NControl.UICommon;
 using NGameProcess.NField;
 using UnityEngine;
 
@@ -67,7 +66,7 @@ namespace NGameObject.NControl
             // Zero when the user has no Dungeon ticket entry.
             var savedTicket = 0;
             NProperty.Ticket.TicketData ticketData;
-            var result = Logic.Static.Entity.User.Ticket.TicketTree.TryGetValue((byte)NTicketType.Dungeon, out ticketData);
+            var result = Logic.Static.Entity.User.Ticket.TicketTree.TryGetValue((byte)NProperty.Ticket.Type.EliteDungeon, out ticketData);
             if (result)
                 savedTicket = ticketData.count;
 

@@ -42,7 +42,7 @@ namespace NGameObject.NControl
             // The sound component is created only once and reused by later Init calls; Release
             // clears it so the next Init creates a new one.
             if (null == LevelupSound) {
-                LevelupSound = Sound.Create(gameObject, "MainInterfaceLevelupSound", 1000);
+                LevelupSound = NBase.NObject.Sound.Create(gameObject, "MainInterfaceLevelupSound", 1000);
             }
             LevelupSound.Stop();
 
@@ -86,9 +86,9 @@ namespace NGameObject.NControl
 
             // A null asset with 1.1 is queued first, then the level-up sound, so the sound starts
             // after that lead-in rather than immediately.
-            List<Sound.Continue> continues = new List<Sound.Continue>();
-            continues.Add(new Sound.Continue(null, 1.1f));
-            continues.Add(new Sound.Continue(LevelupSoundAsset));
+            List<NBase.NObject.Sound.Continue> continues = new List<NBase.NObject.Sound.Continue>();
+            continues.Add(new NBase.NObject.Sound.Continue(null, 1.1f));
+            continues.Add(new NBase.NObject.Sound.Continue(LevelupSoundAsset));
             LevelupSound.Play(continues, false);
         }
 

@@ -84,7 +84,7 @@ namespace NGameObject.NControl
             for (int i = 0; i < _capacity; i++)
             {
                 Asset info = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert("DummyObject/UI/Object/SystemMessage/MsgItem", false);
-                resources[i] = NPerform.Resource.AsyncLoadGameObject(info, null, OnLoadSuccess, OnLoadFail, false, 1000u, false);
+                resources[i] = NBase.NProcess.NPerform.Resource.AsyncLoadGameObject(info, null, OnLoadSuccess, OnLoadFail, false, 1000u, false);
             }
         }
         void OnDestroy()
@@ -92,7 +92,7 @@ namespace NGameObject.NControl
             // 할당된 자원 해제
             for (int i = 0; i < resources.Length; i++)
             {
-                NPerform.Resource.Unload(resources[i]);
+                NBase.NProcess.NPerform.Resource.Unload(resources[i]);
                 resources[i] = null;
             }
 

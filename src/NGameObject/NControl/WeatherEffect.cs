@@ -128,11 +128,11 @@ namespace NGameObject.NControl {
             , bool isBaseSound = true) {
             this.isBaseSound = isBaseSound;
             if (true == this.isBaseSound) {
-                Static.Instance.SceneSound.PlayBGM(soundAssetFlyweight);
+                NBase.NObject.Static.Instance.SceneSound.PlayBGM(soundAssetFlyweight);
             } else {
                 if (null == sound) {
                     // Created once and reused by later calls.
-                    sound = Sound.Create(gameObject, "WeatherEffect", 1000u);
+                    sound = NBase.NObject.Sound.Create(gameObject, "WeatherEffect", 1000u);
                 }
                 soundDurationTime = durationTime;
 

@@ -872,7 +872,7 @@ namespace NGameObject.NObject
                 // The sprite is drawn just under the target widget and clipped to the corners of
                 // its NGUI panel.
                 var observer = component.gameObject.AddComponent<UIBase.NUtility.RenderQueueObserver>();
-                observer.Observe(targetWidget, UIBase.NUtility.RenderQueueObserver.EPosition.Under);
+                observer.Observe(targetWidget, -1);
 
                 var panel = NGUITools.FindInParents<UIPanel>(resource.Value);
                 var corners = panel.worldCorners;
@@ -1131,7 +1131,7 @@ namespace NGameObject.NObject
                 bool visible = NGameProcess.NField.NFunction.Quest.UpdateNpcAnimationInUI(dummy.DummyFlyweight, this);
                 if (true == visible)
                 {
-                    var field = Common.Singleton<NBase.Static>.Instance.Field as NObject.Field;
+                    var field = NGameObject.NObject.Static.Instance.Field;
                     if (null != field.QuestMenu)
                     {
                         CheckNPCUpdate = NGameProcess.NField.NFunction.QuestMenu.AddCharacterHead(this);

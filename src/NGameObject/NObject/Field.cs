@@ -345,6 +345,12 @@ namespace NGameObject.NObject
 		private NGameObject.NObject.NField.NControl.ExpeditionExitPopup expeditionExitPopup = null;
 		public NGameObject.NObject.NField.NControl.ExpeditionExitPopup ExpeditionExitPopup { get { return expeditionExitPopup; } set { expeditionExitPopup = value; } }
 
+		private NGameObject.NObject.NField.NControl.ExpeditionNotOpenPopup expeditionNotOpenPopup = null;
+		public NGameObject.NObject.NField.NControl.ExpeditionNotOpenPopup ExpeditionNotOpenPopup { get { return expeditionNotOpenPopup; } set { expeditionNotOpenPopup = value; } }
+
+		private NGameObject.NObject.NField.NControl.ExpeditionRestrictionPopup expeditionRestrictionPopup = null;
+		public NGameObject.NObject.NField.NControl.ExpeditionRestrictionPopup ExpeditionRestrictionPopup { get { return expeditionRestrictionPopup; } set { expeditionRestrictionPopup = value; } }
+
 		private NGameObject.NObject.NField.NControl.ExpeditionRevivePopup expeditionRevivePopup = null;
 		public NGameObject.NObject.NField.NControl.ExpeditionRevivePopup ExpeditionRevivePopup { get { return expeditionRevivePopup; } set { expeditionRevivePopup = value; } }
 
@@ -573,6 +579,12 @@ namespace NGameObject.NObject
 
 		private NGameObject.NObject.NField.NControl.NewMiniDungeon newMiniDungeon = null;
 		public NGameObject.NObject.NField.NControl.NewMiniDungeon NewMiniDungeon { get { return newMiniDungeon; } set { newMiniDungeon = value; } }
+
+		private NGameObject.NObject.NField.NControl.MiniDungeon miniDungeon = null;
+		public NGameObject.NObject.NField.NControl.MiniDungeon MiniDungeon { get { return miniDungeon; } set { miniDungeon = value; } }
+
+		private NGameObject.NObject.NField.NControl.MiniDungeonPopup miniDungeonPopup = null;
+		public NGameObject.NObject.NField.NControl.MiniDungeonPopup MiniDungeonPopup { get { return miniDungeonPopup; } set { miniDungeonPopup = value; } }
 
 		private NGameObject.NObject.NField.NControl.MiniDungeonExitPopup miniDungeonExitPopup = null;
 		public NGameObject.NObject.NField.NControl.MiniDungeonExitPopup MiniDungeonExitPopup { get { return miniDungeonExitPopup; } set { miniDungeonExitPopup = value; } }
@@ -1341,7 +1353,7 @@ namespace NGameObject.NObject
 				Logic.NFeature.NProperty.Bag bag = Logic.Static.Entity.User.Bag;
 				Logic.NFeature.Item restoredItem = null;
 
-				Logic.NFeature.NProperty.Suit.Slot suitSlot = null;
+				Logic.NFeature.NProperty.Suit.Slot suitSlot;
 
 				// The restored item is looked up among equipped suit slots first. The bag's item
 				// tree is searched only when no suit slot holds that item number.

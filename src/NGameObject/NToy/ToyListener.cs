@@ -323,7 +323,7 @@ namespace NGameObject.NToy
         }
         public void GetNexonSn()
         {
-            account.GetNexonSN(this);
+            account.GetCyletixSN(this);
         }
         public bool IsAuthCrash(int error)
         {
@@ -785,7 +785,7 @@ namespace NGameObject.NToy
                         }
                     }
                     break;
-                case NPRequestTypeTag.NPRequestTypeGetNexonSN:
+                case NPRequestTypeTag.NPRequestTypeGetCyletixSN:
                     if (errorCode == 0)
                     {
                         msg = jsonString;

@@ -35,7 +35,7 @@ namespace NGameObject.NControl.NDirectUpgradePopup
 			// Both the used item and the target must be set, otherwise the popup closes.
 			if (field.DirectUpgradePopup.useItem == null || field.DirectUpgradePopup.targetItem == null)
 			{
-				Common.Close();
+				NGameProcess.NField.NFunction.NDirectUpgrade.Common.Close();
 				return;
 			}
 
@@ -82,7 +82,7 @@ namespace NGameObject.NControl.NDirectUpgradePopup
 				// The result is shown only after the effect finishes playing.
 				if (Effect.IsFinished)
 				{
-					Common.SetPopup_Result(prevLv, finalLv);
+					NGameProcess.NField.NFunction.NDirectUpgrade.Common.SetPopup_Result(prevLv, finalLv);
 				}
 			}
 		}

@@ -44,7 +44,7 @@ namespace NGameObject.NControl.NDirectUpgradePopup
             NObject.Field instance = NObject.Static.Instance.Field;
             if (instance.DirectUpgradePopup.useItem == null || instance.DirectUpgradePopup.targetItem == null)
             {
-                Common.Close();
+                NGameProcess.NField.NFunction.NDirectUpgrade.Common.Close();
                 return;
             }
 

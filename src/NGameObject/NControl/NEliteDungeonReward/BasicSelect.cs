@@ -84,8 +84,8 @@ namespace NGameObject.NControl.NEliteDungeonReward
             // 2 seconds, not 2.5.
             float tick = (float)(remainTick / 1000);
 
-            NFlyweight.Asset asset = NFlyweight.Static.Instance.AssetContainer.Insert("Sound/UI/Elite_CardRoof", true);
-            sound = Sound.Create(gameObject, "EliteDungeonReward", 1000);
+            NBase.NObject.NFlyweight.Asset asset = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert("Sound/UI/Elite_CardRoof", true);
+            sound = NBase.NObject.Sound.Create(gameObject, "EliteDungeonReward", 1000);
             sound.Play(asset, true);
             soundEndTick = Time.time + tick;
 

@@ -50,8 +50,8 @@ namespace NGameObject.NControl.NEliteDungeonReward
 			// Integer division comes first, so 1500 ticks gives 1 second of sound time.
 			float tick = (float)(remainTick / 1000);
 
-			NFlyweight.Asset asset = NFlyweight.Static.Instance.AssetContainer.Insert("Sound/UI/Elite_CardRoof", true);
-			sound = Sound.Create(gameObject, "EliteDungeonReward", 1000);
+			NBase.NObject.NFlyweight.Asset asset = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert("Sound/UI/Elite_CardRoof", true);
+			sound = NBase.NObject.Sound.Create(gameObject, "EliteDungeonReward", 1000);
 			sound.Play(asset, true);
 			soundEndTick = Time.time + tick;
 

@@ -6,6 +6,7 @@ using UnityEngine;
 using UIBase.NComponent;
 using System.Collections.Generic;
 using NBase.NProcess;
+using NPerform = NBase.NProcess.NPerform;
 using System.Collections;
 using ClientLogic.Table.NFlyweight.NUI;
 using ClientLogic.Table.NFlyweight.NItem;

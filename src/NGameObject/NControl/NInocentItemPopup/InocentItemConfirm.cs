@@ -1,4 +1,3 @@
-using NGameObject.NControl.NItemShopMenu;
 using Swift.Infra.Basis;
 using UIBase.NComponent;
 using UnityEngine;

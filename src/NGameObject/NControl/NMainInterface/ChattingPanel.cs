@@ -18,7 +18,7 @@ namespace NGameObject.NControl.NMainInterface
             /// <summary>
             /// Messages default to white text.
             /// </summary>
-            public Color32 Color = Color.white;
+            public Color32 Color = UnityEngine.Color.white;
         }
 
         [Serializable]

@@ -105,6 +105,10 @@ namespace NGameObject.NObject.NField
         public NHud.NPCTimer NPCTimer { get; set; }
         public NHud.FeverBuffMark FeverBuffMark { get; set; }
         public NHud.DarknessBuff DarknessBuff { get; set; }
+        public NHud.AggroMark AggroMark { get; set; }
+        public NHud.GuildMark GuildMark { get; set; }
+        public NHud.AutoHuntMark AutoHuntMark { get; private set; }
+        public NAgent.CharacterEffect RingEffect { get; set; }
         public NBase.NObject.Resource.GameObject LevelUp { get; set; }
         public UIBase.NHud.BuffDeck BuffDeck { get; set; }
         public UIBase.NHud.CombatStatus CombatStatus { get; set; }
@@ -165,6 +169,7 @@ namespace NGameObject.NObject.NField
             AnnounceFont = new NAgent.AnnounceFont(0.5f);
             SkillManager = new SkillManager();
             Stuff = new TStuff();
+            AutoHuntMark = new NHud.AutoHuntMark();
 
             IsFirstAggro = true;
         }
@@ -210,6 +215,12 @@ namespace NGameObject.NObject.NField
 
                 NameTags[i].Terminate();
                 NameTags[i] = null;
+            }
+
+            if (null != GuildMark)
+            {
+                GuildMark.Terminate();
+                GuildMark = null;
             }
 
             NHud.FeverBuffMark.Destroy(this);

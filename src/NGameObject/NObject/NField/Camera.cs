@@ -387,7 +387,7 @@ namespace NGameObject.NObject.NField
             + " \"option_2\":\"" + option_2 + "\""
             + "}";
 
-            byte[] formData = System.Text.Encoding.UTF8.GetBytes(jsonStr);
+            byte[] formData = global::System.Text.Encoding.UTF8.GetBytes(jsonStr);
 
             WWW www = new WWW(Url, formData, headers);
             yield return www;

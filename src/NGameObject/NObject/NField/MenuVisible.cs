@@ -11,8 +11,8 @@ using TEmigrater = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight.TEmigrat
 
 // NBase
 using Asset = NBase.NObject.NFlyweight.Asset;
-using NResource = NBase.NObject.Resource.GameObject;
 using NBase.NProcess;
+using NPerform = NBase.NProcess.NPerform;
 
 // NGameObject
 using NGameObject.NControl.NMainInterface.NMenuGroup;
@@ -22,6 +22,9 @@ using UIBase.NUtility;
 
 namespace NGameObject.NObject.NField
 {
+    using NResource = NBase.NObject.Resource.GameObject;
+    using Menu = NGameObject.NControl.NMainInterface.NMenuGroup.Menu;
+
     /// <summary>
     /// Decides each registered menu button's visibility and lock state, and drives the unlock
     /// effect played when a locked menu first opens.

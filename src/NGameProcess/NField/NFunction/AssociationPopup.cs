@@ -70,7 +70,7 @@ namespace NGameProcess.NField.NFunction
 
             // The keyboard may still be up from the ID or password input, so it is closed together
             // with the popup.
-            NStatic.Keyboard.Close();
+            NGameProcess.NStatic.Keyboard.Close();
         }
 
         /// <summary>

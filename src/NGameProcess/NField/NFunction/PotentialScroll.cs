@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NFunction
 	/// </summary>
 	public class PotentialScroll
 	{
-		public static void OpenItemSelect( Item scrollItem )
+		public static void OpenItemSelect( Logic.NFeature.Item scrollItem )
 		{
 			var field = Static.Instance.Field;
 			// Only one select window may exist at a time; a second request while one is open or
@@ -61,7 +61,7 @@ namespace NGameProcess.NField.NFunction
 			field.PotentialScrollItemSelect.Control.DescEmpty.Disable();
 
 			// 착용하고 있는 아이템 리스트에 등록
-			foreach( var slot in Static.Entity.User.Property.Suit.SlotTree )
+			foreach( var slot in Logic.Static.Entity.User.Property.Suit.SlotTree )
 			{
 				var item = slot.Value.Item;
 				// Items without a valued equip part have no potential to improve and are left out.
@@ -85,7 +85,7 @@ namespace NGameProcess.NField.NFunction
 			}
 
 			// 소지하고 있는 아이템 리스트에 등록
-			foreach( var sort in Static.Entity.User.Bag.SortTree )
+			foreach( var sort in Logic.Static.Entity.User.Bag.SortTree )
 			{
 				var flyweight = sort.Key;
 				// Bag groups whose flyweight is not equipment are skipped whole, before their
@@ -120,7 +120,7 @@ namespace NGameProcess.NField.NFunction
 		/// Builds one list row: icon, item grade, potential grade, equipped mark and the current
 		/// potential options.
 		/// </summary>
-		private static void AddList( Item logicItem )
+		private static void AddList( Logic.NFeature.Item logicItem )
 		{
 			Field field = Static.Instance.Field;
 			var staticItemTable = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
@@ -152,7 +152,7 @@ namespace NGameProcess.NField.NFunction
 				listItem.Desc.SetText( TextColor.Unique + title, false );
 
 			// Suit slots are keyed by item number, so this marks rows for items currently worn.
-			if( Static.Entity.User.Property.Suit.SlotTree.ContainsKey( logicItem.Base.ItemNo ) )
+			if( Logic.Static.Entity.User.Property.Suit.SlotTree.ContainsKey( logicItem.Base.ItemNo ) )
 				listItem.IsEquiped.gameObject.SetActive( true );
 			else
 				listItem.IsEquiped.gameObject.SetActive( false );
@@ -209,7 +209,7 @@ namespace NGameProcess.NField.NFunction
 		/// Resets the open scroll window after a use: buttons, hidden options and the new potential
 		/// grade icon.
 		/// </summary>
-		public static void Success( Item item )
+		public static void Success( Logic.NFeature.Item item )
 		{
 			var field = Static.Instance.Field;
 

@@ -55,7 +55,7 @@ namespace NGameProcess.NField.NFunction
 			field.PotentialStampItemSelect.Control.DescEmpty.Disable();
 
 			// 착용하고 있는 아이템 리스트에 등록
-			foreach( var slot in Static.Entity.User.Property.Suit.SlotTree )
+			foreach( var slot in Logic.Static.Entity.User.Property.Suit.SlotTree )
 			{
 				var item = slot.Value.Item;
 				if( !item.Equip.GetValued() )
@@ -70,7 +70,7 @@ namespace NGameProcess.NField.NFunction
 			}
 
 			// 소지하고 있는 아이템 리스트에 등록
-			foreach( var sort in Static.Entity.User.Bag.SortTree )
+			foreach( var sort in Logic.Static.Entity.User.Bag.SortTree )
 			{
 				var flyweight = sort.Key;
 				// Bag groups whose flyweight is not equipment are skipped whole.
@@ -97,7 +97,7 @@ namespace NGameProcess.NField.NFunction
 		/// <summary>
 		/// Builds one stamp list row; unlike the scroll list the icon uses the plain sprite size.
 		/// </summary>
-		private static void AddList( Item logicItem )
+		private static void AddList( Logic.NFeature.Item logicItem )
 		{
 			Field field = Static.Instance.Field;
 			var staticItemTable = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
@@ -127,7 +127,7 @@ namespace NGameProcess.NField.NFunction
 			else if( potentialGradeTable.type == PotentialGrade.Type.Unique )
 				listItem.Desc.SetText( TextColor.Unique + title, false );
 
-			if( Static.Entity.User.Property.Suit.SlotTree.ContainsKey( logicItem.Base.ItemNo ) )
+			if( Logic.Static.Entity.User.Property.Suit.SlotTree.ContainsKey( logicItem.Base.ItemNo ) )
 				listItem.IsEquiped.gameObject.SetActive( true );
 			else
 				listItem.IsEquiped.gameObject.SetActive( false );
@@ -182,7 +182,7 @@ namespace NGameProcess.NField.NFunction
 		/// <summary>
 		/// Redraws the open stamp window's options after a use, marking the later ones in orange.
 		/// </summary>
-		public static void Success( Item item )
+		public static void Success( Logic.NFeature.Item item )
 		{
 			var field = Static.Instance.Field;
 

@@ -20,7 +20,7 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight SelectedRandomboxItemFlyweight { get; set; }
 
-        public static void OpenCheckPopup(Item item)
+        public static void OpenCheckPopup(Logic.NFeature.Item item)
         {
             var field = NGameObject.NObject.Static.Instance.Field;
             // Only one check popup can exist at a time. Further requests are dropped while one is
@@ -120,7 +120,7 @@ namespace NGameProcess.NField.NFunction
         /// specialPoint is dropped for them. The guard checks only RandomBoxResultPopup, so it does
         /// not stop a second RoyalStyle popup.
         /// </summary>
-        public static void OpenResultPopup(int boxType, Item item, BinaryFlyweight itemFlyweight, int stackCount, int specialPoint)
+        public static void OpenResultPopup(int boxType, Logic.NFeature.Item item, BinaryFlyweight itemFlyweight, int stackCount, int specialPoint)
         {
             var field = NGameObject.NObject.Static.Instance.Field;
             if (field.RandomBoxResultPopup != null) { return; }
@@ -150,7 +150,7 @@ namespace NGameProcess.NField.NFunction
         /// days, hours and minutes greater than zero, then a closing text. Otherwise the fixed end
         /// date is printed.
         /// </summary>
-        private static bool GetExpireRemainDesc(Item item, out string textPeriod)
+        private static bool GetExpireRemainDesc(Logic.NFeature.Item item, out string textPeriod)
         {
             textPeriod = string.Empty;
 

@@ -86,7 +86,7 @@ namespace NGameProcess.NField.NFunction {
 			field.Stat.Control.NameDouble.SetText(name, false);
 			field.Stat.Control.LevelDouble.SetText(Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value.ToString(), false);
 
-			field.Stat.Control.Combat.SetText(NStatic.NFunction.Combat.GetCombat().ToString(), false);
+			field.Stat.Control.Combat.SetText(NGameProcess.NStatic.NFunction.Combat.GetCombat().ToString(), false);
 
 			// HP, MP
 			{

@@ -23,7 +23,7 @@ namespace NGameProcess.NField.NFunction
         /// job is in its job set, its gender (if any) matches the player's, and it is not sealed;
         /// both badges are hidden first so every early return leaves them off.
         /// </summary>
-        static void SetAbilityCompareInfo(StorageSlot slot, Item item)
+        static void SetAbilityCompareInfo(StorageSlot slot, Logic.NFeature.Item item)
         {
             slot.AbilitySingle.Disable();
             slot.AbilityDouble.gameObject.SetActive(false);
@@ -80,7 +80,7 @@ namespace NGameProcess.NField.NFunction
         /// Potential badge: hidden for non-equipment or items whose table has no potential, a
         /// default icon while the potential is not yet valued, else the bag icon of its grade.
         /// </summary>
-        public static void SetPotentialInfo(StorageSlot slot, Item item)
+        public static void SetPotentialInfo(StorageSlot slot, Logic.NFeature.Item item)
         {
             if (item.Equip == null)
             {
@@ -109,7 +109,7 @@ namespace NGameProcess.NField.NFunction
         /// upgrade table, or a count of zero; a sealed item shows the destroyed mark instead of a
         /// number.
         /// </summary>
-        public static void SetUpgradeInfo(StorageSlot slot, Item item)
+        public static void SetUpgradeInfo(StorageSlot slot, Logic.NFeature.Item item)
         {
             if (item.Equip == null)
             {
@@ -157,7 +157,7 @@ namespace NGameProcess.NField.NFunction
         /// Label badge: shown only for masterpiece equipment that carries a label; enabled before
         /// the lookup, then disabled again when no label is set.
         /// </summary>
-        public static void SetLabelInfo(StorageSlot slot, Item item)
+        public static void SetLabelInfo(StorageSlot slot, Logic.NFeature.Item item)
         {
             if (item.Equip == null)
             {
@@ -179,12 +179,12 @@ namespace NGameProcess.NField.NFunction
         /// Fills every visual part of one slot from an item; the helpers at the end each decide
         /// their own badge from scratch.
         /// </summary>
-        static void SetSlot(StorageSlot slot, Item item)
+        static void SetSlot(StorageSlot slot, Logic.NFeature.Item item)
         {
             // The client-side flyweight is reached through pair; the icon and grade below assume
             // this cast succeeds.
             ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight flyweight = item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
-            int stackCount = Item.GetStackCount(item);
+            int stackCount = Logic.NFeature.Item.GetStackCount(item);
             // A single item shows no count text, e.g. 1 shows blank and 5 shows "5".
             string countString = (1 == stackCount) ? string.Empty : stackCount.ToString();
             slot.ItemCount.SetText(countString, false);
@@ -470,7 +470,7 @@ namespace NGameProcess.NField.NFunction
         /// Comparers are tried in order and the first nonzero result wins; ItemNo breaks all ties
         /// so the order is total and repeatable.
         /// </summary>
-        static int Compare(Item item1, Item item2, List<ICompare> listFunction)
+        static int Compare(Logic.NFeature.Item item1, Logic.NFeature.Item item2, List<ICompare> listFunction)
         {
             foreach(ICompare compare in listFunction)
             {
@@ -498,12 +498,12 @@ namespace NGameProcess.NField.NFunction
             listFunction.Add(new CompareIndex());
             listFunction.Add(new CompareCount());
 
-            List<Item> listItem = new List<Item>();
+            List<Logic.NFeature.Item> listItem = new List<Logic.NFeature.Item>();
             foreach (var item in Entity.User.Storage.ItemTree)
             {
                 listItem.Add(item.Value);
             }
-            listItem.Sort((Item item1, Item item2) => { return Compare(item1, item2, listFunction); });
+            listItem.Sort((Logic.NFeature.Item item1, Logic.NFeature.Item item2) => { return Compare(item1, item2, listFunction); });
 
             NGameObject.NObject.Static.Instance.Global.Storage.DicItem.Clear();
             foreach (var item in listItem)
@@ -534,7 +534,7 @@ namespace NGameProcess.NField.NFunction
         /// Registers an arriving item in the index map and closes item popups, which may show stale
         /// data; the slot is redrawn only while the storage view is active.
         /// </summary>
-        public static void Put(Item item)
+        public static void Put(Logic.NFeature.Item item)
         {
             uint index = NGameObject.NObject.Static.Instance.Global.Storage.Put(item.Base.ItemNo, item.Base.Flyweight);
             var fieldObject = NGameObject.NObject.Static.Instance.Field;
@@ -570,7 +570,7 @@ namespace NGameProcess.NField.NFunction
         /// Removes an item from the index map and clears the slot it held; the map is updated even
         /// when the window is closed.
         /// </summary>
-        public static void Pop(Item item)
+        public static void Pop(Logic.NFeature.Item item)
         {
             uint index = NGameObject.NObject.Static.Instance.Global.Storage.Pop(item.Base.ItemNo);
 

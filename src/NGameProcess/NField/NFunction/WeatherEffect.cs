@@ -29,7 +29,7 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         /// <param name="type">타입</param>
         /// <param name="item">아이템</param>
-        public static void OpenUI(WeatherEffect.Type type, Item item = null)
+        public static void OpenUI(WeatherEffect.Type type, Logic.NFeature.Item item = null)
         {
             // Only InputMessage and FailInUsePopup open anything here. The other Type values do
             // nothing in OpenUI.
@@ -47,7 +47,7 @@ namespace NGameProcess.NField.NFunction
         /// 내용 입력창 열기
         /// </summary>
         /// <param name="item">아이템</param>
-        private static void OpenInputUI(Item item)
+        private static void OpenInputUI(Logic.NFeature.Item item)
         {
             Field field = Static.Instance.Field;
 
@@ -73,7 +73,7 @@ namespace NGameProcess.NField.NFunction
             Field field = Static.Instance.Field;
             Trace.Assert(objectControl == field.WeatherEffectInputPopup);
 
-            Item item = field.WeatherEffectInputPopup.Target;
+            Logic.NFeature.Item item = field.WeatherEffectInputPopup.Target;
 
             field.WeatherEffectInputPopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NWeatherEffectInputPopup.Close();
             field.WeatherEffectInputPopup.Control.SubmitButton.Handler = new NGameProcess.NField.NHandler.NControl.NWeatherEffectInputPopup.Submit(item);
@@ -247,7 +247,7 @@ namespace NGameProcess.NField.NFunction
                 foreach (NBase.ALogicObject item in field.WeatherEffect.Control.VisualList)
                 {
                     NGameObject.NObject.NField.NEffect.WeatherEffect visual = item as NGameObject.NObject.NField.NEffect.WeatherEffect;
-                    Common.Destroy(visual.Visual.Anim.LogicObject, visual.Visual);
+                    NHandler.NMonoBehaviour.NEffect.Common.Destroy(visual.Visual.Anim.LogicObject, visual.Visual);
                 }
             }
 
@@ -293,7 +293,7 @@ namespace NGameProcess.NField.NFunction
                 foreach (NBase.ALogicObject item in field.WeatherEffectCristalShopPreview.Control.VisualList)
                 {
                     NGameObject.NObject.NField.NEffect.WeatherEffect visual = item as NGameObject.NObject.NField.NEffect.WeatherEffect;
-                    Common.Destroy(visual.Visual.Anim.LogicObject, visual.Visual);
+                    NHandler.NMonoBehaviour.NEffect.Common.Destroy(visual.Visual.Anim.LogicObject, visual.Visual);
                 }
             }
 

@@ -29,13 +29,13 @@ namespace NGameProcess.NStatic.NFunction
 		{
 			get
 			{
-				NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-				if ((null == field) || (null == field.MainInterface) || (null == field.MainInterface.Control))
+				NGameObject.NObject.Field @field = NGameObject.NObject.Static.Instance.Field;
+				if ((null == @field) || (null == @field.MainInterface) || (null == @field.MainInterface.Control))
 					return null;
 				// 튜토리얼 중에는 메뉴를 보여주지 않는다.
-				if (!field.TutorialManager.IsFinish)
+				if (!@field.TutorialManager.IsFinish)
 					return null;
-				return field.MainInterface.Control.MenuContainer.MonthlyBattlePopupMenu;
+				return @field.MainInterface.Control.MenuContainer.MonthlyBattlePopupMenu;
 			}
 		}
 

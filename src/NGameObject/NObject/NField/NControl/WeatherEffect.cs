@@ -9,7 +9,7 @@ namespace NGameObject.NObject.NField.NControl
     {
         public enum ShowType
         {
-            Wolrd,
+            Field,
             CristalShopPreview,
             Store,
         }

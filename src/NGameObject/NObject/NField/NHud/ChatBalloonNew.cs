@@ -149,7 +149,7 @@ namespace NGameObject.NObject.NField.NHud
 		// CreateText
 		public static GameObject CreateText(string text)
 		{
-			Font font = Static.Instance.Font.Resource.Value;
+			UnityEngine.Font font = Static.Instance.Font.Resource.Value;
 			GameObject go = new GameObject();
 			go.name = "text";
 

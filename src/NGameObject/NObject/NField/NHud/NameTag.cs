@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NGameObject.NObject.NField.NHud;
-using NGameProcess.NLogic;
 using UnityEngine;
 using NGameProcess.NField.NHandler.NControl;
 
@@ -252,7 +251,7 @@ namespace NGameObject.NObject.NField.NHud
         {
             // Text is built from the shared font, coloured by the flyweight's 0-255 RGB values and
             // offset to the flyweight's origin.
-            Font font = Static.Instance.Font.Resource.Value;
+            UnityEngine.Font font = Static.Instance.Font.Resource.Value;
             GameObject text = new GameObject();
             text.name = "text";
             text.transform.parent = goRoot.transform;

@@ -36,7 +36,7 @@ namespace NGameObject.NObject.NField.NHud
 			if(string.IsNullOrEmpty(text))
 				return;
 
-			Font font = Static.Instance.Font.Resource.Value;
+			UnityEngine.Font font = Static.Instance.Font.Resource.Value;
 			
 			GameObject objectText = new GameObject("Text");
 			objectText.transform.parent = GameObject.transform;

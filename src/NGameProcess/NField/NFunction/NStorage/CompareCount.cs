@@ -9,9 +9,9 @@ namespace NGameProcess.NField.NFunction.NStorage {
 
         public CompareCount() {}
 
-        public int Compare(Item item1, Item item2) {
-            int count1 = Item.GetStackCount(item1);
-            int count2 = Item.GetStackCount(item2);
+        public int Compare(Logic.NFeature.Item item1, Logic.NFeature.Item item2) {
+            int count1 = Logic.NFeature.Item.GetStackCount(item1);
+            int count2 = Logic.NFeature.Item.GetStackCount(item2);
             // Compares by stack count only, so items with equal counts return 0 and keep no fixed
             // order here.
             return count1.CompareTo(count2);

@@ -9,7 +9,7 @@ namespace NGameProcess.NField.NFunction.NStorage {
 
         public CompareIndex() {}
 
-        public int Compare(Item item1, Item item2) {
+        public int Compare(Logic.NFeature.Item item1, Logic.NFeature.Item item2) {
             // Compares catalogue index alone; equal indices return 0 and fall through to any other
             // rule.
             return item1.Base.Flyweight.Index.CompareTo(item2.Base.Flyweight.Index);

@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NFunction.NStorage {
         /// <summary>
         /// Two items without a sort order both map to int.MaxValue and compare equal.
         /// </summary>
-        public int Compare(Item item1, Item item2) {
+        public int Compare(Logic.NFeature.Item item1, Logic.NFeature.Item item2) {
             int order1 = GetOrder(item1.Base.Flyweight);
             int order2 = GetOrder(item2.Base.Flyweight);
             return order1.CompareTo(order2);

@@ -12,7 +12,7 @@ namespace NGameProcess.NField.NFunction.NStorage {
             this.focusIndex = focusIndex;
         }
 
-        public int Compare(Item item1, Item item2) {
+        public int Compare(Logic.NFeature.Item item1, Logic.NFeature.Item item2) {
             ushort packIndex1 = item1.Base.Flyweight.Package.Index.Value;
             ushort packIndex2 = item2.Base.Flyweight.Package.Index.Value;
             // The focus package checks come after the equality check, so two items in the focus

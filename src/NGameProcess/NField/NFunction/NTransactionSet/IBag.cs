@@ -10,16 +10,16 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
 
         void Close();
 
-        void SetSlot(BagSlot slot, Item item);
+        void SetSlot(BagSlot slot, Logic.NFeature.Item item);
 
-        void SetVirtualSlot(BagSlot slot, Item item);
+        void SetVirtualSlot(BagSlot slot, Logic.NFeature.Item item);
 
         /// <summary>
         /// This parameter shares its type's name, BagSlot. Inside implementations, that name may
         /// refer to either the parameter or the type.
         /// </summary>
-        void SelectSlot(BagSlot BagSlot, Item item);
+        void SelectSlot(BagSlot BagSlot, Logic.NFeature.Item item);
 
-        void SelectTab(Bag.ETab tab);
+        void SelectTab(NGameObject.NControl.NTransactionSet.Bag.ETab tab);
     }
 }

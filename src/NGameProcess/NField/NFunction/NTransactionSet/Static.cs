@@ -13,22 +13,22 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
         /// <summary>
         /// Suit until a successful GetBag call changes it.
         /// </summary>
-        Bag.EType type = Bag.EType.Suit;
+        NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType type = NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Suit;
         static Static instance = new Static();
         Dictionary<NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType, IBag> tree = new Dictionary<NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType, IBag>();
 
         Static()
         {
-            tree.Add(Bag.EType.Suit, new NBag.SuitBag());
-            tree.Add(Bag.EType.Storage, new NBag.StorageBag());
-            tree.Add(Bag.EType.Shop, new NBag.ShopBag());
-            tree.Add(Bag.EType.GoldLeaf, new NBag.GoldLeafBag());
-            tree.Add(Bag.EType.Disassemble, new NBag.DisassembleBag());
-            tree.Add(Bag.EType.EventCoinShop, new NBag.EventCoinShopBag());
-            tree.Add(Bag.EType.JewelCombine, new NBag.JewelCombineBag());
-            tree.Add(Bag.EType.JewelTransform, new NBag.JewelTransformBag());
-            tree.Add(Bag.EType.Mureung, new NBag.MureungBag());
-            tree.Add(Bag.EType.GoldApplePieceShop, new NBag.GoldApplePieceShopBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Suit, new NBag.SuitBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Storage, new NBag.StorageBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Shop, new NBag.ShopBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.GoldLeaf, new NBag.GoldLeafBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Disassemble, new NBag.DisassembleBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.EventCoinShop, new NBag.EventCoinShopBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.JewelCombine, new NBag.JewelCombineBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.JewelTransform, new NBag.JewelTransformBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Mureung, new NBag.MureungBag());
+            tree.Add(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.GoldApplePieceShop, new NBag.GoldApplePieceShopBag());
         }
 
         public static Static Instance
@@ -36,12 +36,12 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
             get { return instance; }
         }
 
-        public Bag.EType Type
+        public NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType Type
         {
             get { return type; }
         }
 
-        public Dictionary<Bag.EType, IBag> Tree
+        public Dictionary<NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType, IBag> Tree
         {
             get { return tree; }
         }
@@ -50,7 +50,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet
         /// Returns null for an unregistered type and leaves Type unchanged; callers must check for
         /// null.
         /// </summary>
-        public IBag GetBag(Bag.EType type)
+        public IBag GetBag(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType type)
         {
             if (tree.ContainsKey(type) == false)
             {

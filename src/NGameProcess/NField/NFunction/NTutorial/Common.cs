@@ -1179,7 +1179,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 		
 		/* ----- Effect ----- */
 		
-		public static GameObject CreateArrow(int x, int y, int angle)
+		public static GameObject CreateArrow(float x, float y, float angle)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 			

@@ -196,7 +196,7 @@ namespace NGameProcess.NField.NHandler.NControl
                     uint elapseTick = (uint)(agent.ActionNew.LastUpdateTick - move.FromTick);
                     // Distance moved so far = ticks × speed / 1000, e.g. 500 ticks at speed 300
                     // give 150. Under half of MaxDistance the current run is kept as it is.
-                    float moveX = (ulong)elapseTick * move.DirectionSpeed / 1000;
+                    float moveX = (long)elapseTick * move.DirectionSpeed / 1000;
                     if (moveX < Logic.NFeature.NProperty.NAction.NBase.MoveDirection.MaxDistance / 2 )
                     {//뒤집기 한계치를 넘지 않는 경우.
                         return;

@@ -1013,7 +1013,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 			{
 				UnityEngine.Vector3 position = new UnityEngine.Vector3(terrainOffset, y, positionZ);
 
-				NFunction.EffectNew.NormalPositionLoad(Logic.Static.Entity.ServerTick, fxByPlace, position, lookDirection); 
+				NFunction.EffectNew.NormalPositionLoad(Logic.Static.Entity.ServerTick, fxByPlace, position, lookDirection, 0, 0u); 
 			}
 		}
 
@@ -1028,7 +1028,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 			{
 				UnityEngine.Vector3 position = new UnityEngine.Vector3(x, y, positionZ);
 
-				NFunction.EffectNew.NormalPositionLoad(Logic.Static.Entity.ServerTick, fxBasic, position, lookDirection);
+				NFunction.EffectNew.NormalPositionLoad(Logic.Static.Entity.ServerTick, fxBasic, position, lookDirection, 0, 0u);
 			}
 		}
 

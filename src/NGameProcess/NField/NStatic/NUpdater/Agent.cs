@@ -7,6 +7,7 @@ using NGameObject.NObject.NField;
 
 using Logic.NFeature;
 using Logic.NFeature.NAgent;
+using agent = Logic.NFeature.NAgent;
 
 namespace NGameProcess.NField.NStatic.NUpdater
 {

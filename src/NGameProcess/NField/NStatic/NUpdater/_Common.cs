@@ -189,7 +189,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
                     if (dummy.Pet.EnterFx != null)
                     {
                         NGameProcess.NField.NFunction.EffectNew.NormalAgentLoad(Logic.Static.Entity.ServerTick, dummy.Pet.EnterFx, actor, actor.ActionNew.LookDirection, false, false);
-                        actor.Pet.EnterFxEndTick = Logic.Static.Entity.ServerTick + dummy.Pet.EnterFxTick;
+                        actor.Pet.EnterFxEndTick = Logic.Static.Entity.ServerTick + (ulong)dummy.Pet.EnterFxTick;
                     }
 
                     return;

@@ -1,6 +1,5 @@
 using NBase.NObject;
 using NGameObject.NControl;
-using NUI;
 using UIBase.NComponent;
 using UnityEngine;
 

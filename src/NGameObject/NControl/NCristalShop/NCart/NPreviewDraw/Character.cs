@@ -9,6 +9,7 @@ using NGameObject.NObject.NField.NEffect.NDummySetItemData;
 
 namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
 {
+    using Suit = Logic.NFeature.NProperty.Suit;
     /// <summary>
     /// Preview character wearing the equipped parts plus any cart items, with set effects drawn
     /// behind it.

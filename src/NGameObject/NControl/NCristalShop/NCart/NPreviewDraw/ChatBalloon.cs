@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using NGameObject.NObject;
-using NGameObject.NObject.NItem;
 using NBase.NProcess.NPerform;
 using NGameObject.NObject.NField.NHud;
 using NGameProcess.NField.NFunction;

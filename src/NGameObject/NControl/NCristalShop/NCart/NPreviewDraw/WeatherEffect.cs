@@ -3,6 +3,7 @@ using UnityEngine;
 using Swift.Infra;
 
 using NBase.NProcess;
+using NPerform = NBase.NProcess.NPerform;
 
 using NGameObject.NObject;
 using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;

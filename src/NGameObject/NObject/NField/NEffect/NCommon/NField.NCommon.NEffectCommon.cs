@@ -79,7 +79,7 @@ namespace NGameObject.NObject.NField.NEffect.NCommon
             this.visualList  = NBase.NObject.SimplePool<global::System.Collections.Generic.List<Visual>>.Capture();
             this.GuestPlayer = false;
             // Characters other than the local PC are marked as guests.
-            if (this.Agent != null && this.Agent.LogicAgent.Type == NType.Character)
+            if (this.Agent != null && this.Agent.LogicAgent.Type == Logic.NFeature.NAgent.Type.User)
             {
                 if (this.Agent != Static.Instance.Field.PC)
                 {
@@ -174,7 +174,7 @@ namespace NGameObject.NObject.NField.NEffect.NCommon
 
             float volume = NBase.NObject.Static.Instance.SceneSound.EffectVolume;
 
-            if (this.Agent != null && this.Agent.LogicAgent.Type == NType.Character)
+            if (this.Agent != null && this.Agent.LogicAgent.Type == Logic.NFeature.NAgent.Type.User)
             {
                 // A guest's volume is scaled by a config percent. For example, EffectVolume 0.8
                 // with a setting of 50 gives 0.4.

@@ -418,7 +418,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         /// count defined. For a live item the remaining count comes from the item; otherwise the
         /// table maximum is shown.
         /// </summary>
-        public static bool WriteDisposableBind(Item item, BinaryFlyweight binaryFlyweight, out string description, out int remainCount)
+        public static bool WriteDisposableBind(Logic.NFeature.Item item, BinaryFlyweight binaryFlyweight, out string description, out int remainCount)
         {
             BinaryFlyweight flyweight = binaryFlyweight;
             description = String.Empty;
@@ -448,9 +448,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         /// Builds the bind text. Returns false when there is nothing to show or no flyweight; items
         /// bound for storage trade return true with an empty description.
         /// </summary>
-        public static bool WriteBindOption(Item item, BinaryFlyweight binaryFlyweight, out string description)
+        public static bool WriteBindOption(Logic.NFeature.Item item, BinaryFlyweight binaryFlyweight, out string description)
         {
-            Item targetItem = item;
+            Logic.NFeature.Item targetItem = item;
 
             string invokeText = String.Empty;
             string bindText = String.Empty;
@@ -655,7 +655,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         /// Live-item period text. A nonzero TermDate means a term-based item; otherwise the fixed
         /// end time is printed. Returns false when no text results.
         /// </summary>
-        public static bool GetPeriodText(Item item, out string textPeriod)
+        public static bool GetPeriodText(Logic.NFeature.Item item, out string textPeriod)
         {
             textPeriod = String.Empty;
 
@@ -779,7 +779,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         /// </summary>
         public static void RefreshPotentialInfo(BaseEquip popup, CUIButton BtnValuation, CUIButton BtnValuationRetry, InfoData infoData)
         {
-            Item focusItem = infoData.FocusItem;
+            Logic.NFeature.Item focusItem = infoData.FocusItem;
 
             if (focusItem == null)
                 return;

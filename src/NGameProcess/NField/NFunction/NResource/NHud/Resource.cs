@@ -15,7 +15,7 @@ namespace NGameProcess.NField.NFunction.NResource.NHud
         /// Puts the tag of the category with the text above the agent at the offset, replacing the
         /// one there; a guild tag also carries the guild's mark.
         /// </summary>
-        public static void Load(ClientLogic.Table.NFlyweight.NNameTag.NameTag.Flyweight flyweight, string text, Agent agent, int category, int offset, int guildMark, bool isActive = true)
+        public static void Load(ClientLogic.Table.NFlyweight.NNameTag.NameTag.Flyweight flyweight, string text, Agent agent, int category, float offset, int guildMark, bool isActive = true)
         {
             if (null == flyweight || null == agent)
                 return;

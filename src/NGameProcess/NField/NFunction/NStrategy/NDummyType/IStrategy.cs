@@ -6,6 +6,8 @@ using UnityEngine;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
 {
+    using Agent = NGameObject.NObject.NField.Agent;
+
     internal interface IStrategy : Swift.Infra.NFlyweight.IStrategy
     {
         Agent Build(IAgent agent);

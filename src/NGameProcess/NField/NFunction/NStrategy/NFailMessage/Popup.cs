@@ -3,10 +3,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NFailMessage
     using Swift.Infra;
     using Swift.Infra.NFlyweight;
     using UnityEngine;
-    using NLoginInfra = NInfra.NLogin;
     using GameObject   = NGameObject;
-    using Utility      = NGameProcess.NField.NFunction.NUtility;
-    using Event        = NGameProcess.NField.NFunction.NEvent;
     using Resource     = NGameProcess.NField.NFunction.NResource;
     using Table        = ClientLogic.Table.NFlyweight;
     

@@ -1,7 +1,5 @@
 using Swift.Infra.NFlyweight;
 
-using NGameProcess.GPAssist;
-
 using NGameObject;
 using NGameObject.NControl;
 using NGameObject.NControl.NTransactionSet;
@@ -19,7 +17,6 @@ using LSProperty = Logic.NFeature.NProperty.Suit;
 using LAProperty = Logic.NFeature.NProperty.Auction;
 
 using LItemFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
-using LItemFlyweightEquip = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight.Equip;
 using LPartsFlyweight = Logic.NTable.NFlyweight.NItem.Parts.Flyweight;
 using LEShopList = Logic.NTable.NFlyweight.NShop.ShopList;
 using LEStore = Logic.NTable.NFlyweight.NStore;
@@ -99,8 +96,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
                 // "Equip", and is set next to the tab change so the two stay in step.
                 if(! suit.Control.suit.EquipGroup.activeSelf)
                 {
-                    field.Suit.SelectedSuitTabCode = Suit.ETab.Equip.ToString();
-                    field.Suit.Control.suit.Tab.Change((int)Suit.ETab.Equip);
+                    field.Suit.SelectedSuitTabCode = NGameObject.NControl.NTransactionSet.Suit.ETab.Equip.ToString();
+                    field.Suit.Control.suit.Tab.Change((int)NGameObject.NControl.NTransactionSet.Suit.ETab.Equip);
 
                     field.Suit.Control.suit.PetGroup.gameObject.SetActive(false);
                     field.Suit.Control.suit.CashEquipGroup.SetActive(false);
@@ -115,8 +112,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
                 // become visible and the regular equipment group is hidden.
                 if(! suit.Control.suit.CashEquipGroup.activeSelf)
                 {
-                    field.Suit.SelectedSuitTabCode = Suit.ETab.Cash.ToString();
-                    field.Suit.Control.suit.Tab.Change((int)Suit.ETab.Cash);
+                    field.Suit.SelectedSuitTabCode = NGameObject.NControl.NTransactionSet.Suit.ETab.Cash.ToString();
+                    field.Suit.Control.suit.Tab.Change((int)NGameObject.NControl.NTransactionSet.Suit.ETab.Cash);
 
                     field.Suit.Control.suit.PetGroup.gameObject.SetActive(false);
                     field.Suit.Control.suit.CashEquipGroup.SetActive(true);

@@ -32,9 +32,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         /// Every item handled by this strategy uses the cash equipment popup, whatever the
         /// flyweight.
         /// </summary>
-        public ItemInfoPopup.PopupType GetPopupType(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight)
+        public NGameObject.NControl.ItemInfoPopup.PopupType GetPopupType(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight)
         {
-            return ItemInfoPopup.PopupType.CashEquipSet;
+            return NGameObject.NControl.ItemInfoPopup.PopupType.CashEquipSet;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
             Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = logicItem.Base.Flyweight.Equip.Parts.Code.Value;
-            Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
+            NGameObject.NObject.NField.NControl.Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             // A null Suit means the equipment screen is not open. There is then no tab to switch
             // and no worn item to compare with, so the plain bag popup is shown.
             if (suit == null)
@@ -508,7 +508,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
             Field fieldObject = global::NGameObject.NObject.Static.Instance.Field;
 
             string key = logicItem.Base.Flyweight.Equip.Parts.Code.Value;
-            Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
+            NGameObject.NObject.NField.NControl.Suit suit = global::NGameObject.NObject.Static.Instance.Field.Suit;
             if (suit == null)
             {
                 NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo info = EquipInfo.ReadInfo(logicItem, logicItem.Equip.Count);

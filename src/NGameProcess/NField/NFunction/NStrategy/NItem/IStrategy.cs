@@ -16,22 +16,22 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
 
         int GetRequiredLevel(BinaryFlyweight flyweight);
 
-        void ShowBagItemInfo(Item logicItem);
+        void ShowBagItemInfo(Logic.NFeature.Item logicItem);
 
-        void ShowSuitItemInfo(Item logicItem);
+        void ShowSuitItemInfo(Logic.NFeature.Item logicItem);
 
-        void ShowStorageItemInfo(Item logicItem);
+        void ShowStorageItemInfo(Logic.NFeature.Item logicItem);
 
-        void ShowStorageBagItemInfo(Item logicItem);
+        void ShowStorageBagItemInfo(Logic.NFeature.Item logicItem);
 
-        void ShowAuctionSellItemInfo(Item logicItem);
+        void ShowAuctionSellItemInfo(Logic.NFeature.Item logicItem);
 
         /// <summary>
         /// Defaults for optional parameters are fixed at each call site from the declaration the
         /// caller sees. Through this interface, auctionItem is null and upgradeLevel is 0, whatever
         /// an implementation declares.
         /// </summary>
-        void ShowAuctionBuyItemInfo(Item logicItem, long price, AuctionItem auctionItem = null);
+        void ShowAuctionBuyItemInfo(Logic.NFeature.Item logicItem, long price, AuctionItem auctionItem = null);
 
         void ShowDummyItemInfo(BinaryFlyweight flyweight, int upgradeLevel = 0);
 
@@ -63,7 +63,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
         
         void UpdateEventCountLimit(BinaryFlyweight flyweight, Logic.NTable.NFlyweight.NStore.ProductList.Flyweight productListFlyweight);
 
-        void ShowMegaphoneItemInfo(Item logicItem);
+        void ShowMegaphoneItemInfo(Logic.NFeature.Item logicItem);
 
         void ShowDummyGoldAppleItemInfo(BinaryFlyweight flyweight, int upgradeLevel = 0);
     }

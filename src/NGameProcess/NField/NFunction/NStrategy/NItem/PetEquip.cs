@@ -9,6 +9,8 @@ using NGameProcess.NField.NFunction.NUI.NItemInfoPopup;
 
 namespace NGameProcess.NField.NFunction.NStrategy.NItem
 {
+    using Item = Logic.NTable.NFlyweight.NItem.Item;
+
     /// <summary>
     /// Item strategy for pet equipment: each entry point picks the PetEquipInfo view matching the
     /// screen that asked, so pet gear gets its own popup instead of the generic item one.

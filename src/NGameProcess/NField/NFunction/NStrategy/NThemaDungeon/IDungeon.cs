@@ -1,7 +1,6 @@
 using Swift.Infra.NFlyweight;
 using Logic.NTable.NFlyweight;
 using Logic.NFeature;
-using NGameProcess.NField.NShare.NObjectCtrl;
 using NGameObject.NObject;
 using Swift.Infra.Network.Packet;
 

@@ -625,7 +625,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
 				if (null == listItem)
 				{
-					UnityEngine.Debug.LogError("Can not found Item in List : ");
+					UnityEngine.Debug.LogError("Can not found Logic.NFeature.Item in List : ");
 					return;
 				}
 
@@ -643,7 +643,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
 				if (targetItem == null)
 				{
-					UnityEngine.Debug.LogError("Can not found Item in List : ");
+					UnityEngine.Debug.LogError("Can not found Logic.NFeature.Item in List : ");
 					return;
 				}
 

@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// </summary>
         public void Close()
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             field.Shop.ItemShop.PageSell.SelectList.Clear();
             field.Shop.SelectList.Clear();
             field.Shop.GetControl().Disable();
@@ -50,11 +50,11 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             field.Bag = null;
         }
 
-        public void SetSlot(BagSlot slot, Item item)
+        public void SetSlot(BagSlot slot, Logic.NFeature.Item item)
         {
             Flyweight flyweight = item.Base.Flyweight.pair as Flyweight;
 
-            int count = Item.GetStackCount(item);
+            int count = Logic.NFeature.Item.GetStackCount(item);
             // A count of 1 shows no number; for example a stack of 5 shows "5" and a single item
             // shows blank.
             string ItemCount = (count == 1) ? string.Empty : count.ToString();
@@ -85,14 +85,14 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
                 slot.ImpossibleMarkBlack.SetActive(false);
             }
 
-            SelectList selectList = Static.Instance.Field.Shop.ItemShop.PageSell.SelectList;
+            SelectList selectList = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop.PageSell.SelectList;
             bool isSelected = selectList.IsContains(item);
             slot.SelectMark.SetActive(isSelected);
 
             // The new-item flag is looked up by the slot's item index in the place's total
             // package, not in the package found by code; an index missing from that dictionary
             // throws.
-            Place place = Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
+            Place place = NGameObject.NObject.Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
             Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
             Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
 
@@ -109,18 +109,18 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// Virtual slots are cleared first and show only count, icon, selection and the red mark;
         /// grade, new flag and info badges stay reset.
         /// </summary>
-        public void SetVirtualSlot(BagSlot slot, Item item)
+        public void SetVirtualSlot(BagSlot slot, Logic.NFeature.Item item)
         {
             slot.Clear();
             Flyweight flyweight = item.Base.Flyweight.pair as Flyweight;
 
-            int count = Item.GetStackCount(item);
+            int count = Logic.NFeature.Item.GetStackCount(item);
             string ItemCount = (count == 1) ? string.Empty : count.ToString();
             slot.ItemCount.SetText(ItemCount);
             
             slot.ItemIcon.SetSpriteCustomSize(flyweight.IconName);
 
-            SelectList selectList = Static.Instance.Field.Shop.ItemShop.PageSell.SelectList;
+            SelectList selectList = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop.PageSell.SelectList;
             bool isSelected = selectList.IsContains(item);
             slot.SelectMark.SetActive(isSelected);
             slot.ImpossibleMarkRed.SetActive(true);
@@ -129,7 +129,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// <summary>
         /// Null items and items the shop will not buy are ignored silently, with no message.
         /// </summary>
-        public void SelectSlot(BagSlot BagSlot, Item item)
+        public void SelectSlot(BagSlot BagSlot, Logic.NFeature.Item item)
         {
             if (null == item)
             {
@@ -140,7 +140,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
                 return;
             }
 
-            ItemShop itemShop = Static.Instance.Field.Shop.ItemShop;
+            ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop;
             if (ItemShop.ETab.Sell == itemShop.eTab)
             {
                 ShopSellPageSelectSlot(item);
@@ -151,7 +151,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             }
         }
 
-        private static void ShopBuyPageSelectSlot(Item item)
+        private static void ShopBuyPageSelectSlot(Logic.NFeature.Item item)
         {
             // The define switches between the newer popup system and the older item info popup.
             if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08] == true)
@@ -166,13 +166,13 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             }
             else
             {
-                Field field = Static.Instance.Field;
+                Field field = NGameObject.NObject.Static.Instance.Field;
 
                 // Box items show the dummy sell info straight away, priced at sell price times
                 // stack count, e.g. 30 × 4 = 120.
                 if (false == item.Base.Flyweight.Box.Null)
                 {
-                    NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowDummyItemShopSellItemInfo(item.Base.Flyweight, item.Base.Flyweight.SellPrice * Item.GetStackCount(item));
+                    NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowDummyItemShopSellItemInfo(item.Base.Flyweight, item.Base.Flyweight.SellPrice * Logic.NFeature.Item.GetStackCount(item));
                 }
                 else
                 {
@@ -194,9 +194,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// Selecting an item already in the list falls through to SelectSellItem with 1, so the
         /// limit and calculator checks only apply to new picks.
         /// </summary>
-        public static void ShopSellPageSelectSlot(Item item)
+        public static void ShopSellPageSelectSlot(Logic.NFeature.Item item)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             if (false == field.Shop.ItemShop.PageSell.SelectList.IsContains(item))
             {
                 ItemShop itemShop = field.Shop.ItemShop;
@@ -224,9 +224,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         {
         }
 
-        static void LoadItemShopCalc(Item item)
+        static void LoadItemShopCalc(Logic.NFeature.Item item)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             // Only one calculator at a time; logicItem is set after Load returns, before the
             // callback uses it.
             if (null != field.ItemShopCalc)
@@ -238,7 +238,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         }
         static void LoadCompleteShopCalc(ItemShopCalc objectControl)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
 
             Swift.Infra.Trace.Assert(objectControl == field.ItemShopCalc);
 
@@ -265,7 +265,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// </summary>
         static void LoadCompleteShopCalc(UnityEngine.Object obj, NGameObject.NResource.IContext context)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             field.LoadCompleteUI(obj, context);
             LoadCompleteShopCalc(field.ItemShopCalc);
 
@@ -274,7 +274,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
         static void LoadComplete_ItemInfoPopup(NGameObject.NObject.NField.NControl.ItemInfoPopup objectControl)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
 
             Swift.Infra.Trace.Assert(objectControl == field.ItemInfoPopup);
 
@@ -328,7 +328,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         }
         static void LoadComplete_ItemInfoPopup(UnityEngine.Object obj, NGameObject.NResource.IContext context)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             field.LoadCompleteUI(obj, context);
             LoadComplete_ItemInfoPopup(field.ItemInfoPopup);
 

@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// </summary>
         public void Close()
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             field.Bag.Control.transform.parent = null;
             Loader<NGameObject.NObject.NField.NControl.Storage>.Unload(field.Storage);
             field.Storage = null;
@@ -45,13 +45,13 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             field.Bag = null;
         }
 
-        public void SetSlot(BagSlot slot, Item item)
+        public void SetSlot(BagSlot slot, Logic.NFeature.Item item)
         {
             bool isStorable = true;
 
             Flyweight flyweight = item.Base.Flyweight.pair as Flyweight;
 
-            int count = Item.GetStackCount(item);
+            int count = Logic.NFeature.Item.GetStackCount(item);
             string ItemCount = (count == 1) ? string.Empty : count.ToString();
             slot.ItemCount.SetText(ItemCount);
 
@@ -68,7 +68,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
                 slot.Grade.SetSprite(grade.IconName.Value);
             }
 
-            Place place = Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
+            Place place = NGameObject.NObject.Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
             Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
             // The index must exist in the total package dictionary or this lookup throws.
             Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
@@ -78,7 +78,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             slot.ImpossibleMarkRed.SetActive(false);
             // isStorable is always true, so the mark simply reflects whether the item is in the
             // storage select list.
-            slot.SelectMark.SetActive(isStorable == Static.Instance.Field.Storage.SelectList.IsContains(item));
+            slot.SelectMark.SetActive(isStorable == NGameObject.NObject.Static.Instance.Field.Storage.SelectList.IsContains(item));
 
             Common.SetPotentialInfo(slot, item);
             Common.SetUpgradeInfo(slot, item);
@@ -87,12 +87,12 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             Common.SetExpiredInfo(slot, item);
         }
 
-        public void SetVirtualSlot(BagSlot slot, Item item)
+        public void SetVirtualSlot(BagSlot slot, Logic.NFeature.Item item)
         {
             slot.Clear();
             Flyweight flyweight = item.Base.Flyweight.pair as Flyweight;
 
-            int count = Item.GetStackCount(item);
+            int count = Logic.NFeature.Item.GetStackCount(item);
             string ItemCount = (count == 1) ? string.Empty : count.ToString();
             slot.ItemCount.SetText(ItemCount);
             
@@ -105,9 +105,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// In withdraw mode the bag cannot be used at all; the player is told to switch to store
         /// mode first, even when tapping an empty slot.
         /// </summary>
-        public void SelectSlot(BagSlot bagSlot, Item item)
+        public void SelectSlot(BagSlot bagSlot, Logic.NFeature.Item item)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             NGameObject.NObject.NField.NControl.Storage.EStorageMode mode = field.Storage.Mode;
             if (NGameObject.NObject.NField.NControl.Storage.EStorageMode.Withdraw == mode)
             {
@@ -202,7 +202,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// </summary>
         public void LoadCompleteItemInfoPopup(NGameObject.NObject.NField.NControl.ItemInfoPopup objectControl)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
 
             Swift.Infra.Trace.Assert(objectControl == field.ItemInfoPopup);
 
@@ -252,7 +252,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
         /// </summary>
         public void LoadCompleteItemInfoPopup(UnityEngine.Object obj, NGameObject.NResource.IContext context)
         {
-            Field field = Static.Instance.Field;
+            Field field = NGameObject.NObject.Static.Instance.Field;
             field.LoadCompleteUI(obj, context);
 
             field.ItemInfoPopup.Control.Enable(true);

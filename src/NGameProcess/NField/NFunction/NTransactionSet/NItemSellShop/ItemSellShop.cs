@@ -14,7 +14,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemSellShop
     {
         private static void openSellShop()
         {
-            ItemShop itemShop = Static.Instance.Field.Shop.ItemShop;
+            ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop;
             UIScrollView pUIScrollView = itemShop.PageSell.SellItemList.GetComponentInChildren<UIScrollView>();
             // Spring is turned off before the list is emptied so the view does not animate back
             // from the old scroll position.
@@ -32,13 +32,13 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemSellShop
         }
         private static void openShop(ItemShop.ETab eTab)
         {
-            ItemShop itemShop = Static.Instance.Field.Shop.ItemShop;
+            ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop;
             itemShop.SetTab(eTab);
             openSellShop();
         }
         public static void LoadCompleteShop(Shop objectControl)
         {
-            Field currentField = Static.Instance.Field;
+            Field currentField = NGameObject.NObject.Static.Instance.Field;
             Trace.Assert(objectControl == currentField.Shop);
 
             // The bag is loaded only after the shop finishes, so that LoadCompleteBag can attach
@@ -47,7 +47,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemSellShop
         }
         public static void LoadCompleteBag(NGameObject.NObject.NField.NControl.Bag objectControl)
         {
-            Field currentField = Static.Instance.Field;
+            Field currentField = NGameObject.NObject.Static.Instance.Field;
             Trace.Assert(objectControl == currentField.Bag);
 
             GameObject pCompleteObject = objectControl.Resource.Value;
@@ -71,7 +71,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemSellShop
             // Expansion stays enabled only while the user's bag flyweight has a Next stage.
             currentField.Bag.Control.bag.ExpandButton.SetState(null != Logic.Static.Entity.User.Bag.Flyweight.Next, true);
 
-            ItemShop temp = Static.Instance.Field.Shop.ItemShop;
+            ItemShop temp = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop;
             Bag.Open(NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.Shop);
             currentField.Shop.ItemShop.SetTitle(ItemShop.EShopType.ItemShop);
             currentField.Shop.ItemShop.TitleItemShop.SetActive(false);
@@ -84,14 +84,14 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemSellShop
 
         private static void setTabName()
         {
-            ItemShop itemshop = Static.Instance.Field.Shop.ItemShop;
+            ItemShop itemshop = NGameObject.NObject.Static.Instance.Field.Shop.ItemShop;
             // On the selling screen the tab strip is hidden entirely, so no tab names are set.
             itemshop.Tab.gameObject.SetActive(false);
         }
 
         public static void NewOpen()
         {
-            Field currentField = Static.Instance.Field;
+            Field currentField = NGameObject.NObject.Static.Instance.Field;
             if (null != currentField.Shop)
                 return;
 

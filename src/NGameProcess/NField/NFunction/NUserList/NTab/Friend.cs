@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
             // data the tab shows "0/limit" and no rows.
             userListField.UserListSet.MaxUserListCount = Logic.NConfig.Static.NLogic.Community.FriendsLimit;
             userListField.UserListSet.TextCounting.SetText(0 + "/" + userListField.UserListSet.MaxUserListCount.ToString(), false);
-            var user = Static.Entity.User;
+            var user = Logic.Static.Entity.User;
             var friendData = user.Friend;
             if (null == friendData) return;
             // A refresh request goes out each time the tab is filled, before rows are built from
@@ -100,7 +100,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
             if (null == userListField) return;
             NGameObject.NControl.UserList control = userListField.Control;
             if (control.UserListSet.eTab != ETab.Friend) return;
-            Logic.NFeature.NProperty.Friend.Info friend = Static.Entity.User.Friend.Search(charNo);
+            Logic.NFeature.NProperty.Friend.Info friend = Logic.Static.Entity.User.Friend.Search(charNo);
             if (null != friend) return;
             foreach (var item in control.UserListSet.UserListGroup.ListItem)
             {
@@ -132,7 +132,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
         /// </summary>
         public void Insert(Logic.NFeature.NProperty.Friend.Info friendInfo)
         {
-            var user = Static.Entity.User;
+            var user = Logic.Static.Entity.User;
             var friendData = user.Friend;
             if (null == friendData) return;
             NGameObject.NControl.UserList userListField = NGameObject.NObject.Static.Instance.Field.UserList.Control;

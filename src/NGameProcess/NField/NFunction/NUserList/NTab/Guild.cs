@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
         public override void ChangeTab()
         {
             NGameObject.NControl.UserList control = NGameObject.NObject.Static.Instance.Field.UserList.Control;
-            var user = Static.Entity.User;
+            var user = Logic.Static.Entity.User;
             var guild = user.Property.Guilder.Guild;
             if (null == guild) return;
             // The counter starts at the full member count, then is overwritten per row with the

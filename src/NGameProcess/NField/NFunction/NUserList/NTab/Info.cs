@@ -51,7 +51,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
         {
 
             NGameObject.NObject.Field communityField = NGameObject.NObject.Static.Instance.Field;
-            FieldUser fieldUser = Static.Entity.FieldUser;
+            FieldUser fieldUser = Logic.Static.Entity.FieldUser;
             ETab eTab = ETab.Info;
             NGameObject.NControl.UserList userListField = NGameObject.NObject.Static.Instance.Field.UserList.Control;
             // This tab always sets its own cap of 50, unlike the guild tab.
@@ -97,7 +97,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
         public void ListUpdate()
         {
             NGameObject.NObject.Field communityField = NGameObject.NObject.Static.Instance.Field;
-            FieldUser fieldUser = Static.Entity.FieldUser;
+            FieldUser fieldUser = Logic.Static.Entity.FieldUser;
             ETab eTab = ETab.Info;
             NGameObject.NControl.UserList userListField = NGameObject.NObject.Static.Instance.Field.UserList.Control;
             userListField.UserListSet.MaxUserListCount = 50;

@@ -1,7 +1,6 @@
 using ClientLogic.Table.NFlyweight.NLanguage;
 using NGameProcess.NField.NFunction;
 using UnityEngine;
-using Debug = Swift.Infra.Trace;
 
 
 
@@ -39,7 +38,7 @@ namespace NGameProcess.NField.NHandler.NControl.NAuction
 		private void LoadComplateUI(NGameObject.NObject.NField.NControl.AuctionBuyRegistSlotPopup objectControl)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			Debug.Assert( objectControl == field.AuctionBuyRegistSlotPopup );
+			Swift.Infra.Trace.Assert( objectControl == field.AuctionBuyRegistSlotPopup );
 
 			field.AuctionBuyRegistSlotPopup.Control.Enable( true );
 			// The slot price in crystals comes from the auction config. It is formatted once and

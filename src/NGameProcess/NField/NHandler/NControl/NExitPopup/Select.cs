@@ -2,7 +2,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExitPopup
 {
     using Logic.NPerform.NGame.NJoin;
     using NBase.NObject;
-    using NBase.NObject.Fader;
+    using static NBase.NObject.Fader;
     using NGameProcess.NField;
     using NGameProcess.NField.NFunction;
     using UIBase.NComponent.NList;

@@ -1,8 +1,9 @@
 namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 {
 	/// <summary>
-	/// Buy button of the shop item info popup. It checks the price (money, or the coins of an
-	/// event-coin entry), closes the info popup and opens the buy dialog for the captured entry.
+	/// Buy button of the shop item info popup. It checks the price in the open shop's currency
+	/// (gold leaf, coin items or money), closes the info popup and opens that shop's buy dialog for
+	/// the captured entry.
 	/// </summary>
 	public class ItemShopBuy : NBase.NObject.IHandler
 	{
@@ -29,15 +30,16 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 		public void OnLongDown() { }
 		public void OnHover() { }
 
-		private bool IsEventCoin
-		{
-			get { return null != shopItemFlyweight && shopItemFlyweight.BuyType.Text.Equals("EventCoin"); }
-		}
-
 		public void OnUp()
 		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			string lackCode = null;
-			if (IsEventCoin)
+			if (field.GoldLeafShop != null)
+			{
+				if (Logic.Static.Entity.User.Bag.GoldLeaf < price)
+					lackCode = "GoldLeafShop_Buy_Not_Enough_GoldLeaf";
+			}
+			else if (field.GoldApplePieceShop != null || (null != shopItemFlyweight && shopItemFlyweight.BuyType.Text.Equals("EventCoin")))
 			{
 				foreach (Logic.NTable.NFlyweight.NShop.ShopList.Flyweight.CoinItem coinItem in shopItemFlyweight.CoinItems)
 				{
@@ -59,16 +61,25 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 				return;
 			}
 
-			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			field.ItemInfoPopup.Control.Disable();
 			field.ItemInfoPopup.FocusItem = null;
 			NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
 			field.ItemInfoPopup = null;
 
-			// An open buy dialog blocks a second one.
+			if (field.GoldLeafShop != null)
+			{
+				// An open buy dialog blocks a second one.
+				if (field.GoldLeafShopBuyPopup != null)
+					return;
+				field.GoldLeafShopBuyPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.GoldLeafShopBuyPopup>.Load(LoadCompleteGoldLeaf);
+				field.GoldLeafShopBuyPopup.shopFlyIndex = shopIndex;
+				field.GoldLeafShopBuyPopup.shopArrayIndex = index;
+				field.GoldLeafShopBuyPopup.price = price;
+				return;
+			}
+
 			if (field.BuyItemInfo != null)
 				return;
-
 			field.BuyItemInfo = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.BuyItemInfo>.Load(LoadComplete);
 			field.BuyItemInfo.shopFlyIndex = shopIndex;
 			field.BuyItemInfo.shopArrayIndex = index;
@@ -80,11 +91,24 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			Swift.Infra.Trace.Assert(objectControl == field.BuyItemInfo);
 
-			if (IsEventCoin)
+			// The dialog is filled from the list of the shop that is open.
+			if (field.GoldApplePieceShop != null)
+				field.BuyItemInfo.Control.OpenByEventCoin(field.GoldApplePieceShop.ItemShop.ShopListFlyweight, flyweight, price, shopIndex, index, itemNo, stackCount);
+			else if (field.EventCoinShop != null)
 				field.BuyItemInfo.Control.OpenByEventCoin(field.EventCoinShop.ItemShop.ShopListFlyweight, flyweight, price, shopIndex, index, itemNo, stackCount);
 			else
 				field.BuyItemInfo.Control.Open(field.Shop.ItemShop.ShopListFlyweight, flyweight, price, shopIndex, index, itemNo, stackCount);
 			field.BuyItemInfo.Control.Btn_BuyCancel.Handler = new NTransactionSetItemShop.NBuyItemInfo.Cancel_ItemPopup();
+		}
+
+		private void LoadCompleteGoldLeaf(NGameObject.NObject.NField.NControl.GoldLeafShopBuyPopup objectControl)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			Swift.Infra.Trace.Assert(objectControl == field.GoldLeafShopBuyPopup);
+
+			field.GoldLeafShopBuyPopup.Control.Enable(true);
+			field.GoldLeafShopBuyPopup.Control.BuyPopup.Open(field.GoldLeafShop.shopListFly, flyweight, price, shopIndex, index, itemNo, stackCount);
+			field.GoldLeafShopBuyPopup.Control.BuyPopup.BtnCancel.Handler = new NTransactionSetGoldLeafShop.BtnBuyCancel_ItemPopup();
 		}
 	}
 }

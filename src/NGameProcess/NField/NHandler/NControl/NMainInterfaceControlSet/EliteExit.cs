@@ -59,7 +59,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
             field.EliteExitPopup.Control.BtnCancel.Handler = new NHandler.NControl.NEliteExitPopup.BtnCancel();
             field.EliteExitPopup.Control.BtnConfirm.Handler = new NHandler.NControl.NEliteExitPopup.BtnConfirm();
 
-            NFunction.Common.SetFont(field.EliteExitPopup.Control);
+            NControl.Common.SetFont(field.EliteExitPopup.Control);
         }
     }
 }

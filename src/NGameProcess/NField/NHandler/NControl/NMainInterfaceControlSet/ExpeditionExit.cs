@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
             field.LoadCompleteUI(obj, context);
 
             LoadComplete_ExpeditionExitPopup(field.ExpeditionExitPopup);
-            NFunction.Common.SetFont(field.ExpeditionExitPopup.Control);
+            NControl.Common.SetFont(field.ExpeditionExitPopup.Control);
         }
 
         /// <summary>

@@ -41,10 +41,10 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
 
             // Shows both balances, bag money and account cash, at the moment of opening; they are
             // not refreshed here.
-            string meto = NFunction.Common.FormatMoneyType(Logic.Static.Entity.User.Bag.Money);
+            string meto = NFunction.Common.FormatMoneyType((ulong)Logic.Static.Entity.User.Bag.Money);
             control.MethoValue.SetText(meto, false);
 
-            string crystal = NFunction.Common.FormatMoneyType(Logic.Static.Entity.Account.Cash);
+            string crystal = NFunction.Common.FormatMoneyType((ulong)Logic.Static.Entity.Account.Cash);
             control.CrystalValue.SetText(crystal, false);
         }
     }

@@ -200,7 +200,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
 
             NGameProcess.NField.NFunction.NUI.ShortcutsRegistPopup.CreateRegistList(field.ShortcutsRegistPopup.DicSlot.Count, new NHandler.NControl.NShortcutRegistPopup.TouchPotionItem(0));
             NGameProcess.NField.NFunction.NUI.ShortcutsRegistPopup.SetShownListData();
-            NFunction.Common.SetFont(field.ShortcutsRegistPopup.Control);
+            NControl.Common.SetFont(field.ShortcutsRegistPopup.Control);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
             field.MiniDungeonExitPopup.Control.BtnExitPopupConfirm.Handler = new NHandler.NControl.NMiniDungeonExitPopup.BtnExitPopupConfirm();
 
             // Fonts are set only on this path, not in the typed callback.
-            NFunction.Common.SetFont(field.MiniDungeonExitPopup.Control);
+            NControl.Common.SetFont(field.MiniDungeonExitPopup.Control);
         }
     }
 }

@@ -32,11 +32,11 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet
 				return;
 			}
 
-			Logic.NFeature.NProperty.PetDeck.Slot slot = null;
-			bool ret = Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(slotIndex, out slot);
+			Logic.NFeature.NProperty.PetDeck.Slot deckSlot = null;
+			bool ret = Logic.Static.Entity.User.PetDeck.SlotTree.TryGetValue(slotIndex, out deckSlot);
 			// A summoned pet must be dismissed before its slot can be changed, so the list is
 			// refused with a message.
-			if (ret && slot.petAgent != null)
+			if (ret && deckSlot.petAgent != null)
 			{
 				NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Pet_CallAfterRescission");
 				return;

@@ -1,7 +1,6 @@
 using Common;
 using Logic.NTable.NFlyweight.NDummy;
 using Logic.NTable.NFlyweight.NGuild;
-using Logic.NTable.NFlyweight.NItem.Item.Questionable;
 using NGameObject.NObject.NField.NControl;
 using NGameObject.NResource;
 using NGameProcess.NField.NFunction;

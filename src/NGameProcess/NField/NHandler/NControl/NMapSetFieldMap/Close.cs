@@ -46,7 +46,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap
 
 			if (field.WorldMap != null)
 			{
-				Loader<WorldMap>.Unload(field.WorldMap);
+				Loader<NGameObject.NObject.NField.NControl.WorldMap>.Unload(field.WorldMap);
 
 				field.WorldMap = null;
 			}

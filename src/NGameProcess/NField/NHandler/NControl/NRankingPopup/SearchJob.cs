@@ -43,27 +43,27 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 					// For the overall ranking, cached rows are used when they exist; otherwise
 					// rows are requested, subject to CanUseRequest.
 					if (global::NGameProcess.NField.NFunction.Ranking.CheckExistRankData(
-								0UL, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, 0))
+								0L, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, 0))
 					{
 						global::NGameProcess.NField.NFunction.Ranking.SetRankingList(
-								1, 0UL, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType);
+								1, 0L, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType);
 					}
 					else if (field.RankingPopup.CanUseRequest())
 					{
 						QA_SelectRangeFromIndex.Send(
-								0, 0, 2, 0UL);
+								0, 0, 2, 0L);
 					}
 					control.ranking.JobSelectList.Disable();
 				}
 				else if (rankingState.CurrentSearchType == 1)
 				{
 					global::NGameProcess.NField.NFunction.Ranking.SortFriendData();
-					global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0UL);
+					global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0L);
 				}
 				else if (rankingState.CurrentSearchType == 2)
 				{
 					global::NGameProcess.NField.NFunction.Ranking.SortGuildData();
-					global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0UL);
+					global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0L);
 				}
 				global::NGameProcess.NField.NFunction.Ranking.ChangeSelectJob();
 				return;

@@ -41,28 +41,28 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 			{
 				if (global::NGameProcess.NField.NFunction.
 						Ranking.CheckExistRankData(
-							0UL, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType))
+							0L, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType))
 				{
 
 					global::NGameProcess.NField.NFunction.
 						Ranking.SetRankingList(
-							1, 0UL, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType);
+							1, 0L, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, rankingState.CurrentJobType);
 				}
 				else if (field.RankingPopup.CanUseRequest())
 				{
 					QA_SelectRangeFromIndex.Send(
-							rankingState.CurrentSearchType, rankingState.CurrentJobType, 2, 0UL);
+							rankingState.CurrentSearchType, rankingState.CurrentJobType, 2, 0L);
 				}
 			}
 			else if (rankingState.CurrentSearchType == 1)
 			{
 				global::NGameProcess.NField.NFunction.Ranking.ReSetScrollView();
-				global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0UL);
+				global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0L);
 			}
 			else if (rankingState.CurrentSearchType == 2)
 			{
 				global::NGameProcess.NField.NFunction.Ranking.ReSetScrollView();
-				global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0UL);
+				global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0L);
 			}
 			global::NGameProcess.NField.NFunction.Ranking.ChangeSelectJob();
 		}

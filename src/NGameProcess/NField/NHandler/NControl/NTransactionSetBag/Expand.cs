@@ -7,7 +7,6 @@ using Logic.NTable.NFlyweight;
 using Logic.NTable;
 
 
-using Define.NScene.NTown.NCustom;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag
 {

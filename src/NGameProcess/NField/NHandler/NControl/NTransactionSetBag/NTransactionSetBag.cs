@@ -192,7 +192,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
             field.BagMethoPopup.Control.MaxMetho.SetText(max, false);
             
             // Only this path applies the UI font, because this object was built from a raw asset.
-            Common.SetFont(field.BagMethoPopup.Control);
+            NControl.Common.SetFont(field.BagMethoPopup.Control);
         }
     }
     

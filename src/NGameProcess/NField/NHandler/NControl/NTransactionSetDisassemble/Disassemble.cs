@@ -51,7 +51,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble {
             field.DisassemblePupup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
             field.DisassemblePupup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
             
-            Common.SetFont(field.DisassemblePupup.Control);
+            NControl.Common.SetFont(field.DisassemblePupup.Control);
         }
     }
 }

@@ -1,7 +1,6 @@
 using static Logic.NFeature.NProperty.PetDeck;
 using NGameObject.NObject;
 using NGameObject.NResource.NUI;
-using NGameObject.NResource.NUI.NPicture;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using Swift.Infra;

@@ -77,7 +77,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
 					// previews close their play state before the object is destroyed.
 					if (root.EndTime <= Logic.Static.Entity.ServerTick)
 					{
-						if (root.WeatherEffect.Control.ShowType == NGameObject.NObject.NField.NControl.WeatherEffect.ShowType.BattleField)
+						if (root.WeatherEffect.Control.ShowType == NGameObject.NObject.NField.NControl.WeatherEffect.ShowType.Field)
 						{
 							NGameProcess.NField.NFunction.WeatherEffect.CloseWeatherEffectPlay();
 						}
@@ -113,7 +113,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
 					NGameObject.NObject.NField.Layer.ChangeLayersRecursively(base.LogicObject.GameObject.transform, NGameObject.NObject.NField.Layer.UIMain);
 				}
 			}
-			else if (root.WeatherEffect.Control.ShowType == NGameObject.NObject.NField.NControl.WeatherEffect.ShowType.BattleField && NGameObject.NObject.NField.Layer.Default != base.LogicObject.GameObject.layer)
+			else if (root.WeatherEffect.Control.ShowType == NGameObject.NObject.NField.NControl.WeatherEffect.ShowType.Field && NGameObject.NObject.NField.Layer.Default != base.LogicObject.GameObject.layer)
 			{
 				NGameObject.NObject.NField.Layer.ChangeLayersRecursively(base.LogicObject.GameObject.transform, NGameObject.NObject.NField.Layer.Default);
 			}

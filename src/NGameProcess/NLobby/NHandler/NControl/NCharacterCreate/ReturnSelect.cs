@@ -35,8 +35,8 @@ namespace NGameProcess.NLobby.NHandler.NControl.NCharacterCreate{
             {
                 CharacterCreate.Close();
                 RaceSelect.Open();
-                Fader.FadeInExecuter fadein = null;
-                End end = null;
+                Fader.LoadChecker fadein = null;
+                Fader.OnFinishCallback end = null;
                 NBase.NObject.Static.Instance.Fader.FadeIn(fadein, end);
             };
             NBase.NObject.Static.Instance.Fader.FadeOut(fadeout);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using NBase.NObject;
 using NBase.NProcess;
-using NGameObject.NControl;
 using NGameObject.NObject;
 using NGameProcess.NLobby.NFunction;
 
@@ -41,8 +40,8 @@ namespace NGameProcess.NLobby.NHandler.NControl.NCharacterSelect{
                 // The select screen is disabled behind the fade, before race selection opens.
                 NGameObject.NObject.Static.Instance.Lobby.CharacterSelect.Control.Disable();
                 RaceSelect.Open();
-                Fader.FadeInExecuter fadein = null;
-                End end = null;
+                Fader.LoadChecker fadein = null;
+                Fader.OnFinishCallback end = null;
                 NBase.NObject.Static.Instance.Fader.FadeIn(fadein, end);
             };
             NBase.NObject.Static.Instance.Fader.FadeOut(fadeout);

@@ -3,7 +3,6 @@ using NBase.NProcess;
 using NGameObject.NControl.NCharacterSelect;
 using NGameObject.NObject.NLobby.NControl;
 using NGameProcess.NLobby.NFunction;
-using NUI;
 using NGameProcess.NStatic.NFunction;
 using UIBase.NComponent;
 using UnityEngine;

@@ -45,8 +45,8 @@ namespace NGameProcess.NLobby.NHandler.NControl.NCharacterSelect{
                 NGameProcess.NTitle.Facade.Start();
                 // The new scene is registered with the updater before the fade-in shows it.
                 Updater.UpdateNewScene();                    
-                Fader.FadeInExecuter fadein = null;
-                End end = null;
+                Fader.LoadChecker fadein = null;
+                Fader.OnFinishCallback end = null;
                 NBase.NObject.Static.Instance.Fader.FadeIn(fadein, end);
             };
             NBase.NObject.Static.Instance.Fader.FadeOut(fadeout);

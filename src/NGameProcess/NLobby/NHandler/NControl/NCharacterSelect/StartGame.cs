@@ -8,9 +8,7 @@ using UnityEngine;
 using Logic.NPerform.NGame.NJoin;
 using NGameObject.NControl;
 using NGameProcess.NLobby.NFunction;
-using NUI;
 using UIBase.NComponent;
-using NLogic.Static;
 
 namespace NGameProcess.NLobby.NHandler.NControl.NCharacterSelect
 {

@@ -17,6 +17,7 @@ using NGameObject.NObject.NField.NEffect.NDummySetItemData;
 
 namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
 {
+    using Suit = Logic.NFeature.NProperty.Suit;
     /// <summary>
     /// Holds two part maps for the preview character: equipDataTree is what is drawn, keyed by part
     /// code, and previewTree tracks items picked in the catalog. Both keep at most one item per

@@ -2,10 +2,7 @@ using System;
 
 using NGameObject;
 using NGameObject.NObject;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage;
-using NGameObject.NObject.NAsset.NFlyweight.NPackage.NGameObject;
 
-using NGameObject.NObject.NField.NEffect.NDamageFont;
 using NGameObject.NObject.NField;
 
 using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
@@ -126,7 +123,7 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
 			Logic.NFeature.IAgent owner = null;
 			Logic.NFeature.IAgent opponetActor = null;
 
-            DamageFont2.Display( actionType, skinFlyweight, anim, isCritical, value, owner, opponetActor, creature.GameObject, spawnPos, 
+            NGameProcess.NField.NFunction.DamageFont2.Display( actionType, skinFlyweight, anim, isCritical, value, owner, opponetActor, creature.GameObject, spawnPos, 
                                 Logic.Static.Entity.ServerTick, 1, true,  layer, Panel,  depth  );
 		}
     }

@@ -23,7 +23,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
 		/// passed to the handler, so a later draw changes what an earlier handler sees.
 		/// </summary>
 		private Dictionary<ulong, byte> OffsetTree = new Dictionary<ulong, byte>();
-		private Dictionary<byte, Item> ItemTree = new Dictionary<byte, Item>();
+		private Dictionary<byte, Logic.NFeature.Item> ItemTree = new Dictionary<byte, Logic.NFeature.Item>();
 
 		public bool Setting(PopupType popupType, Popup popup, bool enable)
 		{

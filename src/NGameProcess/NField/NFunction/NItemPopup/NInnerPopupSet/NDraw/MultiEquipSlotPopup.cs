@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 	{
 		public			void				Open	( NGameObject.NControl.NItemPopup.NData.Info info )
 		{
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 
 			// A second Open while one is loaded keeps the first popup and its Info.
 			if ( null != field.ItemPopupMultiEquipSlotPopup )
@@ -31,7 +31,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 		}
 		public			void				Close	()
 		{
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 
 			// Nothing is unloaded until Control exists, so a Close during loading leaves the field
 			// set.
@@ -45,7 +45,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 		
 		private	static	void			LoadComplete	( NGameObject.NObject.NField.NControl.ItemPopupMultiEquipSlotPopup objectControl )
 		{
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 
 			// The loaded object must be the one stored by Open; a stale callback trips this
 			// assert.

@@ -53,7 +53,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
                         ushort.TryParse(strArray[(i * argsCount) + 3], out item.channelIndex);
                         index = 0;
                         ushort.TryParse(strArray[(i * argsCount) + 4], out index);
-                        item.worldFlyweight = World.Static.Instance.BinaryContainer.SearchIndex(index);
+                        item.worldFlyweight = Logic.NTable.NFlyweight.NWorld.World.Static.Instance.BinaryContainer.SearchIndex(index);
                         if (((null != item.jobFlyweight) && (null != item.levelFlyweight)) && (null != item.worldFlyweight))
                         {
 							list.Add(item);
@@ -103,7 +103,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
             public ulong charNo;
             public ushort channelIndex;
             public string charName;
-            public World.BinaryFlyweight worldFlyweight;
+            public Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight worldFlyweight;
             public Job.Flyweight jobFlyweight;
             public Level.Flyweight levelFlyweight;
         }

@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
     using System.Collections.Generic;
     using Logic.NTable.NFlyweight.NQuest;
     using static NGameObject.NObject.NField.Quest;
+    using IContext = NGameObject.NObject.NField.SystemTutorial.Subject.IContext;
 
     /// <summary>
     /// Strategy컨텐츠 형식을 정의하는 컨텐츠 클래스

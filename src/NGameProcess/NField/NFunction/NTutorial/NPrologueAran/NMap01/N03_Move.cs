@@ -150,7 +150,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap01
 						Common.DeleteAllArrow();
 						Common.SetStand();
 						Common.ClearPressed();
-						Field field = Static.Instance.Field;
+						Field field = NGameObject.NObject.Static.Instance.Field;
 						MainInterface control = field.MainInterface.Control;
 						Common.CaptureFocus2(control.ControlContainer.DownButton, false, true);
 						Common.CaptureFocus2(control.ControlContainer.JumpButton);
@@ -195,7 +195,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap01
 						Common.CreateArrow(815, 455, 0);
 						Common.SetStand();
 						Common.ClearPressed();
-						Field field = Static.Instance.Field;
+						Field field = NGameObject.NObject.Static.Instance.Field;
 						MainInterface control = field.MainInterface.Control;
 						Common.CaptureFocus2(control.ControlContainer.JumpButton);
 						Common.NotifySimpleText("UITutorialUI_MoveToRopeJump");
@@ -216,7 +216,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap01
 				Common.ClearPressed();
 				Common.CreateArrow(815, 355, 0);
 				Common.CreateArrow(815, 455, 0);
-				Field field2 = Static.Instance.Field;
+				Field field2 = NGameObject.NObject.Static.Instance.Field;
 				MainInterface control2 = field2.MainInterface.Control;
 				Common.CaptureFocus2(control2.ControlContainer.UpButton);
 				Common.NotifySimpleText("UITutorialUI_MoveToRopeUp");

@@ -119,7 +119,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap01
 
 			Common.UpdateArrowVisible(true);
 
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// A non-null warpgate on the PC is used as the sign that the player is standing at a
 			// gate.
 			if (null != field.PC.warpgate)

@@ -114,7 +114,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 					Common.CreateQuestEffect2(agent.LogicAgent);
 				}
 			}
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// While the quest dialog is open every effect is deleted each frame; the flag is not
 			// reset, so the effect does not come back after the dialog closes.
 			if (field.QuestDialog != null && null != field.QuestDialog.Control)

@@ -72,7 +72,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			// the final close prompt is not cut short.
 			if (Common.CheckQuestComplete(task.NextTask))
 			{
-				Field field = Static.Instance.Field;
+				Field field = NGameObject.NObject.Static.Instance.Field;
 				if (field.Bag != null)
 				{
 					return false;
@@ -89,7 +89,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			Common.LockInput();
 			Common.ShowMainUIStatus();
 			Common.ShowMainUIMenuBag();
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 
 			Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
 
@@ -116,7 +116,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 			Common.HideAllWarp();
 			Common.HideMainUIMenuVertical();
 
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// Each trigger block returns until its window is present, so the prompts advance
 			// strictly in order: bag, item info, register, register close, info close, bag close.
 			if (!triggerBag)
@@ -160,7 +160,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 						string code = field.Bag.SelectedBagTabCode;
 						Logic.NTable.NFlyweight.NItem.Package.Flyweight flyweight = Logic.NTable.NFlyweight.NItem.Package.Static.Instance.Container.Search(code) as Logic.NTable.NFlyweight.NItem.Package.Flyweight;
 						BagSlot bagSlot = item as BagSlot;
-						NGameObject.NObject.NStatic.NBag.Place bagPlace = Static.Instance.Global.Bag.Search(flyweight.Place.Flyweight);
+						NGameObject.NObject.NStatic.NBag.Place bagPlace = NGameObject.NObject.Static.Instance.Global.Bag.Search(flyweight.Place.Flyweight);
 						NGameObject.NObject.NStatic.NBag.Package bagPackage = bagPlace.Search(code);
 
 						// When the slot's item index is not in the package, the info and register

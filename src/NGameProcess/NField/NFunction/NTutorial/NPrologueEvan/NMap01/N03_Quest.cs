@@ -132,7 +132,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 					Common.CreateQuestEffect2(agent.LogicAgent, false);
 				}
 			}
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// Once the quest dialog is open the marker effect is cleared, and it is not recreated
 			// because triggerEffect stays true.
 			if (field.QuestDialog != null && null != field.QuestDialog.Control)

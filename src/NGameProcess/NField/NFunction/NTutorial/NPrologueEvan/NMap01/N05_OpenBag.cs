@@ -77,7 +77,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 			// closed, so the final close prompt is always seen.
 			if (Common.CheckQuestComplete(task.NextTask))
 			{
-				Field field = Static.Instance.Field;
+				Field field = NGameObject.NObject.Static.Instance.Field;
 				if (field.Bag != null)
 				{
 					return false;
@@ -93,7 +93,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 			Common.LockInput();
 			Common.ShowMainUIStatus();
 			Common.ShowMainUIMenuBag();
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// Focus starts on the main menu button; once the menu opens, focus moves to its bag
 			// button in OnUpdate.
 			Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
@@ -119,7 +119,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 			Common.HideSelfQuestIcon();
 			Common.HideAllWarp();
 			Common.HideMainUIMenuVertical();
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			if (field == null)
 			{
 				return;
@@ -162,7 +162,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 					BagSlot bagSlot;
 					bagSlot = item as BagSlot;
 					NGameObject.NObject.NStatic.NBag.Place place;
-					place = Static.Instance.Global.Bag.Search(flyweight.Place.Flyweight);
+					place = NGameObject.NObject.Static.Instance.Global.Bag.Search(flyweight.Place.Flyweight);
 					NGameObject.NObject.NStatic.NBag.Package package;
 					package = place.Search(selectedBagTabCode);
 					// If the first slot's item is not in the selected package, the popup stage is

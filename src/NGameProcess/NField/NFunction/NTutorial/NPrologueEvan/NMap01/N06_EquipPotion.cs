@@ -164,7 +164,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 
 		private IEnumerator PotionEffect()
 		{
-			Field scene = Static.Instance.Field;
+			Field scene = NGameObject.NObject.Static.Instance.Field;
 			scene.TutorialUI.Control.HPPotionEffect.SetActive(true);
 			scene.TutorialUI.Control.MPPotionEffect.SetActive(true);
 			// Both effects stay visible for 2.1 seconds before being turned off.

@@ -114,7 +114,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 			Common.HideQuestDialogCloseButton();
 			Common.HideSystemMessage();
 			Common.UpdateArrowVisible(false);
-			Field field = Static.Instance.Field;
+			Field field = NGameObject.NObject.Static.Instance.Field;
 			// The warp gate field is set while the player stands at a gate, which switches the
 			// prompt to using it.
 			if (null != field.PC.warpgate)

@@ -87,12 +87,12 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NAppointGroup
                 else
                 {
                     // The request is sent only while the subleader count is below the limit.
-                    QA_ChangeGrade.Send(appointCharNo, (uint)Logic.NFeature.Guild.Guilder.EGrade.subleader);
+                    QA_ChangeGrade.Send(appointCharNo, (int)Logic.NFeature.Guild.Guilder.EGrade.subleader);
                 }
             }
             else if (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.Member)
             {
-                QA_ChangeGrade.Send(appointCharNo, (uint)Logic.NFeature.Guild.Guilder.EGrade.normal);
+                QA_ChangeGrade.Send(appointCharNo, (int)Logic.NFeature.Guild.Guilder.EGrade.normal);
             }
             else if (ctrl.AppointGuroup.appointType == NGameObject.NControl.NGuildManagePopup.AppointGroup.EAppointType.Master)
             {

@@ -4,14 +4,12 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop
 
     using global::NGameObject.NControl;
     using global::NGameObject.NControl.NCristalShop;
-    using global::NGameObject.NControl.NCristalShop.Cart;
     using global::NGameObject.NControl.NCristalShop.NCart;
 
     using global::NGameObject.NObject;
     using global::NGameObject.NObject.NField;
     using global::NGameObject.NObject.NField.NControl;
 
-    using global::NGameObject.NObject.NField.NControl.NCristalShop.Cart;
 
     using global::NGameProcess.NField.NFunction;
     using global::NGameProcess.NField.NFunction.NCristalShop;

@@ -5,7 +5,6 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
     using global::ClientLogic.Table.NFlyweight.NLanguage;
 
     using global::ClientLogic.Table.NFlyweight.NItem;
-    using global::ClientLogic.Table.NFlyweight.NItem.Item;
 
     using global::Logic.NTable.NFlyweight.NPotential;
 

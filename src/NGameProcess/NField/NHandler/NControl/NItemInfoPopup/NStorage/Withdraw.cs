@@ -174,7 +174,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 			string key = "StoragePopup_ItemTransaction_WithdrawDescription";
 			Language.BinaryFlyweight flyweight = Language.Static.Instance.Container.SearchCode(key);
 			field.StoragePopup.Control.ItemTransaction.Description.SetText(flyweight.Msg.Value, false);
-            Common.SetFont(field.StoragePopup.Control);
+            NControl.Common.SetFont(field.StoragePopup.Control);
 		}
 	}
 }

@@ -64,7 +64,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetFieldMap.PartyList
 
             if (field.WorldMap != null)
             {
-                Loader<WorldMap>.Unload(field.WorldMap);
+                Loader<NGameObject.NObject.NField.NControl.WorldMap>.Unload(field.WorldMap);
 
                 field.WorldMap = null;
             }

@@ -34,7 +34,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeon.NResultPopup
 			Logic.NPerform.NGame.NMiniDungeon.CN_ResultConfirm.Send();
 			// Respawns on the current terrain at the x position truncated to int, facing the base
 			// direction.
-			Logic.NPerform.NGame.NWorld.CQ_Respawn.Send(Me.ActionNew.Walker.Terrain.Index, (int)Me.ActionNew.Walker.Absolute.x,  Me.ActionNew.BaseDirection);
+			Logic.NPerform.NGame.NWorld.CQ_Respawn.Send(Me.ActionNew.Walker.Terrain.Index, (int)Me.ActionNew.Walker.Absolute.x,  Me.ActionNew.BaseDirection, false);
 		}
 	}
 }

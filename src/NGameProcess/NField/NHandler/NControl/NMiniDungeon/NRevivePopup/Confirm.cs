@@ -30,7 +30,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeon.NRevivePopup
 			NGameProcess.NField.NFunction.NMiniDungeon.MiniDungeon.OnMiniDungeonClose();
 
 			NGameObject.NObject.NField.Agent Me = NGameObject.NObject.Static.Instance.Field.PC;
-			Logic.NPerform.NGame.NWorld.CQ_Respawn.Send(Me.ActionNew.Walker.Terrain.Index, (int)Me.ActionNew.Walker.Absolute.x,  Me.ActionNew.BaseDirection);
+			Logic.NPerform.NGame.NWorld.CQ_Respawn.Send(Me.ActionNew.Walker.Terrain.Index, (int)Me.ActionNew.Walker.Absolute.x,  Me.ActionNew.BaseDirection, false);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NControl.NNewOption.NEffectSetting {
             int MyDamageFontView = Logic.NConfig.Static.NService.Option.Default_MyDamageFontView;
 
             //change save
-            Config Device = NGameObject.NConfig.Static.Instance.Device;
+            NGameObject.NConfig.Device Device = NGameObject.NConfig.Static.Instance.Device;
 
             // The keys must match the ones the single-option handlers read, or those toggles would
             // read stale values.

@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NHandler.NControl.NSkillPopup.NRegistPopup
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             NGameObject.NControl.Skill      control     = field.SkillMenu.Control;
             // Indexing the slot list throws if slotIndex is out of range, before the assert runs.
-            RegistSlot                      registSlot  = control.RegistSlots[slotIndex];
+            NGameObject.NControl.NSkillPopup.RegistSlot registSlot  = control.RegistSlots[slotIndex];
             var                             mainSlots   = field.MainInterface.Control.ControlContainer;
 
             Swift.Infra.Trace.Assert(null != registSlot);

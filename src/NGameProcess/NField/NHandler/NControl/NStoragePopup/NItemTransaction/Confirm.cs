@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NStoragePopup.NItemTransaction
                     // owner number.
                     if (isBind)
                     {
-                        bool isOwner = Logic.Static.Entity.User.Property.Player.CharNo == focusItem.Base.OwnerNo;
+                        bool isOwner = (long)Logic.Static.Entity.User.Property.Player.CharNo == focusItem.Base.OwnerNo;
 
                         if (!isOwner)
                         {

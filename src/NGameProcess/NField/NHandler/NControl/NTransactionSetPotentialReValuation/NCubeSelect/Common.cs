@@ -4,7 +4,6 @@ using NGameObject.NObject;
 using NGameObject.NControl.NPotentialValudationRetry;
 using NGameObject.NObject.NField.NControl.NCommon;
 using ClientLogic.Table;
-using NUI.NCommon.Button;
 using NGameObject.NControl.NTransactionSet;
 
 namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPotentialRevaluation.NCubeSelect

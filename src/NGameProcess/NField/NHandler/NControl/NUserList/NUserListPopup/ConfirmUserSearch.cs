@@ -27,7 +27,7 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 		{
 			Keyboard.Close();
 			NGameObject.NControl.UserList control = NGameObject.NObject.Static.Instance.Field.UserList.Control;
-			UserSearch userSearch = control.UserListSet.UserListPopup.UserSearch;
+			NGameObject.NControl.NUserList.NPopup.UserSearch userSearch = control.UserListSet.UserListPopup.UserSearch;
 			if (userSearch.NickNameValue.Equals(string.Empty))
 			{
 				return;

@@ -58,8 +58,8 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon
 			}
 
 			// 가방 공간
-			int maxBagCount = Static.Entity.User.Bag.Size;
-			int useBagCount = Static.Entity.User.Bag.NumerableItemCount;
+			int maxBagCount = Logic.Static.Entity.User.Bag.Size;
+			int useBagCount = Logic.Static.Entity.User.Bag.NumerableItemCount;
 			int remainCount = maxBagCount - useBagCount;
 			// A box that is the last of its stack frees its own slot when used, so that slot is
 			// left out of the free space here.

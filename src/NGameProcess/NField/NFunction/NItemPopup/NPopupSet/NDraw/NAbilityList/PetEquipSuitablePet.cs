@@ -35,7 +35,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 					AbilityListItem.EType.Line );
 			}
 
-			string title = Static.Instance.GetMessage( "ItemPopup_PetEquip_SuitablePetLabel" );
+			string title = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( "ItemPopup_PetEquip_SuitablePetLabel" );
 
 			{
 				UIListItem listItem = abilityList.Add(new ListItem(), false);
@@ -64,7 +64,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 						// which gives the pet's display name.
 						ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight binaryFlyweight3 = petItemBinaryFlyweightBase.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
-						string petName = Static.Instance.GetMessage( binaryFlyweight3.Language );
+						string petName = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( binaryFlyweight3.Language );
 
 						UIListItem listItem = abilityList.Add(new ListItem(), false);
 						AbilityListItem abilityListItem = listItem as AbilityListItem;

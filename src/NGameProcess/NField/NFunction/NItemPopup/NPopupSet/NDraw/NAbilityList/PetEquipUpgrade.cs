@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 			Info info
 			)
 		{
-			string title = Static.Instance.GetMessage( "ItemPopup_PetEquip_UpgradeLabel" );
+			string title = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage( "ItemPopup_PetEquip_UpgradeLabel" );
 			int startLevel = info.ItemFlyweight.PetEquip.StartLevel.Index.Value;
 			// The owned item's upgrade level wins when both the contents data and its upgrade
 			// record are present; otherwise the table's starting level is shown.

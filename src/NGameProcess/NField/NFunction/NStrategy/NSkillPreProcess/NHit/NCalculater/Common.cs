@@ -12,6 +12,8 @@ using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
 {
+    using Agent = NGameObject.NObject.NField.Agent;
+
     /// <summary>
     /// 계산기 공용
     /// </summary>

@@ -11,6 +11,8 @@ using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
 {
+    using Agent = NGameObject.NObject.NField.Agent;
+
     /// <summary>
     /// 체공 정지
     /// </summary>

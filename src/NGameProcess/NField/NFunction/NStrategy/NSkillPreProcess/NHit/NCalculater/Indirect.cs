@@ -12,6 +12,8 @@ using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
 {
+    using Agent = NGameObject.NObject.NField.Agent;
+
     /// <summary>
     /// 직접공격이 실패했을 때. 하위 결과를 실행한다.
     /// </summary>
@@ -30,7 +32,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
             TIndirect indexCalculater = flyweight.calculate.Indirect;
             ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight effect = ClientLogic.Table.NFlyweight.NEffect.Effect.Static.Instance.BinaryContainer.SearchIndex(indexCalculater.Effect);
             Agent attacker = result.attacker.Pair as Agent;
-            Target.AgentInfo attackAgent = new Target.AgentInfo(result.attacker);
+            Target.AgentInfo attackAgent = new Target.AgentInfo(result.attacker, null);
             // The table time length is the fixed delay from this tick to the sub-result, no matter
             // the distance.
             uint interval = (uint)indexCalculater.TimeLength;

@@ -13,6 +13,8 @@ using PreProcessingResult = NGameObject.NObject.NField.NSkillPreProcessor.Result
 
 namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalculater
 {
+    using Agent = NGameObject.NObject.NField.Agent;
+
     /// <summary>
     /// 투사체 발사
     /// </summary>
@@ -63,7 +65,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     {
                         UnityEngine.Vector2 offset = UnityEngine.Vector2.zero;
                         
-                        Target.AgentInfo a = new Target.AgentInfo(attacker.LogicAgent);
+                        Target.AgentInfo a = new Target.AgentInfo(attacker.LogicAgent, null);
                         
                         // 투사체 출력
                         EffectNew.BulletLoad(
@@ -83,7 +85,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     {
                         UnityEngine.Vector2 offset = UnityEngine.Vector2.zero;
 
-                        Target.AgentInfo a = new Target.AgentInfo(attacker.LogicAgent);
+                        Target.AgentInfo a = new Target.AgentInfo(attacker.LogicAgent, null);
 
                         // 투사체 출력
                         EffectNew.BulletLoad(
@@ -200,7 +202,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     // reads the attacker's facing.
                     if (null != attacker)
                     {
-                        a = new Target.AgentInfo(attacker.LogicAgent);
+                        a = new Target.AgentInfo(attacker.LogicAgent, null);
                     }
                     Target.AgentInfo b = new Target.AgentInfo(contact.agent, contact.hitOffset);
 

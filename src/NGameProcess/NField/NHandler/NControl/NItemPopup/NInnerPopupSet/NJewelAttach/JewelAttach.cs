@@ -69,7 +69,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NJewel
             // before any check.
             int slotIndex = (int)UIBase.NComponent.Static.Instance.Temp.Key;
             Static.Instance.Field.Suit.Control.suit.JewelGroup.FocusSlot = slotIndex;
-            Logic.NFeature.NProperty.JewelDeck.Slot slot = User.JewelDeck.GetSlot(deckIndex, (byte)slotIndex);
+            Logic.NFeature.NProperty.JewelDeck.Slot slot = Logic.Static.Entity.User.JewelDeck.GetSlot(deckIndex, (byte)slotIndex);
             
             // 슬롯이 없으면 닫기
             if (null == slot) {
@@ -92,7 +92,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NJewel
             }
 
             // Below the slot's open level a lock notice shows and the popups stay open.
-            if (User.Property.Player.Level.Level.Index.Value < level) {
+            if (Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value < level) {
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Jewel_SlotLock", level.ToString());
                 return;
             }

@@ -38,11 +38,11 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NPoten
 				return;
 
 			int metho = field.ItemPopupPotentialValuationPopup.Control.CurrentMetho;
-			if (User.Bag.Money < metho)
+			if (Logic.Static.Entity.User.Bag.Money < metho)
 			{
 				// Negative difference, negated for the message; e.g. money 300 and cost 1000 show
 				// 700.
-				long lackMetho = User.Bag.Money - metho;
+				long lackMetho = Logic.Static.Entity.User.Bag.Money - metho;
 				SystemMessage.Notify("ItemPopup_Potential_Potential_Lack_Metho", lackMetho * -1);
 				return;
 			}

@@ -5,6 +5,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using Logic.NPerform.NGame;
     using NGameProcess.NField.NFunction;
     using ClientLogic.Table.NFlyweight.NLanguage;
+    using NUI = NGameProcess.NField.NFunction.NUI;
 
     public class FeverBuffPotion : NBase.NObject.IHandler
     {
@@ -46,10 +47,10 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
                 return;
             }
 
-            int feverPoint = User.FeverBuff.ActiveFlyweight.MaxPoint.Value;
+            int feverPoint = Logic.Static.Entity.User.FeverBuff.ActiveFlyweight.MaxPoint.Value;
             // A gauge already at or above its maximum would gain nothing, so the item is kept
             // rather than used.
-            if (feverPoint <= User.FeverBuff.Point)
+            if (feverPoint <= Logic.Static.Entity.User.FeverBuff.Point)
             {
                 //채팅메시지 출력
                 NUI.SystemMessage.Notify("FeverBuffPotion_GaugeIsFull");

@@ -4,6 +4,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource;
     using ClientLogic.Table.NFlyweight.NLanguage;
+    using NUI = NGameProcess.NField.NFunction.NResource.NUI;
 
 
     /// <summary>메가폰

@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             var iteminfo = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
             // A disabled battler gets the same message as auto-move, because the return would move
             // the character.
-            if (User.Property.Battler.IsEnable == false)
+            if (Logic.Static.Entity.User.Property.Battler.IsEnable == false)
             {
                 NFunction.NUI.SystemMessage.Notify("CannotUseAutoMove");
                 return;
@@ -62,7 +62,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             /// <summary>
             /// 아이템을 사용하여 스탠드 호출
             /// </summary>
-            var callAgent = (User.Pair as NGameObject.NObject.NField.Agent);
+            var callAgent = (Logic.Static.Entity.User.Pair as NGameObject.NObject.NField.Agent);
             // The character is set to stand only when not on vertical terrain, so climbing keeps
             // its current pose.
             if (!callAgent.ActionNew.Walker.Terrain.IsVertical)

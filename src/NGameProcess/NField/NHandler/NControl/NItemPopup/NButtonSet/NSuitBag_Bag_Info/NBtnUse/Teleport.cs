@@ -38,7 +38,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
         {
             var iteminfo = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
 
-            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight myWorld = User.Property.World.Flyweight;
+            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight myWorld = Logic.Static.Entity.User.Property.World.Flyweight;
             if (myWorld.CanUseItemTeleport == false)
             {
                 NFunction.NUI.SystemMessage.Notify("Item_TeleportItem_WrongPlace");
@@ -53,7 +53,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             }
 
 
-            if (User.Property.Battler.IsEnable == false)
+            if (Logic.Static.Entity.User.Property.Battler.IsEnable == false)
             {
                 NFunction.NUI.SystemMessage.Notify("CannotUseAutoMove");
                 return;

@@ -77,7 +77,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
                 TicketData itemInfo;
                 // Held elite tickets are read from the ticket tree under key 1, and count stays 0
                 // when there is no entry.
-                if (User.Ticket.TicketTree.TryGetValue(1, out itemInfo) == true)
+                if (Logic.Static.Entity.User.Ticket.TicketTree.TryGetValue(1, out itemInfo) == true)
                 {
                     count = itemInfo.count;
                 }
@@ -129,7 +129,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
 
                 //용도검사
                 //티켓아이템수+이미 보유하고잇는 수
-                int count = User.Property.MiniDungeon.RemainTicket;
+                int count = Logic.Static.Entity.User.Property.MiniDungeon.RemainTicket;
                 // Uses the remaining mini dungeon tickets instead of the ticket tree, and the
                 // limit is inclusive, as for elite tickets.
                 int ticketDecision = iteminfo.ItemFlyweight.Ticket.Count + count;

@@ -30,7 +30,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
         public void OnUp()
         {
             var iteminfo = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
-            if (User.Property.Battler.IsEnable == false)
+            if (Logic.Static.Entity.User.Property.Battler.IsEnable == false)
             {
                 NFunction.NUI.SystemMessage.Notify("CannotUseAutoMove");
                 return;
@@ -59,7 +59,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             /// <summary>
             /// 아이템을 사용하여 스탠드 호출
             /// </summary>
-            var callAgent = (User.Pair as NGameObject.NObject.NField.Agent);
+            var callAgent = (Logic.Static.Entity.User.Pair as NGameObject.NObject.NField.Agent);
             // Standing is forced only off vertical terrain, so a climbing character is not snapped
             // to a standing pose.
             if (!callAgent.ActionNew.Walker.Terrain.IsVertical)

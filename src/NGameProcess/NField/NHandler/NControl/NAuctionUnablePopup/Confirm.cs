@@ -1,0 +1,17 @@
+namespace NGameProcess.NField.NHandler.NControl.NAuctionUnablePopup
+{
+	/// <summary>
+	/// Confirm button of the auction closed-hours notice: the notice closes.
+	/// </summary>
+	public class Confirm : NBase.NObject.IHandler
+	{
+		public void OnDown() { }
+		public void OnLongDown() { }
+		public void OnHover() { }
+
+		public void OnUp()
+		{
+			NGameObject.NObject.NField.NControl.AuctionUnablePopup.Close();
+		}
+	}
+}
