@@ -25,6 +25,7 @@ namespace NGameObject
                         Integer,
                         Percent, //1% = 100
                         Permill, //1‰ = 1000
+                        None,
                     }
 
                     public enum EDescriptionDataType
@@ -33,6 +34,7 @@ namespace NGameObject
                         SpecialInfo,
                         Parts,
                         SuccessUpgrade,
+                        None,
                     }
                 }
             }

@@ -33,6 +33,7 @@ namespace NGameObject
                         SpecialInfo,
                         Parts,
                         SuccessUpgrade,
+                        None,
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace NGameProcess
                         class N05_OpenBag : State
                         {
                             Task.BinaryFlyweight task;
-                            World.BinaryFlyweight world;
+                            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
                             Dummy.BinaryFlyweight dummyElluelEntrance_01;
                             Dummy.BinaryFlyweight dummyDanika_01;
@@ -445,7 +445,7 @@ namespace NGameProcess
                         class N06_EquipPotion : State
                         {
                             Task.BinaryFlyweight task;
-                            World.BinaryFlyweight world;
+                            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
                             Item.BinaryFlyweight hpPotion;
                             Item.BinaryFlyweight mpPotion;
@@ -667,7 +667,7 @@ namespace NGameProcess
                         class N07_Self : State
                         {
                             Task.BinaryFlyweight task;
-                            World.BinaryFlyweight world;
+                            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
                             Dummy.BinaryFlyweight dummyElluelEntrance_01;
                             Dummy.BinaryFlyweight dummyDanika_01;
@@ -830,7 +830,7 @@ namespace NGameProcess
                         class N08_Self : State
                         {
                             Task.BinaryFlyweight task;
-                            World.BinaryFlyweight world;
+                            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
                             Dummy.BinaryFlyweight dummyElluelEntrance_01;
                             Dummy.BinaryFlyweight dummyDanika_01;

@@ -37,9 +37,9 @@ namespace NGameProcess
                         {
                             NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup popup = NGameObject.NObject.NStatic.Static.Instance.ToyWithdrawalPopup;
                             if (popup == null) return;
-                            // Only a popup still in Wait takes an answer, so a repeated press or a
+                            // Only a popup still in Enable takes an answer, so a repeated press or a
                             // press after Confirm never calls Recover again.
-                            if (popup.Result != NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Wait) return;
+                            if (popup.Result != NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Enable) return;
                             NGameObject.NToy.Static.Instance.Facade.Recover(false);
                             // Result is set after Recover, which marks the popup as answered.
                             popup.Result = NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Cancel;

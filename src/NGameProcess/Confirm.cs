@@ -37,9 +37,9 @@ namespace NGameProcess
                         {
                             NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup popup = NGameObject.NObject.NStatic.Static.Instance.ToyWithdrawalPopup;
                             if (popup == null) return;
-                            // Only a popup still in Wait takes an answer, so a second press or a
+                            // Only a popup still in Enable takes an answer, so a second press or a
                             // press after Cancel is ignored.
-                            if (popup.Result != NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Wait) return;
+                            if (popup.Result != NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Enable) return;
                             NGameObject.NToy.Static.Instance.Facade.Recover(true);
                             // Setting Result last keeps any later press out.
                             popup.Result = NGameObject.NObject.NStatic.NControl.ToyWithdrawalPopup.EResult.Confirm;

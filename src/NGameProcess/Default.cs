@@ -547,7 +547,7 @@ internal class Default : ALogicObject, LoadResourceReady.IDownloader
 				scene.WifiWarningPopup.Control.Enable( true );
 
 				// ユーザーが選択するまで待機
-				while( scene.WifiWarningPopup.Result == NGameObject.NObject.NTitle.NControl.WifiWarningPopup.EResult.Disable ) {
+				while( scene.WifiWarningPopup.Result == NGameObject.NObject.NTitle.NControl.WifiWarningPopup.EResult.Enabled ) {
 					yield return null;
 				}
 				

@@ -46,7 +46,7 @@ namespace NGameObject.NControl
 		/// 협곡 대기실 나가기 창(이탈방지 메시지 표시)
 		/// </summary>
 		public GameObject ExitObject;
-		public ExitPopup Exit;
+		public NExpeditionWaitRoom.ExitPopup Exit;
 		public InvitePopup InvitePopup;
 		
 		/// <summary>

@@ -31,14 +31,14 @@ namespace NGameObject.NControl
 
         public GameObject BaseFrame;
 
-        public UpgradeTab UpgradeTab;
-        public TransmissionTab TransmissionTab;
-        public ToadHammerTab ToadHammerTab;
+        public NStarforceUpgrade.UpgradeTab UpgradeTab;
+        public NStarforceUpgrade.TransmissionTab TransmissionTab;
+        public NStarforceUpgrade.ToadHammerTab ToadHammerTab;
 
-        public UpgradeAskPopup UpgradeAskPopup;
-        public UpgradeNoticePopup UpgradeNoticePopup;
+        public NStarforceUpgrade.UpgradeAskPopup UpgradeAskPopup;
+        public NStarforceUpgrade.UpgradeNoticePopup UpgradeNoticePopup;
         public UpgradeResultPopup UpgradeResultPopup;
-        public UpgradeMiniGamePopup UpgradeMiniGamePopup;
+        public NStarforceUpgrade.UpgradeMiniGamePopup UpgradeMiniGamePopup;
 
         public FailPopup FailPopup;
 

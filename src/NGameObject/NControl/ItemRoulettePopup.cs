@@ -7,7 +7,6 @@ namespace NGameObject.NControl
 {
 	using System.Collections.Generic;
 	using Logic;
-	using NProtocol.Game;
 
 	public class ItemRoulettePopup : IControl
 	{

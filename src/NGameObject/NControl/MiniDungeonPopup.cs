@@ -26,7 +26,7 @@ namespace NGameObject.NControl
 
         public override void SetTutorial()
         {
-            NGameProcess.NField.NFunction.SystemTutorial.OpenControl(ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight.EControl.MiniDungeon);            
+            NGameProcess.NField.NFunction.SystemTutorial.OpenControl(ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight.ESubject.MiniDungeon);            
         }
     }
 }

@@ -6,7 +6,7 @@ using UIBase.NObject;
 using System;
 
 using SystemTutorialFunction = NGameProcess.NField.NFunction.SystemTutorial;
-using Flyweight = ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight;
+using TutorialFlyweight = ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight;
 
 namespace NGameObject.NControl
 {
@@ -70,14 +70,14 @@ namespace NGameObject.NControl
             const int xpos = -84;
             const int ypos = 246;
 
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.Expedition, this.ExpeditionSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.EliteDungeon, this.EliteDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.MiniDungeon, this.MiniDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.NetPyramid, this.NetPyramidSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.MulungDojo, this.MulungDojoSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.DailyDungeon, this.DailyDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.StarforceField, this.StarForceFieldSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
-            SystemTutorialFunction.BindWaypoint(Flyweight.ESubject.QuestDungeon, this.QuestDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.Expedition, this.ExpeditionSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.EliteDungeon, this.EliteDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.MiniDungeon, this.MiniDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.NetPyramid, this.NetPyramidSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.MulungDojo, this.MulungDojoSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.DailyDungeon, this.DailyDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.StarforceField, this.StarForceFieldSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
+            SystemTutorialFunction.BindWaypoint(TutorialFlyweight.ESubject.QuestDungeon, this.QuestDungeonSlot.Button, true, false, null, 1, xpos, ypos, CheckPointsS, CheckPointsE);
         }
 
         /// <summary>

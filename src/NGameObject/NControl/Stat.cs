@@ -33,5 +33,14 @@ namespace NGameObject.NControl
         {
             StackBackButton.Push(CloseButton);
         }
+
+        /// <summary>
+        /// Builds the list with its one stat row, which the stat function then fills.
+        /// </summary>
+        public void Init()
+        {
+            StatList.RemoveAll();
+            StatList.Add(new UIBase.NComponent.NList.ListItem(), false);
+        }
     }
 }

@@ -7,6 +7,7 @@ using UnityEngine;
 
 namespace NGameObject.NControl
 {
+    using Static = ClientLogic.Table.NFlyweight.NLanguage.Language.Static;
     /// <summary>
     /// Applies localized text to the listed CUIText components and, in the editor, exports and
     /// imports UI text as CSV.

@@ -12,11 +12,8 @@ using Logic.NPerform.NGame.NOperate;
 using Logic.NTable.NDynamic;
 using UIBase;
 using UIBase.NComponent;
-using NGameProcess.NLobby.NActivate;
-using NGameProcess.NTitle.NActivate;
 using NGameProcess.NStatic;
 using NGameProcess.NField;
-using NGameProcess.NField.NActivate;
 using NGameProcess.NLobby;
 using NGameProcess.NTitle;
 

@@ -492,7 +492,7 @@ namespace NGameObject.NToy
             bool hideJson = npResult.requestTag == NPRequestTypeTag.NPRequestTypeGetUserInfo || npResult.requestTag == NPRequestTypeTag.NPRequestTypeGetTokenList;
             string log = "Toy Result - tag :" + npResult.requestTag + "  errcode : " + npResult.errorCode + "  json : " + (hideJson ? "(hidden)" : npResult.resultJson.ToString());
             Debug.Log(log);
-            NGameObject.NObject.Static.Instance.Facade.AddLog(log);
+            NGameObject.NToy.Static.Instance.Facade.AddLog(log);
             // Read from the result body rather than npResult.errorCode, so every branch below
             // tests the JSON error code; a missing "errorCode" field reads as 0 and is treated as
             // success.
@@ -516,7 +516,7 @@ namespace NGameObject.NToy
                         skip = true;
                         if (errorCode == 0)
                         {
-                            NGameObject.NObject.Static.Instance.Facade.Country = (string)npResult.resultJson["result"]["country"];
+                            NGameObject.NToy.Static.Instance.Facade.Country = (string)npResult.resultJson["result"]["country"];
                         }
                     }
                     break;
@@ -652,11 +652,11 @@ namespace NGameObject.NToy
                             isGuestAccount = true;
                         }
 
-                        NGameObject.NObject.Static.Instance.Facade.SetGuest(isGuestAccount);
+                        NGameObject.NToy.Static.Instance.Facade.SetGuest(isGuestAccount);
                         // Guest state is passed before the account triple, and both only on a
                         // successful user info reply, so the facade never receives identifiers
                         // from a failed request.
-                        NGameObject.NObject.Static.Instance.Facade.SetAccount(AccountNo,LoginID,Auth);
+                        NGameObject.NToy.Static.Instance.Facade.SetAccount(AccountNo,LoginID,Auth);
                     }
                     break;
 
@@ -795,11 +795,11 @@ namespace NGameObject.NToy
                         // "12345".
                         string nexonSn = npResult.resultJson["result"]["nexonSN"].ToString();
                         nexonSn = nexonSn.Replace("\"", string.Empty);
-                        NObject.Static.Instance.Facade.OnNexonSN(nexonSn);
+                        NToy.Static.Instance.Facade.OnNexonSN(nexonSn);
                     }
                     else
                     {
-                        NObject.Static.Instance.Facade.OnFailNexonSN(errorCode);
+                        NToy.Static.Instance.Facade.OnFailNexonSN(errorCode);
                     }                    
                     break;
                 case NPRequestTypeTag.ConnectGamePlatform:
@@ -998,7 +998,7 @@ namespace NGameObject.NToy
 
             if (skip == false)
             {
-                NGameObject.NObject.Static.Instance.Facade.OnResult(responseTag, errorCode);
+                NGameObject.NToy.Static.Instance.Facade.OnResult(responseTag, errorCode);
             }
 
         }

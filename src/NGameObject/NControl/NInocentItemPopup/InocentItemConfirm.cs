@@ -10,8 +10,6 @@ using Logic.NFeature;
 using NGameProcess.NField.NHandler.NControl;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using UIBase;
-using NGameProcess.NField.NModel.Common.Element;
-using NGameProcess.NField.NModel.Common;
 using NGameProcess.NField.NFunction.NDirectUpgrade;
 
 namespace NGameObject.NControl.NInocentItemPopup {

@@ -2,9 +2,7 @@ using UnityEngine;
 using UIBase.NObject.NList;
 using System.Collections.Generic;
 using UIBase.NComponent;
-using NGame;
 using System;
-using NGame.NHelper;
 
 namespace NGameObject.NControl.NItemInfoPopup
 {

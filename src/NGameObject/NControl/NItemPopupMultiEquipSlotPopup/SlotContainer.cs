@@ -41,7 +41,7 @@ namespace NGameObject.NControl.NItemPopupMultiEquipSlotPopup
             foreach (Slot slot in this.ArraySlot)
             {
                 // 非選択状態に
-                slot.BtnSelect.SetState(UIButtonColor.State.Normal, true);
+                slot.BtnSelect.SetState(false, true);
             }
         }
 

@@ -51,7 +51,7 @@ namespace NGameObject.NControl.NStarForceFieldWarpPopup
 
             // Hard only when the requirement is above the player's count; an exactly equal count
             // shows Easy.
-            if (needCount > User.Property.Battler.Result.StarforceCount)
+            if (needCount > Logic.Static.Entity.User.Property.Battler.Result.StarforceCount)
             {
                 string text = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("StarForceFieldWarpPopup_Difficulty_Hard");
                 TextDifficulty.SetText(text, false);

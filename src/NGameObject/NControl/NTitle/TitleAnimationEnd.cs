@@ -17,7 +17,7 @@ namespace NGameObject.NControl.NTitle {
 	public class TitleAnimationEnd : MonoBehaviour {
 		public TitleAnimationEnd() {}
 		public void OnTitleAnimationEnd() {
-			Title titleScene = NObject.Static.Instance.Title.TitleControl.Control;
+			NGameObject.NControl.Title titleScene = NObject.Static.Instance.Title.TitleControl.Control;
 
 			titleScene.AnimationFinished = true;
 		}

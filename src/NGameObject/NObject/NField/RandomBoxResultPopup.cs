@@ -1,6 +1,6 @@
 using NGameObject.NControl;
 using Logic.NConfig;
-using RandomBox = Logic.NTable.NFlyweight.NItem.Item.RandomBox;
+using RandomBox = Logic.NTable.NFlyweight.NRandomBox.RandomBox;
 
 namespace NGameObject.NObject.NField
 {

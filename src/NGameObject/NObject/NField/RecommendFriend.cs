@@ -59,7 +59,7 @@ namespace NGameObject.NObject.NField {
 		/// </summary>
 		public void Insert(Logic.NFeature.IAgent agent) {
 
-			if (!agent.Type.Equals((byte)NGameObject.NObject.EType.Personal))
+			if (!agent.Type.Equals(Logic.NFeature.NAgent.Type.User))
 				return;
 
 			if (this._maxCount <= this._tree.Count)

@@ -30,8 +30,8 @@ namespace NGameObject.NObject.NField
             // setting true has no effect then.
             get
             {
-                var field = Static.Instance.Field;
-                if (NGameProcess.NField.NFunction.NAction.Common.IsAI(field.PC))
+                var @field = Static.Instance.Field;
+                if (NGameProcess.NField.NFunction.NAction.Common.IsAI(@field.PC))
                     return false;
                     
                 return this.active;

@@ -18,6 +18,10 @@ namespace NGameObject.NObject.NField
 
 	using WorldFlyweight = Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight;
 	using PlaceFlyweight = Logic.NTable.NFlyweight.NWorld.Place.Flyweight;
+	using WeatherEffect = NGameProcess.NField.NFunction.WeatherEffect;
+	using Megaphone = NGameProcess.NField.NFunction.Megaphone;
+	using Skill = NGameProcess.NField.NFunction.Skill;
+	using Duty = NGameProcess.NField.NFunction.Duty;
 
 	/// <summary>
 	/// Drives one warp at a time. loadData holds the warp in progress and is null when idle;
@@ -363,7 +367,7 @@ namespace NGameObject.NObject.NField
 			InitHud();
 			InitUI();
 
-			Quest.SetRefreshFlags();
+			NGameProcess.NField.NFunction.Quest.SetRefreshFlags();
 			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeMenu(loadData.worldFlyweight);
 
 			NGameProcess.NField.NFunction.EventSerial.Capture();

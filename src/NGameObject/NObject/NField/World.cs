@@ -279,7 +279,7 @@ namespace NGameObject.NObject.NField
 
             if (flyweight.UseGrayFx == true)
             {
-                NGameProcess.NField.NFunction.Camera.OnEnterPostFxGray();
+                NGameProcess.NField.NFunction.Camera.OnEnterPostFxGray(0f);
             }
 
             if (!string.IsNullOrEmpty(flyweight.MaskFxTexture))
@@ -416,7 +416,7 @@ namespace NGameObject.NObject.NField
 
             NGameProcess.NField.NFunction.ScreenFx.Close();
 
-            NGameProcess.NField.NFunction.Camera.OnLeavePostFxAll();
+            NGameProcess.NField.NFunction.Camera.OnLeavePostFxAll(0f);
         }
         #endregion
     }

@@ -518,11 +518,11 @@ namespace NGameObject.NPurchase.NNative
                 // details. Otherwise it is left unset.
                 if (skuDetails != null)
                 {
-                    rceipt.android = new Receipt.Android();
+                    rceipt.android = new Receipt.AndroidRecipt();
                     rceipt.android.skuDetails = skuDetails.OriginalJson;
                     rceipt.android.purchaseData = result.Purchase.OriginalJson;
                     rceipt.android.dataSignature = result.Purchase.Signature;
-                    rceipt.android.token = result.Purchase.Token;
+                    rceipt.android.purchaseToken = result.Purchase.Token;
                     rceipt.android.campaignId = null;
                 }
 

@@ -8,6 +8,7 @@ namespace NGameProcess.NField.NFunction
     using NGameProcess.NField.NHandler.NControl.NCheerupPackagePopup;
 
     using NGameObject.NObject;
+    using NObject = NGameObject.NObject;
     using NGameObject.NObject.NField.NControl;
 
     using NGameProcess.NStatic.NFunction;

@@ -3,6 +3,7 @@ namespace NGameProcess.NField.NFunction
     using UIBase.NComponent;
 
     using NGameObject.NObject;
+    using NObject = NGameObject.NObject;
     using NGameProcess.NStatic.NFunction;
 
     /// <summary>

@@ -50,7 +50,7 @@ namespace NGameProcess.NField.NFunction
 
                 AbilityObject.AblilityData data = new AbilityObject.AblilityData();
                 data.iconName = (null != value.OptionLabelFlyweight) ? value.OptionLabelFlyweight.ItemInfoMainOptionIcon.Value : string.Empty;
-                data.fontColor = (0 < diff) ? Types.COLOR_OPTION_COMPARE_UP : Types.COLOR_OPTION_COMPARE_DOWN;
+                data.fontColor = (0 < diff) ? TextColor.COLOR_OPTION_COMPARE_UP : TextColor.COLOR_OPTION_COMPARE_DOWN;
                 data.Value = (0 < diff ? "+" : "-") + System.Math.Abs(diff);
                 abilityObject.AbilityList.Add(data);
             }

@@ -99,8 +99,8 @@ namespace NGameProcess.NField.NFunction
 
             foreach (var visual in context)
             {
-                var skill = Skill.Capture(root, visual);
-                ALogicObjectComponent2<Skill>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.Skill>(visual.ParentObject, skill, null);
+                var skill = NGameObject.NObject.NField.NEffect.Skill.Capture(root, visual);
+                ALogicObjectComponent2<NGameObject.NObject.NField.NEffect.Skill>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.Skill>(visual.ParentObject, skill, null);
 
                 root.Tree.Add(skill);
             }
@@ -514,8 +514,8 @@ namespace NGameProcess.NField.NFunction
 
             foreach (var visual in context)
             {
-                var weatherEffect = new WeatherEffect(root, visual);
-                ALogicObjectComponent2<WeatherEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.WeatherEffect>(visual.ParentObject, weatherEffect, null);
+                var weatherEffect = new NGameObject.NObject.NField.NEffect.WeatherEffect(root, visual);
+                ALogicObjectComponent2<NGameObject.NObject.NField.NEffect.WeatherEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.WeatherEffect>(visual.ParentObject, weatherEffect, null);
 
                 control.Control.VisualList.Add(weatherEffect);
             }
@@ -532,8 +532,8 @@ namespace NGameProcess.NField.NFunction
 
             foreach (var visual in context)
             {
-                var weatherEffect = new WeatherEffect(root, visual);
-                ALogicObjectComponent2<WeatherEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.WeatherEffect>(visual.ParentObject, weatherEffect, null);
+                var weatherEffect = new NGameObject.NObject.NField.NEffect.WeatherEffect(root, visual);
+                ALogicObjectComponent2<NGameObject.NObject.NField.NEffect.WeatherEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.WeatherEffect>(visual.ParentObject, weatherEffect, null);
 
                 control.Control.VisualList.Add(weatherEffect);
             }

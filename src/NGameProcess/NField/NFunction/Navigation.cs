@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NFunction
             // 對象類型的任務
             if (targetDummy == null)
             {
-                IStrategy iStrategy = task.Active.Type as IStrategy;
+                NStrategy.NQuest.NActive.IStrategy iStrategy = task.Active.Type as NStrategy.NQuest.NActive.IStrategy;
                 // A target-less task is only navigable when its strategy can be finished by the
                 // player alone; otherwise there is nowhere to go.
                 if (iStrategy.CanSelf( task ))
@@ -157,7 +157,7 @@ namespace NGameProcess.NField.NFunction
             // 目的地與目前的地圖相同
             if (curWorld == toWorld)
             {
-                IStrategy iStrategy = task.Active.Type as IStrategy;
+                NStrategy.NQuest.NActive.IStrategy iStrategy = task.Active.Type as NStrategy.NQuest.NActive.IStrategy;
 
                 // A self-completable task that opens its dialog is finished here, so no route is
                 // started.
@@ -182,7 +182,7 @@ namespace NGameProcess.NField.NFunction
                 }
 
                 // 不是NPC類型目標，就只在這裡播放導航效果
-                if (!(targetDummy.Type is NPC))
+                if (!(targetDummy.Type is NStrategy.NDummyType.NPC))
                 {
                     // Play is skipped while the effect runs so the effect is not restarted on each
                     // press.
@@ -211,15 +211,15 @@ namespace NGameProcess.NField.NFunction
             }
             // The context is set right after Load returns and before LoadComplete reads it, so
             // this relies on the load callback running later, not during Load.
-            field.NavigationPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NavigationPopup>.Load( LoadComplete );
-            field.NavigationPopup.context = new NavigationPopup.Context();
+            field.NavigationPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NavigationPopup>.Load( LoadComplete );
+            field.NavigationPopup.context = new NGameObject.NObject.NField.NControl.NavigationPopup.Context();
             field.NavigationPopup.context.toWorld = toWorld;
             field.NavigationPopup.context.path = path;
             field.NavigationPopup.context.targetDummy = targetDummy;
             field.NavigationPopup.context.task = task;
         }
 
-        static void LoadComplete ( NavigationPopup objectControl )
+        static void LoadComplete ( NGameObject.NObject.NField.NControl.NavigationPopup objectControl )
         {
             Field field = NGameObject.NObject.Static.Instance.Field;
             // The completed control must be the one stored on the field; a popup closed and
@@ -229,7 +229,7 @@ namespace NGameProcess.NField.NFunction
             field.NavigationPopup.Control.CancelButton.Handler = new NHandler.NControl.NNavigationPopup.Close();
             field.NavigationPopup.Control.Enable( true );
 
-            NavigationPopup.Context context = field.NavigationPopup.context;
+            NGameObject.NObject.NField.NControl.NavigationPopup.Context context = field.NavigationPopup.context;
 
             string destText = "";
             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight user = Logic.Static.Entity.User.Property.World.Flyweight;
@@ -296,7 +296,7 @@ namespace NGameProcess.NField.NFunction
             }
             // The reference is cleared after unloading so OpenPopup can load a fresh popup next
             // time.
-            NGameProcess.NField.NFunction.NResource.NUI.Loader<NavigationPopup>.Unload( field.NavigationPopup );
+            NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NavigationPopup>.Unload( field.NavigationPopup );
             field.NavigationPopup = null;
         }
 
@@ -308,7 +308,7 @@ namespace NGameProcess.NField.NFunction
                 return;
             }
 
-            NavigationPopup.Context context = field.NavigationPopup.context;
+            NGameObject.NObject.NField.NControl.NavigationPopup.Context context = field.NavigationPopup.context;
             NGameObject.NObject.NField.Agent pcAgent = field.PC;
 
             // 確認是否可以導航
@@ -375,7 +375,7 @@ namespace NGameProcess.NField.NFunction
                 }
 
                 // 要求發送封包
-                if ((context.targetDummy != null) && (context.targetDummy.Type is NPC))
+                if ((context.targetDummy != null) && (context.targetDummy.Type is NStrategy.NDummyType.NPC))
                 {
                     CQ_NavigateWorldGroup.Send( context.path, context.targetDummy );
                 }

@@ -8,7 +8,6 @@ namespace NGameProcess.NField.NFunction
     using NObject = NGameObject.NObject;
     using System.Collections.Generic;
     using NControl = NGameObject.NControl;
-    using NCommon = NGameObject.NObject.NField.NControl.NCommon;
     using NOption = Logic.NTable.NFlyweight.NItem.Option;
 
     /// <summary>
@@ -44,7 +43,7 @@ namespace NGameProcess.NField.NFunction
                     // can compare the two. FailMessage is set just after, so the callback must run
                     // later than this assignment for the text to appear.
                     field.PotentialRevaluationFailPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationFailPopup>.Load(LoadCompleteFailPopup);
-                    field.PotentialRevaluationFailPopup.FailMessage = NCommon.TextColor.Gray + "큐브가 선택되지 않았습니다.\n" + "확인 후 다시 시도해 주세요.";
+                    field.PotentialRevaluationFailPopup.FailMessage = NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + "큐브가 선택되지 않았습니다.\n" + "확인 후 다시 시도해 주세요.";
                     return;
                 }
 
@@ -71,7 +70,7 @@ namespace NGameProcess.NField.NFunction
                 if (!usablePotentialCube)
                 {
                     field.PotentialRevaluationFailPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationFailPopup>.Load(LoadCompleteFailPopup);
-                    field.PotentialRevaluationFailPopup.FailMessage = NCommon.TextColor.Gray + "사용 할 수 없는 등급의 큐브가 선택되었습니다.";
+                    field.PotentialRevaluationFailPopup.FailMessage = NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + "사용 할 수 없는 등급의 큐브가 선택되었습니다.";
                     return;
                 }
 
@@ -290,7 +289,7 @@ namespace NGameProcess.NField.NFunction
                 // 주문서 이름
                 var itemFlyweight = iSlot.cubeItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
                 string cubeName = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(itemFlyweight.Language);
-                potentialRevaluation.CubeName.SetText(NCommon.TextColor.Gray + cubeName);
+                potentialRevaluation.CubeName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + cubeName);
 
                 // 그림
                 Logic.NTable.NFlyweight.NPotential.Cube.BinaryFlyweight cube = iSlot.cubeItem.Base.Flyweight.Cube.Code;
@@ -307,11 +306,11 @@ namespace NGameProcess.NField.NFunction
                 field.PotentialRevaluation.lackCube = lackCube;
                 if (lackCube < 0)
                 {
-                    needCountText = NCommon.TextColor.Red + needCount;
+                    needCountText = NGameObject.NObject.NField.NControl.NCommon.TextColor.Red + needCount;
                 }
                 else
                 {
-                    needCountText = NCommon.TextColor.Gray + needCount;
+                    needCountText = NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + needCount;
                 }
                 potentialRevaluation.NeedCube.SetText(needCountText);
 
@@ -487,16 +486,16 @@ namespace NGameProcess.NField.NFunction
                     // Grade types other than Rare, Epic and Unique leave the title text unchanged.
                     if (iGrade.type == LGrade.Type.Rare)
                     {
-                        potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Rare + potentialTitle);
+                        potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Rare + potentialTitle);
                     }
                     else if (iGrade.type == LGrade.Type.Epic)
                     {
-                        potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Epic + potentialTitle);
+                        potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Epic + potentialTitle);
 
                     }
                     else if (iGrade.type == LGrade.Type.Unique)
                     {
-                        potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Unique + potentialTitle);
+                        potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Unique + potentialTitle);
                     }
 
                     // 옵션리스트들 액티브 끄기(사용 한것만 키는 용도)
@@ -552,8 +551,8 @@ namespace NGameProcess.NField.NFunction
 
                         // 필요한 개수 배치
                         potentialRevaluation.listOption[iNumber].gameObject.SetActive(true);
-                        potentialRevaluation.listOption[iNumber].Type.SetText(NCommon.TextColor.Gray + optionName.Label.Value);
-                        potentialRevaluation.listOption[iNumber].Value.SetText(NCommon.TextColor.Gray + formatName);
+                        potentialRevaluation.listOption[iNumber].Type.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + optionName.Label.Value);
+                        potentialRevaluation.listOption[iNumber].Value.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + formatName);
 
                         ++iNumber;
                     }
@@ -591,16 +590,16 @@ namespace NGameProcess.NField.NFunction
 
                 if(iGrade.type == LGrade.Type.Rare)
                 {
-                    potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Rare + potentialTitle);
+                    potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Rare + potentialTitle);
                 }
                 else if(iGrade.type == LGrade.Type.Epic)
                 {
-                    potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Epic + potentialTitle);
+                    potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Epic + potentialTitle);
 
                 }
                 else if (iGrade.type == LGrade.Type.Unique)
                 {
-                    potentialRevaluation.PotentialTitle.SetText(NCommon.TextColor.Unique + potentialTitle);
+                    potentialRevaluation.PotentialTitle.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Unique + potentialTitle);
                 }
 
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("PotentialRetry_One_More_Time");
@@ -656,8 +655,8 @@ namespace NGameProcess.NField.NFunction
 
                     // 필요한 개수 배치
                     potentialRevaluation.listOption[iNumber].gameObject.SetActive(true);
-                    potentialRevaluation.listOption[iNumber].Type.SetText(NCommon.TextColor.Gray + optionName.Label.Value);
-                    potentialRevaluation.listOption[iNumber].Value.SetText(NCommon.TextColor.Gray + formatName);
+                    potentialRevaluation.listOption[iNumber].Type.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + optionName.Label.Value);
+                    potentialRevaluation.listOption[iNumber].Value.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + formatName);
 
                     ++iNumber;
                 }

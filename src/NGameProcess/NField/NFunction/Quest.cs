@@ -252,6 +252,14 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
+        /// The same for a step the player runs.
+        /// </summary>
+        public static bool CheckPassive(Logic.NFeature.NProperty.Quest.Task task)
+        {
+            return null != task && CheckPassive(task.TaskFlyweight);
+        }
+
+        /// <summary>
         /// Where the step leads: the NPC it is handled with, else the first monster to hunt.
         /// </summary>
         public static DummyFlyweight SearchTarget(TaskFlyweight task)

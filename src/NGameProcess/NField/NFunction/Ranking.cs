@@ -58,7 +58,7 @@ namespace NGameProcess.NField.NFunction
             control.ranking.Tab.Enable();                                                   //탭을 활성화 한다.
             control.ranking.LevelScrollLabel.SetActive(true);
 
-            if (null == User.Property.Guilder.Guild)
+            if (null == Logic.Static.Entity.User.Property.Guilder.Guild)
             {
                 //길드에 가입하지 않은 경우에는 길드 랭킹을 볼 수 없다.
                 int index = 0;
@@ -158,7 +158,7 @@ namespace NGameProcess.NField.NFunction
             {
                 // Finding your own rank applies only where you can appear: the all-jobs list or
                 // the list for your own job.
-                if (0 == state.CurrentJobType || state.CurrentJobType == User.Property.Player.Job.Index.Value)
+                if (0 == state.CurrentJobType || state.CurrentJobType == Logic.Static.Entity.User.Property.Player.Job.Index.Value)
                 {
                     field.RankingPopup.Control.ranking.SearchMyRank.Enable();
                 }
@@ -382,7 +382,7 @@ namespace NGameProcess.NField.NFunction
                 totalData.OnSelectButton.SetReturnKey(totalData);
 
                 //채팅 버튼
-                Property_Player player = User.Property.Player;
+                Property_Player player = Logic.Static.Entity.User.Property.Player;
                 UInt64 charNo = player.CharNo;
                 // The player's own row gets no chat handler, because chatting with yourself is not
                 // offered. Instead that row is shown as selected.
@@ -670,7 +670,7 @@ namespace NGameProcess.NField.NFunction
                 totalData.OnSelectButton.Handler = new NHandler.NControl.NRankingPopup.SelectItem();
                 totalData.OnSelectButton.SetReturnKey(totalData);
 
-                Property_Player player = User.Property.Player;
+                Property_Player player = Logic.Static.Entity.User.Property.Player;
                 UInt64 charNo = player.CharNo;
                 if (charNo != Rank.CharNo)
                 {
@@ -698,7 +698,7 @@ namespace NGameProcess.NField.NFunction
                 // Every row shows the current user's guild name rather than a per-entry value.
                 // Guild is dereferenced here, and Init disables the guild tab when the user has no
                 // guild.
-                string guildName = User.Property.Guilder.Guild.GuildName;
+                string guildName = Logic.Static.Entity.User.Property.Guilder.Guild.GuildName;
                 if (false == string.IsNullOrEmpty(guildName))
                 {
                     totalData.PCGuildName.SetText(RGB + guildName, false);
@@ -854,7 +854,7 @@ namespace NGameProcess.NField.NFunction
                 totalData.OnSelectButton.Handler = new NHandler.NControl.NRankingPopup.SelectItem();
                 totalData.OnSelectButton.SetReturnKey(totalData);
 
-                Property_Player player = User.Property.Player;
+                Property_Player player = Logic.Static.Entity.User.Property.Player;
                 UInt64 charNo = player.CharNo;
                 if (charNo != Rank.CharNo)
                 {
@@ -919,7 +919,7 @@ namespace NGameProcess.NField.NFunction
         public static void SortFriendData()
         {
             Ranking_Property property = Ranking_Property.GetRanking();
-            Property_Player player = User.Property.Player;
+            Property_Player player = Logic.Static.Entity.User.Property.Player;
             UInt64 charNo = player.CharNo;
             // The player is added to their own friend ranking with a placeholder rank of 0 and no
             // guild name. The real rank is assigned below along with the friends' ranks.

@@ -5,8 +5,6 @@ using NGameObject.NControl.NRankingPopup;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NRankingNoticePopup;
 using NGameProcess.NField.NHandler.NControl.NRankingPopup;
-using NGameProcess.NField.NInterface.NPropertyEvent;
-using NGameProcess.NField.NProperty;
 using Swift.Infra;
 using System;
 using System.Collections.Generic;

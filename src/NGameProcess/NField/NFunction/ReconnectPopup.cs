@@ -2,8 +2,6 @@ using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using NGameProcess.NField.NHandler.NControl.NReconnectPopup;
-using NGameProcess.NField.NInterface.NPropertyEvent;
-using NGameProcess.NField.NProperty;
 using Swift.Infra;
 using System;
 

@@ -19,7 +19,6 @@ namespace NGameProcess.NField.NFunction {
 	using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 	using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
 	using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
-	using NGameProcess.NField.NPreference.NOption;
 
 	public static class Stat {
 		public static void Open() {

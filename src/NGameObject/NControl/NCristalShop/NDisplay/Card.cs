@@ -101,7 +101,7 @@ namespace NGameObject.NControl.NCristalShop.NDisplay
                 int curCount = 0;
                 // curCount is how many have been bought; remaining is Count minus it, e.g. Count 5
                 // and curCount 2 leave 3.
-                CountLimit.GetCountLimit(cristalShopFly.CountLimit, out curCount);
+                NGameProcess.NStatic.NFunction.CountLimit.GetCountLimit(cristalShopFly.CountLimit, out curCount);
 
                 // 제한을 넘었을경우
                 if (cristalShopFly.CountLimit.Count <= curCount)
@@ -194,7 +194,7 @@ namespace NGameObject.NControl.NCristalShop.NDisplay
             // 회전수 제한을 체크함
             if (true == cristalShopFly.UseCountLimit)
             {
-                CountLimit.GetCountLimit(cristalShopFly.CountLimit, out curCount);
+                NGameProcess.NStatic.NFunction.CountLimit.GetCountLimit(cristalShopFly.CountLimit, out curCount);
                 if (cristalShopFly.CountLimit.Count <= curCount)
                 {
                     isEnd = true;

@@ -30,7 +30,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag {
             var popupType = strategy.GetPopupType( infoData.FocusItemFlyweight );
             // Popup types outside the open range None..Max have no panel, so the popup reports
             // that it could not open.
-            if ( popupType <= ItemInfoPopup.PopupType.None || ItemInfoPopup.PopupType.Max <= popupType ) {
+            if ( popupType <= ItemInfoPopup.PopupType.None || ItemInfoPopup.PopupType.__Max__ <= popupType ) {
                 return false;
             }
 
@@ -51,7 +51,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag {
             // Unlike Open, this also skips PackageItemsSet, so that type never gets a multiple
             // panel.
             if ( popupType <= ItemInfoPopup.PopupType.None
-                 || ItemInfoPopup.PopupType.Max <= popupType
+                 || ItemInfoPopup.PopupType.__Max__ <= popupType
                  || popupType == ItemInfoPopup.PopupType.PackageItemsSet ) {
                 return;
             }
@@ -69,7 +69,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag {
             // The checks must stay identical to MultipleOpen so a close always reaches the panel
             // that was opened.
             if ( popupType <= ItemInfoPopup.PopupType.None
-                 || ItemInfoPopup.PopupType.Max <= popupType
+                 || ItemInfoPopup.PopupType.__Max__ <= popupType
                  || popupType == ItemInfoPopup.PopupType.PackageItemsSet ) {
                 return;
             }
@@ -86,7 +86,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag {
             // Uses the focused item rather than the multiple item, since the effect belongs to the
             // single popup that is open.
             if ( popupType <= ItemInfoPopup.PopupType.None
-                 || ItemInfoPopup.PopupType.Max <= popupType
+                 || ItemInfoPopup.PopupType.__Max__ <= popupType
                  || popupType == ItemInfoPopup.PopupType.PackageItemsSet ) {
                 return;
             }

@@ -26,6 +26,6 @@ namespace NGameObject.NControl.NMiniDungeonPopup.NInfoPopup
         /// <summary>
         /// Table row backing this item; ListIndex and DummySetIndex locate it.
         /// </summary>
-        public MonsterSet.Flyweight Flyweight { get; set; }
+        public Logic.NTable.NFlyweight.NMiniDungeon.MonsterSet.Flyweight Flyweight { get; set; }
     }
 }

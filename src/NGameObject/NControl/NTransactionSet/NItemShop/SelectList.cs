@@ -52,7 +52,7 @@ namespace NGameObject.NControl.NTransactionSet.NItemShop
         /// Returns false without changes when the item is already listed or its item number already
         /// has a stack count, so each item number is stored once.
         /// </summary>
-        public bool Insert(ushort listKeyIndex, Item item, int stackCount)
+        public bool Insert(ushort listKeyIndex, Logic.NFeature.Item item, int stackCount)
         {
             if (this.IsContains(item))
             {
@@ -66,7 +66,7 @@ namespace NGameObject.NControl.NTransactionSet.NItemShop
             this.stackCountTree.Add(item.Base.ItemNo, stackCount);
             // listKeyTree is filled only when the item is found in the list after Insert, so the
             // key mapping is skipped if that insert did not take it.
-            foreach (Item listed in this.itemlist.List)
+            foreach (Logic.NFeature.Item listed in this.itemlist.List)
             {
                 if (item == listed)
                 {
@@ -77,12 +77,12 @@ namespace NGameObject.NControl.NTransactionSet.NItemShop
             return true;
         }
 
-        public bool IsContains(Item item)
+        public bool IsContains(Logic.NFeature.Item item)
         {
             return this.itemlist.IsContains(item);
         }
 
-        public void Remove(Item item)
+        public void Remove(Logic.NFeature.Item item)
         {
             if (!this.IsContains(item))
             {
@@ -121,11 +121,11 @@ namespace NGameObject.NControl.NTransactionSet.NItemShop
         {
             ulong itemNo = 0L;
             this.listKeyTree.TryGetValue(listKeyIndex, out itemNo);
-            using (List<Item>.Enumerator enumerator = this.itemlist.List.GetEnumerator())
+            using (List<Logic.NFeature.Item>.Enumerator enumerator = this.itemlist.List.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    Item current = enumerator.Current;
+                    Logic.NFeature.Item current = enumerator.Current;
                     if (itemNo == current.Base.ItemNo)
                     {
                         this.itemlist.Remove(current);

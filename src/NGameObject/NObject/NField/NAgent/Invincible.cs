@@ -3,6 +3,7 @@ using UnityEngine;
 
 namespace NGameObject.NObject.NField.NAgent
 {
+	using SpritePair = NGameObject.NObject.Creature.Animation.Sort.SpritePair;
 	public class Invincible
 	{
 		bool active;

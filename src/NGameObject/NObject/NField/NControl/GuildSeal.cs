@@ -16,7 +16,7 @@ namespace NGameObject.NObject.NField.NControl
 				return GetControl() as NGameObject.NControl.GuildSeal;
 			}
 		}
-        public List<Guild.Sealer> list;
+        public List<Logic.NFeature.Guild.Sealer> list;
 
 		/// <summary>
 		/// Gives each slot its index as Place, so slot 0 gets 0 and slot 2 gets 2; call it only

@@ -51,8 +51,8 @@ namespace NGameObject.NObject.NField.NHud
 		/// </summary>
 		public bool IsValidRange()
 		{
-			Field field = Static.Instance.Field;
-			Logic.Camera camera = Static.Instance.Field.Camera;
+			Field field = NGameObject.NObject.Static.Instance.Field;
+			NGameObject.NObject.NField.Camera camera = field.Camera;
 			
 			Vector3 screenPos = camera.GameCamera.WorldToViewportPoint(_target.transform.position + _offset);
 			

@@ -27,9 +27,9 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 
 			// When the original is already cached, this component is not destroyed after the
 			// callback.
-			if (Static.Instance.OriginalResourceTree.ContainsKey (resourcePath))
+			if (NResource.Static.Instance.OriginalResourceTree.ContainsKey (resourcePath))
 			{
-				resourceObject = Static.Instance.OriginalResourceTree [resourcePath];
+				resourceObject = NResource.Static.Instance.OriginalResourceTree [resourcePath];
 				UnityEngine.Object clonedObj = Instantiate (resourceObject);
 				context.result = CotextResult.Complete;
 				callback (clonedObj, context);
@@ -47,7 +47,7 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 					return;
 				}
 				context.result = CotextResult.Complete;
-				Static.Instance.OriginalResourceTree.Add (resourcePath, (GameObject)resourceObject);
+				NResource.Static.Instance.OriginalResourceTree.Add (resourcePath, (GameObject)resourceObject);
 				UnityEngine.Object clonedObj = Instantiate (resourceObject);
 				callback (clonedObj, context);
 				Destroy (this);
@@ -67,9 +67,9 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 				context.callbackSetProgress (1.0f);
 			}
 
-			if (Static.Instance.OriginalResourceTree.ContainsKey (assetName))
+			if (NResource.Static.Instance.OriginalResourceTree.ContainsKey (assetName))
 			{
-				resourceObject = Static.Instance.OriginalResourceTree [assetName];
+				resourceObject = NResource.Static.Instance.OriginalResourceTree [assetName];
 				UnityEngine.Object clonedObj = Instantiate (resourceObject);
 				context.result = CotextResult.Complete;
 				callback (clonedObj, context);
@@ -78,7 +78,7 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 			{
 				string ResourceURL = ClientLogic.NXml.Version.GetResourceURL ();
 				string resourceUrl = ResourceURL + assetBundleName;
-				AssetBundle assetBundle = Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourceUrl);
+				AssetBundle assetBundle = NResource.Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourceUrl);
 				if (null == assetBundle)
 				{
 					Destroy (this);
@@ -108,7 +108,7 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 				float loadTime = (loadEnd - loadStart);
 
 				// Add throws if assetName is already cached.
-				Static.Instance.OriginalResourceTree.Add (assetName, (GameObject)resourceObject);
+				NResource.Static.Instance.OriginalResourceTree.Add (assetName, (GameObject)resourceObject);
 				var cloneObject = Instantiate (resourceObject);
 				float instanceTime = Time.realtimeSinceStartup - loadEnd;
 				context.result = CotextResult.Complete;
@@ -127,9 +127,9 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 		/// </summary>
 		public IEnumerator LoadAsync_Co(string assetBundleName, string assetName, IContext context, Common.LoadCompleteContext callback)
 		{
-			if (Static.Instance.OriginalResourceTree.ContainsKey (assetName))
+			if (NResource.Static.Instance.OriginalResourceTree.ContainsKey (assetName))
 			{
-				GameObject obj = Static.Instance.OriginalResourceTree [assetName];
+				GameObject obj = NResource.Static.Instance.OriginalResourceTree [assetName];
 				GameObject clonedObj = Instantiate (obj) as GameObject;
 				context.result = CotextResult.Complete;
 				callback (clonedObj, context);
@@ -137,7 +137,7 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 			}
 
 			string resourcePath = ClientLogic.NXml.Version.GetResourceURL () + assetBundleName;
-			AssetBundle assetBundle = Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourcePath);
+			AssetBundle assetBundle = NResource.Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourcePath);
 			if (null == assetBundle)
 			{
 				context.result = CotextResult.Fail;
@@ -172,7 +172,7 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 					Destroy (this);
 					yield break;
 				}
-				Static.Instance.OriginalResourceTree.Add (assetName, (GameObject)obj);
+				NResource.Static.Instance.OriginalResourceTree.Add (assetName, (GameObject)obj);
 				UnityEngine.Object clonedObj = Instantiate (obj);
 				context.result = CotextResult.Complete;
 				callback (clonedObj, context);
@@ -192,10 +192,10 @@ namespace NGameObject.NResource.NMonoBehaviour.NLoad
 		/// </summary>
 		public static void Unload (string assetBundleName, string assetName)
 		{
-			Static.Instance.OriginalResourceTree.Remove (assetName);
+			NResource.Static.Instance.OriginalResourceTree.Remove (assetName);
 			string ResourceURL = ClientLogic.NXml.Version.GetResourceURL ();
 			string resourceUrl = ResourceURL + assetBundleName;
-			AssetBundle assetBundle = Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourceUrl);
+			AssetBundle assetBundle = NResource.Static.Instance.AssetBundleRefContainer.GetAssetBundle (resourceUrl);
 			if (null == assetBundle)
 			{
 				return;

@@ -12,7 +12,6 @@ using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
 using EPermill = Logic.NTable.NSubFlyweight.Option.Type.EPermill;
-using NGameProcess.NField.NScene.NController;
 using Swift.Infra;
 using UnityEngine;
 using FieldItemInfo = NGameObject.NObject.NField.NControl.NCommon.ItemInfo;

@@ -111,7 +111,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 			return ret;
 		}
 		
-		public static World.BinaryFlyweight FindWorld(string worldCode)
+		public static Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight FindWorld(string worldCode)
 		{
 			return World.Static.Instance.BinaryContainer.SearchCode(worldCode);
 		}
@@ -199,7 +199,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 			return false;
 		}
 		
-		public static bool CheckWorld(World.BinaryFlyweight worldFlyweight)
+		public static bool CheckWorld(Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight worldFlyweight)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 			
@@ -269,7 +269,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 			field.Navigation.Start(path);
 		}
 		
-		public static void StartNavigationWorld(World.BinaryFlyweight worldFlyweight)
+		public static void StartNavigationWorld(Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight worldFlyweight)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 			
@@ -442,7 +442,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 			var field = NGameObject.NObject.Static.Instance.Field;
 			
 			// 멀티필드 제외
-			if(field.World.Flyweight.Logic.Emigrater.eType != World.BinaryFlyweight.TEmigrater.EType.MultiField)
+			if(field.World.Flyweight.Logic.Emigrater.eType != Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight.TEmigrater.EType.MultiField)
 				return;
 			
 			field.TutorialManager.MainInterfaceShow = flag;

@@ -417,7 +417,7 @@ namespace NGameProcess.NField.NFunction.NUI
                 quickEquip.Grade.gameObject.SetActive(true);
                 quickEquip.Grade.SetSprite(itemFlyweight.Equip.Grade.IconName.Value);
             }
-            quickEquip.Name.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(item.Base.Flyweight.Language));
+            quickEquip.Name.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(itemFlyweight.Language));
 
             // One changed ability fits the single row; more take the double rows.
             List<CompareAbility.AbilityObject.AblilityData> abilityList = comparedInfo.AbilityObject.AbilityList;

@@ -31,6 +31,7 @@ using UIBase.NComponent;
 using UnityEngine;
 using SelectChannel = NGameProcess.NField.NFunction.SelectChannel;
 using Storage = NGameProcess.NField.NFunction.Storage;
+using WorldMap = NGameProcess.NField.NFunction.WorldMap;
 
 
 

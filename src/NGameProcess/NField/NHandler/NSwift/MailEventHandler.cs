@@ -532,7 +532,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
             // {1} 처리
             string attachTypeValue = string.Empty;
-            ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight mailItem = null;
+            ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight attachItem = null;
 
             switch( attachType )
             {
@@ -546,10 +546,10 @@ namespace NGameProcess.NField.NHandler.NSwift
                     attachTypeValue = attachValue.ToString();
                     break;
                 case 6:
-                    mailItem = ClientLogic.Table.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex( (int)attachKey );
-                    if(mailItem != null)
+                    attachItem = ClientLogic.Table.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex( (int)attachKey );
+                    if(attachItem != null)
                     {
-                        attachTypeValue = Language.Static.Instance.GetMessage( mailItem.Language );
+                        attachTypeValue = Language.Static.Instance.GetMessage( attachItem.Language );
                     }
                     break;
             }
@@ -627,8 +627,6 @@ namespace NGameProcess.NField.NHandler.NSwift
                 Crittercism.LogHandledException( e );
             }
 
-            // The parameter named mailItem is used here. The local with the same name in the
-            // switch above is a different item table entry.
             mailItem.TextTitle.SetText    ( title, false );
             mailItem.TextMessage.SetText  ( content, false );
         }

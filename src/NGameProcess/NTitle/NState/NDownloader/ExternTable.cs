@@ -828,8 +828,8 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 					scene.WifiWarningPopup.Control.TextDisc.SetText(message, false);
 					scene.WifiWarningPopup.Control.Enable();
 					// The popup's Result is set to Enabled before showing, and this loop waits
-					// only while it reads Continue.
-					while (scene.WifiWarningPopup.Result == WifiWarningPopup.EResult.Continue) {
+					// while it still reads Enabled.
+					while (scene.WifiWarningPopup.Result == WifiWarningPopup.EResult.Enabled) {
 						yield return null;
 					}
 

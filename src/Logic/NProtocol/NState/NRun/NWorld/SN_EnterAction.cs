@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
             if (NGameObject.NConfig.Static.Instance.Device.IsMyServantView(agent))
                 return;
 
-            if (NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent))
+            if (NGameObject.NConfig.Static.Instance.Device.IsMyEffectView(agent, null))
                 return;
             
             NFeature.NAgent.Static.Container.Insert(agent);

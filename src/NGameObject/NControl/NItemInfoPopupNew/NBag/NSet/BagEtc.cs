@@ -1,6 +1,7 @@
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupBagInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEtc;
@@ -24,7 +25,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// </summary>
         public override void InitSetting(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             BtnDrop.gameObject.SetActive(false);
 
@@ -40,7 +41,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// </summary>
         public override bool Open(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             var openType = (BagInfo.OpenType)item.OpenType;
             switch (openType)
@@ -67,7 +68,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         {
         }
 
-        private void SettingBasePopup(BagInfo bagInfo)
+        private void SettingBasePopup(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -78,12 +79,12 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             }
         }
 
-        private void SettingBasePopup_Default(BagInfo bagInfo)
+        private void SettingBasePopup_Default(PopupBagInfo bagInfo)
         {
             Etc.BasePopupSetting(this.BaseEtc, bagInfo);
         }
 
-        private void SettingButton(BagInfo bagInfo)
+        private void SettingButton(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -97,7 +98,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// <summary>
         /// In the default bag view the drop button is always shown for miscellaneous items.
         /// </summary>
-        private void SettingButton_Default(BagInfo bagInfo)
+        private void SettingButton_Default(PopupBagInfo bagInfo)
         {
             this.BtnDrop.gameObject.SetActive(true);
         }

@@ -1,6 +1,7 @@
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupBagInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
@@ -15,7 +16,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
 
         public override void InitSetting(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             BasePackageItemsSet.BtnClose.Handler = new Close();
             StackBackButton.Push(BasePackageItemsSet.BtnClose);
@@ -27,7 +28,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// </summary>
         public override bool Open(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             var openType = (BagInfo.OpenType)item.OpenType;
             switch (openType)
@@ -54,7 +55,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         {
         }
 
-        private void SettingBasePopup(BagInfo bagInfo)
+        private void SettingBasePopup(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -68,11 +69,11 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// <summary>
         /// Nothing beyond the shared panel is laid out for bundles in the default view.
         /// </summary>
-        private void SettingBasePopup_Default(BagInfo bagInfo)
+        private void SettingBasePopup_Default(PopupBagInfo bagInfo)
         {
         }
 
-        private void SettingButton(BagInfo bagInfo)
+        private void SettingButton(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -86,7 +87,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// <summary>
         /// Bundles get no extra buttons in the default view, so only close is available.
         /// </summary>
-        private void SettingButton_Default(BagInfo bagInfo)
+        private void SettingButton_Default(PopupBagInfo bagInfo)
         {
         }
     }

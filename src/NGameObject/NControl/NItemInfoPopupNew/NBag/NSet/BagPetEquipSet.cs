@@ -1,6 +1,7 @@
 using Logic.NFeature;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
+using PopupBagInfo = NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip;
@@ -24,7 +25,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
 
         public override void InitSetting(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             // All action buttons start hidden. SettingButton_Default turns on only the ones that
             // apply, and re-appraisal is never turned on here.
@@ -55,7 +56,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// </summary>
         public override bool Open(InfoData infoData)
         {
-            var item = infoData as BagInfo;
+            var item = infoData as PopupBagInfo;
 
             var openType = (BagInfo.OpenType)item.OpenType;
             switch (openType)
@@ -87,7 +88,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             this.BaseEquipSet.ValuationEffectUpdate(this.BtnValuation, this.BtnValuationRetry, infoData);
         }
 
-        private void SettingBasePopup(BagInfo bagInfo)
+        private void SettingBasePopup(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -98,7 +99,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             }
         }
 
-        private void SettingBasePopup_Default(BagInfo bagInfo)
+        private void SettingBasePopup_Default(PopupBagInfo bagInfo)
         {
             PetEquipInfo.BasePopupSetting(this.BaseEquipSet, bagInfo);
             SetPeriodExpireRemainTime(bagInfo);
@@ -108,7 +109,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// 장비정보 팝업에서 기간제 아이템의 만료 기한 표시
         /// </summary>
         /// <param name="bagInfo"></param>
-        private void SetPeriodExpireRemainTime(BagInfo bagInfo)
+        private void SetPeriodExpireRemainTime(PopupBagInfo bagInfo)
         {
             // The expiry label is hidden first so an item without a time limit never shows the
             // previous item's expiry.
@@ -133,7 +134,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             this.BaseEquipSet.SingleItem.ExpireRemainTime.SetText(message, false);
         }
 
-        private void SettingButton(BagInfo bagInfo)
+        private void SettingButton(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -149,7 +150,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// appraised. Bound items cannot be equipped and get the transmission label on the upgrade
         /// button instead of the upgrade label.
         /// </summary>
-        private void SettingButton_Default(BagInfo bagInfo)
+        private void SettingButton_Default(PopupBagInfo bagInfo)
         {
             /* ButtonSetting */
             this.BtnEquip.gameObject.SetActive(true);

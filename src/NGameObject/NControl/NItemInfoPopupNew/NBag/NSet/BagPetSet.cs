@@ -84,7 +84,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             this.BaseEquipSet.ValuationEffectUpdate(this.BtnValuation, this.BtnValuationRetry, infoData);
         }
 
-        private void SettingBasePopup(BagInfo bagInfo)
+        private void SettingBasePopup(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -100,7 +100,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// breaks on the first slot, even when that slot's item is null, so the compared item can
         /// stay null.
         /// </summary>
-        private void SettingBasePopup_Default(BagInfo bagInfo)
+        private void SettingBasePopup_Default(PopupBagInfo bagInfo)
         {
             /* 비교 대상 장비 찾기 */
             // 1. 현재 선택된 비교 장비
@@ -130,7 +130,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// Runs only when the suit window exists and its pet group is active in the hierarchy.
         /// Otherwise the suit window is left untouched.
         /// </summary>
-        private void SetSuitPopup(BagInfo bagInfo)
+        private void SetSuitPopup(PopupBagInfo bagInfo)
         {
             // @desc. LuaState.cs=>BaggageHelper.cs=>CachedLinkMessage.Invoke()에서 수트 팝업 정리를 해주지만 
             //// 그 외의 경우 전시, 메일 등등 장비정보 팝업을 감지 할 수 없으므로 직접 예외처리를 해줍니다.
@@ -143,10 +143,10 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             {
                 return;
             }
-            NGameObject.NObject.Static.Instance.Field.Suit.SelectedSuitTabCode = Suit.ETab.Pet.ToString();
+            NGameObject.NObject.Static.Instance.Field.Suit.SelectedSuitTabCode = NTransactionSet.Suit.ETab.Pet.ToString();
             // Changing to the pet tab resets the tab's inactive state before the other groups are
             // hidden.
-            NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.Tab.Change((int)Suit.ETab.Pet); // 탭 비활성 초기화
+            NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.Tab.Change((int)NTransactionSet.Suit.ETab.Pet); // 탭 비활성 초기화
             NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.EquipGroup.SetActive(false);
             NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.CashEquipGroup.SetActive(false);
             NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.InfoObject.SetActive(false);
@@ -165,7 +165,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
                 }
                 ++slotOffset;
             }
-            if (slotOffset >= (byte)NGameObject.NControl.NTransactionSet.Pet.ETab.Count)
+            if (slotOffset >= (byte)NGameObject.NControl.NTransactionSet.Pet.ETab.SlotMax)
             {
                 slotOffset = 0;
             }
@@ -176,7 +176,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             NGameProcess.NField.NFunction.Pet.ResetPetDeckSlot(slotOffset);
         }
 
-        private void SettingButton(BagInfo bagInfo)
+        private void SettingButton(PopupBagInfo bagInfo)
         {
             var openType = (BagInfo.OpenType)bagInfo.OpenType;
             switch (openType)
@@ -191,7 +191,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         /// Same button rules as for pet gear. Items that are not gear get no upgrade or appraisal.
         /// Bound items cannot be equipped and show the transmission label.
         /// </summary>
-        private void SettingButton_Default(BagInfo bagInfo)
+        private void SettingButton_Default(PopupBagInfo bagInfo)
         {
             /* ButtonSetting */
             this.BtnEquip.gameObject.SetActive(true);

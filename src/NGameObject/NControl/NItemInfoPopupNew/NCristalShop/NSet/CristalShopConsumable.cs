@@ -149,7 +149,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
                 }
             }
             if (GenderFlyweight != null &&
-                !GenderFlyweight.Equals(Player.Gender))
+                !GenderFlyweight.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");
@@ -160,7 +160,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             // blocked even when the package scan found nothing.
             if (!data.FocusItemFlyweight.Equip.Null &&
                 data.FocusItemFlyweight.Equip.GenderRef != null &&
-                !data.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender))
+                !data.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");

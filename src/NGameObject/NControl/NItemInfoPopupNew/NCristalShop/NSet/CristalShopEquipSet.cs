@@ -146,7 +146,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
             }
             if (GenderFlyweight != null &&
-                !GenderFlyweight.Equals(Player.Gender))
+                !GenderFlyweight.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");
@@ -157,7 +157,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             // the package gave no gender.
             if (!data.FocusItemFlyweight.Equip.Null &&
                 data.FocusItemFlyweight.Equip.GenderRef != null &&
-                !data.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender))
+                !data.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");

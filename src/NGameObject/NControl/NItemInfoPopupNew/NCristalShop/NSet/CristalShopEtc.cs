@@ -13,6 +13,7 @@ using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// Detail popup set for a single premium-shop entry. InitSetting resets every widget to hidden
     /// before Open turns on only what the entry needs, and LateUpdate drives the sale countdown
@@ -75,7 +76,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             CristalShopInfo.OpenType openType = (CristalShopInfo.OpenType)info.OpenType;
             // Rejects the None and Max sentinels and anything outside them; returning false tells
             // the caller the popup was not set up.
-            if ((CristalShopInfo.OpenType.None >= openType) || (CristalShopInfo.OpenType.Max <= openType))
+            if ((CristalShopInfo.OpenType.None >= openType) || (CristalShopInfo.OpenType.__Max__ <= openType))
             {
                 return false;
             }            

@@ -13,6 +13,7 @@ using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCristalShop;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// List-style popup set for a package entry. It mirrors CristalShopEtc, but every gendered
     /// equip in the package is checked and the per-item side detail is not supported.
@@ -68,7 +69,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
             CristalShopInfo.OpenType openType = (CristalShopInfo.OpenType)info.OpenType;
             // The None and Max sentinels and any out-of-range value abort the open.
-            if ((CristalShopInfo.OpenType.None >= openType) || (CristalShopInfo.OpenType.Max <= openType))
+            if ((CristalShopInfo.OpenType.None >= openType) || (CristalShopInfo.OpenType.__Max__ <= openType))
             {
                 return false;
             }

@@ -17,6 +17,7 @@ using UnityEngine;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// Popup section for a crystal-shop offer shown as pet equipment: price, discount, gender and
     /// purchase-count limits, sale period, and a once-per-second sale countdown that disables the
@@ -157,7 +158,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 
             // Equals is called on the table entry with the player's gender, so a package without
             // any gender-limited item never blocks here.
-            if (needGradeFly != null && needGradeFly.Equals(Player.Gender) == false)
+            if (needGradeFly != null && needGradeFly.Equals(Logic.Static.Entity.User.Property.Player.Gender) == false)
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");
@@ -170,7 +171,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             // even when the package scan found none.
             if (cristalShopInfo.FocusItemFlyweight.Equip.Null    == false &&
                 cristalShopInfo.FocusItemFlyweight.Equip.GenderRef != null &&
-                cristalShopInfo.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender) == false)
+                cristalShopInfo.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender) == false)
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");

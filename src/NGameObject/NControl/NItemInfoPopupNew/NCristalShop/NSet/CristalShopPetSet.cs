@@ -17,6 +17,7 @@ using UnityEngine;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// Popup section for a crystal-shop offer shown as a pet. It uses the same layout as the
     /// pet-equipment set but fills the base popup through PetInfo.
@@ -148,7 +149,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
                 }
             }
 
-            if (needGradeFly != null && needGradeFly.Equals(Player.Gender) == false)
+            if (needGradeFly != null && needGradeFly.Equals(Logic.Static.Entity.User.Property.Player.Gender) == false)
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");
@@ -161,7 +162,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCristalShop.NSet
             // even when the package scan found none.
             if (cristalShopInfo.FocusItemFlyweight.Equip.Null    == false &&
                 cristalShopInfo.FocusItemFlyweight.Equip.GenderRef != null &&
-                cristalShopInfo.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender) == false)
+                cristalShopInfo.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender) == false)
             {
                 BtnCart.SetState(false, true);
                 BtnCart.SetReturnKey("CashShop_InvalidGender");

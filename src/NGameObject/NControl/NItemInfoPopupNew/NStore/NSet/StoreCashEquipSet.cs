@@ -11,6 +11,7 @@ using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// purpose : 캐시 장비
     /// </summary>
@@ -169,7 +170,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
             }
 
             // Items with no gender restriction leave firstEquipGender null and never block buying.
-            if (firstEquipGender != null && !firstEquipGender.Equals(Player.Gender))
+            if (firstEquipGender != null && !firstEquipGender.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnBuy.SetState(false);
                 BtnBuy.SetReturnKey("CashShop_InvalidGender_Buy");
@@ -177,7 +178,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 
             //얼굴 커스텀 패키지인 경우도 검사 (낱개 장비가 패키지로 변한 경우)
             if ((!infoDataCashShop.FocusItemFlyweight.Equip.Null && infoDataCashShop.FocusItemFlyweight.Equip.GenderRef != null) &&
-                !infoDataCashShop.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender))
+                !infoDataCashShop.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 // The focused item is checked separately because it may be restricted even when no
                 // package entry is.

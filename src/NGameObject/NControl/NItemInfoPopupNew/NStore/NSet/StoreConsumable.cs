@@ -11,6 +11,7 @@ using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// purpose : 캐시 소모품
     /// </summary>
@@ -167,7 +168,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
             }
 
             // No gender-restricted entry leaves this null and never blocks buying.
-            if (firstEquipGender != null && !firstEquipGender.Equals(Player.Gender))
+            if (firstEquipGender != null && !firstEquipGender.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 BtnBuy.SetState(false);
                 BtnBuy.SetReturnKey("CashShop_InvalidGender_Buy");
@@ -175,7 +176,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 
             //얼굴 커스텀 패키지인 경우도 검사 (낱개 장비가 패키지로 변한 경우)
             if ((!infoDataCashShop.FocusItemFlyweight.Equip.Null && infoDataCashShop.FocusItemFlyweight.Equip.GenderRef != null) &&
-                !infoDataCashShop.FocusItemFlyweight.Equip.GenderRef.Equals(Player.Gender))
+                !infoDataCashShop.FocusItemFlyweight.Equip.GenderRef.Equals(Logic.Static.Entity.User.Property.Player.Gender))
             {
                 // The focused item is checked on its own because it may be restricted when no
                 // package entry is.

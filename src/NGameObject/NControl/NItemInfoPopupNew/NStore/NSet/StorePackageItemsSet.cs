@@ -65,7 +65,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 			StoreInfo.OpenType openType = (StoreInfo.OpenType)focusInfo.OpenType;
 			// Accepts only open types strictly between Invalid and PackageItemDetail; anything
 			// else makes Open return false.
-			if(!(openType > StoreInfo.OpenType.Invalid && StoreInfo.OpenType.PackageItemDetail > openType)) return false;
+			if(!(openType > StoreInfo.OpenType.None && StoreInfo.OpenType.PackageItemDetail > openType)) return false;
 
 			CristalShop cristalShopFly = Static.Instance.CristalShopContainer.Search( focusInfo.CristalShopIndex );
 			// 4 is handed to PackageItems.BasePopupSetting as given.
@@ -92,7 +92,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 			}
 			// Enables the button for DirectBuy before the gender and count checks, so those checks
 			// can still disable it afterwards.
-			if( openType == StoreInfo.OpenType.DirectBuy ) this.BtnBuy.SetState( state: true, sendEvent: true );
+			if( openType == StoreInfo.OpenType.DirectBuy ) this.BtnBuy.SetState( true, true );
 
 			// An empty package list fails Open, but only after cost and button are already shown.
 			if( 0 == cristalShopFly.PackageItemList.Count ) return false;
@@ -102,9 +102,9 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				Item.BinaryFlyweight itemFlyweight = packageItemData.ItemFlyweight;
 				// Any single equip item bound to another gender blocks the whole package; items
 				// without equip data or gender pass.
-				if( !itemFlyweight.Equip.Null && null != itemFlyweight.Equip.GenderRef && !itemFlyweight.Equip.GenderRef.Equals( Property.Player.Gender ) )
+				if( !itemFlyweight.Equip.Null && null != itemFlyweight.Equip.GenderRef && !itemFlyweight.Equip.GenderRef.Equals( Logic.Static.Entity.User.Property.Player.Gender ) )
 				{
-					this.BtnBuy.SetState( state: false, sendEvent: true );
+					this.BtnBuy.SetState( false, true );
 					this.BtnBuy.SetReturnKey( "CashShop_InvalidGender_Buy" );
 				}
 			}
@@ -133,7 +133,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 					// disables purchase.
 					if( cristalShopFly.CountLimit.Count <= count )
 					{
-						this.BtnBuy.SetState( state: false, sendEvent: true );
+						this.BtnBuy.SetState( false, true );
 						this.BtnBuy.SetReturnKey( "ItemINfoPopup_CristalShop_CountLimit_End" );
 					}
 				}
@@ -248,7 +248,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				result = Language.Static.Instance.GetMessage( "ItemInfoPopup_TimeLimit_End" );
 				eventTimeLimit = false;
 
-				this.BtnBuy.SetState( state: false, sendEvent: true );
+				this.BtnBuy.SetState( false, true );
 				this.BtnBuy.SetReturnKey( "ItemINfoPopup_CristalShop_TimeLimit_End" );
 
 				if( buyable )

@@ -63,7 +63,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 		{
 			CristalShopInfo focusInfo = infoData as CristalShopInfo;
 			StoreInfo.OpenType openType = (StoreInfo.OpenType)focusInfo.OpenType;
-			if(!(openType > StoreInfo.OpenType.Invalid && StoreInfo.OpenType.PackageItemDetail > openType)) return false;
+			if(!(openType > StoreInfo.OpenType.None && StoreInfo.OpenType.PackageItemDetail > openType)) return false;
 
 			CristalShop cristalShopFly = Static.Instance.CristalShopContainer.Search( focusInfo.CristalShopIndex );
 			PetEquipInfo.BasePopupSetting( BaseEquipSet, infoData );
@@ -85,7 +85,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				this.Cost.SetText( costText );
 			}
 
-			if( openType == StoreInfo.OpenType.DirectBuy ) this.BtnBuy.SetState( state: true, sendEvent: true );
+			if( openType == StoreInfo.OpenType.DirectBuy ) this.BtnBuy.SetState( true, true );
 
 			Gender.Flyweight prevGenderFlyweight = null;
 			// Takes the first gender found among equip items and stops at the first item with a
@@ -101,17 +101,17 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				}
 			}
 
-			if( null != prevGenderFlyweight && false == prevGenderFlyweight.Equals( Property.Player.Gender ) )
+			if( null != prevGenderFlyweight && false == prevGenderFlyweight.Equals( Logic.Static.Entity.User.Property.Player.Gender ) )
 			{
-				this.BtnBuy.SetState( state: false, sendEvent: true );
+				this.BtnBuy.SetState( false, true );
 				this.BtnBuy.SetReturnKey( "CashShop_InvalidGender_Buy" );
 			}
 			
 			// The focused item is checked on its own as well, so a focus item for another gender
 			// blocks purchase even when the package items pass.
-			if( false == focusInfo.FocusItemFlyweight.Equip.Null && null != focusInfo.FocusItemFlyweight.Equip.GenderRef && false == focusInfo.FocusItemFlyweight.Equip.GenderRef.Equals( Property.Player.Gender ) )
+			if( false == focusInfo.FocusItemFlyweight.Equip.Null && null != focusInfo.FocusItemFlyweight.Equip.GenderRef && false == focusInfo.FocusItemFlyweight.Equip.GenderRef.Equals( Logic.Static.Entity.User.Property.Player.Gender ) )
 			{
-				this.BtnBuy.SetState( state: false, sendEvent: true );
+				this.BtnBuy.SetState( false, true );
 				this.BtnBuy.SetReturnKey( "CashShop_InvalidGender_Buy" );
 			}
 			
@@ -143,7 +143,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 					NGameProcess.NStatic.NFunction.CountLimit.GetCountLimit( cristalShopFly.CountLimit, out count );
 					if( cristalShopFly.CountLimit.Count <= count )
 					{
-						this.BtnBuy.SetState( state: false, sendEvent: true );
+						this.BtnBuy.SetState( false, true );
 						this.BtnBuy.SetReturnKey( "ItemINfoPopup_CristalShop_CountLimit_End" );
 					}
 				}
@@ -299,7 +299,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 				result = Language.Static.Instance.GetMessage( "ItemInfoPopup_TimeLimit_End" );
 				eventTimeLimit = false;
 
-				this.BtnBuy.SetState( state: false, sendEvent: true );
+				this.BtnBuy.SetState( false, true );
 				this.BtnBuy.SetReturnKey( "ItemINfoPopup_CristalShop_TimeLimit_End" );
 
 				// Count-limit exhaustion replaces the time-limit return key set just above.

@@ -2,7 +2,6 @@ using ClientLogic.Table.NFlyweight.NLanguage;
 using Logic.NTable.NFlyweight.NStatic;
 using Logic.NTable.NFlyweight.NItem;
 using Logic.NTable.NDynamic;
-using CristalShop = Logic.NTable.NDynamic.CristalShop;
 using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
 using NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
@@ -15,6 +14,7 @@ using UnityEngine;
 
 namespace NGameObject.NControl.NItemInfoPopupNew.NStore.NSet
 {
+    using CristalShop = Logic.NTable.NDynamic.CristalShop;
     /// <summary>
     /// Store popup variant for pet products. InitSetting hides every optional widget and resets the
     /// countdown state, and then Open shows only what the shop entry needs.

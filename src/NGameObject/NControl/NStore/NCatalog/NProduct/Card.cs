@@ -248,7 +248,7 @@ namespace NGameObject.NControl.NStore.NCatalog.NProduct
             this.SellCost = this.CristalShopFly.discountPrice;
 
             //--> 핫타임 검사.
-            int resultDC = Common.GetHottimeDCPrice(this.CristalShopFly);
+            int resultDC = NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon.Common.GetHottimeDCPrice(this.CristalShopFly);
 
             //--> 핫타임 적용된 현재 가격 체크.
             if (resultDC != this.SellCost)
@@ -413,7 +413,7 @@ namespace NGameObject.NControl.NStore.NCatalog.NProduct
             {
                 this.CostIcon.SetSprite(this.OrginCostIconName);
 
-                var dcCost = Common.GetHottimeDCPrice(this.CristalShopFly);
+                var dcCost = NGameProcess.NField.NFunction.NStore.NStrategy.NCatalogType.NCommon.Common.GetHottimeDCPrice(this.CristalShopFly);
                 this.SetCost(this.CristalShopFly.Price, dcCost);
 
                 return;

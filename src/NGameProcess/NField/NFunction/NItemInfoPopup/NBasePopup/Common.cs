@@ -260,11 +260,11 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                     return;
 
                 if (descriptionData.DescriptionType == EDescriptionDataType.NormalInfo)
-                    listItem.Label.SetColor(ItemInfoPopup.COLOR_OPTION_BASE);
+                    listItem.Label.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_BASE);
                 else if (descriptionData.DescriptionType == EDescriptionDataType.SpecialInfo)
-                    listItem.Label.SetColor(ItemInfoPopup.COLOR_OPTION_SPECIAL);
+                    listItem.Label.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_SPECIAL);
                 else if (descriptionData.DescriptionType == EDescriptionDataType.Parts)
-                    listItem.Label.SetColor(ItemInfoPopup.COLOR_OPTION_BASE);
+                    listItem.Label.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_BASE);
                 else if (descriptionData.DescriptionType == EDescriptionDataType.SuccessUpgrade)
                     listItem.Label.SetColor(new Color32(244, 57, 0, 255));
             }
@@ -285,7 +285,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
                 // The formatting strategy comes from the option label, so a value row needs a
                 // non-null OptionLabelFlyweight.
-                var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as IStrategy;
+                var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 
                 if (valueData.ValueType == EValueDataType.Integer)
                 {
@@ -325,7 +325,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 if (valueData.ExtendValue != 0)
                 {
                     extendText = "( " + baseText + " + " + extendedText + " )";
-                    listItem.Option.SetColor(ItemInfoPopup.COLOR_OPTION_SPECIAL);
+                    listItem.Option.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_SPECIAL);
                 }
 
                 // Compared
@@ -337,11 +337,11 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
                     if (valueData.ComparedValue >= 0)
                     {
-                        listItem.ComparedOption.SetColor(ItemInfoPopup.COLOR_OPTION_COMPARE_UP);
+                        listItem.ComparedOption.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_COMPARE_UP);
                     }
                     else
                     {
-                        listItem.ComparedOption.SetColor(ItemInfoPopup.COLOR_OPTION_COMPARE_DOWN);
+                        listItem.ComparedOption.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_COMPARE_DOWN);
                     }
                 }
                 
@@ -360,7 +360,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             // ValueData 타입일 때
             ValueData valueData = data as ValueData;
             String valueText = "";
-            var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as IStrategy;
+            var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 
             if (valueData.ValueType == EValueDataType.Integer)
             {
@@ -393,7 +393,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             // ValueData 타입일 때
             ValueData valueData = data as ValueData;
             String valueText = "";
-            var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as IStrategy;
+            var strategy = valueData.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 
             if (valueData.ValueType == EValueDataType.Integer)
             {
@@ -870,7 +870,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             // 미확정 잠재능력이라면 옵션 정보를 출력하지 않는다.
             if (infoPopup.Item.Equip.GetValued() == false)
             {
-                Color gradeColor = ItemInfoPopup.COLOR_OPTION_BASE;
+                Color gradeColor = NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_BASE;
                 var itemFlyweight = infoPopup.Flyweight.pair as ClientBinaryFlyweight;
 
                 if (itemFlyweight.Equip.Grade != null)
@@ -896,7 +896,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             }
             
 
-            Color gradeColorValued = ItemInfoPopup.COLOR_OPTION_BASE;
+            Color gradeColorValued = NGameObject.NControl.ItemInfoPopup.COLOR_OPTION_BASE;
             var itemFlyweightToValued = infoPopup.Flyweight.pair as ClientBinaryFlyweight;
 
             if (itemFlyweightToValued.Equip.Grade != null)

@@ -194,7 +194,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
                 NControl.NThemaDungeon.NDailyDungeon.ListItem item = itemPair.Value;
                 item.Cover.SetActive(false);
                 // With the developer switch on, every boss stays uncovered on every day.
-                if (User.ThemaDungeon.DevOpen)
+                if (Logic.Static.Entity.User.ThemaDungeon.DevOpen)
                 {
                     continue;
                 }
@@ -335,7 +335,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
         static private bool IsPossibleEnter(Flyweight flyweight)
         {
             //개발자 오픈이면 컨텐츠 들어갈 수 있음.
-            if (User.ThemaDungeon.DevOpen)
+            if (Logic.Static.Entity.User.ThemaDungeon.DevOpen)
             {
                 return true;
             }
@@ -353,7 +353,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
         {
             Trace.Assert(null != flyweight.DailyDungeon.Flyweight);
 
-            int playerLevel = User.Property.Player.Level.Level.Index.Value;
+            int playerLevel = Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value;
             foreach (ModeElement element in flyweight.DailyDungeon.Flyweight.Mode)
             {
                 int min = element.Code.Flyweight.MinLevel.Value;
@@ -388,7 +388,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             int ticketCount = 0;
             TicketData ticketData;
             // Ticket type 4 is read here. A player with no entry shows 0.
-            bool result = User.Ticket.TicketTree.TryGetValue(4, out ticketData);
+            bool result = Logic.Static.Entity.User.Ticket.TicketTree.TryGetValue(4, out ticketData);
             if (true == result)
             {
                 ticketCount = ticketData.count;

@@ -7,7 +7,6 @@ using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NHandler.NControl;
 using NObject = NGameObject.NObject;
 using NControl = NGameObject.NControl;
-using Item = ClientLogic.Table.NFlyweight.NItem.Item;
 using Grade = ClientLogic.Table.NFlyweight.NItem.Grade;
 namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
 {
@@ -27,7 +26,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             field.DailyDungeonPanel = NResource.NUI.Loader<NObject.NField.NControl.NThemaDungeon.NDailyDungeon.Panel>.Load("DailyDungeonPanel", LoadComplete);
             // The timer flag is set right after Load, before LoadComplete, which later applies it
             // again through SetActiveTimer.
-            field.DailyDungeonPanel.IsEnableTimer = User.ThemaDungeon.DailyDungeon.ActiveTimer;
+            field.DailyDungeonPanel.IsEnableTimer = Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer;
         }
 
         static public void Close()
@@ -155,7 +154,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             else if (RewardType.Item == card.Reward.Type)
             {
                 //아이템 인덱스로 아이템 테이블을 찾아서 정보를 갱신.
-                BinaryFlyweight item = Item.Static.Instance.BinaryContainer.SearchIndex(card.Reward.ItemIndex);
+                BinaryFlyweight item = ClientLogic.Table.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(card.Reward.ItemIndex);
                 card.IconSprite.SetSpriteCustomSize(item.IconName, 2.0f);
                 // Rewards that are not equipment, or equipment with no grade, get a blank grade
                 // frame instead.
@@ -204,10 +203,10 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             // renders in it.
             NHandler.NControl.Common.SetDigitFont(control.Timer.gameObject);
 
-            DateTime endTime = User.ThemaDungeon.DailyDungeon.EndTime;
+            DateTime endTime = Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.EndTime;
             SetTimer(endTime);
 
-            bool activeTimer = User.ThemaDungeon.DailyDungeon.ActiveTimer;
+            bool activeTimer = Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer;
             SetActiveTimer(activeTimer);
 
             SetActiveExitPopup(false);

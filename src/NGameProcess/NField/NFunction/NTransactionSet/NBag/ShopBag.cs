@@ -93,8 +93,8 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             // package, not in the package found by code; an index missing from that dictionary
             // throws.
             Place place = NGameObject.NObject.Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
-            Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
-            Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
+            NGameObject.NObject.NStatic.NBag.Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
+            NGameObject.NObject.NStatic.NBag.Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
 
             slot.NewFlag.SetActive(packageItem.IsNew);
             // Red mark is reserved for virtual slots, so real slots always clear it here.
@@ -162,7 +162,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
                 openData.CompareOpenType = new OpenPopupData.OpenType(ContentsType.None, ButtonType.Compare);
                 openData.ItemFeature = item;
                 openData.ItemFlyweight = item.Base.Flyweight;
-                ItemPopup.Open(openData);
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.Open(openData);
             }
             else
             {
@@ -282,7 +282,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             // shown.
             if (null == field.Shop || null == field.Shop.Control)
             {
-                ItemPopup.CloseAll();
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
                 Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
                 field.ItemInfoPopup = null;
                 return;

@@ -69,9 +69,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
             }
 
             Place place = NGameObject.NObject.Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
-            Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
+            NGameObject.NObject.NStatic.NBag.Package package = place.Search(item.Base.Flyweight.Package.Code.Value);
             // The index must exist in the total package dictionary or this lookup throws.
-            Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
+            NGameObject.NObject.NStatic.NBag.Package.Item packageItem = place.TotalPackage.DicItem[(uint)slot.Item.Index];
 
             slot.NewFlag.SetActive(packageItem.IsNew);
             slot.ImpossibleMarkBlack.SetActive(false == item.Base.Flyweight.Storage);
@@ -173,7 +173,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
                     openData.CompareOpenType = null;
                     openData.ItemFeature = item;
                     openData.ItemFlyweight = item.Base.Flyweight;
-                    ItemPopup.Open(openData);
+                    NGameProcess.NField.NFunction.NItemPopup.ItemPopup.Open(openData);
                 }
                 else
                 {
@@ -208,7 +208,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
             if (null == field.Storage || null == field.Storage.Control)
             {
-                ItemPopup.CloseAll();
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
                 Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
                 field.ItemInfoPopup = null;
                 return;

@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		private static void openBuyShop()
 		{
-			NGameObject.NControl.NTransactionSet.ItemShop itemShop = Instance.Field.EventCoinShop.ItemShop;
+			NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.ItemShop;
 			Logic.NTable.NFlyweight.NShop.ShopList.Flyweight top = itemShop.ShopListFlyweight;
 			int expiredDate = top.Expiration.Index.Value;
 			
@@ -305,7 +305,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		public static void ChangeBuyTab(NGameObject.NControl.NTransactionSet.ItemShop.ETab eTab)
 		{
-			NGameObject.NControl.NTransactionSet.ItemShop itemShop = Instance.Field.EventCoinShop.Control.ItemShop;
+			NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.Control.ItemShop;
 			
 			int index = (int)eTab;
 			
@@ -500,7 +500,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		private static void openShop(NGameObject.NControl.NTransactionSet.ItemShop.ETab eTab)
 		{
-			NGameObject.NControl.NTransactionSet.ItemShop itemShop = Instance.Field.EventCoinShop.ItemShop;
+			NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.ItemShop;
 			itemShop.SetTab(eTab);
 			openBuyShop();
 		}
@@ -511,7 +511,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		public static void LoadCompleteShop(NGameObject.NObject.NField.NControl.EventCoinShop objectControl)
 		{
-			NGameObject.NObject.Field field = Instance.Field;
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			
 			Swift.Infra.Trace.Assert(objectControl == field.EventCoinShop);
 			
@@ -521,7 +521,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		
 		public static void LoadCompleteBag(NGameObject.NObject.NField.NControl.Bag objectControl)
 		{
-			NGameObject.NObject.Field field = Instance.Field;
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 										
 			Swift.Infra.Trace.Assert(objectControl == field.Bag);								 
 			
@@ -552,7 +552,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 			Bag.Open( NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.EventCoinShop );
 			
 	        // 전역 변수 설정 
-            NGameObject.NControl.NTransactionSet.ItemShop itemShop = Instance.Field.EventCoinShop.ItemShop;
+            NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.ItemShop;
             // ShopListFlyweight has to be set before setTabName and openShop, since both read it.
             itemShop.ShopListFlyweight = field.EventCoinShop.shopListFly;
                     		
@@ -565,7 +565,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		
 		private static void setTabName()
 		{
-			NGameObject.NControl.NTransactionSet.ItemShop itemShop = Instance.Field.EventCoinShop.ItemShop;
+			NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.ItemShop;
 			
 			Logic.NTable.NFlyweight.NShop.ShopList.Flyweight shopListFly = itemShop.ShopListFlyweight;
 			
@@ -594,7 +594,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		public static void  NewOpen(Logic.NTable.NFlyweight.NShop.ShopList.Flyweight shopListFly)
 		{
-			NGameObject.NObject.Field field = Instance.Field;
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			
 			if (null != field.EventCoinShop)
 			{
@@ -622,7 +622,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 		/// </summary>
 		public static void RefreshEventShop()
 		{
-			ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight shopData = (ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight)Instance.Field.EventCoinShop.shopListFly.pair;
+			ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight shopData = (ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight)NGameObject.NObject.Static.Instance.Field.EventCoinShop.shopListFly.pair;
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			
 			foreach (KeyValuePair<int, Logic.NTable.NFlyweight.NShop.ShopList.Flyweight.Item> kvPair in shopData.MethoItemTree)

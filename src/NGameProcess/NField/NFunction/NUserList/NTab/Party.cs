@@ -57,7 +57,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			userListItemSet.BtnSelect.Handler = new NHandler.NControl.NUserList.NUserListItemSet.Select();
 			userListItemSet.BtnSelect.SetReturnKey(userListItemSet);
 
-			userListItemSet.SelectItem(eTab);
+			userListItemSet.SelectItem(eTab, false);
 			userListItemSet.BtnOnlineUserInfo.Handler = new OnlineUserInfo();
 			userListItemSet.BtnOnlineUserInfo.SetReturnKey(userListItemSet);
 
@@ -110,7 +110,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 				userListItemSet.BtnSelect.Handler = new NHandler.NControl.NUserList.NUserListItemSet.Select();
 				userListItemSet.BtnSelect.SetReturnKey(userListItemSet);
 
-				userListItemSet.SelectItem(eTab);
+				userListItemSet.SelectItem(eTab, false);
 
 				userListItemSet.BtnOnlineUserInfo.Handler = new OnlineUserInfo();
 				userListItemSet.BtnOnlineUserInfo.SetReturnKey(userListItemSet);
@@ -268,7 +268,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			userListItemSet2.BtnSelect.Handler = new Select();
 			userListItemSet2.BtnSelect.SetReturnKey(userListItemSet2);
 
-			userListItemSet2.SelectItem(eTab);
+			userListItemSet2.SelectItem(eTab, false);
 			userListItemSet2.BtnOnlineUserInfo.Handler = new OnlineUserInfo();
 			userListItemSet2.BtnOnlineUserInfo.SetReturnKey(userListItemSet2);
 
@@ -341,7 +341,7 @@ namespace NGameProcess.NField.NFunction.NUserList.NTab
 			userListItemSet.BtnSelect.Handler = new Select();
 			userListItemSet.BtnSelect.SetReturnKey(userListItemSet);
 
-			userListItemSet.SelectItem(eTab);
+			userListItemSet.SelectItem(eTab, false);
 
 			userListItemSet.BtnOnlineUserInfo.Handler = new OnlineUserInfo();
 			userListItemSet.BtnOnlineUserInfo.SetReturnKey(userListItemSet);

@@ -8,6 +8,7 @@ using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NFunction.NUI;
 using Swift.Infra;
 using NObject = NGameObject.NObject;
+using ItemPopup = NGameProcess.NField.NFunction.NItemPopup.ItemPopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NGoldApple
 {

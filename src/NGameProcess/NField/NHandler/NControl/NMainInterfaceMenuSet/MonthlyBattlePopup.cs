@@ -2,6 +2,7 @@ using NBase.NObject;
 using NGameObject.NObject.NStatic.NControl;
 using NGameProcess.NStatic.NFunction;
 using NGameObject.NObject.NStatic;
+using CombinedPackagePopup = NGameProcess.NStatic.NFunction.CombinedPackagePopup;
 
 namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 {

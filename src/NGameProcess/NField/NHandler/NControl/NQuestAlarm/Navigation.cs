@@ -64,7 +64,7 @@ namespace NGameProcess.NField.NHandler.NControl.NQuestAlarm
 				selectTaskFlyweight = task.TaskFlyweight;
 
 				// 수동 변경 가능한 Task 해당 시 치환 처리
-				if (NGameProcess.NField.NFunction.Quest.CheckPassive(task) && null != selectTaskFlyweight.NextTask)
+				if (NGameProcess.NField.NFunction.Quest.CheckPassive(task.TaskFlyweight) && null != selectTaskFlyweight.NextTask)
 				{
 					selectTaskFlyweight = selectTaskFlyweight.NextTask;
 				}

@@ -8,8 +8,6 @@ using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable;
 using static NGameObject.NControl.NItemPopup.Types;
 using UnityEngine;
-using NGameProcess.NField.NCustomMessageBox.NHandler.NTypeMessageBox.NSystemMessageBox;
-using NGameProcess.NField.NCustomMessageBox.NHandler.NButton;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw

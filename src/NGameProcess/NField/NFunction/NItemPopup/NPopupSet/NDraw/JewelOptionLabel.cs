@@ -4,7 +4,6 @@ using UIBase.NComponent;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UIBase.NComponent;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw

@@ -4,7 +4,6 @@ using UIBase.NComponent;
 using ClientLogic.Table.NFlyweight.NItem;
 using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NControl.NItemPopup;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 using NGameObject.NControl.NItemPopup.NData;

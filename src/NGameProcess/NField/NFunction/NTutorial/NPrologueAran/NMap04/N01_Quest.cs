@@ -1,6 +1,5 @@
 using UnityEngine;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NField.NControl.NDialog;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap04
 {

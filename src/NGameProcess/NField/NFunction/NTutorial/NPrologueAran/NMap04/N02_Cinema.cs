@@ -1,7 +1,5 @@
 using UnityEngine;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NField.NControl.NDialog;
-using NGameProcess.NField.NControl;
 using UIBase.NComponent;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap04

@@ -1,6 +1,5 @@
 using Swift.Infra;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NField.NControl.NDialog;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap01
 {

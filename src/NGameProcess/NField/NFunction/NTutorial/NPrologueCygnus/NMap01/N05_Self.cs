@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Swift.Infra;
 using UnityEngine;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NField.NControl.NDialog;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap01
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Swift.Infra;
 using NGameProcess.NStatic.NFunction;
-using NGameProcess.NField.NControl.NDialog;
 
 namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap01
 {

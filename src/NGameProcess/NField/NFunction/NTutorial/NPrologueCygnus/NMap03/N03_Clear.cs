@@ -96,7 +96,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap03 {
 			NGameProcess.NStatic.NFunction.EventPackage.Update();
 			NGameProcess.NStatic.NFunction.FirstPackagePopup.Update(true);
 			// Tutorial.Close is called last, after every handoff popup has been queued.
-			NGameProcess.NField.NFunction.NTutorial.Tutorial.Close();
+			NGameProcess.NField.NFunction.Tutorial.Close();
 		}
 
 		public override void OnUpdate()

@@ -16,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 	internal class N03_Quest : State
 	{
 		private Task.BinaryFlyweight task;
-		private World.BinaryFlyweight fromWorld;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight fromWorld;
 		private Dummy.BinaryFlyweight npcUtah;
 		private bool triggerEffect;
 

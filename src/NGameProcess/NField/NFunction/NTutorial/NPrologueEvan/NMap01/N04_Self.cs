@@ -14,7 +14,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 	internal class N04_Self : State
 	{
 		private Task.BinaryFlyweight task;
-		private World.BinaryFlyweight world;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 		private Dummy.BinaryFlyweight npcUtah;
 
 		public override bool Build()

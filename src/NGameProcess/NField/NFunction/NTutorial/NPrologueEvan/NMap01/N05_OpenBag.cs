@@ -21,7 +21,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 	internal class N05_OpenBag : State
 	{
 		private Task.BinaryFlyweight task;
-		private World.BinaryFlyweight world;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 		private Dummy.BinaryFlyweight npcUtah;
 		private bool triggerBag;
 		private bool triggerInfo;

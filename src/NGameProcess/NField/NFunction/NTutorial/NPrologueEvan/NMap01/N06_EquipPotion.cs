@@ -17,10 +17,10 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 	internal class N06_EquipPotion : State
 	{
 		private Task.BinaryFlyweight task;
-		private World.BinaryFlyweight world;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 		private Dummy.BinaryFlyweight npcUtah;
-		private Item.BinaryFlyweight hpPotion;
-		private Item.BinaryFlyweight mpPotion;
+		private Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight hpPotion;
+		private Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight mpPotion;
 		private bool effectPending;
 
 		public override bool Build()
@@ -42,12 +42,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 			}
 			// Both potion codes must exist in the item table, or Build fails and the step is not
 			// used.
-			hpPotion = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
+			hpPotion = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
 			if (hpPotion == null)
 			{
 				return false;
 			}
-			mpPotion = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
+			mpPotion = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
 			if (mpPotion == null)
 			{
 				return false;

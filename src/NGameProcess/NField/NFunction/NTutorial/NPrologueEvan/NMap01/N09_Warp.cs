@@ -14,8 +14,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 	internal class N09_Warp : State
 	{
 		private Task.BinaryFlyweight task;
-		private World.BinaryFlyweight fromWorld;
-		private World.BinaryFlyweight toWorld;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight fromWorld;
+		private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight toWorld;
 		private Dummy.BinaryFlyweight npcUtah;
 		private bool triggerWarpNotify;
 

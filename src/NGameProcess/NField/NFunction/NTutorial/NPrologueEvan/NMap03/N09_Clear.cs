@@ -20,8 +20,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap03
 		
 		Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight skipWorld = null;
 		private Place.Flyweight place = null;
-		private Item.BinaryFlyweight potionHP;
-		private Item.BinaryFlyweight potionMP;
+		private Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight potionHP;
+		private Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight potionMP;
 		
 		public override bool Build()
 		{
@@ -49,13 +49,13 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap03
 				return false;
 			}
 			
-			this.potionHP = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
+			this.potionHP = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
 			if (null == this.potionHP)
 			{
 				return false;
 			}
 			
-			this.potionMP = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
+			this.potionMP = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
 			if (null == this.potionMP)
 			{
 				return false;

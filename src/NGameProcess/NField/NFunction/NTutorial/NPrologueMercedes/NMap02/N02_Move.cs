@@ -15,8 +15,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap02
     internal class N02_Move : State
     {
         private Task.BinaryFlyweight task = null;
-        private World.BinaryFlyweight fromWorld = null;
-        private World.BinaryFlyweight toWorld = null;
+        private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight fromWorld = null;
+        private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight toWorld = null;
         /// <summary>
         /// One flag per hint stage; each stays true until ReleaseTerrain clears all of them, so a
         /// stage's arrows and hints are built once per entry into its terrain or position band, not

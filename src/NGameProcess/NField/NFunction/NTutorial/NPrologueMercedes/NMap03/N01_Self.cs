@@ -16,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
     internal class N01_Self : State
     {
         private Task.BinaryFlyweight task = null;
-        private World.BinaryFlyweight world = null;
+        private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world = null;
         /// <summary>
         /// Looked up so a missing start place stops Build, but not used anywhere else in this step.
         /// </summary>

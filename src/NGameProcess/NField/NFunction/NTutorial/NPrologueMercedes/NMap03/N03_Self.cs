@@ -16,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
     internal class N03_Self : State
     {
         private Task.BinaryFlyweight task = null;
-        private World.BinaryFlyweight world = null;
+        private Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world = null;
         private Dummy.BinaryFlyweight dummyElluelEntrance_01 = null;
         private Dummy.BinaryFlyweight dummyDanika_01 = null;
         private Dummy.BinaryFlyweight dummyPhilius_01 = null;

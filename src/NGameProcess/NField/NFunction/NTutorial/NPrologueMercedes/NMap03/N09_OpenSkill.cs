@@ -22,7 +22,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
     class N09_OpenSkill : State
     {
         Task.BinaryFlyweight task;
-        World.BinaryFlyweight world;
+        Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
         bool triggerMenu;
         bool triggerSkillMenu;

@@ -18,7 +18,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
     class N10_Self : State
     {
         Task.BinaryFlyweight task;
-        World.BinaryFlyweight world;
+        Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
         Dummy.BinaryFlyweight dummyElluelEntrance_01;
         Dummy.BinaryFlyweight dummyDanika_01;

@@ -1,13 +1,11 @@
-using static NGameObject.NControl.NNewOption.Community;
-
 namespace NGameProcess.NField.NHandler.NControl.NNewOption.NCommunity {
 	/// <summary>
 	/// Writes one community setting; SetControl must be called before OnUp, or control is null.
 	/// </summary>
 	public class Change : NBase.NObject.IHandler {
-		Tab control;
+		NGameObject.NControl.NNewOption.Community.Tab control;
 		public Change() {}
-		public void SetControl(Tab control) {
+		public void SetControl(NGameObject.NControl.NNewOption.Community.Tab control) {
 			this.control = control;
 		}
 	    

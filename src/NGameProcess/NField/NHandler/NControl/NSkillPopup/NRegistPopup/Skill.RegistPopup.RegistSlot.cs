@@ -113,7 +113,7 @@ namespace NGameProcess.NField.NHandler.NControl.NSkillPopup.NRegistPopup
 
 					// The target slot was empty, so the old slot is cleared on the server and in
 					// both interfaces.
-					Logic.NPerform.NGame.NSkill.CN_ClearQuickSlot.Send( (byte)i, 0 );
+					Logic.NPerform.NGame.NSkill.CN_ClearQuickSlot.Send( (byte)i );
 							
 					// Clear Slot Image
 					control.RegistPopup.RegistSlots[i].Icon.spriteName = "blank64";

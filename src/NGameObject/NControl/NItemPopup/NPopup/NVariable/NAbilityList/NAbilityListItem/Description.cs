@@ -25,22 +25,22 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
         /// Description entries only set the label color, and Value entries are formatted. Other
         /// data types leave the row unchanged.
         /// </summary>
-        public void SetDescription(string label, Data.NOptionData.IOptionData optionData, bool isCompared, bool useColorTag = false, string color = "") {
-            if (optionData.Type == Data.NOptionData.EDataType.Description) {
-                Data.NOptionData.DescriptionData descriptionData =
-                    optionData as Data.NOptionData.DescriptionData;
+        public void SetDescription(string label, NData.NOptionData.IOptionData optionData, bool isCompared, bool useColorTag = false, string color = "") {
+            if (optionData.Type == NData.NOptionData.EDataType.Description) {
+                NData.NOptionData.DescriptionData descriptionData =
+                    optionData as NData.NOptionData.DescriptionData;
 
                 switch (descriptionData.DescriptionType) {
-                    case Data.NOptionData.EDescriptionDataType.Basic:
+                    case NData.NOptionData.EDescriptionDataType.Basic:
                         this.TextLabel.SetColor(ItemInfoPopup.COLOR_OPTION_BASE);
                         break;
-                    case Data.NOptionData.EDescriptionDataType.SpecialInfo:
+                    case NData.NOptionData.EDescriptionDataType.SpecialInfo:
                         this.TextLabel.SetColor(ItemInfoPopup.COLOR_OPTION_SPECIAL);
                         break;
-                    case Data.NOptionData.EDescriptionDataType.Parts:
+                    case NData.NOptionData.EDescriptionDataType.Parts:
                         this.TextLabel.SetColor(ItemInfoPopup.COLOR_OPTION_BASE);
                         break;
-                    case Data.NOptionData.EDescriptionDataType.SuccessUpgrade:
+                    case NData.NOptionData.EDescriptionDataType.SuccessUpgrade:
                         this.TextLabel.SetColor(new Color(0xF4 / 255.0f, 0x39 / 255.0f, 0x00 / 255.0f));
                         break;
                 }
@@ -49,8 +49,8 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                 return;
             }
 
-            if (optionData.Type == Data.NOptionData.EDataType.Value) {
-                Data.NOptionData.ValueData valueData = optionData as Data.NOptionData.ValueData;
+            if (optionData.Type == NData.NOptionData.EDataType.Value) {
+                NData.NOptionData.ValueData valueData = optionData as NData.NOptionData.ValueData;
 
                 string option = string.Empty;
                 string detailOption = string.Empty;
@@ -66,7 +66,7 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                     = valueData.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 
                 switch (valueData.ValueType) {
-                    case Data.NOptionData.EValueDataType.Interger: {
+                    case NData.NOptionData.EValueDataType.Interger: {
                             // The option code must match an enum member name exactly, or
                             // Enum.Parse throws.
                             Logic.NTable.NSubFlyweight.Option.Type.EInteger eintreger
@@ -81,7 +81,7 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                             value4 = optionLabelStrategy.GetConvertValue(eintreger, compared);
                         }
                         break;
-                    case Data.NOptionData.EValueDataType.Percent: {
+                    case NData.NOptionData.EValueDataType.Percent: {
                             Logic.NTable.NSubFlyweight.Option.Type.EPercent epercent
                                 = (Logic.NTable.NSubFlyweight.Option.Type.EPercent)System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPercent), optionData.Code);
 
@@ -93,7 +93,7 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                         }
                         break;
 
-                    case Data.NOptionData.EValueDataType.Permill: {
+                    case NData.NOptionData.EValueDataType.Permill: {
                             Logic.NTable.NSubFlyweight.Option.Type.EPermill epercent
                                 = (Logic.NTable.NSubFlyweight.Option.Type.EPermill)System.Enum.Parse(typeof(Logic.NTable.NSubFlyweight.Option.Type.EPermill), optionData.Code);
 

@@ -11,7 +11,6 @@ using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NData.NOptionData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 

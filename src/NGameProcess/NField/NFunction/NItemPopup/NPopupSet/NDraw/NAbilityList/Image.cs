@@ -7,7 +7,6 @@ using Logic.NTable.NFlyweight.NItem;
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
 
 namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList

@@ -11,7 +11,6 @@ using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopup.NData;
 using NGameObject.NControl.NItemPopup.NData.NOptionData;
 using NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList;
-using NGameProcess.NField.NComponent.NItemPopupUI;
 using NGameProcess.NField.NFunction.NItemPopup.NPopupSet;
 using NGameProcess.NField.NFunction.NStrategy.NOptionLabel;
 
@@ -54,7 +53,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 
 				var subFlyweight = flyweightContainer.Search(option.Code) as ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight;
 				string optionTextValue = string.Empty;
-				var pickType = option.OptionLabelFlyweight.UINumberFormat.Value as IStrategy;
+				var pickType = option.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 				if(option.ValueType == EValueDataType.Integer)
 				{
 					// The option code must match a member name of the enum for its value type, or

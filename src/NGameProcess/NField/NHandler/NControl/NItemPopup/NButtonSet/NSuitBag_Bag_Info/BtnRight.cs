@@ -67,7 +67,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             if (this.info.InfoType == InfoType.Base) {
                 changedInfo = new Info(popup.PopupData.BaseInfo.InfoType, popup.PopupData.BaseInfo.ContentsType,
                                        popup.PopupData.BaseInfo.ButtonType, popup.PopupData.BaseInfo.ContentsData,
-                                       newTarget, flyweight: newTarget.Base.Flyweight);
+                                       newTarget, itemFlyweight: newTarget.Base.Flyweight);
                 popup.PopupData.BaseInfo = changedInfo;
 
                 NGameProcess.NField.NFunction.NItemPopup.NDataConverting.InfoSetting.Execute(popup.PopupData.BaseInfo);
@@ -76,7 +76,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             if (this.info.InfoType == InfoType.Compare) {
                 changedInfo = new Info(popup.PopupData.CompareInfo.InfoType, popup.PopupData.CompareInfo.ContentsType,
                                        popup.PopupData.CompareInfo.ButtonType, popup.PopupData.CompareInfo.ContentsData,
-                                       newTarget, flyweight: newTarget.Base.Flyweight);
+                                       newTarget, itemFlyweight: newTarget.Base.Flyweight);
                 popup.PopupData.CompareInfo = changedInfo;
 
                 NGameProcess.NField.NFunction.NItemPopup.NDataConverting.InfoSetting.Execute(popup.PopupData.CompareInfo);
