@@ -20,6 +20,9 @@ namespace NGameObject.NControl.NItemInfoPopup
         public CUIText PotentialOption_Label;
         public CUIText PotentialOption_Option;
         public CUIText SeparatorLabel;
+        public CUIText SetOptionCategory;
+        public CUIText SetOptionContents;
+        public CUIButton SetOptionButton;
         public GameObject Line;
         public GameObject SetPetObject;
         public List<CUIText> TextSetPetNameEnableList;
@@ -68,6 +71,15 @@ namespace NGameObject.NControl.NItemInfoPopup
             SetContentsLabelOption(label, option);
         }
 
+        /// <summary>
+        /// The period of a label option: one line of text.
+        /// </summary>
+        public void SetContentsLabelOptionPeriod(string label)
+        {
+            HideAll();
+            Show(Label, label);
+        }
+
         public void SetContentsPotentialOption(string label, string option)
         {
             HideAll();
@@ -79,6 +91,20 @@ namespace NGameObject.NControl.NItemInfoPopup
         {
             HideAll();
             Show(SeparatorLabel, label);
+        }
+
+        /// <summary>
+        /// A set row: its category and contents, and a button drawn with the given sprite that
+        /// shows the set's options.
+        /// </summary>
+        public void SetContentsSetOption(NBase.NObject.IHandler handler, string buttonSpriteName, string category, string contents)
+        {
+            HideAll();
+            Show(SetOptionCategory, category);
+            Show(SetOptionContents, contents);
+            SetOptionButton.gameObject.SetActive(true);
+            SetOptionButton.Sprite.spriteName = buttonSpriteName;
+            SetOptionButton.Handler = handler;
         }
 
         public void DrawLine()
@@ -148,11 +174,13 @@ namespace NGameObject.NControl.NItemInfoPopup
 
         private void HideAll()
         {
-            foreach (CUIText text in new CUIText[] { Label, Option, Style, ComparedOption, PotentialUnvalued, PotentialOption_Label, PotentialOption_Option, SeparatorLabel })
+            foreach (CUIText text in new CUIText[] { Label, Option, Style, ComparedOption, PotentialUnvalued, PotentialOption_Label, PotentialOption_Option, SeparatorLabel, SetOptionCategory, SetOptionContents })
             {
                 if (null != text)
                     text.gameObject.SetActive(false);
             }
+            if (null != SetOptionButton)
+                SetOptionButton.gameObject.SetActive(false);
             if (null != Line)
                 Line.SetActive(false);
             if (null != SetPetObject)

@@ -112,7 +112,7 @@ namespace NGameProcess.NField.NFunction
                     int currentCount = 0;
                     // When the current count cannot be read, the product is skipped rather than
                     // offered.
-                    if (false == CountLimit.GetCountLimit(iterator.Package.CountLimit, out currentCount))
+                    if (false == NGameProcess.NStatic.NFunction.CountLimit.GetCountLimit(iterator.Package.CountLimit, out currentCount))
                     {
                         continue;
                     }

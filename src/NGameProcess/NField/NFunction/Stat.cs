@@ -9,7 +9,6 @@ namespace NGameProcess.NField.NFunction {
 	using UnityEngine;
 	using NGameObject.NControl.NStat;
 	using NGameObject.NControl.NStat.NProperty;
-	using NGameProcess.NItemDescription;
 	using NBase.NProcess;
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NFeature;

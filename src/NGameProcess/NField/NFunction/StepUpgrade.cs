@@ -16,7 +16,6 @@ using NGameObject.NObject.NField.NControl;
 using NGameObject.NResource;
 using NGameProcess.NField.NFunction.NResource.NUI;
 using NGameProcess.NField.NHandler.NControl.NStepUpgradePopup;
-using NGameProcess.NPerform.NGame.NItem;
 
 using Logic.NFeature;
 

@@ -148,6 +148,11 @@ namespace NGameProcess.NLobby.NFunction
 			if (SelectCharacter(lastCharNo)) {
 				return;
 			}
+			selectFirstOnPage();
+		}
+
+		private static void selectFirstOnPage()
+		{
 			foreach (CharacterSlotItem slot in slotList) {
 				if (null != slot.CharacterData) {
 					select(slot);
@@ -252,7 +257,17 @@ namespace NGameProcess.NLobby.NFunction
 		{
 			page = (page + 1) % getPageCount();
 			RefreshAllSlots(true);
-			SelectCharacter();
+			selectFirstOnPage();
+		}
+
+		/// <summary>
+		/// Turns to the previous page, from the first round to the last.
+		/// </summary>
+		public static void PageLeft()
+		{
+			page = (page + getPageCount() - 1) % getPageCount();
+			RefreshAllSlots(true);
+			selectFirstOnPage();
 		}
 
 		/// <summary>

@@ -29,6 +29,21 @@ namespace NGameObject.NControl.NStore.NCatalog
 
         public BannerMoving bannerMoving = new BannerMoving();
 
+        /// <summary>
+        /// The banner pictures loaded for the strip, in banner order.
+        /// </summary>
+        public class BannerData
+        {
+            public class LoadTextureData
+            {
+                public UnityEngine.Texture2D texture;
+            }
+
+            public System.Collections.Generic.List<LoadTextureData> LoadTextureDataTree = new System.Collections.Generic.List<LoadTextureData>();
+        }
+
+        public BannerData bannerData = new BannerData();
+
         public void BannerMovingState(BannerMoving.State state, int targetBannerIndex, int moveCount = 0)
         {
             bannerMoving.state = state;

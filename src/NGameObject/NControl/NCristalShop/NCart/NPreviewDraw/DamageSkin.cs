@@ -3,6 +3,7 @@ using UnityEngine;
 using NDamage.NXml;
 using NGameProcess.NField.NFunction;
 using Logic.NFeature;
+using DamageFontCategory = Logic.NFeature.NResult.AttackDamage;
 
 namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
 {

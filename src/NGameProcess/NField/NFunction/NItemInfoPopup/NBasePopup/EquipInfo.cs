@@ -2,6 +2,7 @@ using System;
 using NGameObject.NControl.NItemInfoPopup;
 using NGameObject.NControl.NItemInfoPopupNew.NCommon;
 using NGameObject.NObject.NField.NControl.NItemInfoPopup;
+using SetItemPopup = NGameObject.NControl.NItemInfoPopupNew.NCommon.SetItemPopup;
 using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon;
 using UIBase.NComponent.NList;
 using UIBase.NObject.NList;

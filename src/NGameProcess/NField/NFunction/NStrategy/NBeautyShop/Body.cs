@@ -2,7 +2,6 @@ using System;
 using Swift.Infra.NFlyweight;
 using BodyElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.BodyElement;
 using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
-using static NGameObject.NObject.NField.NControl.BeautyShop;
 using NGameObject.NObject.NStatic;
 
 

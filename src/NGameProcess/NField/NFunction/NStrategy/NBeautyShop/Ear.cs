@@ -2,7 +2,6 @@ using System;
 using Swift.Infra.NFlyweight;
 using EarElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.EarElement;
 using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
-using static NGameObject.NObject.NField.NControl.BeautyShop;
 using NGameObject.NObject.NStatic;
 
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Swift.Infra.NFlyweight;
 using Flyweight = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.Flyweight;
 using HairElement = Logic.NTable.NFlyweight.NBeautyShop.BeautyShop.HairElement;
-using static NGameObject.NObject.NField.NControl.BeautyShop;
 using NGameObject.NObject.NStatic;
 
 

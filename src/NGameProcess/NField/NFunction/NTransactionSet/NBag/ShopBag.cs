@@ -19,6 +19,9 @@ using NGameProcess.NField.NFunction.NItemPopup;
 using UnityEngine;
 using static NGameObject.NControl.NItemPopup.Types;
 using Flyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+using Shop = NGameObject.NObject.NField.NControl.Shop;
+using ItemShopCalc = NGameObject.NObject.NField.NControl.ItemShopCalc;
+using SelectList = NGameObject.NControl.NTransactionSet.NItemShop.SelectList;
 
 namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 {

@@ -237,7 +237,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                     continue;
                 }
 
-                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EData.Value == tempData.Type)
+                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EDataType.Value == tempData.Type)
                 {
                     var valueData = tempData as NGameObject.NObject.NField.NControl.NItemInfoPopup.ValueData;
                     // A value option that is zero both on this item and on the compared item would

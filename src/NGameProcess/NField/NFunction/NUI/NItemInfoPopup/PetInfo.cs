@@ -590,7 +590,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 if (false == info.Search(optionLabel.Code.Value, out data))
                     continue;
 
-                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EType.Value == data.Type)
+                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EDataType.Value == data.Type)
                 {
                     var valueData = data as NGameObject.NObject.NField.NControl.NItemInfoPopup.ValueData;
                     // A value row is skipped only when both its own value and its compared value
@@ -626,7 +626,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 if (false == info.SearchPetSetOption(petSetOptionIndex, optionLabel.Code.Value, out data))
                     continue;
 
-                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EType.Value == data.Type)
+                if (NGameObject.NObject.NField.NControl.NItemInfoPopup.EDataType.Value == data.Type)
                 {
                     var valueData = data as NGameObject.NObject.NField.NControl.NItemInfoPopup.ValueData;
                     if (0 == valueData.CombineValue && 0 == valueData.ComparedValue)

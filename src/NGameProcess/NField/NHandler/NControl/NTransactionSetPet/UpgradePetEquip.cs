@@ -114,7 +114,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPet
             NGameProcess.NField.NFunction.Pet.RefreshUpgradeEquipPopup(field.PetUpgradeEquipPopup.slot.offset);
 
             // Only this callback applies the common font.
-            NGameObject.NObject.NField.NControl.NCommon.Common.SetFont(field.PetUpgradeEquipPopup.Control);
+            NGameProcess.NField.NHandler.NControl.Common.SetFont(field.PetUpgradeEquipPopup.Control);
         }
 	}
 }

@@ -91,6 +91,34 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
 		}
 
 		/// <summary>
+		/// One frame of an effect that plays its visual from the visual's tick, once or looping:
+		/// the animation is loaded, timed, and the effect object destroyed when it is over. False
+		/// once destroyed.
+		/// </summary>
+		public static bool Play(GameObject logicObject, Visual visual, bool loopCycle)
+		{
+			if (visual.Tick > Logic.Static.Entity.ServerTick)
+				return true;
+
+			if (null == visual.Anim)
+			{
+				if (LoadAnim(visual, logicObject, loopCycle))
+					return true;
+				Destroy(logicObject, visual);
+				return false;
+			}
+
+			if (CheckTimeout(visual))
+			{
+				Destroy(logicObject, visual);
+				return false;
+			}
+
+			UpdateAnim(visual);
+			return true;
+		}
+
+		/// <summary>
 		/// Counts the time the loaded animation has played.
 		/// </summary>
 		public static void UpdateAnim(Visual visual)

@@ -28,11 +28,11 @@ namespace NGameProcess.NLobby.NHandler.NControl.NCharacterSelect{
         }
 
         /// <summary>
-        /// Page button handler for the character slot list; it calls CharacterSelect.PageRight.
+        /// Moves to the previous page of character slots.
         /// </summary>
         public void OnUp()
         {
-            NGameProcess.NLobby.NFunction.CharacterSelect.PageRight();
+            NGameProcess.NLobby.NFunction.CharacterSelect.PageLeft();
             return;
         }
     }

@@ -2,6 +2,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.NQuestDungeonDut
 {
     using ClientLogic.Table.NFlyweight.NMenuVisible;
     using Logic.NFeature.NProperty;
+    using Duty = Logic.NFeature.NProperty.Duty;
     using NGameObject.NControl;
     using System;
     using System.Collections.Generic;

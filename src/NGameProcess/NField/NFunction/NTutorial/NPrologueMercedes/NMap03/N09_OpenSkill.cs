@@ -209,7 +209,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
                     Common.RaiseTutorialPanel(field.SkillMenu.Control.gameObject);
                     Common.ReleaseAllFocus2(true);
 
-                    SkillIcon icon = NGameObject.NControl.NSkill.Skill.GetFirstIcon();
+                    SkillIcon icon = NGameProcess.NField.NFunction.Skill.GetFirstIcon();
                     // A first skill still at level "1" goes through the level-up rungs. Otherwise
                     // both select triggers are set at once and the player jumps straight to slot
                     // registration.
@@ -236,7 +236,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
 
             if (!triggerSelectSkill)
             {
-                SkillIcon icon = NGameObject.NControl.NSkill.Skill.GetFirstIcon();
+                SkillIcon icon = NGameProcess.NField.NFunction.Skill.GetFirstIcon();
                 // Input is locked, so the focused tap is detected here and then replayed. Temp is
                 // set to the button before OnUp so the handler treats it as that button's release.
                 if (Common.IsFocusPressed(icon.Btn))

@@ -31,7 +31,7 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                     optionData as NData.NOptionData.DescriptionData;
 
                 switch (descriptionData.DescriptionType) {
-                    case NData.NOptionData.EDescriptionDataType.Basic:
+                    case NData.NOptionData.EDescriptionDataType.NormalInfo:
                         this.TextLabel.SetColor(ItemInfoPopup.COLOR_OPTION_BASE);
                         break;
                     case NData.NOptionData.EDescriptionDataType.SpecialInfo:
@@ -66,7 +66,7 @@ namespace NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbility
                     = valueData.OptionLabelFlyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
 
                 switch (valueData.ValueType) {
-                    case NData.NOptionData.EValueDataType.Interger: {
+                    case NData.NOptionData.EValueDataType.Integer: {
                             // The option code must match an enum member name exactly, or
                             // Enum.Parse throws.
                             Logic.NTable.NSubFlyweight.Option.Type.EInteger eintreger

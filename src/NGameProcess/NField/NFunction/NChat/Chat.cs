@@ -1,0 +1,226 @@
+using ChatData = NGameObject.NControl.NChat.ChatDataTree.ChatData;
+using ChatListItem = NGameObject.NControl.NChat.ChatListItem;
+using Type = NGameObject.NControl.NChat.Type;
+
+namespace NGameProcess.NField.NFunction.NChat
+{
+	/// <summary>
+	/// The field chat: messages are kept in the chat control's data tree (oldest dropped past the
+	/// list capacity) and the list shows those of the selected tab. Field.Chat holds the control.
+	/// </summary>
+	public static class Chat
+	{
+		private static NGameObject.NControl.Chat GetControl()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null == field || null == field.Chat)
+				return null;
+			return field.Chat.Control;
+		}
+
+		/// <summary>
+		/// Keeps the message and shows it when its tab is the one open.
+		/// </summary>
+		public static void Add(ChatData chatData)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.ChatDataTree.Add(chatData, control.listCapacity);
+			if (IsShown(control.TapType, chatData.Type))
+				Reflash();
+		}
+
+		public static void AddSystem(string msg)
+		{
+			ChatData chatData = new ChatData();
+			chatData.Type = Type.System;
+			chatData.Msg = msg;
+			Add(chatData);
+		}
+
+		/// <summary>
+		/// An invitation to a thema dungeon, answered from the chat.
+		/// </summary>
+		public static void AddThemaDungeonInvite(ulong charNo, string charName, NGameObject.NControl.NChat.ThemaDungeonType dungeonType, string dungeonName, int dungeonIndex, int modeIndex, long dungeonNo, ushort infraIndex)
+		{
+			ChatData chatData = new ChatData();
+			chatData.Type = Type.ThemaDungeonInvite;
+			chatData.ThemaDungeonType = dungeonType;
+			chatData.CharNo = charNo;
+			chatData.Name = charName;
+			chatData.Msg = dungeonName;
+			chatData.ThemaDungeonInvite.DungeonIndex = dungeonIndex;
+			chatData.ThemaDungeonInvite.ModeIndex = modeIndex;
+			chatData.ThemaDungeonInvite.DungeonNo = dungeonNo;
+			chatData.ThemaDungeonInvite.InfraIndex = infraIndex;
+			Add(chatData);
+		}
+
+		public static void ThemaDungeonInviteRemove(long dungeonNo)
+		{
+			Remove(data => Type.ThemaDungeonInvite == data.Type && dungeonNo == data.ThemaDungeonInvite.DungeonNo);
+		}
+
+		/// <summary>
+		/// An invitation to an elite dungeon room, answered from the chat.
+		/// </summary>
+		public static void AddEliteInvite(ulong charNo, string charName, string eliteName, int eliteIndex, ushort infraIndex, uint worldHandle, uint worldFrame)
+		{
+			ChatData chatData = new ChatData();
+			chatData.Type = Type.EliteInvite;
+			chatData.CharNo = charNo;
+			chatData.Name = charName;
+			chatData.Msg = eliteName;
+			chatData.EliteInvite.EliteIndex = eliteIndex;
+			chatData.EliteInvite.InfraIndex = infraIndex;
+			chatData.EliteInvite.WorldHandle = worldHandle;
+			chatData.EliteInvite.WorldFrame = worldFrame;
+			Add(chatData);
+		}
+
+		public static void EliteInviteRemove(uint worldHandle)
+		{
+			Remove(data => Type.EliteInvite == data.Type && worldHandle == data.EliteInvite.WorldHandle);
+		}
+
+		private static void Remove(System.Predicate<ChatData> match)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			var keys = new System.Collections.Generic.List<uint>();
+			foreach (ChatData data in control.ChatDataTree.DataDictionary.Values)
+			{
+				if (match(data))
+					keys.Add(data.Key);
+			}
+			foreach (uint key in keys)
+				control.ChatDataTree.Remove(key);
+			if (0 < keys.Count)
+				Reflash();
+		}
+
+		// The All tab shows everything; another tab its own type.
+		private static bool IsShown(Type tab, Type type)
+		{
+			return Type.All == tab || tab == type;
+		}
+
+		/// <summary>
+		/// Builds the list again from the kept messages of the open tab: the player's own,
+		/// others', and notices each in their row.
+		/// </summary>
+		public static void Reflash()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			RegistStrategy(control);
+			control.ListClear();
+			ulong myCharNo = Logic.Static.Entity.User.Property.Player.CharNo;
+			foreach (ChatData data in control.ChatDataTree.DataDictionary.Values)
+			{
+				if (false == IsShown(control.TapType, data.Type))
+					continue;
+
+				ChatListItem.EType rowType = ChatListItem.EType.OthersMessage;
+				if (Type.System == data.Type)
+					rowType = ChatListItem.EType.SystemMessage;
+				else if (0 != data.CharNo && myCharNo == data.CharNo)
+					rowType = ChatListItem.EType.MyMessage;
+
+				var listItem = control.ChatList.Add(new UIBase.NComponent.NList.ListItem(), false) as ChatListItem;
+				listItem.SetType(rowType);
+				control.GetStrategy(rowType).Build(listItem, data);
+			}
+			control.ChatList.Sort();
+		}
+
+		private static void RegistStrategy(NGameObject.NControl.Chat control)
+		{
+			if (0 != control.StrategyTree.Count)
+				return;
+			control.StrategyTree.Add(ChatListItem.EType.MyMessage, new NMessage.MyMessage());
+			control.StrategyTree.Add(ChatListItem.EType.OthersMessage, new NMessage.OthersMessage());
+			control.StrategyTree.Add(ChatListItem.EType.SystemMessage, new NMessage.SystemMessage());
+		}
+
+		/// <summary>
+		/// The menu's chat button marks messages not read yet.
+		/// </summary>
+		public static void NewChatActive(bool isNew, Type type = Type.All)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null == field.MainInterface || null == field.MainInterface.Control)
+				return;
+
+			var menu = field.MainInterface.Control.MenuContainer;
+			menu.NewChatActive(isNew, type);
+			menu.ChatMenu.NewIcon.SetActive(isNew);
+		}
+
+		/// <summary>
+		/// Opens the chat to whisper to the user.
+		/// </summary>
+		public static void AddSendWhisperUser(ulong charNo, string charName)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.selectWhisper = true;
+			control.selectWhisperName = charName;
+			control.recvCharNo = charNo;
+			control.TapType = Type.Whisper;
+			control.SetEnable();
+			control.ShowWhisper(true);
+			control.InputBoxDefaultMessage();
+			Reflash();
+		}
+
+		/// <summary>
+		/// Invites the user found by the search to the player's party.
+		/// </summary>
+		public static void PartyInviteSend(ulong charNo, string charName)
+		{
+			Logic.NPerform.NGame.NParty.CQ_Invite.Send(charNo, charName);
+		}
+
+		/// <summary>
+		/// The message box follows the list: the newest message comes into view.
+		/// </summary>
+		public static void UpdatePosition()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.ChatList.Sort();
+			control.ChatList.ResetPosition();
+		}
+
+		public static void Close()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.selectWhisper = false;
+			control.ShowWhisper(false);
+			control.SetDisable();
+			control.OnDisable();
+		}
+
+		/// <summary>
+		/// The agent says the message in a balloon for showTime seconds.
+		/// </summary>
+		public static void ShowBubble(NGameObject.NObject.NField.Agent agent, string message, float showTime)
+		{
+			ChatBalloon.Load(agent, message, showTime);
+		}
+	}
+}
