@@ -11,7 +11,7 @@ namespace Logic
 	/// <summary>
 	/// Process-wide holders for infrastructure objects, created once when the type is first used.
 	/// </summary>
-	public static class Static
+	public static partial class Static
 	{
 		public class DevConnection
 		{

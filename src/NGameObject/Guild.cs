@@ -263,11 +263,11 @@ namespace NGameObject
                             {
                                 // The right side is checked first, so when both have this grade
                                 // the result is 1 rather than 0.
-                                if (right.grade == Logic.NFeature.Guild.NAuthority.EGrade.IsNoRecognize)
+                                if (right.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
                                 {
                                     return 1;
                                 }
-                                else if (left.grade == Logic.NFeature.Guild.NAuthority.EGrade.IsNoRecognize)
+                                else if (left.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
                                 {
                                     return -1;
                                 }

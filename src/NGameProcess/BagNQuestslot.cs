@@ -447,8 +447,8 @@ namespace NGameProcess
                             Task.BinaryFlyweight task;
                             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world;
 
-                            Item.BinaryFlyweight hpPotion;
-                            Item.BinaryFlyweight mpPotion;
+                            Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight hpPotion;
+                            Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight mpPotion;
 
                             Dummy.BinaryFlyweight dummyElluelEntrance_01;
                             Dummy.BinaryFlyweight dummyDanika_01;
@@ -484,12 +484,12 @@ namespace NGameProcess
                                 }
                                 // These are the tutorial potion items placed into quick slots 0
                                 // and 1 on entry. If either is missing, Build fails.
-                                hpPotion = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
+                                hpPotion = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_Potion");
                                 if (null == hpPotion)
                                 {
                                     return false;
                                 }
-                                mpPotion = Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
+                                mpPotion = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode("Tutorial_ManaPotion");
                                 if (null == mpPotion)
                                 {
                                     return false;

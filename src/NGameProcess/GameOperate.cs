@@ -341,7 +341,7 @@ namespace NGameProcess
                             return;
 
                         // 신버전 여부
-                        if (flyweight.eGroup == Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight.EGroup.Common)
+                        if (flyweight.eGroup == Logic.NTable.NFlyweight.NLevelReward.LevelReward.Flyweight.EGroup.Normal)
                         {
                             NObject.NField.NControl.LevelRewardPopup popup = field.LevelRewardPopup;
                             if (popup == null)

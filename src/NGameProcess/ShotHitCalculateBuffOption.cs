@@ -112,11 +112,11 @@ namespace NGameProcess
                                 }
 
                                 // 버프는 Option을 하나만 가지고 있도록 관리한다.
-                                foreach (Logic.NTable.NSubFlyweight.Option v in hit.Calculate.Buff.Flyweight.ProcesssElements)
+                                foreach (Logic.NTable.NFlyweight.NBattle.Buff.BinaryFlyweight.Process v in hit.Calculate.Buff.Flyweight.ProcesssElements)
                                 {
                                     // Only the first element is read, so any further process
                                     // elements on the buff are not shown.
-                                    option = v;
+                                    option = v.Option;
                                     break;
                                 }
 

@@ -30,6 +30,10 @@ namespace NHandler
             NBase.NFileCache.NFunction.Config.DeclareSchema("RemoveAccount");
             NBase.PlayerPrefs.DeclareSchema();
 
+            // The logic traces through the game's log, and joins the Local service (this machine).
+            Logic.NSystem.Static.Open(new Logic.NSystem.InfraTrace());
+            Logic.NRegion.Setup.Open("Local");
+
             NBase.Static.Instance.Open(this);
         }
 

@@ -184,6 +184,19 @@ namespace UnityEngine
             return true;
         }
 
+        public void Stop(string animation)
+        {
+            AnimationState state = this[animation];
+            if (state != null)
+            {
+                state.time = 0f;
+                if (m_Playing == state)
+                {
+                    m_Playing = null;
+                }
+            }
+        }
+
         public void Stop()
         {
             foreach (AnimationState state in m_States)

@@ -19,6 +19,21 @@ namespace UnityEngine
             m_Task = Fetch(url);
         }
 
+        public WWW(string url, byte[] postData, System.Collections.Generic.Dictionary<string, string> headers)
+        {
+            this.url = url;
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
+            request.Content = new ByteArrayContent(postData ?? new byte[0]);
+            foreach (System.Collections.Generic.KeyValuePair<string, string> header in headers)
+            {
+                if (!request.Headers.TryAddWithoutValidation(header.Key, header.Value))
+                {
+                    request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                }
+            }
+            m_Task = s_Client.SendAsync(request).ContinueWith(t => t.Result.Content.ReadAsByteArrayAsync()).Unwrap();
+        }
+
         private static Task<byte[]> Fetch(string url)
         {
             Uri uri;

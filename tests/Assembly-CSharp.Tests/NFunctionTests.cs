@@ -65,5 +65,17 @@ namespace AssemblyCSharp.Tests
                 Object.DestroyImmediate(root);
             }
         }
+            [Fact]
+        public void ActionStocksAreRoutedByTheTypeCodesTheLogicStocksCarry()
+        {
+            // Action.SetBase/SetJump/SetExtra pick the updater by these codes.
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.BaseStand, Logic.NFeature.NProperty.NAction.NBase.Stand.Create(0, 0, false, 0, false).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.BaseMoveDirection, Logic.NFeature.NProperty.NAction.NBase.MoveDirection.Create(0, 0, 100, true, true).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.BaseVertical, Logic.NFeature.NProperty.NAction.NBase.Vertical.Create(0, 0, 100, true).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.JumpLand, Logic.NFeature.NProperty.NAction.NJump.Land.Create(null).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.JumpClimb, Logic.NFeature.NProperty.NAction.NJump.Climb.Create(null).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.ExtraNormal, Logic.NFeature.NProperty.NAction.NExtra.Normal.Create(null).Type);
+            Assert.Equal(NGameProcess.NField.NFunction.NActionType.ExtraDead, Logic.NFeature.NProperty.NAction.NExtra.Dead.Create(0).Type);
+        }
     }
 }

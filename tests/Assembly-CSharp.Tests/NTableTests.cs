@@ -47,16 +47,16 @@ namespace AssemblyCSharp.Tests
             Assert.Null(shop.Container.SearchCode("NT_Hidden"));
         }
     
-        private const string TaskColumns = "Code,Index,SubIndex,Sort,Active.Type,Condition.MinLevel,Passive[0].Sort,Passive[0].Code,Passive[0].Count";
+        private const string TaskColumns = "Code,Index,SubIndex,Sort,Active.Type,Condition.MinLevel,Passive[0].Sort,Passive[0].Code,Passive[0].Count,Condition.PreQuest";
 
         [Fact]
         public void QuestTasksLoadExportAndImportThroughTheGameLoaderAndChainBySubIndex()
         {
             var table = Task.Static.Instance;
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("QuestTask", "questtask.csv", Sheet(TaskColumns,
-                "NT_Q,9301,0,Epic,Talk,10,,,",
-                "NT_Q,9301,2,Epic,Talk,0,Item,,1",
-                "NT_Q,9301,1,Epic,Self,0,Monster,,5")));
+                "NT_Q,9301,0,Epic,Talk,10,,,,NT_D",
+                "NT_Q,9301,2,Epic,Talk,0,Item,,1,",
+                "NT_Q,9301,1,Epic,Self,0,Monster,,5,")));
 
             // The loader links and validates the sheet, then writes and reads the binary form, as
             // the table export and the game's import do.
@@ -80,6 +80,8 @@ namespace AssemblyCSharp.Tests
             Assert.Same(quest, table.BinaryParentContainer.SearchCode("NT_Q"));
             Assert.Equal(Task.BinaryFlyweight.ESort.Epic, quest.Sort);
             Assert.Equal(10, quest.Condition.MinLevel);
+            Assert.Equal("NT_D", quest.Condition.PreQuest);
+            Assert.Equal(string.Empty, quest.TaskTree[1].Condition.PreQuest);
             // Rows came in as 0, 2, 1; the chain follows SubIndex.
             Assert.Same(quest.TaskTree[0], quest.TaskTree[1].RootTask);
             Assert.Same(quest.TaskTree[1], quest.TaskTree[0].NextTask);
@@ -100,9 +102,9 @@ namespace AssemblyCSharp.Tests
         {
             var table = Task.Static.Instance;
             Swift.Infra.NSheet.Static.FileList.FileLoad("QuestTask", "questtask.csv", Sheet(TaskColumns,
-                "NT_D,9401,0,Normal,Talk,0,,,",
-                "NT_D,9401,0,Normal,Remote,0,,,",
-                "NT_D,9402,1,Normal,Talk,0,,,"));
+                "NT_D,9401,0,Normal,Talk,0,,,,",
+                "NT_D,9401,0,Normal,Remote,0,,,,",
+                "NT_D,9402,1,Normal,Talk,0,,,,"));
 
             var quest = ((Container<Task.Flyweight>)table.Container.Parent).SearchCode("NT_D");
             Assert.Single(quest.IndexChildTree);

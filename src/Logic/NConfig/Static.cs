@@ -4,7 +4,7 @@ namespace Logic.NConfig
 	/// Single shared instances for the config objects, created once by the static constructor
 	/// before first access.
 	/// </summary>
-	public static class Static
+	public static partial class Static
 	{
 		/// <summary>
 		/// NService.Loader and StandAction.Loader write into these instances, so they must exist

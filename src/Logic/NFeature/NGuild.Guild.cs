@@ -629,7 +629,9 @@ namespace Logic.NFeature
 			{
 				leader = 0,
 				normal = 1,
-				subleader = 2
+				subleader = 2,
+				///<summary> 승인되지 않은 길드원: 목록 맨 뒤 </summary>
+				IsNoRecognize = 3
 			}
 
 			public ulong			charNo			= 0;

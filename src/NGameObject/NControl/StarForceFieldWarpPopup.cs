@@ -8,6 +8,7 @@ namespace NGameObject.NControl
     public class StarForceFieldWarpPopup : IControl
     {
         public CUIButton CloseButton;
+        public CUIListNew FieldList;
 
         public override void SetBackButton()
         {

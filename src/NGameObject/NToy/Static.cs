@@ -1,6 +1,6 @@
 namespace NGameObject.NToy
 {
-    class Static
+    public class Static
     {
         /// <summary>
         /// Built once on first use; the private constructor blocks other instances.

@@ -52,6 +52,22 @@ namespace UIBase.NUtility
 		}
 
 		/// <summary>
+		/// Named offsets: drawn just under the widget, or over it (a UI part, then a world part).
+		/// </summary>
+		public enum EPosition { Under = -1 }
+		public enum EPostfix { UI = 1, World = 2 }
+
+		public void Observe(UIWidget target, EPosition position)
+		{
+			Observe(target, (int)position);
+		}
+
+		public void Observe(UIWidget target, EPostfix postfix)
+		{
+			Observe(target, (int)postfix);
+		}
+
+		/// <summary>
 		/// Writes without the change check. target and target.drawCall must be non-null here.
 		/// </summary>
 		public void ForceCurrentUpdate()

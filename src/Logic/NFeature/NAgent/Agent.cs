@@ -655,6 +655,12 @@ namespace Logic.NFeature.NAgent
         public const byte Servant = 0x06;
         public const byte LobbyUser = 0x07;
         public const byte MagicDebris = 0x08;
+        /// <summary>
+        /// Command agents drive others on the server and have no shape here: EnterShape builds no
+        /// agent for them, and the field updater skips them.
+        /// </summary>
+        public const byte Command = 0x09;
+        public const byte CommandAgent = 0x0A;
     }
 
 

@@ -207,7 +207,7 @@ namespace NGameObject.NObject.NField
 			Skill.RegistKeepSkillCooltime();
 
 			Field field = Static.Instance.Field;
-			ResultPopup.Close();
+			NGameProcess.NField.NFunction.NThemaDungeon.NNetPyramid.ResultPopup.Close();
 
 			// Windows for shops, menus, popups and timers are closed or unloaded on entering a
 			// theme dungeon. Unloaded ones have their field set to null so that later checks see

@@ -131,25 +131,25 @@ namespace NGameProcess.NField.NFunction
             //새로 추가된것이 장비류라면? 장비는 벗어도 수량이 1씩이라 이렇게 넣어도 정확함
             if (false == item.Base.Flyweight.Equip.Null && null != NGameObject.NObject.Static.Instance.Field.Suit)
             {
-                NGameProcess.NField.NFunction.NUI.Suit.UpdateSlotPlusIcon();
+                NGameProcess.NField.NFunction.Suit.UpdateSlotPlusIcon();
             }
 
             if (false == item.Base.Flyweight.Pet.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Pet.RefreshPetQuickSlotRegistMark();
+                NGameProcess.NField.NFunction.Pet.RefreshPetQuickSlotRegistMark();
                 NGameProcess.NField.NFunction.NUI.MainInterface.SyncSlotEffect();
             }
             ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight fly2 = item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
             // The cast assumes the pair always holds the client flyweight type.
             if (false == fly2.Vehicle.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Character.RefreshPotionRegistMark();
+                NGameProcess.NField.NFunction.Character.RefreshPotionRegistMark();
                 NGameProcess.NField.NFunction.NUI.MainInterface.SyncSlotEffect();
             }
             //인벤에 들어가는 펫 장비도 팝업에 출력되야 함
             if (false == item.Base.Flyweight.Pet.Null || false == item.Base.Flyweight.PetEquip.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Pet.ResetPetDeckSlot();
+                NGameProcess.NField.NFunction.Pet.ResetPetDeckSlot();
             }
         }
 
@@ -300,12 +300,12 @@ namespace NGameProcess.NField.NFunction
             //장비는 벗어도 수량이 1씩이라 이렇게 빼도 정확함
             if (false == item.Base.Flyweight.Equip.Null && null != NGameObject.NObject.Static.Instance.Field.Suit)
             {
-                NGameProcess.NField.NFunction.NUI.Suit.UpdateSlotPlusIcon();
+                NGameProcess.NField.NFunction.Suit.UpdateSlotPlusIcon();
             }
 
             if (false == item.Base.Flyweight.Pet.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Pet.RefreshPetQuickSlotRegistMark();
+                NGameProcess.NField.NFunction.Pet.RefreshPetQuickSlotRegistMark();
                 NGameProcess.NField.NFunction.NUI.MainInterface.SyncSlotEffect();
             }
 
@@ -314,7 +314,7 @@ namespace NGameProcess.NField.NFunction
 
             if (false == flyPo.Vehicle.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Character.RefreshPotionRegistMark();
+                NGameProcess.NField.NFunction.Character.RefreshPotionRegistMark();
                 NGameProcess.NField.NFunction.NUI.MainInterface.SyncSlotEffect();
             }
 
@@ -343,11 +343,11 @@ namespace NGameProcess.NField.NFunction
             //펫 팝업 사라질 때 빈칸 이탈하면 장착되는 문제가 있는 문제 해결 위해 방탄 추가
             if (false == item.Base.Flyweight.Pet.Null || false == item.Base.Flyweight.PetEquip.Null)
             {
-                NGameProcess.NField.NFunction.NUI.Pet.ResetPetDeckSlot();
+                NGameProcess.NField.NFunction.Pet.ResetPetDeckSlot();
             }
             if (null != NGameObject.NObject.Static.Instance.Field.JewelAttach)
             {
-                NGameProcess.NField.NFunction.NUI.Jewel.CloseJewelAttach();
+                NGameProcess.NField.NFunction.Jewel.CloseJewelAttach();
             }
         }
     }

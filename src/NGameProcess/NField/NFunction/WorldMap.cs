@@ -73,6 +73,16 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
+        /// The channel moved: the loaded map shows the channel now connected.
+        /// </summary>
+        public static void RefreshChannel()
+        {
+            WorldMapControl worldMap = GetWorldMap();
+            if (null != worldMap)
+                worldMap.Control.ConnectingChannel.SetText(Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex.ToString(), false);
+        }
+
+        /// <summary>
         /// The tab's strategy draws its marks; the other tabs' marks go first.
         /// </summary>
         public static void ChangeTab(WorldMapControl.ETab tab)

@@ -58,6 +58,11 @@ namespace Logic.NTable.NFlyweight.NQuest {
 				public Integer MinLevel;
 				public Integer MaxLevel;
 				public Text World;
+				public Text PreQuest;
+				public Text IncompatibleQuest;
+				public Text Race;
+				public Text Class;
+				public Text Job;
 				public TCondition(string name, AFlyweight flyweight) : base(name, flyweight) {
 					this.Type = new Text("Type", this);
 					this.MinLevel = new Integer("MinLevel", this);
@@ -67,6 +72,16 @@ namespace Logic.NTable.NFlyweight.NQuest {
 					this.MinLevel.SetDefault(0);
 					this.MaxLevel.SetDefault(0);
 					this.World.SetDefault(string.Empty);
+					this.PreQuest = new Text("PreQuest", this);
+					this.IncompatibleQuest = new Text("IncompatibleQuest", this);
+					this.Race = new Text("Race", this);
+					this.Class = new Text("Class", this);
+					this.Job = new Text("Job", this);
+					this.PreQuest.SetDefault(string.Empty);
+					this.IncompatibleQuest.SetDefault(string.Empty);
+					this.Race.SetDefault(string.Empty);
+					this.Class.SetDefault(string.Empty);
+					this.Job.SetDefault(string.Empty);
 				}
 			}
 
@@ -211,10 +226,19 @@ namespace Logic.NTable.NFlyweight.NQuest {
 				}
 			}
 
+			/// <summary>
+			/// PreQuest and IncompatibleQuest hold quest codes, Race, Class and Job the codes of
+			/// those tables, as the row gives them; each is empty when the row sets none.
+			/// </summary>
 			public class TCondition {
 				public List<IStrategy> StrategyList = new List<IStrategy>();
 				public int MinLevel;
 				public int MaxLevel;
+				public string PreQuest;
+				public string IncompatibleQuest;
+				public string Race;
+				public string Class;
+				public string Job;
 				internal string worldCode;
 				NWorld.World.BinaryFlyweight world;
 				public NWorld.World.BinaryFlyweight World {
@@ -372,6 +396,11 @@ namespace Logic.NTable.NFlyweight.NQuest {
 				writer.Write(flyweight.Condition.MinLevel.Value);
 				writer.Write(flyweight.Condition.MaxLevel.Value);
 				writer.Write(flyweight.Condition.World.Value);
+				writer.Write(flyweight.Condition.PreQuest.Value);
+				writer.Write(flyweight.Condition.IncompatibleQuest.Value);
+				writer.Write(flyweight.Condition.Race.Value);
+				writer.Write(flyweight.Condition.Class.Value);
+				writer.Write(flyweight.Condition.Job.Value);
 
 				WriteElements(flyweight.Passive, writer);
 				WriteElements(flyweight.Process, writer);
@@ -419,6 +448,11 @@ namespace Logic.NTable.NFlyweight.NQuest {
 				reader.Read(out flyweight.Condition.MinLevel);
 				reader.Read(out flyweight.Condition.MaxLevel);
 				reader.Read(out flyweight.Condition.worldCode);
+				reader.Read(out flyweight.Condition.PreQuest);
+				reader.Read(out flyweight.Condition.IncompatibleQuest);
+				reader.Read(out flyweight.Condition.Race);
+				reader.Read(out flyweight.Condition.Class);
+				reader.Read(out flyweight.Condition.Job);
 
 				ReadElements(flyweight.Passive, reader);
 				ReadElements(flyweight.Process, reader);

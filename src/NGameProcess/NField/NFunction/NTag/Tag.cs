@@ -238,7 +238,7 @@ namespace NGameProcess.NField.NFunction.NTag
             {
                 Task task = flyweight as Task;
                 int count = 0;
-                foreach (Task.ProcessElement process in task.Process)
+                foreach (Task.PassiveElement process in task.Process)
                 {
                     if (count++ != offset)
                     {
@@ -284,7 +284,7 @@ namespace NGameProcess.NField.NFunction.NTag
             {
                 Task task = flyweight as Task;
                 int count = 0;
-                foreach (Task.ProcessElement process in task.Process)
+                foreach (Task.PassiveElement process in task.Process)
                 {
                     if (count++ != offset)
                     {
@@ -581,7 +581,7 @@ namespace NGameProcess.NField.NFunction.NTag
                     return tag;
                 }
                 int count = 0;
-                foreach (Task.ProcessElement process in task.BeforeTask.Process)
+                foreach (Task.PassiveElement process in task.BeforeTask.Process)
                 {
                     if (count++ != offset)
                     {

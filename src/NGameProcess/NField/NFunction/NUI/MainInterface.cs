@@ -78,14 +78,14 @@ namespace NGameProcess.NField.NFunction.NUI
         {
             var control = GetControl();
             if (null != control)
-                control.StatusContainer.CashValue.SetText(Common.FormatMoneyType(cash));
+                control.StatusContainer.CashValue.SetText(NFunction.Common.FormatMoneyType(cash));
         }
 
         public static void SetMetho(ulong metho, float delay)
         {
             var control = GetControl();
             if (null != control)
-                control.StatusContainer.MethoValue.SetText(Common.FormatMoneyType(metho));
+                control.StatusContainer.MethoValue.SetText(NFunction.Common.FormatMoneyType(metho));
         }
 
         /// <summary>

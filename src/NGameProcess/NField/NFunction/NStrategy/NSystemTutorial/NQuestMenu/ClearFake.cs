@@ -63,14 +63,14 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
                 Logic.Static.Entity.User.Property.Quest.TaskTree.Add(context.RunTask.QuestFlyweight.QuestIndex, context.RunTask);
             }
 
-            QuestMenu.RefreshList();
+            NFunction.QuestMenu.RefreshList();
 
             // The selection is reset before the recommended task is selected, so the menu always
             // focuses on the restored recommendation.
             if(null != field.QuestMenu.Control.RecommendTask)
             {
                 field.QuestMenu.Control.SelectedTask = null;
-                QuestMenu.SelectQuest(field.QuestMenu.Control.RecommendTask, false);
+                NFunction.QuestMenu.SelectQuest(field.QuestMenu.Control.RecommendTask, false);
             }
         }
     }

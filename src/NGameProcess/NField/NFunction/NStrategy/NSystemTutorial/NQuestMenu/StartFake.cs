@@ -114,10 +114,10 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
                 field.Quest.StartList.Add(fakeStartableTask.RootTask);
             }
 
-            QuestMenu.RefreshList();
+            NFunction.QuestMenu.RefreshList();
 
             field.QuestMenu.Control.SelectedTask = null;
-            QuestMenu.SelectQuest(field.QuestMenu.Control.RecommendTask, false);
+            NFunction.QuestMenu.SelectQuest(field.QuestMenu.Control.RecommendTask, false);
         }
     }
 }

@@ -29,8 +29,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NTransfer
 
             var groupSetFlyweight = field.Transfer.FocusNpc.Property.World.Flyweight.WorldGroup.WorldGroupSet;
             var dummyFlyweight = field.Transfer.FocusNpc.Property.Dummy.Flyweight;
-            Transfer.Clear();
-            Transfer.OpenMap(dummyFlyweight, groupSetFlyweight);
+            NFunction.Transfer.Clear();
+            NFunction.Transfer.OpenMap(dummyFlyweight, groupSetFlyweight);
         }
     }
 }

@@ -57,8 +57,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NTransfer
 
             // Clear runs before OpenMap so that no earlier transfer state is mixed into the new
             // map.
-            NGameProcess.NField.NFunction.NTransfer.Transfer.Clear();
-            NGameProcess.NField.NFunction.NTransfer.Transfer.OpenMap(dummy, world.WorldGroup.WorldGroupSet);
+            NGameProcess.NField.NFunction.Transfer.Clear();
+            NGameProcess.NField.NFunction.Transfer.OpenMap(dummy, world.WorldGroup.WorldGroupSet);
         }
     }
 }

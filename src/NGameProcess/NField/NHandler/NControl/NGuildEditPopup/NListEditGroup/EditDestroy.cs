@@ -22,7 +22,6 @@ using Logic.NPerform.NGame.NGuild;
 
 
 using Action = System.Action;
-using Common = NGameProcess.NField.NFunction.NUI.Common;
 using NDestroyGroup = NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NDestroyGroup;
 
 using UIBase.NComponent;

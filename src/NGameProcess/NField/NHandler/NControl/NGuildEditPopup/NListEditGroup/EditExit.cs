@@ -22,7 +22,6 @@ using Logic.NPerform.NGame.NGuild;
 
 
 using Action = System.Action;
-using Common = NGameProcess.NField.NFunction.NUI.Common;
 using NExitGroup = NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NExitGroup;
 
 using UIBase.NComponent;

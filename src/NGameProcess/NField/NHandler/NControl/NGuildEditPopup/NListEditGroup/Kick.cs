@@ -20,7 +20,6 @@ using Logic.NPerform.NGame.NGuild;
 
 using Action = System.Action;
 using UIBase.NComponent;
-using Common = NGameProcess.NField.NFunction.NUI.Common;
 using NKickGroup = NGameProcess.NField.NHandler.NControl.NGuildManagePopup.NKickGroup;
 using NGameProcess.NField.NFunction;
 

@@ -140,7 +140,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                 Vector3 hitAdd = new Vector3(0, 100, -20);
                 // 트리인 경우 나무 오프셋을 사용하기 위해서 다른 계산
                 // hitAdd에 나무 타격위치 넣어준다.
-                if( da.LogicAgent.Type == Logic.NConfig.Static.AgentType.Dummy )
+                if( da.LogicAgent.Type == Logic.NFeature.NAgent.Type.Monster )
                 {
                     ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight df = da.LogicAgent.Property.Dummy.Flyweight.pair as ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight;
                     if( df != null && df.AnimationData != null )
