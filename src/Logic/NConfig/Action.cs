@@ -9,8 +9,8 @@ namespace Logic.NConfig
 				/// <summary>
 				/// What drives the base action, by the Type code of its stock
 				/// (Logic.NFeature.NProperty.NAction.NBase): standing, a move the player steers,
-				/// a walk to a set point (warp), a push (forced move), and the field's own
-				/// vertical move (map).
+				/// a walk to a set point (warp), a push (forced move), and hanging on the map's
+				/// ladders and ropes (map).
 				/// </summary>
 				public static class BaseType
 				{

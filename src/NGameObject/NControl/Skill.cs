@@ -30,10 +30,16 @@ namespace NGameObject.NControl
         public CUIButton BtnChangeMode;
 
         public List<NSkillPopup.RegistSlot> RegistSlots;
+        public NSkill.IconPanel IconPanel;
 
         // The A and B container of each skill set, by set index.
         public GameObject[] SkillSetTypeA;
         public GameObject[] SkillSetTypeB;
+
+        /// <summary>
+        /// The skill focused in the icon panel; the regist slots register this one.
+        /// </summary>
+        new public Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight Flyweight { get; set; }
 
         public ERegistMode Mode { get; private set; }
         public ERegistContainer SkillSet0_ContainerType { get; private set; }

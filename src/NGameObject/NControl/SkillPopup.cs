@@ -14,6 +14,12 @@ namespace NGameObject.NControl
         }
 
         public NSkillPopup.RegistPopup RegistPopup;
+        public NSkillPopup.ResetPopup ResetPopup;
+
+        /// <summary>
+        /// The skill the popup registers on the quick slots.
+        /// </summary>
+        new public Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight Flyweight { get; set; }
 
         public override void SetBackButton()
         {

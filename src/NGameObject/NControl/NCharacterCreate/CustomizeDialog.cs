@@ -73,6 +73,11 @@ namespace NGameObject.NControl.NCharacterCreate
     // 선택 텍스트 ( var/ 없음 )
     public CUIText[] SelectText = new CUIText[CUSTOMLISTCOUNT];
 
+    // Per-part select buttons and choice texts, for the part handlers (BodyPrev .. ClothNext).
+    public CUIButton BodyPrevButton, BodyNextButton, FacePrevButton, FaceNextButton, HairPrevButton, HairNextButton;
+    public CUIButton HairColorPrevButton, HairColorNextButton, ClothPrevButton, ClothNextButton;
+    public CUIText BodyText, FaceText, HairText, HairColorText, ClothText;
+
 
     // 성별
     public Logic.NTable.NFlyweight.NStatic.Gender.Flyweight GenderFlyweight { get; set; }

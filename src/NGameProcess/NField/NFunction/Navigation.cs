@@ -449,7 +449,7 @@ namespace NGameProcess.NField.NFunction
             }
 
             // 目標是否為NPC
-            if ((targetDummy != null) && !(targetDummy.Type is NPC))
+            if ((targetDummy != null) && !(targetDummy.Type is NStrategy.NDummyType.NPC))
             {
                 // Only NPC targets are reported to the server; any other dummy is cleared so the
                 // packet carries just the path.

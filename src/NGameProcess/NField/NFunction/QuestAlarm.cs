@@ -482,7 +482,7 @@ namespace NGameProcess.NField.NFunction
                             {
                                 bool value;
 
-                                if (place.Type == NGameObject.NContent.NSanctuary.NColossaeumPvP.NTimer.EType.Nature &&
+                                if (place.Type == ClientLogic.Table.NFlyweight.NWorld.Warp.EType.Nature &&
                                     property.WarpTree.TryGetValue((int)place.Flyweight.Index.Value, out value) &&
                                     true == value)
                                 {

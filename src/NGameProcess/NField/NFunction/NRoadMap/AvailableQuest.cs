@@ -80,7 +80,7 @@ namespace NGameProcess.NField.NFunction.NRoadMap
 
             // Refresh flags are set before the list is rebuilt.
             Quest.SetRefreshFlags();
-            Control control = field.FieldMap.Control;
+            NGameObject.NControl.FieldMap control = field.FieldMap.Control;
             // Always clears first, so an empty task list leaves an empty list and shows the
             // empty-state panel.
             control.NavigationList.RemoveAll();

@@ -62,6 +62,99 @@ namespace NGameProcess.NField.NHandler.NControl
         }
 
         /// <summary>
+        /// A button acts only while its control is not locked and no skill of the player runs.
+        /// A press during a skill goes to the running state instead: a state skipped with this
+        /// button is skipped, one that chooses with it gets the choice of the held side keys.
+        /// </summary>
+        public static bool CheckButtonLockAndExtraSkill(Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.EButtonType buttonType, NGameObject.NObject.NField.Control.ControlType controlType)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (field.Control.IsLock(controlType))
+                return false;
+
+            NGameObject.NObject.NField.Agent pc = field.PC;
+            Logic.NFeature.NProperty.NAction.NExtra.Skill extra = pc.ActionNew.Stock.Extra as Logic.NFeature.NProperty.NAction.NExtra.Skill;
+            if (NFunction.NActionType.ExtraSkill != pc.ActionNew.ExtraType || null == extra)
+                return true;
+
+            Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight = Logic.NTable.NFlyweight.NBattle.NSkill.Skill.Static.Instance.BinaryContainer.SearchIndex(extra.Index);
+            if (null == flyweight || flyweight.Active.Null || extra.Order >= flyweight.Active.State.Count)
+                return false;
+
+            Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.StateElement state = flyweight.Active.State[extra.Order];
+            if (buttonType == state.eSkipWithButton)
+                Logic.NPerform.NGame.NSkill.CN_SkipActivator.Send(extra.Index);
+            else if (state.eChoiceWithButtonList.Contains(buttonType))
+                Logic.NPerform.NGame.NSkill.CN_ChoiceActivator.Send(extra.Index, field.Toggle.Left, field.Toggle.Right);
+            return false;
+        }
+
+        /// <summary>
+        /// Starts the skill the deck binds to this button, together with a held direction or jump
+        /// key, or to this button alone. True when such a skill takes the press; isPushed tells
+        /// whether its use was sent.
+        /// </summary>
+        public static bool StartSkillFromButton(Logic.NTable.NFlyweight.NBattle.NSkill.BinaryActive.EButtonType buttonType, out bool isPushed)
+        {
+            isPushed = false;
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Logic.NFeature.User user = Logic.Static.Entity.User;
+            bool[] held = { false, field.Toggle.Left, field.Toggle.Right, field.Toggle.Up, field.Toggle.Down, false, field.Toggle.Jump };
+            Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight = null;
+            for (int code = 1; code <= held.Length && null == flyweight; ++code)
+            {
+                // The last round (code == held.Length) tries the button alone.
+                if (code < held.Length && (false == held[code] || code == (int)buttonType))
+                    continue;
+                uint key = (1u << (int)buttonType) | ((code < held.Length) ? (1u << code) : 0u);
+                if (user.SkillDeck.FromButtonSkillTree.TryGetValue(key, out flyweight) && false == IsButtonConditionMet(flyweight, key))
+                    flyweight = null;
+            }
+            if (null == flyweight)
+                return false;
+
+            if (field.SkillCoolTime.IsProgress(flyweight.Index))
+            {
+                NFunction.NUI.SystemMessage.Notify("Common_CoolTime");
+                return true;
+            }
+            if (false == NFunction.SkillPreProcess.CheckNeedMana(flyweight))
+            {
+                NFunction.NUI.SystemMessage.Notify("Skill_LackMana");
+                return true;
+            }
+            if (false == NFunction.SkillPreProcess.CheckValidState(flyweight, 0))
+                return true;
+
+            NGameObject.NObject.NField.Agent pc = field.PC;
+            Logic.NFeature.NResult.Target target;
+            ClientLogic.NAction.TargetDetector.Execute(pc.transform.position, pc.ActionNew.LookDirection, pc.SkillAim.GetAngle(), flyweight.Active.Target, out target);
+            isPushed = true;
+            if (Logic.NPerform.NGame.NSkill.CN_UseAdvance.Send((int)pc.transform.position.x, (int)pc.transform.position.y, pc.ActionNew.Stock.Base.LookDirection, flyweight.Index, target))
+            {
+                field.Control.SetSkillLock();
+                if (false == pc.ActionNew.Stock.Jump.IsJumping)
+                    NFunction.NAction.NBase.Stand.Set(pc.ActionNew, Logic.Static.Entity.ServerTick, (int)pc.ActionNew.Walker.Relative.x, pc.ActionNew.BaseDirection, 0);
+            }
+            NFunction.SkillPreProcess.Execute(flyweight, flyweight, target, 0, true, false);
+            pc.ActionNew.ChangeTargetTick = Logic.Static.Entity.ServerTick;
+            pc.ActionNew.ChangeTargetDirection = pc.ActionNew.Stock.Base.Direction;
+            return true;
+        }
+
+        // The binding with this key holds when it names no condition or the player's option is on.
+        private static bool IsButtonConditionMet(Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight flyweight, uint key)
+        {
+            foreach (var button in flyweight.Active.FromButton.Buttons)
+            {
+                uint buttonKey = (0 == (int)button.eCode1 ? 0u : 1u << (int)button.eCode1) | (0 == (int)button.eCode2 ? 0u : 1u << (int)button.eCode2);
+                if (buttonKey == key)
+                    return Logic.NTable.NSubFlyweight.Option.Type.EBoolean.__MAX__ == button.eCondition || Logic.Static.Entity.User.Property.Battler.Option.GetBoolean(button.eCondition);
+            }
+            return false;
+        }
+
+        /// <summary>
         /// After a warp: auto-hunt and auto-quest as they stand are taken again once the player is
         /// in the world and not steering (the Restore component does that).
         /// </summary>

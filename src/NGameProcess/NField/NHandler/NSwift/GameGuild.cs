@@ -19,6 +19,7 @@ using NUI = NGameProcess.NField.NFunction.NUI;
 using Guild = NGameProcess.NField.NFunction.Guild;
 using GuildSimplePopup = NGameProcess.NField.NFunction.GuildSimplePopup;
 using Ranking = NGameProcess.NField.NFunction.Ranking;
+using Chat = NGameProcess.NField.NFunction.NChat.Chat;
 
 namespace NGameProcess.NField.NHandler.NSwift
 {

@@ -312,7 +312,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
             NGameObject.NObject.Field field2 = NGameObject.NObject.Static.Instance.Field;
 
-            if (item.Base.Flyweight.QuickSlotPlace != Quickslot.EPlace.None)
+            if (item.Base.Flyweight.QuickSlotPlace != Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None)
             {
                 Dictionary<byte, NGameObject.NControl.NMainInterface.PotionSlot> potionSlotTree = field2.MainInterface.Control.ControlContainer.PotionSlotTree;
 
@@ -410,7 +410,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
             NGameObject.NObject.Field field2 = NGameObject.NObject.Static.Instance.Field;
 
-            if (item.Base.Flyweight.QuickSlotPlace != Quickslot.EPlace.None)
+            if (item.Base.Flyweight.QuickSlotPlace != Logic.NTable.NFlyweight.NItem.Item.EQuickSlotPlace.None)
             {
                 Dictionary<byte, NGameObject.NControl.NMainInterface.PotionSlot> potionSlotTree = field2.MainInterface.Control.ControlContainer.PotionSlotTree;
 

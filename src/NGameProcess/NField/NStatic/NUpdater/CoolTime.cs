@@ -28,7 +28,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				var info = pair.Value;
 
 				// 쿨타임 중일 때.
-				if(Info.EState.Active == info.State)
+				if(Info.EState.Progress == info.State)
 				{
 					// Active cooldowns refresh the display every frame. Entries in any other
 					// unhandled state are kept untouched.
@@ -74,7 +74,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				// Item cooldowns are keyed by item index.
 				Item.BinaryFlyweight itemfly = Item.Static.Instance.BinaryContainer.SearchIndex(key);
 
-				if (Info.EState.Active == info.State)
+				if (Info.EState.Progress == info.State)
 				{
 					if(false == itemfly.Teleport.Null )
 					{

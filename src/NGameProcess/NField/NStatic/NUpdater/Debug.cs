@@ -1,7 +1,6 @@
 using NGameObject.NObject;
 using Logic.NFeature.NAgent;
 
-using ClientLogic.NDebug.Debugger.Action;
 
 namespace NGameProcess.NField.NStatic.NUpdater
 {
@@ -25,13 +24,13 @@ namespace NGameProcess.NField.NStatic.NUpdater
 						int height = Logic.Static.Entity.User.Property.Player.Job.Actor.Height.Value;
 						int width = Logic.Static.Entity.User.Property.Player.Job.Actor.Width.Value;						
 						// This is integer division, so a width of 45 halves to 22.
-						DrawServerRealtimeUser.Draw((float)(width / 2), (float)height, new UnityEngine.Vector3((float)pair.X, (float)pair.Y));
+						ClientLogic.NDebug.Debugger.Action.DrawServerRealtimeUser.Draw((float)(width / 2), (float)height, new UnityEngine.Vector3((float)pair.X, (float)pair.Y));
 					}
 					else
 					{
 						int height = pair.Agent.Property.Actor.Flyweight.Height;
 						int width = pair.Agent.Property.Actor.Flyweight.Width;						
-						DrawServerRealtimeAgent.Draw((float)(width / 2), (float)height, new UnityEngine.Vector3((float)pair.X, (float)pair.Y));
+						ClientLogic.NDebug.Debugger.Action.DrawServerRealtimeAgent.Draw((float)(width / 2), (float)height, new UnityEngine.Vector3((float)pair.X, (float)pair.Y));
 					}
 				}
 			}

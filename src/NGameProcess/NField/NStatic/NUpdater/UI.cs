@@ -514,7 +514,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 			if (null != NavigationUI.Control.SoundAsset && null == NavigationUI.Control.Sound)
 			{
 				NavigationUI.Control.Sound = NBase.NObject.Sound.Create(NavigationUI.Control.gameObject, "NavigationNotify");
-				NavigationUI.Control.Sound.Play(NavigationUI.Control.SoundAsset);
+				NavigationUI.Control.Sound.Play(NavigationUI.Control.SoundAsset, false);
 			}
 
 			// The notice closes and is unloaded on the first frame after EndTime, and the field

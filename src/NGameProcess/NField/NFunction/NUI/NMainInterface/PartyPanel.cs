@@ -286,7 +286,7 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
                         isLine = true;
 
                     if (null != g.Leader)
-                        isLeader = (g.Leader.CharNo == (long)current.Value.CharNo) ? true : false;
+                        isLeader = (g.Leader.CharNo == current.Value.CharNo) ? true : false;
 
                     // The leader goes to slot 0 and index does not move, so the next follower
                     // takes this slot.
@@ -421,7 +421,7 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
         {
             Swift.Infra.Trace.Assert(null != partner);
 
-            slot.CharNo = (long)partner.CharNo;
+            slot.CharNo = partner.CharNo;
             slot.Level.SetText("Lv. " + partner.Level, false);
             slot.Name.SetText(partner.CharName, false);
             // 리더
@@ -505,7 +505,7 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
             var hp = Logic.Static.Entity.User.Property.Actor.Health64;
             var maxHp = Logic.Static.Entity.User.Property.Battler.Result.MaxHealth64;
             var party = Logic.Static.Entity.User.Property.Player.Party;
-            slot.CharNo = (long)player.CharNo;
+            slot.CharNo = player.CharNo;
             slot.Level.SetText("Lv. " + level, false);
             slot.Name.SetText(player.CharName, false);
             // 리더

@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NHandler.NControl.NAuction
 			// The slot price in crystals comes from the auction config. It is formatted once and
 			// reused in both labels.
 			int cashMaxBuyCount = Logic.NConfig.Static.NLogic.Auction.TradeItemExtensionBuyCash;
-			string buyCashText = Common.FormatMoneyType( (ulong)cashMaxBuyCount);
+			string buyCashText = NFunction.Common.FormatMoneyType( (ulong)cashMaxBuyCount);
 			field.AuctionBuyRegistSlotPopup.Control.Cristal1.SetText( buyCashText.ToString(), false );
 			// A negative difference means the player cannot afford the slot. For example, cash 80
 			// and price 100 give -20, so the price turns red; otherwise it is orange.

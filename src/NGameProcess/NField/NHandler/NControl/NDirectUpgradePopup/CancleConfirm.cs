@@ -19,7 +19,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup
         }
         public void OnUp()
         {
-            Common.Handle_CancleConfirm();
+            NFunction.NDirectUpgrade.Common.Handle_CancleConfirm();
         }
     }
 }

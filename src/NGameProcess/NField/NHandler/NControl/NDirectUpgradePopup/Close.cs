@@ -19,7 +19,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup
         }
         public void OnUp()
         {
-            Common.Close();
+            NFunction.NDirectUpgrade.Common.Close();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup
         }
         public void OnUp()
         {
-            Common.Handle_Confirm();
+            NFunction.NDirectUpgrade.Common.Handle_Confirm();
         }
     }
 }

@@ -48,7 +48,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDirectUpgradePopup
                 return;
             }
 
-            Common.SetPopup_Confirm(selectItem);
+            NFunction.NDirectUpgrade.Common.SetPopup_Confirm(selectItem);
         }
     }
 }

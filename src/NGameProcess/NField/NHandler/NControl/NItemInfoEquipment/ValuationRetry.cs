@@ -127,7 +127,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
             // The raw cost is stored apart from the colored display string, which is meant for
             // showing only.
             Valuation.OriginMetho = resetCost;
-            Valuation.NeedMetho.SetText(Common.FormatMoneyType(colorCostString));
+            Valuation.NeedMetho.SetText(NFunction.Common.FormatMoneyType(colorCostString));
             Valuation.CubeIcon.SetDefault();
             PotentialGrade.BinaryFlyweight potentialGrade = PotentialGrade.Static.Instance.IndexContainer[grade];
             Valuation.Grade.SetSprite(potentialGrade.IconName);

@@ -19,6 +19,7 @@ using UserInfo = NGameProcess.NField.NHandler.NControl.NOption.UserInfo;
 using Auction = NGameProcess.NField.NHandler.NControl.NOption.Auction;
 using Setup = NGameProcess.NField.NHandler.NControl.NOption.Setup;
 using SelectChannel = NGameProcess.NField.NHandler.NControl.NOption.SelectChannel;
+using SkillPreProcess = NGameProcess.NField.NHandler.NControl.NOption.SkillPreProcess;
 
 namespace NGameProcess.NField.NHandler.NControl.NNewOption
 {

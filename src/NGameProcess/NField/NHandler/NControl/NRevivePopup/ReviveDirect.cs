@@ -100,7 +100,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRevivePopup
                         return;
                     }
 
-                    int possessionCount = Common.GetPeriodItemStackCount(hyperReviveItemData);
+                    int possessionCount = NFunction.Common.GetPeriodItemStackCount(hyperReviveItemData);
                     if (possessionCount <= 0)
                     {
                         SystemMessage.Notify("Revive_LackReviveScroll");
@@ -125,7 +125,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRevivePopup
                         return;
                     }
 
-                    int possessionCount = Common.GetPeriodItemStackCount(reviveItemData);
+                    int possessionCount = NFunction.Common.GetPeriodItemStackCount(reviveItemData);
                     if (possessionCount <= 0)
                     {
                         SystemMessage.Notify("Revive_LackReviveScroll");

@@ -34,7 +34,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill.NSwitch
 			{
 				// The stocked extra is read as a Skill only after the ExtraType test, so this cast
 				// relies on that test having passed.
-				Skill extra = current.BaseServant.ActionNew.Stock.Extra as Skill;
+				Logic.NFeature.NProperty.NAction.NExtra.Skill extra = current.BaseServant.ActionNew.Stock.Extra as Logic.NFeature.NProperty.NAction.NExtra.Skill;
 				int eventValue = extra.Index;
 				// The running skill is looked up by its Index to get table data comparable with
 				// the condition's root skill codes.

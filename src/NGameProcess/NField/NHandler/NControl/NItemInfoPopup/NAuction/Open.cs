@@ -78,7 +78,7 @@ public class Open : IHandler
         ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight ItemFlyweight = flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
         //! 아이템 그레이드 배경 표시
-        ClientLogic.Table.NFlyweight.NItem.Grade.Flyweight grade_flyweight = Common.GetItemGrade(ItemFlyweight);
+        ClientLogic.Table.NFlyweight.NItem.Grade.Flyweight grade_flyweight = NFunction.NAuction.Common.GetItemGrade(ItemFlyweight);
         // An item with no grade entry gets its grade background hidden instead of a stale sprite.
         if (grade_flyweight != null)
         {
@@ -111,7 +111,7 @@ public class Open : IHandler
         }
 
         //! 강화 횟수
-        int itemStarforce = Common.GetStarforceUpgrade(item);
+        int itemStarforce = NFunction.NAuction.Common.GetStarforceUpgrade(item);
         // Zero upgrades shows no stars.
         if (0 < itemStarforce)
         {

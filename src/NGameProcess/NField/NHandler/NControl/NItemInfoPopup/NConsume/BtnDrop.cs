@@ -31,7 +31,7 @@ public class BtnDrop : IHandler
 
     public void OnUp()
     {
-        Common.DropItem();
+        NFunction.NItemInfoPopup.Common.DropItem();
     }
 }
 }

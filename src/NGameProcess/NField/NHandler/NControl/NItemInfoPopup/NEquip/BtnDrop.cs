@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             // control.
             if (this.btnDrop.IsActive == false)
                 return;
-            Common.DropItem();
+            NFunction.NItemInfoPopup.Common.DropItem();
         }
     }
 }

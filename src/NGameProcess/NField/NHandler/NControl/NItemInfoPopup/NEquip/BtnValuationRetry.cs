@@ -118,7 +118,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NEquip
             }
 
             Valuation.OriginMetho = metho;
-            Valuation.NeedMetho.SetText(Common.FormatMoneyType(methoText), false);
+            Valuation.NeedMetho.SetText(NFunction.Common.FormatMoneyType(methoText), false);
             Valuation.CubeIcon.SetDefault();
 
             PotentialGrade.BinaryFlyweight gradeFly = PotentialGrade.Static.Instance.IndexContainer[grade];

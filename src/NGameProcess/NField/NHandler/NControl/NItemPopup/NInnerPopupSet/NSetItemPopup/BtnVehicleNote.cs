@@ -31,7 +31,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NSetIt
 
 		void NBase.NObject.IHandler.OnUp()
 		{
-			Common.Open(clientSetItemVehicle);
+			NFunction.NSetItemVehiclePopup.Common.Open(clientSetItemVehicle);
 		}
 	}
 }

@@ -68,7 +68,7 @@ namespace NGameProcess.NField.NHandler.NControl.NStore.NPopup.NBuyItemInfo
             Trace.Assert(objectControl == fieldObject.ItemInfoPopup);
 
             fieldObject.ItemInfoPopup.Control.Enable(true);
-            Common.OnStoreItemInfoPopupOpen(productListFly, cost);
+            NFunction.NStore.NItemInfoPopup.Common.OnStoreItemInfoPopupOpen(productListFly, cost);
         }
     }
 }

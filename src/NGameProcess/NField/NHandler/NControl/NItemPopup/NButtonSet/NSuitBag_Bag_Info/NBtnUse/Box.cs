@@ -34,7 +34,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             // reused.
             info.SetContentsData(new NGameObject.NControl.NItemPopup.NData.ContentsData.BoxData());
             // NeedSpace and LackSpace are filled before either popup opens, since both read them.
-            Common.IsUseBox_EnoughBagSpace(info.ItemFeature, info.ContentsData.Box.ChoiceTree, out info.ContentsData.Box.NeedSpace, out info.ContentsData.Box.LackSpace);
+            NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon.Common.IsUseBox_EnoughBagSpace(info.ItemFeature, info.ContentsData.Box.ChoiceTree, out info.ContentsData.Box.NeedSpace, out info.ContentsData.Box.LackSpace);
 
             if (info.ItemFeature.Base.Flyweight.Box.UseChoice) {
                 // The choice popup is opened only after every item popup is closed; the confirm
