@@ -16,6 +16,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes a skill's second-jump rise speed, placing the value in the upgrade
                     /// text only when it differs from the previous level's.

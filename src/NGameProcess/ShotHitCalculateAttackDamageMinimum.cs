@@ -16,6 +16,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes the minimum attack damage of the sub-hits with one order inside a
                     /// shot's result, summed across every sub-hit that has that order.

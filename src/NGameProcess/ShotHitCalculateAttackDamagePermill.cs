@@ -17,6 +17,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes the damage permill of one sub-hit in a shot, shown as a rounded
                     /// value followed by a percent sign.

@@ -16,6 +16,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes a sub-hit's damage type as localized text, looked up under
                     /// languageCode followed by "." and the damage type.

@@ -14,6 +14,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes the option of the buff applied by one shot sub-hit, handing the
                     /// rendering and the comparison with the previous level to CommonOption.

@@ -14,6 +14,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Builds the whole popup by running each description column for either the
                     /// current level or the next level.

@@ -16,6 +16,7 @@ namespace NGameProcess
             {
                 namespace NSkill
                 {
+                    using Skill = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill;
                     /// <summary>
                     /// Describes the individual cooldown of a teleport in seconds.
                     /// </summary>

@@ -30,6 +30,18 @@ namespace NGameProcess.NField.NFunction
 			control.Enable(true);
 		}
 
+		/// <summary>
+		/// The tutorial was accepted for a subject that waits for its content's window: the
+		/// waypoint's content opens.
+		/// </summary>
+		public static void ConfirmEntryPoint(NGameObject.NObject.NField.SystemTutorial.Subject subject)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			NGameObject.NObject.NField.SystemTutorial.Waypoint waypoint = field.SystemTutorialEntryPopup.Waypoint;
+			Swift.Infra.Trace.Assert(subject == waypoint.Subject);
+			SystemTutorial.ConfirmEntryPoint(waypoint);
+		}
+
 		public static void Close()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;

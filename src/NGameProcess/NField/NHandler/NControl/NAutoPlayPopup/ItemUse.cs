@@ -33,13 +33,13 @@ namespace NGameProcess.NField.NHandler.NControl.NAutoPlayPopup
 		{
 			foreach (KeyValuePair<ulong, Item> pair in Logic.Static.Entity.User.Bag.ItemTree)
 			{
-				Logic.NTable.NFlyweight.NItem.Item.AutoHuntPotion potion = pair.Value.Base.Flyweight.AutoHuntPotion;
-				if (potion.Null || timeLength != potion.ChargeTimeLength.Value)
+				Logic.NTable.NFlyweight.NItem.Item.BinaryAutoHuntPotion potion = pair.Value.Base.Flyweight.AutoHuntPotion;
+				if (potion.Null || timeLength != potion.ChargeTimeLength)
 					continue;
 
-				if (Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value < potion.Level.Value)
+				if (Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value < potion.Level)
 				{
-					SystemMessage.Notify("UsePotion_NotEnoughLevel", potion.Level.Value);
+					SystemMessage.Notify("UsePotion_NotEnoughLevel", potion.Level);
 					return;
 				}
 

@@ -9,7 +9,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
     /// toward a target agent or a fixed range, driven by the EState machine in Update and by one
     /// Updater chosen from the visual type.
     /// </summary>
-    public class Chain : NBase.ALogicObjectComponent2<Bullet>
+    public class Chain : NBase.ALogicObjectComponent2<NGameObject.NObject.NField.NEffect.Bullet>
     {
         /// <summary>
         /// Starts in Shooting. Lazer switches this to None so that no state branch in Update runs;

@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet
 
 		public void OnUp()
 		{
-			if (info.InfoType == Info.EType.None)
+			if (info.InfoType == NGameObject.NControl.NItemPopup.Types.InfoType.Base)
 			{
 				ItemPopup.CloseAll();
 			}

@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet
 		public void OnUp()
 		{
 			// An untyped info closes this popup; any other type closes only the compare view.
-			if (info.InfoType == Info.EType.None)
+			if (info.InfoType == NGameObject.NControl.NItemPopup.Types.InfoType.Base)
 			{
 				ItemPopup.Close();
 			}
