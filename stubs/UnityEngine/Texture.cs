@@ -125,6 +125,17 @@ namespace UnityEngine
             }
         }
 
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (int j = 0; j < blockHeight; j++)
+            {
+                for (int i = 0; i < blockWidth; i++)
+                {
+                    SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+                }
+            }
+        }
+
         public void Apply()
         {
             Apply(true, false);

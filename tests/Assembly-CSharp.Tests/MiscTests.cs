@@ -1,4 +1,8 @@
+using System.IO;
+using ClientLogic.Table.NFlyweight.NEffect;
+using ClientLogic.Table.NFlyweight.NVehicle;
 using NPhysics.NMatrix;
+using Swift.Infra.IO;
 using Xunit;
 using Terrain = NPhysics.NMatrix.Terrain;
 
@@ -48,6 +52,46 @@ namespace AssemblyCSharp.Tests
             Assert.True(terrain.InterpolateSlope(30, out y));
             Assert.Equal(15, y);
             Assert.False(terrain.InterpolateSlope(40, out y));
+        }
+
+        private static string Sheet(string names, params string[] rows)
+        {
+            return "Sheet\n" + names + "\n" + names + "\n" + string.Join("\n", rows) + "\n";
+        }
+
+        [Fact]
+        public void ARiddenVehicleKeepsItsJumpEffectThroughTheBinaryForm()
+        {
+            Assert.NotNull(Effect.Static.Instance);
+            var vehicles = Vehicle.Static.Instance;
+            var fileList = Swift.Infra.NSheet.Static.FileList;
+            var loader = fileList.LoaderTree["Client.Vehicle"];
+            string path = Path.GetTempFileName();
+            // The table tool exports with links into the client tables switched on.
+            Swift.Infra.NFlyweight.Static.Export = true;
+            try
+            {
+                Assert.True(fileList.FileLoad("Client.Effect", "effect.csv", Sheet("Index,Code", "9811,NT_JumpFx", "9812,NT_EnterFx")));
+                Assert.True(fileList.FileLoad("Client.Vehicle", "vehicle.csv", Sheet("Index,Code,EnterFx,JumpFx", "71,NT_Horse,9812,9811")));
+                loader.Link();
+                using (var writer = new DeviceWriter(path))
+                {
+                    loader.Serializer.Serialize(writer);
+                }
+            }
+            finally
+            {
+                Swift.Infra.NFlyweight.Static.Export = false;
+            }
+            using (var reader = new DeviceReader(path))
+            {
+                loader.Serializer.Deserialize(reader);
+            }
+            File.Delete(path);
+
+            Vehicle.BinaryFlyweight horse = vehicles.BinaryContainer.SearchCode("NT_Horse");
+            Assert.Equal(9811, horse.JumpFxIndex);
+            Assert.Equal(9812, horse.EnterFxIndex);
         }
     }
 }

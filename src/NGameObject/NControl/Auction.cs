@@ -17,6 +17,12 @@ namespace NGameObject.NControl
             EmptySearchItem,
         }
 
+        public enum EItemTab
+        {
+            Buy,
+            Sell,
+        }
+
         public CUIText Money;
         public CUIText Crystal;
         public GameObject buyTab;
@@ -25,6 +31,7 @@ namespace NGameObject.NControl
         public CUIButton CloseButton;
 
         public EState state;
+        public NAuction.Schedule Schedule = new NAuction.Schedule();
 
         public override void SetBackButton()
         {

@@ -10,7 +10,7 @@ namespace NGameObject.NControl
     {
         public CUIText NPCName;
         public CUIText Desc;
-        public UISprite NPCAttachPoint;
+        public GameObject NPCAttachPoint;
         public GameObject BackgroundObject;
         public CUIButton ConfirmButton;
         public CUIButton CancelButton;

@@ -10,6 +10,7 @@ namespace NGameObject.NControl
         public NBeautyShopPopup.RandomInfoPopup RandomInfoPopup;
         public NBeautyShopPopup.SuccessPopup SuccessPopup;
         public NBeautyShopPopup.FailPopup FailPopup;
+        public NBeautyShopPopup.CouponConfirmPopup CouponConfirmPopup;
 
         /// <summary>
         /// Hides every inner popup; the caller then shows the one it needs.
@@ -21,6 +22,7 @@ namespace NGameObject.NControl
             RandomInfoPopup.gameObject.SetActive(false);
             SuccessPopup.gameObject.SetActive(false);
             FailPopup.gameObject.SetActive(false);
+            CouponConfirmPopup.gameObject.SetActive(false);
         }
 
         public override void SetBackButton()

@@ -8,6 +8,9 @@ namespace NGameObject.NControl
     {
         public NBoxInfoPopup.InfoPopup InfoPopup;
         public NBoxInfoPopup.ChoicePopup ChoicePopup;
+        public NBoxInfoPopup.ConfirmPopup ConfirmPopup;
+        public NBoxInfoPopup.FailPopup FailPopup;
+        public NBoxInfoPopup.ChoiceConfirmPopup ChoiceConfirmPopup;
 
         public override void SetBackButton()
         {

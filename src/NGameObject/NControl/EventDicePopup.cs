@@ -8,6 +8,9 @@ namespace NGameObject.NControl
     public class EventDicePopup : IControl
     {
         public CUIButton CloseButton;
+        // The last roll and its reward code as the server sent them.
+        public int RunDice;
+        public string RunReward;
 
         public override void SetBackButton()
         {

@@ -1,4 +1,5 @@
 using UIBase.NComponent;
+using UnityEngine;
 
 namespace NGameObject.NControl
 {
@@ -8,6 +9,9 @@ namespace NGameObject.NControl
     public class EventMaeSaeng : IControl
     {
         public CUIButton CloseButton;
+        // The view listing the rewards of the boxes, and the popup showing what a box gave.
+        public GameObject DetailRewardView;
+        public GameObject ResultPopup;
 
         public override void SetBackButton()
         {

@@ -1,5 +1,3 @@
-using UIBase.NComponent;
-using UnityEngine;
 using NGameObject.NControl.NItemPopupUpgradePopup;
 
 namespace NGameObject.NControl
@@ -8,9 +6,9 @@ namespace NGameObject.NControl
     /// Upgrade window with upgrade, transmission and toad hammer tabs plus its result and notice
     /// sub-popups.
     /// </summary>
-    public class ItemPopupUpgradePopup : IControl
+    public class ItemPopupUpgradePopup : StarforceUpgrade
     {
-        public enum ETab
+        public new enum ETab
         {
             Upgrade, 
             Transmission, 
@@ -23,36 +21,16 @@ namespace NGameObject.NControl
 
         #region fields
 
-        public CUITab Tab;
-        public CUIButton CloseButton;
-        public CUIButton ButtonUpgradeTab;
-        public CUIButton ButtonTransmissionTab;
-        public CUIButton ButtonToadhammerTab;
-
-        public GameObject BaseFrame;
-
-        public NStarforceUpgrade.UpgradeTab UpgradeTab;
-        public NStarforceUpgrade.TransmissionTab TransmissionTab;
-        public NStarforceUpgrade.ToadHammerTab ToadHammerTab;
-
-        public NStarforceUpgrade.UpgradeAskPopup UpgradeAskPopup;
-        public NStarforceUpgrade.UpgradeNoticePopup UpgradeNoticePopup;
-        public UpgradeResultPopup UpgradeResultPopup;
-        public NStarforceUpgrade.UpgradeMiniGamePopup UpgradeMiniGamePopup;
-
-        public FailPopup FailPopup;
+        /// <summary>
+        /// The tabs, buttons and popups are the star force window's own, inherited from it.
+        /// </summary>
+        public new FailPopup FailPopup;
 
         #endregion
 
         // --------------------------------------------------------------------
         // Custom Func
         // --------------------------------------------------------------------
-
-        public override void SetBackButton()
-        {
-            // Back closes the whole upgrade window.
-            StackBackButton.Push(CloseButton);
-        }
 
         public override void SetTutorial()
         {

@@ -79,7 +79,7 @@ namespace NGameObject.NControl
 		public PartyAlarm PartyAlarm;
 		public DutyAlarm DutyAlarm;
 		public HotTimeAlarm HotTimeAlarm;
-		public FeverBuff FeverBuff;
+		public NMainInterface.FeverBuff FeverBuff;
 		public Support Support;
 		public CUIButton AppleGameCenter;
 		public GameObject GoogleGameCenter;

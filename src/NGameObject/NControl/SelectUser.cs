@@ -35,7 +35,7 @@ namespace NGameObject.NControl
 
 		public enum ETab
 		{
-			Equip,
+			Item,
 			Pet,
             Jewel,
 		}

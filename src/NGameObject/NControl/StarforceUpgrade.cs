@@ -31,7 +31,7 @@ namespace NGameObject.NControl
 
         public UpgradeAskPopup UpgradeAskPopup;
         public UpgradeNoticePopup UpgradeNoticePopup;
-        public UpgradeResultPopup UpgradeResultPopup;
+        public NStarforceUpgrade.UpgradeResultPopup UpgradeResultPopup;
         public UpgradeMiniGamePopup UpgradeMiniGamePopup;
 
         public FailPopup FailPopup;

@@ -22,6 +22,8 @@ namespace NGameObject.NControl.NDuty
             Normal,
             Reward,
             Complete,
+            // The reward handler's name for an unfinished task.
+            Clear = Normal,
         }
 
         // ---------------------------------------------------------------------

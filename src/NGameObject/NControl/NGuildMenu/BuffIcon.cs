@@ -9,5 +9,8 @@ namespace NGameObject.NControl.NGuildMenu
     {
         public Logic.NTable.NFlyweight.NGuild.Buff.Flyweight flyweight;
         public int index;
+        public UIBase.NComponent.CUIButton Button;
+        public UIBase.NComponent.CUISprite Icon;
+        public GameObject Focus;
     }
 }

@@ -87,6 +87,35 @@ namespace NGameObject.NControl.NItemInfoPopup
             Show(PotentialOption_Option, option);
         }
 
+        /// <summary>
+        /// The potential section's title: in the potential grade's colour tag when the grade has
+        /// one, else in the given colour (the item grade's).
+        /// </summary>
+        public void SetContentsPotentialTitle(string title, Color color, Logic.NTable.NFlyweight.NPotential.PotentialGrade.Type potentialType)
+        {
+            string tag = string.Empty;
+            switch (potentialType)
+            {
+                case Logic.NTable.NFlyweight.NPotential.PotentialGrade.Type.Rare: tag = NItemPopup.TextColor.Rare; break;
+                case Logic.NTable.NFlyweight.NPotential.PotentialGrade.Type.Epic: tag = NItemPopup.TextColor.Epic; break;
+                case Logic.NTable.NFlyweight.NPotential.PotentialGrade.Type.Unique: tag = NItemPopup.TextColor.Unique; break;
+                case Logic.NTable.NFlyweight.NPotential.PotentialGrade.Type.Legendary: tag = NItemPopup.TextColor.Legendary; break;
+            }
+            HideAll();
+            Show(Label, tag + title);
+            Label.Label.supportEncoding = true;
+            Label.SetColor(color);
+        }
+
+        /// <summary>
+        /// The notice that the potential is not valued yet.
+        /// </summary>
+        public void SetContentsPotentialUnvalued(string label)
+        {
+            HideAll();
+            Show(PotentialUnvalued, label);
+        }
+
         public void SetContentsSeparatorSet(string label)
         {
             HideAll();

@@ -197,6 +197,9 @@ namespace NGameObject.NControl.NMainInterface
             QuickShop,
             QuickContents,
             Package,
+            // The older duty window's tabs; not registered, so SetNewNotify ignores them.
+            DutyDaily,
+            DutySerial,
         }
     }
 }

@@ -36,6 +36,19 @@ namespace NGameObject.NControl.NNewOption
             Default_Option_5,            
         }
 
+        /// <summary>
+        /// The setting groups by their place in TabList, in the order the option menu links them.
+        /// </summary>
+        public enum eTabList
+        {
+            Control,
+            Interface,
+            Share,
+            Sound,
+            Notice,
+            Graphic,
+        }
+
         #region 탭리스트
         public List<CUITab> TabList;
         

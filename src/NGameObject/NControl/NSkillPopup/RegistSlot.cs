@@ -17,6 +17,10 @@ namespace NGameObject.NControl.NSkillPopup
         public CUISpriteAnim Effect;
 
         public GameObject EffectObject;
+        /// <summary>
+        /// The light that marks a slot whose skill was just changed.
+        /// </summary>
+        public CUISpriteAnim SlotLightEffect;
 
         /// <summary>
         /// 예외 텍스트
@@ -69,6 +73,18 @@ namespace NGameObject.NControl.NSkillPopup
         public void SetPlusIcon(bool set)
         {
             PlusIcon.SetActive(set);
+        }
+
+        /// <summary>
+        /// Showing plays the light from its first frame; hiding stops it.
+        /// </summary>
+        public void ShowSlotLightEffect(bool show)
+        {
+            SlotLightEffect.gameObject.SetActive(show);
+            if (show)
+                SlotLightEffect.Play();
+            else
+                SlotLightEffect.Stop();
         }
     }
 }

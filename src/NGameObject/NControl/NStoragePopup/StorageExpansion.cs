@@ -5,5 +5,7 @@ namespace NGameObject.NControl.NStoragePopup
     /// </summary>
     public class StorageExpansion : UnityEngine.MonoBehaviour
     {
+        public UIBase.NComponent.CUIButton ConfirmButton;
+        public UIBase.NComponent.CUIButton CancelButton;
     }
 }

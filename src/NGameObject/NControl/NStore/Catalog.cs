@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace NGameObject.NControl.NStore
 {
     /// <summary>
-    /// The store's catalog pages, one per CatalogType and in that order.
+    /// The store's catalog pages, one per CatalogType and in that order. FakeUI has no page: its
+    /// tabs open another window.
     /// </summary>
     public class Catalog : UnityEngine.MonoBehaviour
     {
@@ -13,6 +14,7 @@ namespace NGameObject.NControl.NStore
             Product,
             Preview,
             MapMove,
+            FakeUI,
         }
 
         public List<NCatalog.ICatalog> CatalogList;

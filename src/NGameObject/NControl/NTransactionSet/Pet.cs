@@ -16,6 +16,8 @@ namespace NGameObject.NControl.NTransactionSet
 			Slot2,
 			Slot3,
 			SlotMax,
+			// The first slot past the deck's three.
+			Slot4 = SlotMax,
 		}
 		public readonly ETab DEFAULT_TAB = ETab.Slot1;
 		

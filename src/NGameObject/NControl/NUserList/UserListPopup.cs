@@ -35,6 +35,7 @@ namespace NGameObject.NControl.NUserList
 		public NPopup.FriendDelete FriendDelete;
 		public NPopup.FriendFollow FriendFollow;
 		public NPopup.FriendFollowConfirm FriendFollowConfirm;
+		public NPopup.FriendFollowHelp FriendFollowHelp;
 		public NPopup.UserSearch UserSearch;
 		public NPopup.UserSearchFail UserSearchFail;
 		public NPopup.UserSearchSuccess UserSearchSuccess;

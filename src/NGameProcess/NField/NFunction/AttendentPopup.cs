@@ -65,6 +65,48 @@ namespace NGameProcess.NField.NFunction
                 day.GrayCover.SetActive(false);
 			}
 		}
+		
+		/// <summary>
+		/// Shows one day's reward in a slot cleared by InitDays: attach types 1 and 2 as crystal,
+		/// 3 and 4 as money, 5 as gold leaf and 6 as the item of the key; other types show only the
+		/// count. A received day is marked and grayed, and today's day is highlighted.
+		/// </summary>
+		public static void SetDay(NGameObject.NControl.NAttendent.AttendentDay day, int index, int attachType, int key, int value, bool hotDay, bool received, bool today)
+		{
+			ClientLogic.Table.NFlyweight.NLanguage.Language.Static language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+			day.Title.SetText(index);
+			day.ItemCount.SetText(value.ToString("#,###"));
+			if (1 == attachType || 2 == attachType)
+			{
+				day.CashIcon.gameObject.SetActive(true);
+				day.ItemName.SetText(language.GetMessage("AttendentPopup_Crystal"));
+			}
+			else if (3 == attachType || 4 == attachType)
+			{
+				day.MethoIcon.gameObject.SetActive(true);
+				day.ItemName.SetText(language.GetMessage("AttendentPopup_Metho"));
+			}
+			else if (5 == attachType)
+			{
+				day.GoldLeafIcon.gameObject.SetActive(true);
+				day.ItemName.SetText(language.GetMessage("AttendentPopup_GoldLeaf"));
+			}
+			else if (6 == attachType)
+			{
+				Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight logicFly = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(key);
+				ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight fly = (null == logicFly) ? null : logicFly.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+				if (null != fly)
+				{
+					day.ItemIcon.gameObject.SetActive(true);
+					day.ItemIcon.SetSpriteCustomSize(fly.IconName, 2);
+					day.ItemName.SetText(language.GetMessage(fly.Language));
+				}
+			}
+			day.HotDayHighlight.SetActive(hotDay);
+			day.AttendentMark.SetActive(received);
+			day.GrayCover.SetActive(received && !today);
+			day.TodayHighlight.SetActive(today);
+		}
     }
 	
 }

@@ -38,6 +38,20 @@ namespace NGameProcess.NField.NFunction
 		}
 
 		/// <summary>
+		/// Shows the buy or the sell tab of the open auction.
+		/// </summary>
+		public static void SelectItemTab(NGameObject.NControl.Auction.EItemTab itemTab)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null == field.Auction || null == field.Auction.Control)
+				return;
+
+			bool buy = NGameObject.NControl.Auction.EItemTab.Buy == itemTab;
+			field.Auction.Control.buyTab.SetActive(buy);
+			field.Auction.Control.SellTab.SetActive(!buy);
+		}
+
+		/// <summary>
 		/// Every popup of the auction closes (the auction window itself stays).
 		/// </summary>
 		public static void AuctionPopupAllClose()

@@ -1204,6 +1204,7 @@ namespace NGameProcess.NField.NFunction
 
 		public enum ESpendType
 		{
+			NONE = -1,
 			Coupon = 0,
 			CommonCrystal = 1,
 			IndividualCrystal = 2,

@@ -324,7 +324,7 @@ namespace NGameProcess.NField.NFunction
 
             //등급 확인
             if( null == unBindItemClientF.Equip.Grade 
-                || NLogicStatic.NItemGrade.EType.Null == unBindItemClientF.Equip.Grade.type ) {
+                || ClientLogic.Table.NFlyweight.NItem.Grade.Flyweight.Type.None == unBindItemClientF.Equip.Grade.type ) {
                 return false;
             }
 

@@ -56,6 +56,26 @@ namespace NGameProcess.NField.NFunction
 			objectControl.Control.EventDailyTask.ButtonShowID.Handler = new NGameProcess.NField.NHandler.NControl.NLaunchingEventReward.ShowID();
 			objectControl.Control.EventDailyTask.ButtonQuestion.Handler = new NGameProcess.NField.NHandler.NControl.NEventDuty.Question();
 
+			BuildList(objectControl.Control.EventDailyTask.UIList);
+
+			// 연합버튼
+			Logic.NFeature.NProperty.Association.Stock stock = Logic.Static.Entity.Account.Association.GetStock(Logic.NFeature.NProperty.Association.Type.MapleOnline);
+			if( stock == null ){
+				fieldObject.Duty.Control.EventDailyTask.ButtonAssociation.Enable();
+				fieldObject.Duty.Control.EventDailyTask.ButtonShowID.Disable();
+			}else{
+				fieldObject.Duty.Control.EventDailyTask.ButtonAssociation.Disable();
+				fieldObject.Duty.Control.EventDailyTask.ButtonShowID.Enable();
+			}
+        }
+
+
+		/// <summary>
+		/// Fills the list with the event duty missions live now: unclaimed ones by Sort, then claimed
+		/// ones. The duty window and the combined duty popup both show it.
+		/// </summary>
+		internal static void BuildList(UIBase.NComponent.CUIListNew list)
+		{
 			// EventDyty
             List<Task> rewardTaskList = new List<Task>();
             Dictionary<int, Task> progressTaskDict = new Dictionary<int, Task>();
@@ -121,7 +141,7 @@ namespace NGameProcess.NField.NFunction
 				}
 
 				// 리스트에 추가
-				UIBase.NObject.NList.UIListItem item = objectControl.Control.EventDailyTask.UIList.Add (new ListItem (), true);
+				UIBase.NObject.NList.UIListItem item = list.Add (new ListItem (), true);
 
 				// DutyListItem 컨트롤 얻기
 				CombinedDutyListItem ui = item as CombinedDutyListItem;
@@ -160,7 +180,7 @@ namespace NGameProcess.NField.NFunction
 				// here; only tasks that passed the first loop's checks are in this list.
 				Logic.NTable.NDynamic.EventDuty data = task.Flyweight;
 				// 리스트에 추가
-				UIBase.NObject.NList.UIListItem item = objectControl.Control.EventDailyTask.UIList.Add (new ListItem (), true);
+				UIBase.NObject.NList.UIListItem item = list.Add (new ListItem (), true);
 
 				// DutyListItem 컨트롤 얻기
 				CombinedDutyListItem ui = item as CombinedDutyListItem;
@@ -191,18 +211,7 @@ namespace NGameProcess.NField.NFunction
 					ui.eventEntTime.SetText (endTimeHeader);
 				}
 			}
-
-			// 연합버튼
-			Logic.NFeature.NProperty.Association.Stock stock = Logic.Static.Entity.Account.Association.GetStock(Logic.NFeature.NProperty.Association.Type.MapleOnline);
-			if( stock == null ){
-				fieldObject.Duty.Control.EventDailyTask.ButtonAssociation.Enable();
-				fieldObject.Duty.Control.EventDailyTask.ButtonShowID.Disable();
-			}else{
-				fieldObject.Duty.Control.EventDailyTask.ButtonAssociation.Disable();
-				fieldObject.Duty.Control.EventDailyTask.ButtonShowID.Enable();
-			}
-        }
-
+		}
 
         private static void UpdateTask(Task task, CombinedDutyListItem dutyItem)
         {	

@@ -164,14 +164,22 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static void RefreashTab()
         {
+            NGameObject.NControl.Duty control = NGameObject.NObject.Static.Instance.Field.Duty.Control;
+            RefreashTab(control.EventSerialTask, control.BtnRewardAll);
+        }
+
+        /// <summary>
+        /// The same for any view of the event serial tasks (the duty window's or the combined duty
+        /// popup's) with its reward-all button.
+        /// </summary>
+        public static void RefreashTab(NGameObject.NControl.NDuty.EventSerial eventSerialTask, UIBase.NComponent.CUIButton btnRewardAll)
+        {
             // UI 초기화
-            Field field = NGameObject.NObject.Static.Instance.Field;
-            NGameObject.NObject.NField.NControl.Duty control = field.Duty;
 
 			// Scroll position is reset before the items are removed, so the rebuilt list starts at
 			// the top.
-			control.Control.EventSerialTask.UIList.ResetPosition ();
-			control.Control.EventSerialTask.UIList.RemoveAll ();
+			eventSerialTask.UIList.ResetPosition ();
+			eventSerialTask.UIList.RemoveAll ();
 
             // 완료된 퀘스트는 전시 순서상 뒤로 배치.
             List<Task> CompleteTrees = new List<Task>();
@@ -190,7 +198,7 @@ namespace NGameProcess.NField.NFunction
                 // class.
                 if (flyweight.Type == 7) continue;
                 if (CurrentTime < flyweight.StartTime || CurrentTime > flyweight.EndTime) continue;
-                if (flyweight.TabOrder != (int)control.Control.EventSerialTask.tabType) continue;
+                if (flyweight.TabOrder != (int)eventSerialTask.tabType) continue;
                 if (info.Received)
                 {
                     CompleteTrees.Add(info);
@@ -212,7 +220,7 @@ namespace NGameProcess.NField.NFunction
 
                 Task info = keyPanir.Value;
                 Logic.NTable.NDynamic.EventDuty flyweight = info.Flyweight;
-				dutyItem = control.Control.EventSerialTask.UIList.Add(new UIBase.NComponent.NList.ListItem(), true) as NGameObject.NControl.NDuty.DutyListItem;
+				dutyItem = eventSerialTask.UIList.Add(new UIBase.NComponent.NList.ListItem(), true) as NGameObject.NControl.NDuty.DutyListItem;
                 dutyItem.DutyIndex = (ushort)info.Index;
 
                 // 이벤트 듀티는 완료되도 삭제 하지 않으므로 보상 버튼에 Handler 연결.
@@ -241,7 +249,7 @@ namespace NGameProcess.NField.NFunction
                 NGameObject.NControl.NDuty.DutyListItem dutyItem;
 
                 Logic.NTable.NDynamic.EventDuty flyweight = info.Flyweight;
-				dutyItem = control.Control.EventSerialTask.UIList.Add(new UIBase.NComponent.NList.ListItem(), true) as NGameObject.NControl.NDuty.DutyListItem;
+				dutyItem = eventSerialTask.UIList.Add(new UIBase.NComponent.NList.ListItem(), true) as NGameObject.NControl.NDuty.DutyListItem;
                 dutyItem.DutyIndex = (ushort)info.Index;
 
                 var entry = EventDutyIcon.Static.Instance.Container.Search(flyweight.Icon) as EventDutyIcon.Flyweight;
@@ -259,14 +267,14 @@ namespace NGameProcess.NField.NFunction
             }
 
             bool buttonRunActive = false;
-            foreach (UIBase.NComponent.NList.ListItem item in field.Duty.Control.EventSerialTask.UIList.ListItem)
+            foreach (UIBase.NComponent.NList.ListItem item in eventSerialTask.UIList.ListItem)
             {
                 NGameObject.NControl.NDuty.DutyListItem resultItem = item.Item as NGameObject.NControl.NDuty.DutyListItem;
                 // The run image is active only on items whose count reached the target. Because
                 // activeInHierarchy is used, an item under an inactive parent does not count.
                 buttonRunActive |= resultItem.buttonRunImage.gameObject.activeInHierarchy;
             }
-            control.Control.BtnRewardAll.SetState(buttonRunActive, true);
+            btnRewardAll.SetState(buttonRunActive, true);
         }
 
         /// <summary>

@@ -657,6 +657,37 @@ namespace NGameProcess.NField.NFunction
         }
         #endregion
 
+        #region 아지트
+        /// <summary>
+        /// The guild hall NPC asks before entering; the popup shows the NPC and keeps its dummy
+        /// for the enter button.
+        /// </summary>
+        public static void OpenEnterAgitPopup(NGameObject.NObject.NField.Agent agent)
+        {
+            Field field = Static.Instance.Field;
+            if (null != field.GuildAgitEnterPopup)
+                return;
+
+            field.GuildAgitEnterPopup = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.GuildAgitEnterPopup>.Load(LoadCompleteEnterAgitPopup);
+            field.GuildAgitEnterPopup.Agent = agent;
+        }
+
+        private static void LoadCompleteEnterAgitPopup(NGameObject.NObject.NField.NControl.GuildAgitEnterPopup objectControl)
+        {
+            var control = objectControl.Control;
+            var dummyFlyweight = objectControl.Agent.LogicAgent.Property.Dummy.Flyweight;
+            control.DummyFlyweight = dummyFlyweight;
+            control.OkButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildAgitEnterPopup.EnterAgit();
+            control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildAgitEnterPopup.Close();
+            control.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildAgitEnterPopup.Close();
+
+            var dummyTableCode = (ClientLogic.Table.NFlyweight.NDummy.Dummy.BinaryFlyweight)dummyFlyweight.pair;
+            Common.AttachNpcOnUI(dummyTableCode, objectControl.Agent.ActionNew.LookDirection, control.NPCAttachPoint, control.BackgroundObject);
+            control.NPCName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(dummyTableCode.Language));
+            control.Enable(true);
+        }
+        #endregion
+
         #region 잔치
         /// <summary>
         /// Banquets held today against the guild's daily limit; hosts without a view are asked for.
@@ -691,6 +722,22 @@ namespace NGameProcess.NField.NFunction
                 banquet.viewData = viewData;
 
             RefreshBanquet();
+        }
+
+        /// <summary>
+        /// The banquet NPC lets the guild's members into the banquet while one is being held.
+        /// </summary>
+        public static void TouchBanquetNPC()
+        {
+            LGuild guild = MyGuild;
+            if (null == guild)
+            {
+                NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Guild_NotContainsGuild");
+                return;
+            }
+
+            if (guild.BanquetEndTime > Swift.Infra.Clock.Static.ServerTime.LocalTime())
+                Logic.NPerform.NGame.NGuild.QA_BanquetEnter.Send();
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace NGameProcess.NField.NFunction
             NGameObject.NObject.NStatic.NBag.Place place = NGameObject.NObject.Static.Instance.Global.Bag.Search(item.Base.Flyweight.Package.Place.Flyweight);
             NGameObject.NObject.NStatic.NBag.Package bag = place.Search(item.Base.Flyweight.Package.Code.Value);
             // Puts the item into the client bag mirror so the view counts match the logic bag.
-            uint slotNo = bag.Put(item.Base.ItemNo, item.Base.Flyweight, nItem, item.IsNew);
+            uint slotNo2 = bag.Put(item.Base.ItemNo, item.Base.Flyweight, nItem, item.IsNew);
 
             if (true == item.IsNew)
             {

@@ -3,10 +3,14 @@ namespace NGameProcess.NField.NFunction
     using Logic.NFeature;
     using BinaryFlyweight = Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight;
     using PeriodEnableType = Logic.NTable.NFlyweight.NItem.Item.PeriodEnableType;
-    using Logic.NTable.NFlyweight.NRandomBox.RandomBox;
     using NGameObject.NObject.NField.NControl;
     using NGameProcess.NField.NFunction.NResource.NUI;
     using NGameProcess.NField.NHandler.NControl.NRandomBoxPopup;
+    using Check = NGameProcess.NField.NHandler.NControl.NRandomBoxPopup.Check;
+    using Fail = NGameProcess.NField.NHandler.NControl.NRandomBoxPopup.Fail;
+    using Result = NGameProcess.NField.NHandler.NControl.NRandomBoxPopup.Result;
+    using RetryFail = NGameProcess.NField.NHandler.NControl.NRandomBoxPopup.RetryFail;
+    using RoyalStyleResult = NGameProcess.NField.NHandler.NControl.NRandomBoxPopup.RoyalStyleResult;
     using NGameProcess.NField.NFunction.NUI;
     using Swift.Infra;
     using System;
@@ -45,7 +49,7 @@ namespace NGameProcess.NField.NFunction
 
             // The item is looked up again in the bag by the number stored in OpenCheckPopup. It is
             // not kept as a reference, because the bag may change while the popup loads.
-            var item = User.Bag.GetItem(field.RandomBoxCheckPopup.itemNo);
+            var item = Logic.Static.Entity.User.Bag.GetItem(field.RandomBoxCheckPopup.itemNo);
             var randombox = item.Base.Flyweight.RandomBox.Code;
 
             // The count shown to the player is the main item plus one per bonus entry. For

@@ -157,14 +157,14 @@ namespace NGameProcess.NField.NFunction
                 return;
             }
 
-            if (fieldData.RankingPopup.GetViewType() == NGameObject.NObject.NField.NControl.RankingPopup.RankingViewType.Story)
+            if (fieldData.RankingPopup.GetViewType() == NGameObject.NObject.NField.NControl.RankingPopup.RankingViewType.LevelTotal)
             {
-                Ranking rankingEntity = Ranking.GetRanking();
+                Logic.NFeature.NProperty.Ranking rankingEntity = Logic.NFeature.NProperty.Ranking.GetRanking();
                 rankingEntity.Release();
             }
             else if (fieldData.RankingPopup.GetViewType() == NGameObject.NObject.NField.NControl.RankingPopup.RankingViewType.Murung)
             {
-                WeeklyRanking rankingEntity = WeeklyRanking.GetRanking();
+                Logic.NFeature.NProperty.WeeklyRanking rankingEntity = Logic.NFeature.NProperty.WeeklyRanking.GetRanking();
                 rankingEntity.Release();
             }
 
@@ -184,7 +184,7 @@ namespace NGameProcess.NField.NFunction
                 return;
             }
 
-            if (fieldData.RankingPopup.GetViewType() == NGameObject.NObject.NField.NControl.RankingPopup.RankingViewType.Story)
+            if (fieldData.RankingPopup.GetViewType() == NGameObject.NObject.NField.NControl.RankingPopup.RankingViewType.LevelTotal)
             {
                 LoadAvatar(info, rank);
                 fieldData.RankingPopup.Control.rankingDetail.info = info;

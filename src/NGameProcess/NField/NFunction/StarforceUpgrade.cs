@@ -28,13 +28,27 @@ namespace NGameProcess.NField.NFunction
 		public static NGameObject.NControl.NTransactionSet.BagSlot ItemSlot { get; set; }
 
 		/// <summary>
+		/// The open screen: the field's star force window, else the item popup's upgrade popup,
+		/// which is the same window (NDraw.UpgradePopup).
+		/// </summary>
+		public static NGameObject.NControl.StarforceUpgrade Control
+		{
+			get
+			{
+				var field = NGameObject.NObject.Static.Instance.Field;
+				if (field.StarforceUpgrade != null) { return field.StarforceUpgrade.Control; }
+				return field.ItemPopupUpgradePopup == null ? null : field.ItemPopupUpgradePopup.Control;
+			}
+		}
+
+		/// <summary>
 		/// Hides every popup and binds the handlers each time the control finishes loading. It runs
 		/// before any tab is built, so the tab builders can assume the popups start hidden.
 		/// </summary>
 		private static void Initialize()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var starforce = field.StarforceUpgrade.Control;
+			var starforce = Control;
 
 			starforce.Enable(true);
 			starforce.UpgradeTab.gameObject.SetActive(false);
@@ -144,21 +158,21 @@ namespace NGameProcess.NField.NFunction
 		public static void SelectMenuTab(NGameObject.NControl.StarforceUpgrade.ETab tab)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var starforce = field.StarforceUpgrade.Control;
+			var starforce = Control;
 
 			starforce.BaseFrame.SetActive(true);
 
-			field.StarforceUpgrade.Control.UpgradeTab.gameObject.SetActive(false);
-			field.StarforceUpgrade.Control.TransmissionTab.gameObject.SetActive(false);
-			field.StarforceUpgrade.Control.ToadHammerTab.gameObject.SetActive(false);
+			Control.UpgradeTab.gameObject.SetActive(false);
+			Control.TransmissionTab.gameObject.SetActive(false);
+			Control.ToadHammerTab.gameObject.SetActive(false);
 
-			field.StarforceUpgrade.Control.ButtonUpgradeTab.SetState(false, true);
-			field.StarforceUpgrade.Control.ButtonTransmissionTab.SetState(false, true);
-			field.StarforceUpgrade.Control.ButtonToadhammerTab.SetState(false, true);
+			Control.ButtonUpgradeTab.SetState(false, true);
+			Control.ButtonTransmissionTab.SetState(false, true);
+			Control.ButtonToadhammerTab.SetState(false, true);
 
-			field.StarforceUpgrade.Control.ButtonUpgradeTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
-			field.StarforceUpgrade.Control.ButtonTransmissionTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
-			field.StarforceUpgrade.Control.ButtonToadhammerTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+			Control.ButtonUpgradeTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+			Control.ButtonTransmissionTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+			Control.ButtonToadhammerTab.GetComponent<UnityEngine.BoxCollider>().enabled = true;
 
 
 			if (tab == NGameObject.NControl.StarforceUpgrade.ETab.Upgrade)
@@ -200,7 +214,7 @@ namespace NGameProcess.NField.NFunction
 			basicChance = new Chance();
 			optionalChance = new Chance();
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			// 기본 확률은 그대로 나온다.
 			var basicProbability = item.Equip.DefaultFlyweight.Next.Probability;
@@ -282,10 +296,10 @@ namespace NGameProcess.NField.NFunction
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 
-			field.StarforceUpgrade.Control.TransmissionTab.gameObject.SetActive(true);
-			field.StarforceUpgrade.Control.ButtonTransmissionTab.SetState(true, true);
-			field.StarforceUpgrade.Control.ButtonTransmissionTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
-			var transmission = field.StarforceUpgrade.Control.TransmissionTab;
+			Control.TransmissionTab.gameObject.SetActive(true);
+			Control.ButtonTransmissionTab.SetState(true, true);
+			Control.ButtonTransmissionTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
+			var transmission = Control.TransmissionTab;
 			transmission.ButtonItemSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.ItemSelect();
 			transmission.ButtonTransmission.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.Transmission();
 			// SendTransmission reads destroyedItem later, so it must be set whenever this tab is
@@ -295,9 +309,9 @@ namespace NGameProcess.NField.NFunction
 			var flyweight = item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 			transmission.IconFrom.SetSpriteCustomSize(flyweight.IconName, 2);
 
-			field.StarforceUpgrade.Control.TransmissionTab.ButtonTransmission.Basic.SetActive(true);
-			field.StarforceUpgrade.Control.TransmissionTab.ButtonTransmission.Active.SetActive(false);
-			field.StarforceUpgrade.Control.TransmissionTab.IconTo.SetDefault();
+			Control.TransmissionTab.ButtonTransmission.Basic.SetActive(true);
+			Control.TransmissionTab.ButtonTransmission.Active.SetActive(false);
+			Control.TransmissionTab.IconTo.SetDefault();
 		}
 		/// <summary>
 		/// Prepares the toad hammer tab with SelectedItem as the source and clears the target and
@@ -307,10 +321,10 @@ namespace NGameProcess.NField.NFunction
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 
-			field.StarforceUpgrade.Control.ToadHammerTab.gameObject.SetActive(true);
-			field.StarforceUpgrade.Control.ButtonToadhammerTab.SetState(true, true);
-			field.StarforceUpgrade.Control.ButtonToadhammerTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
-			var toadHammer = field.StarforceUpgrade.Control.ToadHammerTab;
+			Control.ToadHammerTab.gameObject.SetActive(true);
+			Control.ButtonToadhammerTab.SetState(true, true);
+			Control.ButtonToadhammerTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
+			var toadHammer = Control.ToadHammerTab;
 			toadHammer.ButtonItemSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.ItemSelect();
 			toadHammer.ButtonTransmission.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.ToadHammer();
 			toadHammer.SrcItem = item;
@@ -352,8 +366,8 @@ namespace NGameProcess.NField.NFunction
 			toadHammer.UpgradeResult.Disable();
 			toadHammer.EmptyResult.SetActive(true);
 
-			field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(true);
-			field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Active.SetActive(false);
+			Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(true);
+			Control.ToadHammerTab.ButtonTransmission.Active.SetActive(false);
 
 		}
 
@@ -366,11 +380,11 @@ namespace NGameProcess.NField.NFunction
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 
-			field.StarforceUpgrade.Control.UpgradeTab.gameObject.SetActive(true);
-			field.StarforceUpgrade.Control.ButtonUpgradeTab.SetState(true, true);
-			field.StarforceUpgrade.Control.ButtonUpgradeTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
-			field.StarforceUpgrade.Control.UpgradeTab.HotTimeTag.SetActive(false);
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			Control.UpgradeTab.gameObject.SetActive(true);
+			Control.ButtonUpgradeTab.SetState(true, true);
+			Control.ButtonUpgradeTab.GetComponent<UnityEngine.BoxCollider>().enabled = false;
+			Control.UpgradeTab.HotTimeTag.SetActive(false);
+			var upgrade = Control.UpgradeTab;
 
 
 			// 강화 연출 이미지는 qa-upgradeResponse 받으면 SetActive(true) 한다.
@@ -447,7 +461,7 @@ namespace NGameProcess.NField.NFunction
 				{
 					upgrade.NeedMethoValueText.SetColor(colorRed);
 				}
-				upgrade.NeedMethoValueText.SetText(NGameProcess.NField.NFunction.Common.FormatMoneyType(costFlyweight.Money.Value));
+				upgrade.NeedMethoValueText.SetText(NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)costFlyweight.Money.Value));
 				// originMetho and CurrentMetho both start at the table cost for each rebuild.
 				upgrade.originMetho = costFlyweight.Money.Value;
 				upgrade.CurrentMetho = costFlyweight.Money.Value;
@@ -462,7 +476,7 @@ namespace NGameProcess.NField.NFunction
 		private static void BuildReview(Logic.NFeature.Item item)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			if (0 < upgrade.ReviewLevelList.Count)
 			{
@@ -600,7 +614,7 @@ namespace NGameProcess.NField.NFunction
 		private static void BuildStarIcon(Logic.NFeature.Item item)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			// Capped at the slot count so an item with more stars than slots does not index past
 			// the array.
@@ -780,7 +794,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenUpgradeNoticePopup(string titleCode, string descCode)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var noticePopup = field.StarforceUpgrade.Control.UpgradeNoticePopup;
+			var noticePopup = Control.UpgradeNoticePopup;
 
 			noticePopup.gameObject.SetActive(true);
 
@@ -791,7 +805,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenUpgradeNoticePopup2(string titleCode, string description)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var noticePopup = field.StarforceUpgrade.Control.UpgradeNoticePopup;
+			var noticePopup = Control.UpgradeNoticePopup;
 
 			noticePopup.gameObject.SetActive(true);
 
@@ -806,7 +820,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenUpgradeNoticePopup(ulong lackMethoValue, int lackScrollValue)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var noticePopup = field.StarforceUpgrade.Control.UpgradeNoticePopup;
+			var noticePopup = Control.UpgradeNoticePopup;
 
 			noticePopup.gameObject.SetActive(true);
 
@@ -830,14 +844,14 @@ namespace NGameProcess.NField.NFunction
 		public static void CloseUpgradeNoticePopup()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var noticePopup = field.StarforceUpgrade.Control.UpgradeNoticePopup;
+			var noticePopup = Control.UpgradeNoticePopup;
 
 			noticePopup.gameObject.SetActive(false);
 		}
 		public static void OpenUpgradeAskPopup(ulong methoValue, int scrollCount)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var askPopup = field.StarforceUpgrade.Control.UpgradeAskPopup;
+			var askPopup = Control.UpgradeAskPopup;
 
 			askPopup.gameObject.SetActive(true);
 			// The cancel button is pushed onto the back-button stack so the device back key
@@ -848,19 +862,19 @@ namespace NGameProcess.NField.NFunction
 			askPopup.ScrollText.SetText(scrollCount.ToString());
 
 			List<string> optionMessages = new List<string>(4);
-			if (field.StarforceUpgrade.Control.UpgradeTab.Starcatch.CheckMarker.activeSelf)
+			if (Control.UpgradeTab.Starcatch.CheckMarker.activeSelf)
 			{
 				optionMessages.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_StartCatch"));
 			}
-			if (field.StarforceUpgrade.Control.UpgradeTab.Luckyday.CheckMarker.activeSelf)
+			if (Control.UpgradeTab.Luckyday.CheckMarker.activeSelf)
 			{
 				optionMessages.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_LuckyDay"));
 			}
-			if (field.StarforceUpgrade.Control.UpgradeTab.Safety.CheckMarker.activeSelf)
+			if (Control.UpgradeTab.Safety.CheckMarker.activeSelf)
 			{
 				optionMessages.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_Safety"));
 			}
-			if (field.StarforceUpgrade.Control.UpgradeTab.Protect.CheckMarker.activeSelf)
+			if (Control.UpgradeTab.Protect.CheckMarker.activeSelf)
 			{
 				optionMessages.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_Protect"));
 			}
@@ -897,7 +911,7 @@ namespace NGameProcess.NField.NFunction
 		public static void CloseUpgradeAskPopup()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var askPopup = field.StarforceUpgrade.Control.UpgradeAskPopup;
+			var askPopup = Control.UpgradeAskPopup;
 
 			askPopup.gameObject.SetActive(false);
 		}
@@ -910,21 +924,21 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenUpgradeMiniGamePopup()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			if (field.StarforceUpgrade.Control.UpgradeTab.Starcatch.CheckMarker.activeSelf == false)
+			if (Control.UpgradeTab.Starcatch.CheckMarker.activeSelf == false)
 			{
 				// 스타캐치를 선택하지 않았으면 미니게임 없이 바로 패킷 보냄
-				bool usingLuckday = field.StarforceUpgrade.Control.UpgradeTab.Luckyday.CheckMarker.activeSelf;
-				bool useSafety = field.StarforceUpgrade.Control.UpgradeTab.Safety.CheckMarker.activeSelf;
-				bool useProtect = field.StarforceUpgrade.Control.UpgradeTab.Protect.CheckMarker.activeSelf;
+				bool usingLuckday = Control.UpgradeTab.Luckyday.CheckMarker.activeSelf;
+				bool useSafety = Control.UpgradeTab.Safety.CheckMarker.activeSelf;
+				bool useProtect = Control.UpgradeTab.Protect.CheckMarker.activeSelf;
 				// The option flags are read from the markers at send time, so the server receives
 				// exactly what the ask popup listed.
 				Logic.NPerform.NGame.NItem.CQ_UpgradeItem.Send(SelectedItem.Base.ItemNo, false, usingLuckday, useSafety, useProtect);
 
-				field.StarforceUpgrade.Control.UpgradeResultPopup.Initialize();
-				field.StarforceUpgrade.Control.UpgradeResultPopup.gameObject.SetActive(true);
+				Control.UpgradeResultPopup.Initialize();
+				Control.UpgradeResultPopup.gameObject.SetActive(true);
 
-				field.StarforceUpgrade.Control.UpgradeTab.Effect.Initialize();
-				field.StarforceUpgrade.Control.UpgradeTab.Effect.gameObject.SetActive(true);
+				Control.UpgradeTab.Effect.Initialize();
+				Control.UpgradeTab.Effect.gameObject.SetActive(true);
 
 				var assetNetJaw = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert(@"Sound/Upgrade/EnchantHyper", true);
 				var assetEnchant = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert(@"Sound/Upgrade/Enchant", true);
@@ -935,10 +949,10 @@ namespace NGameProcess.NField.NFunction
 			}
 			else
 			{
-				field.StarforceUpgrade.Control.UpgradeTab.UpgradeEnableButton.Basic.SetActive(true);
-				field.StarforceUpgrade.Control.UpgradeTab.UpgradeEnableButton.Active.SetActive(false);
+				Control.UpgradeTab.UpgradeEnableButton.Basic.SetActive(true);
+				Control.UpgradeTab.UpgradeEnableButton.Active.SetActive(false);
 
-				var miniGame = field.StarforceUpgrade.Control.UpgradeMiniGamePopup;
+				var miniGame = Control.UpgradeMiniGamePopup;
 
 				miniGame.gameObject.SetActive(true);
 
@@ -969,7 +983,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OnFinishUpgradeMiniGame(bool minigameSuccess)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var starforceUpgrade = field.StarforceUpgrade.Control;
+			var starforceUpgrade = Control;
 			starforceUpgrade.UpgradeMiniGamePopup.gameObject.SetActive(false);
 			starforceUpgrade.UpgradeTab.Effect.Initialize();
 			starforceUpgrade.UpgradeTab.Effect.gameObject.SetActive(true);
@@ -1012,7 +1026,7 @@ namespace NGameProcess.NField.NFunction
 			var resultDesc1 = string.Empty;
 			var resultDesc2 = string.Empty;
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var starforce = field.StarforceUpgrade.Control;
+			var starforce = Control;
 			starforce.UpgradeResultPopup.FailEffect.gameObject.SetActive(false);
 			starforce.UpgradeResultPopup.DestroyEffect.gameObject.SetActive(false);
 			starforce.UpgradeResultPopup.NormalEffect.gameObject.SetActive(false);
@@ -1174,7 +1188,7 @@ namespace NGameProcess.NField.NFunction
 		public static void CloseUpgradeResultPopup()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var starforceUpgrade = field.StarforceUpgrade.Control;
+			var starforceUpgrade = Control;
 			starforceUpgrade.UpgradeResultPopup.FailEffect.gameObject.SetActive(false);
 			starforceUpgrade.UpgradeResultPopup.DestroyEffect.gameObject.SetActive(false);
 			starforceUpgrade.UpgradeResultPopup.NormalEffect.gameObject.SetActive(false);
@@ -1194,7 +1208,7 @@ namespace NGameProcess.NField.NFunction
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 
-			var failPopup = field.StarforceUpgrade.Control.FailPopup;
+			var failPopup = Control.FailPopup;
 			failPopup.gameObject.SetActive(true);
 		}
 
@@ -1205,7 +1219,7 @@ namespace NGameProcess.NField.NFunction
 		private static void BuildUpgradeOptions(Logic.NFeature.Item item)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			upgrade.Starcatch.Count.SetText(string.Empty, false);
 
@@ -1267,7 +1281,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OnStarCatchSelected()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 			if (SelectedItem.Equip.DefaultFlyweight.Next == null || SelectedItem.Base.Flyweight.Equip.Upgrade.MaxLevel <= SelectedItem.Equip.DefaultFlyweight.Level)
 			{
 				NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Upgrade_ImpossibleItem");
@@ -1285,7 +1299,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OnLuckyDaySelected()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			var itemFlyweight = SelectedItem.Equip.CostFlyweight.next;
 
@@ -1311,7 +1325,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OnSafetySelected()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			var itemFlyweight = SelectedItem.Equip.CostFlyweight.next;
 			int safetyStackCount = Common.GetPeriodItemStackCount(itemFlyweight.SafetyItem);
@@ -1336,7 +1350,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OnProtectSelected()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			var itemFlyweight = SelectedItem.Equip.CostFlyweight.next;
 			int protectStackCount = Common.GetPeriodItemStackCount(itemFlyweight.ProtectItem);
@@ -1360,7 +1374,7 @@ namespace NGameProcess.NField.NFunction
 		private static void SetItemIcons()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			var upgrade = field.StarforceUpgrade.Control.UpgradeTab;
+			var upgrade = Control.UpgradeTab;
 
 			var itemFlyweight = SelectedItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
@@ -1376,9 +1390,9 @@ namespace NGameProcess.NField.NFunction
 			upgrade.Safety.ItemIcon.SetSprite(safetyItemFlyweight.IconName, false);
 			upgrade.Protect.ItemIcon.SetSprite(protectItemFlyweight.IconName, false);
 
-			field.StarforceUpgrade.Control.UpgradeMiniGamePopup.ItemIcon.SetSpriteCustomSize(itemFlyweight.IconName, 2);
-			field.StarforceUpgrade.Control.UpgradeResultPopup.ItemIconLeft.SetSpriteCustomSize(itemFlyweight.IconName, 2);
-			field.StarforceUpgrade.Control.UpgradeResultPopup.ItemIconRight.SetSpriteCustomSize(itemFlyweight.IconName, 2);
+			Control.UpgradeMiniGamePopup.ItemIcon.SetSpriteCustomSize(itemFlyweight.IconName, 2);
+			Control.UpgradeResultPopup.ItemIconLeft.SetSpriteCustomSize(itemFlyweight.IconName, 2);
+			Control.UpgradeResultPopup.ItemIconRight.SetSpriteCustomSize(itemFlyweight.IconName, 2);
 		}
 
 		#region 승화
@@ -1413,6 +1427,17 @@ namespace NGameProcess.NField.NFunction
 
 			control.Enable(true);
 
+			ListTransmissionItems(AddList);
+
+			// An empty list shows the empty description instead of a blank window.
+			if (control.List.Count == 0)
+			{
+				control.DescEmpty.Enable();
+			}
+		}
+
+		internal static void ListTransmissionItems(System.Action<Logic.NFeature.Item, bool> AddList)
+		{
 			// 현재 선택한 아이템은 파괴된 아이템
 			var destroyItem = SelectedItem;
 
@@ -1453,12 +1478,6 @@ namespace NGameProcess.NField.NFunction
 
 					AddList(checkingItem, false);
 				}
-			}
-
-			// An empty list shows the empty description instead of a blank window.
-			if (control.List.Count == 0)
-			{
-				control.DescEmpty.Enable();
 			}
 		}
 		/// <summary>
@@ -1530,20 +1549,26 @@ namespace NGameProcess.NField.NFunction
 				return;
 			}
 
-			var selectedListItem = selectedButton.GetComponent<NGameObject.NControl.NStarforceTransmission.ListItem>();
+			SelectTransmissionItem(selectedButton.GetComponent<NGameObject.NControl.NStarforceTransmission.ListItem>().LogicItem);
+		}
 
-			field.StarforceUpgrade.Control.TransmissionTab.transmissionItem = selectedListItem.LogicItem;
+		/// <summary>
+		/// Sets the chosen target on the tab and makes the send button ready.
+		/// </summary>
+		internal static void SelectTransmissionItem(Logic.NFeature.Item item)
+		{
+			Control.TransmissionTab.transmissionItem = item;
 
 			// 아이콘 세팅
-			var flyweight = selectedListItem.LogicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
-			field.StarforceUpgrade.Control.TransmissionTab.IconTo.SetSpriteCustomSize(flyweight.IconName, 2);
+			var flyweight = item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			Control.TransmissionTab.IconTo.SetSpriteCustomSize(flyweight.IconName, 2);
 
 			//강화창에서 전송버튼 활성화
-			field.StarforceUpgrade.Control.TransmissionTab.ButtonTransmission.Basic.SetActive(false);
-			field.StarforceUpgrade.Control.TransmissionTab.ButtonTransmission.Active.SetActive(true);
+			Control.TransmissionTab.ButtonTransmission.Basic.SetActive(false);
+			Control.TransmissionTab.ButtonTransmission.Active.SetActive(true);
 
 			//아이템 선택 버튼 텍스트를 Change 스트링으로 변경
-			var transmissionSelectLabel = field.StarforceUpgrade.Control.TransmissionTab.ButtonItemSelect.GetComponent<UIBase.NComponent.CUIText>();
+			var transmissionSelectLabel = Control.TransmissionTab.ButtonItemSelect.GetComponent<UIBase.NComponent.CUIText>();
 			var changeFormat = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceTransmission_Equip_Change");
 			transmissionSelectLabel.SetText(changeFormat);
 		}
@@ -1555,7 +1580,7 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenTransmissionConfirmPopup()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			if (field.StarforceUpgrade.Control.TransmissionTab.ButtonTransmission.Basic.activeSelf)
+			if (Control.TransmissionTab.ButtonTransmission.Basic.activeSelf)
 			{
 				//ITem not set
 				NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Transmission_Button_Not_Ready");
@@ -1593,15 +1618,15 @@ namespace NGameProcess.NField.NFunction
 			  .Unload(field.StarforceTransmissionConfirmPopup);
 			field.StarforceTransmissionConfirmPopup = null;
 
-			var destroyItem = field.StarforceUpgrade.Control.TransmissionTab.destroyedItem;
-			var transmissionItem = field.StarforceUpgrade.Control.TransmissionTab.transmissionItem;
+			var destroyItem = Control.TransmissionTab.destroyedItem;
+			var transmissionItem = Control.TransmissionTab.transmissionItem;
 			Logic.NPerform.NGame.NItem.QA_Transmission.Send(destroyItem.Base.ItemNo, transmissionItem.Base.ItemNo);
 		}
 
 		public static void StartTransmissionEffect()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			field.StarforceUpgrade.Control.TransmissionTab.state = NGameObject.NControl.NStarforceUpgrade.TransmissionTab.State.Start;
+			Control.TransmissionTab.state = NGameObject.NControl.NStarforceUpgrade.TransmissionTab.State.Start;
 		}
 
 		/// <summary>
@@ -1610,6 +1635,8 @@ namespace NGameProcess.NField.NFunction
 		public static void OpenTransmissionSuccess(Logic.NFeature.Item item)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
+			// The item popup's upgrade popup shows its own result popup.
+			if (field.StarforceUpgrade == null) { NItemPopup.NInnerPopupSet.NDraw.UpgradePopup.OpenTransmissionSuccess(item); return; }
 
 			field.StarforceTransmissionResultPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NStarforceTransmission.TransmissionResultPopup>
 									.Load(LoadCompleteTransmissionResultPopup);
@@ -1659,6 +1686,16 @@ namespace NGameProcess.NField.NFunction
 			control.CloseButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect.Close();
 			control.Enable(true);
 
+			ListToadHammerItems(AddToadHammerList);
+
+			if (control.List.Count == 0)
+			{
+				control.DescEmpty.Enable();
+			}
+		}
+
+		internal static void ListToadHammerItems(System.Action<Logic.NFeature.Item, bool> AddToadHammerList)
+		{
 			// 현재 선택한 아이템 (오른쪽 윈도우)
 			var srcItem = SelectedItem;
 
@@ -1696,11 +1733,6 @@ namespace NGameProcess.NField.NFunction
 
 					AddToadHammerList(dstItem, false);
 				}
-			}
-
-			if (control.List.Count == 0)
-			{
-				control.DescEmpty.Enable();
 			}
 		}
 
@@ -1890,10 +1922,17 @@ namespace NGameProcess.NField.NFunction
 				return;
 			}
 
-			var toadHammer = field.StarforceUpgrade.Control.ToadHammerTab;
-			var selectedListItem = selectedButton.GetComponent<NGameObject.NControl.NStarforceToadHammer.ToadHammerListItem>();
-			var dstItem = selectedListItem.LogicItem;
-			toadHammer.DstItem = selectedListItem.LogicItem;
+			SelectToadHammerItem(selectedButton.GetComponent<NGameObject.NControl.NStarforceToadHammer.ToadHammerListItem>().LogicItem);
+		}
+
+		/// <summary>
+		/// Fills the target slot with dstItem and the result slot with a preview built from the
+		/// source.
+		/// </summary>
+		internal static void SelectToadHammerItem(Logic.NFeature.Item dstItem)
+		{
+			var toadHammer = Control.ToadHammerTab;
+			toadHammer.DstItem = dstItem;
 
 			// DstIitem을 세팅한다.
 			toadHammer.GradeTo.Enable();
@@ -1901,11 +1940,11 @@ namespace NGameProcess.NField.NFunction
 			toadHammer.UpgradeTo.Enable();
 			toadHammer.EmptyTo.SetActive(false);
 
-			var flyweight = selectedListItem.LogicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			var flyweight = dstItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 			toadHammer.IconTo.SetSpriteCustomSize(flyweight.IconName, 2);
 			toadHammer.GradeTo.SetSprite(flyweight.Equip.Grade.IconName.Value, false);
 
-			var potentialGrade = selectedListItem.LogicItem.Equip.GetPotentialGrade();
+			var potentialGrade = dstItem.Equip.GetPotentialGrade();
 			var potentialGradeFlyweight = Logic.NTable.NFlyweight.NPotential.PotentialGrade.Static.Instance
 				.IndexContainer[potentialGrade];
 			toadHammer.PotentialTo.SetSprite(potentialGradeFlyweight.BagIconName, false);
@@ -1954,12 +1993,12 @@ namespace NGameProcess.NField.NFunction
 			}
 
 			// 아이템 선택 버튼의 텍스트를 Change 스트링으로 변경한다.
-			var selectButton = field.StarforceUpgrade.Control.ToadHammerTab.ButtonItemSelect.GetComponent<UIBase.NComponent.CUIText>();
+			var selectButton = Control.ToadHammerTab.ButtonItemSelect.GetComponent<UIBase.NComponent.CUIText>();
 			var message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceToadHammer_Equip_Change");
 			selectButton.SetText(message);
 
-			field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(false);
-			field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Active.SetActive(true);
+			Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(false);
+			Control.ToadHammerTab.ButtonTransmission.Active.SetActive(true);
 		}
 
 		/// <summary>
@@ -1969,7 +2008,7 @@ namespace NGameProcess.NField.NFunction
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 
-			if (field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Basic.activeSelf)
+			if (Control.ToadHammerTab.ButtonTransmission.Basic.activeSelf)
 			{
 				//Item not set
 				NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("ToadHammer_Button_Not_Ready");
@@ -2006,20 +2045,21 @@ namespace NGameProcess.NField.NFunction
 			  .Unload(field.StarforceToadHammerConfirmPopup);
 			field.StarforceToadHammerConfirmPopup = null;
 
-			var srcItem = field.StarforceUpgrade.Control.ToadHammerTab.SrcItem;
-			var dstItem = field.StarforceUpgrade.Control.ToadHammerTab.DstItem;
+			var srcItem = Control.ToadHammerTab.SrcItem;
+			var dstItem = Control.ToadHammerTab.DstItem;
 			Logic.NPerform.NGame.NItem.QA_ToadHammer.Send(srcItem.Base.ItemNo, dstItem.Base.ItemNo);
 		}
 
 		public static void StartToadHammerEffect()
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
-			field.StarforceUpgrade.Control.ToadHammerTab.state = NGameObject.NControl.NStarforceUpgrade.ToadHammerTab.State.Start;
+			Control.ToadHammerTab.state = NGameObject.NControl.NStarforceUpgrade.ToadHammerTab.State.Start;
 		}
 
 		public static void OpenToadHammerSuccess(Logic.NFeature.Item item)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
+			if (field.StarforceUpgrade == null) { NItemPopup.NInnerPopupSet.NDraw.UpgradePopup.OpenToadHammerSuccess(item); return; }
 
 			field.StarforceToadHammerResultPopup = NGameProcess.NField.NFunction.NResource.NUI.Loader
 										<NGameObject.NObject.NField.NControl.NStarforceToadHammer.ToadHammerResultPopup>.Load(LoadCompleteToadHammerResultPopup);
@@ -2037,7 +2077,7 @@ namespace NGameProcess.NField.NFunction
 			var control = field.StarforceToadHammerResultPopup.Control;
 			control.ButtonConfirm.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NResult.Confirm();
 
-			var itemIconName = field.StarforceUpgrade.Control.ToadHammerTab.IconFromName;
+			var itemIconName = Control.ToadHammerTab.IconFromName;
 			var control1 = field.StarforceToadHammerResultPopup.Item;
 			var flyweight1 = control1.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
@@ -2061,7 +2101,11 @@ namespace NGameProcess.NField.NFunction
 			NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NStarforceToadHammer.ToadHammerResultPopup>
 			  .Unload(field.StarforceToadHammerResultPopup);
 			field.StarforceToadHammerResultPopup = null;
+			ConfirmToadHammerSuccess(item);
+		}
 
+		internal static void ConfirmToadHammerSuccess(Logic.NFeature.Item item)
+		{
 			SelectedItem = item;
 
 			if (item.Equip.Count == 0)
@@ -2071,7 +2115,7 @@ namespace NGameProcess.NField.NFunction
 			}
 			else
 			{
-				var toadHammer = field.StarforceUpgrade.Control.ToadHammerTab;
+				var toadHammer = Control.ToadHammerTab;
 				toadHammer.SrcItem = item;
 				toadHammer.DstItem = null;
 
@@ -2102,8 +2146,8 @@ namespace NGameProcess.NField.NFunction
 				toadHammer.UpgradeResult.Disable();
 				toadHammer.EmptyResult.SetActive(true);
 
-				field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(true);
-				field.StarforceUpgrade.Control.ToadHammerTab.ButtonTransmission.Active.SetActive(false);
+				Control.ToadHammerTab.ButtonTransmission.Basic.SetActive(true);
+				Control.ToadHammerTab.ButtonTransmission.Active.SetActive(false);
 			}
 			
 		}

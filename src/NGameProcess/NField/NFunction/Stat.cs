@@ -13,7 +13,7 @@ namespace NGameProcess.NField.NFunction {
 	using ClientLogic.Table.NFlyweight.NLanguage;
 	using Logic.NFeature;
 	using Logic.NFeature.NProperty.NBattler;
-	using User = Logic.NFeature.NProperty.NBattler.User;
+	using BattlerUser = Logic.NFeature.NProperty.NBattler.User;
 	using EBoolean = Logic.NTable.NSubFlyweight.Option.Type.EBoolean;
 	using EInteger = Logic.NTable.NSubFlyweight.Option.Type.EInteger;
 	using EPercent = Logic.NTable.NSubFlyweight.Option.Type.EPercent;
@@ -213,7 +213,7 @@ namespace NGameProcess.NField.NFunction {
 			return temp.GetConvertValue(type, value);
 		}
 
-		private static void WriteAttackTypeOption(User battler, AttackType control) {
+		private static void WriteAttackTypeOption(BattlerUser battler, AttackType control) {
 			Option option = battler.Option;
 
 			int attack = option.GetInteger(EInteger.Attack) + battler.Result.StatAttack;
@@ -271,7 +271,7 @@ namespace NGameProcess.NField.NFunction {
 			control.CriticalDamageIncreasePermill.SetText(GetConvertValue(option, EPermill.CriticalDamageIncreasePermill), false);
 		}
 	
-		private static void WriteDefenseTypeOption(User battler, DefenseType control) {
+		private static void WriteDefenseTypeOption(BattlerUser battler, DefenseType control) {
 			Option option = battler.Option;
 
 			int defense = option.GetInteger(EInteger.Defense) + battler.Result.StatDefense;
@@ -319,7 +319,7 @@ namespace NGameProcess.NField.NFunction {
 			control.CriticalDamageDecreasePermill.SetText(GetConvertValue(option, EPermill.CriticalDamageDecreasePermill), false);
 		}
 
-		private static void WriteSuccessFailOption(User battler, SuccessFail control) {
+		private static void WriteSuccessFailOption(BattlerUser battler, SuccessFail control) {
 			Option option = battler.Option;
 
 			control.AccuracyProbability.SetText(GetConvertValue(option, EInteger.AccuracyProbability), false);
@@ -328,14 +328,14 @@ namespace NGameProcess.NField.NFunction {
 			control.BlockProbability.SetText(GetConvertValue(option, EInteger.BlockProbability), false);
 		}
 
-		private static void WriteResourceTypeOption(User battler, ResourceType control) {
+		private static void WriteResourceTypeOption(BattlerUser battler, ResourceType control) {
 			Option option = battler.Option;
 
 			control.RecoveryHealth.SetText(GetConvertValue(option, EInteger.RecoveryHealth), false);
 			control.RecoveryMana.SetText(GetConvertValue(option, EInteger.RecoveryMana), false);
 		}
 
-		private static void WriteEtcTypeOption(User battler, EtcType control) {
+		private static void WriteEtcTypeOption(BattlerUser battler, EtcType control) {
 			Option option = battler.Option;
 
 			int basicSpeedValue = Logic.Static.Entity.User.Property.Player.Job.Actor.Speed.Value;
@@ -356,7 +356,7 @@ namespace NGameProcess.NField.NFunction {
 			control.Stance.SetText(GetConvertValue(option, EInteger.Stance), false);
 		}
 
-		private static void WriteGainTypeOption(User battler, GainType control) {
+		private static void WriteGainTypeOption(BattlerUser battler, GainType control) {
 			Option option = battler.Option;
 
 			control.Experience.SetText(GetConvertValue(option, EInteger.Experience), false);
@@ -364,7 +364,7 @@ namespace NGameProcess.NField.NFunction {
 			control.DropMoney.SetText(GetConvertValue(option, EInteger.DropMoney), false);
 		}
 
-		private static void WriteStarForceOption(User battler, Starforce control) {
+		private static void WriteStarForceOption(BattlerUser battler, Starforce control) {
 			control.StarforceCount.SetText(Logic.Static.Entity.User.Property.Battler.Result.StarforceCount.ToString(), false);
 		}
 
@@ -387,7 +387,7 @@ namespace NGameProcess.NField.NFunction {
 			var tempFlyweight = field.Stat.Control.StatList.ListItem[0].Item;
 			StatListItem statlistItem = tempFlyweight as StatListItem;
 
-			User battler = Logic.Static.Entity.User.Property.Battler as User;
+			BattlerUser battler = Logic.Static.Entity.User.Property.Battler as BattlerUser;
 
 			WriteAttackTypeOption(battler, statlistItem.AttackType);
 			WriteDefenseTypeOption(battler, statlistItem.DefenseType);

@@ -5,7 +5,6 @@ using Logic.NFeature;
 using UIBase.NComponent;
 using UIBase.NObject.NList;
 using Swift.Infra;
-using Device;
 using NGameObject.NControl.NTransactionSet;
 using Logic.NTable.NFlyweight.NPotential;
 using NGameProcess.NField.NFunction.NStorage;
@@ -208,7 +207,7 @@ namespace NGameProcess.NField.NFunction
             // The black mark is shown for a non-tradable item owned by another character, and for
             // any bound item not owned by the player; a bound item the player owns clears it again
             // even if set just above.
-            bool beOwner = (Entity.User.Property.Player.CharNo == item.Base.OwnerNo);
+            bool beOwner = (Entity.User.Property.Player.CharNo == (ulong)item.Base.OwnerNo);
             if ((false == item.Base.Flyweight.Trade) && (false == beOwner))
             {
                 slot.ImpossibleMarkBlack.SetActive(!beOwner);

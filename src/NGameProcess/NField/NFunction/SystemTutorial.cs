@@ -3,7 +3,7 @@ namespace NGameProcess.NField.NFunction
     using System.Collections.Generic;
     using ESubject = ClientLogic.Table.NFlyweight.NTutorial.SystemTutorial.Flyweight.ESubject;
     using PageFlyweight = ClientLogic.Table.NFlyweight.NTutorial.SystemTutorialPage.Flyweight;
-    using Tutorial = NGameObject.NObject.NField.SystemTutorial;
+    using TutorialObject = NGameObject.NObject.NField.SystemTutorial;
 
     /// <summary>
     /// The system tutorials of the field's contents. Each subject of the table waits until the
@@ -15,10 +15,10 @@ namespace NGameProcess.NField.NFunction
     public static class SystemTutorial
     {
         // The subjects and their host object, set up the first time the field needs them.
-        private static Tutorial Prepare()
+        private static TutorialObject Prepare()
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            Tutorial systemTutorial = field.SystemTutorial;
+            TutorialObject systemTutorial = field.SystemTutorial;
             if (null != systemTutorial.GameObject)
                 return systemTutorial;
 
@@ -36,7 +36,7 @@ namespace NGameProcess.NField.NFunction
                 if (flyweight.Discard || null == flyweight.FirstPage || systemTutorial.SubjectTree.ContainsKey(flyweight.Subject.Value))
                     continue;
 
-                Tutorial.Subject subject = new Tutorial.Subject(flyweight);
+                TutorialObject.Subject subject = new TutorialObject.Subject(flyweight);
                 subject.StartCondition = StartCondition(flyweight.eSubject);
                 systemTutorial.SubjectTree.Add(flyweight.Subject.Value, subject);
             }
@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NFunction
         }
 
         // The contents that can only be taught with their window open.
-        private static Tutorial.Subject.IStartCondition StartCondition(ESubject subject)
+        private static TutorialObject.Subject.IStartCondition StartCondition(ESubject subject)
         {
             switch (subject)
             {
@@ -60,9 +60,9 @@ namespace NGameProcess.NField.NFunction
         }
 
         // The subject still to be taught, once the player has its level.
-        private static Tutorial.Subject Available(ESubject eSubject)
+        private static TutorialObject.Subject Available(ESubject eSubject)
         {
-            Tutorial.Subject subject;
+            TutorialObject.Subject subject;
             if (false == Prepare().SubjectTree.TryGetValue(eSubject.ToString(), out subject))
                 return null;
             int level = Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value;
@@ -75,30 +75,30 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static void BindWaypoint(ESubject eSubject, UIBase.NComponent.CUIButton button, bool entryPoint, bool useStartEffect, UnityEngine.GameObject groupObject, int renderQueueOffset, int positionOffsetX, int positionOffsetY, UnityEngine.GameObject checkSp, UnityEngine.GameObject checkEp)
         {
-            Tutorial.Subject subject = Available(eSubject);
+            TutorialObject.Subject subject = Available(eSubject);
             if (null == subject || null == button)
                 return;
 
-            Tutorial systemTutorial = Prepare();
-            foreach (Tutorial.Waypoint bound in systemTutorial.WaypointTree.Keys)
+            TutorialObject systemTutorial = Prepare();
+            foreach (TutorialObject.Waypoint bound in systemTutorial.WaypointTree.Keys)
             {
                 if (bound.Button == button)
                     return;
             }
 
-            Tutorial.Waypoint waypoint = new Tutorial.Waypoint(subject, button, entryPoint, useStartEffect, checkSp, checkEp);
+            TutorialObject.Waypoint waypoint = new TutorialObject.Waypoint(subject, button, entryPoint, useStartEffect, checkSp, checkEp);
             waypoint.ActiveEffect.Init(button.gameObject, button.gameObject.layer, UnityEngine.Vector3.one, renderQueueOffset, positionOffsetX, positionOffsetY);
             if (null != groupObject)
             {
-                Tutorial.WaypointGroup group = null;
-                foreach (Tutorial.WaypointGroup each in systemTutorial.WaypointGroupTree.Keys)
+                TutorialObject.WaypointGroup group = null;
+                foreach (TutorialObject.WaypointGroup each in systemTutorial.WaypointGroupTree.Keys)
                 {
                     if (each.Object == groupObject)
                         group = each;
                 }
                 if (null == group)
                 {
-                    group = new Tutorial.WaypointGroup(groupObject);
+                    group = new TutorialObject.WaypointGroup(groupObject);
                     systemTutorial.WaypointGroupTree.Add(group, group);
                 }
                 waypoint.Group = group;
@@ -121,7 +121,7 @@ namespace NGameProcess.NField.NFunction
         }
 
         // The waypoint effect shows at its button's offset, on the button's layer.
-        private static void LoadEffect(Tutorial.ActiveEffect activeEffect, ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight effect)
+        private static void LoadEffect(TutorialObject.ActiveEffect activeEffect, ClientLogic.Table.NFlyweight.NEffect.Effect.BinaryFlyweight effect)
         {
             NBase.NObject.NFlyweight.Asset asset = GetEffectVisualAsset(effect);
             if (null == asset)
@@ -133,7 +133,7 @@ namespace NGameProcess.NField.NFunction
 
         private static void LoadCompleteEffect(NBase.NObject.Resource.GameObject resource)
         {
-            Tutorial.ActiveEffect activeEffect = resource.Pair as Tutorial.ActiveEffect;
+            TutorialObject.ActiveEffect activeEffect = resource.Pair as TutorialObject.ActiveEffect;
             if (null == activeEffect || resource != activeEffect.Resource || null == activeEffect.Parent)
                 return;
 
@@ -145,7 +145,7 @@ namespace NGameProcess.NField.NFunction
         }
 
         // The button gets back its own handler and key.
-        private static void Unbind(Tutorial systemTutorial, Tutorial.Waypoint waypoint)
+        private static void Unbind(TutorialObject systemTutorial, TutorialObject.Waypoint waypoint)
         {
             waypoint.ActiveEffect.ClearResource();
             if (waypoint.EntryPoint && null != waypoint.Button)
@@ -174,9 +174,9 @@ namespace NGameProcess.NField.NFunction
         /// The player chose the tutorial of a content that must be open first: the content opens
         /// through its button's own handler, and the subject waits for its control.
         /// </summary>
-        internal static void ConfirmEntryPoint(Tutorial.Waypoint waypoint)
+        internal static void ConfirmEntryPoint(TutorialObject.Waypoint waypoint)
         {
-            Tutorial systemTutorial = Prepare();
+            TutorialObject systemTutorial = Prepare();
             systemTutorial.ActiveSubject = waypoint.Subject;
             waypoint.Subject.Page = null;
 
@@ -196,7 +196,7 @@ namespace NGameProcess.NField.NFunction
             if (null == field)
                 return;
 
-            Tutorial.Subject subject = Prepare().ActiveSubject;
+            TutorialObject.Subject subject = Prepare().ActiveSubject;
             if (null == subject || null != subject.Page || eSubject != subject.Flyweight.eSubject)
                 return;
             if (null != subject.StartCondition && false == subject.StartCondition.CheckStart(subject))
@@ -211,22 +211,22 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static void ContactSubject(ESubject eSubject)
         {
-            Tutorial.Subject subject = Available(eSubject);
-            Tutorial systemTutorial = Prepare();
+            TutorialObject.Subject subject = Available(eSubject);
+            TutorialObject systemTutorial = Prepare();
             if (null == subject || null != systemTutorial.ActiveSubject)
                 return;
 
-            SystemTutorialEntryPopup.Open(new Tutorial.Waypoint(subject, null, true, false));
+            SystemTutorialEntryPopup.Open(new TutorialObject.Waypoint(subject, null, true, false));
         }
 
         /// <summary>
         /// The subject runs from its first page.
         /// </summary>
-        public static void StartSystemTutorial(Tutorial.Subject subject)
+        public static void StartSystemTutorial(TutorialObject.Subject subject)
         {
-            Tutorial systemTutorial = Prepare();
+            TutorialObject systemTutorial = Prepare();
             systemTutorial.ActiveSubject = subject;
-            foreach (Tutorial.Waypoint waypoint in new List<Tutorial.Waypoint>(systemTutorial.WaypointTree.Keys))
+            foreach (TutorialObject.Waypoint waypoint in new List<TutorialObject.Waypoint>(systemTutorial.WaypointTree.Keys))
             {
                 if (waypoint.Subject == subject)
                     Unbind(systemTutorial, waypoint);
@@ -242,11 +242,11 @@ namespace NGameProcess.NField.NFunction
         public static void BuildPage(PageFlyweight page)
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            Tutorial.Subject subject = field.SystemTutorial.ActiveSubject;
+            TutorialObject.Subject subject = field.SystemTutorial.ActiveSubject;
             if (null == subject)
                 return;
 
-            subject.Page = new Tutorial.Subject.TPage();
+            subject.Page = new TutorialObject.Subject.TPage();
             subject.Page.Flyweight = page;
             subject.Page.Pending = false;
 
@@ -276,7 +276,7 @@ namespace NGameProcess.NField.NFunction
             control.SkipButton.Handler = new NHandler.NControl.NSystemTutorialUI.Skip();
             control.Enable(true);
 
-            Tutorial.Subject subject = field.SystemTutorial.ActiveSubject;
+            TutorialObject.Subject subject = field.SystemTutorial.ActiveSubject;
             if (null != subject && null != subject.Page)
                 DrawPage(objectControl, subject.Page.Flyweight);
         }
@@ -405,8 +405,8 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static void CompleteActiveSubject()
         {
-            Tutorial systemTutorial = NGameObject.NObject.Static.Instance.Field.SystemTutorial;
-            Tutorial.Subject subject = systemTutorial.ActiveSubject;
+            TutorialObject systemTutorial = NGameObject.NObject.Static.Instance.Field.SystemTutorial;
+            TutorialObject.Subject subject = systemTutorial.ActiveSubject;
             if (null != subject)
                 systemTutorial.SubjectTree.Remove(subject.Flyweight.Subject.Value);
             CloseUI();

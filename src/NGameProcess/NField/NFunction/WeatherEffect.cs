@@ -419,7 +419,7 @@ namespace NGameProcess.NField.NFunction
             Field field = Static.Instance.Field;
             NGameObject.NControl.WeatherEffect weatherEffect = field.WeatherEffect.Control;
 
-            Camera backgroundCamera = NGameObject.NObject.Static.Instance.Field.Camera.EffectBackwardCamera;
+            UnityEngine.Camera backgroundCamera = NGameObject.NObject.Static.Instance.Field.Camera.EffectBackwardCamera;
             // orthographicSize is half the view height. For example, a size of 5 with an aspect of
             // 1.6 gives a height of 10 and a width of 16.
             float height = 2.0f * backgroundCamera.orthographicSize;

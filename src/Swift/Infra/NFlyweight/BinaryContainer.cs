@@ -32,6 +32,14 @@ namespace Swift.Infra.NFlyweight
             return list.GetEnumerator();
         }
 
+        /// <summary>
+        /// A copy of the listed records, in insertion order.
+        /// </summary>
+        public List<TFlyweight> ToList()
+        {
+            return new List<TFlyweight>(list);
+        }
+
         public void Insert(TFlyweight flyweight)
         {
             list.Add(flyweight);

@@ -68,6 +68,8 @@ namespace ClientLogic.Table.NFlyweight.NTutorial
                 AutoHunt,
                 Auction,
                 QuestDungeon,
+                DutyDaily,
+                DutySerial,
             }
 
             public class ConditionSub : SubFlyweight

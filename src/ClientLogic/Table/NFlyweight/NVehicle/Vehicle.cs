@@ -74,6 +74,7 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
             /// </summary>
             public Bool Chair;
             public IndexRef<NEffect.Effect.Flyweight> EnterFx;
+            public IndexRef<NEffect.Effect.Flyweight> JumpFx;
             public Elements<FrameElement> Frame;
             public Elements<NodeElement> VisualOff;
             public Elements<ItemElement> ForcingItem;
@@ -85,6 +86,7 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
                 Index = new Index("Index", this);
                 Chair = new Bool("Chair", this);
                 EnterFx = new IndexRef<NEffect.Effect.Flyweight>("EnterFx", this);
+                JumpFx = new IndexRef<NEffect.Effect.Flyweight>("JumpFx", this);
                 Frame = new Elements<FrameElement>("Frame", this);
                 VisualOff = new Elements<NodeElement>("VisualOff", this);
                 ForcingItem = new Elements<ItemElement>("ForcingItem", this);
@@ -92,6 +94,7 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
 
                 Chair.SetDefault(false);
                 EnterFx.SetNullable();
+                JumpFx.SetNullable();
             }
         }
 
@@ -153,6 +156,10 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
             /// 0 when the vehicle has no enter effect.
             /// </summary>
             public ushort EnterFxIndex;
+            /// <summary>
+            /// 0 when the vehicle has no jump effect.
+            /// </summary>
+            public ushort JumpFxIndex;
             public List<BinaryFrame> FrameElements = new List<BinaryFrame>();
             public List<CharacterSetting.Node> VisualOffNodeList = new List<CharacterSetting.Node>();
             public List<BinaryForcingItem> ForcingItems = new List<BinaryForcingItem>();
@@ -169,6 +176,11 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
             public NEffect.Effect.BinaryFlyweight EnterFx
             {
                 get { return NEffect.Effect.Static.Instance.BinaryContainer.SearchIndex(EnterFxIndex); }
+            }
+
+            public NEffect.Effect.BinaryFlyweight JumpFx
+            {
+                get { return NEffect.Effect.Static.Instance.BinaryContainer.SearchIndex(JumpFxIndex); }
             }
         }
 
@@ -188,6 +200,7 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
                     writer.Write(flyweight.Chair.Value);
                     // A vehicle without an enter effect is written as index 0.
                     writer.Write(flyweight.EnterFx.Flyweight == null ? (ushort)0 : flyweight.EnterFx.Value);
+                    writer.Write(flyweight.JumpFx.Flyweight == null ? (ushort)0 : flyweight.JumpFx.Value);
 
                     writer.Write(flyweight.Frame.Count);
                     foreach (FrameElement element in flyweight.Frame)
@@ -230,6 +243,7 @@ namespace ClientLogic.Table.NFlyweight.NVehicle
                     reader.Read(out flyweight.Index);
                     reader.Read(out flyweight.Chair);
                     reader.Read(out flyweight.EnterFxIndex);
+                    reader.Read(out flyweight.JumpFxIndex);
 
                     int count;
                     string text;

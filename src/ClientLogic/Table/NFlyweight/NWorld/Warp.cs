@@ -17,6 +17,7 @@ namespace ClientLogic.Table.NFlyweight.NWorld
         {
             Portal,
             Portal_Red,
+            Nature,
         }
 
         [Flyweight("Client.Warp")]

@@ -18,7 +18,7 @@ namespace NGameObject.NObject.NField.NControl
                 /// <summary>
                 /// 대기
                 /// </summary>
-                Wait,
+                Idle,
 
                 /// <summary>
                 /// 시작
@@ -147,9 +147,9 @@ namespace NGameObject.NObject.NField.NControl
                 // update; calling it twice in one frame turns a Start into a Process.
                 if (this.ratio < 0.0f)
                 {
-                    this.prevState = EState.Wait;
+                    this.prevState = EState.Idle;
 
-                    return EState.Wait;
+                    return EState.Idle;
                 }
                 else if (this.ratio > 1.0f)
                 {
@@ -157,7 +157,7 @@ namespace NGameObject.NObject.NField.NControl
 
                     return EState.Finish;
                 }
-                else if (this.prevState == EState.Wait)
+                else if (this.prevState == EState.Idle)
                 {
                     this.prevState = EState.Start;
 

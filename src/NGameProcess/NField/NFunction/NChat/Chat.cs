@@ -85,6 +85,47 @@ namespace NGameProcess.NField.NFunction.NChat
 			Remove(data => Type.EliteInvite == data.Type && worldHandle == data.EliteInvite.WorldHandle);
 		}
 
+		/// <summary>
+		/// An invitation to the guild, answered from the chat.
+		/// </summary>
+		public static void AddGuildInvite(ulong guildNo, string guildName, int guildMaxCount, ulong requesterCharNo, string requesterCharName)
+		{
+			ChatData chatData = new ChatData();
+			chatData.Type = Type.GuildInvite;
+			chatData.CharNo = requesterCharNo;
+			chatData.Name = requesterCharName;
+			chatData.Msg = guildName;
+			chatData.GuildInvite.GuildNo = guildNo;
+			chatData.GuildInvite.GuildMaxCount = guildMaxCount;
+			Add(chatData);
+		}
+
+		public static void GuildInviteRemove(ulong guildNo)
+		{
+			Remove(data => Type.GuildInvite == data.Type && guildNo == data.GuildInvite.GuildNo);
+		}
+
+		/// <summary>
+		/// Drops one kept message, once it has been answered.
+		/// </summary>
+		public static void Remove(uint key)
+		{
+			Remove(data => key == data.Key);
+		}
+
+		/// <summary>
+		/// Drops the messages of the open tab.
+		/// </summary>
+		public static void Clear()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			Type tab = control.TapType;
+			Remove(data => IsShown(tab, data.Type));
+		}
+
 		private static void Remove(System.Predicate<ChatData> match)
 		{
 			NGameObject.NControl.Chat control = GetControl();
@@ -188,6 +229,122 @@ namespace NGameProcess.NField.NFunction.NChat
 		public static void PartyInviteSend(ulong charNo, string charName)
 		{
 			Logic.NPerform.NGame.NParty.CQ_Invite.Send(charNo, charName);
+		}
+
+		public static void FriendInviteSend(ulong charNo)
+		{
+			Logic.NPerform.NGame.NUser.QA_FriendRequest.Send(charNo);
+		}
+
+		public static void GuildInviteSend(ulong charNo)
+		{
+			Logic.NPerform.NGame.NGuild.QA_RequestInvite.Send(charNo);
+		}
+
+		/// <summary>
+		/// Opens the nickname search.
+		/// </summary>
+		public static void OpenFindUser()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.UserSearch.Open();
+		}
+
+		/// <summary>
+		/// Opens the keyboard for the chat message, unless the account is under a chat ban.
+		/// </summary>
+		public static void ShowInputBox()
+		{
+			Logic.NFeature.NProperty.TimeRecordAccount.Stock chatBan = Logic.Static.Entity.Account.TimeRecord.ChatBan;
+			if (chatBan.dateTime > Swift.Infra.Clock.Static.ServerTime.LocalTime())
+			{
+				NUI.SystemMessage.Notify("ChatBan_Default");
+				return;
+			}
+
+			NGameProcess.NStatic.Keyboard.Open(CallbackInput, NGameObject.NObject.Static.Instance.Field.Chat.ChatValue, true);
+		}
+
+		/// <summary>
+		/// Keyboard callback: the text is kept as the message to send; text over the limit is
+		/// dropped with one notice.
+		/// </summary>
+		public static void CallbackInput(string text, bool isInputEnd)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			if (control.MaxMessageLength < text.Length)
+			{
+				if (false == control.MaxMessageLengthFlag)
+				{
+					control.MaxMessageLengthFlag = true;
+					NUI.SystemMessage.Notify("Chat_MaxMessageLength_Over");
+				}
+				return;
+			}
+
+			control.MaxMessageLengthFlag = false;
+			NGameObject.NObject.Static.Instance.Field.Chat.ChatValue = text;
+			control.TextInputDefault.gameObject.SetActive(0 == text.Length);
+			control.SetMessage(text);
+		}
+
+		/// <summary>
+		/// Shows or hides the macro bar; the message text moves with it.
+		/// </summary>
+		public static void OpenMacro()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.Macro.SetActive(false == control.Macro.activeSelf);
+			control.InputBoxDefaultMessagePositionSetting();
+		}
+
+		private static NGameObject.NControl.NChat.Macro GetMacro(NGameObject.NControl.Chat control, int index)
+		{
+			switch (index)
+			{
+				case 0: return control.Macro1;
+				case 1: return control.Macro2;
+				case 2: return control.Macro3;
+				case 3: return control.Macro4;
+				default: return control.Macro5;
+			}
+		}
+
+		/// <summary>
+		/// The macro's message becomes the message to send.
+		/// </summary>
+		public static void SelectMacroMessage(int index)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.SelectedMacro = GetMacro(control, index);
+			CallbackInput(control.SelectedMacro.Message.Label.text, true);
+		}
+
+		/// <summary>
+		/// The message typed so far is kept in the macro slot of the index.
+		/// </summary>
+		public static void SelectMacroIndex(int index)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.SelectedMacroIndex = GetMacro(control, index);
+			string text = NGameObject.NObject.Static.Instance.Field.Chat.ChatValue;
+			if (false == string.IsNullOrEmpty(text))
+				control.SelectedMacroIndex.Message.SetText(text);
 		}
 
 		/// <summary>

@@ -46,6 +46,30 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup
                 Close();
         }
 
+        /// <summary>
+        /// Shows beside the popup the detail of one entry of its data (infoData.MultipleItemFlyweight).
+        /// </summary>
+        public static void MultipleOpen(NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (null == field.ItemInfoPopup || null == field.ItemInfoPopup.Control)
+                return;
+
+            field.ItemInfoPopup.Control.MultipleOpen(infoData);
+        }
+
+        /// <summary>
+        /// Closes the detail shown by MultipleOpen; the popup itself stays.
+        /// </summary>
+        public static void MultipleClose()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (null == field.ItemInfoPopup || null == field.ItemInfoPopup.Control || null == field.ItemInfoPopup.infoData)
+                return;
+
+            field.ItemInfoPopup.Control.MultipleClose(field.ItemInfoPopup.infoData);
+        }
+
         public static void Close()
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;

@@ -117,6 +117,19 @@ namespace NGameProcess.NField.NFunction.NItemPopup
 		}
 
 		/// <summary>
+		/// Closes only the compare side; the base side stays as it is.
+		/// </summary>
+		public static void CompareClose()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null == field || null == field.ItemPopup || null == field.ItemPopup.PopupData)
+				return;
+
+			field.ItemPopup.PopupData.CompareInfo = null;
+			Refresh(field.ItemPopup);
+		}
+
+		/// <summary>
 		/// Closes every item popup window: the popup, its small popups and the item info popup.
 		/// </summary>
 		public static void CloseAll()

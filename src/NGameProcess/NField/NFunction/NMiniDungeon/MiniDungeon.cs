@@ -582,7 +582,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
             // The countdown starts from the same InitRemainTime as the static text, so both agree
             // when the popup opens.
             var coInitRemainTimer = new NGameObject.NControl.NMiniDungeonPopup.NInfoPopup.NewInitRemainTimer(pField.NewMiniDungeonPopup.InitRemainTime);
-            NGameObject.NControl.NMiniDungeonPopup.NInfoPopup.NewInitRemainTimer.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon.NewInitRemainTimer>(pControl.InfoPopup.Info.gameObject, coInitRemainTimer, null);
+            NBase.ALogicObjectComponent2<NGameObject.NControl.NMiniDungeonPopup.NInfoPopup.NewInitRemainTimer>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon.NewInitRemainTimer>(pControl.InfoPopup.Info.gameObject, coInitRemainTimer, null);
         }
 
 
@@ -607,6 +607,37 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
         }
 
 
+
+        // Old version of OnNewMiniDungeonPopupClose.
+        public static void OnMiniDungeonPopupClose()
+        {
+            Field pField = Static.Instance.Field;
+            if (pField.MiniDungeonPopup == null)
+                return;
+
+            NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MiniDungeonPopup>.Unload(pField.MiniDungeonPopup);
+            pField.MiniDungeonPopup = null;
+        }
+
+        // Old version of OnNewMiniDungeonClose.
+        public static void OnMiniDungeonClose()
+        {
+            Field pField = Static.Instance.Field;
+            if (pField.MiniDungeon == null)
+                return;
+
+            if (null != pField.MiniDungeon.Control)
+            {
+                if (null != pField.MiniDungeon.Control.RevivePopup)
+                    pField.MiniDungeon.Control.RevivePopup.gameObject.SetActive(false);
+
+                if (null != pField.MiniDungeon.Control.ResultPopup)
+                    pField.MiniDungeon.Control.ResultPopup.gameObject.SetActive(false);
+            }
+
+            NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MiniDungeon>.Unload(pField.MiniDungeon);
+            pField.MiniDungeon = null;
+        }
 
         //신버전
         public static void OnNewMiniDungeonPopupClose()

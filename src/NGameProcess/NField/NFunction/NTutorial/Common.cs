@@ -395,7 +395,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 		}
 		
 		// Quest All Active
-		public static void QA_Tutorial(Task.BinaryFlyweight taskFlyweight, byte passiveOffset)
+		public static void QA_Tutorial(Task.BinaryFlyweight taskFlyweight, byte passiveOffset = 0)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 			
@@ -1320,7 +1320,7 @@ namespace NGameProcess.NField.NFunction.NTutorial
 			animPlayer.Delay = effect.delay;
 		}
 		
-		public static bool CreateQuestEffect2(IAgent agent, bool complete)
+		public static bool CreateQuestEffect2(IAgent agent, bool complete = false)
 		{
 			if(null == agent)
 				return false;

@@ -17,10 +17,10 @@ namespace NGameProcess.NField.NFunction.NUserList
 		{
 			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Info, new Info());
 			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Friend, new Friend());
-			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Guild, new Guild());
+			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Guild, new NTab.Guild());
 			// Each tab is added once; adding the same key a second time would throw in the
 			// constructor.
-			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Party, new Party());
+			TabDictionary.Add(NGameObject.NControl.NUserList.UserListSet.ETab.Party, new NTab.Party());
 		}
 
 		/// <summary>

@@ -30,6 +30,7 @@ using UIBase.NComponent;
 
 using UnityEngine;
 using SelectChannel = NGameProcess.NField.NFunction.SelectChannel;
+using MacroPreventPopup = NGameProcess.NField.NFunction.MacroPreventPopup;
 using Storage = NGameProcess.NField.NFunction.Storage;
 using WorldMap = NGameProcess.NField.NFunction.WorldMap;
 
@@ -106,7 +107,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             // the action is put back to normal.
             if ( true == field.PC.IsRide )
             {
-                Character .UpdateVehicle  ( field.PC.Creature, null ) ;
+                NGameProcess.NCreature.Character .UpdateVehicle  ( field.PC.Creature, null ) ;
                 field.MainInterface.Control.ControlContainer.RideSlot.ActiveButton.SetState( false, true );
 
                 NGameProcess.NField.NFunction.NAction.NExtra.Normal .Set   ( field.PC, field.PC.ActionNew ) ;

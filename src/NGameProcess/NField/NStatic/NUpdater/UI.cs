@@ -909,7 +909,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 					continue;
 				}
 
-				if (state == NGameObject.NObject.NField.Maintenance.Notify.EState.out_date)
+				if (state == NGameObject.NObject.NField.Maintenance.Notify.EState.Invalid)
 				{
 					// 표시 시간이 아님
 					if (notify == Field.Maintenance.FocusInfo)

@@ -11,11 +11,16 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview
     {
         public class CartData
         {
-            // Items of this slot worn by the preview character, by part.
+            public Logic.NTable.NDynamic.CristalShop CristalShopFly;
+
+            // Items of this slot worn by the preview character, by item index.
             public Dictionary<int, Item.BinaryFlyweight> EquipIndicateTree = new Dictionary<int, Item.BinaryFlyweight>();
         }
 
         public List<CartData> CartDataList = new List<CartData>();
+
+        // One slot per entry the cart can hold, in order.
+        public List<CartSlot> CartSlotList = new List<CartSlot>();
 
         // Work list for taking a slot's items off the preview while its tree changes.
         public List<Item.BinaryFlyweight> TempRemoveEquipIndicateList = new List<Item.BinaryFlyweight>();

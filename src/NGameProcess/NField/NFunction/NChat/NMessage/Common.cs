@@ -30,6 +30,15 @@ namespace NGameProcess.NField.NFunction.NChat.NMessage
 			return ChatListItem.FONT_NORMAL;
 		}
 
+		/// <summary>
+		/// The sprite of a chat type's icon, named after the type in the chat atlas
+		/// (Type.Whisper: "chat_icon_whisper").
+		/// </summary>
+		public static string GetTypeIconName(Type type)
+		{
+			return "chat_icon_" + type.ToString().ToLowerInvariant();
+		}
+
 		public static string Time(System.DateTime receiveTime)
 		{
 			return receiveTime.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture);

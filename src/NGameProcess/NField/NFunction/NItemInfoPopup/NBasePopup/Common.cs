@@ -804,19 +804,19 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             }
 
             // Bag is checked first; an item in neither bag nor suit refreshes no view.
-            if (User.Bag.ItemTree.ContainsKey(focusItem.Base.ItemNo))
+            if (Logic.Static.Entity.User.Bag.ItemTree.ContainsKey(focusItem.Base.ItemNo))
             {
-                Bag.RefreshShownList();
+                NTransactionSet.Bag.RefreshShownList();
             }
-            else if (User.Property.Suit.SlotTree.ContainsKey(focusItem.Base.ItemNo))
+            else if (Logic.Static.Entity.User.Property.Suit.SlotTree.ContainsKey(focusItem.Base.ItemNo))
             {
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 Suit.UpdateSlot(focusItem);
                 // The suit tree is synced before creature resources are recomputed, so stats
                 // reflect the updated slot.
-                Logic.NPerform.NLogic.NProcess.Suit.SyncTree(User.Property.Suit);
-                Character.UpdateCreatureResource(field.PC.Creature, field.PC.LogicAgent);
-                Character.UpdateCreatureResource(field.Suit.Creature, field.PC.LogicAgent);
+                Logic.NPerform.NLogic.NProcess.Suit.SyncTree(Logic.Static.Entity.User.Property.Suit);
+                NGameProcess.NCreature.Character.UpdateCreatureResource(field.PC.Creature, field.PC.LogicAgent);
+                NGameProcess.NCreature.Character.UpdateCreatureResource(field.Suit.Creature, field.PC.LogicAgent);
             }
         }
 

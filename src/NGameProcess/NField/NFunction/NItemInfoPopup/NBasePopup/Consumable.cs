@@ -6,7 +6,6 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
     using static NGameObject.NObject.NField.NControl.ItemInfoPopup;
     using NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NCommon.NPackageItemsListItem;
     using NGameProcess.NField.NFunction.NStrategy.NItem;
-    using Code.NGlobal;
 
     public static class Consumable
     {

@@ -964,13 +964,14 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         }
 
         /// <summary>
-        /// Builds display info from table data alone, with count 0 and no instance. Only the base
-        /// equip and vehicle options fill the first option group, and the other three groups stay
-        /// empty.
+        /// Builds display info from table data alone, at the given upgrade count and with no
+        /// instance. The base equip and vehicle options fill the first option group; the upgrade
+        /// tier's options fill the second when the count is above 0 and the tier has a row, and
+        /// the other two groups stay empty.
         /// </summary>
-        public static ItemInfo ReadDummyInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight)
+        public static ItemInfo ReadDummyInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int upgradeLevel = 0)
         {
-            var itemInfo = new ItemInfo(flyweight, 0);
+            var itemInfo = new ItemInfo(flyweight, upgradeLevel);
 
             var unit = new Logic.NFeature.NProperty.NBattler.Option();
             unit.Init();
@@ -983,6 +984,12 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var skill = new Logic.NFeature.NProperty.NBattler.Option();
             skill.Init();
+            Logic.NTable.NFlyweight.NUpgrade.Default.BinaryFlyweight defaultFlyweight;
+            if (0 < upgradeLevel && !flyweight.Equip.Upgrade.Null
+                && flyweight.Equip.Upgrade.UpgradeRef.DefaultTree.TryGetValue(upgradeLevel, out defaultFlyweight))
+            {
+                skill.Append(defaultFlyweight.Option);
+            }
             var costume = new Logic.NFeature.NProperty.NBattler.Option();
             costume.Init();
 

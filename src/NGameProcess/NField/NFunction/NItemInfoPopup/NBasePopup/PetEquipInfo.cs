@@ -136,7 +136,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                                 if (!info.Search(itemFlyweight.Code.Value, out data))
                                         continue;
 
-                                if (data.Type == IType.TYPE_VALUE)
+                                if (data.Type == EDataType.Value)
                                 {
                                         ValueData valueData = data as ValueData;
                                         // Value options where both the combined and the compared

@@ -70,7 +70,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NStrategy
 			}
 			else if(info.ItemFlyweight.Jewel.Null == false)
 			{
-				NObject.Field field = NObject.Static.Instance.Field;
+				NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 				// A jewel shows as consumable only when the suit control is open with tab index 3
 				// selected. Otherwise it falls through to Etc.
 				if(field.Suit != null && field.Suit.Control != null && field.Suit.Control.suit.Tab.SelectIndex == 3)

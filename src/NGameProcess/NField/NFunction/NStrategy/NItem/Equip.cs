@@ -87,9 +87,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
 
             // The slot's parent group decides which equipment tab must be visible. The tab is
             // switched only when that group is hidden, so a tab the player already has open is
-            // never reset. Groups other than None and CashEquip leave the tabs as they are.
+            // never reset. Groups other than Equip and CashEquip leave the tabs as they are.
             var equipedSuit = suit.Control.suit.GetEquipGroupSlot(itemFlyweightPartsCode);
-            if(SuitSlot.EParentGroup.None == equipedSuit.ParentGroup)
+            if(SuitSlot.EParentGroup.Equip == equipedSuit.ParentGroup)
             {
                 // Shows the regular equipment tab, hiding the pet, cash and jewel groups and
                 // showing the info panel. SelectedSuitTabCode stores the enum name, for example

@@ -9,7 +9,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NTransfer
         /// <summary>
         /// Check needs the User. The two information setters take only the condition.
         /// </summary>
-        bool Check(User user, Flyweight.ConditionElement condition);
+        bool Check(Logic.NFeature.User user, Flyweight.ConditionElement condition);
         void SetInformation(Flyweight.ConditionElement condition);
         void SetAlertInformation(Flyweight.ConditionElement condition);
     }

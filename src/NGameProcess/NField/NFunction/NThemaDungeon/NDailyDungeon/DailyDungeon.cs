@@ -8,6 +8,7 @@ using ModeElement = Logic.NTable.NFlyweight.NThemaDungeon.DailyDungeon.ModeEleme
 using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 using NGameProcess.NField.NHandler.NControl;
 using NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NDailyDungeon;
+using Right = NGameProcess.NField.NHandler.NControl.NThemaDungeon.NDailyDungeon.NDailyDungeon.Right;
 using NObject = NGameObject.NObject;
 using NControl = NGameObject.NControl;
 using Flyweight = Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Flyweight;
@@ -289,7 +290,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
                 return;
             }
 
-            int hour = InitTime.InitDailyDungeonHour;
+            int hour = Logic.NConfig.Static.NService.InitTime.InitDailyDungeonHour;
             // Builds today's reset time at InitDailyDungeonHour. Once that time has passed, the
             // target becomes the same hour tomorrow.
             DateTime modefiedTime = new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, 0, 0);

@@ -549,7 +549,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NItemShop
 			ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight shopListFly = field.EventCoinShop.shopListFly.pair as ClientLogic.Table.NFlyweight.NShop.ShopList.Flyweight;
 			
 			// Bag Open
-			Bag.Open( NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.EventCoinShop );
+			NTransactionSet.Bag.Open( NGameObject.NObject.NField.NControl.NTransactionSet.Bag.EType.EventCoinShop );
 			
 	        // 전역 변수 설정 
             NGameObject.NControl.NTransactionSet.ItemShop itemShop = NGameObject.NObject.Static.Instance.Field.EventCoinShop.ItemShop;

@@ -1,6 +1,7 @@
 namespace NGameProcess.NField.NFunction.NUI.NMainInterface
 {
     using Logic.NFeature;
+    using User = Logic.NFeature.User;
     using NGameObject.NObject;
     using UIBase.NComponent;
 

@@ -81,7 +81,7 @@ namespace NGameProcess.NField.NHandler.NAgent.NUser
 
             if ( null != ghostObj)
             {
-                agent.DeadEffect.GhostCreature = Character.AddFieldCreatureComponent( ghostObj , agent.LogicAgent , agent.LogicAgent , agent.gameObject.layer , null );
+                agent.DeadEffect.GhostCreature = NGameProcess.NCreature.Character.AddFieldCreatureComponent( ghostObj , agent.LogicAgent , agent.LogicAgent , agent.gameObject.layer , null );
 
                 // Example: GhostOrigin (7, 42, -10) becomes (-7, 42, -10) when LookDirection is
                 // true.

@@ -376,7 +376,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildSearchPopup.NSearchGroup
 			text = text.Replace("\b", string.Empty);
 			// The name search uses the same length limits as guild creation. A target that is
 			// neither Name nor GuildNo sends nothing but still closes the popup below.
-			if (NGameObject.NControl.NGuildSearchPopup.SearchGroup.ETarget.Name == objectControl.SearchGroup.Target)
+			if (NGameObject.NControl.NGuildSearchPopup.SearchGroup.ETarget.GuildName == objectControl.SearchGroup.Target)
 			{
 				if (text.Length < Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MinGuildNameLength.Value)
 				{

@@ -35,7 +35,7 @@ public class MegaphoneItemSelect : IHandler
     {
         Field Field = Static.Instance.Field;
         // The selection runs before FocusItem is cleared, so it can still read the focused item.
-        MegaphoneItemRegistPopup.SelectItemInfoPopup();
+        NGameProcess.NField.NFunction.NMegaphoneItemRegistPopup.MegaphoneItemRegistPopup.SelectItemInfoPopup();
 
         Field.ItemInfoPopup.FocusItem = null;
 

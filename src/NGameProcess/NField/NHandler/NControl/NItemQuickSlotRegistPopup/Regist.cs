@@ -1,5 +1,6 @@
 using Logic.NFeature;
 using NGameObject.NObject;
+using NGameObject.NControl.NItemQuickSlotRegistPopup;
 using NGameProcess.NField.NFunction;
 using NGameProcess.NField.NFunction.NUI;
 using UnityEngine;

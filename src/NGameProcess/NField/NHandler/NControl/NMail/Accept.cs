@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMail
 			if (false == isAccountMail)
 			{
 				Logic.NFeature.NProperty.Mail.Data data = null;
-				Mail.DataTree.TryGetValue(mailItem.MailNo, out data);
+				Logic.Static.Entity.User.Mail.DataTree.TryGetValue(mailItem.MailNo, out data);
 				if (null != data && 0 != data.AccountMailCharNo)
 					isAccountMail = true;
 			}

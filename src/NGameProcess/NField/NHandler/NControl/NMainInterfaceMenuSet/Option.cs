@@ -85,12 +85,12 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
             field.NewOption.Control.Setting_new.BtnInitSetting.Handler   = new NNewOption.NSetting.BtnInitSetting();
             // Each settings tab is looked up by its enum value cast to an index, so TabList must
             // hold an entry for every listed value.
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Control].Link(new NNewOption.NSetting.TabList_0());
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Interface].Link(new NNewOption.NSetting.TabList_1());
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Share].Link(new NNewOption.NSetting.TabList_2());
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Sound].Link(new NNewOption.NSetting.TabList_3());
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Notice].Link(new NNewOption.NSetting.TabList_4());
-            field.NewOption.Control.Setting_new.TabList[(int)NewOption.Setting.eTabList.Graphic].Link(new NNewOption.NSetting.TabList_5());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Control].Link(new NNewOption.NSetting.TabList_0());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Interface].Link(new NNewOption.NSetting.TabList_1());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Share].Link(new NNewOption.NSetting.TabList_2());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Sound].Link(new NNewOption.NSetting.TabList_3());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Notice].Link(new NNewOption.NSetting.TabList_4());
+            field.NewOption.Control.Setting_new.TabList[(int)global::NGameObject.NControl.NNewOption.Setting.eTabList.Graphic].Link(new NNewOption.NSetting.TabList_5());
             
             field.NewOption.Control.Setting_new.Push.Handler             = new NNewOption.NSetting.Push();
             field.NewOption.Control.Setting_new.Framerate.Handler        = new NNewOption.NSetting.Framerate();

@@ -8,6 +8,7 @@ using Logic.NFeature.NProperty;
 using Logic.NPerform.NGame.NSkill;
 using Logic.NPerform.NGame.NWorld;
 using Static = NGameObject.NObject.Static;
+using Suit = Logic.NFeature.NProperty.Suit;
 
 namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
 {

@@ -7,7 +7,7 @@ using Static = NGameObject.NObject.Static;
 namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
 {
     /// <summary>
-    /// Opens the base equipment picker, but only in the Base state. The true argument selects the
+    /// Opens the base equipment picker, but only while the curtain is idle (None). The true argument selects the
     /// base slot.
     /// </summary>
     public class ChangeBaseButton : IHandler
@@ -49,9 +49,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
         {
             Field field = Static.Instance.Field;
 
-            // Presses in any state other than Base are ignored, so the picker cannot open during
+            // Presses in any state other than the idle curtain (None) are ignored, so the picker cannot open during
             // other steps of the upgrade.
-            if (field.MasterPiece.Control.state != global::NGameObject.NObject.NField.NControl.MasterPiece.State.Base) return;
+            if (field.MasterPiece.Control.state != global::NGameObject.NControl.MasterPiece.CurtainState.None) return;
             Function.MasterPiece.OpenItemSelect(true);
         }
 

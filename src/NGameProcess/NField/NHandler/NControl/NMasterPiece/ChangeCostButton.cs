@@ -7,7 +7,7 @@ using Static = NGameObject.NObject.Static;
 namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
 {
     /// <summary>
-    /// Opens the cost-material equipment picker, only in the Base state. The false argument selects
+    /// Opens the cost-material equipment picker, only while the curtain is idle (None). The false argument selects
     /// the material slot.
     /// </summary>
     public class ChangeCostButton : IHandler
@@ -49,9 +49,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
         {
             Field field = Static.Instance.Field;
 
-            // Presses in any state other than Base are ignored, the same as the base equipment
+            // Presses in any state other than the idle curtain (None) are ignored, the same as the base equipment
             // change.
-            if (field.MasterPiece.Control.state != global::NGameObject.NObject.NField.NControl.MasterPiece.State.Base) return;
+            if (field.MasterPiece.Control.state != global::NGameObject.NControl.MasterPiece.CurtainState.None) return;
             Function.MasterPiece.OpenItemSelect(false);
         }
 

@@ -22,8 +22,8 @@ namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 
-            // Picking is allowed only in the Base state; in any other state the tap is ignored.
-            if (field.MasterPiece.Control.state != NGameObject.NControl.NMasterPiece.MainInterface.State.Base)
+            // Picking is allowed only while the curtain is idle (None); in any other state the tap is ignored.
+            if (field.MasterPiece.Control.state != NGameObject.NControl.MasterPiece.CurtainState.None)
                 return;
 
             NGameProcess.NField.NFunction.MasterPiece.OpenItemSelect(true);

@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMasterPiece
 
             // Picking the cost uses the same Base-state gate as picking the base; false opens the
             // list for the cost slot.
-            if (field.MasterPiece.Control.state != NGameObject.NControl.NMasterPiece.MainInterface.State.Base)
+            if (field.MasterPiece.Control.state != NGameObject.NControl.MasterPiece.CurtainState.None)
                 return;
 
             NGameProcess.NField.NFunction.MasterPiece.OpenItemSelect(false);

@@ -28,7 +28,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag
 
 		public void OnUp()
 		{
-			ClientLogic.Table.NFlyweight.NMessage.MessageType.Flyweight messageFlyweight = ClientLogic.Table.NFlyweight.NMessage.MessageType.Static.Instance.Container.SearchCode(Define.NMessage.Type.Manage.ToString());
+			ClientLogic.Table.NFlyweight.NMessage.MessageType.Flyweight messageFlyweight = ClientLogic.Table.NFlyweight.NMessage.MessageType.Static.Instance.Container.SearchCode("Manage");
 			NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("준비중입니다.", messageFlyweight);
 		}
 	}

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using ClientLogic.Table.NFlyweight.NItem;
 using BinaryFlyweight = ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
-using NGameProcess.NField.NFunction.NItemPopup.NStrategy;
+using IStrategy = NGameProcess.NField.NFunction.NItemPopup.NStrategy.IStrategy;
+using BtnUseHandleType = NGameProcess.NField.NFunction.NItemPopup.NStrategy.BtnUseHandleType;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet;
 using NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse;
 using NGameObject.NControl.NItemPopup;
@@ -111,7 +112,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
             HandlerTree.Add(BtnUseHandleType.KarmaScissors      ,new KarmaScissors());
 
             //  확성기
-            HandlerTree.Add(BtnUseHandleType.Megaphone          ,new Megaphone());
+            HandlerTree.Add(BtnUseHandleType.Megaphone          ,new NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse.Megaphone());
 
             //  HP/MP 포션
             HandlerTree.Add(BtnUseHandleType.Potion             ,new Potion());
@@ -135,7 +136,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NButtonSet.NDraw
             HandlerTree.Add(BtnUseHandleType.Warp               ,new Warp());
 
             //  날씨효과
-            HandlerTree.Add(BtnUseHandleType.WeatherEffect      ,new WeatherEffect());
+            HandlerTree.Add(BtnUseHandleType.WeatherEffect      ,new NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_Bag_Info.NBtnUse.WeatherEffect());
         }
 
         #endregion

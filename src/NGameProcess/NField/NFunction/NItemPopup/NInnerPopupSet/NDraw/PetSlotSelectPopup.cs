@@ -60,7 +60,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
 
             field.ItemPopupPetSlotSelectPopup.Control.Enable(true);
 
-            ItemPopup.Close();
+            NFunction.NItemPopup.ItemPopup.Close();
 
             NGameObject.NControl.ItemPopupPetSlotSelectPopup.EType type = field.ItemPopupPetSlotSelectPopup.Info.ContentsData.PetSlotSelect.SlotType;
             if (NGameObject.NControl.ItemPopupPetSlotSelectPopup.EType.PetSelect == type)

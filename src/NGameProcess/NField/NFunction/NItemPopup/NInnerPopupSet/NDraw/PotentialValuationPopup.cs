@@ -71,7 +71,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
         /// </summary>
         public static void PotentialValuationEffect()
         {
-            Static.Instance.Close(NGameObject.NControl.NItemPopup.Types.InnerPopupType.ItemPopupPotentialValuationPopup);
+            NInnerPopupSet.Static.Instance.Close(NGameObject.NControl.NItemPopup.Types.InnerPopupType.ItemPopupPotentialValuationPopup);
 
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             PotentialValuation update = new PotentialValuation(

@@ -1,4 +1,5 @@
 using Swift.Infra.NFlyweight;
+using StoreType = NGameObject.NControl.Store.StoreType;
 
 namespace NGameProcess.NField.NFunction.NStore.NStrategy.NStoreType
 {

@@ -2,6 +2,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
 {
     using ClientLogic.Table.NFlyweight.NLanguage;
     using Logic.NFeature.NAgent;
+    using User = Logic.NFeature.NAgent.User;
     using Logic.NTable.NFlyweight.NCharacter;
     using NGameObject.NControl.NUserList;
     using NGameObject.NObject;

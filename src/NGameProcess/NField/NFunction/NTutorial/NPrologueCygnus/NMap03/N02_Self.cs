@@ -176,7 +176,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap03 {
 				// Only when no skill quick slot is set at all is the first skill with an active
 				// part put into skill slot 1. Passive skills are skipped.
 				if(0 == Logic.Static.Entity.User.QuickSlot.SkillTree.Count) {
-					foreach(System.Collections.Generic.KeyValuePair<uint, Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight> skillPair in Logic.Static.Entity.User.SkillDeck.SkillTree) {
+					foreach(global::System.Collections.Generic.KeyValuePair<uint, Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight> skillPair in Logic.Static.Entity.User.SkillDeck.SkillTree) {
 						if(true == skillPair.Value.Active.Null) {
 							continue;
 						}

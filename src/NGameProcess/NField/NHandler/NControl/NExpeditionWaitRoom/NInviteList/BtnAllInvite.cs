@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionWaitRoom.NInviteList
 
                 // Only the friend and guild tabs send anything; any other tab just greys out the
                 // buttons.
-                if (NGameObject.NControl.NExpeditionWaitRoom.InvitePopup.TabType.FriendList == controlObject.InvitePopup.ETabType)
+                if (NGameObject.NControl.NExpeditionWaitRoom.InvitePopup.TabType.Friend == controlObject.InvitePopup.ETabType)
                 {
                     Logic.NPerform.NGame.NExpedition.QA_InviteFriend.Send(expeditionInviteItem.charNo, expeditionInviteItem.charName);
                 }

@@ -140,10 +140,10 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
 
                     Logic.NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 
-                    // In TOP read mode the list is fetched from the start: long.MaxValue is used
+                    // Notices not read yet are fetched from the start: long.MaxValue is used
                     // as the starting notice number, and a searching indicator shows until the
                     // reply arrives. Otherwise the cached list is drawn again.
-                    if (guild.ReadNoticeType == Logic.NFeature.Guild.EReadNoticeType.TOP)
+                    if (guild.ReadNoticeType == Logic.NFeature.Guild.Notice.ReadNoticeType.NotRead)
                     {
                         infoGroup.SetNoticeSearching(true);
                         Logic.NPerform.NGame.NGuild.QA_ReadNotice.Send(long.MaxValue);

@@ -71,7 +71,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 						IAbilityListItem enableAbilityListItem = abilityListItem.GetEnableAbilityListItemType(
 							AbilityListItem.EType.Description );
 
-						var description = enableAbilityListItem as Description;
+						var description = enableAbilityListItem as NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem.Description;
 						description.SetDescription( petName , string.Empty , string.Empty , string.Empty , false );
 					}
 				}

@@ -41,7 +41,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 				IAbilityListItem enableAbilityListItem = abilityListItem.GetEnableAbilityListItemType(
 					AbilityListItem.EType.Description );
 
-				var description = enableAbilityListItem as Description;
+				var description = enableAbilityListItem as NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem.Description;
 				description.SetDescription( title , startLevel.ToString() , string.Empty , string.Empty , false );
 			}
 		}

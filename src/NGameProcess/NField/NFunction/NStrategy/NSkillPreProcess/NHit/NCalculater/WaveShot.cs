@@ -229,8 +229,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     SkillPreProcess.RegistResult(
                         tick + ElapsedTime,
                         calculate.EndResult,
-                        nextWaveTarget,
-                        null
+                        nextWaveTarget
                     );
                 }
 
@@ -240,8 +239,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     SkillPreProcess.RegistResult(
                         tick + (ulong)(calculate.WaveDelayTimeLength),
                         calculate.WaveResult,
-                        nextWaveTarget,
-                        null
+                        nextWaveTarget
                     );
 
                     // This return leaves the whole method, so only the first entry in PositionList

@@ -84,11 +84,11 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NJewel
             }
 
             // 오픈레벨 제한
-            int level = Jewel.OpenLvSlot1;
+            int level = Logic.NConfig.Static.NLogic.Jewel.OpenLvSlot1;
             if (slotIndex == 1) {
-                level = Jewel.OpenLvSlot2;
+                level = Logic.NConfig.Static.NLogic.Jewel.OpenLvSlot2;
             } else if (slotIndex == 2) {
-                level = Jewel.OpenLvSlot3;
+                level = Logic.NConfig.Static.NLogic.Jewel.OpenLvSlot3;
             }
 
             // Below the slot's open level a lock notice shows and the popups stay open.

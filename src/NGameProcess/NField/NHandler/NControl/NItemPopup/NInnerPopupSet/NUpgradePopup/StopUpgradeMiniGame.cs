@@ -1,5 +1,6 @@
 using NGameObject.NControl.NItemPopup;
 using NGameObject.NControl.NItemPopupUpgradePopup;
+using NGameObject.NControl.NStarforceUpgrade;
 using NGameObject.NObject;
 
 namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgradePopup

@@ -1,4 +1,5 @@
 using NBase.NObject;
+using NGameObject.NControl.NStore.NCatalog.NPreview;
 
 namespace NGameProcess.NField.NHandler.NControl.NStore.NCatalog.NPreview.NCart
 {

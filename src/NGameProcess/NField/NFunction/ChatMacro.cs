@@ -1,0 +1,33 @@
+namespace NGameProcess.NField.NFunction
+{
+    /// <summary>
+    /// The chat macro popup: its five slots show the messages of the chat's macro bar.
+    /// </summary>
+    public static class ChatMacro
+    {
+        public static void Open()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (null != field.ChatMacroPopup)
+                return;
+
+            field.ChatMacroPopup = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ChatMacroPopup>.Load(LoadComplete);
+        }
+
+        private static void LoadComplete(NGameObject.NObject.NField.NControl.ChatMacroPopup objectControl)
+        {
+            NGameObject.NControl.ChatMacroPopup control = objectControl.Control;
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (null != field.Chat && null != field.Chat.Control)
+            {
+                NGameObject.NControl.Chat chat = field.Chat.Control;
+                control.Macro1.SetText(chat.Macro1.Message.Label.text);
+                control.Macro2.SetText(chat.Macro2.Message.Label.text);
+                control.Macro3.SetText(chat.Macro3.Message.Label.text);
+                control.Macro4.SetText(chat.Macro4.Message.Label.text);
+                control.Macro5.SetText(chat.Macro5.Message.Label.text);
+            }
+            control.Enable(true);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+namespace NGameProcess.NField.NFunction
+{
+	using AgentObject = NGameObject.NObject.NField.AgentObject;
+
+	/// <summary>
+	/// The user characters of the field (the player and the others in the world) and the revive
+	/// popup a dead player gets in an ordinary world.
+	/// </summary>
+	public static class User
+	{
+		// The player's bag and property, as the field functions read them.
+		public static Logic.NFeature.NProperty.Bag Bag { get { return Logic.Static.Entity.User.Bag; } }
+		public static Logic.NFeature.NAgent.Property Property { get { return Logic.Static.Entity.User.Property; } }
+
+		/// <summary>
+		/// Builds the field agent of a user, paired with its logic agent both ways; it starts
+		/// alive and turns into its tomb when dead.
+		/// </summary>
+		public static NGameObject.NObject.NField.Agent BuildUser(Logic.NFeature.IAgent agent)
+		{
+			NGameObject.NObject.NField.Agent fieldAgent = new AgentObject(NHandler.NAgent.NUser.Static.Instance.Live).Agent;
+			fieldAgent.LogicAgent = agent;
+			agent.Pair = fieldAgent;
+			return fieldAgent;
+		}
+
+		/// <summary>
+		/// Opens the revive popup: revive in town, or pay to revive on the spot (after a confirm).
+		/// </summary>
+		public static void OpenRevivePopup()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null != field.RevivePopup)
+				return;
+
+			field.RevivePopup = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.RevivePopup>.Load(LoadCompleteRevivePopup);
+		}
+
+		private static void LoadCompleteRevivePopup(NGameObject.NObject.NField.NControl.RevivePopup objectControl)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			Swift.Infra.Trace.Assert(objectControl == field.RevivePopup);
+
+			NGameObject.NControl.RevivePopup control = objectControl.Control;
+			control.ReviveButton.Handler = new NHandler.NControl.NRevivePopup.Revive();
+			control.CashReviveButton.Handler = new NHandler.NControl.NRevivePopup.ReviveDirect(false, false);
+			control.CashHyperReviveButton.Handler = new NHandler.NControl.NRevivePopup.ReviveDirect(false, true);
+			control.BuffFreezerItemUseButton.Handler = new NHandler.NControl.NRevivePopup.BuffFreezerCheck();
+
+			NGameObject.NControl.StackControl.Push(control);
+			control.Enable(false);
+
+			// 보급형 X 버튼 변경
+			CheerupPackagePopup.Update();
+		}
+	}
+}
