@@ -119,7 +119,7 @@ namespace NGameObject.NControl.NStarforceUpgrade
             var field = NGameObject.NObject.Static.Instance.Field;
 
             // 이펙트가 종료 되었는가?            
-            if (field.StarforceUpgrade.Control.UpgradeTab.Effect.IsFinished == false)
+            if (NGameProcess.NField.NFunction.StarforceUpgrade.Control.UpgradeTab.Effect.IsFinished == false)
                 return;
 
             // visible set 활성화

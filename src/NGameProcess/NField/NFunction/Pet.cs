@@ -281,6 +281,50 @@ namespace NGameProcess.NField.NFunction
 		}
 
 		/// <summary>
+		/// The buff skill list of a deck slot, for its buff skill; with one registered, the list
+		/// can also clear it.
+		/// </summary>
+		public static void BuffSkillShortcutsRegistPopupOpen(byte petDeckSlotIndex)
+		{
+			DeckSlot slot = GetSlot(petDeckSlotIndex);
+			OpenBuffSkillPopup(petDeckSlotIndex, 0, null != slot && null != slot.BuffSkill);
+		}
+
+		/// <summary>
+		/// Lists the buff skills of the skill table, each by its root skill: those the user has
+		/// learned can be registered, those of the user's job not yet learned are listed marked
+		/// impossible. Skill slot 0 is the deck slot's buff skill, 1 its set buff skill.
+		/// </summary>
+		internal static void OpenBuffSkillPopup(byte petDeckSlotIndex, int skillSlot, bool isRegisted)
+		{
+			var popup = PetSet.OpenShortcutsRegistPopup(NGameObject.NObject.NField.NControl.ShortcutsRegistPopup.SlotType.PetBuffSkill, isRegisted,
+				new NHandler.NControl.NShortcutRegistPopup.TouchPetBuffSkill(petDeckSlotIndex, skillSlot));
+			if (null == popup)
+				return;
+
+			Logic.NFeature.NProperty.SkillDeck skillDeck = Logic.Static.Entity.User.SkillDeck;
+			var job = Logic.Static.Entity.User.Property.Player.Job;
+			foreach (Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight skill in Logic.NTable.NFlyweight.NBattle.NSkill.Skill.Static.Instance.BinaryContainer)
+			{
+				if (false == skill.root || false == skill.BuffSkill)
+					continue;
+
+				Logic.NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight learned = skillDeck.SearchRoot(skill.Index);
+				if (null == learned && skill.Job != job)
+					continue;
+
+				var entry = new NGameObject.NObject.NField.NControl.ShortcutsRegistPopup.PetBuffSkill();
+				entry.slotType = NGameObject.NObject.NField.NControl.ShortcutsRegistPopup.SlotType.PetBuffSkill;
+				entry.PetDeckSlotIndex = petDeckSlotIndex;
+				entry.slotNum = skill.Index;
+				entry.slotSubNum = skillSlot;
+				entry.SkillFlyweight = ((null != learned) ? learned : skill).pair as ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight;
+				entry.RegistEnableSkill = null != learned;
+				popup.DicSlot.Add(popup.DicSlot.Count, entry);
+			}
+		}
+
+		/// <summary>
 		/// Draws the feed popup of a deck slot: the level and experience before and after one
 		/// feed, and the feed the bag holds.
 		/// </summary>

@@ -35,9 +35,9 @@ namespace NGameProcess.NField.NFunction
 		{
 			get
 			{
-				var field = NGameObject.NObject.Static.Instance.Field;
-				if (field.StarforceUpgrade != null) { return field.StarforceUpgrade.Control; }
-				return field.ItemPopupUpgradePopup == null ? null : field.ItemPopupUpgradePopup.Control;
+				var fieldObject = NGameObject.NObject.Static.Instance.Field;
+				if (fieldObject.StarforceUpgrade != null) { return fieldObject.StarforceUpgrade.Control; }
+				return fieldObject.ItemPopupUpgradePopup == null ? null : fieldObject.ItemPopupUpgradePopup.Control;
 			}
 		}
 

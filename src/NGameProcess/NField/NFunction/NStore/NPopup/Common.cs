@@ -83,8 +83,28 @@ namespace NGameProcess.NField.NFunction.NStore.NPopup
             row.Price = price;
             row.SetStackCount(cristalShop.StackCount);
             row.CheckObject.SetActive(true);
-            row.HaveItemObject.SetActive(false);
+            row.HaveItemObject.SetActive(IsHaveItem(cristalShop.ItemFlyweight));
             popup.PaymentCash += price;
+        }
+
+        /// <summary>
+        /// The player holds the item already: in the bag (a count of 0 is not held) or worn.
+        /// </summary>
+        private static bool IsHaveItem(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight)
+        {
+            Logic.NFeature.NProperty.Bag.Sort sort;
+            if (Logic.Static.Entity.User.Bag.SortTree.TryGetValue(itemFlyweight, out sort) && null != sort && 0 < sort.ItemCount)
+            {
+                return true;
+            }
+            foreach (Logic.NFeature.NProperty.Suit.Slot slot in Logic.Static.Entity.User.Property.Suit.ViewList)
+            {
+                if (itemFlyweight.Index == slot.Item.Base.Flyweight.Index)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>

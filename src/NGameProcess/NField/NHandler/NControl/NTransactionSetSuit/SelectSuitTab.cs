@@ -18,11 +18,11 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetSuit
                 (NGameObject.NControl.NTransactionSet.Suit.ETab)((int)
                     (UIBase.NComponent.Static.Instance.Temp.Key));
 
-            // The bag list is refreshed only when the bag shows the non-equip tab and the suit tab
+            // The bag list is refreshed only when the bag shows the Etc tab (the jewels) and the suit tab
             // is moving to or from Jewel.
             bool changeBag = false;
             if ((NGameObject.NObject.Static.Instance.Field.
-                Bag.Control.bag.Tab.SelectIndex == (int)NGameObject.NControl.NTransactionSet.Bag.ETab.NonEquip))
+                Bag.Control.bag.Tab.SelectIndex == (int)NGameObject.NControl.NTransactionSet.Bag.ETab.Etc))
             {
                 // The current tab is read here, before Change below overwrites it, so a switch
                 // away from Jewel is still detected.
