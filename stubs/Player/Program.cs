@@ -1,6 +1,7 @@
-// Stands in for the Unity player: creates the root GameObject with the game's start component
-// (NHandler.Main, found by name as a scene names its scripts), then runs frames until the given
-// count is reached or the game quits.
+// Stands in for the Unity player: creates what the start scene holds, the UI root "UIMain" with
+// its UIBase.UIMain component and the root GameObject with the game's start component
+// (NHandler.Main), both found by name as a scene names its scripts, then runs frames until the
+// given count is reached or the game quits.
 using System;
 using UnityEngine;
 
@@ -18,6 +19,10 @@ namespace Player
                 Console.Error.WriteLine("NHandler.Main is not in the build yet.");
                 return 1;
             }
+
+            Type uiMain = Type.GetType("UIBase.UIMain, Assembly-CSharp");
+            if (uiMain != null)
+                new GameObject("UIMain").AddComponent(uiMain);
 
             GameObject root = new GameObject("Main");
             root.AddComponent(main);

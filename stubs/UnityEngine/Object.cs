@@ -286,6 +286,7 @@ namespace UnityEngine
             copy.m_ActiveSelf = source.m_ActiveSelf;
             copy.m_Layer = source.m_Layer;
             copy.m_Tag = source.m_Tag;
+            copy.m_Placeholder = source.m_Placeholder;
             map[source] = copy;
             foreach (Component c in source.m_Components)
             {

@@ -131,6 +131,7 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object))
             {
                 GameObject go = new GameObject(assetName, false);
+                go.m_Placeholder = true;
                 asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
             }
             else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)

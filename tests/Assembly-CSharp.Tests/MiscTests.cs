@@ -66,7 +66,7 @@ namespace AssemblyCSharp.Tests
             var vehicles = Vehicle.Static.Instance;
             var fileList = Swift.Infra.NSheet.Static.FileList;
             var loader = fileList.LoaderTree["Client.Vehicle"];
-            string path = Path.GetTempFileName();
+            string path = System.IO.Path.GetTempFileName();
             // The table tool exports with links into the client tables switched on.
             Swift.Infra.NFlyweight.Static.Export = true;
             try
