@@ -96,7 +96,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGoldApple
             NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowDummyGoldAppleItemInfo(itemflyweight);
 
             // One period text is computed once and reused for all six variants.
-            string remainTime = NGameProcess.NField.NFunction.BoxInfoPopup.Common.GetPeriodText(itemflyweight, flyweight.PeriodCode.Flyweight);
+            string remainTime = NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup.Common.GetPeriodText(itemflyweight, flyweight.PeriodCode.Flyweight);
 
             //장비
             EquipInfoPopupSet equipInfoPopupSet = control.EquipInfoPopupSet;
