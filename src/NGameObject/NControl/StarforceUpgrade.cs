@@ -6,7 +6,7 @@ namespace NGameObject.NControl
 {
     /// <summary>
     /// Star force upgrade window with upgrade, transmission and toad hammer tabs plus its result,
-    /// notice and mini game popups.
+    /// notice, mini game, restore and upgrade reset popups.
     /// </summary>
     public class StarforceUpgrade : IControl
     {
@@ -33,6 +33,10 @@ namespace NGameObject.NControl
         public UpgradeNoticePopup UpgradeNoticePopup;
         public NStarforceUpgrade.UpgradeResultPopup UpgradeResultPopup;
         public UpgradeMiniGamePopup UpgradeMiniGamePopup;
+        public RestorePopup RestorePopup;
+        public InitializeAskPopup InitializeAskPopup;
+        public InitializeLackPopup InitializeLackPopup;
+        public InitializeResultPopup InitializeResultPopup;
 
         public FailPopup FailPopup;
 

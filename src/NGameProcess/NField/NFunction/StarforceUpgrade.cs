@@ -23,6 +23,10 @@ namespace NGameProcess.NField.NFunction
 		/// the cap.
 		/// </summary>
 		private static bool totalUpgradeChanceWasOverflowed = false;
+		/// <summary>
+		/// Set when OpenRestorePopup had to load the screen first; LoadComplete then opens it.
+		/// </summary>
+		private static bool openRestoreOnLoad = false;
 
 		public static Logic.NFeature.Item SelectedItem { get; set; }
 		public static NGameObject.NControl.NTransactionSet.BagSlot ItemSlot { get; set; }
@@ -57,6 +61,10 @@ namespace NGameProcess.NField.NFunction
 			starforce.UpgradeNoticePopup.gameObject.SetActive(false);
 			starforce.UpgradeResultPopup.gameObject.SetActive(false);
 			starforce.UpgradeMiniGamePopup.gameObject.SetActive(false);
+			starforce.RestorePopup.gameObject.SetActive(false);
+			starforce.InitializeAskPopup.gameObject.SetActive(false);
+			starforce.InitializeLackPopup.gameObject.SetActive(false);
+			starforce.InitializeResultPopup.gameObject.SetActive(false);
 
 			starforce.CloseButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.CloseMenu();
 			starforce.ButtonUpgradeTab.Handler = new NField.NHandler.NControl.NStarforceUpgrade.ButtonUpgradeTab();
@@ -146,6 +154,12 @@ namespace NGameProcess.NField.NFunction
 			else
 			{
 				SelectMenuTab(NGameObject.NControl.StarforceUpgrade.ETab.Transmission);
+			}
+
+			if (openRestoreOnLoad)
+			{
+				openRestoreOnLoad = false;
+				OpenRestorePopup();
 			}
 		}
 
@@ -789,6 +803,7 @@ namespace NGameProcess.NField.NFunction
 
 			// Reset so the next screen shows the over-cap notice again.
 			totalUpgradeChanceWasOverflowed = false;
+			openRestoreOnLoad = false;
 		}
 
 		public static void OpenUpgradeNoticePopup(string titleCode, string descCode)
@@ -2154,5 +2169,132 @@ namespace NGameProcess.NField.NFunction
 
 
 	#endregion 토드망치
+
+		#region 복구
+		/// <summary>
+		/// Opens the restore popup for the sealed SelectedItem. From the item popup the star force
+		/// screen is loaded first, and its LoadComplete opens the popup.
+		/// </summary>
+		public static void OpenRestorePopup()
+		{
+			if (Control == null)
+			{
+				OpenMenu();
+				openRestoreOnLoad = NGameObject.NObject.Static.Instance.Field.StarforceUpgrade != null;
+				return;
+			}
+
+			var restore = Control.RestorePopup;
+			restore.gameObject.SetActive(true);
+			restore.MainDialog.Root.SetActive(true);
+			restore.MainDialog.InputBlock.SetActive(false);
+			restore.MainDialog.Effect.gameObject.SetActive(false);
+			restore.AskDialog.Root.SetActive(false);
+			restore.ResultDialog.Root.SetActive(false);
+
+			// Both closing buttons use the screen's own close handler, which refreshes the item.
+			restore.MainDialog.ConfirmButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.OpenRestoreAsk();
+			restore.MainDialog.CloseButton.Handler = Control.CloseButton.Handler;
+			restore.AskDialog.ConfirmButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.StartRestore();
+			restore.AskDialog.CancelButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.CloseRestoreAsk();
+			restore.ResultDialog.ConfirmButton.Handler = Control.CloseButton.Handler;
+
+			var flyweight = SelectedItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			restore.MainDialog.ItemIcon.SetSpriteCustomSize(flyweight.IconName, 2);
+			restore.MainDialog.Crystal.SetText(NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)SelectedItem.Equip.UnsealCostFlyweight.Money.Value));
+		}
+
+		public static void OpenRestoreAsk()
+		{
+			var askDialog = Control.RestorePopup.AskDialog;
+			askDialog.Root.SetActive(true);
+			NGameObject.NControl.StackBackButton.Push(askDialog.CancelButton);
+			askDialog.Crystal.SetText(NGameProcess.NField.NFunction.Common.FormatMoneyType((ulong)SelectedItem.Equip.UnsealCostFlyweight.Money.Value));
+		}
+
+		public static void CloseRestoreAsk()
+		{
+			Control.RestorePopup.AskDialog.Root.SetActive(false);
+		}
+
+		/// <summary>
+		/// Sends the unseal request and plays the effect with input blocked; the popup calls
+		/// OpenRestoreResult when the effect ends.
+		/// </summary>
+		public static void StartRestore()
+		{
+			var restore = Control.RestorePopup;
+			CloseRestoreAsk();
+			restore.MainDialog.InputBlock.SetActive(true);
+			Logic.NPerform.NGame.NItem.QA_Unseal.Send(SelectedItem.Base.ItemNo);
+			restore.StartEffect();
+		}
+
+		public static void OpenRestoreResult()
+		{
+			var restore = Control.RestorePopup;
+			restore.MainDialog.InputBlock.SetActive(false);
+			restore.ResultDialog.Root.SetActive(true);
+
+			var flyweight = SelectedItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			restore.ResultDialog.ItemIcon.SetSpriteCustomSize(flyweight.IconName, 2);
+			restore.ResultDialog.itemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language));
+		}
+		#endregion 복구
+
+		#region 초기화
+		public static void OpenInitializeAskPopup()
+		{
+			var askPopup = Control.InitializeAskPopup;
+			askPopup.gameObject.SetActive(true);
+			askPopup.CancelButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.CancelInitializeAskPopup();
+			NGameObject.NControl.StackBackButton.Push(askPopup.CancelButton);
+
+			var flyweight = SelectedItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			askPopup.ItemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language));
+		}
+
+		/// <summary>
+		/// As with the upgrade notice, only one shortage is reported and money comes first.
+		/// </summary>
+		public static void OpenInitializeLackPopup(ulong lackMoney, int lackItem)
+		{
+			var lackPopup = Control.InitializeLackPopup;
+			lackPopup.gameObject.SetActive(true);
+			lackPopup.OkButton.Handler = new NField.NHandler.NControl.NStarforceUpgrade.CloseInitializeLackPopup();
+
+			var descMsg = string.Empty;
+			if (0ul < lackMoney)
+			{
+				var format = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeLackPopup_MethoDesc");
+				descMsg = string.Format(format, NGameProcess.NField.NFunction.Common.FormatMoneyType(lackMoney));
+			}
+			else if (0 < lackItem)
+			{
+				var format = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeLackPopup_ScrollDesc");
+				descMsg = string.Format(format, lackItem);
+			}
+			lackPopup.DescText.SetText(descMsg);
+		}
+
+		public static void CloseInitializeAskPopup()
+		{
+			Control.InitializeAskPopup.gameObject.SetActive(false);
+		}
+
+		public static void CloseInitializeLackPopup()
+		{
+			Control.InitializeLackPopup.gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// The upgrade tab is rebuilt, since the reset item starts again from zero stars.
+		/// </summary>
+		public static void CloseInitializeResultPopup()
+		{
+			Control.InitializeResultPopup.gameObject.SetActive(false);
+			BuildUpgradeTab(SelectedItem);
+		}
+		#endregion 초기화
 	}
 }
