@@ -1,3 +1,4 @@
+using NGameObject.NControl.NAttendentNormalPopup;
 using UIBase.NComponent;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,68 @@ namespace AssemblyCSharp.Tests
             screen.Open(3600, 0, 0, 0, 0, 0, 0, 2);
             Assert.False(screen.Clear.activeSelf);
             Assert.True(screen.Fail.activeSelf);
+        }
+
+        [Fact]
+        public void ThemaDungeonEventsGoToTheStrategyOfTheDungeonsType()
+        {
+            var flyweight = new Logic.NTable.NFlyweight.NThemaDungeon.ThemaDungeon.Flyweight();
+            flyweight.DungeonType.SetDefault("QuestDungeon");
+            Assert.IsType<NGameProcess.NField.NFunction.NStrategy.NThemaDungeon.QuestDungeon>(NGameProcess.NField.NFunction.NThemaDungeon.ThemaDungeon.GetStrategy(flyweight));
+
+            flyweight.DungeonType.SetDefault("NoSuchDungeon");
+            Assert.Null(NGameProcess.NField.NFunction.NThemaDungeon.ThemaDungeon.GetStrategy(flyweight));
+        }
+
+        private static AttendentDay Day()
+        {
+            var root = new GameObject("Day");
+            var day = root.AddComponent<AttendentDay>();
+            day.Title = Text(root);
+            day.ItemName = Text(root);
+            day.ItemCount = Text(root);
+            day.EffectPivot = Child(root).transform;
+            day.ItemIcon = Sprite(root);
+            day.MethoIcon = Sprite(root);
+            day.CashIcon = Sprite(root);
+            day.GoldLeafIcon = Sprite(root);
+            day.HotDayHighlight = Child(root);
+            day.TodayHighlight = Child(root);
+            day.PassMark = Child(root);
+            day.AttendentMark = Child(root);
+            day.GrayCover = Child(root);
+            return day;
+        }
+
+        [Fact]
+        public void MonthAttendanceBoardShowsTheMonthsRewardsWithTheDaysAttendedMarked()
+        {
+            // Day 1 gives money, day 2 gold leaf; the server counts one day attended.
+            var month = new Logic.NTable.NDynamic.AttendanceMonth();
+            month.DayTree.Add(1, new Logic.NTable.NDynamic.AttendanceMonth.Day(1, 3, 0, 1500, false, false));
+            month.DayTree.Add(2, new Logic.NTable.NDynamic.AttendanceMonth.Day(2, 5, 0, 7, true, false));
+            Logic.NTable.NDynamic.Static.Instance.AttendanceMonthContainer.Tree[month.Index] = month;
+            Logic.Static.Entity.Account.Attendent.AttendanceMonthTableIndex = (int)month.Index;
+            Logic.Static.Entity.Account.TimeRecord.AttendanceMonth = new Logic.NFeature.NProperty.TimeRecordAccount.Stock { subType = 1 };
+
+            AttendentDay[] days = { Day(), Day(), Day() };
+            NGameProcess.NField.NFunction.AttendentMonth.BuildDays(days);
+
+            Assert.Equal("1", days[0].Title.Label.text);
+            Assert.Equal("1,500", days[0].ItemCount.Label.text);
+            Assert.True(days[0].MethoIcon.gameObject.activeSelf);
+            Assert.True(days[0].AttendentMark.activeSelf);
+            Assert.True(days[0].TodayHighlight.activeSelf);
+
+            Assert.True(days[1].GoldLeafIcon.gameObject.activeSelf);
+            Assert.False(days[1].MethoIcon.gameObject.activeSelf);
+            Assert.True(days[1].HotDayHighlight.activeSelf);
+            Assert.False(days[1].AttendentMark.activeSelf);
+            Assert.False(days[1].TodayHighlight.activeSelf);
+
+            // The table has two days, so the third slot is hidden.
+            Assert.True(days[1].gameObject.activeSelf);
+            Assert.False(days[2].gameObject.activeSelf);
         }
     }
 }

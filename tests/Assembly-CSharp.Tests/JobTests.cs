@@ -100,8 +100,11 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(1, handler.Ups);
         }
 
-        // The lobby's back-key handler (registered for Escape by the lobby constructor) drops
-        // hidden entries and presses the topmost live back button only.
+        // The lobby's back-key handler drops hidden entries and presses the topmost live back
+        // button only. The lobby constructor registers it for Escape and the keyboard updater runs
+        // its OnUp on the key's release; the class is internal to the game and the stand-in's
+        // Input holds no key, so the test takes it by name and runs that OnUp. It ignores the key
+        // while there is no channel, so a connected one is set.
         [Fact]
         public void BackKeyPressesTheTopmostLiveBackButton()
         {
@@ -156,7 +159,8 @@ namespace AssemblyCSharp.Tests
                 ((GameObject)Resources.Load(UIBase.ReferenceCollection.Path.MANAGER_PATH + "UIDepthManager")).AddComponent<UIBase.DepthManager>();
                 new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             }
-            var table = ClientLogic.Table.NFlyweight.NUI.UI.Static.Instance;
+            // Touching the table registers its loader, as the client's table construct does at start.
+            Assert.NotNull(ClientLogic.Table.NFlyweight.NUI.UI.Static.Instance);
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.UI", "ui.csv",
                 "Sheet\nCode,Index,ResourcePath\nCode,Index,ResourcePath\nChangeNationPopup,9901,UI/Field/ChangeNationPopup\n"));
 
@@ -181,6 +185,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void LobbyJoinAnswerLandsOnTheAccount()
         {
+            Started();
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Socket server;
@@ -197,16 +202,16 @@ namespace AssemblyCSharp.Tests
                 Logic.NPerform.NGame.NJoin.QA_ReturnLobby.Send();
 
                 var writer = new Writer(0x10030104u);
-                writer.Write((byte)0);
-                writer.Write(new DateTime(2026, 1, 2));
-                writer.Write(1234L);
-                writer.Write(new DateTime(2026, 1, 1));
-                writer.Write(new DateTime(2025, 12, 31));
-                writer.Write((byte)3);
-                writer.Write(0);
-                writer.Write(0);
-                writer.Write((byte)0);
-                writer.Write(0);
+                writer.Write((byte)0);                      // ack: success
+                writer.Write(new DateTime(2026, 1, 2));     // server time
+                writer.Write(1234L);                        // cash
+                writer.Write(new DateTime(2026, 1, 1));     // last login
+                writer.Write(new DateTime(2025, 12, 31));   // last logout
+                writer.Write((byte)3);                      // character slots
+                writer.Write(0);                            // characters
+                writer.Write(0);                            // count limits
+                writer.Write((byte)0);                      // time records
+                writer.Write(0);                            // account limiters
                 server.Send(writer.ToArray());
 
                 for (int i = 0; i < 500 && !Logic.Static.Entity.IsRun; i++)
