@@ -34,6 +34,17 @@ namespace NGameProcess.NField.NStatic
 			Logic.NEvent.Static.GameMail         = new NHandler.NSwift.GameMail();
 			Logic.NEvent.Static.GameThemaDungeon = new NHandler.NSwift.GameThemaDungeon();
 			Logic.NEvent.Static.Login            = new NHandler.NSwift.Login();
+			Logic.NEvent.Static.GameItem         = new NHandler.NSwift.GameItem();
+			Logic.NEvent.Static.GameParty        = new NHandler.NSwift.GameParty();
+			Logic.NEvent.Static.GameExpedition   = new NHandler.NSwift.GameExpedition();
+			Logic.NEvent.Static.GameFriend       = new NHandler.NSwift.GameFriend();
+			Logic.NEvent.Static.GameMiniDungeon  = new NHandler.NSwift.GameMiniDungeon();
+			Logic.NEvent.Static.GameQuest        = new NHandler.NSwift.GameQuest();
+			Logic.NEvent.Static.GameRanking      = new NHandler.NSwift.GameRanking();
+			Logic.NEvent.Static.GameStore        = new NHandler.NSwift.GameStore();
+			Logic.NEvent.Static.GameCashShop     = new NHandler.NSwift.GameCashShop();
+			Logic.NEvent.Static.GameCristalShop  = new NHandler.NSwift.GameCristalShop();
+			Logic.NEvent.Static.GameEvent        = new NHandler.NSwift.GameEvent();
 
 			// 재접속 허용 (the destructor forbids it again).
 			Logic.Static.Entity.Session.Reconnectable = true;
