@@ -57,6 +57,28 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The lobby's back-key handler, registered for Escape, as the keyboard updater runs it on the
+        // key's release; it ignores the key while there is no channel, so a connected one is set.
+        private static void PressBackKey()
+        {
+            Type exitType = typeof(StackBackButton).Assembly.GetType("NGameProcess.NLobby.NHandler.NControl.Exit");
+            var exit = (IHandler)Activator.CreateInstance(exitType, true);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Socket server;
+            Logic.Static.Entity.Channel = OpenChannel(listener, out server);
+            try
+            {
+                exit.OnUp();
+            }
+            finally
+            {
+                Logic.Static.Entity.Channel = null;
+                server.Close();
+                listener.Stop();
+            }
+        }
+
         private static CUIButton Button(Handler handler)
         {
             var button = new GameObject("Button").AddComponent<CUIButton>();
@@ -103,11 +125,14 @@ namespace AssemblyCSharp.Tests
         // The lobby's back-key handler drops hidden entries and presses the topmost live back
         // button only. The lobby constructor registers it for Escape and the keyboard updater runs
         // its OnUp on the key's release; the class is internal to the game and the stand-in's
-        // Input holds no key, so the test takes it by name and runs that OnUp. It ignores the key
-        // while there is no channel, so a connected one is set.
+        // Input holds no key, so the test takes it by name and runs that OnUp (PressBackKey).
         [Fact]
         public void BackKeyPressesTheTopmostLiveBackButton()
         {
+            while (StackBackButton.Count > 0)
+            {
+                StackBackButton.Pop();
+            }
             var lower = new Handler();
             var upper = new Handler();
             var hidden = new Handler();
@@ -117,22 +142,7 @@ namespace AssemblyCSharp.Tests
             StackBackButton.Push(gone);
             gone.gameObject.SetActive(false);
 
-            Type exitType = typeof(StackBackButton).Assembly.GetType("NGameProcess.NLobby.NHandler.NControl.Exit");
-            var exit = (IHandler)Activator.CreateInstance(exitType, true);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Socket server;
-            Logic.Static.Entity.Channel = OpenChannel(listener, out server);
-            try
-            {
-                exit.OnUp();
-            }
-            finally
-            {
-                Logic.Static.Entity.Channel = null;
-                server.Close();
-                listener.Stop();
-            }
+            PressBackKey();
 
             Assert.Equal(0, hidden.Ups);
             Assert.Equal(1, upper.Ups);
@@ -145,9 +155,10 @@ namespace AssemblyCSharp.Tests
         }
 
         // A field popup's UI row names its prefab; the loader hands the object control to the
-        // callback with the prefab's control attached, and unload lets the control go.
+        // callback with the prefab's control attached, opening it pushes its back button, and the
+        // back key runs that button, whose handler unloads the popup.
         [Fact]
-        public void FieldUiLoadsIntoItsObjectControlAndUnloads()
+        public void AFieldPopupLoadsOpensAndClosesThroughTheBackKey()
         {
             Started();
             // The title's resource step sets where resources come from, as the client settings say.
@@ -175,7 +186,25 @@ namespace AssemblyCSharp.Tests
             Assert.NotNull(popup.Control);
             Assert.Same(popup.Flyweight, popup.Control.Flyweight);
 
-            NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ChangeNationPopup>.Unload(popup);
+            // Opened as the nation button's load callback opens it; its back button is its cancel,
+            // whose handler unloads it.
+            var field = (NGameObject.NObject.Field)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(NGameObject.NObject.Field));
+            NGameObject.NObject.Static.Instance.Field = field;
+            field.ChangeNationPopup = popup;
+            try
+            {
+                popup.Control.Enable(true);
+                popup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NChangeNationPopup.Cancel();
+                Assert.True(popup.Control.IsEnabled());
+
+                PressBackKey();
+            }
+            finally
+            {
+                NGameObject.NObject.Static.Instance.Field = null;
+            }
+
+            Assert.Null(field.ChangeNationPopup);
             Assert.Null(popup.Control);
             Assert.True(popup.Resource.DestroyWait);
         }
