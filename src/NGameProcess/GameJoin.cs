@@ -44,7 +44,7 @@ namespace NGameProcess
                         // Association, job and level are sent to Tapjoy before the field starts,
                         // so they are set before any field event is tracked.
                         NGameObject.NTapjoy.TapjoyListener.SetAssociation(association);
-                        NGameObject.NTapjoy.TapjoyListener.SetJobCode(Logic.Static.Entity.User.Property.Player.Job.Index.Value);
+                        NGameObject.NTapjoy.TapjoyListener.SetJobCode(Logic.Static.Entity.User.Property.Player.Job.Code.Value);
                         NGameObject.NTapjoy.TapjoyListener.SetUserLevel(Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value);
 
                         NField.Facade.Start();

@@ -28,7 +28,7 @@ namespace NGameObject.NTapjoy
     public static bool DebugEnabled { get; private set; }
     public static string Account { get; private set; }
     public static string Association { get; private set; }
-    public static int JobCode { get; private set; }
+    public static string JobCode { get; private set; }
     public static int UserLevel { get; private set; }
     public static int UserFriendCount { get; private set; }
     public static bool PushAcceptable { get; private set; }
@@ -48,7 +48,7 @@ namespace NGameObject.NTapjoy
     public static void SetDebugEnabled(bool enabled) { DebugEnabled = enabled; }
     public static void SetAccount(string account) { Account = account; }
     public static void SetAssociation(string association) { Association = association; }
-    public static void SetJobCode(int jobCode) { JobCode = jobCode; }
+    public static void SetJobCode(string jobCode) { JobCode = jobCode; }
     public static void SetUserLevel(int level) { UserLevel = level; }
     public static void SetUserFreindCount(int count) { UserFriendCount = count; }
     public static void SetPushAcceptable(bool acceptable) { PushAcceptable = acceptable; }

@@ -14,19 +14,5 @@ namespace NGameObject.NControl.NAuction
         {
             get { return 0 < taskQueue.Count; }
         }
-
-        public void Add(Action task)
-        {
-            taskQueue.Enqueue(task);
-        }
-
-        /// <summary>
-        /// Runs the next waiting request, if any.
-        /// </summary>
-        public void RunNext()
-        {
-            if (0 < taskQueue.Count)
-                taskQueue.Dequeue()();
-        }
     }
 }

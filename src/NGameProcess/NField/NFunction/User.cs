@@ -8,8 +8,7 @@ namespace NGameProcess.NField.NFunction
 	/// </summary>
 	public static class User
 	{
-		// The player's bag and property, as the field functions read them.
-		public static Logic.NFeature.NProperty.Bag Bag { get { return Logic.Static.Entity.User.Bag; } }
+		// The player's property, as the field functions read it.
 		public static Logic.NFeature.NAgent.Property Property { get { return Logic.Static.Entity.User.Property; } }
 
 		/// <summary>
