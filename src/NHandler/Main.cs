@@ -34,6 +34,12 @@ namespace NHandler
             Logic.NSystem.Static.Open(new Logic.NSystem.InfraTrace());
             Logic.NRegion.Setup.Open("Local");
 
+            // Every table is made, with its loader registered, before the title loads them; then
+            // the strategy registers that the tables' rows resolve to.
+            Logic.Static.Construct();
+            new ClientLogic.Table.Construct();
+            NGameProcess.NStatic.Facade.Construct();
+
             NBase.Static.Instance.Open(this);
         }
 

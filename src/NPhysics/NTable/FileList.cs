@@ -127,8 +127,6 @@ namespace NPhysics.NTable
         /// </summary>
         public List<string> Export(string root)
         {
-            root = root.ToLower();
-
             List<string> list = new List<string>();
 
             string mainFileName = "physicx_terrain.tbl";

@@ -12,12 +12,11 @@ namespace NGameProcess.NTitle.NState
         }
 		public static string LoadText( Encoding encoding, string path )
         {
-			// Returns null for a missing file and an empty string otherwise; the file's contents
-			// are not read.
+			// Returns null for a missing file, otherwise the file's text in the given encoding.
 			if( File.Exists( path ) == false )
 				return null;
 
-			return string.Empty;
+			return File.ReadAllText( path, encoding );
         }
 	}
 }

@@ -196,7 +196,6 @@ namespace Swift.Infra.NSheet {
         }
 
         public List<string> Export(string root, DateTime version) {
-            root = root.ToLower();
             List<string> exportList = new List<string>();
             {
                 // The version file is written first. Import reads it and stops at once if it
@@ -208,8 +207,8 @@ namespace Swift.Infra.NSheet {
             }
             foreach (var pair in loaderTree) {
                 if (pair.Value.Serializer != null) {
-                    // File names are lowercased and so is root, so export and import agree on
-                    // systems whose file names are case-sensitive.
+                    // File names are lowercased, as Import reads them, so export and import agree
+                    // on systems whose file names are case-sensitive.
                     string fileName = (pair.Key + ".tbl").ToLower();
                     exportList.Add(fileName);
 
