@@ -287,6 +287,7 @@ namespace UnityEngine
             copy.m_Layer = source.m_Layer;
             copy.m_Tag = source.m_Tag;
             copy.m_Placeholder = source.m_Placeholder;
+            copy.m_ViewValues = source.m_ViewValues;
             map[source] = copy;
             foreach (Component c in source.m_Components)
             {

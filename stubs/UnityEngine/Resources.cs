@@ -1,6 +1,8 @@
-// Stands in for the Unity engine: Resources and TextAsset (text files under <BaseDirectory>/Resources, placeholders for art).
+// Stands in for the Unity engine: Resources and TextAsset (text files under <BaseDirectory>/Resources, placeholders for art;
+// a prefab is a blank placeholder that takes the values its <path>.prefab file gives its components).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -63,7 +65,7 @@ namespace UnityEngine
             }
             foreach (string candidate in Directory.GetFiles(dir, file + ".*"))
             {
-                if (Path.GetFileNameWithoutExtension(candidate) == file)
+                if (Path.GetFileNameWithoutExtension(candidate) == file && !IsPrefab(candidate))
                 {
                     return candidate;
                 }
@@ -109,6 +111,10 @@ namespace UnityEngine
             {
                 foreach (string file in Directory.GetFiles(dir))
                 {
+                    if (IsPrefab(file))
+                    {
+                        continue;
+                    }
                     assets.Add(new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file)));
                 }
             }
@@ -132,6 +138,7 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(assetName, false);
                 go.m_Placeholder = true;
+                go.m_ViewValues = PrefabValues(where);
                 asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
             }
             else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
@@ -145,6 +152,52 @@ namespace UnityEngine
             }
             s_Placeholders[key] = asset;
             return asset;
+        }
+
+        private static bool IsPrefab(string file)
+        {
+            return Path.GetExtension(file) == ".prefab";
+        }
+
+        // The values a prefab gives its components, from Resources/<path>.prefab: one
+        // "child/path/Component.field = value" a line (no child path for the prefab's own
+        // components, '#' starts a comment), applied as each component is added (GameObject).
+        private static Dictionary<string, string> PrefabValues(string where)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            if (!File.Exists(file))
+            {
+                return values;
+            }
+            foreach (string line in File.ReadAllLines(file))
+            {
+                int eq = line.IndexOf('=');
+                if (eq > 0 && !line.TrimStart().StartsWith("#"))
+                {
+                    values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                }
+            }
+            return values;
+        }
+
+        internal static object PrefabValue(string value, Type type)
+        {
+            if (type.IsEnum)
+            {
+                return Enum.Parse(type, value);
+            }
+            if (type.IsArray)
+            {
+                string[] items = value.Length == 0 ? new string[0] : value.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    array.SetValue(PrefabValue(items[i].Trim(), type.GetElementType()), i);
+                }
+                return array;
+            }
+            return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object

@@ -16,12 +16,6 @@ namespace AssemblyCSharp.Tests
             for (int frame = 0; frame < 300 && null == NGameObject.NObject.Static.Instance.Title; frame++)
             {
                 FrameLoop.RunFrame();
-                NGameObject.NObject.Logo logo = NGameObject.NObject.Static.Instance.Logo;
-                if (null != logo)
-                {
-                    // The blank logo art carries the component's looping default; the game's logo plays once.
-                    logo.LogoControl.Control.SpriteAnim.Repeat = false;
-                }
             }
 
             Assert.NotNull(NGameObject.NObject.Static.Instance.Title);
