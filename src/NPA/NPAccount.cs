@@ -1,6 +1,13 @@
 // Stands in for the Toy SDK: NPAccount, its account, push, banner, screen and game-platform calls (kept in src/NPA for its NPLoginType and NPResult).
-// It signs nobody in and reaches no network: each request is answered at once with CODE_NETWORK_UNAVAILABLE.
+// It reaches no network and answers each request at once: entry, country, push and guest sign-in succeed, with a guest
+// account made once on this machine and kept beside the program; the rest (other sign-ins, plates, banners, the game
+// platform, achievements) answer CODE_NETWORK_UNAVAILABLE.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
 using UnityEngine;
 
 namespace NPA
@@ -33,19 +40,97 @@ namespace NPA
             listener.OnResult(Unavailable(requestTag));
         }
 
-        public void pushInit(INPGCMListener listener, string senderId) { listener.OnGCMResult((int)NPErrorCode.CODE_NETWORK_UNAVAILABLE); }
+        /// <summary>
+        /// The guest account of this machine ("npsn", "npaCode"), made at the first guest sign-in and kept in a file
+        /// beside the program, as the SDK keeps it on a device.
+        /// </summary>
+        private static string GuestFile { get { return Path.Combine(AppContext.BaseDirectory, "ToyGuest.json"); } }
 
-        public void EnterToy(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeEnterToy); }
+        private JsonObject account;
 
-        public void GetCountryFromServer(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeGetCountry); }
+        /// <summary>
+        /// The token of the current sign-in, null while nobody is signed in.
+        /// </summary>
+        private string token;
 
-        public void Login(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeLogin); }
+        private static JsonObject Guest()
+        {
+            if (File.Exists(GuestFile))
+            {
+                return (JsonObject)JsonNode.Parse(File.ReadAllText(GuestFile));
+            }
+            JsonObject guest = new JsonObject();
+            guest["npsn"] = System.Random.Shared.NextInt64(1, long.MaxValue).ToString(CultureInfo.InvariantCulture);
+            guest["npaCode"] = Guid.NewGuid().ToString("N").ToUpperInvariant();
+            File.WriteAllText(GuestFile, guest.ToJsonString());
+            return guest;
+        }
 
-        public void Login(NPLoginType loginType, INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeLogin); }
+        public void pushInit(INPGCMListener listener, string senderId) { listener.OnGCMResult((int)NPErrorCode.Success); }
 
-        public void Logout(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeLogout); }
+        public void EnterToy(INPListener listener) { listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeEnterToy, new JsonObject())); }
 
-        public void GetUserInfo(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeGetUserInfo); }
+        /// <summary>
+        /// The country of this machine's region; a machine without one (the invariant culture) is taken to be in the
+        /// country of the SDK's locale.
+        /// </summary>
+        public void GetCountryFromServer(INPListener listener)
+        {
+            string country = CultureInfo.CurrentCulture.Name.Length > 0 ? RegionInfo.CurrentRegion.TwoLetterISORegionName : locale.ToString().Substring(locale.ToString().IndexOf('_') + 1);
+            JsonObject result = new JsonObject();
+            result["country"] = country;
+            listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeGetCountry, result));
+        }
+
+        /// <summary>
+        /// Signs in the account of this machine, which can only be its guest.
+        /// </summary>
+        public void Login(INPListener listener) { Login(NPLoginType.NPLoginTypeGuest, listener); }
+
+        /// <summary>
+        /// Only the guest signs in; no other login service is reachable.
+        /// </summary>
+        public void Login(NPLoginType loginType, INPListener listener)
+        {
+            if (loginType != NPLoginType.NPLoginTypeGuest)
+            {
+                Answer(listener, NPRequestTypeTag.NPRequestTypeLogin);
+                return;
+            }
+            account = Guest();
+            token = Convert.ToBase64String(RandomNumberGenerator.GetBytes(32));
+            listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeLoginWithGuest, new JsonObject()));
+        }
+
+        public void Logout(INPListener listener)
+        {
+            token = null;
+            listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeLogout, new JsonObject()));
+        }
+
+        /// <summary>
+        /// The signed-in guest: its number, code and token, no Cyletix account (NexonSN 0) and no push agreement.
+        /// </summary>
+        public void GetUserInfo(INPListener listener)
+        {
+            if (null == token)
+            {
+                listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeGetUserInfo, NPErrorCode.CODE_NEED_AUTH));
+                return;
+            }
+            JsonObject nkUserInfo = new JsonObject();
+            nkUserInfo["NexonSN"] = "0";
+            JsonObject npsnUserInfo = new JsonObject();
+            npsnUserInfo["memType"] = ((int)NPLoginType.NPLoginTypeGuest).ToString(CultureInfo.InvariantCulture);
+            JsonObject result = new JsonObject();
+            result["npsn"] = (string)account["npsn"];
+            result["npaCode"] = (string)account["npaCode"];
+            result["npToken"] = token;
+            result["pushAgree"] = 0;
+            result["nkUserInfo"] = nkUserInfo;
+            result["npsnUserInfo"] = npsnUserInfo;
+            listener.OnResult(new NPResult(NPRequestTypeTag.NPRequestTypeGetUserInfo, result));
+        }
 
         public void UnregisterService(INPListener listener) { Answer(listener, NPRequestTypeTag.NPRequestTypeUnregisterSVC); }
 

@@ -16,5 +16,17 @@ namespace NPA
             this.errorCode = (int)errorCode;
             this.resultJson = SimpleJSON.JSON.Parse("{\"errorCode\":" + this.errorCode + "}");
         }
+
+        /// <summary>
+        /// A successful answer with its result: {"errorCode":0,"result":{...}}.
+        /// </summary>
+        public NPResult(NPRequestTypeTag requestTag, System.Text.Json.Nodes.JsonObject result)
+        {
+            this.requestTag = requestTag;
+            System.Text.Json.Nodes.JsonObject body = new System.Text.Json.Nodes.JsonObject();
+            body["errorCode"] = 0;
+            body["result"] = result;
+            this.resultJson = new SimpleJSON.JSONNode(body);
+        }
     }
 }
