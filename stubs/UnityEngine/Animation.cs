@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: legacy Animation, AnimationClip, AnimationState and AnimationCurve (curves evaluate; nothing moves).
+// Stands in for the Unity engine: legacy Animation, AnimationClip, AnimationState, AnimationEvent and AnimationCurve (curves
+// evaluate; nothing moves; a playing clip's events are sent to its GameObject as their times pass).
 using System;
 using System.Collections.Generic;
 
@@ -73,15 +74,34 @@ namespace UnityEngine
         }
     }
 
+    public sealed class AnimationEvent
+    {
+        public float time { get; set; }
+
+        public string functionName { get; set; }
+    }
+
     public sealed class AnimationClip : Object
     {
         private readonly Dictionary<string, AnimationCurve> m_Curves = new Dictionary<string, AnimationCurve>();
+        private readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
+
+        public AnimationEvent[] events { get { return m_Events.ToArray(); } }
+
+        public void AddEvent(AnimationEvent evt)
+        {
+            m_Events.Add(evt);
+        }
 
         public float length
         {
             get
             {
                 float end = 0f;
+                foreach (AnimationEvent evt in m_Events)
+                {
+                    end = Mathf.Max(end, evt.time);
+                }
                 foreach (AnimationCurve curve in m_Curves.Values)
                 {
                     foreach (Keyframe key in curve.keys)
@@ -134,11 +154,54 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour
     {
+        private static readonly List<Animation> s_Playing = new List<Animation>();
+
         private readonly List<AnimationState> m_States = new List<AnimationState>();
         private AnimationState m_Playing;
         private float m_PlayStart;
+        // The clip time up to which the playing clip's events have been sent (-1 before its first frame).
+        private float m_EventsSent;
 
         public AnimationClip clip { get; set; }
+
+        public bool playAutomatically { get; set; } = true;
+
+        // The GameObject became active in the scene: the default clip starts, as it does on enable.
+        internal void Activated()
+        {
+            if (playAutomatically && m_Enabled && m_GameObject.m_InScene)
+            {
+                Play();
+            }
+        }
+
+        // Each frame, after Update: every playing clip sends the events whose times have passed; an ended clip stops.
+        internal static void SendEvents()
+        {
+            foreach (Animation animation in s_Playing.ToArray())
+            {
+                AnimationState state = animation.m_Playing;
+                if (animation.m_Destroyed || state == null || !animation.isActiveAndEnabled)
+                {
+                    s_Playing.Remove(animation);
+                    continue;
+                }
+                float t = state.time + state.speed * (Time.time - animation.m_PlayStart);
+                foreach (AnimationEvent evt in state.clip.events)
+                {
+                    if (evt.time > animation.m_EventsSent && evt.time <= t)
+                    {
+                        animation.gameObject.SendMessage(evt.functionName);
+                    }
+                }
+                animation.m_EventsSent = t;
+                if (t >= state.length)
+                {
+                    animation.m_Playing = null;
+                    s_Playing.Remove(animation);
+                }
+            }
+        }
 
         public AnimationState this[string name]
         {
@@ -181,6 +244,11 @@ namespace UnityEngine
             }
             m_Playing = state;
             m_PlayStart = Time.time;
+            m_EventsSent = -1f;
+            if (!s_Playing.Contains(this))
+            {
+                s_Playing.Add(this);
+            }
             return true;
         }
 

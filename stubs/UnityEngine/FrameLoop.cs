@@ -85,6 +85,7 @@ namespace UnityEngine
             SendToStarted("Update");
             ResumeCoroutines(PhaseUpdate);
             RunInvokes();
+            Animation.SendEvents();
             SendToStarted("LateUpdate");
             FlushDestroys();
 

@@ -139,6 +139,13 @@ namespace UnityEngine
                 GameObject go = new GameObject(assetName, false);
                 go.m_Placeholder = true;
                 go.m_ViewValues = PrefabValues(where);
+                foreach (KeyValuePair<string, string> pair in go.m_ViewValues)
+                {
+                    if (pair.Value == null)
+                    {
+                        go.AddComponent(ComponentType(pair.Key));
+                    }
+                }
                 asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
             }
             else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
@@ -161,7 +168,8 @@ namespace UnityEngine
 
         // The values a prefab gives its components, from Resources/<path>.prefab: one
         // "child/path/Component.field = value" a line (no child path for the prefab's own
-        // components, '#' starts a comment), applied as each component is added (GameObject).
+        // components, '#' starts a comment), applied as each component is added (GameObject);
+        // a line "Component" alone is a component that the prefab's root holds though no code asks for it.
         private static Dictionary<string, string> PrefabValues(string where)
         {
             string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
@@ -173,16 +181,45 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(file))
             {
                 int eq = line.IndexOf('=');
-                if (eq > 0 && !line.TrimStart().StartsWith("#"))
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
                 {
-                    values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                    continue;
                 }
+                values[(eq > 0 ? line.Substring(0, eq) : line).Trim()] = eq > 0 ? line.Substring(eq + 1).Trim() : null;
             }
             return values;
         }
 
+        private static Type ComponentType(string name)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                foreach (Type type in assembly.GetTypes())
+                {
+                    if (type.Name == name && typeof(Component).IsAssignableFrom(type))
+                    {
+                        return type;
+                    }
+                }
+            }
+            return null;
+        }
+
         internal static object PrefabValue(string value, Type type)
         {
+            if (type == typeof(AnimationClip))
+            {
+                // "name: time function, ...": the clip's art is blank, but it sends its events.
+                int colon = value.IndexOf(':');
+                AnimationClip clip = new AnimationClip();
+                clip.name = value.Substring(0, colon).Trim();
+                foreach (string evt in value.Substring(colon + 1).Split(','))
+                {
+                    string[] parts = evt.Trim().Split(' ');
+                    clip.AddEvent(new AnimationEvent { time = float.Parse(parts[0], CultureInfo.InvariantCulture), functionName = parts[1] });
+                }
+                return clip;
+            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, value);
