@@ -33,8 +33,8 @@ public class Debug
 	
 	/// <summary>
 	/// Without ENABLE_LOG defined in the calling assembly, calls to these methods and the
-	/// evaluation of their arguments are removed at compile time. Even with it defined, the bodies
-	/// are empty, so nothing is logged or drawn.
+	/// evaluation of their arguments are removed at compile time. With it defined, the log calls
+	/// pass through to Unity; the draw and break calls do nothing.
 	/// </summary>
 	[Conditional("ENABLE_LOG")]
 	public static void Break()
@@ -94,40 +94,48 @@ public class Debug
 	[Conditional("ENABLE_LOG")]
 	public static void Log(object message)
 	{
+		UnityEngine.Debug.Log(message);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void Log(object message, UnityEngine.Object context)
 	{
+		UnityEngine.Debug.Log(message, context);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogError(object message)
 	{
+		UnityEngine.Debug.LogError(message);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogError(object message, UnityEngine.Object context)
 	{
+		UnityEngine.Debug.LogError(message, context);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogException(Exception exception)
 	{
+		UnityEngine.Debug.LogException(exception);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogException(Exception exception, UnityEngine.Object context)
 	{
+		UnityEngine.Debug.LogException(exception, context);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogWarning(object message)
 	{
+		UnityEngine.Debug.LogWarning(message);
 	}
 	
 	[Conditional("ENABLE_LOG")]
 	public static void LogWarning(object message, UnityEngine.Object context)
 	{
+		UnityEngine.Debug.LogWarning(message, context);
 	}
 }
