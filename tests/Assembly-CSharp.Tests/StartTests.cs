@@ -6,19 +6,26 @@ namespace AssemblyCSharp.Tests
     public class StartTests
     {
         // The player wakes the scene's UI root and NHandler.Main; the logo scene checks the
-        // version against the build-in version table, plays its logo once and starts the title scene.
+        // version against the build-in version table, plays its logo once and starts the title
+        // scene, which signs in, loads its resources and tables and comes to the server join.
         [Fact]
-        public void TheStartGoesFromTheLogoSceneToTheTitleScene()
+        public void TheStartGoesFromTheLogoToTheTitlesServerJoin()
         {
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();
 
-            for (int frame = 0; frame < 300 && null == NGameObject.NObject.Static.Instance.Title; frame++)
+            for (int frame = 0; frame < 3000 && !(TitleState() is NGameProcess.NTitle.NState.ServerJoin); frame++)
             {
                 FrameLoop.RunFrame();
             }
 
-            Assert.NotNull(NGameObject.NObject.Static.Instance.Title);
+            Assert.IsType<NGameProcess.NTitle.NState.ServerJoin>(TitleState());
+        }
+
+        private static object TitleState()
+        {
+            NGameObject.NObject.Title title = NGameObject.NObject.Static.Instance.Title;
+            return null == title ? null : title.State;
         }
     }
 }
