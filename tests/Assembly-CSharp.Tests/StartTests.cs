@@ -11,6 +11,11 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheStartGoesFromTheLogoToTheTitlesServerJoin()
         {
+            Isolated.Run(typeof(StartTests), nameof(StartToTheServerJoin));
+        }
+
+        private static void StartToTheServerJoin()
+        {
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();
 
