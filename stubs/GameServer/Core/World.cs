@@ -1,0 +1,265 @@
+// Stands in for the game's login and game servers: the small world they keep in memory (accounts by
+// login ID, their characters, the server groups and their channels, the tickets of a move to the
+// game server).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Account
+    {
+        public string ID;
+        public string AccountNo;
+        public long Cash;
+        public byte SlotCount;
+        public DateTime LastLoginTime;
+        public DateTime LastLogoutTime;
+        public List<Character> CharacterList = new List<Character>();
+    }
+
+    public class Character
+    {
+        public long No;
+        public uint Handle;
+        public string Name;
+        public ushort Job;
+        public ushort Gender;
+        public ushort Level;
+        public long Experience;
+        public ushort World;
+        public ushort Terrain;
+        public int TerrainOffset;
+        public bool DirectionX;
+        public ushort Body;
+        public ushort Ear;
+        public ushort Face;
+        public ushort Hair;
+        public ushort HairColor;
+        public ushort LensColor;
+        /// <summary>
+        /// The equipment it wears (cloth, top, bottom, shoes as it was created).
+        /// </summary>
+        public List<Item> Suit = new List<Item>();
+        public long Money;
+        public long Health;
+        public int Mana;
+        public int Stamina;
+        /// <summary>
+        /// Where it stands in its terrain, and since which tick of the client's clock.
+        /// </summary>
+        public int PositionX;
+        public ulong PositionTick;
+        public List<Item> Bag = new List<Item>();
+        public DateTime CreateTime;
+        public DateTime LastLoginTime;
+        /// <summary>
+        /// Waiting to be deleted at LeaveTime.
+        /// </summary>
+        public bool Leaving;
+        public DateTime LeaveTime;
+    }
+
+    public class Item
+    {
+        public enum EKind
+        {
+            Normal,
+            Equip,
+        }
+
+        public ulong No;
+        public ushort Index;
+        public EKind Kind;
+        public int Count = 1;
+
+        /// <summary>
+        /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
+        /// stack count of a normal item or the plain state of an equipment (not sealed, not
+        /// upgraded, no options, no potential, no label).
+        /// </summary>
+        public void Write(Swift.Infra.Network.Packet.Writer writer, long ownerNo)
+        {
+            writer.Write(No);
+            writer.Write(Index);
+            writer.Write(0);                  // bind
+            writer.Write(ownerNo);
+            writer.Write(0);                  // karma scissors
+            writer.Write(true);               // period: endless
+            if (EKind.Normal == Kind)
+            {
+                writer.Write(Count);
+                return;
+            }
+            writer.Write(false);              // sealed
+            writer.Write(0);                  // upgrades
+            writer.Write(0);                  // options
+            writer.Write(false);              // valued
+            writer.Write(0);                  // potential grade, options
+            writer.Write(0);
+            writer.Write((short)0);           // label, its options, its period
+            writer.Write((ushort)0);
+            writer.Write(true);
+        }
+    }
+
+    public class World
+    {
+        /// <summary>
+        /// Failure codes of the client's handlers: the lobby shows the name-taken popup for this
+        /// error of QA_CreateCharacter. A refusal that the client knows no code for sends Unknown.
+        /// </summary>
+        public const uint ErrorExistNickName = 0x1003000Au;
+        public const uint ErrorUnknown = 0u;
+
+        public class Group
+        {
+            public ushort Index;
+            public bool Show = true;
+            public bool Inspect = false;
+            public bool NewMark = false;
+            public List<Channel> ChannelList = new List<Channel>();
+        }
+
+        public class Channel
+        {
+            public Group Group;
+            public ushort InfraIndex;
+            public ushort ChannelIndex;
+            public int MaxConnection;
+            /// <summary>
+            /// Clients that joined through this channel and are still connected.
+            /// </summary>
+            public int Connection;
+            public bool Alive = true;
+        }
+
+        /// <summary>
+        /// A move to the game server that the login server granted and the game server has not
+        /// taken yet.
+        /// </summary>
+        public class Ticket
+        {
+            public uint HandleKey;
+            public uint HandleFrame;
+            public int Otp;
+            public Account Account;
+            public Channel Channel;
+        }
+
+        private Random random = new Random();
+        private uint lastHandle = 0;
+        private long lastNo = 0;
+
+        /// <summary>
+        /// The groups are the server worlds of the client's version list; each has channelCount
+        /// channels of maxConnection, on the game server at gameIP:gamePort.
+        /// </summary>
+        public World(IEnumerable<int> groupIndexes, int channelCount, int maxConnection, string gameIP, int gamePort)
+        {
+            GameIP = gameIP;
+            GamePort = gamePort;
+            ushort infraIndex = LoginInfraIndex;
+            foreach (int index in groupIndexes)
+            {
+                Group group = new Group();
+                group.Index = (ushort)index;
+                for (int i = 1; i <= channelCount; i++)
+                {
+                    Channel channel = new Channel();
+                    channel.Group = group;
+                    channel.InfraIndex = ++infraIndex;
+                    channel.ChannelIndex = (ushort)i;
+                    channel.MaxConnection = maxConnection;
+                    group.ChannelList.Add(channel);
+                }
+                GroupTree.Add(group.Index, group);
+            }
+        }
+
+        /// <summary>
+        /// The login server's own infra index; the channels follow it.
+        /// </summary>
+        public const ushort LoginInfraIndex = 1;
+
+        /// <summary>
+        /// Where a new character starts, and the values it starts with.
+        /// </summary>
+        public ushort StartWorld = 1;
+        public ushort StartTerrain = 1;
+        public long StartHealth = 100;
+        public int StartMana = 100;
+        public int StartStamina = 100;
+        /// <summary>
+        /// What every character has alike: its auto potions, its bag, its movement.
+        /// </summary>
+        public ushort AutoPotion = 1;
+        public ushort BagIndex = 1;
+        public int BagSize = 24;
+        public int Speed = 100;
+        public int JumpHeight = 100;
+        public int RiseSpeed = 100;
+        public int FallSpeed = 100;
+
+        public string GameIP { get; private set; }
+        public int GamePort { get; set; }
+        public SortedDictionary<ushort, Group> GroupTree = new SortedDictionary<ushort, Group>();
+        public Dictionary<string, Account> AccountTree = new Dictionary<string, Account>();
+        public Dictionary<uint, Ticket> TicketTree = new Dictionary<uint, Ticket>();
+
+        public Channel SearchChannel(ushort infraIndex)
+        {
+            foreach (Group group in GroupTree.Values)
+            {
+                Channel channel = group.ChannelList.Find(c => c.InfraIndex == infraIndex);
+                if (null != channel)
+                {
+                    return channel;
+                }
+            }
+            return null;
+        }
+
+        public Character SearchCharacter(string name)
+        {
+            foreach (Account account in AccountTree.Values)
+            {
+                Character character = account.CharacterList.Find(c => c.Name == name);
+                if (null != character)
+                {
+                    return character;
+                }
+            }
+            return null;
+        }
+
+        public Ticket Issue(Account account, Channel channel)
+        {
+            Ticket ticket = new Ticket();
+            ticket.HandleKey = NewHandle();
+            ticket.HandleFrame = (uint)random.Next();
+            ticket.Otp = random.Next();
+            ticket.Account = account;
+            ticket.Channel = channel;
+            TicketTree[ticket.HandleKey] = ticket;
+            return ticket;
+        }
+
+        public int NewKey()
+        {
+            return random.Next();
+        }
+
+        public uint NewHandle()
+        {
+            return ++lastHandle;
+        }
+
+        /// <summary>
+        /// A new number for a character or an item.
+        /// </summary>
+        public long NewNo()
+        {
+            return ++lastNo;
+        }
+    }
+}

@@ -1,0 +1,226 @@
+// Stands in for the game server's world part (Logic.NProtocol.NState.NRun.NWorld) and the way into
+// it: the character that the lobby selects joins the field (NJoin.SN_JoinField, read by
+// Run.DeserializeUser), and the field's movements are answered and shown to the others there.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using JoinCode = Logic.NProtocol.NCode.Game.Join;
+
+namespace GameServer.Parts
+{
+    public class Field : IPart
+    {
+        private Server server;
+        private World world;
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            world = server.World;
+            server.Game(JoinCode.QA_SelectCharacter, QA_SelectCharacter);
+            server.Game(JoinCode.QA_SelectCharacterNo, QA_SelectCharacterNo);
+            server.OnClose(session => Leave(server, session));
+        }
+
+        /// <summary>
+        /// The others in the same channel and world as this session's character.
+        /// </summary>
+        public static List<Session> Neighbours(Server server, Session session)
+        {
+            return server.Sessions(EKind.Game).FindAll(other => other != session && null != other.Character && other.Channel == session.Channel && other.Character.World == session.Character.World);
+        }
+
+        /// <summary>
+        /// Takes the session's character out of the field.
+        /// </summary>
+        public static void Leave(Server server, Session session)
+        {
+            if (null == session.Character)
+            {
+                return;
+            }
+            foreach (Session other in Neighbours(server, session))
+            {
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_Leave);
+                writer.Write(session.Character.Handle);
+                other.Send(writer);
+            }
+            session.Character = null;
+        }
+
+        /// <summary>
+        /// The user as Run.DeserializeUser reads it, block by block: the account's (attendance,
+        /// points, blessing, duties, records, limits), then the character's. The stand-in keeps no
+        /// duties, records, buffs, skills, quests, pets or dungeon results, so those blocks are
+        /// empty.
+        /// </summary>
+        private void writeUser(Writer writer, Account account, Character character)
+        {
+            writer.Write(character.Handle);
+            // Account: attendance (new-user table, days, start, new semester, comeback, month),
+            // three special points, blessing (nodes, bonus nodes, grade).
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(character.CreateTime);
+            writer.Write(false);
+            writer.Write(0);
+            writer.Write(0);
+            for (int i = 0; i < 3; i++)
+            {
+                writer.Write(0);
+            }
+            writer.Write((byte)0);
+            writer.Write((byte)0);
+            writer.Write((ushort)0);
+            writer.Write((short)0);           // account duties, their history
+            writer.Write((short)0);
+            writer.Write((byte)0);            // time records
+            writer.Write(0);                  // limiters
+            writer.Write(0);                  // count limits
+            writer.Write((short)0);           // event duties
+            writer.Write((byte)0);            // associations
+            writer.Write(0);                  // event count limits
+            writer.Write(0);                  // level rewards
+
+            // Player.Deserialize
+            writer.Write(character.Name);
+            writer.Write((ulong)character.No);
+            writer.Write(character.Job);
+            writer.Write(character.Gender);
+            writer.Write(character.Level);
+            writer.Write(character.Experience);
+            writer.Write(character.World);
+            writer.Write(character.Terrain);
+            writer.Write(character.TerrainOffset);
+            writer.Write(character.DirectionX);
+            writer.Write(character.Body);
+            writer.Write(character.Ear);
+            writer.Write(character.Face);
+            writer.Write(character.Hair);
+            writer.Write(character.HairColor);
+            writer.Write(character.LensColor);
+            writer.Write((ushort)0);          // name tag
+            writer.Write(0);                  // mails
+            writer.Write(account.Cash);
+            writer.Write(character.Stamina);
+            writer.Write(0);                  // expanded stamina
+            writer.Write(0);                  // guild point, tribute
+            writer.Write(0);
+            writer.Write(world.AutoPotion);
+            writer.Write(world.AutoPotion);
+            writer.Write(character.CreateTime);
+
+            writer.Write(character.Health);   // Actor
+            writer.Write(character.Mana);
+            WriteStand(writer, character);    // Action
+            writer.Write(0);                  // Auction: extended trade space
+
+            writer.Write(character.Money);    // Bag: money, gold leaf, size, maximum, items, kind
+            writer.Write(0L);
+            writer.Write(world.BagSize);
+            writer.Write(world.BagSize);
+            writer.Write((ushort)character.Bag.Count);
+            writer.Write(world.BagIndex);
+            foreach (Item item in character.Bag)
+            {
+                item.Write(writer, character.No);
+            }
+            writer.Write(0UL);                // no removed item to restore
+
+            writer.Write((ushort)0);          // buffs
+            writer.Write((short)0);           // character duties, their history
+            writer.Write((short)0);
+            writer.Write((byte)0);            // skill deck, bonus points
+            writer.Write((byte)0);
+            writer.Write((ushort)character.Suit.Count);
+            for (int i = 0; i < character.Suit.Count; i++)
+            {
+                writer.Write((byte)i);
+                character.Suit[i].Write(writer, character.No);
+            }
+            writer.Write((byte)0);            // quick slot: items, active skill set, skills
+            writer.Write(0);
+            writer.Write((byte)0);
+            writer.Write((ushort)0);          // quests, their history
+            writer.Write((ushort)0);
+            writer.Write(world.Speed);        // Battler: speed, jump height, rise, fall
+            writer.Write(world.JumpHeight);
+            writer.Write(world.RiseSpeed);
+            writer.Write(world.FallSpeed);
+            writer.Write(false);              // pet deck: fever buff, pets
+            writer.Write((byte)0);
+            writer.Write((byte)0);            // time records
+            writer.Write((byte)0);            // expeditions, revive limit
+            writer.Write(false);
+            for (int i = 0; i < 7; i++)
+            {
+                writer.Write(0);              // mini dungeon: time, deaths, damage, exp, money
+            }
+            for (int i = 0; i < 6; i++)
+            {
+                writer.Write(false);          // mini dungeon: best-score changes
+            }
+            writer.Write((byte)0);            // mini dungeon: item sets, best scores
+            writer.Write((byte)0);
+            writer.Write(0);                  // fever buff: point, buffs
+            writer.Write((byte)0);
+            writer.Write((byte)0);            // elite dungeons
+            writer.Write((byte)0);            // tickets
+            writer.Write(0);                  // setup flags
+            writer.Write((byte)0);            // thema dungeons
+            writer.Write(-1);                 // jewel deck: active page, extra pages, pages
+            writer.Write((byte)0);
+            writer.Write(0);
+            writer.Write(0);                  // character coins
+        }
+
+        /// <summary>
+        /// The character standing where it is (Action: terrain, then Stand, Land and Normal).
+        /// </summary>
+        public static void WriteStand(Writer writer, Character character)
+        {
+            writer.Write(character.Terrain);
+            writer.Write((byte)1);
+            writer.Write((byte)1);
+            writer.Write((byte)1);
+            writer.Write(character.PositionTick);
+            writer.Write(character.PositionX);
+            writer.Write(character.DirectionX);
+            writer.Write((ushort)0);
+            writer.Write(false);
+        }
+
+        private string joinField(Session session, long charNo, uint ackCode)
+        {
+            Character character = (null == session.Account) ? null : session.Account.CharacterList.Find(c => c.No == charNo);
+            if (null == character || character.Leaving)
+            {
+                return session.Refuse(ackCode, World.ErrorUnknown, "no character " + charNo + " to play");
+            }
+            Leave(server, session);
+            session.Send(Session.Ack(ackCode));
+            character.LastLoginTime = DateTime.Now;
+            Writer writer = Session.Ack(JoinCode.SN_JoinField);
+            writeUser(writer, session.Account, character);
+            session.Send(writer);
+            session.Character = character;
+            session.Send(new Writer(JoinCode.SN_StartEnableControl));
+            return string.Format("{0} joins world {1} terrain {2} with {3} others", character.Name, character.World, character.Terrain, Neighbours(server, session).Count);
+        }
+
+        private string QA_SelectCharacter(Session session, Reader reader)
+        {
+            return joinField(session, reader.ReadLong(), JoinCode.QA_SelectCharacter);
+        }
+
+        /// <summary>
+        /// A paused client's return to the field with the character it played.
+        /// </summary>
+        private string QA_SelectCharacterNo(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            return joinField(session, (long)charNo, JoinCode.QA_SelectCharacterNo);
+        }
+    }
+}
