@@ -49,6 +49,7 @@ namespace GameServer
         /// </summary>
         public int PositionX;
         public ulong PositionTick;
+        public bool Moving;
         public List<Item> Bag = new List<Item>();
         public DateTime CreateTime;
         public DateTime LastLoginTime;
@@ -149,6 +150,7 @@ namespace GameServer
         private Random random = new Random();
         private uint lastHandle = 0;
         private long lastNo = 0;
+        private ulong lastItemNo = 0;
 
         /// <summary>
         /// The groups are the server worlds of the client's version list; each has channelCount
@@ -255,11 +257,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A new number for a character or an item.
+        /// A new character number.
         /// </summary>
         public long NewNo()
         {
             return ++lastNo;
+        }
+
+        public ulong NewItemNo()
+        {
+            return ++lastItemNo;
         }
     }
 }

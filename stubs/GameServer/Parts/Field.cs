@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using JoinCode = Logic.NProtocol.NCode.Game.Join;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
 
 namespace GameServer.Parts
 {
@@ -19,7 +20,160 @@ namespace GameServer.Parts
             world = server.World;
             server.Game(JoinCode.QA_SelectCharacter, QA_SelectCharacter);
             server.Game(JoinCode.QA_SelectCharacterNo, QA_SelectCharacterNo);
+            server.Game(WorldCode.CN_Stand, CN_Stand);
+            server.Game(WorldCode.CN_Move, CN_Move);
+            server.Game(WorldCode.CN_Land, CN_Land);
+            server.Game(WorldCode.CN_LookDirection, CN_LookDirection);
+            server.Game(WorldCode.CN_Sync, CN_Sync);
             server.OnClose(session => Leave(server, session));
+        }
+
+        /// <summary>
+        /// The character as another client's NWorld.SN_EnterShape, SN_EnterStatus and
+        /// SN_EnterAction read it (a User agent: Player.DeserializeEnter and Suit, then Control,
+        /// buffs and Battler, then Action and Actor).
+        /// </summary>
+        private void enter(Session to, Character character)
+        {
+            Writer shape = new Writer(WorldCode.SN_EnterShape);
+            shape.Write(character.Handle);
+            shape.Write((byte)0);
+            shape.Write(character.Name);
+            shape.Write((ulong)character.No);
+            shape.Write(character.Job);
+            shape.Write(character.Gender);
+            shape.Write(character.Level);
+            shape.Write(character.Body);
+            shape.Write(character.Ear);
+            shape.Write(character.Face);
+            shape.Write(character.Hair);
+            shape.Write(character.HairColor);
+            shape.Write(character.LensColor);
+            shape.Write((ushort)0);           // name tag
+            shape.Write(string.Empty);        // guild name, mark
+            shape.Write(0);
+            writeSuit(shape, character);
+            to.Send(shape);
+
+            Writer status = new Writer(WorldCode.SN_EnterStatus);
+            status.Write(true);               // control enabled, not navigating
+            status.Write(false);
+            status.Write((ushort)0);          // buffs
+            status.Write(world.StartHealth);  // maximum health, mana
+            status.Write(world.StartMana);
+            to.Send(status);
+
+            Writer action = new Writer(WorldCode.SN_EnterAction);
+            writeAction(action, character);
+            action.Write(character.Health);
+            action.Write(character.Mana);
+            to.Send(action);
+        }
+
+        /// <summary>
+        /// Shows the session's character and those around it to each other.
+        /// </summary>
+        private int meet(Session session)
+        {
+            List<Session> neighbours = Neighbours(server, session);
+            foreach (Session other in neighbours)
+            {
+                enter(session, other.Character);
+                enter(other, session.Character);
+            }
+            return neighbours.Count;
+        }
+
+        /// <summary>
+        /// The character's new base action to the others (NWorld.SN_ActionBase, or with the jump
+        /// after it SN_ActionBaseJump), read by Action.DeserializeBase and DeserializeJump.
+        /// </summary>
+        private int broadcast(Session session, bool landed)
+        {
+            List<Session> neighbours = Neighbours(server, session);
+            foreach (Session other in neighbours)
+            {
+                Writer writer = new Writer(landed ? WorldCode.SN_ActionBaseJump : WorldCode.SN_ActionBase);
+                writer.Write(session.Character.Handle);
+                writeBase(writer, session.Character);
+                if (landed)
+                {
+                    writer.Write((byte)1);    // Land
+                }
+                other.Send(writer);
+            }
+            return neighbours.Count;
+        }
+
+        private string move(Session session, Reader reader, bool moving, string what)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.PositionX);
+            reader.Read(out character.DirectionX);
+            character.Moving = moving;
+            return string.Format("{0} {1} at {2}, shown to {3}", character.Name, what, character.PositionX, broadcast(session, false));
+        }
+
+        private string CN_Stand(Session session, Reader reader)
+        {
+            return move(session, reader, false, "stands");
+        }
+
+        private string CN_Move(Session session, Reader reader)
+        {
+            return move(session, reader, true, "moves");
+        }
+
+        private string CN_Land(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.Terrain);
+            reader.Read(out character.PositionX);
+            reader.Read(out character.DirectionX);
+            character.Moving = false;
+            return string.Format("{0} lands on terrain {1} at {2}, shown to {3}", character.Name, character.Terrain, character.PositionX, broadcast(session, true));
+        }
+
+        private string CN_LookDirection(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.DirectionX);
+            return string.Format("{0} looks {1}, shown to {2}", character.Name, character.DirectionX ? "right" : "left", broadcast(session, false));
+        }
+
+        /// <summary>
+        /// The move into another world of the channel: the old neighbours see it leave, the new
+        /// ones meet it after the ack (NWorld.SN_Sync).
+        /// </summary>
+        private string CN_Sync(Session session, Reader reader)
+        {
+            ushort worldIndex;
+            reader.Read(out worldIndex);
+            Character character = session.Character;
+            if (null == character)
+            {
+                return session.Refuse(WorldCode.SN_Sync, World.ErrorUnknown, "no character in the field");
+            }
+            Leave(server, session);
+            session.Character = character;
+            character.World = worldIndex;
+            session.Send(Session.Ack(WorldCode.SN_Sync));
+            return string.Format("{0} in world {1} with {2} others", character.Name, worldIndex, meet(session));
         }
 
         /// <summary>
@@ -112,7 +266,7 @@ namespace GameServer.Parts
 
             writer.Write(character.Health);   // Actor
             writer.Write(character.Mana);
-            WriteStand(writer, character);    // Action
+            writeAction(writer, character);   // Action
             writer.Write(0);                  // Auction: extended trade space
 
             writer.Write(character.Money);    // Bag: money, gold leaf, size, maximum, items, kind
@@ -132,12 +286,7 @@ namespace GameServer.Parts
             writer.Write((short)0);
             writer.Write((byte)0);            // skill deck, bonus points
             writer.Write((byte)0);
-            writer.Write((ushort)character.Suit.Count);
-            for (int i = 0; i < character.Suit.Count; i++)
-            {
-                writer.Write((byte)i);
-                character.Suit[i].Write(writer, character.No);
-            }
+            writeSuit(writer, character);
             writer.Write((byte)0);            // quick slot: items, active skill set, skills
             writer.Write(0);
             writer.Write((byte)0);
@@ -175,19 +324,58 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The character standing where it is (Action: terrain, then Stand, Land and Normal).
+        /// The worn equipment as Suit.Deserialize reads it: slot offset, then the item.
         /// </summary>
-        public static void WriteStand(Writer writer, Character character)
+        private static void writeSuit(Writer writer, Character character)
         {
-            writer.Write(character.Terrain);
-            writer.Write((byte)1);
-            writer.Write((byte)1);
-            writer.Write((byte)1);
+            writer.Write((ushort)character.Suit.Count);
+            for (int i = 0; i < character.Suit.Count; i++)
+            {
+                writer.Write((byte)i);
+                character.Suit[i].Write(writer, character.No);
+            }
+        }
+
+        /// <summary>
+        /// The base action where the character is: Stand, or MoveDirection at its speed.
+        /// </summary>
+        private void writeBaseData(Writer writer, Character character)
+        {
             writer.Write(character.PositionTick);
             writer.Write(character.PositionX);
+            if (character.Moving)
+            {
+                writer.Write(world.Speed);
+                writer.Write(character.DirectionX);
+                writer.Write(character.DirectionX);
+                return;
+            }
             writer.Write(character.DirectionX);
-            writer.Write((ushort)0);
-            writer.Write(false);
+            writer.Write((ushort)0);          // motion
+            writer.Write(false);              // overwrite
+        }
+
+        /// <summary>
+        /// As Action.DeserializeBase reads it: terrain, base type, base.
+        /// </summary>
+        private void writeBase(Writer writer, Character character)
+        {
+            writer.Write(character.Terrain);
+            writer.Write((byte)(character.Moving ? 2 : 1));
+            writeBaseData(writer, character);
+        }
+
+        /// <summary>
+        /// As Action.Deserialize reads it: terrain, the base, jump and extra types, then the base;
+        /// on land (Land) with no extra (Normal), which carry nothing more.
+        /// </summary>
+        private void writeAction(Writer writer, Character character)
+        {
+            writer.Write(character.Terrain);
+            writer.Write((byte)(character.Moving ? 2 : 1));
+            writer.Write((byte)1);
+            writer.Write((byte)1);
+            writeBaseData(writer, character);
         }
 
         private string joinField(Session session, long charNo, uint ackCode)
@@ -205,7 +393,7 @@ namespace GameServer.Parts
             session.Send(writer);
             session.Character = character;
             session.Send(new Writer(JoinCode.SN_StartEnableControl));
-            return string.Format("{0} joins world {1} terrain {2} with {3} others", character.Name, character.World, character.Terrain, Neighbours(server, session).Count);
+            return string.Format("{0} joins world {1} terrain {2} with {3} others", character.Name, character.World, character.Terrain, meet(session));
         }
 
         private string QA_SelectCharacter(Session session, Reader reader)

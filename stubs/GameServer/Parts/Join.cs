@@ -227,7 +227,7 @@ namespace GameServer.Parts
                 if (0 != index)
                 {
                     Item item = new Item();
-                    item.No = (ulong)world.NewNo();
+                    item.No = world.NewItemNo();
                     item.Index = index;
                     item.Kind = Item.EKind.Equip;
                     character.Suit.Add(item);
