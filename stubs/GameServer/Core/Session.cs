@@ -84,7 +84,13 @@ namespace GameServer
                 return;
             }
             closed = true;
-            socket.Shutdown(SocketShutdown.Both);
+            try
+            {
+                socket.Shutdown(SocketShutdown.Both);
+            }
+            catch (SocketException)
+            {
+            }
             socket.Close();
         }
 
