@@ -1,17 +1,28 @@
 // Stands in for the Unity player: creates what the start scene holds, the UI root "UIMain" with
 // its UIBase.UIMain component and the root GameObject with the game's start component
-// (NHandler.Main), both found by name as a scene names its scripts, then runs frames until the
-// given count is reached or the game quits.
+// (NHandler.Main), both found by name as a scene names its scripts, then runs frames at the pace
+// that Time advances by, until the given count is reached or the game quits. The user's actions come
+// on standard input, one a line, and are handed to the game as the device's touch screen and keyboard
+// would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C),
+// "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard. When the input ends, the
+// remaining frames run.
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 namespace Player
 {
     static class Program
     {
+        static int frames;
+        static int frame;
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+        static TimeSpan due;
+
         static int Main(string[] args)
         {
-            int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+            frames = args.Length > 0 ? int.Parse(args[0]) : 300;
 
             Type main = Type.GetType("NHandler.Main, Assembly-CSharp");
             if (main == null || !typeof(MonoBehaviour).IsAssignableFrom(main))
@@ -27,14 +38,84 @@ namespace Player
             GameObject root = new GameObject("Main");
             root.AddComponent(main);
 
-            int frame = 0;
-            while (frame < frames && !FrameLoop.QuitRequested)
+            string line;
+            while (!Over() && (line = Console.ReadLine()) != null)
             {
-                FrameLoop.RunFrame();
-                frame++;
+                Act(line.Trim());
+            }
+            while (!Over())
+            {
+                RunFrame();
             }
             Console.WriteLine("Player: " + frame + " frames" + (FrameLoop.QuitRequested ? ", the game quit." : "."));
             return 0;
+        }
+
+        static bool Over()
+        {
+            return frame >= frames || FrameLoop.QuitRequested;
+        }
+
+        static void Act(string line)
+        {
+            int space = line.IndexOf(' ');
+            string verb = space < 0 ? line : line.Substring(0, space);
+            string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+            int count;
+            KeyCode key;
+            switch (verb)
+            {
+                case "":
+                    return;
+                case "wait":
+                    if (!int.TryParse(rest, out count))
+                        break;
+                    for (int i = 0; i < count && !Over(); i++)
+                        RunFrame();
+                    return;
+                case "tap":
+                    GameObject target = GameObject.Find(rest);
+                    if (target == null)
+                    {
+                        Console.WriteLine("Player: no active object " + rest + " to tap.");
+                        return;
+                    }
+                    Input.Tap(target);
+                    RunFrame();
+                    RunFrame();
+                    return;
+                case "key":
+                    if (!Enum.TryParse(rest, out key))
+                    {
+                        Console.WriteLine("Player: no key " + rest + ".");
+                        return;
+                    }
+                    Input.Press(key);
+                    RunFrame();
+                    RunFrame();
+                    return;
+                case "type":
+                    if (!TouchScreenKeyboard.Type(rest))
+                        Console.WriteLine("Player: no keyboard is open to type " + rest + ".");
+                    return;
+            }
+            Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME, key NAME, type TEXT).");
+        }
+
+        // One frame, then a sleep until its time is up, so real time keeps the pace of Time; a player
+        // left waiting for input starts its pace again.
+        static void RunFrame()
+        {
+            if (Over())
+                return;
+            if (due < clock.Elapsed)
+                due = clock.Elapsed;
+            due += TimeSpan.FromSeconds(Time.FrameStep);
+            FrameLoop.RunFrame();
+            frame++;
+            TimeSpan left = due - clock.Elapsed;
+            if (left > TimeSpan.Zero)
+                Thread.Sleep(left);
         }
     }
 }

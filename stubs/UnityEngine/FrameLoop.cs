@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the player loop (life cycle messages, coroutines, Invoke, Destroy, Time).
+// Stands in for the Unity engine: the player loop (life cycle messages, coroutines, Invoke, Destroy, Time, input).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -102,6 +102,7 @@ namespace UnityEngine
                 }
             }
             s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
+            Input.EndFrame();
 
             float step = Time.FrameStep * Time.timeScale;
             Time.s_DeltaTime = step;

@@ -1,4 +1,8 @@
-// Stands in for the Unity engine: Input, Touch and TouchScreenKeyboard (no device: no touches, no keys, no buttons).
+// Stands in for the Unity engine: Input, Touch and TouchScreenKeyboard: the device's touch screen,
+// keys and on-screen keyboard, as the player hands on the user's actions (no mouse). Nothing is laid
+// out, so a touch is resolved by the object it lands on (Physics.RaycastAll answers its colliders).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum TouchPhase
@@ -22,16 +26,21 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly Touch[] s_NoTouches = new Touch[0];
+        private static Touch[] s_Touches = s_NoTouches;
+        private static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
 
-        public static int touchCount { get { return s_NoTouches.Length; } }
+        // The object under the current touch.
+        internal static GameObject s_Touched;
+
+        public static int touchCount { get { return s_Touches.Length; } }
 
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        public static bool anyKey { get { return false; } }
+        public static bool anyKey { get { return s_Keys.Count > 0; } }
 
         public static Touch GetTouch(int index)
         {
-            return s_NoTouches[index];
+            return s_Touches[index];
         }
 
         public static bool GetMouseButton(int button)
@@ -51,7 +60,38 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return false;
+            return s_Keys.Contains(key);
+        }
+
+        // A finger lands on the object: the touch begins on the next frame and ends on the one after.
+        internal static void Tap(GameObject target)
+        {
+            Touch touch = new Touch();
+            touch.position = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+            touch.phase = TouchPhase.Began;
+            s_Touches = new Touch[] { touch };
+            s_Touched = target;
+        }
+
+        // The key is held on the next frame and released on the one after.
+        internal static void Press(KeyCode key)
+        {
+            s_Keys.Add(key);
+        }
+
+        // Run at the end of each frame: a touch that began ends, one that ended lifts, keys are released.
+        internal static void EndFrame()
+        {
+            if (s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began)
+            {
+                s_Touches[0].phase = TouchPhase.Ended;
+            }
+            else
+            {
+                s_Touches = s_NoTouches;
+                s_Touched = null;
+            }
+            s_Keys.Clear();
         }
     }
 
@@ -62,12 +102,15 @@ namespace UnityEngine
 
     public class TouchScreenKeyboard
     {
+        // The keyboard on the screen, the last one opened.
+        private static TouchScreenKeyboard s_Shown;
+
         private TouchScreenKeyboard(string text)
         {
             this.text = text;
         }
 
-        public static bool isSupported { get { return false; } }
+        public static bool isSupported { get { return true; } }
 
         public string text { get; set; }
 
@@ -79,7 +122,20 @@ namespace UnityEngine
         {
             TouchScreenKeyboard keyboard = new TouchScreenKeyboard(text);
             keyboard.active = true;
+            s_Shown = keyboard;
             return keyboard;
+        }
+
+        // The user types the text into the keyboard on the screen and presses done; false when none is shown.
+        internal static bool Type(string text)
+        {
+            if (s_Shown == null || !s_Shown.active || s_Shown.done)
+            {
+                return false;
+            }
+            s_Shown.text = text;
+            s_Shown.done = true;
+            return true;
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: colliders, Rigidbody, Ray, RaycastHit, LayerMask and Physics (nothing is ever hit).
+// Stands in for the Unity engine: colliders, Rigidbody, Ray, RaycastHit, LayerMask and Physics (a ray
+// from a touch hits what the touch landed on, as nothing is laid out).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -132,9 +133,27 @@ namespace UnityEngine
 
     public static class Physics
     {
+        // Answers with the enabled colliders of the active object that the current touch landed on
+        // (Input), at the distance of its position along the ray.
         public static RaycastHit[] RaycastAll(Ray ray)
         {
-            return new RaycastHit[0];
+            List<RaycastHit> hits = new List<RaycastHit>();
+            GameObject touched = Input.s_Touched;
+            if (touched != null && touched.activeInHierarchy)
+            {
+                foreach (Collider collider in touched.GetComponents<Collider>())
+                {
+                    if (collider.enabled)
+                    {
+                        RaycastHit hit = new RaycastHit();
+                        hit.collider = collider;
+                        hit.point = collider.transform.position;
+                        hit.distance = Vector3.Dot(hit.point - ray.origin, ray.direction);
+                        hits.Add(hit);
+                    }
+                }
+            }
+            return hits.ToArray();
         }
     }
 }

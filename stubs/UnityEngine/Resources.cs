@@ -139,6 +139,7 @@ namespace UnityEngine
                 GameObject go = new GameObject(assetName, false);
                 go.m_Placeholder = true;
                 go.m_ViewValues = PrefabValues(where);
+                HoldComponents(go, where);
                 asset = type.IsAbstract || type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object) ? (Object)go : go.CreateComponent(type);
             }
             else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
@@ -179,6 +180,30 @@ namespace UnityEngine
                 }
             }
             return values;
+        }
+
+        // The components that the prefab itself holds, one full type name a line (without '=') in
+        // its .prefab file: each is added blank and takes its values.
+        private static void HoldComponents(GameObject go, string where)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
+            foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            {
+                string name = line.Trim();
+                if (name.Length == 0 || name.StartsWith("#") || name.IndexOf('=') >= 0)
+                {
+                    continue;
+                }
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type component = assembly.GetType(name);
+                    if (component != null)
+                    {
+                        go.AddComponent(component);
+                        break;
+                    }
+                }
+            }
         }
 
         internal static object PrefabValue(string value, Type type)

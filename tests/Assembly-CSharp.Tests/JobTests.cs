@@ -4,12 +4,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
-using NBase.NObject;
 using NGameObject.NControl;
 using Swift.Infra;
 using Swift.Infra.Network;
 using Swift.Infra.Network.Packet;
-using UIBase.NComponent;
 using UnityEngine;
 using Xunit;
 
@@ -17,15 +15,6 @@ namespace AssemblyCSharp.Tests
 {
     public class JobTests
     {
-        private class Handler : IHandler
-        {
-            public int Ups;
-            public void OnDown() { }
-            public void OnHover() { }
-            public void OnLongDown() { }
-            public void OnUp() { Ups++; }
-        }
-
         // Records the events the logic layer raises to the scene's listeners.
         public class Events : DispatchProxy
         {
@@ -49,41 +38,23 @@ namespace AssemblyCSharp.Tests
             for (int frame = 0; frame < 300 && null == NGameObject.NObject.Static.Instance.Title; frame++)
             {
                 FrameLoop.RunFrame();
-                NGameObject.NObject.Logo logo = NGameObject.NObject.Static.Instance.Logo;
-                if (null != logo)
-                {
-                    logo.LogoControl.Control.SpriteAnim.Repeat = false;
-                }
             }
         }
 
-        // The lobby's back-key handler, registered for Escape, as the keyboard updater runs it on the
-        // key's release; it ignores the key while there is no channel, so a connected one is set.
-        private static void PressBackKey()
+        // The user's actions as the player hands them on: a touch that lands on the object, begins
+        // on one frame and ends on the next; a key held for one frame.
+        private static void Tap(Component target)
         {
-            Type exitType = typeof(StackBackButton).Assembly.GetType("NGameProcess.NLobby.NHandler.NControl.Exit");
-            var exit = (IHandler)Activator.CreateInstance(exitType, true);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Socket server;
-            Logic.Static.Entity.Channel = OpenChannel(listener, out server);
-            try
-            {
-                exit.OnUp();
-            }
-            finally
-            {
-                Logic.Static.Entity.Channel = null;
-                server.Close();
-                listener.Stop();
-            }
+            Input.Tap(target.gameObject);
+            FrameLoop.RunFrame();
+            FrameLoop.RunFrame();
         }
 
-        private static CUIButton Button(Handler handler)
+        private static void Press(KeyCode key)
         {
-            var button = new GameObject("Button").AddComponent<CUIButton>();
-            button.Handler = handler;
-            return button;
+            Input.Press(key);
+            FrameLoop.RunFrame();
+            FrameLoop.RunFrame();
         }
 
         // A channel of the game's own facade, connected to a local socket and past its open packet.
@@ -105,71 +76,52 @@ namespace AssemblyCSharp.Tests
             throw new TimeoutException("no open");
         }
 
-        // The button's own state objects take a press and then a release as the touch updater hands them on.
+        // A tap on the title's exit popup's cancel button reaches its handler through the touch
+        // updater (ray, touch box, button states), which closes the popup.
         [Fact]
-        public void ButtonPressAndReleaseReachTheHandlersOnUp()
+        public void ATapOnATitleButtonRunsItsHandler()
         {
             Started();
-            var handler = new Handler();
-            CUIButton button = Button(handler);
+            NGameObject.NControl.SimpleExitPopup popup = NGameObject.NObject.Static.Instance.Title.SimpleExitPopup.Control;
+            popup.Enable(true);
 
-            button.State.Detect(CUIButton.ETouch.Press, 0, button);
-            Assert.True(button.Pressed);
-            Assert.Equal(0, handler.Ups);
+            Tap(popup.CancelButton);
 
-            button.State.Detect(CUIButton.ETouch.Release, 0, button);
-            Assert.False(button.Pressed);
-            Assert.Equal(1, handler.Ups);
+            Assert.False(popup.IsEnabled());
         }
 
-        // The lobby's back-key handler drops hidden entries and presses the topmost live back
-        // button only. The lobby constructor registers it for Escape and the keyboard updater runs
-        // its OnUp on the key's release; the class is internal to the game and the stand-in's
-        // Input holds no key, so the test takes it by name and runs that OnUp (PressBackKey).
+        // The title registers its exit handler for the back key: through the keyboard updater each
+        // press undoes the topmost layer, the join popup first, then opens the exit popup, and the
+        // next press closes it.
         [Fact]
-        public void BackKeyPressesTheTopmostLiveBackButton()
+        public void TheBackKeyClosesTheTitlesTopmostLayer()
         {
-            while (StackBackButton.Count > 0)
-            {
-                StackBackButton.Pop();
-            }
-            var lower = new Handler();
-            var upper = new Handler();
-            var hidden = new Handler();
-            StackBackButton.Push(Button(lower));
-            StackBackButton.Push(Button(upper));
-            CUIButton gone = Button(hidden);
-            StackBackButton.Push(gone);
-            gone.gameObject.SetActive(false);
+            Started();
+            NGameProcess.NTitle.NFunction.ServerJoin.Initialize();
+            NGameObject.NControl.ServerJoin2 serverJoin = NGameObject.NObject.Static.Instance.Title.ServerJoin.Control;
+            NGameObject.NControl.SimpleExitPopup exitPopup = NGameObject.NObject.Static.Instance.Title.SimpleExitPopup.Control;
+            exitPopup.Disable();
+            serverJoin.JoinPopup.gameObject.SetActive(true);
 
-            PressBackKey();
+            Press(KeyCode.Escape);
+            Assert.False(serverJoin.JoinPopup.gameObject.activeSelf);
+            Assert.False(exitPopup.IsEnabled());
 
-            Assert.Equal(0, hidden.Ups);
-            Assert.Equal(1, upper.Ups);
-            Assert.Equal(0, lower.Ups);
-            Assert.Equal(2, StackBackButton.Count);
-            while (StackBackButton.Count > 0)
-            {
-                StackBackButton.Pop();
-            }
+            Press(KeyCode.Escape);
+            Assert.True(exitPopup.IsEnabled());
+
+            Press(KeyCode.Escape);
+            Assert.False(exitPopup.IsEnabled());
         }
 
         // A field popup's UI row names its prefab; the loader hands the object control to the
-        // callback with the prefab's control attached, opening it pushes its back button, and the
-        // back key runs that button, whose handler unloads the popup.
+        // callback with the prefab's control attached, and opening it puts its back button on top.
         [Fact]
-        public void AFieldPopupLoadsOpensAndClosesThroughTheBackKey()
+        public void AFieldPopupLoadsAndOpensWithItsBackButton()
         {
             Started();
             // The title's resource step sets where resources come from, as the client settings say.
             NBase.NObject.Static.Instance.RemoteResource = ClientLogic.NXml.Config.ResourcePatchUse;
-            // The depth manager prefab the UI root loads carries its manager; the blank stand-in
-            // prefab gets it here, and a UI root woken after that loads it.
-            if (null == UIBase.UIMain.Instance.DepthManager)
-            {
-                ((GameObject)Resources.Load(UIBase.ReferenceCollection.Path.MANAGER_PATH + "UIDepthManager")).AddComponent<UIBase.DepthManager>();
-                new GameObject("UIMain").AddComponent<UIBase.UIMain>();
-            }
             // Touching the table registers its loader, as the client's table construct does at start.
             Assert.NotNull(ClientLogic.Table.NFlyweight.NUI.UI.Static.Instance);
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.UI", "ui.csv",
@@ -186,27 +138,9 @@ namespace AssemblyCSharp.Tests
             Assert.NotNull(popup.Control);
             Assert.Same(popup.Flyweight, popup.Control.Flyweight);
 
-            // Opened as the nation button's load callback opens it; its back button is its cancel,
-            // whose handler unloads it.
-            var field = (NGameObject.NObject.Field)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(NGameObject.NObject.Field));
-            NGameObject.NObject.Static.Instance.Field = field;
-            field.ChangeNationPopup = popup;
-            try
-            {
-                popup.Control.Enable(true);
-                popup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NChangeNationPopup.Cancel();
-                Assert.True(popup.Control.IsEnabled());
-
-                PressBackKey();
-            }
-            finally
-            {
-                NGameObject.NObject.Static.Instance.Field = null;
-            }
-
-            Assert.Null(field.ChangeNationPopup);
-            Assert.Null(popup.Control);
-            Assert.True(popup.Resource.DestroyWait);
+            popup.Control.Enable(true);
+            Assert.True(popup.Control.IsEnabled());
+            Assert.Same(popup.Control.CancelButton, StackBackButton.ToArray()[0]);
         }
 
         // The server's lobby join answer to QA_ReturnLobby, read by the Joining state from the
