@@ -49,7 +49,11 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheCharacterSettingBuildsItsGroupTreeAndTheVehicleTreeApart()
         {
-            XmlData.CharacterSetting.ReadXml();
+            // The title's resource step reads the settings once; read here when no start has run.
+            if (null == XmlData.CharacterSetting.Root)
+            {
+                XmlData.CharacterSetting.ReadXml();
+            }
             var setting = XmlData.CharacterSetting;
 
             Assert.Equal("Root", setting.Root.Name);

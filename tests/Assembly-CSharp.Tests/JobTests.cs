@@ -26,16 +26,22 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // The player's start, as StartTests runs it, up to the title scene.
+        private static bool started;
+
+        // The player's start, as StartTests runs it, on to the title's server join screen.
         private static void Started()
         {
-            if (null != NHandler.Main.Instance)
+            if (started)
             {
                 return;
             }
-            new GameObject("UIMain").AddComponent<UIBase.UIMain>();
-            new GameObject("Main").AddComponent<NHandler.Main>();
-            for (int frame = 0; frame < 300 && null == NGameObject.NObject.Static.Instance.Title; frame++)
+            started = true;
+            if (null == NHandler.Main.Instance)
+            {
+                new GameObject("UIMain").AddComponent<UIBase.UIMain>();
+                new GameObject("Main").AddComponent<NHandler.Main>();
+            }
+            for (int frame = 0; frame < 600 && !(null != NGameObject.NObject.Static.Instance.Title && NGameObject.NObject.Static.Instance.Title.State is NGameProcess.NTitle.NState.ServerJoin); frame++)
             {
                 FrameLoop.RunFrame();
             }
@@ -120,8 +126,6 @@ namespace AssemblyCSharp.Tests
         public void AFieldPopupLoadsAndOpensWithItsBackButton()
         {
             Started();
-            // The title's resource step sets where resources come from, as the client settings say.
-            NBase.NObject.Static.Instance.RemoteResource = ClientLogic.NXml.Config.ResourcePatchUse;
             // Touching the table registers its loader, as the client's table construct does at start.
             Assert.NotNull(ClientLogic.Table.NFlyweight.NUI.UI.Static.Instance);
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.UI", "ui.csv",
