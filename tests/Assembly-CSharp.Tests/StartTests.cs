@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 namespace AssemblyCSharp.Tests
@@ -16,18 +15,11 @@ namespace AssemblyCSharp.Tests
 
         private static void StartToTheServerJoin()
         {
-            new GameObject("UIMain").AddComponent<UIBase.UIMain>();
-            new GameObject("Main").AddComponent<NHandler.Main>();
-
-            for (int frame = 0; frame < 3000 && !(TitleState() is NGameProcess.NTitle.NState.ServerJoin); frame++)
-            {
-                FrameLoop.RunFrame();
-            }
-
-            Assert.IsType<NGameProcess.NTitle.NState.ServerJoin>(TitleState());
+            Play.Start(false);
+            Play.Until(() => TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
         }
 
-        private static object TitleState()
+        internal static object TitleState()
         {
             NGameObject.NObject.Title title = NGameObject.NObject.Static.Instance.Title;
             return null == title ? null : title.State;

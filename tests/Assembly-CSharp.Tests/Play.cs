@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    // The program as the player runs it, for a test run through Isolated: the start scene's objects,
+    // then the user's actions as the player hands them on (a tap begins on one frame and ends on the
+    // next, a key is held for one frame, text goes to the open keyboard), and frames until what the
+    // test waits for holds. The server stand-in runs in its own process on the settings' ports.
+    public static class Play
+    {
+        private static Process server;
+        public static readonly List<string> ServerLines = new List<string>();
+
+        public static void Start(bool withServer)
+        {
+            if (withServer)
+            {
+                var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\"");
+                info.RedirectStandardOutput = true;
+                info.UseShellExecute = false;
+                server = Process.Start(info);
+                Assert.StartsWith("Login server listens", server.StandardOutput.ReadLine());
+                server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
+                server.BeginOutputReadLine();
+            }
+            new GameObject("UIMain").AddComponent<UIBase.UIMain>();
+            new GameObject("Main").AddComponent<NHandler.Main>();
+        }
+
+        public static void Stop()
+        {
+            if (server != null)
+            {
+                server.Kill();
+                server.WaitForExit();
+                server = null;
+            }
+        }
+
+        // Runs frames, a millisecond apart so the network's answers come in, until done holds.
+        public static void Until(Func<bool> done, string what, int frames = 5000)
+        {
+            for (int frame = 0; frame < frames && !done(); frame++)
+            {
+                FrameLoop.RunFrame();
+                Thread.Sleep(1);
+            }
+            Assert.True(done(), "not reached: " + what);
+        }
+
+        public static void Wait(int frames)
+        {
+            for (int frame = 0; frame < frames; frame++)
+            {
+                FrameLoop.RunFrame();
+                Thread.Sleep(1);
+            }
+        }
+
+        public static void Tap(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            Assert.True(null != target, "no active object " + name + " to tap");
+            Input.Tap(target);
+            Wait(2);
+        }
+
+        public static void Key(KeyCode key)
+        {
+            Input.Press(key);
+            Wait(2);
+        }
+
+        public static void Type(string text)
+        {
+            Assert.True(TouchScreenKeyboard.Type(text), "no keyboard is open");
+        }
+    }
+}
