@@ -45,6 +45,9 @@ namespace NHandler
 
         void Start()
         {
+            // The sound module takes its volumes from the saved options, giving unsaved ones their
+            // defaults, before any scene plays a sound or reads an option.
+            Common.SingletonClass<Sound.SoundModule>.Instance.Initialize();
             NGameProcess.NLogo.Facade.Start();
         }
 

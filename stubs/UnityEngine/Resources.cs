@@ -54,18 +54,41 @@ namespace UnityEngine
             get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
+        // As in Unity, a resource path matches its folders and files whatever their letter case.
+        private static string Resolve(string root, string path)
+        {
+            string full = root;
+            foreach (string part in path.Replace('\\', '/').Split('/'))
+            {
+                string next = Path.Combine(full, part);
+                if (part.Length > 0 && !Directory.Exists(next) && !File.Exists(next) && Directory.Exists(full))
+                {
+                    foreach (string entry in Directory.GetFileSystemEntries(full))
+                    {
+                        if (string.Equals(Path.GetFileName(entry), part, StringComparison.OrdinalIgnoreCase))
+                        {
+                            next = entry;
+                            break;
+                        }
+                    }
+                }
+                full = next;
+            }
+            return full;
+        }
+
         private static string FindFile(string path)
         {
-            string full = Path.Combine(Root, path.Replace('\\', '/'));
+            string full = Resolve(Root, path);
             string dir = Path.GetDirectoryName(full);
             string file = Path.GetFileName(full);
             if (!Directory.Exists(dir) || file.Length == 0)
             {
                 return null;
             }
-            foreach (string candidate in Directory.GetFiles(dir, file + ".*"))
+            foreach (string candidate in Directory.GetFiles(dir))
             {
-                if (Path.GetFileNameWithoutExtension(candidate) == file && !IsPrefab(candidate))
+                if (string.Equals(Path.GetFileNameWithoutExtension(candidate), file, StringComparison.OrdinalIgnoreCase) && !IsPrefab(candidate))
                 {
                     return candidate;
                 }
@@ -106,7 +129,7 @@ namespace UnityEngine
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             List<Object> assets = new List<Object>();
-            string dir = Path.Combine(Root, path);
+            string dir = Resolve(Root, path);
             if (Directory.Exists(dir) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
                 foreach (string file in Directory.GetFiles(dir))
@@ -172,7 +195,7 @@ namespace UnityEngine
         // a line "Component" alone is a component that the prefab's root holds though no code asks for it.
         private static Dictionary<string, string> PrefabValues(string where)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
+            string file = Resolve(AppContext.BaseDirectory, where + ".prefab");
             Dictionary<string, string> values = new Dictionary<string, string>();
             if (!File.Exists(file))
             {

@@ -192,15 +192,17 @@ namespace GameServer
         public int StartMana = 100;
         public int StartStamina = 100;
         /// <summary>
-        /// What every character has alike: its auto potions, its bag, its movement.
+        /// What every character has alike: its auto potions, its bag, its movement. They are rows
+        /// and values of the client's tables (src/Resources/info.tableText): world Field01 and its
+        /// terrain 1, auto potion 1, bag 1 of 24 slots, and the movement of the job Warrior's actor.
         /// </summary>
         public ushort AutoPotion = 1;
         public ushort BagIndex = 1;
         public int BagSize = 24;
-        public int Speed = 100;
+        public int Speed = 160;
         public int JumpHeight = 100;
-        public int RiseSpeed = 100;
-        public int FallSpeed = 100;
+        public int RiseSpeed = 400;
+        public int FallSpeed = 600;
 
         public string GameIP { get; private set; }
         public int GamePort { get; set; }

@@ -231,6 +231,12 @@ namespace NGameObject.NObject.NField
                 ActionNew.Dispose();
                 ActionNew = null;
             }
+
+            // A layer taken from a queue goes back to it for the next agent.
+            NAgent.Position position = Position;
+            ActorLayer.Data layer = null == position ? null : position.ReleaseLayer();
+            if (null != layer && null != layer.Queue)
+                layer.Queue.Enqueue(layer);
         }
     }
 }

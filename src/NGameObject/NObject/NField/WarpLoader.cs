@@ -35,8 +35,6 @@ namespace NGameObject.NObject.NField
 
 		private void Warp()
 		{
-			World world = Static.Instance.Field.World;
-			WorldFlyweight worldFlyweight = world.Flyweight.Logic;
 			int world_index = loadData.worldFlyweight.Index;
 
 			ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight flyweight
@@ -54,8 +52,9 @@ namespace NGameObject.NObject.NField
 		{
 			World WorldManager = Static.Instance.Field.World;
 			NControl.MainInterface mainInterface = Static.Instance.Field.MainInterface;
-			WorldFlyweight worldFlyweight = WorldManager.Flyweight.Logic;
-			int beforeWorld = worldFlyweight.Index;
+			// The field's first warp finds no world open yet: nothing to stay in or to close.
+			bool opened = null != WorldManager.Flyweight;
+			int beforeWorld = opened ? (int)WorldManager.Flyweight.Logic.Index : -1;
 			int afterWorld = loadData.worldFlyweight.Index;
 
 			ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight afterWorldFly
@@ -117,7 +116,7 @@ namespace NGameObject.NObject.NField
 
 			#region 맵 이동
 			strategy.Prepare();
-			if (mainInterface != null)
+			if (mainInterface != null && mainInterface.Control != null)
 			{
 				mainInterface.Control.SceneEffect.DeleteAllTexture();
 				mainInterface.Control.FinishEffect.DeleteAllTexture();
@@ -126,7 +125,8 @@ namespace NGameObject.NObject.NField
 			// the forced same-world path.
 			yield return new WaitForSeconds(0.8f);
 
-			WorldManager.Close();
+			if (opened)
+				WorldManager.Close();
 			yield return new WaitForSeconds(0.1f); // 데이터가 버벅이지 않도록 하기위해서
 
 			// Devices reporting under 1500 MB of system memory wait for unused assets to unload

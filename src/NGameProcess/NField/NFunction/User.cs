@@ -18,6 +18,9 @@ namespace NGameProcess.NField.NFunction
 		public static NGameObject.NObject.NField.Agent BuildUser(Logic.NFeature.IAgent agent)
 		{
 			NGameObject.NObject.NField.Agent fieldAgent = new AgentObject(NHandler.NAgent.NUser.Static.Instance.Live).Agent;
+			// The player draws on the player's layer, every other user on one of the users' layers.
+			NGameObject.NObject.NField.ActorLayer layer = NGameObject.NObject.Static.Instance.Field.ActorLayer;
+			fieldAgent.Position.CaptureLayer(Logic.Static.Entity.User == agent ? layer.GetPC() : layer.User.Dequeue());
 			fieldAgent.LogicAgent = agent;
 			agent.Pair = fieldAgent;
 			return fieldAgent;

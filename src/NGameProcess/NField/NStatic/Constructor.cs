@@ -23,6 +23,9 @@ namespace NGameProcess.NField.NStatic
 			Swift.Infra.Static.Trace.Assert(null == NGameObject.NObject.Static.Instance.Field);
 			NGameObject.NObject.Field field = new NGameObject.NObject.Field();
 			NGameObject.NObject.Static.Instance.Field = field;
+			// The world changes fade and show their loading page through the field's fade event.
+			field.FadeEvent = field.Window.Form.GameEntity.GameObject.AddComponent<ClientLogic.NScene.FadeEvent>();
+			field.FadeEvent.Initialize();
 
 			// 이벤트 핸들러: the field's versions replace the lobby's before anything is raised.
 			Logic.NEvent.Static.Base             = new NHandler.NSwift.Base();
@@ -67,6 +70,8 @@ namespace NGameProcess.NField.NStatic
 			// 플레이어: other agents are built as they enter (GameWorld.OnEnter); the user is built
 			// here, then the world is opened where the user last stood.
 			field.PC = NFunction.User.BuildUser(Logic.Static.Entity.User);
+			// The field's camera follows the player's own agent.
+			field.Camera.LookTarget = field.PC;
 			field.WarpLoader.Load(lastPosition.WorldFlyweight, lastPosition.TerrainIndex, lastPosition.TerrainOffset, lastPosition.Direction, false, true);
 
 			try{

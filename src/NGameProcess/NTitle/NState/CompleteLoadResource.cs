@@ -76,8 +76,9 @@ namespace NGameProcess.NTitle.NState
 					Client.DownloadDisplay.Info info = display.Loading; info.Initialize( ); info.Description.SetText( desc, false );
 				}
             }
-            else if (NBase.NObject.Static.Instance.RemoteResource == true)
+            else if (NBase.NObject.Static.Instance.RemoteResource == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
+                // A local text-table build reads the same package from the local resources.
                 Package infoPackage = NBase.NProcess.NPerform.Package.Search("info.table.unity3d");
 
                 resourceObjectSet = NBase.NProcess.NPerform.Resource.AsyncLoadObjectSet(infoPackage, 0U, null, null, 1000);
@@ -144,7 +145,7 @@ namespace NGameProcess.NTitle.NState
                 return Static.Instance.LoadPhysicsFlyweights;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
                 // Waits, one frame at a time, until the asynchronous package load has produced its
                 // objects.
@@ -154,7 +155,7 @@ namespace NGameProcess.NTitle.NState
 
             if (flyweightLoadThread == null)
             {
-                if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
+                if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
                 {
                     System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>
                         textAssetTable = new System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>();
@@ -207,8 +208,8 @@ namespace NGameProcess.NTitle.NState
                         }
 
                         // Binary tables are not queued as text; they come from the binary Import
-                        // in ThreadWork.
-                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweigth.code) == true)
+                        // in ThreadWork, unless this build exports them from their text first.
+                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweigth.code) == true && Swift.Infra.NFlyweight.Static.Export == false)
                             continue;
 
                         FlyweigntNode newNode;
@@ -269,7 +270,7 @@ namespace NGameProcess.NTitle.NState
                 return this;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
                 // The package is released only after the thread has ended, because the queued text
                 // was copied out of its assets.

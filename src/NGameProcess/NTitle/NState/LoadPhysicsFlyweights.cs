@@ -29,7 +29,7 @@ namespace NGameProcess.NTitle.NState
             if (0 < NPhysics.NTable.Static.FileList.FlyweightList.Count)
                 return;
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
                 Package infoPackage;
 
@@ -41,7 +41,7 @@ namespace NGameProcess.NTitle.NState
                 }
                 else
                 {
-                    infoPackage = NBase.NObject.Static.Instance.PackageContainer.Search("Info.Terrain.unity3d");
+                    infoPackage = NBase.NProcess.NPerform.Package.Search("Info.Terrain.unity3d");
                 }
 
                 resourceObjectSet = NBase.NProcess.NPerform.Resource.AsyncLoadObjectSet(infoPackage, 0U, null, null, 1000);
@@ -67,7 +67,7 @@ namespace NGameProcess.NTitle.NState
                 return Static.Instance.LoadLanguageFlyweights;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
                 if (this.resourceObjectSet.UnityObjects == null)
                     return this;
@@ -75,9 +75,9 @@ namespace NGameProcess.NTitle.NState
 
             if (flyweightLoadThread == null)
             {
-                // Text tables are parsed only when exporting from remote text assets; otherwise
+                // Text tables are parsed only in a text-table build that exports them; otherwise
                 // the queues stay empty and the thread only imports.
-                if (Swift.Infra.NFlyweight.Static.Export == true && Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == false && NBase.NObject.Static.Instance.RemoteResource == true)
+                if (Swift.Infra.NFlyweight.Static.Export == true && Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == false)
                 {
                     System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>
                         textAssetTable = new System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>();
@@ -209,7 +209,7 @@ namespace NGameProcess.NTitle.NState
                 return this;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Swift.Infra.NFlyweight.Static.Export == true)
             {
                 NBase.NProcess.NPerform.Resource.Unload(resourceObjectSet);
                 resourceObjectSet = null;

@@ -41,6 +41,9 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
         public static void UpdateNewMark()
         {
             var control = NGameObject.NObject.Static.Instance.Field.MainInterface.Control;
+            // Nothing to mark until the main interface has loaded.
+            if (null == control)
+                return;
             bool inner = (control.SidePanelContainer.EnableQuestPanel && control.QuestPanel.NewMark.activeSelf)
                 || (control.SidePanelContainer.EnablePartyPanel && control.PartyPanel.NewMark.activeSelf);
             bool active = false == IsActive() && inner;
