@@ -50,6 +50,10 @@ namespace GameServer
         public int PositionX;
         public ulong PositionTick;
         public bool Moving;
+        /// <summary>
+        /// Shown to the others in its world, once its client has opened that world (CN_Sync).
+        /// </summary>
+        public bool InField;
         public List<Item> Bag = new List<Item>();
         public DateTime CreateTime;
         public DateTime LastLoginTime;

@@ -157,8 +157,9 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The move into another world of the channel: the old neighbours see it leave, the new
-        /// ones meet it after the ack (NWorld.SN_Sync).
+        /// The client has opened a world of the channel (after the field join, or a move into
+        /// another world): the old neighbours see it leave, the new ones meet it after the ack
+        /// (NWorld.SN_Sync).
         /// </summary>
         private string CN_Sync(Session session, Reader reader)
         {
@@ -173,6 +174,7 @@ namespace GameServer.Parts
             session.Character = character;
             character.World = worldIndex;
             session.Send(Session.Ack(WorldCode.SN_Sync));
+            character.InField = true;
             return string.Format("{0} in world {1} with {2} others", character.Name, worldIndex, meet(session));
         }
 
@@ -181,11 +183,11 @@ namespace GameServer.Parts
         /// </summary>
         public static List<Session> Neighbours(Server server, Session session)
         {
-            return server.Sessions(EKind.Game).FindAll(other => other != session && null != other.Character && other.Channel == session.Channel && other.Character.World == session.Character.World);
+            return server.Sessions(EKind.Game).FindAll(other => other != session && null != other.Character && other.Character.InField && other.Channel == session.Channel && other.Character.World == session.Character.World);
         }
 
         /// <summary>
-        /// Takes the session's character out of the field.
+        /// Takes the session's character out of the field; the others that saw it see it leave.
         /// </summary>
         public static void Leave(Server server, Session session)
         {
@@ -193,12 +195,16 @@ namespace GameServer.Parts
             {
                 return;
             }
-            foreach (Session other in Neighbours(server, session))
+            if (session.Character.InField)
             {
-                Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_Leave);
-                writer.Write(session.Character.Handle);
-                other.Send(writer);
+                foreach (Session other in Neighbours(server, session))
+                {
+                    Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_Leave);
+                    writer.Write(session.Character.Handle);
+                    other.Send(writer);
+                }
             }
+            session.Character.InField = false;
             session.Character = null;
         }
 
@@ -393,7 +399,7 @@ namespace GameServer.Parts
             session.Send(writer);
             session.Character = character;
             session.Send(new Writer(JoinCode.SN_StartEnableControl));
-            return string.Format("{0} joins world {1} terrain {2} with {3} others", character.Name, character.World, character.Terrain, meet(session));
+            return string.Format("{0} joins world {1} terrain {2}", character.Name, character.World, character.Terrain);
         }
 
         private string QA_SelectCharacter(Session session, Reader reader)

@@ -23,6 +23,8 @@ namespace NGameProcess.NField.NFunction
 			fieldAgent.Position.CaptureLayer(Logic.Static.Entity.User == agent ? layer.GetPC() : layer.User.Dequeue());
 			fieldAgent.LogicAgent = agent;
 			agent.Pair = fieldAgent;
+			// Its body, drawn from its customizing and the equipment it shows.
+			fieldAgent.Creature = NGameProcess.NCreature.Character.AddFieldCreatureComponent(fieldAgent.Resource, agent, agent, fieldAgent.Resource.layer, null);
 			return fieldAgent;
 		}
 
