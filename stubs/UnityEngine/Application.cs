@@ -51,11 +51,13 @@ namespace UnityEngine
             get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
         }
 
+        // The app's own data folder, beside the program (as a device keeps one per app), so that
+        // builds in other folders do not share its saved settings and exported tables.
         public static string persistentDataPath
         {
             get
             {
-                string path = Path.Combine(Path.GetTempPath(), "unity-player-data");
+                string path = Path.Combine(AppContext.BaseDirectory, "PersistentData");
                 Directory.CreateDirectory(path);
                 return path;
             }

@@ -213,9 +213,10 @@ namespace UnityEngine
             return values;
         }
 
+        // A component class of the program this engine runs: the assemblies of its own load context.
         private static Type ComponentType(string name)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 foreach (Type type in assembly.GetTypes())
                 {

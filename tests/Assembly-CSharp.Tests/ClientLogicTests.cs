@@ -49,11 +49,14 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheCharacterSettingBuildsItsGroupTreeAndTheVehicleTreeApart()
         {
-            // The title's resource step reads the settings once; read here when no start has run.
-            if (null == XmlData.CharacterSetting.Root)
-            {
-                XmlData.CharacterSetting.ReadXml();
-            }
+            // The settings are read once a program, by the title's resource step: read them in a
+            // program of their own.
+            Isolated.Run(typeof(ClientLogicTests), nameof(CharacterSettingTrees));
+        }
+
+        private static void CharacterSettingTrees()
+        {
+            XmlData.CharacterSetting.ReadXml();
             var setting = XmlData.CharacterSetting;
 
             Assert.Equal("Root", setting.Root.Name);
@@ -140,6 +143,13 @@ namespace AssemblyCSharp.Tests
 
         [Fact]
         public void EffectsLoadFromTheSheetAndReadBackFromTheBinaryForm()
+        {
+            // In a program of its own: another test's or a start's effect rows would be read back
+            // into the same binary table.
+            Isolated.Run(typeof(ClientLogicTests), nameof(EffectsReadBack));
+        }
+
+        private static void EffectsReadBack()
         {
             var table = Effect.Static.Instance;
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.Effect", "effect.csv", Sheet(
