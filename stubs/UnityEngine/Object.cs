@@ -273,6 +273,15 @@ namespace UnityEngine
                     CopyFields(pair.Key, pair.Value, map);
                 }
             }
+            // A copy of a blank placeholder gets the blanks that the original was made too deep for.
+            foreach (Object copy in map.Values)
+            {
+                Component c = copy as Component;
+                if ((object)c != null && c.m_GameObject.m_Placeholder)
+                {
+                    c.m_GameObject.FillBlank(c);
+                }
+            }
             if (root.activeInHierarchy)
             {
                 GameObject.Activate(root);
@@ -286,7 +295,6 @@ namespace UnityEngine
             copy.m_ActiveSelf = source.m_ActiveSelf;
             copy.m_Layer = source.m_Layer;
             copy.m_Tag = source.m_Tag;
-            copy.m_Placeholder = source.m_Placeholder;
             copy.m_ViewValues = source.m_ViewValues;
             map[source] = copy;
             foreach (Component c in source.m_Components)
@@ -298,6 +306,7 @@ namespace UnityEngine
                 Component cc = c is Transform ? copy.transform : copy.CreateComponent(c.GetType());
                 map[c] = cc;
             }
+            copy.m_Placeholder = source.m_Placeholder;
             Transform st = source.transform;
             Transform ct = copy.transform;
             ct.localPosition = st.localPosition;

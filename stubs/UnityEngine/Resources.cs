@@ -141,7 +141,7 @@ namespace UnityEngine
                 go.m_ViewValues = PrefabValues(where);
                 foreach (KeyValuePair<string, string> pair in go.m_ViewValues)
                 {
-                    if (pair.Value == null)
+                    if (pair.Value == null && pair.Key.IndexOf('/') < 0)
                     {
                         go.AddComponent(ComponentType(pair.Key));
                     }
@@ -169,7 +169,8 @@ namespace UnityEngine
         // The values a prefab gives its components, from Resources/<path>.prefab: one
         // "child/path/Component.field = value" a line (no child path for the prefab's own
         // components, '#' starts a comment), applied as each component is added (GameObject);
-        // a line "Component" alone is a component that the prefab's root holds though no code asks for it.
+        // a line "Component" alone is a component that the prefab's root holds though no code asks for it,
+        // "child/path/Component" alone the component that a blank child holds for its field.
         private static Dictionary<string, string> PrefabValues(string where)
         {
             string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
@@ -190,7 +191,7 @@ namespace UnityEngine
             return values;
         }
 
-        private static Type ComponentType(string name)
+        internal static Type ComponentType(string name)
         {
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {

@@ -34,6 +34,7 @@ namespace NGameObject.NToy
         public bool Withdrawal { get; private set; }
         public bool Guest { get; private set; }
         public string Npsn { get; private set; }
+        public string NpaCode { get; private set; }
         public string Token { get; private set; }
         public string Sn { get; private set; }
         /// <summary>
@@ -161,6 +162,7 @@ namespace NGameObject.NToy
         public void SetAccount(string npsn, string npaCode, string token)
         {
             Npsn = npsn;
+            NpaCode = npaCode;
             Token = token;
         }
 

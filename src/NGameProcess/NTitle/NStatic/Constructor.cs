@@ -21,8 +21,11 @@ namespace NGameProcess.NTitle.NStatic
 			NGameObject.NObject.Title title = new NGameObject.NObject.Title();
 			NGameObject.NObject.Static.Instance.Title = title;
 
+			Logic.NEvent.Static.Base = new NHandler.NSwift.Base();
 			Logic.NEvent.Static.Login = new NHandler.NSwift.Login();
+			Logic.NEvent.Static.GameJoin = new NHandler.NSwift.GameJoin();
 
+			title.TitleControl.Control.LoginButton.Handler = new NControl.NServerJoin.Login();
 			NGameObject.NControl.ServerJoin2 serverJoin = title.ServerJoin.Control;
 			serverJoin.ExitButton.Handler = new NControl.Exit();
 			serverJoin.BackButton.Handler = new NControl.NServerJoin.Back();
