@@ -30,6 +30,14 @@ namespace Logic.NPerform.NLogin
             if (Static.Entity.State != Logic.NProtocol.NState.Static.Login)
                 return;
 
+			// The channel's group is kept as QA_Away keeps it: a reconnect asks the away to it again
+			// (Login.OnTick).
+			foreach (Logic.NFeature.GameServer.Group group in Static.Entity.GameServer.GroupTree.Values)
+			{
+				if (group.ChannelTree.ContainsKey(infraIndex))
+					Static.Entity.Session.ServerGroupIndex = group.Index;
+			}
+
 			Writer writer = new Writer(0x100100A3);
 
 			writer.Write(infraIndex);
