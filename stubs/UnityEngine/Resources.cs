@@ -141,7 +141,7 @@ namespace UnityEngine
                 go.m_ViewValues = PrefabValues(where);
                 foreach (KeyValuePair<string, string> pair in go.m_ViewValues)
                 {
-                    if (pair.Value == null)
+                    if (pair.Value == null && pair.Key.IndexOf('/') < 0)
                     {
                         go.AddComponent(ComponentType(pair.Key));
                     }
@@ -190,13 +190,13 @@ namespace UnityEngine
             return values;
         }
 
-        private static Type ComponentType(string name)
+        internal static Type ComponentType(string name)
         {
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 foreach (Type type in assembly.GetTypes())
                 {
-                    if (type.Name == name && typeof(Component).IsAssignableFrom(type))
+                    if ((type.Name == name || type.FullName == name) && typeof(Component).IsAssignableFrom(type))
                     {
                         return type;
                     }

@@ -25,9 +25,13 @@ namespace AssemblyCSharp.Tests
                 info.RedirectStandardOutput = true;
                 info.UseShellExecute = false;
                 server = Process.Start(info);
-                Assert.StartsWith("Login server listens", server.StandardOutput.ReadLine());
                 server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
                 server.BeginOutputReadLine();
+                for (int i = 0; i < 1000 && ServerLines.Count < 3 && !server.HasExited; i++)
+                {
+                    Thread.Sleep(10);
+                }
+                Assert.StartsWith("Login server listens", ServerLines.Count > 0 ? ServerLines[0] : "nothing");
             }
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();

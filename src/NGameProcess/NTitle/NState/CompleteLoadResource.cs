@@ -217,6 +217,33 @@ namespace NGameProcess.NTitle.NState
                         flyweightNodeList.Enqueue(newNode);
                     }
                 }
+                else if (ClientLogic.NXml.Config.TableExport == true)
+                {
+                    // A local build reads its text tables from the table path: the file lists, then
+                    // each file they list; the thread exports them and reads them back.
+                    string root = ClientLogic.NXml.Config.OriginalTablePath + "/";
+                    foreach (string fileList in new string[] { "FileList", "FileListClient" })
+                    {
+                        string text = Common.LoadText(root + fileList + ".csv");
+                        if (text != null)
+                        {
+                            Swift.Infra.NSheet.Static.FileList.Loader(fileList, text);
+                        }
+                    }
+
+                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweigth in Swift.Infra.NSheet.Static.FileList.FlyweightList)
+                    {
+                        FlyweigntNode newNode;
+                        newNode.flyweight = flyweigth;
+                        newNode.text = Common.LoadText(root + flyweigth.fileName);
+                        if (newNode.text == null)
+                        {
+                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweigth.fileName);
+                            continue;
+                        }
+                        flyweightNodeList.Enqueue(newNode);
+                    }
+                }
 
                 // Started only once the queue is full; the thread drains the same queue, so
                 // nothing may be enqueued after this.
