@@ -197,7 +197,7 @@ namespace UnityEngine
             {
                 foreach (Type type in assembly.GetTypes())
                 {
-                    if (type.Name == name && typeof(Component).IsAssignableFrom(type))
+                    if ((type.Name == name || type.FullName == name) && typeof(Component).IsAssignableFrom(type))
                     {
                         return type;
                     }

@@ -27,11 +27,11 @@ namespace AssemblyCSharp.Tests
                 server = Process.Start(info);
                 server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
                 server.BeginOutputReadLine();
-                for (int i = 0; i < 1000 && ServerLines.Count == 0; i++)
+                for (int i = 0; i < 1000 && ServerLines.Count < 3 && !server.HasExited; i++)
                 {
                     Thread.Sleep(10);
                 }
-                Assert.StartsWith("Login server listens", ServerLines[0]);
+                Assert.StartsWith("Login server listens", ServerLines.Count > 0 ? ServerLines[0] : "nothing");
             }
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();
