@@ -3,7 +3,8 @@
 // (NHandler.Main), both found by name as a scene names its scripts, then runs frames at the pace
 // that Time advances by, until the given count is reached or the game quits. The user's actions come
 // on standard input, one a line, and are handed to the game as the device's touch screen and keyboard
-// would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C),
+// would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C;
+// NAME#N the N-th of them),
 // "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard. When the input ends, the
 // remaining frames run.
 using System;
@@ -74,7 +75,7 @@ namespace Player
                         RunFrame();
                     return;
                 case "tap":
-                    GameObject target = GameObject.Find(rest);
+                    GameObject target = Find(rest);
                     if (target == null)
                     {
                         Console.WriteLine("Player: no active object " + rest + " to tap.");
@@ -100,6 +101,26 @@ namespace Player
                     return;
             }
             Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME, key NAME, type TEXT).");
+        }
+
+        // "NAME#N" is the N-th active object of that name or path (the rows of a list share one name).
+        static GameObject Find(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            int n;
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n))
+                return GameObject.Find(name);
+            string[] parts = name.Substring(0, hash).Split('/');
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                Transform p = t;
+                int i = parts.Length - 1;
+                for (; i >= 0 && p != null && p.name == parts[i]; i--)
+                    p = p.parent;
+                if (i < 0 && --n == 0)
+                    return t.gameObject;
+            }
+            return null;
         }
 
         // One frame, then a sleep until its time is up, so real time keeps the pace of Time; a player

@@ -286,7 +286,6 @@ namespace UnityEngine
             copy.m_ActiveSelf = source.m_ActiveSelf;
             copy.m_Layer = source.m_Layer;
             copy.m_Tag = source.m_Tag;
-            copy.m_Placeholder = source.m_Placeholder;
             copy.m_ViewValues = source.m_ViewValues;
             map[source] = copy;
             foreach (Component c in source.m_Components)
@@ -298,6 +297,8 @@ namespace UnityEngine
                 Component cc = c is Transform ? copy.transform : copy.CreateComponent(c.GetType());
                 map[c] = cc;
             }
+            // A blank copy's components take the fields of the source's (no blank children of their own).
+            copy.m_Placeholder = source.m_Placeholder;
             Transform st = source.transform;
             Transform ct = copy.transform;
             ct.localPosition = st.localPosition;

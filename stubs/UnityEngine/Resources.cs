@@ -139,9 +139,10 @@ namespace UnityEngine
                 GameObject go = new GameObject(assetName, false);
                 go.m_Placeholder = true;
                 go.m_ViewValues = PrefabValues(where);
+                go.ApplyActiveValue();
                 foreach (KeyValuePair<string, string> pair in go.m_ViewValues)
                 {
-                    if (pair.Value == null)
+                    if (pair.Value == null && pair.Key.IndexOf('/') < 0)
                     {
                         go.AddComponent(ComponentType(pair.Key));
                     }
@@ -169,7 +170,9 @@ namespace UnityEngine
         // The values a prefab gives its components, from Resources/<path>.prefab: one
         // "child/path/Component.field = value" a line (no child path for the prefab's own
         // components, '#' starts a comment), applied as each component is added (GameObject);
-        // a line "Component" alone is a component that the prefab's root holds though no code asks for it.
+        // a line "Component" alone is a component that the prefab's root holds though no code asks for it
+        // ("child/path/Component" the kind of component that a blank child holds for its field);
+        // "child/path/GameObject.active = false" an object that the prefab holds inactive.
         private static Dictionary<string, string> PrefabValues(string where)
         {
             string file = Path.Combine(AppContext.BaseDirectory, where + ".prefab");
@@ -190,13 +193,14 @@ namespace UnityEngine
             return values;
         }
 
-        private static Type ComponentType(string name)
+        internal static Type ComponentType(string name)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            // The game's types of this program's load context (a name, or a full name where two share it).
+            foreach (Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 foreach (Type type in assembly.GetTypes())
                 {
-                    if (type.Name == name && typeof(Component).IsAssignableFrom(type))
+                    if ((type.Name == name || type.FullName == name) && typeof(Component).IsAssignableFrom(type))
                     {
                         return type;
                     }

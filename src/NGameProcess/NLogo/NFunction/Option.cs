@@ -34,6 +34,7 @@ namespace NGameProcess.NLogo.NFunction
 			Apply(table, "MyEffectQuality", option.Default_MyEffectQuality);
 			Apply(table, "OthersEffectQuality", option.Default_OthersEffectQuality);
 			Apply(table, "Framerate", option.Default_Framerate);
+			Apply(table, "TextureQualityUser", option.Default_TextureQuality);
 			Saver.Save(true);
 
 			NGameObject.NObject.NStatic.Static.Instance.OptionApply = true;

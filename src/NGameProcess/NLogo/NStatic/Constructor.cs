@@ -10,6 +10,9 @@ namespace NGameProcess.NLogo.NStatic
         {
             UnityEngine.Debug.Log("Logo Creating.");
 
+            // The sound module applies the saved options (their defaults at the first start).
+            Common.SingletonClass<Sound.SoundModule>.Instance.Initialize();
+
             NGameObject.NObject.Static.Instance.Logo = new NGameObject.NObject.Logo();
             NFunction.LogoPopup.Initialize();
 

@@ -37,6 +37,7 @@ namespace NGameProcess.NTitle.NStatic
 			title.CBTCode.Control.ThanksConfirmButton.Handler = new NControl.NCBTCode.ConfirmThanks();
 			title.SimpleExitPopup.Control.OkButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NRuntimePermissionPopup.ApplicationQuit();
 			title.SimpleExitPopup.Control.CancelButton.Handler = new NControl.NSimpleExitPopup.Cancel();
+			title.WifiWarningPopup.Control.OkButton.Handler = new NControl.NWifiWarningPopup.Ok();
 			NGameProcess.NStatic.NFunction.GstarOption.Initialize(title.GstarOption.Control);
 			title.Window.Keyboard.Regist(KeyCode.Escape, new NControl.Exit());
 
