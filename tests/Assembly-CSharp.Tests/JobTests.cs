@@ -26,41 +26,11 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        private static bool started;
-
         // The player's start, as StartTests runs it, on to the title's server join screen.
-        private static void Started()
+        private static void ToServerJoin()
         {
-            if (started)
-            {
-                return;
-            }
-            started = true;
-            if (null == NHandler.Main.Instance)
-            {
-                new GameObject("UIMain").AddComponent<UIBase.UIMain>();
-                new GameObject("Main").AddComponent<NHandler.Main>();
-            }
-            for (int frame = 0; frame < 600 && !(null != NGameObject.NObject.Static.Instance.Title && NGameObject.NObject.Static.Instance.Title.State is NGameProcess.NTitle.NState.ServerJoin); frame++)
-            {
-                FrameLoop.RunFrame();
-            }
-        }
-
-        // The user's actions as the player hands them on: a touch that lands on the object, begins
-        // on one frame and ends on the next; a key held for one frame.
-        private static void Tap(Component target)
-        {
-            Input.Tap(target.gameObject);
-            FrameLoop.RunFrame();
-            FrameLoop.RunFrame();
-        }
-
-        private static void Press(KeyCode key)
-        {
-            Input.Press(key);
-            FrameLoop.RunFrame();
-            FrameLoop.RunFrame();
+            Play.Start(false);
+            Play.Until(() => StartTests.TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
         }
 
         // A channel of the game's own facade, connected to a local socket and past its open packet.
@@ -82,42 +52,34 @@ namespace AssemblyCSharp.Tests
             throw new TimeoutException("no open");
         }
 
-        // A tap on the title's exit popup's cancel button reaches its handler through the touch
-        // updater (ray, touch box, button states), which closes the popup.
+        // The title registers its exit handler for the back key: on the server join each press
+        // opens or closes the exit popup; a tap on its cancel button (through the touch updater)
+        // closes it, one on its OK button quits.
         [Fact]
-        public void ATapOnATitleButtonRunsItsHandler()
+        public void TheTitlesExitPopupOpensOnTheBackKeyAndClosesOrQuits()
         {
-            Started();
-            NGameObject.NControl.SimpleExitPopup popup = NGameObject.NObject.Static.Instance.Title.SimpleExitPopup.Control;
-            popup.Enable(true);
-
-            Tap(popup.CancelButton);
-
-            Assert.False(popup.IsEnabled());
+            Isolated.Run(typeof(JobTests), nameof(ExitPopup));
         }
 
-        // The title registers its exit handler for the back key: through the keyboard updater each
-        // press undoes the topmost layer, the join popup first, then opens the exit popup, and the
-        // next press closes it.
-        [Fact]
-        public void TheBackKeyClosesTheTitlesTopmostLayer()
+        private static void ExitPopup()
         {
-            Started();
-            NGameProcess.NTitle.NFunction.ServerJoin.Initialize();
-            NGameObject.NControl.ServerJoin2 serverJoin = NGameObject.NObject.Static.Instance.Title.ServerJoin.Control;
-            NGameObject.NControl.SimpleExitPopup exitPopup = NGameObject.NObject.Static.Instance.Title.SimpleExitPopup.Control;
-            exitPopup.Disable();
-            serverJoin.JoinPopup.gameObject.SetActive(true);
+            ToServerJoin();
+            NGameObject.NControl.SimpleExitPopup popup = NGameObject.NObject.Static.Instance.Title.SimpleExitPopup.Control;
+            Assert.False(popup.IsEnabled());
 
-            Press(KeyCode.Escape);
-            Assert.False(serverJoin.JoinPopup.gameObject.activeSelf);
-            Assert.False(exitPopup.IsEnabled());
+            Play.Key(KeyCode.Escape);
+            Assert.True(popup.IsEnabled());
+            Play.Key(KeyCode.Escape);
+            Assert.False(popup.IsEnabled());
 
-            Press(KeyCode.Escape);
-            Assert.True(exitPopup.IsEnabled());
+            Play.Key(KeyCode.Escape);
+            Play.Tap("SimpleExitPopup(Clone)/CancelButton");
+            Assert.False(popup.IsEnabled());
+            Assert.False(FrameLoop.QuitRequested);
 
-            Press(KeyCode.Escape);
-            Assert.False(exitPopup.IsEnabled());
+            Play.Key(KeyCode.Escape);
+            Play.Tap("SimpleExitPopup(Clone)/OkButton");
+            Assert.True(FrameLoop.QuitRequested);
         }
 
         // A field popup's UI row names its prefab; the loader hands the object control to the
@@ -125,7 +87,12 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AFieldPopupLoadsAndOpensWithItsBackButton()
         {
-            Started();
+            Isolated.Run(typeof(JobTests), nameof(FieldPopup));
+        }
+
+        private static void FieldPopup()
+        {
+            ToServerJoin();
             // Touching the table registers its loader, as the client's table construct does at start.
             Assert.NotNull(ClientLogic.Table.NFlyweight.NUI.UI.Static.Instance);
             Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.UI", "ui.csv",
@@ -133,10 +100,7 @@ namespace AssemblyCSharp.Tests
 
             NGameObject.NObject.NField.NControl.ChangeNationPopup loaded = null;
             var popup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ChangeNationPopup>.Load(o => loaded = o);
-            for (int frame = 0; frame < 100 && null == loaded; frame++)
-            {
-                FrameLoop.RunFrame();
-            }
+            Play.Until(() => null != loaded, "the loaded popup", 100);
 
             Assert.Same(popup, loaded);
             Assert.NotNull(popup.Control);
@@ -152,7 +116,12 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void LobbyJoinAnswerLandsOnTheAccount()
         {
-            Started();
+            Isolated.Run(typeof(JobTests), nameof(LobbyJoin));
+        }
+
+        private static void LobbyJoin()
+        {
+            ToServerJoin();
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Socket server;
