@@ -1,6 +1,8 @@
-// Stands in for the Unity engine: WWW (real file:// and http(s) reads), AssetBundle (opens files, holds blank placeholders), Caching, Network.
+// Stands in for the Unity engine: WWW (real file:// and http(s) reads), AssetBundle (opens files: zip archives of text assets, else blank placeholders), Caching, Network.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -56,9 +58,12 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
-        public bool isDone { get { return m_Task.IsCompleted; } }
+        private readonly int m_Frame = Time.frameCount;
 
-        public override bool keepWaiting { get { return !m_Task.IsCompleted; } }
+        // As the player's, a request is done at the earliest on the frame after the one it was made on.
+        public bool isDone { get { return m_Task.IsCompleted && Time.frameCount > m_Frame; } }
+
+        public override bool keepWaiting { get { return !isDone; } }
 
         public float progress { get { return m_Task.IsCompleted ? 1f : 0f; } }
 
@@ -100,9 +105,34 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
+        private readonly string m_Path;
+
         internal AssetBundle(string path)
         {
             name = Path.GetFileName(path);
+            m_Path = path;
+        }
+
+        // The bundle's file is a zip archive of its text assets, each named by its file name without
+        // extension (an empty file holds none: the art is blank).
+        private Object[] Assets()
+        {
+            List<Object> assets = new List<Object>();
+            if (File.Exists(m_Path) && new FileInfo(m_Path).Length > 0)
+            {
+                using (ZipArchive zip = ZipFile.OpenRead(m_Path))
+                {
+                    foreach (ZipArchiveEntry entry in zip.Entries)
+                    {
+                        using (MemoryStream bytes = new MemoryStream())
+                        {
+                            entry.Open().CopyTo(bytes);
+                            assets.Add(new TextAsset(bytes.ToArray(), Path.GetFileNameWithoutExtension(entry.Name)));
+                        }
+                    }
+                }
+            }
+            return assets.ToArray();
         }
 
         public static AssetBundle LoadFromFile(string path)
@@ -130,6 +160,13 @@ namespace UnityEngine
             if (!this)
             {
                 return null;
+            }
+            foreach (Object asset in Assets())
+            {
+                if (string.Equals(asset.name, Path.GetFileNameWithoutExtension(name), StringComparison.OrdinalIgnoreCase) && type.IsInstanceOfType(asset))
+                {
+                    return asset;
+                }
             }
             return Resources.Placeholder("AssetBundle/" + this.name + "/" + name, Path.GetFileNameWithoutExtension(name), type);
         }
@@ -161,7 +198,7 @@ namespace UnityEngine
 
         public Object[] LoadAllAssets()
         {
-            return new Object[0];
+            return Assets();
         }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -162,6 +162,43 @@ namespace AssemblyCSharp.Tests
             Assert.False(shown);
         }
 
+        // With the resource patch in use, the title fetches the patch list from the server
+        // stand-in's web folder, asks on the network warning before downloading, and once OK is
+        // tapped downloads the bundles and tables onto the device and goes on to the server join.
+        [Fact]
+        public void TheResourcePatchDownloadsOnTheNetworkWarningsOk()
+        {
+            RunWith("Xml/BuildIn/Config.xml", text => text.Replace("<ResourcePatchUse Value=\"false\"/>", "<ResourcePatchUse Value=\"true\"/>"), nameof(PatchDownload));
+        }
+
+        private static void PatchDownload()
+        {
+            // A device that has downloaded nothing yet.
+            string device = Path.Combine(Path.GetTempPath(), "patch-" + Guid.NewGuid().ToString("N")) + "/";
+            NBase.NObject.Package._rootPath = device;
+            try
+            {
+                Play.Start(true);
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Title && NGameObject.NObject.Static.Instance.Title.WifiWarningPopup.Control.IsEnabled(), "the network warning");
+                Assert.False(File.Exists(device + "info.table_version.ifo"));
+
+                Play.Tap("WifiWarningPopup(Clone)/OkButton");
+
+                Play.Until(() => StartTests.TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
+                Assert.True(File.Exists(device + "info.table_version.ifo"));
+                Assert.True(File.Exists(device + "info.table.unity3d"));
+                Assert.False(NGameObject.NObject.Static.Instance.Title.WifiWarningPopup.Control.IsEnabled());
+            }
+            finally
+            {
+                Play.Stop();
+                if (Directory.Exists(device))
+                {
+                    Directory.Delete(device, true);
+                }
+            }
+        }
+
         // With a second nation in the settings, the server join's nation list offers it; the
         // change popup's cancel closes it, its confirm keeps the nation and quits for the next start.
         [Fact]

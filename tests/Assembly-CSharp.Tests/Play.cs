@@ -25,12 +25,25 @@ namespace AssemblyCSharp.Tests
                 info.RedirectStandardOutput = true;
                 info.UseShellExecute = false;
                 server = Process.Start(info);
-                Assert.StartsWith("Login server listens", server.StandardOutput.ReadLine());
                 server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
                 server.BeginOutputReadLine();
+                // Its web server is the last to listen.
+                for (int wait = 0; wait < 600 && !Printed("Http server listens"); wait++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.True(Printed("Http server listens"), "the server stand-in did not start");
             }
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();
+        }
+
+        public static bool Printed(string start)
+        {
+            lock (ServerLines)
+            {
+                return ServerLines.Exists(line => line.StartsWith(start));
+            }
         }
 
         public static void Stop()
