@@ -27,14 +27,23 @@ namespace AssemblyCSharp.Tests
                 server = Process.Start(info);
                 server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
                 server.BeginOutputReadLine();
-                for (int i = 0; i < 1000 && ServerLines.Count < 3 && !server.HasExited; i++)
+                // Its web server is the last to listen.
+                for (int wait = 0; wait < 600 && !Printed("Http server listens"); wait++)
                 {
-                    Thread.Sleep(10);
+                    Thread.Sleep(100);
                 }
-                Assert.StartsWith("Login server listens", ServerLines.Count > 0 ? ServerLines[0] : "nothing");
+                Assert.True(Printed("Http server listens"), "the server stand-in did not start");
             }
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
             new GameObject("Main").AddComponent<NHandler.Main>();
+        }
+
+        public static bool Printed(string start)
+        {
+            lock (ServerLines)
+            {
+                return ServerLines.Exists(line => line.StartsWith(start));
+            }
         }
 
         public static void Stop()
