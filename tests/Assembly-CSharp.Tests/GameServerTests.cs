@@ -66,10 +66,11 @@ namespace AssemblyCSharp.Tests
             return server;
         }
 
-        // The title's dev login through the game's own states: login, group list, away to the game
-        // server, and the lobby join that lands the account's slots and characters.
+        // After a closed connection of a session that can be taken up again (Session.Reconnectable,
+        // as the field has it), Init logs in again and asks for the away to the group of the channel
+        // that the develop away chose, so the game server's lobby join comes again.
         [Fact]
-        public void LoginLeadsThroughTheGroupListToTheLobby()
+        public void InitLogsInAgainAfterAClosedConnectionAndAsksForTheSameGroup()
         {
             Started();
             int loginPort;
@@ -86,22 +87,25 @@ namespace AssemblyCSharp.Tests
             {
                 Logic.NPerform.NLogin.CN_IdLogin.SendDev("127.0.0.1", (ushort)loginPort, ClientLogic.NXml.Config.Version, string.Empty, "guest1", false, "test");
                 Pump(() => Events.Raised.Contains("OnLogin"));
-                Assert.Contains((ushort)1, Logic.Static.Entity.GameServer.GroupTree.Keys);
+                Logic.NFeature.GameServer.Group group = Logic.Static.Entity.GameServer.GroupTree[1];
+                foreach (ushort infraIndex in group.ChannelTree.Keys)
+                {
+                    Logic.NPerform.NLogin.CN_AwayDevelop.Send(infraIndex);
+                    break;
+                }
+                Pump(() => Logic.Static.Entity.IsRun);
 
                 Events.Raised.Clear();
-                Logic.NPerform.NLogin.CN_GroupList.Send();
-                Pump(() => Events.Raised.Contains("OnGroupList"));
-                Assert.Equal(2, Logic.Static.Entity.GameServer.GroupTree[1].ChannelTree.Count);
-
-                Logic.NPerform.NLogin.QA_Away.Send(1);
-                Pump(() => Logic.Static.Entity.IsRun);
-                Assert.Contains("OnJoinLobby", Events.Raised);
-                Assert.Equal(Logic.NConfig.Static.NLogic.Lobby.DefaultCharacterSlotCount, Logic.Static.Entity.Account.CharacterSlotCount);
-                Assert.Empty(Logic.Static.Entity.Account.CharacterTree);
-                Assert.NotNull(Logic.Static.Entity.GameServer.ConnectedChannel);
+                Logic.Static.Entity.Session.Reconnectable = true;
+                Logic.Static.Infra.TryDisconnect(Logic.Static.Entity.Channel, "test");
+                Pump(() => Events.Raised.Contains("OnJoinLobby"));
+                Assert.Equal(new[] { "OnPause", "OnLogin" }, Events.Raised.GetRange(0, 2));
+                Assert.Equal(group.Index, Logic.Static.Entity.GameServer.ConnectedChannel.Group.Index);
             }
             finally
             {
+                Logic.Static.Entity.Session.Reconnectable = false;
+                Logic.Static.Entity.Session.Pause = false;
                 if (null != Logic.Static.Entity.Channel)
                 {
                     Logic.Static.Infra.TryDisconnect(Logic.Static.Entity.Channel, "test");

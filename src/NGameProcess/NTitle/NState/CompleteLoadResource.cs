@@ -76,9 +76,8 @@ namespace NGameProcess.NTitle.NState
 					Client.DownloadDisplay.Info info = display.Loading; info.Initialize( ); info.Description.SetText( desc, false );
 				}
             }
-            else if (NBase.NObject.Static.Instance.RemoteResource == true || Swift.Infra.NFlyweight.Static.Export == true)
+            else if (NBase.NObject.Static.Instance.RemoteResource == true)
             {
-                // A local text-table build reads the same package from the local resources.
                 Package infoPackage = NBase.NProcess.NPerform.Package.Search("info.table.unity3d");
 
                 resourceObjectSet = NBase.NProcess.NPerform.Resource.AsyncLoadObjectSet(infoPackage, 0U, null, null, 1000);
@@ -145,7 +144,7 @@ namespace NGameProcess.NTitle.NState
                 return Static.Instance.LoadPhysicsFlyweights;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
             {
                 // Waits, one frame at a time, until the asynchronous package load has produced its
                 // objects.
@@ -155,7 +154,7 @@ namespace NGameProcess.NTitle.NState
 
             if (flyweightLoadThread == null)
             {
-                if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
+                if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
                 {
                     System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>
                         textAssetTable = new System.Collections.Generic.Dictionary<string, UnityEngine.TextAsset>();
@@ -208,13 +207,40 @@ namespace NGameProcess.NTitle.NState
                         }
 
                         // Binary tables are not queued as text; they come from the binary Import
-                        // in ThreadWork, unless this build exports them from their text first.
-                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweigth.code) == true && Swift.Infra.NFlyweight.Static.Export == false)
+                        // in ThreadWork.
+                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweigth.code) == true)
                             continue;
 
                         FlyweigntNode newNode;
                         newNode.flyweight = flyweigth;
                         newNode.text = textAsset.text;
+                        flyweightNodeList.Enqueue(newNode);
+                    }
+                }
+                else if (ClientLogic.NXml.Config.TableExport == true)
+                {
+                    // A local build reads its text tables from the table path: the file lists, then
+                    // each file they list; the thread exports them and reads them back.
+                    string root = ClientLogic.NXml.Config.OriginalTablePath + "/";
+                    foreach (string fileList in new string[] { "FileList", "FileListClient" })
+                    {
+                        string text = Common.LoadText(root + fileList + ".csv");
+                        if (text != null)
+                        {
+                            Swift.Infra.NSheet.Static.FileList.Loader(fileList, text);
+                        }
+                    }
+
+                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweigth in Swift.Infra.NSheet.Static.FileList.FlyweightList)
+                    {
+                        FlyweigntNode newNode;
+                        newNode.flyweight = flyweigth;
+                        newNode.text = Common.LoadText(root + flyweigth.fileName);
+                        if (newNode.text == null)
+                        {
+                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweigth.fileName);
+                            continue;
+                        }
                         flyweightNodeList.Enqueue(newNode);
                     }
                 }
@@ -270,7 +296,7 @@ namespace NGameProcess.NTitle.NState
                 return this;
             }
 
-            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true || Swift.Infra.NFlyweight.Static.Export == true)
+            if (NBase.NObject.Static.Instance.RemoteResource == true || Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._EXTERN_TABLE_2017_06] == true)
             {
                 // The package is released only after the thread has ended, because the queued text
                 // was copied out of its assets.

@@ -21,8 +21,11 @@ namespace NGameProcess.NTitle.NStatic
 			NGameObject.NObject.Title title = new NGameObject.NObject.Title();
 			NGameObject.NObject.Static.Instance.Title = title;
 
+			Logic.NEvent.Static.Base = new NHandler.NSwift.Base();
 			Logic.NEvent.Static.Login = new NHandler.NSwift.Login();
+			Logic.NEvent.Static.GameJoin = new NHandler.NSwift.GameJoin();
 
+			title.TitleControl.Control.LoginButton.Handler = new NControl.NServerJoin.Login();
 			NGameObject.NControl.ServerJoin2 serverJoin = title.ServerJoin.Control;
 			serverJoin.ExitButton.Handler = new NControl.Exit();
 			serverJoin.BackButton.Handler = new NControl.NServerJoin.Back();
@@ -37,6 +40,7 @@ namespace NGameProcess.NTitle.NStatic
 			title.CBTCode.Control.ThanksConfirmButton.Handler = new NControl.NCBTCode.ConfirmThanks();
 			title.SimpleExitPopup.Control.OkButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NRuntimePermissionPopup.ApplicationQuit();
 			title.SimpleExitPopup.Control.CancelButton.Handler = new NControl.NSimpleExitPopup.Cancel();
+			title.WifiWarningPopup.Control.OkButton.Handler = new NControl.NWifiWarningPopup.Ok();
 			NGameProcess.NStatic.NFunction.GstarOption.Initialize(title.GstarOption.Control);
 			title.Window.Keyboard.Regist(KeyCode.Escape, new NControl.Exit());
 
