@@ -46,6 +46,42 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The way into the field that a new player takes: the guest logs in and joins the first
+        // channel, creates a character of the given nickname in the lobby and starts with it.
+        public static void EnterField(string nickname)
+        {
+            Until(() => StartTests.TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
+            NGameObject.NControl.ServerJoin2 serverJoin = NGameObject.NObject.Static.Instance.Title.ServerJoin.Control;
+            Tap("LoginButton");
+            Until(() => serverJoin.GroupList.gameObject.activeInHierarchy, "the group list");
+            Tap("BigSizeItem/FrameButton");
+            Tap("ChannelList/List/ScrollView/Item(Clone)/Button");
+            Tap("JoinPopup/JoinButton");
+
+            Until(() => null != UnityEngine.GameObject.Find("RaceSelect(Clone)/CreateButton"), "the lobby's race choice");
+            Tap("RaceSelect(Clone)/CreateButton");
+            Until(() => null != UnityEngine.GameObject.Find("CharacterCreate2(Clone)/Human/CustomizeDialog/ConfirmButton"), "the customize dialog");
+            Tap("CharacterCreate2(Clone)/Human/CustomizeDialog/ConfirmButton");
+            Until(() => null != UnityEngine.GameObject.Find("CharacterCreate2(Clone)/Human/NickNameDialog/ConfirmButton"), "the nickname dialog");
+            Tap("CharacterCreate2(Clone)/Human/NickNameDialog/NickNameInputButton");
+            Type(nickname);
+            Tap("CharacterCreate2(Clone)/Human/NickNameDialog/ConfirmButton");
+            NGameObject.NObject.Lobby lobby = NGameObject.NObject.Static.Instance.Lobby;
+            Until(() => null != lobby.CharacterSelect.Control.SelectedItem, "the new character selected");
+            Tap("StartGameButton");
+
+            Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field's world open");
+        }
+
+        // Whether the server stand-in printed a line holding the text.
+        public static bool ServerSaid(string text)
+        {
+            lock (ServerLines)
+            {
+                return ServerLines.Exists(line => line.Contains(text));
+            }
+        }
+
         public static void Stop()
         {
             if (server != null)
