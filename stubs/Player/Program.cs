@@ -5,7 +5,8 @@
 // on standard input, one a line, and are handed to the game as the device's touch screen and keyboard
 // would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C;
 // NAME#N the N-th of them),
-// "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard. When the input ends, the
+// "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard; "tap NAME N" and
+// "key NAME N" hold the touch or key for N frames more, as a finger or key held down. When the input ends, the
 // remaining frames run.
 using System;
 using System.Diagnostics;
@@ -75,32 +76,45 @@ namespace Player
                         RunFrame();
                     return;
                 case "tap":
+                    int held = Held(ref rest);
                     GameObject target = Find(rest);
                     if (target == null)
                     {
                         Console.WriteLine("Player: no active object " + rest + " to tap.");
                         return;
                     }
-                    Input.Tap(target);
-                    RunFrame();
-                    RunFrame();
+                    Input.Tap(target, held);
+                    for (int i = 0; i < held + 2; i++)
+                        RunFrame();
                     return;
                 case "key":
+                    held = Held(ref rest);
                     if (!Enum.TryParse(rest, out key))
                     {
                         Console.WriteLine("Player: no key " + rest + ".");
                         return;
                     }
-                    Input.Press(key);
-                    RunFrame();
-                    RunFrame();
+                    Input.Press(key, held);
+                    for (int i = 0; i < held + 2; i++)
+                        RunFrame();
                     return;
                 case "type":
                     if (!TouchScreenKeyboard.Type(rest))
                         Console.WriteLine("Player: no keyboard is open to type " + rest + ".");
                     return;
             }
-            Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME, key NAME, type TEXT).");
+            Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME [N], key NAME [N], type TEXT).");
+        }
+
+        // "NAME N": the frames to hold, taken off the end of the line (0 when none is given).
+        static int Held(ref string rest)
+        {
+            int space = rest.LastIndexOf(' ');
+            int held;
+            if (space < 0 || !int.TryParse(rest.Substring(space + 1), out held) || held < 0)
+                return 0;
+            rest = rest.Substring(0, space).TrimEnd();
+            return held;
         }
 
         // "NAME#N" is the N-th active object of that name or path (the rows of a list share one name).

@@ -28,6 +28,9 @@ namespace UnityEngine
         private static readonly Touch[] s_NoTouches = new Touch[0];
         private static Touch[] s_Touches = s_NoTouches;
         private static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
+        // Frames left that the touch, or each key, stays held before it is let go.
+        private static int s_TouchHeld;
+        private static readonly Dictionary<KeyCode, int> s_KeyHeld = new Dictionary<KeyCode, int>();
 
         // The object under the current touch.
         internal static GameObject s_Touched;
@@ -63,9 +66,11 @@ namespace UnityEngine
             return s_Keys.Contains(key);
         }
 
-        // A finger lands on the object: the touch begins on the next frame and ends on the one after.
-        internal static void Tap(GameObject target)
+        // A finger lands on the object: the touch begins on the next frame, stays on it for the held
+        // frames after that, and ends on the frame after them.
+        internal static void Tap(GameObject target, int held = 0)
         {
+            s_TouchHeld = held;
             Touch touch = new Touch();
             touch.position = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
             touch.phase = TouchPhase.Began;
@@ -73,16 +78,22 @@ namespace UnityEngine
             s_Touched = target;
         }
 
-        // The key is held on the next frame and released on the one after.
-        internal static void Press(KeyCode key)
+        // The key is down on the next frame, held for the given frames after it, and released then.
+        internal static void Press(KeyCode key, int held = 0)
         {
             s_Keys.Add(key);
+            s_KeyHeld[key] = held;
         }
 
         // Run at the end of each frame: a touch that began ends, one that ended lifts, keys are released.
         internal static void EndFrame()
         {
-            if (s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began)
+            if (s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended && s_TouchHeld > 0)
+            {
+                s_TouchHeld--;
+                s_Touches[0].phase = TouchPhase.Stationary;
+            }
+            else if (s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended)
             {
                 s_Touches[0].phase = TouchPhase.Ended;
             }
@@ -91,7 +102,17 @@ namespace UnityEngine
                 s_Touches = s_NoTouches;
                 s_Touched = null;
             }
-            s_Keys.Clear();
+            foreach (KeyCode key in new List<KeyCode>(s_Keys))
+            {
+                int held;
+                if (s_KeyHeld.TryGetValue(key, out held) && held > 0)
+                {
+                    s_KeyHeld[key] = held - 1;
+                    continue;
+                }
+                s_Keys.Remove(key);
+                s_KeyHeld.Remove(key);
+            }
         }
     }
 

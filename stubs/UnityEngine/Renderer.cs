@@ -205,6 +205,7 @@ namespace UnityEngine
         }
     }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = string.Empty;

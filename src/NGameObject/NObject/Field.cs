@@ -1388,6 +1388,7 @@ namespace NGameObject.NObject
 
 		public void LoadCompleteMainInterface(NGameObject.NObject.NField.NControl.MainInterface objectControl)
 		{
+			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeControl(objectControl.Control);
 		}
 
 		/// <summary>

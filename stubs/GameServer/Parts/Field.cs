@@ -14,10 +14,120 @@ namespace GameServer.Parts
         private Server server;
         private World world;
 
+        /// <summary>
+        /// Where a character on a rope is: its height, and its climb (speed 0 when it holds still).
+        /// </summary>
+        private class Rope
+        {
+            public int Y;
+            public int Speed;
+            public bool Up;
+        }
+
+        // The characters on a rope, by character number.
+        private readonly Dictionary<long, Rope> ropes = new Dictionary<long, Rope>();
+
+        /// <summary>
+        /// A place of a world (the Place sheet): its terrain, x, width and the way one faces there.
+        /// </summary>
+        private class Place
+        {
+            public ushort Index;
+            public ushort World;
+            public int RequiredLevel;
+            public ushort Terrain;
+            public int X;
+            public int Width;
+            public bool Direction;
+        }
+
+        // The warps of the Warp sheet by index: the place they are taken from, the one they lead to.
+        private readonly Dictionary<ushort, KeyValuePair<Place, Place>> warps = new Dictionary<ushort, KeyValuePair<Place, Place>>();
+
+        /// <summary>
+        /// The worlds, places and warps of the shipped tables.
+        /// </summary>
+        private void loadWarps()
+        {
+            Dictionary<string, Dictionary<string, string>> worlds = new Dictionary<string, Dictionary<string, string>>();
+            foreach (Dictionary<string, string> row in Sheet.Read("World"))
+            {
+                worlds[row["Code"]] = row;
+            }
+            Dictionary<string, Place> places = new Dictionary<string, Place>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Place"))
+            {
+                Dictionary<string, string> worldRow = worlds[row["World"]];
+                Place place = new Place();
+                place.Index = ushort.Parse(row["Index"]);
+                place.World = ushort.Parse(worldRow["Index"]);
+                place.RequiredLevel = int.Parse(worldRow["RequiredLevel"]);
+                place.Terrain = ushort.Parse(row["Terrain"]);
+                place.X = int.Parse(row["X"]);
+                place.Width = int.Parse(row["Width"]);
+                place.Direction = bool.Parse(row["Direction"]);
+                places[row["Code"]] = place;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Warp"))
+            {
+                warps[ushort.Parse(row["Index"])] = new KeyValuePair<Place, Place>(places[row["FromPlace"]], places[row["ToPlace"]]);
+            }
+        }
+
+        /// <summary>
+        /// The character takes a warp (NWorld.CQ_Warp) where it stands at its place: the answer
+        /// (SA_Warp), then the place it arrives at (SN_WarpPlace), where the client opens that
+        /// world and syncs. A warp of another world or terrain, one the character does not stand
+        /// at, or one to a world above its level is refused.
+        /// </summary>
+        private string CQ_Warp(Session session, Reader reader)
+        {
+            ulong tick;
+            int x;
+            bool right;
+            ushort warpIndex;
+            reader.Read(out tick);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out warpIndex);
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return session.Refuse(WorldCode.SA_Warp, World.ErrorUnknown, "no character in the field");
+            }
+            KeyValuePair<Place, Place> warp;
+            if (!warps.TryGetValue(warpIndex, out warp))
+            {
+                return session.Refuse(WorldCode.SA_Warp, World.ErrorUnknown, "no warp " + warpIndex);
+            }
+            Place from = warp.Key;
+            Place to = warp.Value;
+            if (from.World != character.World || from.Terrain != character.Terrain || Math.Abs(x - from.X) * 2 > from.Width)
+            {
+                return session.Refuse(WorldCode.SA_Warp, World.ErrorUnknown, string.Format("{0} at {1} on terrain {2} of world {3} is not at warp {4}", character.Name, x, character.Terrain, character.World, warpIndex));
+            }
+            if (character.Level < to.RequiredLevel)
+            {
+                return session.Refuse(WorldCode.SA_Warp, World.ErrorUnknown, string.Format("{0} is below level {1}", character.Name, to.RequiredLevel));
+            }
+            session.Send(Session.Ack(WorldCode.SA_Warp));
+            character.Terrain = to.Terrain;
+            character.PositionX = to.X;
+            character.TerrainOffset = to.X;
+            character.DirectionX = to.Direction;
+            character.Moving = false;
+            character.PositionTick = tick;
+            Writer writer = new Writer(WorldCode.SN_WarpPlace);
+            writer.Write(to.Index);
+            session.Send(writer);
+            return string.Format("{0} warps by {1} to place {2} of world {3}", character.Name, warpIndex, to.Index, to.World);
+        }
+
         public void Register(Server server)
         {
             this.server = server;
             world = server.World;
+            loadWarps();
             server.Game(JoinCode.QA_SelectCharacter, QA_SelectCharacter);
             server.Game(JoinCode.QA_SelectCharacterNo, QA_SelectCharacterNo);
             server.Game(WorldCode.CN_Stand, CN_Stand);
@@ -25,6 +135,15 @@ namespace GameServer.Parts
             server.Game(WorldCode.CN_Land, CN_Land);
             server.Game(WorldCode.CN_LookDirection, CN_LookDirection);
             server.Game(WorldCode.CN_Sync, CN_Sync);
+            server.Game(WorldCode.CQ_Warp, CQ_Warp);
+            server.Game(WorldCode.CN_JumpInLand, CN_JumpInLand);
+            server.Game(WorldCode.CN_JumpInLandWithMove, CN_JumpInLandWithMove);
+            server.Game(WorldCode.CN_DownJump, CN_DownJump);
+            server.Game(WorldCode.CN_Fall, CN_Fall);
+            server.Game(WorldCode.CN_FallWithMove, CN_FallWithMove);
+            server.Game(WorldCode.CN_Rope, CN_Rope);
+            server.Game(WorldCode.CN_VerticalMove, CN_VerticalMove);
+            server.Game(WorldCode.CN_VerticalStand, CN_VerticalStand);
             server.OnClose(session => Leave(server, session));
         }
 
@@ -90,19 +209,178 @@ namespace GameServer.Parts
         /// </summary>
         private int broadcast(Session session, bool landed)
         {
+            return broadcast(session, landed ? (Action<Writer>)(writer => writer.Write((byte)1)) : null);   // Land
+        }
+
+        /// <summary>
+        /// The base action with the jump that jump writes after it (its type, then its data).
+        /// </summary>
+        private int broadcast(Session session, Action<Writer> jump)
+        {
             List<Session> neighbours = Neighbours(server, session);
             foreach (Session other in neighbours)
             {
-                Writer writer = new Writer(landed ? WorldCode.SN_ActionBaseJump : WorldCode.SN_ActionBase);
+                Writer writer = new Writer(null != jump ? WorldCode.SN_ActionBaseJump : WorldCode.SN_ActionBase);
                 writer.Write(session.Character.Handle);
                 writeBase(writer, session.Character);
-                if (landed)
+                if (null != jump)
                 {
-                    writer.Write((byte)1);    // Land
+                    jump(writer);
                 }
                 other.Send(writer);
             }
             return neighbours.Count;
+        }
+
+        /// <summary>
+        /// A rise from the ground (NJump.Rise.Init): at the world's rise speed and jump height,
+        /// falling after it at the fall speed.
+        /// </summary>
+        private void writeRise(Writer writer, ulong tick, bool downJump)
+        {
+            writer.Write((byte)2);            // Rise
+            writer.Write(tick);
+            writer.Write(0);                  // from offset
+            writer.Write(world.RiseSpeed);
+            writer.Write(world.JumpHeight);
+            writer.Write(0);                  // base height, effect
+            writer.Write(0);
+            writer.Write(downJump);
+            writer.Write(world.FallSpeed);
+            writer.Write(false);              // overwrite, stay time, servant motion
+            writer.Write(0);
+            writer.Write(-1);
+        }
+
+        /// <summary>
+        /// A fall off the terrain (NJump.Fall.Init) at the world's fall speed.
+        /// </summary>
+        private void writeFall(Writer writer, ulong tick, bool withMove, int withMoveFromOffset)
+        {
+            writer.Write((byte)3);            // Fall
+            writer.Write(tick);
+            writer.Write(0);                  // from offset, height
+            writer.Write(world.FallSpeed);
+            writer.Write(0);
+            writer.Write(withMove);
+            writer.Write(withMoveFromOffset);
+            writer.Write(0u);                 // stay time, overwrite, second jump, effect
+            writer.Write(false);
+            writer.Write(false);
+            writer.Write(0);
+            writer.Write(0);                  // after fall speed, acceleration
+            writer.Write(true);
+        }
+
+        private string jump(Session session, Reader reader, bool moving, bool downJump, string what)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.PositionX);
+            reader.Read(out character.DirectionX);
+            character.Moving = moving;
+            ulong tick = character.PositionTick;
+            return string.Format("{0} {1} at {2}, shown to {3}", character.Name, what, character.PositionX, broadcast(session, writer => writeRise(writer, tick, downJump)));
+        }
+
+        private string CN_JumpInLand(Session session, Reader reader)
+        {
+            return jump(session, reader, false, false, "jumps");
+        }
+
+        private string CN_JumpInLandWithMove(Session session, Reader reader)
+        {
+            return jump(session, reader, true, false, "jumps running");
+        }
+
+        private string CN_DownJump(Session session, Reader reader)
+        {
+            return jump(session, reader, false, true, "jumps down");
+        }
+
+        private string CN_Fall(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.PositionX);
+            reader.Read(out character.DirectionX);
+            character.Moving = false;
+            ropes.Remove(character.No);
+            ulong tick = character.PositionTick;
+            return string.Format("{0} falls at {1}, shown to {2}", character.Name, character.PositionX, broadcast(session, writer => writeFall(writer, tick, false, 0)));
+        }
+
+        private string CN_FallWithMove(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            int offset;
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.PositionX);
+            reader.Read(out offset);
+            reader.Read(out character.DirectionX);
+            character.Moving = true;
+            ulong tick = character.PositionTick;
+            return string.Format("{0} falls off the edge at {1}, shown to {2}", character.Name, character.PositionX, broadcast(session, writer => writeFall(writer, tick, true, offset)));
+        }
+
+        /// <summary>
+        /// The character takes a rope (a vertical terrain) at a height: it holds still there.
+        /// </summary>
+        private string CN_Rope(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            Character character = session.Character;
+            Rope rope = new Rope();
+            reader.Read(out character.PositionTick);
+            reader.Read(out character.Terrain);
+            reader.Read(out rope.Y);
+            character.Moving = false;
+            ropes[character.No] = rope;
+            return string.Format("{0} takes the rope of terrain {1} at height {2}, shown to {3}", character.Name, character.Terrain, rope.Y, broadcast(session, false));
+        }
+
+        private string climb(Session session, Reader reader, bool moving)
+        {
+            Character character = session.Character;
+            Rope rope;
+            if (null == character || !ropes.TryGetValue(character.No, out rope))
+            {
+                return "no character on a rope";
+            }
+            reader.Read(out character.PositionTick);
+            reader.Read(out rope.Y);
+            if (moving)
+            {
+                reader.Read(out rope.Up);
+            }
+            rope.Speed = moving ? world.Speed : 0;
+            string what = moving ? (rope.Up ? "climbs up" : "climbs down") : "holds still";
+            return string.Format("{0} {1} at height {2}, shown to {3}", character.Name, what, rope.Y, broadcast(session, false));
+        }
+
+        private string CN_VerticalMove(Session session, Reader reader)
+        {
+            return climb(session, reader, true);
+        }
+
+        private string CN_VerticalStand(Session session, Reader reader)
+        {
+            return climb(session, reader, false);
         }
 
         private string move(Session session, Reader reader, bool moving, string what)
@@ -141,6 +419,7 @@ namespace GameServer.Parts
             reader.Read(out character.PositionX);
             reader.Read(out character.DirectionX);
             character.Moving = false;
+            ropes.Remove(character.No);
             return string.Format("{0} lands on terrain {1} at {2}, shown to {3}", character.Name, character.Terrain, character.PositionX, broadcast(session, true));
         }
 
@@ -173,6 +452,7 @@ namespace GameServer.Parts
             Leave(server, session);
             session.Character = character;
             character.World = worldIndex;
+            ropes.Remove(character.No);
             session.Send(Session.Ack(WorldCode.SN_Sync));
             character.InField = true;
             return string.Format("{0} in world {1} with {2} others", character.Name, worldIndex, meet(session));
@@ -348,6 +628,14 @@ namespace GameServer.Parts
         private void writeBaseData(Writer writer, Character character)
         {
             writer.Write(character.PositionTick);
+            Rope rope;
+            if (ropes.TryGetValue(character.No, out rope))
+            {
+                writer.Write(rope.Y);
+                writer.Write(rope.Speed);
+                writer.Write(rope.Up);
+                return;
+            }
             writer.Write(character.PositionX);
             if (character.Moving)
             {
@@ -367,8 +655,16 @@ namespace GameServer.Parts
         private void writeBase(Writer writer, Character character)
         {
             writer.Write(character.Terrain);
-            writer.Write((byte)(character.Moving ? 2 : 1));
+            writer.Write(baseType(character));
             writeBaseData(writer, character);
+        }
+
+        /// <summary>
+        /// Stand, MoveDirection, or Vertical on a rope.
+        /// </summary>
+        private byte baseType(Character character)
+        {
+            return (byte)(ropes.ContainsKey(character.No) ? 6 : character.Moving ? 2 : 1);
         }
 
         /// <summary>
@@ -378,7 +674,7 @@ namespace GameServer.Parts
         private void writeAction(Writer writer, Character character)
         {
             writer.Write(character.Terrain);
-            writer.Write((byte)(character.Moving ? 2 : 1));
+            writer.Write(baseType(character));
             writer.Write((byte)1);
             writer.Write((byte)1);
             writeBaseData(writer, character);

@@ -43,6 +43,28 @@ namespace NGameProcess.NField.NFunction
             return PortalCondition.Open;
         }
 
+        /// <summary>
+        /// The warp of the player's world whose place the agent stands in: on the place's terrain,
+        /// within half the place's width of its x. Null when the agent stands at no portal.
+        /// </summary>
+        static public LFlyweight SearchWarp(NGameObject.NObject.NField.Agent agent)
+        {
+            Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world = Logic.Static.Entity.User.Property.World.Flyweight;
+            if (null == world || null == agent.ActionNew.Walker.Terrain)
+                return null;
+
+            int x = (int)agent.ActionNew.Walker.Relative.x;
+            foreach (LFlyweight warp in world.WarpList)
+            {
+                Logic.NTable.NFlyweight.NWorld.Place.Flyweight place = warp.FromPlace.Flyweight;
+                if (null == place || place.Terrain.Value != agent.ActionNew.Walker.Terrain.Index)
+                    continue;
+                if (System.Math.Abs(x - place.X.Value) * 2 <= place.Width.Value)
+                    return warp;
+            }
+            return null;
+        }
+
         static public bool CanUsePortal(LFlyweight flyweight, out bool PortalHide)
         {
             PortalHide = false;

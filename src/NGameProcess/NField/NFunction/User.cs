@@ -25,7 +25,27 @@ namespace NGameProcess.NField.NFunction
 			agent.Pair = fieldAgent;
 			// Its body, drawn from its customizing and the equipment it shows.
 			fieldAgent.Creature = NGameProcess.NCreature.Character.AddFieldCreatureComponent(fieldAgent.Resource, agent, agent, fieldAgent.Resource.layer, null);
+			if (Logic.Static.Entity.User == agent)
+			{
+				// The player's own body is tagged as the PC and carries its rope triggers: one above
+				// it that takes a rope while up or jump is held, one at its feet that steps down
+				// onto a rope below (both are shown and hidden as the player jumps and lands).
+				fieldAgent.gameObject.tag = "PC";
+				fieldAgent.gameObject.AddComponent<NGameObject.NObject.NField.PC>().Agent = fieldAgent;
+				AddRopeTrigger<ClientLogic.NAction.VerticalUpTrigger>(fieldAgent, "VerticalUp");
+				AddRopeTrigger<ClientLogic.NAction.VerticalDownTrigger>(fieldAgent, "VerticalDown");
+			}
 			return fieldAgent;
+		}
+
+		private static void AddRopeTrigger<T>(NGameObject.NObject.NField.Agent fieldAgent, string name) where T : UnityEngine.Component
+		{
+			UnityEngine.GameObject trigger = new UnityEngine.GameObject(name);
+			trigger.transform.parent = fieldAgent.Resource.transform;
+			trigger.transform.localPosition = UnityEngine.Vector3.zero;
+			trigger.layer = fieldAgent.Resource.layer;
+			trigger.AddComponent<UnityEngine.BoxCollider>().isTrigger = true;
+			trigger.AddComponent<T>();
 		}
 
 		/// <summary>

@@ -273,6 +273,25 @@ namespace NGameProcess.NField.NFunction.NUI
 
         #region Control
 
+        /// <summary>
+        /// The loaded main interface's controls: the containers build their lookups, the stick
+        /// its points, and the direction and jump buttons get their handlers.
+        /// </summary>
+        public static void InitializeControl(NGameObject.NControl.MainInterface control)
+        {
+            if (null == control)
+                return;
+
+            var container = control.ControlContainer;
+            container.Initialize();
+            container.Controller.Initialize();
+            container.LeftButton.Handler = new NHandler.NControl.Left();
+            container.RightButton.Handler = new NHandler.NControl.Right();
+            container.UpButton.Handler = new NHandler.NControl.Up();
+            container.DownButton.Handler = new NHandler.NControl.Down();
+            container.JumpButton.Handler = new NHandler.NControl.Jump();
+        }
+
         public static void SwapRideSet(bool isRide)
         {
             var control = GetControl();

@@ -164,5 +164,41 @@ namespace NGameProcess.NField.NHandler.NControl
             restore.CaptureAutoHunt();
             restore.CaptureAutoQuest();
         }
+
+        /// <summary>
+        /// Held up or down on a rope: the player climbs that way at the battler's speed, and the
+        /// server is told once when the climb starts or turns.
+        /// </summary>
+        public static void Climb(bool up)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (field.Control.IsLock(NGameObject.NObject.NField.Control.ControlType.Move) || field.QuestNavigation.IsPlaying)
+                return;
+
+            NGameObject.NObject.NField.Agent agent = field.PC;
+            if (agent.ActionNew.BaseType != Logic.NConfig.Static.Action.Property.BaseType.ByMap || agent.ActionNew.Stock.Jump.IsJumping)
+                return;
+
+            Logic.NFeature.NProperty.NAction.NBase.Vertical vertical = agent.ActionNew.Stock.Base as Logic.NFeature.NProperty.NAction.NBase.Vertical;
+            if (null != vertical && 0 != vertical.DirectionSpeed && up == vertical.Direction)
+                return;
+
+            NFunction.Action.SetVertical(agent, up, Logic.Static.Entity.User.Property.Battler.Result.Speed);
+            Logic.NPerform.NGame.NWorld.CN_VerticalMove.Send((int)agent.ActionNew.Walker.Absolute.y, up, agent.ActionNew.LastUpdateTick);
+        }
+
+        /// <summary>
+        /// Letting go of that direction stops the climb where the player is on the rope.
+        /// </summary>
+        public static void StopClimb(bool up)
+        {
+            NGameObject.NObject.NField.Agent agent = NGameObject.NObject.Static.Instance.Field.PC;
+            Logic.NFeature.NProperty.NAction.NBase.Vertical vertical = agent.ActionNew.Stock.Base as Logic.NFeature.NProperty.NAction.NBase.Vertical;
+            if (agent.ActionNew.BaseType != Logic.NConfig.Static.Action.Property.BaseType.ByMap || null == vertical || 0 == vertical.DirectionSpeed || up != vertical.Direction)
+                return;
+
+            NFunction.Action.SetVertical(agent, up, 0);
+            Logic.NPerform.NGame.NWorld.CN_VerticalStand.Send((int)agent.ActionNew.Walker.Absolute.y, agent.ActionNew.LastUpdateTick);
+        }
     }
 }
