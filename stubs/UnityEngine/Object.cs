@@ -307,6 +307,7 @@ namespace UnityEngine
                 map[c] = cc;
             }
             copy.m_Placeholder = source.m_Placeholder;
+            copy.m_Declared = source.m_Declared;
             Transform st = source.transform;
             Transform ct = copy.transform;
             ct.localPosition = st.localPosition;

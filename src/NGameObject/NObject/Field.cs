@@ -1388,6 +1388,8 @@ namespace NGameObject.NObject
 
 		public void LoadCompleteMainInterface(NGameObject.NObject.NField.NControl.MainInterface objectControl)
 		{
+			NGameObject.NControl.MainInterface control = objectControl.Control;
+			control.MenuContainer.InvenMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Inventory();
 		}
 
 		/// <summary>

@@ -55,6 +55,12 @@ namespace GameServer
         /// </summary>
         public bool InField;
         public List<Item> Bag = new List<Item>();
+        /// <summary>
+        /// Its bag's row of the client's bag table and its slots (Parts/Item.cs sets and expands
+        /// them).
+        /// </summary>
+        public ushort BagIndex;
+        public int BagSize;
         public DateTime CreateTime;
         public DateTime LastLoginTime;
         /// <summary>
@@ -76,6 +82,10 @@ namespace GameServer
         public ushort Index;
         public EKind Kind;
         public int Count = 1;
+        /// <summary>
+        /// The suit slot of its parts that it is worn in (the second ring's is 1).
+        /// </summary>
+        public byte Offset;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
@@ -196,9 +206,10 @@ namespace GameServer
         public int StartMana = 100;
         public int StartStamina = 100;
         /// <summary>
-        /// What every character has alike: its auto potions, its bag, its movement. They are rows
-        /// and values of the client's tables (src/Resources/info.tableText): world Field01 and its
-        /// terrain 1, auto potion 1, bag 1 of 24 slots, and the movement of the job Warrior's actor.
+        /// What every character has alike: its auto potions, the bag it starts with, its movement.
+        /// They are rows and values of the client's tables (src/Resources/info.tableText): world
+        /// Field01 and its terrain 1, auto potion 1, bag 1 of 24 slots, and the movement of the job
+        /// Warrior's actor.
         /// </summary>
         public ushort AutoPotion = 1;
         public ushort BagIndex = 1;

@@ -277,10 +277,10 @@ namespace GameServer.Parts
 
             writer.Write(character.Money);    // Bag: money, gold leaf, size, maximum, items, kind
             writer.Write(0L);
-            writer.Write(world.BagSize);
-            writer.Write(world.BagSize);
+            writer.Write(character.BagSize);
+            writer.Write(character.BagSize);
             writer.Write((ushort)character.Bag.Count);
-            writer.Write(world.BagIndex);
+            writer.Write(character.BagIndex);
             foreach (Item item in character.Bag)
             {
                 item.Write(writer, character.No);
@@ -337,7 +337,7 @@ namespace GameServer.Parts
             writer.Write((ushort)character.Suit.Count);
             for (int i = 0; i < character.Suit.Count; i++)
             {
-                writer.Write((byte)i);
+                writer.Write(character.Suit[i].Offset);
                 character.Suit[i].Write(writer, character.No);
             }
         }

@@ -242,6 +242,7 @@ namespace GameServer.Parts
             character.Mana = world.StartMana;
             character.Stamina = world.StartStamina;
             character.CreateTime = DateTime.Now;
+            Items.Start(world, character);
             session.Account.CharacterList.Add(character);
 
             Writer writer = Session.Ack(Code.QA_CreateCharacter);

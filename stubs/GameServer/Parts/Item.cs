@@ -1,0 +1,363 @@
+// Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
+// reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
+// character's starting items, and the changes of a character's bag, suit and storage, sent as the
+// steps of NJoin.SN_Transaction in the order its handler reads them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Item;
+
+namespace GameServer.Parts
+{
+    public class Items : IPart
+    {
+        /// <summary>
+        /// One row of the item table, as much of it as the server weighs.
+        /// </summary>
+        public class Row
+        {
+            public ushort Index;
+            public string Code;
+            public int StackCount;
+            public int SellPrice;
+            public string Package;
+            /// <summary>
+            /// The equipment's parts and how many slots of it the suit has; empty for other items.
+            /// </summary>
+            public string Parts;
+            public int PartsCount;
+            public int Level;
+            public int Health;
+            public int Mana;
+
+            public bool Equip
+            {
+                get { return false == string.IsNullOrEmpty(Parts); }
+            }
+        }
+
+        /// <summary>
+        /// A new character's items: two swords, a cap, two rings, potions and shells, and its
+        /// money.
+        /// </summary>
+        public static readonly ushort[][] StartItems = new ushort[][]
+        {
+            new ushort[] { 23101, 1 },
+            new ushort[] { 23102, 1 },
+            new ushort[] { 23103, 1 },
+            new ushort[] { 23104, 1 },
+            new ushort[] { 23104, 1 },
+            new ushort[] { 23110, 10 },
+            new ushort[] { 23111, 5 },
+            new ushort[] { 23120, 3 },
+        };
+        public const long StartMoney = 1000;
+
+        public static Dictionary<ushort, Row> RowTree = new Dictionary<ushort, Row>();
+
+        private Server server;
+        private World world;
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            world = server.World;
+            load();
+        }
+
+        private static List<Dictionary<string, string>> sheet(string name)
+        {
+            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Table", name);
+            return new List<Dictionary<string, string>>(new Swift.Infra.NSheet.Table(File.ReadAllText(path)).DataSet.Values);
+        }
+
+        private static int number(Dictionary<string, string> row, string column)
+        {
+            string value;
+            return (row.TryGetValue(column, out value) && 0 < value.Length) ? int.Parse(value) : 0;
+        }
+
+        private static void load()
+        {
+            Dictionary<string, int> partsTree = new Dictionary<string, int>();
+            foreach (Dictionary<string, string> row in sheet("Parts.csv"))
+            {
+                partsTree[row["Code"]] = number(row, "Count");
+            }
+            foreach (Dictionary<string, string> row in sheet("Item.csv"))
+            {
+                Row item = new Row();
+                item.Index = (ushort)number(row, "Index");
+                item.Code = row["Code"];
+                item.StackCount = number(row, "StackCount");
+                item.SellPrice = number(row, "SellPrice");
+                item.Package = row["Package"];
+                string parts;
+                item.Parts = row.TryGetValue("Equip.Parts", out parts) ? parts : string.Empty;
+                item.PartsCount = item.Equip ? partsTree[item.Parts] : 0;
+                item.Level = item.Equip ? number(row, "Equip.Level") : number(row, "Potion.Level");
+                item.Health = number(row, "Potion.Health");
+                item.Mana = number(row, "Potion.Mana");
+                RowTree[item.Index] = item;
+            }
+        }
+
+        /// <summary>
+        /// A new item of that row (not yet anyone's).
+        /// </summary>
+        public static Item NewItem(World world, ushort index, int count)
+        {
+            Item item = new Item();
+            item.No = world.NewItemNo();
+            item.Index = index;
+            item.Kind = RowTree[index].Equip ? Item.EKind.Equip : Item.EKind.Normal;
+            item.Count = count;
+            return item;
+        }
+
+        /// <summary>
+        /// What a character is created with (Join's QA_CreateCharacter): its bag of the world's
+        /// first size, the starting items and money.
+        /// </summary>
+        public static void Start(World world, Character character)
+        {
+            character.BagIndex = world.BagIndex;
+            character.BagSize = world.BagSize;
+            character.Money = StartMoney;
+            foreach (ushort[] start in StartItems)
+            {
+                character.Bag.Add(NewItem(world, start[0], start[1]));
+            }
+        }
+
+        /// <summary>
+        /// The steps of one SN_Transaction (SN_TransactionContext.EType), each a type byte and its
+        /// values. The client holds at most one item between a remove or create step and the
+        /// insert or destroy step after it.
+        /// </summary>
+        public class Transaction
+        {
+            private enum EType : byte
+            {
+                Create,
+                Destroy,
+                Stack,
+                Unstack,
+                InsertIntoBag,
+                RemoveFromBag,
+                InsertIntoSuit,
+                RemoveFromSuit,
+                InsertIntoClipboard,
+                RemoveFromClipboard,
+                SetMoney,
+                SetCash,
+                AddExperience,
+                InsertIntoStorage,
+                RemoveFromStorage,
+                SetStorageMoney,
+            }
+
+            private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
+            private long ownerNo;
+
+            public Transaction(Character character)
+            {
+                ownerNo = character.No;
+            }
+
+            public bool Empty { get; private set; } = true;
+
+            private Writer step(EType type)
+            {
+                Empty = false;
+                writer.Write((byte)type);
+                return writer;
+            }
+
+            public void Create(Item item)
+            {
+                item.Write(step(EType.Create), ownerNo);
+            }
+
+            public void Destroy()
+            {
+                step(EType.Destroy);
+            }
+
+            /// <summary>
+            /// The item's new stack count and the bag's total of its row.
+            /// </summary>
+            public void Stack(Item item, int total)
+            {
+                step(EType.Stack).Write(item.No);
+                writer.Write(item.Count);
+                writer.Write(total);
+            }
+
+            /// <summary>
+            /// The count taken off the item and the bag's total of its row after it.
+            /// </summary>
+            public void Unstack(Item item, int count, int total)
+            {
+                step(EType.Unstack).Write(item.No);
+                writer.Write(count);
+                writer.Write(total);
+            }
+
+            public void InsertIntoBag()
+            {
+                step(EType.InsertIntoBag).Write(0);
+                writer.Write(ownerNo);
+            }
+
+            public void RemoveFromBag(Item item)
+            {
+                step(EType.RemoveFromBag).Write(item.No);
+            }
+
+            public void InsertIntoSuit(byte offset)
+            {
+                step(EType.InsertIntoSuit).Write(offset);
+                writer.Write(0);
+                writer.Write(ownerNo);
+            }
+
+            public void RemoveFromSuit(Item item)
+            {
+                step(EType.RemoveFromSuit).Write(item.No);
+            }
+
+            public void InsertIntoClipboard()
+            {
+                step(EType.InsertIntoClipboard);
+            }
+
+            public void RemoveFromClipboard()
+            {
+                step(EType.RemoveFromClipboard);
+            }
+
+            public void SetMoney(long money)
+            {
+                step(EType.SetMoney).Write(money);
+            }
+
+            public void SetCash(long cash)
+            {
+                step(EType.SetCash).Write(cash);
+            }
+
+            public void InsertIntoStorage()
+            {
+                step(EType.InsertIntoStorage);
+            }
+
+            public void RemoveFromStorage(Item item)
+            {
+                step(EType.RemoveFromStorage).Write(item.No);
+            }
+
+            public void SetStorageMoney(long money)
+            {
+                step(EType.SetStorageMoney).Write(money);
+            }
+
+            public void Send(Session session)
+            {
+                if (false == Empty)
+                {
+                    session.Send(writer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The bag's total count of one row.
+        /// </summary>
+        public static int Total(Character character, ushort index)
+        {
+            int total = 0;
+            foreach (Item item in character.Bag)
+            {
+                if (item.Index == index)
+                {
+                    total += item.Count;
+                }
+            }
+            return total;
+        }
+
+        /// <summary>
+        /// Whether count of that row fits into the bag: onto the stacks of its row that have room,
+        /// the rest into free slots.
+        /// </summary>
+        public static bool Fits(Character character, ushort index, int count)
+        {
+            Row row = RowTree[index];
+            int room = 0;
+            foreach (Item item in character.Bag)
+            {
+                if (item.Index == index && Item.EKind.Normal == item.Kind)
+                {
+                    room += row.StackCount - item.Count;
+                }
+            }
+            int slots = (Math.Max(0, count - room) + row.StackCount - 1) / row.StackCount;
+            return character.Bag.Count + slots <= character.BagSize;
+        }
+
+        /// <summary>
+        /// Puts count of that row into the bag (it must fit), filling the stacks of its row first.
+        /// </summary>
+        public static void Put(World world, Character character, ushort index, int count, Transaction transaction)
+        {
+            Row row = RowTree[index];
+            foreach (Item item in character.Bag)
+            {
+                if (0 == count)
+                {
+                    return;
+                }
+                if (item.Index != index || Item.EKind.Normal != item.Kind || item.Count >= row.StackCount)
+                {
+                    continue;
+                }
+                int add = Math.Min(count, row.StackCount - item.Count);
+                item.Count += add;
+                count -= add;
+                transaction.Stack(item, Total(character, index));
+            }
+            while (0 < count)
+            {
+                Item item = NewItem(world, index, Math.Min(count, row.StackCount));
+                count -= item.Count;
+                transaction.Create(item);
+                character.Bag.Add(item);
+                transaction.InsertIntoBag();
+            }
+        }
+
+        /// <summary>
+        /// Takes count off a bag item: the whole item leaves the bag and is destroyed, or its stack
+        /// shrinks.
+        /// </summary>
+        public static void Take(Character character, Item item, int count, Transaction transaction)
+        {
+            if (count >= item.Count)
+            {
+                character.Bag.Remove(item);
+                transaction.RemoveFromBag(item);
+                transaction.Destroy();
+                return;
+            }
+            item.Count -= count;
+            transaction.Unstack(item, count, Total(character, item.Index));
+        }
+
+        public static Item Search(List<Item> list, ulong itemNo)
+        {
+            return list.Find(item => item.No == itemNo);
+        }
+    }
+}
