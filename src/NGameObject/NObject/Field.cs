@@ -1389,6 +1389,8 @@ namespace NGameObject.NObject
 		public void LoadCompleteMainInterface(NGameObject.NObject.NField.NControl.MainInterface objectControl)
 		{
 			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeControl(objectControl.Control);
+			NGameObject.NControl.MainInterface control = objectControl.Control;
+			control.MenuContainer.InvenMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Inventory();
 		}
 
 		/// <summary>
