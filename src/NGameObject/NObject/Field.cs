@@ -1388,6 +1388,11 @@ namespace NGameObject.NObject
 
 		public void LoadCompleteMainInterface(NGameObject.NObject.NField.NControl.MainInterface objectControl)
 		{
+			// The menu bar's shop entries.
+			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
+			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
+			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
+			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
 		}
 
 		/// <summary>

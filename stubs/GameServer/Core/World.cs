@@ -196,6 +196,10 @@ namespace GameServer
         public int StartMana = 100;
         public int StartStamina = 100;
         /// <summary>
+        /// The money a new character starts with, enough for a few of the shops' cheaper goods.
+        /// </summary>
+        public long StartMoney = 1000;
+        /// <summary>
         /// What every character has alike: its auto potions, its bag, its movement. They are rows
         /// and values of the client's tables (src/Resources/info.tableText): world Field01 and its
         /// terrain 1, auto potion 1, bag 1 of 24 slots, and the movement of the job Warrior's actor.

@@ -241,6 +241,7 @@ namespace GameServer.Parts
             character.Health = world.StartHealth;
             character.Mana = world.StartMana;
             character.Stamina = world.StartStamina;
+            character.Money = world.StartMoney;
             character.CreateTime = DateTime.Now;
             session.Account.CharacterList.Add(character);
 

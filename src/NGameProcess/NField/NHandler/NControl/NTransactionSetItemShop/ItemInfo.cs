@@ -2,8 +2,8 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop
 {
 	/// <summary>
 	/// Info button of an item shop entry: loads the item info popup with the entry's buy and cancel
-	/// buttons on every panel and shows the entry. With the new item popup in force, the popup is
-	/// opened elsewhere and this does nothing.
+	/// buttons on every panel and shows the entry. With the new item popup in force, that popup
+	/// opens on the entry with the shop's buy button instead.
 	/// </summary>
 	public class ItemInfo : NBase.NObject.IHandler
 	{
@@ -38,6 +38,19 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop
 			return field.Shop != null && null != field.Shop.Control;
 		}
 
+		/// <summary>
+		/// The new item popup's contents and buttons for this shop's goods.
+		/// </summary>
+		protected virtual NGameObject.NControl.NItemPopup.Types.ContentsType PopupContentsType
+		{
+			get { return NGameObject.NControl.NItemPopup.Types.ContentsType.Shop_Metho_Buy; }
+		}
+
+		protected virtual NGameObject.NControl.NItemPopup.Types.ButtonType PopupButtonType
+		{
+			get { return NGameObject.NControl.NItemPopup.Types.ButtonType.Shop_Metho_Buy; }
+		}
+
 		protected virtual void Show()
 		{
 			NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowDummyItemShopBuyItemInfo(flyweight, price);
@@ -46,7 +59,16 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetItemShop
 		public void OnUp()
 		{
 			if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08])
+			{
+				NGameObject.NControl.NItemPopup.NData.ContentsData contentsData = new NGameObject.NControl.NItemPopup.NData.ContentsData();
+				contentsData.Shop = new NGameObject.NControl.NItemPopup.NData.ContentsData.ShopData(price, shopIndex, index, index, itemNo, stackCount, shopItemFlyweight);
+				NGameObject.NControl.NItemPopup.NData.OpenPopupData openPopupData = new NGameObject.NControl.NItemPopup.NData.OpenPopupData();
+				openPopupData.BaseOpenType = new NGameObject.NControl.NItemPopup.NData.OpenPopupData.OpenType(PopupContentsType, PopupButtonType, contentsData, true);
+				openPopupData.CompareOpenType = new NGameObject.NControl.NItemPopup.NData.OpenPopupData.OpenType(NGameObject.NControl.NItemPopup.Types.ContentsType.None, NGameObject.NControl.NItemPopup.Types.ButtonType.Compare, (NGameObject.NControl.NItemPopup.NData.ContentsData)null, true);
+				openPopupData.ItemFlyweight = flyweight;
+				NGameProcess.NField.NFunction.NItemPopup.ItemPopup.Open(openPopupData);
 				return;
+			}
 
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			// A popup already loading or open blocks a second one.

@@ -1,0 +1,191 @@
+// Stands in for the game server's shops (Logic.NProtocol.NState.NRun.NStore, and the item shop's buy
+// of NItem): sells the goods of the shipped tables (Resources/Table: ShopList.csv, the item shops by
+// their expiration index and their items in order; Item.csv, each item's stack limit) for the
+// character's money, and hands what it bought into its bag in one item transaction.
+using System.Collections.Generic;
+using System.IO;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game;
+
+namespace GameServer.Parts
+{
+    public class Store : IPart
+    {
+        /// <summary>
+        /// One item on sale: what it is paid with, the item, how many come, and the price.
+        /// </summary>
+        public class Goods
+        {
+            public string BuyType;
+            public ushort ItemIndex;
+            public int StackCount;
+            public long Price;
+        }
+
+        /// <summary>
+        /// The steps of an item transaction (Logic.NProtocol.NState.NRun.NJoin.SN_TransactionContext.EType).
+        /// </summary>
+        public enum Step : byte
+        {
+            Create = 0,
+            Stack = 2,
+            InsertIntoBag = 4,
+            SetMoney = 10,
+        }
+
+        private Server server;
+        /// <summary>
+        /// The item shops' goods by the shop's expiration index, in the order the client counts them.
+        /// </summary>
+        public Dictionary<int, List<Goods>> ShopTree = new Dictionary<int, List<Goods>>();
+        /// <summary>
+        /// Each item's stack limit by its index.
+        /// </summary>
+        public Dictionary<ushort, int> StackTree = new Dictionary<ushort, int>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            Load(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Table"));
+            server.Game(Code.Item.CQ_BuyItem, CQ_BuyItem);
+        }
+
+        /// <summary>
+        /// Reads the shops and items from the client's own text tables.
+        /// </summary>
+        public void Load(string tablePath)
+        {
+            Dictionary<string, ushort> itemCodeTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Read(Path.Combine(tablePath, "Item.csv")))
+            {
+                ushort index = ushort.Parse(row["Index"]);
+                itemCodeTree[row["Code"]] = index;
+                string stack;
+                StackTree[index] = row.TryGetValue("StackCount", out stack) && 0 < stack.Length ? int.Parse(stack) : 1;
+            }
+            foreach (Dictionary<string, string> row in Read(Path.Combine(tablePath, "ShopList.csv")))
+            {
+                List<Goods> goodsList = new List<Goods>();
+                for (int i = 0; row.ContainsKey("Items[" + i + "].ItemCode"); i++)
+                {
+                    string prefix = "Items[" + i + "].";
+                    if (0 == row[prefix + "ItemCode"].Length)
+                    {
+                        break;
+                    }
+                    Goods goods = new Goods();
+                    goods.BuyType = row[prefix + "BuyType"];
+                    goods.ItemIndex = itemCodeTree[row[prefix + "ItemCode"]];
+                    goods.StackCount = Number(row, prefix + "StackCount", 1);
+                    goods.Price = Number(row, prefix + "Price", 0);
+                    goodsList.Add(goods);
+                }
+                ShopTree[int.Parse(row["Expiration.Index"])] = goodsList;
+            }
+        }
+
+        private static IEnumerable<Dictionary<string, string>> Read(string file)
+        {
+            if (!File.Exists(file))
+            {
+                return new Dictionary<string, string>[0];
+            }
+            return new Swift.Infra.NSheet.Table(File.ReadAllText(file)).DataSet.Values;
+        }
+
+        private static int Number(Dictionary<string, string> row, string column, int value)
+        {
+            string text;
+            return row.TryGetValue(column, out text) && 0 < text.Length ? int.Parse(text) : value;
+        }
+
+        /// <summary>
+        /// The item shop's buy: the shop's item at that offset, for its price in money, into the bag
+        /// (onto a stack of the same item while it has room, else into a free slot).
+        /// </summary>
+        private string CQ_BuyItem(Session session, Reader reader)
+        {
+            int shopIndex;
+            ushort offset;
+            ushort itemIndex;
+            reader.Read(out shopIndex);
+            reader.Read(out offset);
+            reader.Read(out itemIndex);
+
+            Character character = session.Character;
+            List<Goods> goodsList;
+            if (null == character || !ShopTree.TryGetValue(shopIndex, out goodsList) || offset >= goodsList.Count || goodsList[offset].ItemIndex != itemIndex)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "no such goods " + shopIndex + "/" + offset + "/" + itemIndex);
+            }
+            Goods goods = goodsList[offset];
+            if ("Metho" != goods.BuyType)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "goods not sold for money");
+            }
+            if (character.Money < goods.Price)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "not enough money (" + character.Money + " < " + goods.Price + ")");
+            }
+            Writer transaction = Put(character, goods.ItemIndex, goods.StackCount);
+            if (null == transaction)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "bag full");
+            }
+            character.Money -= goods.Price;
+            transaction.Write((byte)Step.SetMoney);
+            transaction.Write(character.Money);
+            session.Send(transaction);
+
+            Writer writer = Session.Ack(Code.Item.SA_BuyItem);
+            writer.Write(itemIndex);
+            session.Send(writer);
+            return string.Format("{0} bought {1} x{2} for {3}, money {4}", character.Name, itemIndex, goods.StackCount, goods.Price, character.Money);
+        }
+
+        /// <summary>
+        /// Puts count of the item into the character's bag and returns the transaction that tells
+        /// its client so (to be sent once complete), or null when the bag has no room for it.
+        /// </summary>
+        public Writer Put(Character character, ushort itemIndex, int count)
+        {
+            int limit;
+            if (!StackTree.TryGetValue(itemIndex, out limit) || limit < 1)
+            {
+                limit = 1;
+            }
+            Item stack = character.Bag.Find(i => i.Index == itemIndex && Item.EKind.Normal == i.Kind && i.Count + count <= limit);
+            Writer writer = new Writer(Code.Join.SN_Transaction);
+            if (null != stack)
+            {
+                stack.Count += count;
+                int sortCount = 0;
+                foreach (Item item in character.Bag.FindAll(i => i.Index == itemIndex))
+                {
+                    sortCount += item.Count;
+                }
+                writer.Write((byte)Step.Stack);
+                writer.Write(stack.No);
+                writer.Write(stack.Count);
+                writer.Write(sortCount);
+                return writer;
+            }
+            if (character.Bag.Count >= server.World.BagSize)
+            {
+                return null;
+            }
+            Item newItem = new Item();
+            newItem.No = server.World.NewItemNo();
+            newItem.Index = itemIndex;
+            newItem.Kind = Item.EKind.Normal;
+            newItem.Count = count;
+            character.Bag.Add(newItem);
+            writer.Write((byte)Step.Create);
+            newItem.Write(writer, character.No);
+            writer.Write((byte)Step.InsertIntoBag);
+            writer.Write(0);                  // bind
+            writer.Write(character.No);       // owner
+            return writer;
+        }
+    }
+}
