@@ -1391,6 +1391,11 @@ namespace NGameObject.NObject
 			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeControl(objectControl.Control);
 			NGameObject.NControl.MainInterface control = objectControl.Control;
 			control.MenuContainer.InvenMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Inventory();
+			// The menu bar's shop entries.
+			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
+			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
+			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
+			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
 		}
 
 		/// <summary>
