@@ -1309,7 +1309,7 @@ namespace NGameObject.NObject
 			// The main interface, chat, system message and menu are loaded through the shared UI
 			// loader. Each one is matched by an Unload call in OnRelease.
 			mainInterface = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MainInterface>.Load(LoadCompleteMainInterface);
-			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(null);
+			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(NGameProcess.NField.NFunction.NChat.Chat.LoadComplete);
 			systemMsg = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.SystemMsg>.Load(null);
 			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(null);
 			// The announce font pool needs Initialize after loading, which is why it alone is
@@ -1388,6 +1388,7 @@ namespace NGameObject.NObject
 
 		public void LoadCompleteMainInterface(NGameObject.NObject.NField.NControl.MainInterface objectControl)
 		{
+			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 
 		/// <summary>

@@ -48,6 +48,7 @@ namespace NGameProcess.NField.NStatic
 			Logic.NEvent.Static.GameCashShop     = new NHandler.NSwift.GameCashShop();
 			Logic.NEvent.Static.GameCristalShop  = new NHandler.NSwift.GameCristalShop();
 			Logic.NEvent.Static.GameEvent        = new NHandler.NSwift.GameEvent();
+			Logic.NEvent.Static.GameUser         = new NHandler.NSwift.GameUser();
 
 			// 재접속 허용 (the destructor forbids it again).
 			Logic.Static.Entity.Session.Reconnectable = true;

@@ -1,6 +1,7 @@
 using ChatData = NGameObject.NControl.NChat.ChatDataTree.ChatData;
 using ChatListItem = NGameObject.NControl.NChat.ChatListItem;
 using Type = NGameObject.NControl.NChat.Type;
+using Handler = NGameProcess.NField.NHandler.NControl.NChat;
 
 namespace NGameProcess.NField.NFunction.NChat
 {
@@ -10,6 +11,58 @@ namespace NGameProcess.NField.NFunction.NChat
 	/// </summary>
 	public static class Chat
 	{
+		/// <summary>
+		/// The chat window has loaded with the field: its buttons, tabs and macro bar, the
+		/// nickname search's and the quick chat's take their handlers.
+		/// </summary>
+		public static void LoadComplete(NGameObject.NObject.NField.NControl.Chat objectControl)
+		{
+			NGameObject.NControl.Chat control = objectControl.Control;
+			control.BtnClose.Handler = new Handler.Close();
+			control.BtnClear.Handler = new Handler.Clear();
+			control.BtnChannel.Handler = new Handler.Channel();
+			control.BtnNewMessage.Handler = new Handler.NewMessage();
+			control.BtnMacro.Handler = new Handler.Macro();
+			control.BtnInputBox.Handler = new Handler.InputBox();
+			control.BtnFindUser.Handler = new Handler.FindUser();
+			control.Tab.SetHandler(new Handler.Tab());
+
+			control.Macro1.ButtonMessage.Handler = new Handler.Macro1();
+			control.Macro2.ButtonMessage.Handler = new Handler.Macro2();
+			control.Macro3.ButtonMessage.Handler = new Handler.Macro3();
+			control.Macro4.ButtonMessage.Handler = new Handler.Macro4();
+			control.Macro5.ButtonMessage.Handler = new Handler.Macro5();
+			control.Macro1.ButtonIndex.Handler = new Handler.MacroIndex1();
+			control.Macro2.ButtonIndex.Handler = new Handler.MacroIndex2();
+			control.Macro3.ButtonIndex.Handler = new Handler.MacroIndex3();
+			control.Macro4.ButtonIndex.Handler = new Handler.MacroIndex4();
+			control.Macro5.ButtonIndex.Handler = new Handler.MacroIndex5();
+
+			control.UserSearch.BtnInputBox.Handler = new Handler.NChatPopup.UserSearchInputBox();
+			control.UserSearch.BtnConfirm.Handler = new Handler.NChatPopup.ConfirmUserSearch();
+			control.UserSearch.BtnCancel.Handler = new Handler.NChatPopup.Cancel(control.UserSearch.gameObject);
+			control.UserSearchFail.BtnConfirm.Handler = new Handler.NChatPopup.Cancel(control.UserSearchFail.gameObject);
+			var success = control.UserSearchSuccess;
+			success.BtnClose.Handler = new Handler.NChatPopup.UserSearchSuccessClose();
+			success.BtnUserInfo.Handler = new Handler.NChatPopup.UserSearchSuccessUserInfo();
+			success.BtnInvitePartyEnable.Handler = new Handler.NChatPopup.UserSearchSuccessInviteParty();
+			success.BtnInvitePartyDisable.Handler = new Handler.NChatPopup.UserSearchSuccessInvitePartyDisable();
+			success.BtnInviteFriendEnable.Handler = new Handler.NChatPopup.UserSearchSuccessInviteFriend();
+			success.BtnInviteFriendDisable.Handler = new Handler.NChatPopup.UserSearchSuccessInviteFriendDisable();
+			success.BtnInviteGuildEnable.Handler = new Handler.NChatPopup.UserSearchSuccessInviteGuild();
+			success.BtnInviteGuildDisable.Handler = new Handler.NChatPopup.UserSearchSuccessInviteGuildDisable();
+			success.BtnSelWhisperEnable.Handler = new Handler.NChatPopup.UserSearchSuccessSelWhisper();
+			success.BtnSelWhisperDisable.Handler = new Handler.NChatPopup.UserSearchSuccessSelWhisperDisable();
+
+			// The quick chat's accept and refuse act on the invitation it shows (SelectChatData).
+			NGameObject.NControl.NChat.QuickChat quickChat = control.QuickChat;
+			quickChat.BtnClose.Handler = new Handler.QuickChatClose();
+			quickChat.BtnPrev.Handler = new Handler.QuickChatPrev();
+			quickChat.BtnNext.Handler = new Handler.QuickChatNext();
+			quickChat.BtnAccept.Handler = new Handler.Accept();
+			quickChat.BtnRefuse.Handler = new Handler.Refuse();
+		}
+
 		private static NGameObject.NControl.Chat GetControl()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
@@ -30,6 +83,16 @@ namespace NGameProcess.NField.NFunction.NChat
 			control.ChatDataTree.Add(chatData, control.listCapacity);
 			if (IsShown(control.TapType, chatData.Type))
 				Reflash();
+			// What is said comes in at the bottom of the main interface's chat panel.
+			switch (chatData.Type)
+			{
+				case Type.General:
+				case Type.Whisper:
+				case Type.Party:
+				case Type.Guild:
+					NUI.NMainInterface.ChattingPanel.AddMessage(chatData.Name + " : " + chatData.Msg, NMessage.Common.Color(chatData.Type));
+					break;
+			}
 		}
 
 		public static void AddSystem(string msg)
@@ -292,6 +355,69 @@ namespace NGameProcess.NField.NFunction.NChat
 			NGameObject.NObject.Static.Instance.Field.Chat.ChatValue = text;
 			control.TextInputDefault.gameObject.SetActive(0 == text.Length);
 			control.SetMessage(text);
+			if (isInputEnd)
+				Send();
+		}
+
+		/// <summary>
+		/// Sends the message typed to the open tab's hearers: the channel, the party, the guild or
+		/// the user whispered to. Nothing typed sends nothing; while the flood penalty lasts the
+		/// message is refused as under a chat ban.
+		/// </summary>
+		public static void Send()
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			NGameObject.NObject.NField.NControl.Chat chat = NGameObject.NObject.Static.Instance.Field.Chat;
+			string text = chat.ChatValue;
+			if (string.IsNullOrEmpty(text))
+				return;
+			if (Type.Whisper == control.TapType && false == control.selectWhisper)
+				return;
+			if (false == control.SendMessageCheck())
+			{
+				NUI.SystemMessage.Notify("ChatBan_Default");
+				return;
+			}
+
+			switch (control.TapType)
+			{
+				case Type.Party:
+					Logic.NPerform.NGame.NUser.QA_ChatParty.Send(text);
+					break;
+				case Type.Guild:
+					Logic.NPerform.NGame.NUser.QA_ChatGuild.Send(text);
+					break;
+				case Type.Whisper:
+					Logic.NPerform.NGame.NUser.QA_ChatWhisper.Send(control.recvCharNo, text);
+					break;
+				default:
+					Logic.NPerform.NGame.NUser.QA_ChatAll.Send(text);
+					break;
+			}
+			chat.ChatValue = string.Empty;
+			control.InputBoxDefaultMessage();
+		}
+
+		/// <summary>
+		/// The chat window's tab: its messages are listed and the input box takes its kind of
+		/// message (a whisper waits for its user to be chosen).
+		/// </summary>
+		public static void ChangeTab(Type type)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control)
+				return;
+
+			control.TapType = type;
+			control.Tab.Change((int)type);
+			control.selectWhisper = false;
+			control.ShowWhisper(Type.Whisper == type);
+			NGameObject.NObject.Static.Instance.Field.Chat.ChatValue = string.Empty;
+			control.InputBoxDefaultMessage();
+			Reflash();
 		}
 
 		/// <summary>

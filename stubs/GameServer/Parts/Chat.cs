@@ -1,0 +1,79 @@
+// Stands in for the game server's chat (the chat codes of Logic.NProtocol.NState.NRun.NUser): a
+// character's channel chat is heard by those in its channel and world, a whisper by the character
+// whispered to, wherever it plays on this server.
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.User;
+
+namespace GameServer.Parts
+{
+    public class Chat : IPart
+    {
+        private Server server;
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            server.Game(Code.QA_ChatAll, QA_ChatAll);
+            server.Game(Code.QA_ChatWhisper, QA_ChatWhisper);
+        }
+
+        /// <summary>
+        /// The speaker and those around it read it through NUser.SN_ChatAll: the speaker's
+        /// number, its handle (the agent they see), the message.
+        /// </summary>
+        private string QA_ChatAll(Session session, Reader reader)
+        {
+            string message;
+            reader.Read(out message);
+            Character speaker = session.Character;
+            if (null == speaker || false == speaker.InField)
+            {
+                return "no character in the field";
+            }
+            var hearers = Field.Neighbours(server, session);
+            hearers.Add(session);
+            foreach (Session hearer in hearers)
+            {
+                Writer writer = Session.Ack(Code.SN_ChatAll);
+                writer.Write((ulong)speaker.No);
+                writer.Write(speaker.Handle);
+                writer.Write(message);
+                hearer.Send(writer);
+            }
+            return string.Format("{0} says \"{1}\", heard by {2}", speaker.Name, message, hearers.Count);
+        }
+
+        /// <summary>
+        /// NUser.SN_ChatWhisperNew to the character whispered to and back to the whisperer: the
+        /// whisperer's number and name, the message, and the name it went to. A character that
+        /// plays nowhere is refused with the failure the client shows for an unknown error.
+        /// </summary>
+        private string QA_ChatWhisper(Session session, Reader reader)
+        {
+            ulong recvCharNo;
+            string message;
+            reader.Read(out recvCharNo);
+            reader.Read(out message);
+            Character sender = session.Character;
+            if (null == sender)
+            {
+                return "no character in the field";
+            }
+            Session receiver = server.Sessions(EKind.Game).Find(other => null != other.Character && (ulong)other.Character.No == recvCharNo);
+            if (null == receiver)
+            {
+                return session.Refuse(Code.SN_ChatWhisperNew, World.ErrorUnknown, "character " + recvCharNo + " plays nowhere");
+            }
+            foreach (Session hearer in new[] { receiver, session })
+            {
+                Writer writer = Session.Ack(Code.SN_ChatWhisperNew);
+                writer.Write((ulong)sender.No);
+                writer.Write(sender.Name);
+                writer.Write(message);
+                writer.Write(receiver.Character.Name);
+                hearer.Send(writer);
+            }
+            return string.Format("{0} whispers \"{1}\" to {2}", sender.Name, message, receiver.Character.Name);
+        }
+    }
+}
