@@ -1309,7 +1309,7 @@ namespace NGameObject.NObject
 			// The main interface, chat, system message and menu are loaded through the shared UI
 			// loader. Each one is matched by an Unload call in OnRelease.
 			mainInterface = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MainInterface>.Load(LoadCompleteMainInterface);
-			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(null);
+			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(NGameProcess.NField.NFunction.NChat.Chat.LoadComplete);
 			systemMsg = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.SystemMsg>.Load(null);
 			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(null);
 			// The announce font pool needs Initialize after loading, which is why it alone is
@@ -1396,6 +1396,7 @@ namespace NGameObject.NObject
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
 			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
 			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
+			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 
 		/// <summary>
