@@ -112,12 +112,13 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        public static void Tap(string name)
+        // A touch held for the given frames more, as the player's "tap NAME N".
+        public static void Tap(string name, int held = 0)
         {
             GameObject target = GameObject.Find(name);
             Assert.True(null != target, "no active object " + name + " to tap");
-            Input.Tap(target);
-            Wait(2);
+            Input.Tap(target, held);
+            Wait(held + 2);
         }
 
         public static void Key(KeyCode key)
