@@ -68,6 +68,10 @@ namespace GameServer
         /// </summary>
         public bool Leaving;
         public DateTime LeaveTime;
+        /// <summary>
+        /// Its community settings by flag (Setup.EFlag): true blocked (Parts/Setup.cs keeps them).
+        /// </summary>
+        public SortedDictionary<int, bool> Setup = new SortedDictionary<int, bool>();
     }
 
     public class Item

@@ -601,7 +601,12 @@ namespace GameServer.Parts
             writer.Write((byte)0);
             writer.Write((byte)0);            // elite dungeons
             writer.Write((byte)0);            // tickets
-            writer.Write(0);                  // setup flags
+            writer.Write(character.Setup.Count);  // setup flags: flag, value
+            foreach (KeyValuePair<int, bool> flag in character.Setup)
+            {
+                writer.Write(flag.Key);
+                writer.Write(flag.Value);
+            }
             writer.Write((byte)0);            // thema dungeons
             writer.Write(-1);                 // jewel deck: active page, extra pages, pages
             writer.Write((byte)0);

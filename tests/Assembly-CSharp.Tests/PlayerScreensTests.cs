@@ -1,0 +1,56 @@
+using UnityEngine;
+using Xunit;
+using EFlag = Logic.NFeature.NProperty.Setup.EFlag.Enum;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PlayerScreensTests
+    {
+        private static NGameObject.NObject.Field Field()
+        {
+            return NGameObject.NObject.Static.Instance.Field;
+        }
+
+        // The main interface's option menu opens the option window (a second tap opens no second
+        // one); its community tab's whisper switch goes to the server, which keeps it with the
+        // character: back in the field from the lobby, the whisper is still blocked.
+        [Fact]
+        public void OptionSettingIsKept()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(OptionSetting));
+        }
+
+        private static void OptionSetting()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != Field().NewOption && null != Field().NewOption.Control, "the option window");
+                var window = Field().NewOption;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(10);
+                Assert.Same(window, Field().NewOption);
+
+                Play.Tap("CommunityTab");
+                Play.Tap("Whisper/ButtonSet/Block");
+                Play.Until(() => Logic.Static.Entity.User.Setup.GetValue(EFlag.BlockWhisper), "the whisper blocked");
+                Assert.True(Play.ServerSaid("QA_SetupCharacter: Hero1 sets BlockWhisper to True"));
+                Assert.Equal(1, window.Control.Community.Whisper.ButtonSet.SelectIndex);
+
+                Logic.NPerform.NGame.NJoin.QA_ReturnLobby.Send();
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Lobby && null == Field(), "the lobby");
+                Assert.False(Logic.Static.Entity.User.Setup.GetValue(EFlag.BlockWhisper));
+                Play.Until(() => null != GameObject.Find("StartGameButton"), "the start button");
+                Play.Tap("StartGameButton");
+                Play.Until(() => null != Field() && Logic.Static.Entity.User.Sync, "the field again");
+                Assert.True(Logic.Static.Entity.User.Setup.GetValue(EFlag.BlockWhisper));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
