@@ -52,5 +52,42 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // In the field the back key closes the open window first; with none open it opens the exit
+        // popup, whose back button is its cancel; its select button takes the player to the lobby.
+        [Fact]
+        public void BackKeyOpensTheExitPopup()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(BackKey));
+        }
+
+        private static void BackKey()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != Field().NewOption, "the option window");
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == Field().NewOption, "the option window closed");
+                Assert.Null(Field().ExitPopup);
+
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null != Field().ExitPopup && null != Field().ExitPopup.Control, "the exit popup");
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == Field().ExitPopup, "the exit popup closed");
+
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null != Field().ExitPopup && null != Field().ExitPopup.Control, "the exit popup again");
+                Play.Tap("SelectButton");
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Lobby && null == Field(), "the lobby");
+                Assert.True(Play.ServerSaid("QA_ReturnLobby"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -77,6 +77,9 @@ namespace NGameProcess.NField.NStatic
 			field.Camera.LookTarget = field.PC;
 			field.WarpLoader.Load(lastPosition.WorldFlyweight, lastPosition.TerrainIndex, lastPosition.TerrainOffset, lastPosition.Direction, false, true);
 
+			// 백키: closes the topmost window, else opens the exit popup.
+			field.Window.Keyboard.Regist(KeyCode.Escape, new NHandler.NControl.BackKey());
+
 			try{
 				Debug.Log("Field Created");
 				Crittercism.LeaveBreadcrumb("Field Created");
