@@ -11,6 +11,11 @@ namespace AssemblyCSharp.Tests
             return NGameObject.NObject.Static.Instance.Field;
         }
 
+        private static bool MessageShown(string text)
+        {
+            return System.Array.Exists(Field().SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>(), item => item._text.Label.text == text);
+        }
+
         // The main interface's option menu opens the option window (a second tap opens no second
         // one); its community tab's whisper switch goes to the server, which keeps it with the
         // character: back in the field from the lobby, the whisper is still blocked.
@@ -83,6 +88,47 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("SelectButton");
                 Play.Until(() => null != NGameObject.NObject.Static.Instance.Lobby && null == Field(), "the lobby");
                 Assert.True(Play.ServerSaid("QA_ReturnLobby"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The old option's channel button lists the channels of the player's server group; the
+        // move button with no channel chosen only says so; with the second channel chosen the
+        // player moves there and plays on in the field.
+        [Fact]
+        public void ChannelChangeMovesToAnotherChannel()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(ChannelChange));
+        }
+
+        private static void ChannelChange()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != Field().NewOption && null != Field().NewOption.Control, "the option window");
+                Play.Tap("BtnOldOption");
+                Play.Until(() => null != Field().Option && null != Field().Option.Control, "the old option window");
+                Play.Tap("selectChannelButton");
+                Play.Until(() => null != Field().SelectChannel && null != Field().SelectChannel.Control, "the channel window");
+                var channel = Field().SelectChannel;
+                Assert.Equal("Channel 1", channel.Control.ConnectedChannel.Label.text);
+
+                Play.Tap("MoveButton");
+                Play.Until(() => MessageShown("Choose a channel to move to."), "the choose a channel message");
+                Assert.False(Play.ServerSaid("CN_ChannelAway"));
+
+                Play.Tap("item index:1");
+                Assert.True(channel.IsSelect);
+                Play.Tap("MoveButton");
+                Play.Until(() => null == Field().SelectChannel && Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
+                Assert.True(Play.ServerSaid("CN_ChannelAway: Hero1 from channel 1 to channel 2"));
+                Assert.True(Play.ServerSaid("CN_JoinLobby: Hero1 joins world 1"));
             }
             finally
             {

@@ -35,6 +35,7 @@ namespace GameServer
         private Dictionary<EKind, Dictionary<uint, Handler>> handlerTree = new Dictionary<EKind, Dictionary<uint, Handler>>();
         private List<Action<Session>> closeList = new List<Action<Session>>();
         private List<Session> sessionList = new List<Session>();
+        private List<IPart> partList = new List<IPart>();
 
         public Server(World world)
         {
@@ -45,12 +46,22 @@ namespace GameServer
             {
                 if (typeof(IPart).IsAssignableFrom(type) && type.IsClass && false == type.IsAbstract)
                 {
-                    ((IPart)Activator.CreateInstance(type)).Register(this);
+                    IPart part = (IPart)Activator.CreateInstance(type);
+                    partList.Add(part);
+                    part.Register(this);
                 }
             }
         }
 
         public World World { get; private set; }
+
+        /// <summary>
+        /// The part of that kind, for a part that answers as another would.
+        /// </summary>
+        public T Part<T>() where T : IPart
+        {
+            return (T)partList.Find(part => part is T);
+        }
 
         /// <summary>
         /// The sessions of one kind that are open, for the parts that answer several clients.

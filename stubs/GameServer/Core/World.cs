@@ -163,6 +163,10 @@ namespace GameServer
             public int Otp;
             public Account Account;
             public Channel Channel;
+            /// <summary>
+            /// The character that a channel move takes along (Parts/ChannelMove.cs); none from the login.
+            /// </summary>
+            public Character Character;
         }
 
         private Random random = new Random();

@@ -685,7 +685,7 @@ namespace GameServer.Parts
             writeBaseData(writer, character);
         }
 
-        private string joinField(Session session, long charNo, uint ackCode)
+        internal string joinField(Session session, long charNo, uint ackCode)
         {
             Character character = (null == session.Account) ? null : session.Account.CharacterList.Find(c => c.No == charNo);
             if (null == character || character.Leaving)

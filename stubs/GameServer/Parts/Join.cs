@@ -144,6 +144,11 @@ namespace GameServer.Parts
             session.Account = ticket.Account;
             session.Channel = ticket.Channel;
             session.Channel.Connection++;
+            if (null != ticket.Character)
+            {
+                // A channel move: the character plays on in the new channel, as if selected again.
+                return server.Part<Field>().joinField(session, ticket.Character.No, Code.QA_SelectCharacter);
+            }
             sendLobby(session);
             session.Account.LastLoginTime = DateTime.Now;
             return string.Format("{0} in the lobby of group {1} channel {2}, {3} characters of {4} slots", session.Account.ID, session.Channel.Group.Index, session.Channel.ChannelIndex, session.Account.CharacterList.Count, session.Account.SlotCount);
