@@ -135,5 +135,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The inventory's stat button opens the stat window with the player's job, name and
+        // figures (its speed from the job's); a second tap opens no second window, and the back
+        // key closes it.
+        [Fact]
+        public void StatWindowShowsThePlayer()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(StatWindow));
+        }
+
+        private static void StatWindow()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != Field().Bag && null != Field().Bag.Control, "the inventory");
+                Play.Tap("suit/SwapButton");
+                Play.Until(() => null != Field().Stat && null != Field().Stat.Control, "the stat window");
+                var stat = Field().Stat;
+                var row = stat.Control.StatList.ListItem[0].Item as NGameObject.NControl.NStat.StatListItem;
+                Assert.Equal("Warrior", stat.Control.ClassName.Label.text);
+                Assert.Equal("80%", row.EtcType.Speed.Label.text);
+                Assert.Equal("0", row.AttackType.Attack.Label.text);
+
+                Play.Tap("suit/SwapButton");
+                Play.Wait(10);
+                Assert.Same(stat, Field().Stat);
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == Field().Stat, "the stat window closed");
+                Assert.NotNull(Field().Suit);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
