@@ -68,6 +68,10 @@ namespace GameServer
         /// </summary>
         public bool Leaving;
         public DateTime LeaveTime;
+        /// <summary>
+        /// Its community settings by flag (Setup.EFlag): true blocked (Parts/Setup.cs keeps them).
+        /// </summary>
+        public SortedDictionary<int, bool> Setup = new SortedDictionary<int, bool>();
     }
 
     public class Item
@@ -159,6 +163,10 @@ namespace GameServer
             public int Otp;
             public Account Account;
             public Channel Channel;
+            /// <summary>
+            /// The character that a channel move takes along (Parts/ChannelMove.cs); none from the login.
+            /// </summary>
+            public Character Character;
         }
 
         private Random random = new Random();

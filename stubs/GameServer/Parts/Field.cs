@@ -601,7 +601,12 @@ namespace GameServer.Parts
             writer.Write((byte)0);
             writer.Write((byte)0);            // elite dungeons
             writer.Write((byte)0);            // tickets
-            writer.Write(0);                  // setup flags
+            writer.Write(character.Setup.Count);  // setup flags: flag, value
+            foreach (KeyValuePair<int, bool> flag in character.Setup)
+            {
+                writer.Write(flag.Key);
+                writer.Write(flag.Value);
+            }
             writer.Write((byte)0);            // thema dungeons
             writer.Write(-1);                 // jewel deck: active page, extra pages, pages
             writer.Write((byte)0);
@@ -680,7 +685,7 @@ namespace GameServer.Parts
             writeBaseData(writer, character);
         }
 
-        private string joinField(Session session, long charNo, uint ackCode)
+        internal string joinField(Session session, long charNo, uint ackCode)
         {
             Character character = (null == session.Account) ? null : session.Account.CharacterList.Find(c => c.No == charNo);
             if (null == character || character.Leaving)
