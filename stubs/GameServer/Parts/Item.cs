@@ -64,6 +64,76 @@ namespace GameServer.Parts
             this.server = server;
             world = server.World;
             load();
+            server.Game(Code.CQ_MoveFromBagToSuit, CQ_MoveFromBagToSuit);
+            server.Game(Code.CQ_MoveFromSuitToBag, CQ_MoveFromSuitToBag);
+        }
+
+        /// <summary>
+        /// Puts on a bag equipment in that slot of its parts; what was worn there goes to the bag.
+        /// </summary>
+        private string CQ_MoveFromBagToSuit(Session session, Reader reader)
+        {
+            ulong itemNo;
+            byte offset;
+            reader.Read(out itemNo);
+            reader.Read(out offset);
+
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item || false == RowTree[item.Index].Equip || offset >= RowTree[item.Index].PartsCount)
+            {
+                return session.Refuse(Code.SA_MoveFromBagToSuit, World.ErrorUnknown, "no such equipment " + itemNo + " for slot " + offset);
+            }
+            Transaction transaction = new Transaction(character);
+            Item worn = character.Suit.Find(each => each.Offset == offset && RowTree.ContainsKey(each.Index) && RowTree[each.Index].Parts == RowTree[item.Index].Parts);
+            if (null != worn)
+            {
+                character.Suit.Remove(worn);
+                transaction.RemoveFromSuit(worn);
+                transaction.InsertIntoClipboard();
+            }
+            character.Bag.Remove(item);
+            transaction.RemoveFromBag(item);
+            item.Offset = offset;
+            character.Suit.Add(item);
+            transaction.InsertIntoSuit(offset);
+            if (null != worn)
+            {
+                transaction.RemoveFromClipboard();
+                character.Bag.Add(worn);
+                transaction.InsertIntoBag();
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromBagToSuit));
+            return string.Format("{0} wears {1} in {2} slot {3}{4}", character.Name, item.Index, RowTree[item.Index].Parts, offset, null == worn ? string.Empty : ", " + worn.Index + " back to the bag");
+        }
+
+        /// <summary>
+        /// Takes off a worn equipment into the bag, if the bag has a free slot.
+        /// </summary>
+        private string CQ_MoveFromSuitToBag(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+
+            Character character = session.Character;
+            Item item = Search(character.Suit, itemNo);
+            if (null == item)
+            {
+                return session.Refuse(Code.SA_MoveFromSuitToBag, World.ErrorUnknown, "no such worn item " + itemNo);
+            }
+            if (character.Bag.Count >= character.BagSize)
+            {
+                return session.Refuse(Code.SA_MoveFromSuitToBag, World.ErrorUnknown, "bag full");
+            }
+            Transaction transaction = new Transaction(character);
+            character.Suit.Remove(item);
+            transaction.RemoveFromSuit(item);
+            character.Bag.Add(item);
+            transaction.InsertIntoBag();
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromSuitToBag));
+            return string.Format("{0} takes off {1} into the bag", character.Name, item.Index);
         }
 
         private static List<Dictionary<string, string>> sheet(string name)

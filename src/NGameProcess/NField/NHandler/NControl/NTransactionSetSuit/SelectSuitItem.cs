@@ -26,6 +26,16 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetSuit
 					continue;
 
 				field.Suit.FocusSuitItem = slot;
+				// With the refactored item popup the worn item opens it with the suit's buttons.
+				if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08])
+				{
+					NGameObject.NControl.NItemPopup.NData.OpenPopupData openPopupData = new NGameObject.NControl.NItemPopup.NData.OpenPopupData();
+					openPopupData.BaseOpenType = new NGameObject.NControl.NItemPopup.NData.OpenPopupData.OpenType(NGameObject.NControl.NItemPopup.Types.ContentsType.SuitBag_Bag, NGameObject.NControl.NItemPopup.Types.ButtonType.SuitBag_Suit_Info, null, true);
+					openPopupData.ItemFeature = slot.Item;
+					openPopupData.ItemFlyweight = slot.Item.Base.Flyweight;
+					NGameProcess.NField.NFunction.NItemPopup.ItemPopup.Open(openPopupData);
+					return;
+				}
 				NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowSuitItem(slot.Item);
 				return;
 			}

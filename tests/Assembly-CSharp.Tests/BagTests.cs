@@ -1,0 +1,72 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class BagTests
+    {
+        private static NGameObject.NControl.NTransactionSet.BagSlot Slot(string icon)
+        {
+            var bag = NGameObject.NObject.Static.Instance.Field.Bag.Control.bag;
+            return bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(slot => slot.ItemIcon.Sprite.spriteName == icon);
+        }
+
+        private static bool Wears(ushort index)
+        {
+            return Logic.Static.Entity.User.Property.Suit.SlotTree.Values.Any(slot => slot.Item.Base.Flyweight.Index == index);
+        }
+
+        private static void OpenPopup(GameObject button)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Input.Tap(button);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+        }
+
+        // A bag item's popup puts the equipment on (the server moves it from the bag to the suit)
+        // and the suit slot's popup takes it off again; an equipment above the player's level
+        // shows the game's message and sends nothing.
+        [Fact]
+        public void BagEquipmentIsPutOnAndTakenOffAndTooHighLevelIsRefused()
+        {
+            Isolated.Run(typeof(BagTests), nameof(EquipAndUnequip));
+        }
+
+        private static void EquipAndUnequip()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                OpenPopup(Slot("Item_WoodenSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => Wears(23101), "the wooden sword worn");
+                Assert.True(Play.ServerSaid("Hero1 wears 23101 in Weapon slot 0"));
+                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                OpenPopup(GameObject.Find("suit(Clone)/suit/EquipGroupSet/Weapon"));
+                Play.Tap("Popup_Base/ButtonSet/BtnUnEquip/Button");
+                Play.Until(() => !Wears(23101) && 8 == Logic.Static.Entity.User.Bag.ItemTree.Count, "the wooden sword back in the bag");
+                Assert.True(Play.ServerSaid("Hero1 takes off 23101 into the bag"));
+
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                OpenPopup(Slot("Item_IronSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Your level is too low to equip this.", "the level message");
+                Assert.False(Wears(23102));
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("CQ_MoveFrom")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
