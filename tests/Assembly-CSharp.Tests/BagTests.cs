@@ -68,5 +68,44 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // On the item shop's sell tab a bag item is picked and sold through the sell popup: the
+        // server takes it from the bag for its sell price; the sell button with nothing picked
+        // shows the game's message.
+        [Fact]
+        public void AShopSellsABagItemForMoneyAndAsksForAPickFirst()
+        {
+            Isolated.Run(typeof(BagTests), nameof(Sell));
+        }
+
+        private static void Sell()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("EtcShopMenu/Button");
+                Play.Until(() => null != field.Shop && null != field.Bag && null != field.Bag.Control, "the item shop and its bag");
+                Play.Tap("shop(Clone)/ItemShop/Tab/Sell");
+                Input.Tap(Slot("Item_WoodenSword").SlotButton.gameObject);
+                Play.Until(() => 1 == field.Shop.ItemShop.PageSell.SelectList.Count, "the wooden sword picked");
+                Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
+                Play.Until(() => null != GameObject.Find("selliteminfo(Clone)/Btn_Confirm"), "the sell popup");
+                Play.Tap("selliteminfo(Clone)/Btn_Confirm");
+                Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money of the sale");
+                Assert.True(Play.ServerSaid("Hero1 sold 1 items for 50, money 1050"));
+                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(0, field.Shop.ItemShop.PageSell.SelectList.Count);
+
+                Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Pick the items to sell first.", "the pick message");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_SellItems")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -66,6 +66,43 @@ namespace GameServer.Parts
             load();
             server.Game(Code.CQ_MoveFromBagToSuit, CQ_MoveFromBagToSuit);
             server.Game(Code.CQ_MoveFromSuitToBag, CQ_MoveFromSuitToBag);
+            server.Game(Code.CQ_SellItems, CQ_SellItems);
+        }
+
+        /// <summary>
+        /// Sells the picked bag items (each with the count picked) for their rows' sell price.
+        /// </summary>
+        private string CQ_SellItems(Session session, Reader reader)
+        {
+            ushort count;
+            reader.Read(out count);
+            List<KeyValuePair<Item, int>> pairs = new List<KeyValuePair<Item, int>>();
+            Character character = session.Character;
+            for (int i = 0; i < count; i++)
+            {
+                ulong itemNo;
+                int stackCount;
+                reader.Read(out itemNo);
+                reader.Read(out stackCount);
+                Item item = Search(character.Bag, itemNo);
+                if (null == item || stackCount < 1 || stackCount > item.Count)
+                {
+                    return session.Refuse(Code.SA_SellItems, World.ErrorUnknown, "no " + stackCount + " of item " + itemNo + " to sell");
+                }
+                pairs.Add(new KeyValuePair<Item, int>(item, stackCount));
+            }
+            Transaction transaction = new Transaction(character);
+            long price = 0;
+            foreach (KeyValuePair<Item, int> pair in pairs)
+            {
+                price += (long)RowTree[pair.Key.Index].SellPrice * pair.Value;
+                Take(character, pair.Key, pair.Value, transaction);
+            }
+            character.Money += price;
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_SellItems));
+            return string.Format("{0} sold {1} items for {2}, money {3}", character.Name, pairs.Count, price, character.Money);
         }
 
         /// <summary>
