@@ -107,5 +107,42 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A bag item's popup drops it after the drop popup's confirm; its cancel keeps it.
+        [Fact]
+        public void ABagItemIsDroppedOnConfirmAndKeptOnCancel()
+        {
+            Isolated.Run(typeof(BagTests), nameof(Drop));
+        }
+
+        private static void Drop()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+
+                OpenPopup(Slot("Item_IronSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
+                Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnCancel"), "the drop popup");
+                Play.Tap("itempopupdroppopup(Clone)/BtnCancel");
+                Play.Until(() => null == field.ItemPopupDropPopup, "the drop popup closed");
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
+                Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnConfirm"), "the drop popup");
+                Play.Tap("itempopupdroppopup(Clone)/BtnConfirm");
+                Play.Until(() => 7 == Logic.Static.Entity.User.Bag.ItemTree.Count && null == field.ItemPopup, "the iron sword dropped");
+                Assert.True(Play.ServerSaid("Hero1 dropped 23102 x1"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_DropItem")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

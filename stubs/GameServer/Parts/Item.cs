@@ -67,6 +67,29 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromBagToSuit, CQ_MoveFromBagToSuit);
             server.Game(Code.CQ_MoveFromSuitToBag, CQ_MoveFromSuitToBag);
             server.Game(Code.CQ_SellItems, CQ_SellItems);
+            server.Game(Code.QA_DropItem, QA_DropItem);
+        }
+
+        /// <summary>
+        /// Throws a bag item away, all of its stack; the answer names its row.
+        /// </summary>
+        private string QA_DropItem(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item)
+            {
+                return session.Refuse(Code.QA_DropItem, World.ErrorUnknown, "no such item " + itemNo);
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, item, item.Count, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_DropItem);
+            writer.Write((int)item.Index);
+            session.Send(writer);
+            return string.Format("{0} dropped {1} x{2}", character.Name, item.Index, item.Count);
         }
 
         /// <summary>
