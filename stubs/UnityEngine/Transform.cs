@@ -201,6 +201,10 @@ namespace UnityEngine
                 }
                 if ((object)next == null)
                 {
+                    next = t.m_GameObject.NamedBlankChild(part);
+                }
+                if ((object)next == null)
+                {
                     return null;
                 }
                 t = next;

@@ -275,7 +275,7 @@ namespace NGameProcess.NField.NFunction.NUI
 
         /// <summary>
         /// The loaded main interface's controls: the containers build their lookups, the stick
-        /// its points, and the direction and jump buttons get their handlers.
+        /// its points, and the direction, jump and attack buttons get their handlers.
         /// </summary>
         public static void InitializeControl(NGameObject.NControl.MainInterface control)
         {
@@ -290,6 +290,7 @@ namespace NGameProcess.NField.NFunction.NUI
             container.UpButton.Handler = new NHandler.NControl.Up();
             container.DownButton.Handler = new NHandler.NControl.Down();
             container.JumpButton.Handler = new NHandler.NControl.Jump();
+            container.AttackButton.Handler = new NHandler.NControl.Attack();
         }
 
         public static void SwapRideSet(bool isRide)

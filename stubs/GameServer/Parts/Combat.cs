@@ -1,0 +1,387 @@
+// Stands in for the game server's fights (Logic.NProtocol.NState.NRun.NSkill and NResult, and the
+// monsters and drops of NWorld): the monsters of the shipped Arrange sheet stand in their world once
+// a character opens it; the player's basic attack (NSkill.CN_UseBase) is answered (SN_UseSkill) and
+// hits the monsters it names (NResult.SN_AttackDamage); one that has no health left dies
+// (NWorld.SN_ActionExtra, Dead), leaves and drops its item, which its killer picks up where it
+// stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction).
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using SkillCode = Logic.NProtocol.NCode.Game.Skill;
+using ResultCode = Logic.NProtocol.NCode.Game.Result;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class Combat : IPart
+    {
+        /// <summary>
+        /// A monster or a drop standing in a world of a channel.
+        /// </summary>
+        private class Thing
+        {
+            public uint Handle;
+            public ushort Dummy;
+            public World.Channel Channel;
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Right;
+            public long Health;
+            public long MaxHealth;
+            // A drop: its item and who may pick it up.
+            public ushort ItemIndex;
+            public uint Owner;
+        }
+
+        /// <summary>
+        /// A monster's health for each of its levels, the damage of a hit for each point of the
+        /// job's attack rate and level, how near a character picks up a drop, and what a monster
+        /// of a dummy leaves: the drop's dummy and the item code in it.
+        /// </summary>
+        public const int HealthPerLevel = 20;
+        public const int AttackPerRate = 4;
+        public const int PickRange = 40;
+        private readonly Dictionary<ushort, KeyValuePair<ushort, string>> dropTree = new Dictionary<ushort, KeyValuePair<ushort, string>>()
+        {
+            { 22201, new KeyValuePair<ushort, string>(22202, "SnailShell") },
+        };
+
+        private Server server;
+        private readonly List<Thing> things = new List<Thing>();
+        private readonly HashSet<string> spawned = new HashSet<string>();
+        private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
+        private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
+        private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
+        private readonly Dictionary<ushort, int> attackRateTree = new Dictionary<ushort, int>();
+        private readonly HashSet<ushort> skillSet = new HashSet<ushort>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                ushort index = ushort.Parse(row["Index"]);
+                dummyTree[row["Code"]] = index;
+                if ("Monster" == row["Type"])
+                {
+                    levelTree[index] = int.Parse(row["Monster.Level"]);
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("World"))
+            {
+                worldTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Job"))
+            {
+                attackRateTree[ushort.Parse(row["Index"])] = int.Parse(row["StatAttackRate"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Skill"))
+            {
+                skillSet.Add(ushort.Parse(row["Index"]));
+            }
+            server.Game(SkillCode.CN_UseBase, CN_UseBase);
+            server.OnAfter(After);
+        }
+
+        private List<Session> here(World.Channel channel, ushort world)
+        {
+            return server.Sessions(EKind.Game).FindAll(s => null != s.Character && s.Character.InField && s.Channel == channel && s.Character.World == world);
+        }
+
+        private void send(Thing thing, Writer writer)
+        {
+            foreach (Session session in here(thing.Channel, thing.World))
+            {
+                session.Send(writer);
+            }
+        }
+
+        /// <summary>
+        /// After a world's sync its monsters stand there (the Arrange rows, the first time) and the
+        /// character meets them and the drops; after any other request of a character in the field
+        /// it picks up the drops of its own where it stands.
+        /// </summary>
+        private string After(Session session, uint code)
+        {
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return null;
+            }
+            if (WorldCode.CN_Sync == code)
+            {
+                spawn(session.Channel, character.World);
+                List<Thing> seen = things.FindAll(t => t.Channel == session.Channel && t.World == character.World);
+                foreach (Thing thing in seen)
+                {
+                    enter(session, thing);
+                }
+                return string.Format("{0} meets {1} monsters and drops", character.Name, seen.Count);
+            }
+            return pick(session);
+        }
+
+        private void spawn(World.Channel channel, ushort worldIndex)
+        {
+            if (!spawned.Add(channel.InfraIndex + "/" + worldIndex))
+            {
+                return;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
+            {
+                ushort dummy;
+                ushort world;
+                if (!worldTree.TryGetValue(row["World"], out world) || world != worldIndex || !dummyTree.TryGetValue(row["Dummy"], out dummy) || !levelTree.ContainsKey(dummy))
+                {
+                    continue;
+                }
+                Thing monster = new Thing();
+                monster.Handle = server.World.NewHandle();
+                monster.Dummy = dummy;
+                monster.Channel = channel;
+                monster.World = world;
+                monster.Terrain = ushort.Parse(row["Terrain"]);
+                monster.X = int.Parse(row["X"]);
+                monster.Right = bool.Parse(row["Direction"]);
+                monster.MaxHealth = HealthPerLevel * levelTree[dummy];
+                monster.Health = monster.MaxHealth;
+                things.Add(monster);
+            }
+        }
+
+        /// <summary>
+        /// A monster or drop as NWorld.SN_EnterShape (type 1 or 2, Dummy, then Aggro or Stuff),
+        /// SN_EnterStatus (buffs, maximum health and mana) and SN_EnterAction (standing where it
+        /// is, then its health and mana) read it.
+        /// </summary>
+        private void enter(Session to, Thing thing)
+        {
+            bool monster = 0 == thing.ItemIndex;
+            Writer shape = new Writer(WorldCode.SN_EnterShape);
+            shape.Write(thing.Handle);
+            shape.Write((byte)(monster ? 1 : 2));
+            shape.Write(thing.Dummy);
+            if (monster)
+            {
+                shape.Write(0u);              // aggro: top agent, value
+                shape.Write(0);
+            }
+            else
+            {
+                shape.Write(thing.Owner);
+                shape.Write(0u);              // from agent
+                shape.Write((byte)2);         // an item
+                shape.Write((short)thing.ItemIndex);
+            }
+            to.Send(shape);
+
+            Writer status = new Writer(WorldCode.SN_EnterStatus);
+            if (monster)
+            {
+                status.Write((ushort)0);      // buffs
+                status.Write(thing.MaxHealth);
+                status.Write(0);
+            }
+            to.Send(status);
+
+            Writer action = new Writer(WorldCode.SN_EnterAction);
+            action.Write(thing.Terrain);
+            action.Write((byte)1);            // Stand, on land, no extra
+            action.Write((byte)1);
+            action.Write((byte)1);
+            action.Write(0UL);
+            action.Write(thing.X);
+            action.Write(thing.Right);
+            action.Write((ushort)0);          // motion, overwrite
+            action.Write(false);
+            if (monster)
+            {
+                action.Write(thing.Health);
+                action.Write(0);
+            }
+            to.Send(action);
+        }
+
+        /// <summary>
+        /// The basic attack: tick, where the character stands, its facing, the skill and its target
+        /// (positions, then the agents it hit). A skill that the tables lack is refused with its
+        /// index; else each named monster of the character's world loses the job's attack, and one
+        /// left without health dies and drops.
+        /// </summary>
+        private string CN_UseBase(Session session, Reader reader)
+        {
+            ulong tick;
+            int x;
+            int y;
+            bool right;
+            ushort skillIndex;
+            byte count;
+            reader.Read(out tick);
+            reader.Read(out x);
+            reader.Read(out y);
+            reader.Read(out right);
+            reader.Read(out skillIndex);
+            reader.Read(out count);
+            for (int i = 0; i < count; i++)
+            {
+                reader.Read(out x);
+                reader.Read(out y);
+            }
+            reader.Read(out count);
+            List<uint> targets = new List<uint>();
+            for (int i = 0; i < count; i++)
+            {
+                uint handle;
+                reader.Read(out handle);
+                targets.Add(handle);
+            }
+            Character character = session.Character;
+            if (null == character || !character.InField || !skillSet.Contains(skillIndex))
+            {
+                Writer fail = new Writer(SkillCode.SN_UseSkill);
+                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
+                fail.Write(World.ErrorUnknown);
+                fail.Write(skillIndex);
+                session.Send(fail);
+                return "refused, no skill " + skillIndex + " to use";
+            }
+            character.DirectionX = right;
+            Writer use = Session.Ack(SkillCode.SN_UseSkill);
+            use.Write(character.Handle);
+            use.Write(skillIndex);
+            foreach (Session other in here(session.Channel, character.World))
+            {
+                other.Send(use);
+            }
+
+            int attackRate;
+            attackRateTree.TryGetValue(character.Job, out attackRate);
+            int damage = AttackPerRate * attackRate * character.Level;
+            List<string> hits = new List<string>();
+            foreach (uint handle in targets)
+            {
+                Thing monster = things.Find(t => t.Handle == handle && 0 == t.ItemIndex && t.Channel == session.Channel && t.World == character.World);
+                if (null == monster)
+                {
+                    continue;
+                }
+                monster.Health = Math.Max(0, monster.Health - damage);
+                Writer hit = new Writer(ResultCode.SN_AttackDamage);
+                hit.Write(character.Handle);
+                hit.Write(monster.Handle);
+                hit.Write(tick);
+                hit.Write(Logic.NFeature.NResult.AttackDamage.Normal);
+                hit.Write(monster.Health);
+                hit.Write(damage);
+                hit.Write(0u);                // attacked item, its carry
+                hit.Write(0);
+                hit.Write((byte)0);           // attack type, stiffness, danger, counter
+                hit.Write(0);
+                hit.Write(false);
+                hit.Write(0);
+                send(monster, hit);
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) : string.Empty));
+            }
+            return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
+        }
+
+        /// <summary>
+        /// The monster dies (the Dead extra), leaves, and its drop enters where it stood, for its
+        /// killer to pick up.
+        /// </summary>
+        private string die(Thing monster, Character killer, ulong tick)
+        {
+            Writer dead = new Writer(WorldCode.SN_ActionExtra);
+            dead.Write(monster.Handle);
+            dead.Write((byte)2);              // Dead: from tick, no auto revive, no special death
+            dead.Write(tick);
+            dead.Write(false);
+            dead.Write(false);
+            dead.Write((byte)0);
+            send(monster, dead);
+            Writer leave = new Writer(WorldCode.SN_Leave);
+            leave.Write(monster.Handle);
+            send(monster, leave);
+            things.Remove(monster);
+
+            KeyValuePair<ushort, string> drop;
+            Items.Row row = null;
+            if (!dropTree.TryGetValue(monster.Dummy, out drop) || null == (row = findItem(drop.Value)))
+            {
+                return "dies";
+            }
+            Thing stuff = new Thing();
+            stuff.Handle = server.World.NewHandle();
+            stuff.Dummy = drop.Key;
+            stuff.Channel = monster.Channel;
+            stuff.World = monster.World;
+            stuff.Terrain = monster.Terrain;
+            stuff.X = monster.X;
+            stuff.ItemIndex = row.Index;
+            stuff.Owner = killer.Handle;
+            things.Add(stuff);
+            foreach (Session session in here(stuff.Channel, stuff.World))
+            {
+                enter(session, stuff);
+            }
+            return string.Format("dies and drops {0} ({1}) at {2}", row.Code, stuff.Handle, stuff.X);
+        }
+
+        private static Items.Row findItem(string code)
+        {
+            foreach (Items.Row row in Items.RowTree.Values)
+            {
+                if (row.Code == code)
+                {
+                    return row;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The character's own drops within reach of where it stands go into its bag (onto a stack
+        /// of the same item with room, else a free slot); a drop that the bag has no room for
+        /// stays.
+        /// </summary>
+        private string pick(Session session)
+        {
+            Character character = session.Character;
+            List<Thing> near = things.FindAll(t => 0 != t.ItemIndex && t.Owner == character.Handle && t.Channel == session.Channel && t.World == character.World && t.Terrain == character.Terrain && Math.Abs(t.X - character.PositionX) <= PickRange);
+            List<string> notes = new List<string>();
+            foreach (Thing stuff in near)
+            {
+                if (!Items.Fits(character, stuff.ItemIndex, 1))
+                {
+                    notes.Add(string.Format("{0} leaves {1} at {2}: bag full", character.Name, stuff.ItemIndex, stuff.X));
+                    continue;
+                }
+                Items.Transaction transaction = new Items.Transaction(character);
+                Item stack = character.Bag.Find(i => i.Index == stuff.ItemIndex && Item.EKind.Normal == i.Kind && i.Count < Items.RowTree[stuff.ItemIndex].StackCount);
+                if (null != stack)
+                {
+                    stack.Count++;
+                    transaction.Stack(stack, Items.Total(character, stuff.ItemIndex));
+                }
+                else
+                {
+                    Item item = Items.NewItem(server.World, stuff.ItemIndex, 1);
+                    character.Bag.Add(item);
+                    transaction.Create(item);
+                    transaction.InsertIntoBag();
+                }
+                Writer picked = new Writer(WorldCode.SN_PickStuff);
+                picked.Write(stuff.Handle);
+                send(stuff, picked);
+                transaction.Send(session);
+                Writer leave = new Writer(WorldCode.SN_Leave);
+                leave.Write(stuff.Handle);
+                send(stuff, leave);
+                things.Remove(stuff);
+                notes.Add(string.Format("{0} picks up {1} ({2}) at {3}, {4} in the bag", character.Name, stuff.ItemIndex, stuff.Handle, stuff.X, Items.Total(character, stuff.ItemIndex)));
+            }
+            return 0 == notes.Count ? null : string.Join("; ", notes);
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class CombatTests
+    {
+        private static int Shells()
+        {
+            return Logic.Static.Entity.User.Bag.ItemTree.Values.Where(item => "SnailShell" == item.Base.Flyweight.Code)
+                .Sum(item => Logic.NFeature.Item.GetStackCount(item));
+        }
+
+        private static void Hold(string name, int frames)
+        {
+            UnityEngine.Input.Tap(UnityEngine.GameObject.Find(name), frames);
+            Play.Wait(frames + 2);
+        }
+
+        // The snails of Field01 stand to the player's right: an attack facing away hits nothing;
+        // facing them, two basic attacks kill the nearest, which drops its shell, and walking onto
+        // it puts the shell into the bag.
+        [Fact]
+        public void AttackKillsAMonsterAndItsDropIsPickedUp()
+        {
+            Isolated.Run(typeof(CombatTests), nameof(AttackAndPickUp));
+        }
+
+        private static void AttackAndPickUp()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Until(() => Play.ServerSaid("Hero1 meets 2 monsters and drops"), "the field's snails");
+                Hold("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("uses skill 22201 at 0: hits nothing"), "the swing facing away");
+
+                int shells = Shells();
+                Hold("RightButton", 2);
+                Play.Wait(10);
+                Hold("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("health 8/20"), "the first hit");
+                Play.Wait(30);
+                Hold("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("health 0/20, dies and drops SnailShell"), "the snail's death");
+                Assert.Equal(shells, Shells());
+
+                for (int i = 0; i < 50 && NGameObject.NObject.Static.Instance.Field.PC.transform.position.x < 80; i++)
+                {
+                    Hold("RightButton", 10);
+                }
+                Play.Until(() => shells + 1 == Shells(), "the shell in the bag");
+                Assert.True(Play.ServerSaid("Hero1 picks up 23120"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
