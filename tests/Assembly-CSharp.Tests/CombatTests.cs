@@ -18,8 +18,8 @@ namespace AssemblyCSharp.Tests
         }
 
         // The snails of Field01 stand to the player's right: an attack facing away hits nothing;
-        // facing them, two basic attacks kill the nearest, which drops its shell, and walking onto
-        // it puts the shell into the bag.
+        // facing them, two basic attacks kill the nearest, which gives its experience and drops its
+        // shell, and walking onto it puts the shell into the bag.
         [Fact]
         public void AttackKillsAMonsterAndItsDropIsPickedUp()
         {
@@ -44,6 +44,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
                 Hold("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("health 0/20, dies and drops SnailShell"), "the snail's death");
+                Play.Until(() => 60 == Logic.Static.Entity.User.Property.Player.Experience, "the snail's experience");
                 Assert.Equal(shells, Shells());
 
                 for (int i = 0; i < 50 && NGameObject.NObject.Static.Instance.Field.PC.transform.position.x < 80; i++)

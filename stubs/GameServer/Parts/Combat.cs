@@ -36,12 +36,14 @@ namespace GameServer.Parts
 
         /// <summary>
         /// A monster's health for each of its levels, the damage of a hit for each point of the
-        /// job's attack rate and level, how near a character picks up a drop, and what a monster
+        /// job's attack rate and level, how near a character picks up a drop, the experience that
+        /// a monster gives for each of its levels, and what a monster
         /// of a dummy leaves: the drop's dummy and the item code in it.
         /// </summary>
         public const int HealthPerLevel = 20;
         public const int AttackPerRate = 4;
         public const int PickRange = 40;
+        public const int ExperiencePerLevel = 60;
         private readonly Dictionary<ushort, KeyValuePair<ushort, string>> dropTree = new Dictionary<ushort, KeyValuePair<ushort, string>>()
         {
             { 22201, new KeyValuePair<ushort, string>(22202, "SnailShell") },
@@ -55,6 +57,7 @@ namespace GameServer.Parts
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
         private readonly Dictionary<ushort, int> attackRateTree = new Dictionary<ushort, int>();
         private readonly HashSet<ushort> skillSet = new HashSet<ushort>();
+        private readonly Dictionary<int, long> levelExperienceTree = new Dictionary<int, long>();
 
         public void Register(Server server)
         {
@@ -75,6 +78,10 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("Job"))
             {
                 attackRateTree[ushort.Parse(row["Index"])] = int.Parse(row["StatAttackRate"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Level"))
+            {
+                levelExperienceTree[int.Parse(row["Index"])] = long.Parse(row["Experience"]);
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Skill"))
             {
@@ -281,7 +288,7 @@ namespace GameServer.Parts
                 hit.Write(false);
                 hit.Write(0);
                 send(monster, hit);
-                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) : string.Empty));
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) : string.Empty));
             }
             return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
         }
@@ -326,6 +333,43 @@ namespace GameServer.Parts
                 enter(session, stuff);
             }
             return string.Format("dies and drops {0} ({1}) at {2}", row.Code, stuff.Handle, stuff.X);
+        }
+
+        /// <summary>
+        /// The killer gains the experience (NResult.SN_Experience); reaching its level's
+        /// experience (the Level sheet) it goes up a level with the rest (SN_Level), and the others
+        /// there see its new level (SN_ChangeLevel).
+        /// </summary>
+        private string gain(Session session, int experience)
+        {
+            Character character = session.Character;
+            character.Experience += experience;
+            long need;
+            if (!levelExperienceTree.TryGetValue(character.Level, out need) || character.Experience < need || !levelExperienceTree.ContainsKey(character.Level + 1))
+            {
+                Writer writer = new Writer(ResultCode.SN_Experience);
+                writer.Write(experience);
+                writer.Write(experience);
+                writer.Write(0);              // party experience
+                writer.Write(character.Experience);
+                session.Send(writer);
+                return string.Format("{0} gains {1} experience, {2}", character.Name, experience, character.Experience);
+            }
+            character.Experience -= need;
+            character.Level++;
+            Writer level = new Writer(ResultCode.SN_Level);
+            level.Write(character.Level);
+            level.Write(experience);
+            level.Write(character.Experience);
+            session.Send(level);
+            foreach (Session other in here(session.Channel, character.World).FindAll(s => s != session))
+            {
+                Writer change = new Writer(ResultCode.SN_ChangeLevel);
+                change.Write(character.Handle);
+                change.Write(character.Level);
+                other.Send(change);
+            }
+            return string.Format("{0} gains {1} experience and reaches level {2}, {3}", character.Name, experience, character.Level, character.Experience);
         }
 
         private static Items.Row findItem(string code)
