@@ -10,7 +10,7 @@ namespace GameServer
     {
         public string ID;
         public string AccountNo;
-        public long Cash;
+        public long Cash = 300;               // a new account's cristals (Parts/CristalShop.cs sells for them)
         public byte SlotCount;
         public DateTime LastLoginTime;
         public DateTime LastLogoutTime;
