@@ -335,7 +335,14 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
+                    object value = f.GetValue(from);
+                    if (!builtIn && Unserialized(value))
+                    {
+                        // Unity serializes no plain class that is not [Serializable]: the copy keeps
+                        // the one that its own field initializer made.
+                        continue;
+                    }
+                    f.SetValue(to, CopyValue(value, map, 0));
                 }
             }
             Behaviour b = from as Behaviour;
@@ -343,6 +350,13 @@ namespace UnityEngine
             {
                 ((Behaviour)to).m_Enabled = b.m_Enabled;
             }
+        }
+
+        private static bool Unserialized(object value)
+        {
+            Type type = value == null ? null : value.GetType();
+            return type != null && type.IsClass && !(value is Object) && !(value is string) && !type.IsArray
+                && !(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) && !type.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static object CopyValue(object value, Dictionary<Object, Object> map, int depth)

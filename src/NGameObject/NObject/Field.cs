@@ -1396,6 +1396,8 @@ namespace NGameObject.NObject
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
 			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
 			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
+			// The menu bar's friends entry opens the user list.
+			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

@@ -97,6 +97,39 @@ namespace NGameProcess.NField.NFunction.NUserList
 					item.SelectItem(eTab, item == selected);
 			}
 			control.UserListSet.SelectedItem(selected.SelectUserData);
+			EnableSelectButtons(control.UserListSet, eTab, selected.SelectUserData.CharNo);
+		}
+
+		/// <summary>
+		/// The open tab's buttons that act on the selected row show enabled (the tabs open with
+		/// them disabled): the invites of the nearby tab, the friends tab's party invite and
+		/// delete, and the party leader's change and kick of another member.
+		/// </summary>
+		private static void EnableSelectButtons(NGameObject.NControl.NUserList.UserListSet set, ETab eTab, ulong charNo)
+		{
+			switch (eTab)
+			{
+				case ETab.Info:
+					SetButton(set.InfoSet.BtnPartyInvite, set.InfoSet.BtnPartyInviteDisableObject, true);
+					SetButton(set.InfoSet.BtnFriendInvite, set.InfoSet.BtnFriendInviteDisableObject, true);
+					break;
+				case ETab.Friend:
+					SetButton(set.FriendSet.BtnPartyInvite, set.FriendSet.BtnPartyInviteDisableObject, true);
+					SetButton(set.FriendSet.BtnFriendDelete, set.FriendSet.BtnFriendDeleteDisableObject, true);
+					break;
+				case ETab.Party:
+					Logic.NFeature.Party party = Logic.Static.Entity.User.Property.Player.Party;
+					bool lead = null != party && null == party.Leader && charNo != Logic.Static.Entity.User.Property.Player.CharNo;
+					SetButton(set.PartySet.BtnChangeLeader, set.PartySet.BtnChangeLeaderDisableObject, lead);
+					SetButton(set.PartySet.BtnKick, set.PartySet.BtnKickDisableObject, lead);
+					break;
+			}
+		}
+
+		private static void SetButton(UIBase.NComponent.CUIButton button, UnityEngine.GameObject disableObject, bool enable)
+		{
+			button.gameObject.SetActive(enable);
+			disableObject.SetActive(!enable);
 		}
 
 		/// <summary>

@@ -1,0 +1,318 @@
+// Stands in for the game server's party part (Logic.NProtocol.NState.NRun.NParty) and its list of
+// those who may be invited (NWorld.QA_PartyJoinPossibleUserList): a character invites another of
+// its channel and world, the invited one accepts and they are a party (its leader the inviter); a
+// member leaves, the leader's leaving hands the party on, and a party of one is broken up.
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Party;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class Party : IPart
+    {
+        /// <summary>
+        /// Refusals of an invitation, shown by the client as the language row of the code.
+        /// </summary>
+        public const uint ErrorInviteSelf = 0x10037001u;
+        public const uint ErrorAlreadyInParty = 0x10037002u;
+
+        private class Group
+        {
+            public uint Frame;
+            public Session Leader;
+            public List<Session> Members = new List<Session>();
+            // Each member's character, kept for its leaving after its session has let it go.
+            public Dictionary<Session, Character> Characters = new Dictionary<Session, Character>();
+        }
+
+        private Server server;
+        private uint lastFrame;
+        // The parties by member, and the invitations by the one invited.
+        private readonly Dictionary<Session, Group> groups = new Dictionary<Session, Group>();
+        private readonly Dictionary<Session, Session> invitations = new Dictionary<Session, Session>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            server.Game(WorldCode.QA_PartyJoinPossibleUserList, QA_PartyJoinPossibleUserList);
+            server.Game(Code.CQ_Invite, CQ_Invite);
+            server.Game(Code.CQ_Accept, CQ_Accept);
+            server.Game(Code.CN_Refusal, CN_Refusal);
+            server.Game(Code.CQ_Leave, CQ_Leave);
+            server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
+            server.OnClose(session => leave(session));
+        }
+
+        private Group groupOf(Session session)
+        {
+            Group group;
+            return groups.TryGetValue(session, out group) ? group : null;
+        }
+
+        /// <summary>
+        /// NWorld.SN_PartyJoinPossibleUserList: those around the asker in no party, each its
+        /// number, name, job and level (Logic.NFeature.FieldUser).
+        /// </summary>
+        private string QA_PartyJoinPossibleUserList(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            List<Session> free = Field.Neighbours(server, session).FindAll(other => null == groupOf(other));
+            Writer writer = Session.Ack(WorldCode.SN_PartyJoinPossibleUserList);
+            writer.Write((ushort)free.Count);
+            foreach (Session other in free)
+            {
+                writer.Write((ulong)other.Character.No);
+                writer.Write(other.Character.Name);
+                writer.Write((short)other.Character.Job);
+                writer.Write((int)other.Character.Level);
+            }
+            session.Send(writer);
+            return string.Format("{0} sees {1} who may join a party", session.Character.Name, free.Count);
+        }
+
+        /// <summary>
+        /// The inviter reads SA_Invite (the name invited), the invited one SN_Invite: the inviter's
+        /// number, handle and name, the party's frame, the channel's infra and channel index, and
+        /// whether accepting changes channel. Inviting oneself, or one in a party, is refused.
+        /// </summary>
+        private string CQ_Invite(Session session, Reader reader)
+        {
+            ulong charNo;
+            string charName;
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            Character inviter = session.Character;
+            if (null == inviter)
+            {
+                return session.Refuse(Code.SA_Invite, World.ErrorUnknown, "no character in the field");
+            }
+            if ((ulong)inviter.No == charNo)
+            {
+                return session.Refuse(Code.SA_Invite, ErrorInviteSelf, inviter.Name + " invites itself");
+            }
+            Session invited = server.Sessions(EKind.Game).Find(other => null != other.Character && (ulong)other.Character.No == charNo);
+            if (null == invited)
+            {
+                return session.Refuse(Code.SA_Invite, World.ErrorUnknown, charName + " plays nowhere");
+            }
+            if (null != groupOf(invited))
+            {
+                return session.Refuse(Code.SA_Invite, ErrorAlreadyInParty, charName + " is in a party");
+            }
+            Group group = groupOf(session);
+            invitations[invited] = session;
+            Writer answer = Session.Ack(Code.SA_Invite);
+            answer.Write(invited.Character.Name);
+            session.Send(answer);
+            Writer writer = new Writer(Code.SN_Invite);
+            writer.Write((ulong)inviter.No);
+            writer.Write(inviter.Handle);
+            writer.Write(inviter.Name);
+            writer.Write(null == group ? 0u : group.Frame);
+            writer.Write(session.Channel.InfraIndex);
+            writer.Write(session.Channel.ChannelIndex);
+            writer.Write(invited.Channel != session.Channel);
+            invited.Send(writer);
+            return string.Format("{0} invites {1}", inviter.Name, invited.Character.Name);
+        }
+
+        /// <summary>
+        /// A member as Logic.NFeature.Party.Partner reads it.
+        /// </summary>
+        private static void writePartner(Writer writer, Session member, World world)
+        {
+            Character character = member.Character;
+            writer.Write(true);
+            writer.Write((ulong)character.No);
+            writer.Write(character.Handle);
+            writer.Write(character.Name);
+            writer.Write((int)character.Job);
+            writer.Write(character.Level);
+            writer.Write(character.World);
+            writer.Write((int)character.Health);
+            writer.Write((int)world.StartHealth);
+            writer.Write(character.Mana);
+            writer.Write(world.StartMana);
+            writer.Write(false);              // resting
+            writer.Write(System.DateTime.Now);
+        }
+
+        /// <summary>
+        /// SN_Info to a member: not to follow the leader, shared experience, then the leader's
+        /// handle and the other members.
+        /// </summary>
+        private void sendInfo(Group group, Session to)
+        {
+            Writer writer = new Writer(Code.SN_Info);
+            writer.Write(false);
+            writer.Write(true);
+            writer.Write(group.Leader.Character.Handle);
+            writer.Write((ushort)(group.Members.Count - 1));
+            foreach (Session member in group.Members)
+            {
+                if (member != to)
+                {
+                    writePartner(writer, member, server.World);
+                }
+            }
+            to.Send(writer);
+        }
+
+        /// <summary>
+        /// The invited one joins the inviter's party, made now if the inviter has none: it reads
+        /// SA_Accept (not the leader) and SN_Info, a new party's leader SN_Info, the other members
+        /// SN_Guest with it.
+        /// </summary>
+        private string CQ_Accept(Session session, Reader reader)
+        {
+            bool firstAccept;
+            ulong requesterCharNo;
+            uint partyFrame;
+            ushort infraIndex;
+            reader.Read(out firstAccept);
+            reader.Read(out requesterCharNo);
+            reader.Read(out partyFrame);
+            reader.Read(out infraIndex);
+            Session inviter;
+            if (null == session.Character || !invitations.TryGetValue(session, out inviter) || null == inviter.Character || (ulong)inviter.Character.No != requesterCharNo)
+            {
+                return session.Refuse(Code.SA_Accept, World.ErrorUnknown, "no invitation from " + requesterCharNo);
+            }
+            if (null != groupOf(session))
+            {
+                return session.Refuse(Code.SA_Accept, ErrorAlreadyInParty, session.Character.Name + " is in a party");
+            }
+            invitations.Remove(session);
+            Group group = groupOf(inviter);
+            bool made = null == group;
+            if (made)
+            {
+                group = new Group();
+                group.Frame = ++lastFrame;
+                group.Leader = inviter;
+                group.Members.Add(inviter);
+                group.Characters[inviter] = inviter.Character;
+                groups[inviter] = group;
+            }
+            group.Members.Add(session);
+            group.Characters[session] = session.Character;
+            groups[session] = group;
+            Writer answer = Session.Ack(Code.SA_Accept);
+            answer.Write(false);
+            session.Send(answer);
+            sendInfo(group, session);
+            foreach (Session member in group.Members)
+            {
+                if (member == session)
+                {
+                    continue;
+                }
+                if (made)
+                {
+                    sendInfo(group, member);
+                    continue;
+                }
+                Writer guest = new Writer(Code.SN_Guest);
+                writePartner(guest, session, server.World);
+                member.Send(guest);
+            }
+            return string.Format("{0} joins {1}'s party of {2}", session.Character.Name, group.Leader.Character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The inviter reads SN_Refusal with the name of the one who refused.
+        /// </summary>
+        private string CN_Refusal(Session session, Reader reader)
+        {
+            ulong requesterCharNo;
+            reader.Read(out requesterCharNo);
+            Session inviter;
+            if (null == session.Character || !invitations.TryGetValue(session, out inviter))
+            {
+                return "no invitation";
+            }
+            invitations.Remove(session);
+            Writer writer = new Writer(Code.SN_Refusal);
+            writer.Write(session.Character.Name);
+            inviter.Send(writer);
+            return string.Format("{0} refuses {1}", session.Character.Name, null == inviter.Character ? "nobody" : inviter.Character.Name);
+        }
+
+        private string CQ_Leave(Session session, Reader reader)
+        {
+            if (null == groupOf(session))
+            {
+                return session.Refuse(Code.SA_Leave, World.ErrorUnknown, "in no party");
+            }
+            session.Send(Session.Ack(Code.SA_Leave));
+            return leave(session);
+        }
+
+        /// <summary>
+        /// The member leaves: the others read SN_Leave (its handle, and the new leader's when the
+        /// leader left); the last one left reads SN_Final.
+        /// </summary>
+        private string leave(Session session)
+        {
+            Group group = groupOf(session);
+            if (null == group)
+            {
+                return null;
+            }
+            Character character = group.Characters[session];
+            group.Members.Remove(session);
+            group.Characters.Remove(session);
+            groups.Remove(session);
+            if (1 == group.Members.Count)
+            {
+                Session last = group.Members[0];
+                groups.Remove(last);
+                last.Send(Session.Ack(Code.SN_Final));
+                return string.Format("{0} leaves, the party is broken up", character.Name);
+            }
+            bool leader = group.Leader == session;
+            if (leader)
+            {
+                group.Leader = group.Members[0];
+            }
+            foreach (Session member in group.Members)
+            {
+                Writer writer = new Writer(Code.SN_Leave);
+                writer.Write(character.Handle);
+                if (leader)
+                {
+                    writer.Write(group.Characters[group.Leader].Handle);
+                }
+                member.Send(writer);
+            }
+            return string.Format("{0} leaves, {1} stay", character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The leader hands the party to a member: all read SN_ChangeLeader with its handle.
+        /// </summary>
+        private string CQ_ChangeLeader(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = groupOf(session);
+            Session next = (null == group || group.Leader != session) ? null : group.Members.Find(member => (ulong)member.Character.No == charNo);
+            if (null == next)
+            {
+                return "not the leader of a party with " + charNo;
+            }
+            group.Leader = next;
+            foreach (Session member in group.Members)
+            {
+                Writer writer = new Writer(Code.SN_ChangeLeader);
+                writer.Write(next.Character.Handle);
+                member.Send(writer);
+            }
+            return string.Format("{0} hands the party to {1}", session.Character.Name, next.Character.Name);
+        }
+    }
+}
