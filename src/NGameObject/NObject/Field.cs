@@ -1397,6 +1397,8 @@ namespace NGameObject.NObject
 			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
 			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
 			menuContainer.OptionMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Option();
+			// The menu bar's friends entry opens the user list.
+			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 
