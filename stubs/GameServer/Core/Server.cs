@@ -34,6 +34,7 @@ namespace GameServer
     {
         private Dictionary<EKind, Dictionary<uint, Handler>> handlerTree = new Dictionary<EKind, Dictionary<uint, Handler>>();
         private List<Action<Session>> closeList = new List<Action<Session>>();
+        private List<Action<Session>> joinFieldList = new List<Action<Session>>();
         private List<Session> sessionList = new List<Session>();
 
         public Server(World world)
@@ -82,6 +83,22 @@ namespace GameServer
         public void OnClose(Action<Session> callback)
         {
             closeList.Add(callback);
+        }
+
+        /// <summary>
+        /// Called for each character that joins the field, once its client has the user.
+        /// </summary>
+        public void OnJoinField(Action<Session> callback)
+        {
+            joinFieldList.Add(callback);
+        }
+
+        internal void JoinedField(Session session)
+        {
+            foreach (Action<Session> callback in joinFieldList)
+            {
+                callback(session);
+            }
         }
 
         /// <summary>

@@ -695,6 +695,7 @@ namespace GameServer.Parts
             session.Send(writer);
             session.Character = character;
             session.Send(new Writer(JoinCode.SN_StartEnableControl));
+            server.JoinedField(session);
             return string.Format("{0} joins world {1} terrain {2}", character.Name, character.World, character.Terrain);
         }
 

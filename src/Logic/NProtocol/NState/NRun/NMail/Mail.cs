@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
 		public uint Code
 		{
-			get { return 0x10054F00; /*268,634,880*/ }
+			get { return 0x10030B00; /*268,634,880*/ }
 		}
 
 		public void Execute(Reader reader)
@@ -54,7 +54,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 		
 		public uint Code
 		{
-			get { return 0x10054F10; /*268,634,896*/ }
+			get { return 0x10030B10; /*268,634,896*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -176,7 +176,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
         public uint Code
         {
-            get { return 0x10054F11; /*268,634,897*/ }
+            get { return 0x10030B11; /*268,634,897*/ }
         }
 
         public void Execute(Reader reader)
@@ -284,7 +284,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
 		public uint Code
 		{
-			get { return 0x10054F12; /*268,634,898*/ }
+			get { return 0x10030B12; /*268,634,898*/ }
 		}
 
 		public void Execute (Reader reader)
