@@ -1399,6 +1399,7 @@ namespace NGameObject.NObject
 			menuContainer.OptionMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Option();
 			// The menu bar's friends entry opens the user list.
 			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
+			menuContainer.MailMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MailBox();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

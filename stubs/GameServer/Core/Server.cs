@@ -35,6 +35,7 @@ namespace GameServer
         private Dictionary<EKind, Dictionary<uint, Handler>> handlerTree = new Dictionary<EKind, Dictionary<uint, Handler>>();
         private List<Action<Session>> closeList = new List<Action<Session>>();
         private List<Func<Session, uint, string>> afterList = new List<Func<Session, uint, string>>();
+        private List<Action<Session>> joinFieldList = new List<Action<Session>>();
         private List<Session> sessionList = new List<Session>();
         private List<IPart> partList = new List<IPart>();
 
@@ -94,6 +95,22 @@ namespace GameServer
         public void OnClose(Action<Session> callback)
         {
             closeList.Add(callback);
+        }
+
+        /// <summary>
+        /// Called for each character that joins the field, once its client has the user.
+        /// </summary>
+        public void OnJoinField(Action<Session> callback)
+        {
+            joinFieldList.Add(callback);
+        }
+
+        internal void JoinedField(Session session)
+        {
+            foreach (Action<Session> callback in joinFieldList)
+            {
+                callback(session);
+            }
         }
 
         /// <summary>
