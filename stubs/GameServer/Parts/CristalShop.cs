@@ -46,19 +46,23 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The tabs the shop opens on (the first of each), then its goods (NOperate.QA_ReadCristalShop),
-        /// which nothing else of the client asks for.
+        /// The tabs the shop opens on (the first of each) unless the client holds them, then its goods
+        /// (NOperate.QA_ReadCristalShop), which nothing else of the client asks for.
         /// </summary>
         private string QA_ReadCristalShopTab(Session session, Reader reader)
         {
             string version;
             reader.Read(out version);
+            // A client that holds this version keeps its tabs.
             Writer tab = Session.Ack(Code.Operate.QA_ReadCristalShopTab);
-            tab.Write(true);
-            tab.Write(Version);
-            for (int i = 0; i < 7; i++)
+            tab.Write(Version != version);
+            if (Version != version)
             {
-                tab.Write(0);                 // first main and sub tab, each main tab's sub tab
+                tab.Write(Version);
+                for (int i = 0; i < 7; i++)
+                {
+                    tab.Write(0);             // first main and sub tab, each main tab's sub tab
+                }
             }
             session.Send(tab);
 
@@ -90,7 +94,7 @@ namespace GameServer.Parts
                 goods.Write(0);               // package items
             }
             session.Send(goods);
-            return string.Format("tabs and {0} goods, version {1} (client had \"{2}\")", GoodsList.Count, Version, version);
+            return string.Format("{0} and {1} goods, version {2} (client had \"{3}\")", Version != version ? "tabs" : "tabs kept", GoodsList.Count, Version, version);
         }
 
         /// <summary>
