@@ -132,6 +132,17 @@ namespace AssemblyCSharp.Tests
             return List().UserListGroup.ListItem.Select(row => (row.Item as NGameObject.NControl.NUserList.UserListItemSet).SelectUserData.CharName).ToArray();
         }
 
+        // Hero1 enters the field, Hero2 stands beside it; Hero1's user list lists Hero2, selected.
+        private static Second Meet()
+        {
+            Play.EnterField("Hero1");
+            Second second = Second.Enter("Hero2");
+            Play.Tap("FriendMenu/Button");
+            Play.Until(() => null != NGameObject.NObject.Static.Instance.Field.UserList.Control && Rows().SequenceEqual(new[] { "Hero2" }), "Hero2 in the user list");
+            Play.Tap("Item(Clone)/BtnSelect");
+            return second;
+        }
+
         private static bool Shown(string text)
         {
             return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == text);
@@ -151,11 +162,7 @@ namespace AssemblyCSharp.Tests
             Play.Start(true);
             try
             {
-                Play.EnterField("Hero1");
-                Second second = Second.Enter("Hero2");
-                Play.Tap("FriendMenu/Button");
-                Play.Until(() => null != NGameObject.NObject.Static.Instance.Field.UserList.Control && Rows().SequenceEqual(new[] { "Hero2" }), "Hero2 in the user list");
-                Play.Tap("Item(Clone)/BtnSelect");
+                Second second = Meet();
                 Play.Tap("InfoSet/BtnPartyInvite");
                 Play.Tap("PartyInvite/BtnConfirm");
 
@@ -183,7 +190,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("InfoSet/BtnPartyInvite");
                 Play.Tap("PartyInvite/BtnConfirm");
                 Play.Until(() => Shown("That character is already in a party."), "the refusal's message");
-                Assert.True(Play.ServerSaid("CQ_Invite: refused, Hero2 is in a party"));
+                Play.Until(() => Play.ServerSaid("CQ_Invite: refused, Hero2 is in a party"), "the refusal's line");
 
                 Play.Tap("UserListSet/Tab/Party");
                 Assert.Equal(new[] { "Hero1", "Hero2" }, Rows());
@@ -192,7 +199,49 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("PartyLeave/BtnConfirm");
                 Play.Until(() => null == Logic.Static.Entity.User.Property.Player.Party, "the party left");
                 second.Expect(Code.Game.Party.SN_Final);
-                Assert.True(Play.ServerSaid("CQ_Leave: Hero1 leaves, the party is broken up"));
+                Play.Until(() => Play.ServerSaid("CQ_Leave: Hero1 leaves, the party is broken up"), "the leave's line");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The nearby Hero2 is asked to be friends and accepts; the friends tab lists it. Asking it
+        // again is refused with the game's message.
+        [Fact]
+        public void AskAFriendAndList()
+        {
+            Isolated.Run(typeof(PartyTests), nameof(Friends));
+        }
+
+        private static void Friends()
+        {
+            Play.Start(true);
+            try
+            {
+                Second second = Meet();
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+
+                Reader request = second.Expect(Code.Game.User.SN_FriendRequest);
+                ulong askerNo;
+                request.Read(out askerNo);
+                Writer accept = new Writer(Code.Game.User.QA_FriendAccept);
+                accept.Write(askerNo);
+                second.Send(accept);
+                var friends = Logic.Static.Entity.User.Friend.Tree.Values;
+                Play.Until(() => friends.Any(friend => null != friend.FriendData && "Hero2" == friend.FriendData.Name && friend.FriendData.Online), "Hero2 a friend, online");
+                Assert.True(Shown("You asked Hero2 to be friends."));
+
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+                Play.Until(() => Shown("That character is already your friend."), "the refusal's message");
+
+                Play.Tap("UserListSet/Tab/Friend");
+                Play.Until(() => Play.ServerSaid("CN_FriendMiniView: Hero1 lists 1 friends"), "the friends asked for");
+                Play.Wait(10);
+                Assert.Equal(new[] { "Hero2" }, Rows());
             }
             finally
             {

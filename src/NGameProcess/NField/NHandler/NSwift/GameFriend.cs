@@ -79,6 +79,10 @@ namespace NGameProcess.NField.NHandler.NSwift
             chatData.AgentHandle = requesterHandle;
             chatData.Name = requesterName;
             Chat.Add(chatData);
+            // The chat's quick chat pops it up with its accept and refuse buttons.
+            var field = NGameObject.NObject.Static.Instance.Field;
+            if (null != field && null != field.Chat && null != field.Chat.Control && null != field.Chat.Control.QuickChat)
+                field.Chat.Control.QuickChat.SetEnable(chatData);
         }
 
         public void OnFriendInsert(ulong charNo)

@@ -1,0 +1,197 @@
+// Stands in for the game server's friends (the friend codes of Logic.NProtocol.NState.NRun.NUser): a
+// character asks another that plays on this server to be friends, the one asked accepts or refuses;
+// friends are kept while the server runs, and each lists the other, online with its channel while
+// it plays.
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.User;
+
+namespace GameServer.Parts
+{
+    public class Friend : IPart
+    {
+        /// <summary>
+        /// Refusals of a request, shown by the client as the language row of the code.
+        /// </summary>
+        public const uint ErrorFriendSelf = 0x10037011u;
+        public const uint ErrorAlreadyFriend = 0x10037012u;
+
+        private Server server;
+        // The friends of each character, and the characters that asked each one.
+        private readonly Dictionary<Character, List<Character>> friends = new Dictionary<Character, List<Character>>();
+        private readonly Dictionary<Character, List<Character>> requests = new Dictionary<Character, List<Character>>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            server.Game(Code.QA_FriendRequest, QA_FriendRequest);
+            server.Game(Code.QA_FriendAccept, QA_FriendAccept);
+            server.Game(Code.QA_FriendRefuse, QA_FriendRefuse);
+            server.Game(Code.CN_FriendMiniView, CN_FriendMiniView);
+        }
+
+        private static List<Character> listOf(Dictionary<Character, List<Character>> tree, Character character)
+        {
+            List<Character> list;
+            if (!tree.TryGetValue(character, out list))
+            {
+                list = new List<Character>();
+                tree.Add(character, list);
+            }
+            return list;
+        }
+
+        private Session playing(long charNo)
+        {
+            return server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.No == charNo);
+        }
+
+        /// <summary>
+        /// The asker reads the answer (the name asked), the one asked SN_FriendRequest: the asker's
+        /// number, handle and name. Asking oneself, or a friend, is refused.
+        /// </summary>
+        private string QA_FriendRequest(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Character asker = session.Character;
+            if (null == asker)
+            {
+                return session.Refuse(Code.QA_FriendRequest, World.ErrorUnknown, "no character in the field");
+            }
+            if ((ulong)asker.No == charNo)
+            {
+                return session.Refuse(Code.QA_FriendRequest, ErrorFriendSelf, asker.Name + " asks itself");
+            }
+            Session asked = playing((long)charNo);
+            if (null == asked)
+            {
+                return session.Refuse(Code.QA_FriendRequest, World.ErrorUnknown, "character " + charNo + " plays nowhere");
+            }
+            if (listOf(friends, asker).Contains(asked.Character))
+            {
+                return session.Refuse(Code.QA_FriendRequest, ErrorAlreadyFriend, asked.Character.Name + " is a friend of " + asker.Name);
+            }
+            List<Character> askers = listOf(requests, asked.Character);
+            if (!askers.Contains(asker))
+            {
+                askers.Add(asker);
+            }
+            Writer answer = Session.Ack(Code.QA_FriendRequest);
+            answer.Write(asked.Character.Name);
+            session.Send(answer);
+            Writer writer = new Writer(Code.SN_FriendRequest);
+            writer.Write((ulong)asker.No);
+            writer.Write(asker.Handle);
+            writer.Write(asker.Name);
+            asked.Send(writer);
+            return string.Format("{0} asks {1} to be friends", asker.Name, asked.Character.Name);
+        }
+
+        /// <summary>
+        /// Each of the two reads SN_Friend with the other's number (a new friend), then the other as
+        /// the friend list shows it.
+        /// </summary>
+        private string QA_FriendAccept(Session session, Reader reader)
+        {
+            ulong requesterCharNo;
+            reader.Read(out requesterCharNo);
+            Character accepter = session.Character;
+            Character asker = null == accepter ? null : listOf(requests, accepter).Find(each => (ulong)each.No == requesterCharNo);
+            if (null == asker)
+            {
+                return session.Refuse(Code.QA_FriendAccept, World.ErrorUnknown, "no request from " + requesterCharNo);
+            }
+            listOf(requests, accepter).Remove(asker);
+            listOf(friends, accepter).Add(asker);
+            listOf(friends, asker).Add(accepter);
+            session.Send(Session.Ack(Code.QA_FriendAccept));
+            foreach (Character[] pair in new[] { new[] { accepter, asker }, new[] { asker, accepter } })
+            {
+                Session to = playing(pair[0].No);
+                if (null == to)
+                {
+                    continue;
+                }
+                Writer writer = new Writer(Code.SN_Friend);
+                writer.Write(true);
+                writer.Write((ulong)pair[1].No);
+                to.Send(writer);
+                show(to, pair[1]);
+            }
+            return string.Format("{0} and {1} are friends", accepter.Name, asker.Name);
+        }
+
+        /// <summary>
+        /// The asker reads SN_FriendRefuse with the name of the one who refused.
+        /// </summary>
+        private string QA_FriendRefuse(Session session, Reader reader)
+        {
+            ulong requesterCharNo;
+            reader.Read(out requesterCharNo);
+            Character refuser = session.Character;
+            Character asker = null == refuser ? null : listOf(requests, refuser).Find(each => (ulong)each.No == requesterCharNo);
+            if (null == asker)
+            {
+                return session.Refuse(Code.QA_FriendRefuse, World.ErrorUnknown, "no request from " + requesterCharNo);
+            }
+            listOf(requests, refuser).Remove(asker);
+            Session to = playing(asker.No);
+            if (null != to)
+            {
+                Writer writer = new Writer(Code.SN_FriendRefuse);
+                writer.Write(refuser.Name);
+                to.Send(writer);
+            }
+            return string.Format("{0} refuses {1}", refuser.Name, asker.Name);
+        }
+
+        /// <summary>
+        /// The friend list asks for its friends: each as show writes it.
+        /// </summary>
+        private string CN_FriendMiniView(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            List<Character> list = listOf(friends, session.Character);
+            foreach (Character friend in list)
+            {
+                show(session, friend);
+            }
+            return string.Format("{0} lists {1} friends", session.Character.Name, list.Count);
+        }
+
+        /// <summary>
+        /// A friend that plays as SN_FriendOnline reads it (its channel's infra index, then its
+        /// number, channel, name, job, level, world, its account's logout time and a count of 0),
+        /// one that does not as SN_FriendMiniView (an Ack, then the same without the infra index).
+        /// </summary>
+        private void show(Session to, Character friend)
+        {
+            Session friendSession = playing(friend.No);
+            Writer writer;
+            if (null != friendSession)
+            {
+                writer = new Writer(Code.SN_FriendOnline);
+                writer.Write(false);
+                writer.Write(friendSession.Channel.InfraIndex);
+            }
+            else
+            {
+                writer = Session.Ack(Code.SN_FriendMiniView);
+            }
+            writer.Write((ulong)friend.No);
+            writer.Write(null == friendSession ? (ushort)0 : friendSession.Channel.ChannelIndex);
+            writer.Write(friend.Name);
+            writer.Write(friend.Job);
+            writer.Write(friend.Level);
+            writer.Write((int)friend.World);
+            Account account = new List<Account>(server.World.AccountTree.Values).Find(each => each.CharacterList.Contains(friend));
+            writer.Write(null == account ? System.DateTime.MinValue : account.LastLogoutTime);
+            writer.Write(0);
+            to.Send(writer);
+        }
+    }
+}
