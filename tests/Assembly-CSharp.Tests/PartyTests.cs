@@ -150,7 +150,8 @@ namespace AssemblyCSharp.Tests
 
         // The user list shows the other character in the world; it is invited, accepts, and the
         // party tab lists both. Inviting it again, now that it is in a party, is refused with the
-        // game's message; the player leaves and the other's party of one is broken up.
+        // game's message; the leader hands the party over, leaves, and the other's party of one is
+        // broken up.
         [Fact]
         public void InviteAcceptListAndLeave()
         {
@@ -194,6 +195,15 @@ namespace AssemblyCSharp.Tests
 
                 Play.Tap("UserListSet/Tab/Party");
                 Assert.Equal(new[] { "Hero1", "Hero2" }, Rows());
+
+                // The leader hands the party to Hero2.
+                var row = List().UserListGroup.ListItem.Select(item => item.Item as NGameObject.NControl.NUserList.UserListItemSet).Single(item => "Hero2" == item.SelectUserData.CharName);
+                UnityEngine.Input.Tap(row.BtnSelect.gameObject);
+                Play.Wait(2);
+                Play.Tap("PartySet/BtnChangeLeader");
+                Play.Tap("PartyChangeLeader/BtnConfirm");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party.Leader && "Hero2" == Logic.Static.Entity.User.Property.Player.Party.Leader.CharName, "Hero2 the leader");
+                second.Expect(Code.Game.Party.SN_ChangeLeader);
 
                 Play.Tap("PartySet/BtnLeave");
                 Play.Tap("PartyLeave/BtnConfirm");
