@@ -41,7 +41,11 @@ namespace GameServer.Parts
             server.Game(Code.CN_Refusal, CN_Refusal);
             server.Game(Code.CQ_Leave, CQ_Leave);
             server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
-            server.OnClose(session => leave(session));
+            server.OnClose(session =>
+            {
+                invitations.Remove(session);
+                leave(session);
+            });
         }
 
         private Group groupOf(Session session)
@@ -293,7 +297,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The leader hands the party to a member: all read SN_ChangeLeader with its handle.
+        /// The leader hands the party to a member: it reads the answer, all SN_ChangeLeader with the
+        /// member's handle.
         /// </summary>
         private string CQ_ChangeLeader(Session session, Reader reader)
         {
@@ -303,8 +308,9 @@ namespace GameServer.Parts
             Session next = (null == group || group.Leader != session) ? null : group.Members.Find(member => (ulong)member.Character.No == charNo);
             if (null == next)
             {
-                return "not the leader of a party with " + charNo;
+                return session.Refuse(Code.SA_ChangeLeader, World.ErrorUnknown, "not the leader of a party with " + charNo);
             }
+            session.Send(Session.Ack(Code.SA_ChangeLeader));
             group.Leader = next;
             foreach (Session member in group.Members)
             {
