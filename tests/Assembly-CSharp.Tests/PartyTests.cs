@@ -148,8 +148,8 @@ namespace AssemblyCSharp.Tests
             return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == text);
         }
 
-        // The user list shows the other character in the world; it is invited, accepts, and the
-        // party tab lists both. Inviting it again, now that it is in a party, is refused with the
+        // The user list shows the other character in the world; it is invited, refuses, is invited
+        // again and accepts, and the party tab lists both. Inviting it again, now that it is in a party, is refused with the
         // game's message; the leader hands the party over, leaves, and the other's party of one is
         // broken up.
         [Fact]
@@ -166,9 +166,16 @@ namespace AssemblyCSharp.Tests
                 Second second = Meet();
                 Play.Tap("InfoSet/BtnPartyInvite");
                 Play.Tap("PartyInvite/BtnConfirm");
-
-                Reader invite = second.Expect(Code.Game.Party.SN_Invite);
                 ulong inviterNo;
+                second.Expect(Code.Game.Party.SN_Invite).Read(out inviterNo);
+                Writer refuse = new Writer(Code.Game.Party.CN_Refusal);
+                refuse.Write(inviterNo);
+                second.Send(refuse);
+                Play.Until(() => Shown("Hero2 refused the party invitation."), "the refusal shown");
+
+                Play.Tap("InfoSet/BtnPartyInvite");
+                Play.Tap("PartyInvite/BtnConfirm");
+                Reader invite = second.Expect(Code.Game.Party.SN_Invite);
                 uint handle, partyFrame;
                 string inviter;
                 ushort infra;
