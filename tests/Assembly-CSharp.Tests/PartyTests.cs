@@ -143,6 +143,39 @@ namespace AssemblyCSharp.Tests
             return second;
         }
 
+        // The selected row is invited and the second player accepts: they are a party.
+        private static void Join(Second second)
+        {
+            Play.Tap("InfoSet/BtnPartyInvite");
+            Play.Tap("PartyInvite/BtnConfirm");
+            Reader invite = second.Expect(Code.Game.Party.SN_Invite);
+            ulong inviterNo;
+            uint handle, partyFrame;
+            string inviter;
+            ushort infra;
+            invite.Read(out inviterNo);
+            invite.Read(out handle);
+            invite.Read(out inviter);
+            invite.Read(out partyFrame);
+            invite.Read(out infra);
+            Assert.Equal("Hero1", inviter);
+            Writer accept = new Writer(Code.Game.Party.CQ_Accept);
+            accept.Write(true);
+            accept.Write(inviterNo);
+            accept.Write(partyFrame);
+            accept.Write(infra);
+            second.Send(accept);
+            Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party, "the party made");
+        }
+
+        // Taps the row of that name.
+        private static void Select(string name)
+        {
+            var row = List().UserListGroup.ListItem.Select(item => item.Item as NGameObject.NControl.NUserList.UserListItemSet).Single(item => name == item.SelectUserData.CharName);
+            UnityEngine.Input.Tap(row.BtnSelect.gameObject);
+            Play.Wait(2);
+        }
+
         private static bool Shown(string text)
         {
             return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == text);
@@ -173,25 +206,7 @@ namespace AssemblyCSharp.Tests
                 second.Send(refuse);
                 Play.Until(() => Shown("Hero2 refused the party invitation."), "the refusal shown");
 
-                Play.Tap("InfoSet/BtnPartyInvite");
-                Play.Tap("PartyInvite/BtnConfirm");
-                Reader invite = second.Expect(Code.Game.Party.SN_Invite);
-                uint handle, partyFrame;
-                string inviter;
-                ushort infra;
-                invite.Read(out inviterNo);
-                invite.Read(out handle);
-                invite.Read(out inviter);
-                invite.Read(out partyFrame);
-                invite.Read(out infra);
-                Assert.Equal("Hero1", inviter);
-                Writer accept = new Writer(Code.Game.Party.CQ_Accept);
-                accept.Write(true);
-                accept.Write(inviterNo);
-                accept.Write(partyFrame);
-                accept.Write(infra);
-                second.Send(accept);
-                Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party, "the party made");
+                Join(second);
                 Assert.True(Shown("You invited Hero2 to a party."));
 
                 // The nearby tab still lists Hero2 as it was; inviting it again is refused.
@@ -204,9 +219,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(new[] { "Hero1", "Hero2" }, Rows());
 
                 // The leader hands the party to Hero2.
-                var row = List().UserListGroup.ListItem.Select(item => item.Item as NGameObject.NControl.NUserList.UserListItemSet).Single(item => "Hero2" == item.SelectUserData.CharName);
-                UnityEngine.Input.Tap(row.BtnSelect.gameObject);
-                Play.Wait(2);
+                Select("Hero2");
                 Play.Tap("PartySet/BtnChangeLeader");
                 Play.Tap("PartyChangeLeader/BtnConfirm");
                 Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party.Leader && "Hero2" == Logic.Static.Entity.User.Property.Player.Party.Leader.CharName, "Hero2 the leader");
@@ -225,7 +238,7 @@ namespace AssemblyCSharp.Tests
         }
 
         // The nearby Hero2 is asked to be friends and accepts; the friends tab lists it. Asking it
-        // again is refused with the game's message.
+        // again is refused with the game's message. Deleted, it leaves the list.
         [Fact]
         public void AskAFriendAndList()
         {
@@ -259,6 +272,40 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Play.ServerSaid("CN_FriendMiniView: Hero1 lists 1 friends"), "the friends asked for");
                 Play.Wait(10);
                 Assert.Equal(new[] { "Hero2" }, Rows());
+
+                Select("Hero2");
+                Play.Tap("FriendSet/BtnFriendDelete");
+                Play.Tap("FriendDelete/BtnConfirm");
+                Play.Until(() => 0 == Rows().Length && 0 == friends.Count, "Hero2 a friend no more");
+                second.Expect(Code.Game.User.SN_FriendDelete);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The leader puts the member out of their party of two, which is then broken up.
+        [Fact]
+        public void LeaderPutsAMemberOut()
+        {
+            Isolated.Run(typeof(PartyTests), nameof(Kick));
+        }
+
+        private static void Kick()
+        {
+            Play.Start(true);
+            try
+            {
+                Second second = Meet();
+                Join(second);
+                Play.Tap("UserListSet/Tab/Party");
+                Select("Hero2");
+                Play.Tap("PartySet/BtnKick");
+                Play.Tap("PartyKick/BtnConfirm");
+                Play.Until(() => null == Logic.Static.Entity.User.Property.Player.Party, "the party broken up");
+                second.Expect(Code.Game.Party.SN_Kick);
+                Play.Until(() => Play.ServerSaid("CQ_Kick: Hero1 puts Hero2 out of the party, 1 stay"), "the kick's line");
             }
             finally
             {

@@ -1,7 +1,7 @@
 // Stands in for the game server's friends (the friend codes of Logic.NProtocol.NState.NRun.NUser): a
-// character asks another that plays on this server to be friends, the one asked accepts or refuses;
-// friends are kept while the server runs, and each lists the other, online with its channel while
-// it plays.
+// character asks another that plays on this server to be friends, the one asked accepts or refuses,
+// either may delete the other; friends are kept while the server runs, and each lists the other,
+// online with its channel while it plays.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -15,6 +15,10 @@ namespace GameServer.Parts
         /// </summary>
         public const uint ErrorFriendSelf = 0x10037011u;
         public const uint ErrorAlreadyFriend = 0x10037012u;
+        /// <summary>
+        /// The client's own code for deleting one that is no friend (Friend_NotExist).
+        /// </summary>
+        public const uint ErrorNotExistFriend = 0x10033080u;
 
         private Server server;
         // The friends of each character, and the characters that asked each one.
@@ -28,6 +32,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_FriendAccept, QA_FriendAccept);
             server.Game(Code.QA_FriendRefuse, QA_FriendRefuse);
             server.Game(Code.CN_FriendMiniView, CN_FriendMiniView);
+            server.Game(Code.QA_FriendDelete, QA_FriendDelete);
         }
 
         private static List<Character> listOf(Dictionary<Character, List<Character>> tree, Character character)
@@ -144,6 +149,37 @@ namespace GameServer.Parts
                 to.Send(writer);
             }
             return string.Format("{0} refuses {1}", refuser.Name, asker.Name);
+        }
+
+        /// <summary>
+        /// The two are friends no more: each that plays reads SN_FriendDelete (the deleter's number,
+        /// then the friend's). One that is no friend is refused with the client's code for it.
+        /// </summary>
+        private string QA_FriendDelete(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Character deleter = session.Character;
+            Character friend = null == deleter ? null : listOf(friends, deleter).Find(each => (ulong)each.No == charNo);
+            if (null == friend)
+            {
+                return session.Refuse(Code.QA_FriendDelete, ErrorNotExistFriend, "character " + charNo + " is no friend");
+            }
+            listOf(friends, deleter).Remove(friend);
+            listOf(friends, friend).Remove(deleter);
+            session.Send(Session.Ack(Code.QA_FriendDelete));
+            foreach (Session to in new[] { session, playing(friend.No) })
+            {
+                if (null == to)
+                {
+                    continue;
+                }
+                Writer writer = new Writer(Code.SN_FriendDelete);
+                writer.Write((ulong)deleter.No);
+                writer.Write((ulong)friend.No);
+                to.Send(writer);
+            }
+            return string.Format("{0} and {1} are friends no more", deleter.Name, friend.Name);
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stands in for the game server's party part (Logic.NProtocol.NState.NRun.NParty) and its list of
 // those who may be invited (NWorld.QA_PartyJoinPossibleUserList): a character invites another of
 // its channel and world, the invited one accepts and they are a party (its leader the inviter); a
-// member leaves, the leader's leaving hands the party on, and a party of one is broken up.
+// member leaves or is put out, the leader's leaving hands the party on, and a party of one is
+// broken up.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Party;
@@ -41,6 +42,7 @@ namespace GameServer.Parts
             server.Game(Code.CN_Refusal, CN_Refusal);
             server.Game(Code.CQ_Leave, CQ_Leave);
             server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
+            server.Game(Code.CQ_Kick, CQ_Kick);
             server.OnClose(session =>
             {
                 invitations.Remove(session);
@@ -319,6 +321,39 @@ namespace GameServer.Parts
                 member.Send(writer);
             }
             return string.Format("{0} hands the party to {1}", session.Character.Name, next.Character.Name);
+        }
+
+        /// <summary>
+        /// The leader puts a member out: it reads the answer, all SN_Kick with the member's handle;
+        /// a leader left alone reads SN_Final.
+        /// </summary>
+        private string CQ_Kick(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = groupOf(session);
+            Session member = (null == group || group.Leader != session) ? null : group.Members.Find(each => each != session && (ulong)group.Characters[each].No == charNo);
+            if (null == member)
+            {
+                return session.Refuse(Code.SA_Kick, World.ErrorUnknown, "not the leader of a party with " + charNo);
+            }
+            session.Send(Session.Ack(Code.SA_Kick));
+            Character character = group.Characters[member];
+            foreach (Session each in group.Members)
+            {
+                Writer writer = new Writer(Code.SN_Kick);
+                writer.Write(character.Handle);
+                each.Send(writer);
+            }
+            group.Members.Remove(member);
+            group.Characters.Remove(member);
+            groups.Remove(member);
+            if (1 == group.Members.Count)
+            {
+                groups.Remove(session);
+                session.Send(Session.Ack(Code.SN_Final));
+            }
+            return string.Format("{0} puts {1} out of the party, {2} stay", group.Characters[session].Name, character.Name, group.Members.Count);
         }
     }
 }
