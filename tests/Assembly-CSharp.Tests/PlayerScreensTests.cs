@@ -173,5 +173,39 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The main interface's menu button opens the menu window; its option entry opens the
+        // option window and closes the menu, which opens again when the option window closes;
+        // the menu's back button closes it for good.
+        [Fact]
+        public void MenuOpensTheOptionWindow()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(MenuOption));
+        }
+
+        private static void MenuOption()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var menu = Field().Menu.Control;
+                Assert.False(menu.gameObject.activeSelf);
+                Play.Tap("MenuButton");
+                Assert.True(menu.gameObject.activeSelf);
+                Play.Tap("Option/Button");
+                Play.Until(() => null != Field().NewOption && null != Field().NewOption.Control, "the option window");
+                Assert.False(menu.gameObject.activeSelf);
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == Field().NewOption, "the option window closed");
+                Assert.True(menu.gameObject.activeSelf);
+                Play.Tap("BackButton");
+                Assert.False(menu.gameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
