@@ -207,5 +207,30 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The connection drops in the field: the reconnect popup shows while the client logs in
+        // again and returns with its character; back in the field, the popup closes.
+        [Fact]
+        public void ReconnectPopupShowsWhileTheFieldReconnects()
+        {
+            Isolated.Run(typeof(PlayerScreensTests), nameof(Reconnect));
+        }
+
+        private static void Reconnect()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Logic.Static.Infra.TryDisconnect(Logic.Static.Entity.Channel, "the network drops");
+                Play.Until(() => null != Field().ReconnectPopup && null != Field().ReconnectPopup.Control, "the reconnect popup");
+                Play.Until(() => null == Field().ReconnectPopup && Logic.Static.Entity.User.Sync, "the field again");
+                Assert.True(Play.ServerSaid("QA_SelectCharacterNo: Hero1 joins world 1"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
