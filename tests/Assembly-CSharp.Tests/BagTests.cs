@@ -1,0 +1,148 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class BagTests
+    {
+        private static NGameObject.NControl.NTransactionSet.BagSlot Slot(string icon)
+        {
+            var bag = NGameObject.NObject.Static.Instance.Field.Bag.Control.bag;
+            return bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(slot => slot.ItemIcon.Sprite.spriteName == icon);
+        }
+
+        private static bool Wears(ushort index)
+        {
+            return Logic.Static.Entity.User.Property.Suit.SlotTree.Values.Any(slot => slot.Item.Base.Flyweight.Index == index);
+        }
+
+        private static void OpenPopup(GameObject button)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Input.Tap(button);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+        }
+
+        // A bag item's popup puts the equipment on (the server moves it from the bag to the suit)
+        // and the suit slot's popup takes it off again; an equipment above the player's level
+        // shows the game's message and sends nothing.
+        [Fact]
+        public void BagEquipmentIsPutOnAndTakenOffAndTooHighLevelIsRefused()
+        {
+            Isolated.Run(typeof(BagTests), nameof(EquipAndUnequip));
+        }
+
+        private static void EquipAndUnequip()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                OpenPopup(Slot("Item_WoodenSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => Wears(23101), "the wooden sword worn");
+                Assert.True(Play.ServerSaid("Hero1 wears 23101 in Weapon slot 0"));
+                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                OpenPopup(GameObject.Find("suit(Clone)/suit/EquipGroupSet/Weapon"));
+                Play.Tap("Popup_Base/ButtonSet/BtnUnEquip/Button");
+                Play.Until(() => !Wears(23101) && 8 == Logic.Static.Entity.User.Bag.ItemTree.Count, "the wooden sword back in the bag");
+                Assert.True(Play.ServerSaid("Hero1 takes off 23101 into the bag"));
+
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                OpenPopup(Slot("Item_IronSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Your level is too low to equip this.", "the level message");
+                Assert.False(Wears(23102));
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("CQ_MoveFrom")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // On the item shop's sell tab a bag item is picked and sold through the sell popup: the
+        // server takes it from the bag for its sell price; the sell button with nothing picked
+        // shows the game's message.
+        [Fact]
+        public void AShopSellsABagItemForMoneyAndAsksForAPickFirst()
+        {
+            Isolated.Run(typeof(BagTests), nameof(Sell));
+        }
+
+        private static void Sell()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("EtcShopMenu/Button");
+                Play.Until(() => null != field.Shop && null != field.Bag && null != field.Bag.Control, "the item shop and its bag");
+                Play.Tap("shop(Clone)/ItemShop/Tab/Sell");
+                Input.Tap(Slot("Item_WoodenSword").SlotButton.gameObject);
+                Play.Until(() => 1 == field.Shop.ItemShop.PageSell.SelectList.Count, "the wooden sword picked");
+                Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
+                Play.Until(() => null != GameObject.Find("selliteminfo(Clone)/Btn_Confirm"), "the sell popup");
+                Play.Tap("selliteminfo(Clone)/Btn_Confirm");
+                Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money of the sale");
+                Assert.True(Play.ServerSaid("Hero1 sold 1 items for 50, money 1050"));
+                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(0, field.Shop.ItemShop.PageSell.SelectList.Count);
+
+                Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Pick the items to sell first.", "the pick message");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_SellItems")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A bag item's popup drops it after the drop popup's confirm; its cancel keeps it.
+        [Fact]
+        public void ABagItemIsDroppedOnConfirmAndKeptOnCancel()
+        {
+            Isolated.Run(typeof(BagTests), nameof(Drop));
+        }
+
+        private static void Drop()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+
+                OpenPopup(Slot("Item_IronSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
+                Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnCancel"), "the drop popup");
+                Play.Tap("itempopupdroppopup(Clone)/BtnCancel");
+                Play.Until(() => null == field.ItemPopupDropPopup, "the drop popup closed");
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+
+                Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
+                Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnConfirm"), "the drop popup");
+                Play.Tap("itempopupdroppopup(Clone)/BtnConfirm");
+                Play.Until(() => 7 == Logic.Static.Entity.User.Bag.ItemTree.Count && null == field.ItemPopup, "the iron sword dropped");
+                Assert.True(Play.ServerSaid("Hero1 dropped 23102 x1"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_DropItem")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
