@@ -1311,7 +1311,7 @@ namespace NGameObject.NObject
 			mainInterface = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MainInterface>.Load(LoadCompleteMainInterface);
 			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(NGameProcess.NField.NFunction.NChat.Chat.LoadComplete);
 			systemMsg = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.SystemMsg>.Load(null);
-			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(null);
+			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(NGameProcess.NField.NFunction.NUI.Menu.LoadComplete);
 			// The announce font pool needs Initialize after loading, which is why it alone is
 			// given LoadSuccess as its callback.
 			announceFontPool = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.AnnounceFontPool>.Load(LoadSuccess);
@@ -1400,6 +1400,7 @@ namespace NGameObject.NObject
 			// The menu bar's friends entry opens the user list.
 			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
 			menuContainer.MailMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MailBox();
+			menuContainer.MenuButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Menu();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 
