@@ -43,17 +43,17 @@ namespace AssemblyCSharp.Tests
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 Play.Tap("InvenMenu/Button");
                 Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
-                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(9, Logic.Static.Entity.User.Bag.ItemTree.Count);
 
                 OpenPopup(Slot("Item_WoodenSword").SlotButton.gameObject);
                 Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
                 Play.Until(() => Wears(23101), "the wooden sword worn");
                 Assert.True(Play.ServerSaid("Hero1 wears 23101 in Weapon slot 0"));
-                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
 
                 OpenPopup(GameObject.Find("suit(Clone)/suit/EquipGroupSet/Weapon"));
                 Play.Tap("Popup_Base/ButtonSet/BtnUnEquip/Button");
-                Play.Until(() => !Wears(23101) && 8 == Logic.Static.Entity.User.Bag.ItemTree.Count, "the wooden sword back in the bag");
+                Play.Until(() => !Wears(23101) && 9 == Logic.Static.Entity.User.Bag.ItemTree.Count, "the wooden sword back in the bag");
                 Assert.True(Play.ServerSaid("Hero1 takes off 23101 into the bag"));
 
                 NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
@@ -95,7 +95,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("selliteminfo(Clone)/Btn_Confirm");
                 Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money of the sale");
                 Assert.True(Play.ServerSaid("Hero1 sold 1 items for 50, money 1050"));
-                Assert.Equal(7, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
                 Assert.Equal(0, field.Shop.ItemShop.PageSell.SelectList.Count);
 
                 Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
@@ -130,14 +130,53 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnCancel"), "the drop popup");
                 Play.Tap("itempopupdroppopup(Clone)/BtnCancel");
                 Play.Until(() => null == field.ItemPopupDropPopup, "the drop popup closed");
-                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Equal(9, Logic.Static.Entity.User.Bag.ItemTree.Count);
 
                 Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
                 Play.Until(() => null != GameObject.Find("itempopupdroppopup(Clone)/BtnConfirm"), "the drop popup");
                 Play.Tap("itempopupdroppopup(Clone)/BtnConfirm");
-                Play.Until(() => 7 == Logic.Static.Entity.User.Bag.ItemTree.Count && null == field.ItemPopup, "the iron sword dropped");
+                Play.Until(() => 8 == Logic.Static.Entity.User.Bag.ItemTree.Count && null == field.ItemPopup, "the iron sword dropped");
                 Assert.True(Play.ServerSaid("Hero1 dropped 23102 x1"));
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_DropItem")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // On the bag's consume tab a potion's popup uses one: the server raises health and mana
+        // up to the maximum, tells the client so and takes the potion off its stack; a potion
+        // above the player's level shows the game's message and sends nothing.
+        [Fact]
+        public void APotionIsUsedAndOneAboveThePlayersLevelIsRefused()
+        {
+            Isolated.Run(typeof(BagTests), nameof(UsePotion));
+        }
+
+        private static void UsePotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                var redPotion = Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23110)];
+
+                OpenPopup(Slot("Item_RedPotion").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => 9 == redPotion.StackCount, "a red potion used");
+                Assert.True(Play.ServerSaid("Hero1 drinks 23110, health 100 to 100, mana 100"));
+                Assert.Equal(100, Logic.Static.Entity.User.Property.Actor.Health64);
+
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                OpenPopup(Slot("Item_OrangePotion").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 10 to use this.", "the level message");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_UsePotion")));
             }
             finally
             {

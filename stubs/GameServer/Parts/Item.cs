@@ -38,7 +38,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A new character's items: two swords, a cap, two rings, potions and shells, and its
+        /// A new character's items: two swords, a cap, two rings, potions (one kind above its
+        /// level) and shells, and its
         /// money.
         /// </summary>
         public static readonly ushort[][] StartItems = new ushort[][]
@@ -50,6 +51,7 @@ namespace GameServer.Parts
             new ushort[] { 23104, 1 },
             new ushort[] { 23110, 10 },
             new ushort[] { 23111, 5 },
+            new ushort[] { 23112, 2 },
             new ushort[] { 23120, 3 },
         };
         public const long StartMoney = 1000;
@@ -68,6 +70,49 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromSuitToBag, CQ_MoveFromSuitToBag);
             server.Game(Code.CQ_SellItems, CQ_SellItems);
             server.Game(Code.QA_DropItem, QA_DropItem);
+            server.Game(Code.CQ_UsePotion, CQ_UsePotion);
+        }
+
+        /// <summary>
+        /// Drinks one of a bag potion of the character's level: health and mana rise by the row's
+        /// amounts, up to the world's maximum, and the client is told its new health and mana.
+        /// </summary>
+        private string CQ_UsePotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item || (0 == RowTree[item.Index].Health && 0 == RowTree[item.Index].Mana))
+            {
+                return session.Refuse(Code.SA_UsePotion, World.ErrorUnknown, "no such potion " + itemNo);
+            }
+            Row row = RowTree[item.Index];
+            if (character.Level < row.Level)
+            {
+                return session.Refuse(Code.SA_UsePotion, World.ErrorUnknown, "level " + character.Level + " below " + row.Level);
+            }
+            long health = character.Health;
+            character.Health = Math.Min(world.StartHealth, character.Health + row.Health);
+            character.Mana = Math.Min(world.StartMana, character.Mana + row.Mana);
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+
+            Writer resource = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Resource);
+            resource.Write(character.Handle);
+            resource.Write(character.Health);
+            resource.Write(character.Mana);       // mana, mana spent
+            resource.Write(0);
+            resource.Write((ushort)0);            // skill point, chakra, experience, gold, timers
+            resource.Write((byte)0);
+            resource.Write(0L);
+            resource.Write(0);
+            resource.Write(0UL);
+            resource.Write(0UL);
+            session.Send(resource);
+            session.Send(Session.Ack(Code.SA_UsePotion));
+            return string.Format("{0} drinks {1}, health {2} to {3}, mana {4}", character.Name, item.Index, health, character.Health, character.Mana);
         }
 
         /// <summary>
