@@ -308,6 +308,7 @@ namespace UnityEngine
             }
             copy.m_Placeholder = source.m_Placeholder;
             copy.m_Declared = source.m_Declared;
+            copy.m_ListElement = source.m_ListElement;
             Transform st = source.transform;
             Transform ct = copy.transform;
             ct.localPosition = st.localPosition;

@@ -183,5 +183,51 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        private static void Register(ushort index)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the registration list");
+            var rows = field.ShortcutsRegistPopup.Control.SelectList.DraggablePanel.ShownList;
+            Input.Tap(rows.First(row => field.ShortcutsRegistPopup.DicSlot[row.Index].Flyweight.Index == index).gameObject);
+            Play.Until(() => Logic.Static.Entity.User.QuickSlot.ItemTree.Values.Any(item => item.Index == index), "the potion registered");
+        }
+
+        // An empty potion quick slot of the main interface opens the list of potions for it; the
+        // picked potion is registered by the server and the slot then uses it; a potion above
+        // the player's level shows the game's message and sends nothing.
+        [Fact]
+        public void QuickSlotPotionsAreRegisteredAndUsed()
+        {
+            Isolated.Run(typeof(BagTests), nameof(QuickSlotPotion));
+        }
+
+        private static void QuickSlotPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var bluePotion = Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23111)];
+
+                Play.Tap("MPPotionSlot/InActiveButton");
+                Register(23111);
+                Assert.True(Play.ServerSaid("Hero1 puts 23111 in quick slot 1"));
+                Play.Tap("MPPotionSlot/ActiveButton");
+                Play.Until(() => 4 == bluePotion.StackCount, "a blue potion used");
+                Assert.True(Play.ServerSaid("Hero1 drinks 23111"));
+
+                Play.Tap("HPPotionSlot/InActiveButton");
+                Register(23112);
+                Play.Tap("HPPotionSlot/ActiveButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 10 to use this.", "the level message");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_UsePotion")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1391,6 +1391,9 @@ namespace NGameObject.NObject
 			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeControl(objectControl.Control);
 			NGameObject.NControl.MainInterface control = objectControl.Control;
 			control.MenuContainer.InvenMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Inventory();
+			// The potion quick slots: a registered potion is used, an empty slot opens the list.
+			control.ControlContainer.HPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotionEmpty());
+			control.ControlContainer.MPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotionEmpty());
 			// The menu bar's shop entries.
 			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();

@@ -71,6 +71,38 @@ namespace GameServer.Parts
             server.Game(Code.CQ_SellItems, CQ_SellItems);
             server.Game(Code.QA_DropItem, QA_DropItem);
             server.Game(Code.CQ_UsePotion, CQ_UsePotion);
+            server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+        }
+
+        /// <summary>
+        /// Each character's item quick slots: the item row registered in each slot.
+        /// </summary>
+        public static Dictionary<long, Dictionary<byte, ushort>> QuickSlotTree = new Dictionary<long, Dictionary<byte, ushort>>();
+
+        /// <summary>
+        /// Registers an item row that the bag holds in a quick slot.
+        /// </summary>
+        private string CQ_SetQuickSlot(Session session, Reader reader)
+        {
+            byte slot;
+            ushort index;
+            reader.Read(out slot);
+            reader.Read(out index);
+            Character character = session.Character;
+            if (0 == Total(character, index))
+            {
+                return session.Refuse(Code.SA_SetQuickSlot, World.ErrorUnknown, "no item " + index + " in the bag");
+            }
+            if (false == QuickSlotTree.ContainsKey(character.No))
+            {
+                QuickSlotTree[character.No] = new Dictionary<byte, ushort>();
+            }
+            QuickSlotTree[character.No][slot] = index;
+            Writer writer = Session.Ack(Code.SA_SetQuickSlot);
+            writer.Write(slot);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} puts {1} in quick slot {2}", character.Name, index, slot);
         }
 
         /// <summary>
