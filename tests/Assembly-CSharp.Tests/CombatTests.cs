@@ -19,7 +19,7 @@ namespace AssemblyCSharp.Tests
 
         // The snails of Field01 stand to the player's right: an attack facing away hits nothing;
         // facing them, two basic attacks kill the nearest, which gives its experience and drops its
-        // shell, and walking onto it puts the shell into the bag.
+        // shell, and walking onto it puts the shell into the bag; the snail stands again later.
         [Fact]
         public void AttackKillsAMonsterAndItsDropIsPickedUp()
         {
@@ -53,6 +53,7 @@ namespace AssemblyCSharp.Tests
                 }
                 Play.Until(() => shells + 1 == Shells(), "the shell in the bag");
                 Assert.True(Play.ServerSaid("Hero1 picks up 23120"));
+                Play.Until(() => Play.ServerSaid("1 monsters stand again"), "the snail standing again", 20000);
             }
             finally
             {

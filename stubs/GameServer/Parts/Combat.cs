@@ -32,6 +32,8 @@ namespace GameServer.Parts
             // A drop: its item and who may pick it up.
             public ushort ItemIndex;
             public uint Owner;
+            // A slain monster: when it stands again.
+            public DateTime RegenTime;
         }
 
         /// <summary>
@@ -52,6 +54,8 @@ namespace GameServer.Parts
         private Server server;
         private readonly List<Thing> things = new List<Thing>();
         private readonly HashSet<string> spawned = new HashSet<string>();
+        private readonly List<Thing> slain = new List<Thing>();
+        private readonly Dictionary<ushort, int> regenTree = new Dictionary<ushort, int>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
@@ -69,6 +73,8 @@ namespace GameServer.Parts
                 if ("Monster" == row["Type"])
                 {
                     levelTree[index] = int.Parse(row["Monster.Level"]);
+                    string regen;
+                    regenTree[index] = row.TryGetValue("RegenTime", out regen) && 0 < regen.Length ? int.Parse(regen) : 0;
                 }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
@@ -107,7 +113,7 @@ namespace GameServer.Parts
         /// <summary>
         /// After a world's sync its monsters stand there (the Arrange rows, the first time) and the
         /// character meets them and the drops; after any other request of a character in the field
-        /// it picks up the drops of its own where it stands.
+        /// the slain monsters due stand again, or it picks up the drops of its own where it stands.
         /// </summary>
         private string After(Session session, uint code)
         {
@@ -126,7 +132,28 @@ namespace GameServer.Parts
                 }
                 return string.Format("{0} meets {1} monsters and drops", character.Name, seen.Count);
             }
-            return pick(session);
+            return regen() ?? pick(session);
+        }
+
+        /// <summary>
+        /// The slain monsters whose dummy's regen time (milliseconds) has passed stand again where
+        /// they stood, at full health, for those in their world to meet.
+        /// </summary>
+        private string regen()
+        {
+            List<Thing> due = slain.FindAll(t => t.RegenTime <= DateTime.Now);
+            foreach (Thing monster in due)
+            {
+                slain.Remove(monster);
+                monster.Handle = server.World.NewHandle();
+                monster.Health = monster.MaxHealth;
+                things.Add(monster);
+                foreach (Session session in here(monster.Channel, monster.World))
+                {
+                    enter(session, monster);
+                }
+            }
+            return 0 == due.Count ? null : string.Format("{0} monsters stand again", due.Count);
         }
 
         private void spawn(World.Channel channel, ushort worldIndex)
@@ -311,6 +338,11 @@ namespace GameServer.Parts
             leave.Write(monster.Handle);
             send(monster, leave);
             things.Remove(monster);
+            if (0 < regenTree[monster.Dummy])
+            {
+                monster.RegenTime = DateTime.Now.AddMilliseconds(regenTree[monster.Dummy]);
+                slain.Add(monster);
+            }
 
             KeyValuePair<ushort, string> drop;
             Items.Row row = null;
