@@ -3,7 +3,10 @@
 // a character opens it; the player's basic attack (NSkill.CN_UseBase) is answered (SN_UseSkill) and
 // hits the monsters it names (NResult.SN_AttackDamage); one that has no health left dies
 // (NWorld.SN_ActionExtra, Dead), leaves and drops its item, which its killer picks up where it
-// stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction).
+// stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction). Each kill adds to
+// the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
+// (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
+// (QA_UseFeverBuff, then SN_UseFeverBuff).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -63,6 +66,25 @@ namespace GameServer.Parts
         private readonly HashSet<ushort> skillSet = new HashSet<ushort>();
         private readonly Dictionary<int, long> levelExperienceTree = new Dictionary<int, long>();
 
+        /// <summary>
+        /// A fever buff row: its price, the level it needs, the point that fills it and the chance
+        /// (percent) of its max mode.
+        /// </summary>
+        private class Fever
+        {
+            public int Money;
+            public int Level;
+            public int MaxPoint;
+            public int MaxChance;
+        }
+
+        private readonly SortedDictionary<ushort, Fever> feverTree = new SortedDictionary<ushort, Fever>();
+        private ushort freeFever;
+        // Each character's fever point and fever buff, by character number.
+        private readonly Dictionary<long, int> feverPointTree = new Dictionary<long, int>();
+        private readonly Dictionary<long, ushort> feverTreeByCharacter = new Dictionary<long, ushort>();
+        private readonly Random random = new Random();
+
         public void Register(Server server)
         {
             this.server = server;
@@ -93,7 +115,23 @@ namespace GameServer.Parts
             {
                 skillSet.Add(ushort.Parse(row["Index"]));
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("FeverBuff"))
+            {
+                Fever fever = new Fever();
+                fever.Money = int.Parse(row["Money"]);
+                fever.Level = int.Parse(row["PCLevel"]);
+                fever.MaxPoint = int.Parse(row["MaxPoint"]);
+                fever.MaxChance = int.Parse(row["MaxMode.Probability"]);
+                ushort index = ushort.Parse(row["Index"]);
+                feverTree[index] = fever;
+                if (0 == fever.Money)
+                {
+                    freeFever = index;
+                }
+            }
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
+            server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
+            server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.OnAfter(After);
         }
 
@@ -315,7 +353,7 @@ namespace GameServer.Parts
                 hit.Write(false);
                 hit.Write(0);
                 send(monster, hit);
-                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) : string.Empty));
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1) : string.Empty));
             }
             return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
         }
@@ -402,6 +440,83 @@ namespace GameServer.Parts
                 other.Send(change);
             }
             return string.Format("{0} gains {1} experience and reaches level {2}, {3}", character.Name, experience, character.Level, character.Experience);
+        }
+
+        /// <summary>
+        /// The character's fever point changes by the amount, kept within 0 and the point that
+        /// fills its fever buff.
+        /// </summary>
+        private string feverPoint(Session session, int amount)
+        {
+            Character character = session.Character;
+            int point;
+            feverPointTree.TryGetValue(character.No, out point);
+            Fever fever;
+            int max = feverTree.TryGetValue(activeFever(character), out fever) ? fever.MaxPoint : 0;
+            point = Math.Max(0, Math.Min(max, point + amount));
+            feverPointTree[character.No] = point;
+            Writer writer = new Writer(WorldCode.SN_ChangeFeverBuffPoint);
+            writer.Write(point);
+            session.Send(writer);
+            return string.Format("fever point {0}/{1}", point, max);
+        }
+
+        private ushort activeFever(Character character)
+        {
+            ushort index;
+            return feverTreeByCharacter.TryGetValue(character.No, out index) ? index : freeFever;
+        }
+
+        /// <summary>
+        /// A fever buff of the sheet that the character's level reaches, for its price in money,
+        /// becomes its fever buff; one it cannot pay for is refused.
+        /// </summary>
+        private string QA_BuyFeverBuff(Session session, Reader reader)
+        {
+            ushort index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Fever fever;
+            if (null == character || !feverTree.TryGetValue(index, out fever) || character.Level < fever.Level)
+            {
+                return session.Refuse(WorldCode.QA_BuyFeverBuff, World.ErrorUnknown, "no fever buff " + index + " to buy");
+            }
+            if (character.Money < fever.Money)
+            {
+                return session.Refuse(WorldCode.QA_BuyFeverBuff, World.ErrorUnknown, string.Format("not enough money ({0} < {1})", character.Money, fever.Money));
+            }
+            character.Money -= fever.Money;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            feverTreeByCharacter[character.No] = index;
+            Writer writer = Session.Ack(WorldCode.QA_BuyFeverBuff);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} buys fever buff {1} for {2}, money {3}", character.Name, index, fever.Money, character.Money);
+        }
+
+        /// <summary>
+        /// A full fever point starts the character's fever buff (NWorld.SN_UseFeverBuff, in its
+        /// max mode by the row's chance, from its client's last tick) and empties the point; a
+        /// point not full is refused.
+        /// </summary>
+        private string QA_UseFeverBuff(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Fever fever;
+            int point = 0;
+            if (null == character || !feverTree.TryGetValue(activeFever(character), out fever) || !feverPointTree.TryGetValue(character.No, out point) || point < fever.MaxPoint)
+            {
+                return session.Refuse(WorldCode.QA_UseFeverBuff, World.ErrorUnknown, string.Format("fever point {0} not full", point));
+            }
+            bool max = random.Next(100) < fever.MaxChance;
+            session.Send(Session.Ack(WorldCode.QA_UseFeverBuff));
+            Writer writer = new Writer(WorldCode.SN_UseFeverBuff);
+            writer.Write(max);
+            writer.Write(character.PositionTick);
+            session.Send(writer);
+            return string.Format("{0} uses fever buff {1}{2}, {3}", character.Name, activeFever(character), max ? " in max mode" : string.Empty, feverPoint(session, -point));
         }
 
         private static Items.Row findItem(string code)

@@ -275,7 +275,8 @@ namespace NGameProcess.NField.NFunction.NUI
 
         /// <summary>
         /// The loaded main interface's controls: the containers build their lookups, the stick
-        /// its points, and the direction, jump and attack buttons get their handlers.
+        /// its points, and the direction, jump and attack buttons and the fever buff's window
+        /// and use buttons get their handlers.
         /// </summary>
         public static void InitializeControl(NGameObject.NControl.MainInterface control)
         {
@@ -291,6 +292,8 @@ namespace NGameProcess.NField.NFunction.NUI
             container.DownButton.Handler = new NHandler.NControl.Down();
             container.JumpButton.Handler = new NHandler.NControl.Jump();
             container.AttackButton.Handler = new NHandler.NControl.Attack();
+            control.FeverBuff.BtnFerveBuffInfo.Handler = new NHandler.NControl.NMainInterfaceControlSet.FeverBuff();
+            control.FeverBuff.BtnFerveBuffUse.Handler = new NHandler.NControl.NFeverBuff.Use();
         }
 
         public static void SwapRideSet(bool isRide)
