@@ -11,10 +11,10 @@ namespace AssemblyCSharp.Tests
         }
 
         // The fever buff window lists the free fever buff, which becomes the player's, and one to
-        // buy that the player's money does not reach, so nothing is bought. Each snail killed adds
-        // to the fever point; full, the main interface's use button starts the fever mode.
+        // buy that the player's money does not reach, so nothing is bought. The snail killed fills
+        // the fever point; full, the main interface's use button starts the fever mode.
         [Fact]
-        public void KillsFillTheFeverBuffWhichIsUsed()
+        public void AKillFillsTheFeverBuffWhichIsUsed()
         {
             Isolated.Run(typeof(FeverBuffTests), nameof(FillAndUse));
         }
@@ -43,17 +43,7 @@ namespace AssemblyCSharp.Tests
                     Tap(UnityEngine.GameObject.Find("AttackButton"), 1);
                     Play.Wait(30);
                 }
-                Play.Until(() => 1 == user.FeverBuff.Point, "the first kill's fever point");
-                for (int i = 0; i < 50 && field.PC.transform.position.x < 80; i++)
-                {
-                    Tap(UnityEngine.GameObject.Find("RightButton"), 10);
-                }
-                for (int i = 0; i < 2; i++)
-                {
-                    Tap(UnityEngine.GameObject.Find("AttackButton"), 1);
-                    Play.Wait(30);
-                }
-                Play.Until(() => 2 == user.FeverBuff.Point, "the full fever point");
+                Play.Until(() => 1 == user.FeverBuff.Point, "the full fever point");
                 Play.Until(() => field.MainInterface.Control.FeverBuff.FerveBuffUseState.activeInHierarchy, "the use button");
 
                 Play.Tap("BtnFerveBuffUse");

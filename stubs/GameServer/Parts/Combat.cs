@@ -6,7 +6,8 @@
 // stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction). Each kill adds to
 // the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
 // (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
-// (QA_UseFeverBuff, then SN_UseFeverBuff).
+// (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
+// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -59,6 +60,9 @@ namespace GameServer.Parts
         private readonly HashSet<string> spawned = new HashSet<string>();
         private readonly List<Thing> slain = new List<Thing>();
         private readonly Dictionary<ushort, int> regenTree = new Dictionary<ushort, int>();
+        // Each monster dummy's strike (its collide attack's least damage), and the characters dead.
+        private readonly Dictionary<ushort, int> strikeTree = new Dictionary<ushort, int>();
+        private readonly HashSet<long> dead = new HashSet<long>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
@@ -97,6 +101,8 @@ namespace GameServer.Parts
                     levelTree[index] = int.Parse(row["Monster.Level"]);
                     string regen;
                     regenTree[index] = row.TryGetValue("RegenTime", out regen) && 0 < regen.Length ? int.Parse(regen) : 0;
+                    string strike;
+                    strikeTree[index] = row.TryGetValue("Monster.CollideAttack.DamageMinimum", out strike) && 0 < strike.Length ? int.Parse(strike) : 0;
                 }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
@@ -132,6 +138,7 @@ namespace GameServer.Parts
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
+            server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
             server.OnAfter(After);
         }
 
@@ -309,7 +316,7 @@ namespace GameServer.Parts
                 targets.Add(handle);
             }
             Character character = session.Character;
-            if (null == character || !character.InField || !skillSet.Contains(skillIndex))
+            if (null == character || !character.InField || !skillSet.Contains(skillIndex) || dead.Contains(character.No))
             {
                 Writer fail = new Writer(SkillCode.SN_UseSkill);
                 fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
@@ -353,9 +360,99 @@ namespace GameServer.Parts
                 hit.Write(false);
                 hit.Write(0);
                 send(monster, hit);
-                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1) : string.Empty));
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 < monster.Health ? ", " + strike(session, monster, tick) : ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1)));
             }
             return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
+        }
+
+        /// <summary>
+        /// A monster hit and still alive strikes its attacker back for its strike's damage; a
+        /// character left without health dies (the Dead extra) where it stands.
+        /// </summary>
+        private string strike(Session session, Thing monster, ulong tick)
+        {
+            Character character = session.Character;
+            int damage = strikeTree[monster.Dummy];
+            if (0 == damage)
+            {
+                return "it strikes nothing";
+            }
+            character.Health = Math.Max(0, character.Health - damage);
+            Writer hit = new Writer(ResultCode.SN_AttackDamage);
+            hit.Write(monster.Handle);
+            hit.Write(character.Handle);
+            hit.Write(tick);
+            hit.Write(Logic.NFeature.NResult.AttackDamage.Normal);
+            hit.Write(character.Health);
+            hit.Write(damage);
+            hit.Write(0u);
+            hit.Write(0);
+            hit.Write((byte)0);
+            hit.Write(0);
+            hit.Write(false);
+            hit.Write(0);
+            send(monster, hit);
+            if (0 < character.Health)
+            {
+                return string.Format("it strikes back for {0}, {1} health {2}", damage, character.Name, character.Health);
+            }
+            dead.Add(character.No);
+            Writer extra = new Writer(WorldCode.SN_ActionExtra);
+            extra.Write(character.Handle);
+            extra.Write((byte)2);             // Dead: from tick, no auto revive, no special death
+            extra.Write(tick);
+            extra.Write(false);
+            extra.Write(false);
+            extra.Write((byte)0);
+            send(monster, extra);
+            return string.Format("it strikes back for {0}, {1} dies", damage, character.Name);
+        }
+
+        /// <summary>
+        /// A dead character revives where it lies, with the world's full health and mana: the
+        /// ack, then its normal extra and its health (NResult.SN_Resource) to those around. One
+        /// not dead is refused.
+        /// </summary>
+        private string CQ_ReviveReturn(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right;
+            bool buffFreezer;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            Character character = session.Character;
+            if (null == character || !dead.Remove(character.No))
+            {
+                return session.Refuse(WorldCode.CQ_ReviveReturn, World.ErrorUnknown, "no dead character to revive");
+            }
+            character.Health = server.World.StartHealth;
+            character.Mana = server.World.StartMana;
+            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
+            foreach (Session other in here(session.Channel, character.World))
+            {
+                Writer extra = new Writer(WorldCode.SN_ActionExtra);
+                extra.Write(character.Handle);
+                extra.Write((byte)1);         // Normal
+                other.Send(extra);
+                Writer resource = new Writer(ResultCode.SN_Resource);
+                resource.Write(character.Handle);
+                resource.Write(character.Health);
+                resource.Write(character.Mana);
+                resource.Write(0);            // mana spent, skill point, chakra, experience, money, timers
+                resource.Write((ushort)0);
+                resource.Write((byte)0);
+                resource.Write(0L);
+                resource.Write(0);
+                resource.Write(0UL);
+                resource.Write(0UL);
+                other.Send(resource);
+            }
+            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
         }
 
         /// <summary>
