@@ -1404,6 +1404,7 @@ namespace NGameObject.NObject
 			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
 			menuContainer.MailMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MailBox();
 			menuContainer.MenuButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Menu();
+			menuContainer.SkillMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Skill();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

@@ -3,7 +3,11 @@
 // a character opens it; the player's basic attack (NSkill.CN_UseBase) is answered (SN_UseSkill) and
 // hits the monsters it names (NResult.SN_AttackDamage); one that has no health left dies
 // (NWorld.SN_ActionExtra, Dead), leaves and drops its item, which its killer picks up where it
-// stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction).
+// stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction). Each kill adds to
+// the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
+// (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
+// (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
+// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -32,6 +36,8 @@ namespace GameServer.Parts
             // A drop: its item and who may pick it up.
             public ushort ItemIndex;
             public uint Owner;
+            // A slain monster: when it stands again.
+            public DateTime RegenTime;
         }
 
         /// <summary>
@@ -52,12 +58,36 @@ namespace GameServer.Parts
         private Server server;
         private readonly List<Thing> things = new List<Thing>();
         private readonly HashSet<string> spawned = new HashSet<string>();
+        private readonly List<Thing> slain = new List<Thing>();
+        private readonly Dictionary<ushort, int> regenTree = new Dictionary<ushort, int>();
+        // Each monster dummy's strike (its collide attack's least damage), and the characters dead.
+        private readonly Dictionary<ushort, int> strikeTree = new Dictionary<ushort, int>();
+        private readonly HashSet<long> dead = new HashSet<long>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
         private readonly Dictionary<ushort, int> attackRateTree = new Dictionary<ushort, int>();
         private readonly HashSet<ushort> skillSet = new HashSet<ushort>();
         private readonly Dictionary<int, long> levelExperienceTree = new Dictionary<int, long>();
+
+        /// <summary>
+        /// A fever buff row: its price, the level it needs, the point that fills it and the chance
+        /// (percent) of its max mode.
+        /// </summary>
+        private class Fever
+        {
+            public int Money;
+            public int Level;
+            public int MaxPoint;
+            public int MaxChance;
+        }
+
+        private readonly SortedDictionary<ushort, Fever> feverTree = new SortedDictionary<ushort, Fever>();
+        private ushort freeFever;
+        // Each character's fever point and fever buff, by character number.
+        private readonly Dictionary<long, int> feverPointTree = new Dictionary<long, int>();
+        private readonly Dictionary<long, ushort> feverTreeByCharacter = new Dictionary<long, ushort>();
+        private readonly Random random = new Random();
 
         public void Register(Server server)
         {
@@ -69,6 +99,10 @@ namespace GameServer.Parts
                 if ("Monster" == row["Type"])
                 {
                     levelTree[index] = int.Parse(row["Monster.Level"]);
+                    string regen;
+                    regenTree[index] = row.TryGetValue("RegenTime", out regen) && 0 < regen.Length ? int.Parse(regen) : 0;
+                    string strike;
+                    strikeTree[index] = row.TryGetValue("Monster.CollideAttack.DamageMinimum", out strike) && 0 < strike.Length ? int.Parse(strike) : 0;
                 }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
@@ -87,7 +121,24 @@ namespace GameServer.Parts
             {
                 skillSet.Add(ushort.Parse(row["Index"]));
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("FeverBuff"))
+            {
+                Fever fever = new Fever();
+                fever.Money = int.Parse(row["Money"]);
+                fever.Level = int.Parse(row["PCLevel"]);
+                fever.MaxPoint = int.Parse(row["MaxPoint"]);
+                fever.MaxChance = int.Parse(row["MaxMode.Probability"]);
+                ushort index = ushort.Parse(row["Index"]);
+                feverTree[index] = fever;
+                if (0 == fever.Money)
+                {
+                    freeFever = index;
+                }
+            }
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
+            server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
+            server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
+            server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
             server.OnAfter(After);
         }
 
@@ -107,7 +158,7 @@ namespace GameServer.Parts
         /// <summary>
         /// After a world's sync its monsters stand there (the Arrange rows, the first time) and the
         /// character meets them and the drops; after any other request of a character in the field
-        /// it picks up the drops of its own where it stands.
+        /// the slain monsters due stand again, or it picks up the drops of its own where it stands.
         /// </summary>
         private string After(Session session, uint code)
         {
@@ -126,7 +177,28 @@ namespace GameServer.Parts
                 }
                 return string.Format("{0} meets {1} monsters and drops", character.Name, seen.Count);
             }
-            return pick(session);
+            return regen() ?? pick(session);
+        }
+
+        /// <summary>
+        /// The slain monsters whose dummy's regen time (milliseconds) has passed stand again where
+        /// they stood, at full health, for those in their world to meet.
+        /// </summary>
+        private string regen()
+        {
+            List<Thing> due = slain.FindAll(t => t.RegenTime <= DateTime.Now);
+            foreach (Thing monster in due)
+            {
+                slain.Remove(monster);
+                monster.Handle = server.World.NewHandle();
+                monster.Health = monster.MaxHealth;
+                things.Add(monster);
+                foreach (Session session in here(monster.Channel, monster.World))
+                {
+                    enter(session, monster);
+                }
+            }
+            return 0 == due.Count ? null : string.Format("{0} monsters stand again", due.Count);
         }
 
         private void spawn(World.Channel channel, ushort worldIndex)
@@ -244,7 +316,7 @@ namespace GameServer.Parts
                 targets.Add(handle);
             }
             Character character = session.Character;
-            if (null == character || !character.InField || !skillSet.Contains(skillIndex))
+            if (null == character || !character.InField || !skillSet.Contains(skillIndex) || dead.Contains(character.No))
             {
                 Writer fail = new Writer(SkillCode.SN_UseSkill);
                 fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
@@ -288,9 +360,99 @@ namespace GameServer.Parts
                 hit.Write(false);
                 hit.Write(0);
                 send(monster, hit);
-                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 == monster.Health ? ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) : string.Empty));
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 < monster.Health ? ", " + strike(session, monster, tick) : ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1)));
             }
             return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
+        }
+
+        /// <summary>
+        /// A monster hit and still alive strikes its attacker back for its strike's damage; a
+        /// character left without health dies (the Dead extra) where it stands.
+        /// </summary>
+        private string strike(Session session, Thing monster, ulong tick)
+        {
+            Character character = session.Character;
+            int damage = strikeTree[monster.Dummy];
+            if (0 == damage)
+            {
+                return "it strikes nothing";
+            }
+            character.Health = Math.Max(0, character.Health - damage);
+            Writer hit = new Writer(ResultCode.SN_AttackDamage);
+            hit.Write(monster.Handle);
+            hit.Write(character.Handle);
+            hit.Write(tick);
+            hit.Write(Logic.NFeature.NResult.AttackDamage.Normal);
+            hit.Write(character.Health);
+            hit.Write(damage);
+            hit.Write(0u);
+            hit.Write(0);
+            hit.Write((byte)0);
+            hit.Write(0);
+            hit.Write(false);
+            hit.Write(0);
+            send(monster, hit);
+            if (0 < character.Health)
+            {
+                return string.Format("it strikes back for {0}, {1} health {2}", damage, character.Name, character.Health);
+            }
+            dead.Add(character.No);
+            Writer extra = new Writer(WorldCode.SN_ActionExtra);
+            extra.Write(character.Handle);
+            extra.Write((byte)2);             // Dead: from tick, no auto revive, no special death
+            extra.Write(tick);
+            extra.Write(false);
+            extra.Write(false);
+            extra.Write((byte)0);
+            send(monster, extra);
+            return string.Format("it strikes back for {0}, {1} dies", damage, character.Name);
+        }
+
+        /// <summary>
+        /// A dead character revives where it lies, with the world's full health and mana: the
+        /// ack, then its normal extra and its health (NResult.SN_Resource) to those around. One
+        /// not dead is refused.
+        /// </summary>
+        private string CQ_ReviveReturn(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right;
+            bool buffFreezer;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            Character character = session.Character;
+            if (null == character || !dead.Remove(character.No))
+            {
+                return session.Refuse(WorldCode.CQ_ReviveReturn, World.ErrorUnknown, "no dead character to revive");
+            }
+            character.Health = server.World.StartHealth;
+            character.Mana = server.World.StartMana;
+            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
+            foreach (Session other in here(session.Channel, character.World))
+            {
+                Writer extra = new Writer(WorldCode.SN_ActionExtra);
+                extra.Write(character.Handle);
+                extra.Write((byte)1);         // Normal
+                other.Send(extra);
+                Writer resource = new Writer(ResultCode.SN_Resource);
+                resource.Write(character.Handle);
+                resource.Write(character.Health);
+                resource.Write(character.Mana);
+                resource.Write(0);            // mana spent, skill point, chakra, experience, money, timers
+                resource.Write((ushort)0);
+                resource.Write((byte)0);
+                resource.Write(0L);
+                resource.Write(0);
+                resource.Write(0UL);
+                resource.Write(0UL);
+                other.Send(resource);
+            }
+            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
         }
 
         /// <summary>
@@ -311,6 +473,11 @@ namespace GameServer.Parts
             leave.Write(monster.Handle);
             send(monster, leave);
             things.Remove(monster);
+            if (0 < regenTree[monster.Dummy])
+            {
+                monster.RegenTime = DateTime.Now.AddMilliseconds(regenTree[monster.Dummy]);
+                slain.Add(monster);
+            }
 
             KeyValuePair<ushort, string> drop;
             Items.Row row = null;
@@ -370,6 +537,83 @@ namespace GameServer.Parts
                 other.Send(change);
             }
             return string.Format("{0} gains {1} experience and reaches level {2}, {3}", character.Name, experience, character.Level, character.Experience);
+        }
+
+        /// <summary>
+        /// The character's fever point changes by the amount, kept within 0 and the point that
+        /// fills its fever buff.
+        /// </summary>
+        private string feverPoint(Session session, int amount)
+        {
+            Character character = session.Character;
+            int point;
+            feverPointTree.TryGetValue(character.No, out point);
+            Fever fever;
+            int max = feverTree.TryGetValue(activeFever(character), out fever) ? fever.MaxPoint : 0;
+            point = Math.Max(0, Math.Min(max, point + amount));
+            feverPointTree[character.No] = point;
+            Writer writer = new Writer(WorldCode.SN_ChangeFeverBuffPoint);
+            writer.Write(point);
+            session.Send(writer);
+            return string.Format("fever point {0}/{1}", point, max);
+        }
+
+        private ushort activeFever(Character character)
+        {
+            ushort index;
+            return feverTreeByCharacter.TryGetValue(character.No, out index) ? index : freeFever;
+        }
+
+        /// <summary>
+        /// A fever buff of the sheet that the character's level reaches, for its price in money,
+        /// becomes its fever buff; one it cannot pay for is refused.
+        /// </summary>
+        private string QA_BuyFeverBuff(Session session, Reader reader)
+        {
+            ushort index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Fever fever;
+            if (null == character || !feverTree.TryGetValue(index, out fever) || character.Level < fever.Level)
+            {
+                return session.Refuse(WorldCode.QA_BuyFeverBuff, World.ErrorUnknown, "no fever buff " + index + " to buy");
+            }
+            if (character.Money < fever.Money)
+            {
+                return session.Refuse(WorldCode.QA_BuyFeverBuff, World.ErrorUnknown, string.Format("not enough money ({0} < {1})", character.Money, fever.Money));
+            }
+            character.Money -= fever.Money;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            feverTreeByCharacter[character.No] = index;
+            Writer writer = Session.Ack(WorldCode.QA_BuyFeverBuff);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} buys fever buff {1} for {2}, money {3}", character.Name, index, fever.Money, character.Money);
+        }
+
+        /// <summary>
+        /// A full fever point starts the character's fever buff (NWorld.SN_UseFeverBuff, in its
+        /// max mode by the row's chance, from its client's last tick) and empties the point; a
+        /// point not full is refused.
+        /// </summary>
+        private string QA_UseFeverBuff(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Fever fever;
+            int point = 0;
+            if (null == character || !feverTree.TryGetValue(activeFever(character), out fever) || !feverPointTree.TryGetValue(character.No, out point) || point < fever.MaxPoint)
+            {
+                return session.Refuse(WorldCode.QA_UseFeverBuff, World.ErrorUnknown, string.Format("fever point {0} not full", point));
+            }
+            bool max = random.Next(100) < fever.MaxChance;
+            session.Send(Session.Ack(WorldCode.QA_UseFeverBuff));
+            Writer writer = new Writer(WorldCode.SN_UseFeverBuff);
+            writer.Write(max);
+            writer.Write(character.PositionTick);
+            session.Send(writer);
+            return string.Format("{0} uses fever buff {1}{2}, {3}", character.Name, activeFever(character), max ? " in max mode" : string.Empty, feverPoint(session, -point));
         }
 
         private static Items.Row findItem(string code)
