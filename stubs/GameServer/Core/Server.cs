@@ -34,6 +34,7 @@ namespace GameServer
     {
         private Dictionary<EKind, Dictionary<uint, Handler>> handlerTree = new Dictionary<EKind, Dictionary<uint, Handler>>();
         private List<Action<Session>> closeList = new List<Action<Session>>();
+        private List<Func<Session, uint, string>> afterList = new List<Func<Session, uint, string>>();
         private List<Session> sessionList = new List<Session>();
 
         public Server(World world)
@@ -126,7 +127,24 @@ namespace GameServer
                 }
                 string note = handler(session, reader);
                 Console.WriteLine(string.Format("{0} {1} {2}{3}", session.Kind, session.Peer, handler.Method.Name, (null == note) ? string.Empty : ": " + note));
+                foreach (Func<Session, uint, string> after in afterList)
+                {
+                    string text = after(session, reader.Code);
+                    if (null != text)
+                    {
+                        Console.WriteLine(string.Format("{0} {1} {2}", session.Kind, session.Peer, text));
+                    }
+                }
             }
+        }
+
+        /// <summary>
+        /// Called after each request that a part answered, with its code; a text it returns is
+        /// printed on a line of its own (for the parts that follow what the others changed).
+        /// </summary>
+        public void OnAfter(Func<Session, uint, string> callback)
+        {
+            afterList.Add(callback);
         }
 
         internal void Closed(Session session)

@@ -116,7 +116,8 @@ namespace NGameObject.NObject.NField
         public UIBase.NHud.NavigationArrow.LogicObject NavigationArrow { get; set; }
 
         public bool IsFirstAggro { get; set; }
-        public bool RefreshQuest { get; set; }
+        // A new agent draws its quest marks on its first update.
+        public bool RefreshQuest { get; set; } = true;
 
         /// <summary>
         /// Set once the server has taken the agent out of the field.

@@ -197,6 +197,35 @@ namespace NGameProcess.NTitle.NState
                     }
                     flyweightQuestNodeTotalCount = NLanguage.NSheet.Static.QuestFileList.FlyweightList.Count;
                 }
+                else
+                {
+                    // A local build lists its quest files in the language folder that
+                    // QuestDialog.OpenTalkSet reads their talk from.
+                    var language = UnityEngine.PlayerPrefs.GetString(@"Language");
+                    if (string.IsNullOrEmpty(language))
+                    {
+                        language = ClientLogic.NXml.Config.DefaultLanguage;
+                    }
+                    var folder = "Language/" + language + "/";
+                    ClientLogic.Table.NXml.Quest.Static.Instance.Container.IndexTree.Clear();
+                    NLanguage.NSheet.Static.QuestFileList.FlyweightList.Clear();
+                    var questFileList = UnityEngine.Resources.Load(folder + "QuestFileList", typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+                    if (null != questFileList)
+                    {
+                        NLanguage.NSheet.Static.QuestFileList.Loader(questFileList.text);
+                    }
+                    foreach (var flyweight in NLanguage.NSheet.Static.QuestFileList.FlyweightList)
+                    {
+                        var textAsset = UnityEngine.Resources.Load(folder + flyweight.fileName, typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+                        if (null == textAsset)
+                        {
+                            UnityEngine.Debug.LogError(@"NotExist Flyweight : " + flyweight.fileName);
+                            continue;
+                        }
+                        flyweightQuestNodeList.Enqueue(new QuestFlyweigntNode { flyweight = flyweight, text = textAsset.text });
+                    }
+                    flyweightQuestNodeTotalCount = NLanguage.NSheet.Static.QuestFileList.FlyweightList.Count;
+                }
 
                 // The queues are filled before Start, so the worker never runs while this thread
                 // is still adding to them.

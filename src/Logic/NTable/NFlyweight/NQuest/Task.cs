@@ -546,6 +546,9 @@ namespace Logic.NTable.NFlyweight.NQuest {
 						if (before != null)
 							before.NextTask = task;
 						before = task;
+						// The NPC that gives or takes a task lists it (Quest.SelectNpcQuestList).
+						if (task.Active.DummyCode != null)
+							task.Active.DummyCode.Npc.QuestActiveList.Add(task);
 					}
 				}
 			}

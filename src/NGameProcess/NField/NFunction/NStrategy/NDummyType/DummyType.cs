@@ -8,10 +8,10 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
     using Agent = NGameObject.NObject.NField.Agent;
 
     /// <summary>
-    /// What the dummy types share: a field agent built on the state its type starts in, paired
-    /// with the logic agent both ways, and the dummy animation names (the base action's name,
-    /// "Move" for any move, "Jump" in the air). Only types that collide keep track of the player
-    /// touching them.
+    /// What the dummy types share: a field agent built on the state its type starts in, on its
+    /// type's layer, paired with the logic agent both ways, with its body, and the dummy
+    /// animation names (the base action's name, "Move" for any move, "Jump" in the air). Only
+    /// types that collide keep track of the player touching them.
     /// </summary>
     internal abstract class DummyType : IStrategy
     {
@@ -23,6 +23,11 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         protected abstract AgentObject.IState InitState { get; }
 
         /// <summary>
+        /// The drawing layer a new agent of the type takes from the field's layers.
+        /// </summary>
+        protected abstract ActorLayer.Data Layer(ActorLayer layer);
+
+        /// <summary>
         /// Whether the player is hit by touching the dummy.
         /// </summary>
         protected virtual bool Collide { get { return false; } }
@@ -30,8 +35,11 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         public Agent Build(IAgent agent)
         {
             Agent fieldAgent = new AgentObject(InitState).Agent;
+            fieldAgent.Position.CaptureLayer(Layer(NGameObject.NObject.Static.Instance.Field.ActorLayer));
             fieldAgent.LogicAgent = agent;
             agent.Pair = fieldAgent;
+            // Its body: the dummy's asset, placed where it stands on its terrain.
+            NGameProcess.NCreature.Dummy.AddCreatureComponent(fieldAgent, fieldAgent.Resource.layer, 0);
             return fieldAgent;
         }
 

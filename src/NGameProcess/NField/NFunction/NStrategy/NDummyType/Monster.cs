@@ -11,6 +11,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
 
         protected override AgentObject.IState InitState { get { return NHandler.NAgent.NMonster.Static.Instance.Init; } }
 
+        protected override ActorLayer.Data Layer(ActorLayer layer) { return layer.Monster.Dequeue(); }
+
         protected override bool Collide { get { return true; } }
     }
 }

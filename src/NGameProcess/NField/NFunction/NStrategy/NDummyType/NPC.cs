@@ -10,5 +10,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         public override string Type { get { return "NPC"; } }
 
         protected override AgentObject.IState InitState { get { return NHandler.NAgent.NNpc.Static.Instance.Regen; } }
+
+        protected override ActorLayer.Data Layer(ActorLayer layer) { return layer.GetNPC; }
     }
 }

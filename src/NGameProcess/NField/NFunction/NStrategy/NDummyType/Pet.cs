@@ -10,5 +10,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         public override string Type { get { return "Pet"; } }
 
         protected override AgentObject.IState InitState { get { return new NHandler.NAgent.NPet.Idle(); } }
+
+        protected override ActorLayer.Data Layer(ActorLayer layer) { return layer.Pet.Dequeue(); }
     }
 }

@@ -10,5 +10,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         public override string Type { get { return "Stuff"; } }
 
         protected override AgentObject.IState InitState { get { return NHandler.NAgent.NStuff.Static.Instance.Init; } }
+
+        protected override ActorLayer.Data Layer(ActorLayer layer) { return layer.Stuff.Dequeue(); }
     }
 }

@@ -1,0 +1,207 @@
+// Stands in for the game server's quests (Logic.NProtocol.NState.NRun.NQuest) and the NPCs that give
+// them: the NPCs of the Arrange sheet are shown to a character in their world, a character takes a
+// quest of the QuestTask sheet by talking to the NPC that gives it, and gives a running quest up.
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Quest;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class Quest : IPart
+    {
+        /// <summary>
+        /// An NPC placed in a world (an Arrange row): its handle, dummy, terrain, x and facing.
+        /// </summary>
+        private class Npc
+        {
+            public uint Handle;
+            public string Dummy;
+            public ushort DummyIndex;
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Direction;
+        }
+
+        /// <summary>
+        /// A quest's first task (a QuestTask row): the NPC that gives it, the level it needs.
+        /// </summary>
+        private class Task
+        {
+            public string Code;
+            public byte SubIndex;
+            public string Dummy;
+            public int MinLevel;
+            public bool DisableGiveup;
+        }
+
+        private readonly List<Npc> npcs = new List<Npc>();
+        private readonly Dictionary<ushort, Task> quests = new Dictionary<ushort, Task>();
+        // The running quests of each character (by its number): quest index to task.
+        private readonly Dictionary<long, Dictionary<ushort, byte>> running = new Dictionary<long, Dictionary<ushort, byte>>();
+
+        public void Register(Server server)
+        {
+            Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("World"))
+            {
+                worlds[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            Dictionary<string, ushort> dummies = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                if ("NPC" == row["Type"])
+                {
+                    dummies[row["Code"]] = ushort.Parse(row["Index"]);
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
+            {
+                if (!dummies.ContainsKey(row["Dummy"]))
+                {
+                    continue;
+                }
+                npcs.Add(new Npc { Handle = server.World.NewHandle(), Dummy = row["Dummy"], DummyIndex = dummies[row["Dummy"]], World = worlds[row["World"]], Terrain = ushort.Parse(row["Terrain"]), X = int.Parse(row["X"]), Direction = bool.Parse(row["Direction"]) });
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("QuestTask"))
+            {
+                ushort index = ushort.Parse(row["Index"]);
+                string disableGiveup;
+                if (!quests.ContainsKey(index))
+                {
+                    quests[index] = new Task { Code = row["Code"], SubIndex = byte.Parse(row["SubIndex"]), Dummy = row["Active.DummyCode"], MinLevel = int.Parse(row["Condition.MinLevel"]), DisableGiveup = row.TryGetValue("DisableGiveup", out disableGiveup) && bool.Parse(disableGiveup) };
+                }
+            }
+            server.OnAfter((session, code) => WorldCode.CN_Sync == code ? show(session) : null);
+            server.Game(Code.CQ_Talk, CQ_Talk);
+            server.Game(Code.CQ_Giveup, CQ_Giveup);
+        }
+
+        /// <summary>
+        /// The NPCs of the character's world, as NWorld.SN_EnterShape (an NPC agent: its dummy
+        /// index), SN_EnterStatus (nothing) and SN_EnterAction (standing on its terrain) read them,
+        /// once the character has opened its world.
+        /// </summary>
+        private string show(Session session)
+        {
+            if (null == session.Character || !session.Character.InField)
+            {
+                return null;
+            }
+            List<string> shown = new List<string>();
+            foreach (Npc npc in npcs.FindAll(n => n.World == session.Character.World))
+            {
+                Writer shape = new Writer(WorldCode.SN_EnterShape);
+                shape.Write(npc.Handle);
+                shape.Write((byte)3);
+                shape.Write(npc.DummyIndex);
+                session.Send(shape);
+                session.Send(new Writer(WorldCode.SN_EnterStatus));
+                Writer action = new Writer(WorldCode.SN_EnterAction);
+                action.Write(npc.Terrain);
+                action.Write((byte)1);            // Stand, on land, no extra
+                action.Write((byte)1);
+                action.Write((byte)1);
+                action.Write(session.Character.PositionTick);
+                action.Write(npc.X);
+                action.Write(npc.Direction);
+                action.Write((ushort)0);          // motion, overwrite
+                action.Write(false);
+                session.Send(action);
+                shown.Add(string.Format("{0} at {1} on terrain {2}", npc.Dummy, npc.X, npc.Terrain));
+            }
+            return (0 == shown.Count) ? null : "NPCs shown: " + string.Join(", ", shown);
+        }
+
+        private Dictionary<ushort, byte> runningOf(Character character)
+        {
+            Dictionary<ushort, byte> tasks;
+            if (!running.TryGetValue(character.No, out tasks))
+            {
+                tasks = new Dictionary<ushort, byte>();
+                running[character.No] = tasks;
+            }
+            return tasks;
+        }
+
+        /// <summary>
+        /// Talking to an NPC about a quest's first task starts the quest: SA_Talk, then SN_Insert
+        /// (the quest, its task and four passive counts at 0). An NPC not in the character's world,
+        /// a quest that NPC does not give, one that runs already or one above its level is refused.
+        /// </summary>
+        private string CQ_Talk(Session session, Reader reader)
+        {
+            uint handle;
+            ushort questIndex;
+            byte subIndex;
+            reader.Read(out handle);
+            reader.Read(out questIndex);
+            reader.Read(out subIndex);
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return session.Refuse(Code.SA_Talk, World.ErrorUnknown, "no character in the field");
+            }
+            Npc npc = npcs.Find(n => n.Handle == handle && n.World == character.World);
+            Task quest;
+            if (null == npc || !quests.TryGetValue(questIndex, out quest) || quest.Dummy != npc.Dummy || quest.SubIndex != subIndex)
+            {
+                return session.Refuse(Code.SA_Talk, World.ErrorUnknown, string.Format("no task {0}/{1} at NPC {2}", questIndex, subIndex, handle));
+            }
+            Dictionary<ushort, byte> tasks = runningOf(character);
+            if (tasks.ContainsKey(questIndex))
+            {
+                return session.Refuse(Code.SA_Talk, World.ErrorUnknown, string.Format("{0} runs {1} already", character.Name, quest.Code));
+            }
+            if (character.Level < quest.MinLevel)
+            {
+                return session.Refuse(Code.SA_Talk, World.ErrorUnknown, string.Format("{0} is below level {1} for {2}", character.Name, quest.MinLevel, quest.Code));
+            }
+            tasks[questIndex] = subIndex;
+            session.Send(Session.Ack(Code.SA_Talk));
+            Writer insert = new Writer(Code.SN_Insert);
+            insert.Write(questIndex);
+            insert.Write(subIndex);
+            for (int i = 0; i < 4; i++)
+            {
+                insert.Write(0);
+            }
+            session.Send(insert);
+            return string.Format("{0} takes {1} from {2}, {3} running", character.Name, quest.Code, npc.Dummy, tasks.Count);
+        }
+
+        /// <summary>
+        /// Gives a running quest up: SA_Giveup with the quest, then SN_Remove. A quest that does not
+        /// run, or one that may not be given up, is refused.
+        /// </summary>
+        private string CQ_Giveup(Session session, Reader reader)
+        {
+            ushort questIndex;
+            reader.Read(out questIndex);
+            Character character = session.Character;
+            if (null == character)
+            {
+                return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, "no character in the field");
+            }
+            Dictionary<ushort, byte> tasks = runningOf(character);
+            Task quest;
+            if (!tasks.ContainsKey(questIndex) || !quests.TryGetValue(questIndex, out quest))
+            {
+                return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, string.Format("{0} runs no quest {1}", character.Name, questIndex));
+            }
+            if (quest.DisableGiveup)
+            {
+                return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, string.Format("{0} may not be given up", quest.Code));
+            }
+            tasks.Remove(questIndex);
+            Writer giveup = Session.Ack(Code.SA_Giveup);
+            giveup.Write(questIndex);
+            session.Send(giveup);
+            Writer remove = new Writer(Code.SN_Remove);
+            remove.Write(questIndex);
+            session.Send(remove);
+            return string.Format("{0} gives {1} up, {2} running", character.Name, quest.Code, tasks.Count);
+        }
+    }
+}

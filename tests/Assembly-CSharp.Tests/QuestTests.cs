@@ -1,0 +1,76 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class QuestTests
+    {
+        // The guide of Field01 offers the quests of the player's level: its dialog lists them, one
+        // is accepted and the server stand-in starts it, the quest menu lists it and gives it up;
+        // a quest above the player's level is not offered, and the menu shows how many levels it
+        // still needs and keeps its navigation and give-up closed.
+        [Fact]
+        public void TheGuideGivesAQuestThatTheMenuGivesUp()
+        {
+            Isolated.Run(typeof(QuestTests), nameof(TakeAndGiveUpAQuest));
+        }
+
+        private static void TakeAndGiveUpAQuest()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var quests = Logic.Static.Entity.User.Property.Quest;
+                Play.Until(() => null != GameObject.Find("QuestBalloon"), "the guide's quest mark");
+
+                Play.Tap("QuestBalloon");
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.MenuSet.activeSelf, "the guide's quest list");
+                var rows = field.QuestDialog.Control.MenuQuestList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestDialog.QuestDialogItem).ToList();
+                Assert.Equal(new[] { "Herbs for the Guide", "A Letter to Field02" }, rows.Select(row => row.TitleText.Label.text));
+                TapOn(rows[0].SelectButton);
+                Play.Until(() => field.QuestDialog.Control.CommandSet.activeSelf, "the herbs quest's offer");
+                Assert.EndsWith("The field herbs are ripe. Will you pick three for me?", field.QuestDialog.Control.CommandRightBodyText.Label.text);
+                Play.Tap("CommandRightAcceptButton");
+                Play.Until(() => quests.TaskTree.ContainsKey(22301), "the herbs quest started");
+                Assert.True(Play.ServerSaid("CQ_Talk: Hero1 takes Quest_Herbs from Npc_Guide, 1 running"));
+                Play.Tap("TalkConfirmButton");
+                Play.Until(() => null == field.QuestDialog, "the dialog closed");
+
+                Play.Tap("QuestMenu/Button");
+                Play.Until(() => null != field.QuestMenu && null != field.QuestMenu.Control, "the quest menu");
+                var menu = field.QuestMenu.Control;
+                var running = menu.RecommendQuestList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestMenu.QuestItem).Single();
+                Assert.Equal(22301, running.TaskFlyweight.QuestIndex);
+                var waiting = menu.QuestList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestMenu.QuestItem).ToList();
+                Assert.Equal(new ushort[] { 22302, 22303 }, waiting.Select(row => row.TaskFlyweight.QuestIndex).OrderBy(index => index));
+
+                // Level 1 is four levels short of the wolves quest.
+                TapOn(waiting.Single(row => 22303 == row.TaskFlyweight.QuestIndex).SelectButton);
+                Assert.True(menu.QuestDisableSet.activeSelf);
+                Assert.Equal("4 more levels to start it.", menu.QuestDisableText.Label.text);
+                Assert.False(menu.GiveupEnableButton.gameObject.activeSelf);
+                Assert.False(menu.NavigationEnableButton.gameObject.activeSelf);
+
+                TapOn(running.SelectButton);
+                Play.Tap("GiveupEnableButton");
+                Play.Tap("QuestGiveupPopup/ConfirmButton");
+                Play.Until(() => 0 == quests.TaskTree.Count, "the herbs quest given up");
+                Assert.True(Play.ServerSaid("CQ_Giveup: Hero1 gives Quest_Herbs up, 0 running"));
+                Assert.False(menu.QuestGiveupPopup.gameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static void TapOn(UIBase.NComponent.CUIButton button)
+        {
+            Input.Tap(button.gameObject);
+            Play.Wait(2);
+        }
+    }
+}
