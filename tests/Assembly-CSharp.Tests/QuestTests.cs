@@ -7,11 +7,12 @@ namespace AssemblyCSharp.Tests
     public class QuestTests
     {
         // The guide of Field01 offers the quests of the player's level: its dialog lists them, one
-        // is accepted and the server stand-in starts it, the quest menu lists it and gives it up;
+        // is accepted and the server stand-in starts it with the shells of its goal that the bag
+        // holds, the quest menu lists it with its goal's progress and gives it up;
         // a quest above the player's level is not offered, and the menu shows how many levels it
         // still needs and keeps its navigation and give-up closed.
         [Fact]
-        public void TheGuideGivesAQuestThatTheMenuGivesUp()
+        public void TheGuideGivesAQuestThatTheMenuFollowsAndGivesUp()
         {
             Isolated.Run(typeof(QuestTests), nameof(TakeAndGiveUpAQuest));
         }
@@ -29,15 +30,17 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("QuestBalloon");
                 Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.MenuSet.activeSelf, "the guide's quest list");
                 var rows = field.QuestDialog.Control.MenuQuestList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestDialog.QuestDialogItem).ToList();
-                Assert.Equal(new[] { "Herbs for the Guide", "A Letter to Field02" }, rows.Select(row => row.TitleText.Label.text));
+                Assert.Equal(new[] { "Shells for the Guide", "A Letter to Field02" }, rows.Select(row => row.TitleText.Label.text));
                 TapOn(rows[0].SelectButton);
                 Play.Until(() => field.QuestDialog.Control.CommandSet.activeSelf, "the herbs quest's offer");
-                Assert.EndsWith("The field herbs are ripe. Will you pick three for me?", field.QuestDialog.Control.CommandRightBodyText.Label.text);
+                Assert.EndsWith("Snail shells mend my roof. Will you bring me five?", field.QuestDialog.Control.CommandRightBodyText.Label.text);
                 Play.Tap("CommandRightAcceptButton");
                 Play.Until(() => quests.TaskTree.ContainsKey(22301), "the herbs quest started");
-                Assert.True(Play.ServerSaid("CQ_Talk: Hero1 takes Quest_Herbs from Npc_Guide, 1 running"));
+                Assert.True(Play.ServerSaid("CQ_Talk: Hero1 takes Quest_Herbs from Npc_Guide, goal 3/5, 1 running"));
                 Play.Tap("TalkConfirmButton");
                 Play.Until(() => null == field.QuestDialog, "the dialog closed");
+                // The goal counts the three shells a new character starts with.
+                Assert.Equal(3, quests.TaskTree[22301].PassiveTree[0].Count);
 
                 Play.Tap("QuestMenu/Button");
                 Play.Until(() => null != field.QuestMenu && null != field.QuestMenu.Control, "the quest menu");
@@ -55,6 +58,8 @@ namespace AssemblyCSharp.Tests
                 Assert.False(menu.NavigationEnableButton.gameObject.activeSelf);
 
                 TapOn(running.SelectButton);
+                var goal = menu.InfoList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestMenu.QuestInfoItem).Single(row => row.ItemValueSet.activeSelf);
+                Assert.Contains("Snail Shell 3/5", goal.ItemValueText.Label.text);
                 Play.Tap("GiveupEnableButton");
                 Play.Tap("QuestGiveupPopup/ConfirmButton");
                 Play.Until(() => 0 == quests.TaskTree.Count, "the herbs quest given up");

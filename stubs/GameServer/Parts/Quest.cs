@@ -1,6 +1,7 @@
 // Stands in for the game server's quests (Logic.NProtocol.NState.NRun.NQuest) and the NPCs that give
 // them: the NPCs of the Arrange sheet are shown to a character in their world, a character takes a
 // quest of the QuestTask sheet by talking to the NPC that gives it, and gives a running quest up.
+using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Quest;
@@ -25,7 +26,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A quest's first task (a QuestTask row): the NPC that gives it, the level it needs.
+        /// A quest's first task (a QuestTask row): the NPC that gives it, the level it needs, the
+        /// item and count of its goal (none: 0).
         /// </summary>
         private class Task
         {
@@ -34,6 +36,8 @@ namespace GameServer.Parts
             public string Dummy;
             public int MinLevel;
             public bool DisableGiveup;
+            public ushort GoalItem;
+            public int GoalCount;
         }
 
         private readonly List<Npc> npcs = new List<Npc>();
@@ -64,13 +68,24 @@ namespace GameServer.Parts
                 }
                 npcs.Add(new Npc { Handle = server.World.NewHandle(), Dummy = row["Dummy"], DummyIndex = dummies[row["Dummy"]], World = worlds[row["World"]], Terrain = ushort.Parse(row["Terrain"]), X = int.Parse(row["X"]), Direction = bool.Parse(row["Direction"]) });
             }
+            Dictionary<string, ushort> items = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                items[row["Code"]] = ushort.Parse(row["Index"]);
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("QuestTask"))
             {
                 ushort index = ushort.Parse(row["Index"]);
                 string disableGiveup;
                 if (!quests.ContainsKey(index))
                 {
-                    quests[index] = new Task { Code = row["Code"], SubIndex = byte.Parse(row["SubIndex"]), Dummy = row["Active.DummyCode"], MinLevel = int.Parse(row["Condition.MinLevel"]), DisableGiveup = row.TryGetValue("DisableGiveup", out disableGiveup) && bool.Parse(disableGiveup) };
+                    Task task = new Task { Code = row["Code"], SubIndex = byte.Parse(row["SubIndex"]), Dummy = row["Active.DummyCode"], MinLevel = int.Parse(row["Condition.MinLevel"]), DisableGiveup = row.TryGetValue("DisableGiveup", out disableGiveup) && bool.Parse(disableGiveup) };
+                    if ("Item" == row["Passive[0].Sort"])
+                    {
+                        task.GoalItem = items[row["Passive[0].Code"]];
+                        task.GoalCount = int.Parse(row["Passive[0].Count"]);
+                    }
+                    quests[index] = task;
                 }
             }
             server.OnAfter((session, code) => WorldCode.CN_Sync == code ? show(session) : null);
@@ -127,7 +142,7 @@ namespace GameServer.Parts
 
         /// <summary>
         /// Talking to an NPC about a quest's first task starts the quest: SA_Talk, then SN_Insert
-        /// (the quest, its task and four passive counts at 0). An NPC not in the character's world,
+        /// (the quest, its task and four goal counts: the first, the goal's items in the bag). An NPC not in the character's world,
         /// a quest that NPC does not give, one that runs already or one above its level is refused.
         /// </summary>
         private string CQ_Talk(Session session, Reader reader)
@@ -163,12 +178,14 @@ namespace GameServer.Parts
             Writer insert = new Writer(Code.SN_Insert);
             insert.Write(questIndex);
             insert.Write(subIndex);
-            for (int i = 0; i < 4; i++)
+            int held = 0 < quest.GoalCount ? Math.Min(Items.Total(character, quest.GoalItem), quest.GoalCount) : 0;
+            insert.Write(held);
+            for (int i = 1; i < 4; i++)
             {
                 insert.Write(0);
             }
             session.Send(insert);
-            return string.Format("{0} takes {1} from {2}, {3} running", character.Name, quest.Code, npc.Dummy, tasks.Count);
+            return string.Format("{0} takes {1} from {2}, goal {3}/{4}, {5} running", character.Name, quest.Code, npc.Dummy, held, quest.GoalCount, tasks.Count);
         }
 
         /// <summary>
