@@ -8,9 +8,9 @@ namespace AssemblyCSharp.Tests
     {
         // The guide of Field01 offers the quests of the player's level: its dialog lists them, one
         // is accepted and the server stand-in starts it with the shells of its goal that the bag
-        // holds, the quest menu lists it with its goal's progress and gives it up;
-        // a quest above the player's level is not offered, and the menu shows how many levels it
-        // still needs and keeps its navigation and give-up closed.
+        // holds, the main interface's alarm and the quest menu show it with its goal's progress,
+        // and the menu gives it up; a quest above the player's level is not offered, and the menu
+        // shows how many levels it still needs and keeps its navigation and give-up closed.
         [Fact]
         public void TheGuideGivesAQuestThatTheMenuFollowsAndGivesUp()
         {
@@ -32,15 +32,19 @@ namespace AssemblyCSharp.Tests
                 var rows = field.QuestDialog.Control.MenuQuestList.ListItem.Select(row => row.Item as NGameObject.NControl.NQuestDialog.QuestDialogItem).ToList();
                 Assert.Equal(new[] { "Shells for the Guide", "A Letter to Field02" }, rows.Select(row => row.TitleText.Label.text));
                 TapOn(rows[0].SelectButton);
-                Play.Until(() => field.QuestDialog.Control.CommandSet.activeSelf, "the herbs quest's offer");
+                Play.Until(() => field.QuestDialog.Control.CommandSet.activeSelf, "the shells quest's offer");
                 Assert.EndsWith("Snail shells mend my roof. Will you bring me five?", field.QuestDialog.Control.CommandRightBodyText.Label.text);
                 Play.Tap("CommandRightAcceptButton");
-                Play.Until(() => quests.TaskTree.ContainsKey(22301), "the herbs quest started");
+                Play.Until(() => quests.TaskTree.ContainsKey(22301), "the shells quest started");
                 Assert.True(Play.ServerSaid("CQ_Talk: Hero1 takes Quest_Herbs from Npc_Guide, goal 3/5, 1 running"));
                 Play.Tap("TalkConfirmButton");
                 Play.Until(() => null == field.QuestDialog, "the dialog closed");
                 // The goal counts the three shells a new character starts with.
                 Assert.Equal(3, quests.TaskTree[22301].PassiveTree[0].Count);
+                var alarm = field.MainInterface.Control.QuestAlarm;
+                Play.Until(() => alarm.ActiveSet.activeSelf, "the quest alarm");
+                Assert.EndsWith("Shells for the Guide", alarm.QuestTitleText.Label.text);
+                Assert.Contains("Snail Shell 3/5", (alarm.PassiveList.ListItem.Single().Item as NGameObject.NControl.NMainInterface.NQuestAlarm.QuestAlarmItem).PassiveText.Label.text);
 
                 Play.Tap("QuestMenu/Button");
                 Play.Until(() => null != field.QuestMenu && null != field.QuestMenu.Control, "the quest menu");
@@ -62,9 +66,10 @@ namespace AssemblyCSharp.Tests
                 Assert.Contains("Snail Shell 3/5", goal.ItemValueText.Label.text);
                 Play.Tap("GiveupEnableButton");
                 Play.Tap("QuestGiveupPopup/ConfirmButton");
-                Play.Until(() => 0 == quests.TaskTree.Count, "the herbs quest given up");
+                Play.Until(() => 0 == quests.TaskTree.Count, "the shells quest given up");
                 Assert.True(Play.ServerSaid("CQ_Giveup: Hero1 gives Quest_Herbs up, 0 running"));
                 Assert.False(menu.QuestGiveupPopup.gameObject.activeSelf);
+                Play.Until(() => alarm.EmptySet.activeSelf, "the quest alarm emptied");
             }
             finally
             {
