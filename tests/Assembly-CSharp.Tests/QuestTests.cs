@@ -77,6 +77,60 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The guide's letter quest is handed in by the player itself: once taken, the player's own
+        // dialog offers its last step, whose completion the server stand-in answers with the
+        // quest's end and its pay, shown by the reward popup; the shells quest, whose goal the bag
+        // does not hold yet, offers no hand-in.
+        [Fact]
+        public void TheLetterIsHandedInForItsPay()
+        {
+            Isolated.Run(typeof(QuestTests), nameof(HandInTheLetter));
+        }
+
+        private static void HandInTheLetter()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var quests = Logic.Static.Entity.User.Property.Quest;
+                Play.Until(() => null != GameObject.Find("QuestBalloon"), "the guide's quest mark");
+                Play.Tap("QuestBalloon");
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.MenuSet.activeSelf, "the guide's quest list");
+                TapOn((field.QuestDialog.Control.MenuQuestList.ListItem[1].Item as NGameObject.NControl.NQuestDialog.QuestDialogItem).SelectButton);
+                Play.Until(() => field.QuestDialog.Control.TalkAcceptButton.gameObject.activeSelf, "the letter quest's offer");
+                Play.Tap("TalkAcceptButton");
+                Play.Until(() => quests.TaskTree.ContainsKey(22302), "the letter quest started");
+                Play.Tap("TalkConfirmButton");
+
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.TalkCompleteButton.gameObject.activeSelf, "the player's own hand-in");
+                Assert.Same(Logic.Static.Entity.User, field.QuestDialog.OwnerAgent);
+                Play.Tap("TalkCompleteButton");
+                Play.Until(() => quests.HistoryTree.ContainsKey(22302) && 1300 == Logic.Static.Entity.User.Bag.Money, "the letter quest ended and paid");
+                Assert.True(Play.ServerSaid("CQ_Self: Hero1 ends Quest_Letter handed in to itself, paid 300, money 1300"));
+                Play.Until(() => null != field.QuestRewardPopup && null != field.QuestRewardPopup.Control, "the reward popup");
+                var rewards = field.QuestRewardPopup.Control.GetComponentsInChildren<NGameObject.NControl.NQuestRewardPopup.QuestRewardItem>(true).Where(item => item != field.QuestRewardPopup.Control.RewardItem);
+                Assert.Equal("[777777]300 Money", rewards.Single().NameText.Label.text);
+                Play.Tap("TalkConfirmButton");
+                TapOn(field.QuestRewardPopup.Control.ConfirmButton);
+                Play.Until(() => null == field.QuestRewardPopup, "the reward popup closed");
+
+                Play.Tap("QuestBalloon");
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.CommandSet.activeSelf, "the shells quest's offer");
+                Play.Tap("CommandRightAcceptButton");
+                Play.Until(() => quests.TaskTree.ContainsKey(22301), "the shells quest started");
+                Play.Tap("TalkConfirmButton");
+                Play.Wait(60);
+                Assert.Null(field.QuestDialog);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_Self")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static void TapOn(UIBase.NComponent.CUIButton button)
         {
             Input.Tap(button.gameObject);

@@ -1,6 +1,8 @@
 // Stands in for the game server's quests (Logic.NProtocol.NState.NRun.NQuest) and the NPCs that give
 // them: the NPCs of the Arrange sheet are shown to a character in their world, a character takes a
-// quest of the QuestTask sheet by talking to the NPC that gives it, and gives a running quest up.
+// quest of the QuestTask sheet by talking to the NPC that gives it, hands a step whose goal the bag
+// holds in with the talk of the next step (to its NPC, or by itself), the last ending the quest with
+// its QuestReward money, and gives a running quest up.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -26,22 +28,25 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A quest's first task (a QuestTask row): the NPC that gives it, the level it needs, the
-        /// item and count of its goal (none: 0).
+        /// A quest's task (a QuestTask row): how it is talked (Talk to its NPC, or Self), the level
+        /// the quest needs, the item and count of its goal (none: 0), the money it pays.
         /// </summary>
         private class Task
         {
             public string Code;
             public byte SubIndex;
+            public string Active;
             public string Dummy;
             public int MinLevel;
             public bool DisableGiveup;
             public ushort GoalItem;
             public int GoalCount;
+            public long RewardMoney;
         }
 
         private readonly List<Npc> npcs = new List<Npc>();
-        private readonly Dictionary<ushort, Task> quests = new Dictionary<ushort, Task>();
+        // The tasks of each quest by quest index, in step order.
+        private readonly Dictionary<ushort, List<Task>> quests = new Dictionary<ushort, List<Task>>();
         // The running quests of each character (by its number): quest index to task.
         private readonly Dictionary<long, Dictionary<ushort, byte>> running = new Dictionary<long, Dictionary<ushort, byte>>();
 
@@ -79,17 +84,31 @@ namespace GameServer.Parts
                 string disableGiveup;
                 if (!quests.ContainsKey(index))
                 {
-                    Task task = new Task { Code = row["Code"], SubIndex = byte.Parse(row["SubIndex"]), Dummy = row["Active.DummyCode"], MinLevel = int.Parse(row["Condition.MinLevel"]), DisableGiveup = row.TryGetValue("DisableGiveup", out disableGiveup) && bool.Parse(disableGiveup) };
-                    if ("Item" == row["Passive[0].Sort"])
+                    quests[index] = new List<Task>();
+                }
+                Task task = new Task { Code = row["Code"], SubIndex = byte.Parse(row["SubIndex"]), Active = row["Active.Type"], Dummy = row["Active.DummyCode"], MinLevel = int.Parse(row["Condition.MinLevel"]), DisableGiveup = row.TryGetValue("DisableGiveup", out disableGiveup) && bool.Parse(disableGiveup) };
+                if ("Item" == row["Passive[0].Sort"])
+                {
+                    task.GoalItem = items[row["Passive[0].Code"]];
+                    task.GoalCount = int.Parse(row["Passive[0].Count"]);
+                }
+                quests[index].Add(task);
+                quests[index].Sort((a, b) => a.SubIndex.CompareTo(b.SubIndex));
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("QuestReward"))
+            {
+                foreach (List<Task> steps in quests.Values)
+                {
+                    Task task = steps.Find(t => t.Code == row["QuestCode"] && t.SubIndex.ToString() == row["SubIndex"]);
+                    if (null != task)
                     {
-                        task.GoalItem = items[row["Passive[0].Code"]];
-                        task.GoalCount = int.Parse(row["Passive[0].Count"]);
+                        task.RewardMoney = long.Parse(row["Reward.Money"]);
                     }
-                    quests[index] = task;
                 }
             }
             server.OnAfter((session, code) => WorldCode.CN_Sync == code ? show(session) : null);
             server.Game(Code.CQ_Talk, CQ_Talk);
+            server.Game(Code.CQ_Self, CQ_Self);
             server.Game(Code.CQ_Giveup, CQ_Giveup);
         }
 
@@ -141,9 +160,10 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// Talking to an NPC about a quest's first task starts the quest: SA_Talk, then SN_Insert
-        /// (the quest, its task and four goal counts: the first, the goal's items in the bag). An NPC not in the character's world,
-        /// a quest that NPC does not give, one that runs already or one above its level is refused.
+        /// Talking to an NPC about a quest's task: the first task starts the quest (SA_Talk, then
+        /// SN_Insert); a later task of that NPC hands the running one in (see handIn). An NPC not
+        /// in the character's world, a task it does not take, a quest that runs already or one
+        /// above the character's level is refused.
         /// </summary>
         private string CQ_Talk(Session session, Reader reader)
         {
@@ -159,11 +179,21 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Talk, World.ErrorUnknown, "no character in the field");
             }
             Npc npc = npcs.Find(n => n.Handle == handle && n.World == character.World);
-            Task quest;
-            if (null == npc || !quests.TryGetValue(questIndex, out quest) || quest.Dummy != npc.Dummy || quest.SubIndex != subIndex)
+            List<Task> steps;
+            int step = -1;
+            if (null != npc && quests.TryGetValue(questIndex, out steps))
+            {
+                step = steps.FindIndex(t => t.SubIndex == subIndex && "Talk" == t.Active && t.Dummy == npc.Dummy);
+            }
+            if (step < 0)
             {
                 return session.Refuse(Code.SA_Talk, World.ErrorUnknown, string.Format("no task {0}/{1} at NPC {2}", questIndex, subIndex, handle));
             }
+            if (0 < step)
+            {
+                return handIn(session, Code.SA_Talk, questIndex, step, npc.Dummy);
+            }
+            Task quest = quests[questIndex][0];
             Dictionary<ushort, byte> tasks = runningOf(character);
             if (tasks.ContainsKey(questIndex))
             {
@@ -175,17 +205,95 @@ namespace GameServer.Parts
             }
             tasks[questIndex] = subIndex;
             session.Send(Session.Ack(Code.SA_Talk));
+            return string.Format("{0} takes {1} from {2}, goal {3}, {4} running", character.Name, quest.Code, npc.Dummy, insert(session, character, questIndex, quest), tasks.Count);
+        }
+
+        /// <summary>
+        /// A self handled task of a quest hands the running one in by itself (see handIn); a task
+        /// that is not self handled is refused.
+        /// </summary>
+        private string CQ_Self(Session session, Reader reader)
+        {
+            ushort questIndex;
+            byte subIndex;
+            reader.Read(out questIndex);
+            reader.Read(out subIndex);
+            List<Task> steps;
+            int step = -1;
+            if (null != session.Character && session.Character.InField && quests.TryGetValue(questIndex, out steps))
+            {
+                step = steps.FindIndex(t => t.SubIndex == subIndex && "Self" == t.Active);
+            }
+            if (step < 1)
+            {
+                return session.Refuse(Code.SA_Self, World.ErrorUnknown, string.Format("no self task {0}/{1}", questIndex, subIndex));
+            }
+            return handIn(session, Code.SA_Self, questIndex, step, "itself");
+        }
+
+        /// <summary>
+        /// The talk of a quest's task hands in the task before it, which runs and whose goal the bag
+        /// holds: the answer, SN_Remove; then the task after it runs (SN_Insert), or, this being the
+        /// last, the quest ends (SN_InsertHistory, SN_Reward of this task and its reward money).
+        /// </summary>
+        private string handIn(Session session, uint ackCode, ushort questIndex, int step, string to)
+        {
+            Character character = session.Character;
+            List<Task> steps = quests[questIndex];
+            Task before = steps[step - 1];
+            Task task = steps[step];
+            Dictionary<ushort, byte> tasks = runningOf(character);
+            byte runningSub;
+            if (!tasks.TryGetValue(questIndex, out runningSub) || runningSub != before.SubIndex)
+            {
+                return session.Refuse(ackCode, World.ErrorUnknown, string.Format("{0} does not run {1} at step {2}", character.Name, task.Code, before.SubIndex));
+            }
+            if (0 < before.GoalCount && Items.Total(character, before.GoalItem) < before.GoalCount)
+            {
+                return session.Refuse(ackCode, World.ErrorUnknown, string.Format("{0} holds {1} of {2} items {3}", character.Name, Items.Total(character, before.GoalItem), before.GoalCount, before.GoalItem));
+            }
+            session.Send(Session.Ack(ackCode));
+            Writer remove = new Writer(Code.SN_Remove);
+            remove.Write(questIndex);
+            session.Send(remove);
+            if (step + 1 < steps.Count)
+            {
+                tasks[questIndex] = steps[step + 1].SubIndex;
+                return string.Format("{0} hands step {1} of {2} in to {3}, goal {4}", character.Name, before.SubIndex, task.Code, to, insert(session, character, questIndex, steps[step + 1]));
+            }
+            tasks.Remove(questIndex);
+            Writer history = new Writer(Code.SN_InsertHistory);
+            history.Write(questIndex);
+            history.Write(DateTime.Now);
+            session.Send(history);
+            Writer reward = new Writer(Code.SN_Reward);
+            reward.Write(questIndex);
+            reward.Write(task.SubIndex);
+            session.Send(reward);
+            Items.Transaction transaction = new Items.Transaction(character);
+            character.Money += task.RewardMoney;
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            return string.Format("{0} ends {1} handed in to {2}, paid {3}, money {4}", character.Name, task.Code, to, task.RewardMoney, character.Money);
+        }
+
+        /// <summary>
+        /// SN_Insert of the task: the quest, the task and four goal counts (the first: the goal's
+        /// items that the bag holds). Returns the goal's count and size.
+        /// </summary>
+        private string insert(Session session, Character character, ushort questIndex, Task task)
+        {
+            int held = 0 < task.GoalCount ? Math.Min(Items.Total(character, task.GoalItem), task.GoalCount) : 0;
             Writer insert = new Writer(Code.SN_Insert);
             insert.Write(questIndex);
-            insert.Write(subIndex);
-            int held = 0 < quest.GoalCount ? Math.Min(Items.Total(character, quest.GoalItem), quest.GoalCount) : 0;
+            insert.Write(task.SubIndex);
             insert.Write(held);
             for (int i = 1; i < 4; i++)
             {
                 insert.Write(0);
             }
             session.Send(insert);
-            return string.Format("{0} takes {1} from {2}, goal {3}/{4}, {5} running", character.Name, quest.Code, npc.Dummy, held, quest.GoalCount, tasks.Count);
+            return held + "/" + task.GoalCount;
         }
 
         /// <summary>
@@ -202,11 +310,12 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, "no character in the field");
             }
             Dictionary<ushort, byte> tasks = runningOf(character);
-            Task quest;
-            if (!tasks.ContainsKey(questIndex) || !quests.TryGetValue(questIndex, out quest))
+            List<Task> steps;
+            if (!tasks.ContainsKey(questIndex) || !quests.TryGetValue(questIndex, out steps))
             {
                 return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, string.Format("{0} runs no quest {1}", character.Name, questIndex));
             }
+            Task quest = steps[0];
             if (quest.DisableGiveup)
             {
                 return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, string.Format("{0} may not be given up", quest.Code));

@@ -161,8 +161,9 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// The quests the player handles alone: finished steps whose next step is self handled,
-        /// and startable quests that start by themselves. Returns how many were found.
+        /// The quests the player handles alone: the self handled steps that follow finished ones
+        /// (the step whose talk reports them), and startable quests that start by themselves.
+        /// Returns how many were found.
         /// </summary>
         public static int SelectSelfQuestList(List<TaskFlyweight> completeList, List<TaskFlyweight> startList)
         {
@@ -170,7 +171,7 @@ namespace NGameProcess.NField.NFunction
             {
                 ActiveStrategy next = Active(task.TaskFlyweight.NextTask);
                 if (IsComplete(task) && null != next && next.CanSelf(task.TaskFlyweight.NextTask))
-                    completeList.Add(task.TaskFlyweight);
+                    completeList.Add(task.TaskFlyweight.NextTask);
             }
             foreach (TaskFlyweight quest in Logic.NTable.NFlyweight.NQuest.Task.Static.Instance.BinaryParentContainer)
             {
@@ -182,8 +183,8 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// The quests an NPC takes: finished steps reported to it, and startable quests it gives.
-        /// Returns how many were found.
+        /// The quests an NPC takes: the steps of it that follow finished ones (the step whose talk
+        /// reports them), and startable quests it gives. Returns how many were found.
         /// </summary>
         public static int SelectNpcQuestList(DummyFlyweight npc, List<TaskFlyweight> completeList, List<TaskFlyweight> startList)
         {
@@ -195,7 +196,7 @@ namespace NGameProcess.NField.NFunction
                 TaskFlyweight next = task.TaskFlyweight.NextTask;
                 ActiveStrategy active = Active(next);
                 if (IsComplete(task) && null != active && active.CanTalk(next, npc))
-                    completeList.Add(task.TaskFlyweight);
+                    completeList.Add(next);
             }
             foreach (TaskFlyweight task in npc.Npc.QuestActiveList)
             {
