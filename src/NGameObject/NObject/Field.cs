@@ -1405,6 +1405,7 @@ namespace NGameObject.NObject
 			menuContainer.MailMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MailBox();
 			menuContainer.MenuButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Menu();
 			menuContainer.SkillMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Skill();
+			menuContainer.QuestMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Quest();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 
