@@ -594,6 +594,8 @@ public class UIDraggablePanel3 : UIScrollView
         mIgnoreCallbacks = true;
 
         UIListItem firstItem = GetItem();
+        // An empty list has no first cell to place the bar by.
+        if (null == firstItem) { mIgnoreCallbacks = false; return; }
         float ratio = (float)firstItem.Index / (float)_itemCount;
         slider.transform.localPosition = new Vector3(slider.transform.localPosition.x, viewSize / 2 - viewSize * ratio, slider.transform.localPosition.z);
         mIgnoreCallbacks = false;
@@ -783,7 +785,8 @@ public class UIDraggablePanel3 : UIScrollView
         var next = _shownList.GetHead();
         while (null != next)
         {
-            DestroyImmediate(next.Entity);
+            // The cell's object goes, not only its list component.
+            DestroyImmediate(next.Entity.gameObject);
 
             next = _shownList.UnlinkNext(next);
         }

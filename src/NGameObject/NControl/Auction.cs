@@ -27,7 +27,18 @@ namespace NGameObject.NControl
         public CUIText Crystal;
         public GameObject buyTab;
         public GameObject SellTab;
-        public CUIListNew SellInvenSlotList;
+        /// <summary>
+        /// The sell tab: the bag's items (NTransactionSet.AuctionSlot cells) and the player's own
+        /// listings (NAuction.RegistSellItem cells).
+        /// </summary>
+        public CUIList SellInvenSlotList;
+        public CUIList RegistSellList;
+        /// <summary>
+        /// The buy tab: the search menu's categories (NAuction.AuctionMenuSlot rows) and what the
+        /// search found (NAuction.ItemList rows).
+        /// </summary>
+        public CUIListNew MenuList;
+        public CUIListNew SearchList;
         public CUIButton CloseButton;
 
         public EState state;

@@ -1,3 +1,5 @@
+using UIBase.NComponent;
+
 namespace NGameObject.NControl
 {
     /// <summary>
@@ -5,6 +7,11 @@ namespace NGameObject.NControl
     /// </summary>
     public class AuctionSellInfoPopup : IControl
     {
+        public CUIText ItemName;
+        public CUIText StandardPrice;
+        public CUIText SellPrice;
+        public NAuctionSellInfoPopup.NumberKeyPad NumberKeyPad;
+
         public override void SetBackButton()
         {
             // The number pad closes the popup; it registers no back button.

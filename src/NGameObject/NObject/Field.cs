@@ -1311,7 +1311,7 @@ namespace NGameObject.NObject
 			mainInterface = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MainInterface>.Load(LoadCompleteMainInterface);
 			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(NGameProcess.NField.NFunction.NChat.Chat.LoadComplete);
 			systemMsg = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.SystemMsg>.Load(null);
-			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(null);
+			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(NGameProcess.NField.NFunction.NUI.Menu.LoadComplete);
 			// The announce font pool needs Initialize after loading, which is why it alone is
 			// given LoadSuccess as its callback.
 			announceFontPool = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.AnnounceFontPool>.Load(LoadSuccess);
@@ -1396,6 +1396,7 @@ namespace NGameObject.NObject
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
 			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
 			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
+			menuContainer.MenuButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Menu();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

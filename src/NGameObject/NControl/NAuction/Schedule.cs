@@ -14,5 +14,19 @@ namespace NGameObject.NControl.NAuction
         {
             get { return 0 < taskQueue.Count; }
         }
+
+        public void Add(Action task)
+        {
+            taskQueue.Enqueue(task);
+        }
+
+        /// <summary>
+        /// Runs the next waiting request, if any.
+        /// </summary>
+        public void RunNext()
+        {
+            if (0 < taskQueue.Count)
+                taskQueue.Dequeue()();
+        }
     }
 }

@@ -18,6 +18,10 @@ namespace NGameObject.NObject.NField.NControl
 		public long standardPrice;
 		public long upPrice;
 		public long downPrice;
+		/// <summary>
+		/// The price typed on the number pad.
+		/// </summary>
+		public long sellPrice;
 
 		public NGameObject.NControl.AuctionSellInfoPopup Control
 		{
