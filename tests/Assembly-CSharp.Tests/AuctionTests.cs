@@ -26,6 +26,15 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(AuctionTests), nameof(SearchAndBuy));
         }
 
+        // The auction's slot button opens the slot purchase popup, which names the crystals it
+        // costs; without them its submit shows the game's message and asks nothing; its cancel
+        // and the auction's close button close them.
+        [Fact]
+        public void TheAuctionSellsNoSlotWithoutCrystals()
+        {
+            Isolated.Run(typeof(AuctionTests), nameof(BuySlotWithoutCrystals));
+        }
+
         private static NGameObject.NObject.Field OpenAuction()
         {
             Play.EnterField("Hero1");
@@ -144,6 +153,30 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Not enough money.", "the not enough money message");
                 Assert.Equal(945, Logic.Static.Entity.User.Bag.Money);
                 Assert.False(Play.ServerSaid("QA_PurchaseItem: Hero1 buys auction 3"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static void BuySlotWithoutCrystals()
+        {
+            Play.Start(true);
+            try
+            {
+                NGameObject.NObject.Field field = OpenAuction();
+                Assert.Equal(0, Logic.Static.Entity.Account.Cash);
+                Input.Tap(field.Auction.Control.BuyRegistSlotButton.gameObject);
+                Play.Until(() => null != field.AuctionBuyRegistSlotPopup && null != field.AuctionBuyRegistSlotPopup.Control, "the slot purchase popup");
+                Assert.Equal("Buy one more listing slot for 1 crystals?", field.AuctionBuyRegistSlotPopup.Control.Cristal2.Label.text);
+                Input.Tap(field.AuctionBuyRegistSlotPopup.Control.SubmitButton.gameObject);
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Not enough crystals.", "the not enough crystals message");
+                Assert.False(Play.ServerSaid("QA_TradeItemExtensionSpace"));
+                Input.Tap(field.AuctionBuyRegistSlotPopup.Control.CancelButton.gameObject);
+                Play.Until(() => null == field.AuctionBuyRegistSlotPopup, "the slot purchase popup closed");
+                Input.Tap(field.Auction.Control.CloseButton.gameObject);
+                Play.Until(() => null == field.Auction, "the auction closed");
             }
             finally
             {

@@ -40,6 +40,10 @@ namespace NGameObject.NControl
         public CUIListNew MenuList;
         public CUIListNew SearchList;
         public CUIButton CloseButton;
+        /// <summary>
+        /// Buys one more listing slot for crystals.
+        /// </summary>
+        public CUIButton BuyRegistSlotButton;
 
         public EState state;
         public NAuction.Schedule Schedule = new NAuction.Schedule();

@@ -35,6 +35,10 @@ namespace GameServer.Parts
         /// </summary>
         public int CommissionPercent = 5;
         public List<Listing> ListingList = new List<Listing>();
+        /// <summary>
+        /// The listing slots each character bought, by its number.
+        /// </summary>
+        public Dictionary<long, int> ExtensionTree = new Dictionary<long, int>();
         private Server server;
         private long lastAuctionNo;
 
@@ -54,6 +58,7 @@ namespace GameServer.Parts
             server.Game(Code.Auction.QA_SearchSellItemSummary, QA_SearchSellItemSummary);
             server.Game(Code.Auction.QA_SearchSellItemDetail, QA_SearchSellItemDetail);
             server.Game(Code.Auction.QA_PurchaseItem, QA_PurchaseItem);
+            server.Game(Code.Auction.QA_TradeItemExtensionSpace, QA_TradeItemExtensionSpace);
         }
 
         private Item NewItem(ushort index, Item.EKind kind, int count)
@@ -334,6 +339,40 @@ namespace GameServer.Parts
             listing.Item.Write(writer, character.No);
             session.Send(writer);
             return string.Format("{0} buys auction {1} (item {2} x{3}) for {4}, money {5}", character.Name, auctionNo, listing.Item.Index, listing.Item.Count, listing.Price, character.Money);
+        }
+
+        /// <summary>
+        /// One more listing slot for the slot's price in cash, up to the most there are; the new
+        /// count follows the ack, then the cash left (NJoin.SN_AdjustCash).
+        /// </summary>
+        private string QA_TradeItemExtensionSpace(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Account account = session.Account;
+            if (null == character || null == account)
+            {
+                return session.Refuse(Code.Auction.QA_TradeItemExtensionSpace, World.ErrorUnknown, "not in the field");
+            }
+            int size;
+            ExtensionTree.TryGetValue(character.No, out size);
+            if (size >= Logic.NConfig.Static.NLogic.Auction.TradeItemExtensionSpaceMaxSize)
+            {
+                return session.Refuse(Code.Auction.QA_TradeItemExtensionSpace, World.ErrorUnknown, "already " + size + " slots bought");
+            }
+            int cost = Logic.NConfig.Static.NLogic.Auction.TradeItemExtensionBuyCash;
+            if (account.Cash < cost)
+            {
+                return session.Refuse(Code.Auction.QA_TradeItemExtensionSpace, World.ErrorUnknown, "cash " + account.Cash + " under " + cost);
+            }
+            account.Cash -= cost;
+            ExtensionTree[character.No] = ++size;
+            Writer writer = Session.Ack(Code.Auction.QA_TradeItemExtensionSpace);
+            writer.Write(size);
+            session.Send(writer);
+            Writer cash = new Writer(Code.Join.SN_AdjustCash);
+            cash.Write(account.Cash);
+            session.Send(cash);
+            return string.Format("{0} has {1} more listing slots, cash {2}", character.Name, size, account.Cash);
         }
     }
 }

@@ -44,6 +44,7 @@ namespace NGameProcess.NField.NFunction
 			control.Enable(true);
 			control.state = NGameObject.NControl.Auction.EState.None;
 			control.CloseButton.Handler = new NHandler.NControl.NAuction.Close();
+			control.BuyRegistSlotButton.Handler = new NHandler.NControl.NAuction.BuyRegistSlot();
 			ShowMoney(control);
 			ShowSellBag();
 			ShowMenu();
@@ -303,6 +304,27 @@ namespace NGameProcess.NField.NFunction
 			control.ItemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language));
 			control.ItemStackCount.SetText(Logic.NFeature.Item.GetStackCount(objectControl.FocusItem).ToString());
 			control.SubmitButton.Handler = new NHandler.NControl.NAuctionBuyItemComplatePopup.Submit();
+		}
+
+		/// <summary>
+		/// A listing slot was bought: the purchase-complete popup says so.
+		/// </summary>
+		public static void OpenBuyRegistSlotComplatePopup()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null != field.AuctionBuyRegistSlotComplatePopup)
+				return;
+
+			field.AuctionBuyRegistSlotComplatePopup = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.AuctionBuyRegistSlotComplatePopup>.Load(LoadCompleteBuyRegistSlotComplate);
+		}
+
+		private static void LoadCompleteBuyRegistSlotComplate(NGameObject.NObject.NField.NControl.AuctionBuyRegistSlotComplatePopup objectControl)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			Swift.Infra.Trace.Assert(objectControl == field.AuctionBuyRegistSlotComplatePopup);
+
+			objectControl.Control.Enable(true);
+			objectControl.Control.SubmitButton.Handler = new NHandler.NControl.NAuctionBuyRegistSlotComplatePopup.Submit();
 		}
 
 		/// <summary>

@@ -93,9 +93,13 @@ namespace NGameProcess.NField.NHandler.NSwift
 			NFunction.Auction.ShowSearchDetail();
 		}
 
+		/// <summary>
+		/// One more listing slot: the slot popup gives way to its purchase-complete popup.
+		/// </summary>
 		public void OnTradeItemExtensionSpace()
 		{
 			NGameObject.NObject.NField.NControl.AuctionBuyRegistSlotPopup.Close();
+			NFunction.Auction.OpenBuyRegistSlotComplatePopup();
 			Refresh();
 		}
 
