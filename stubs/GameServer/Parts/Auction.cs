@@ -23,6 +23,10 @@ namespace GameServer.Parts
             public long Price;
             public DateTime CreateTime;
             public Item Item;
+            /// <summary>
+            /// Bought, its money waiting for the seller.
+            /// </summary>
+            public bool SoldOut;
         }
 
         /// <summary>
@@ -59,6 +63,7 @@ namespace GameServer.Parts
             server.Game(Code.Auction.QA_SearchSellItemDetail, QA_SearchSellItemDetail);
             server.Game(Code.Auction.QA_PurchaseItem, QA_PurchaseItem);
             server.Game(Code.Auction.QA_TradeItemExtensionSpace, QA_TradeItemExtensionSpace);
+            server.Game(Code.Auction.QA_ReceiveMoney, QA_ReceiveMoney);
         }
 
         private Item NewItem(ushort index, Item.EKind kind, int count)
@@ -91,7 +96,7 @@ namespace GameServer.Parts
         {
             writer.Write(listing.AuctionNo);
             writer.Write(listing.CharNo);
-            writer.Write(1);                  // on sale
+            writer.Write(listing.SoldOut ? 2 : 1);    // on sale, or sold
             writer.Write(listing.Price);
             writer.Write(listing.CreateTime);
             listing.Item.Write(writer, listing.CharNo);
@@ -221,7 +226,7 @@ namespace GameServer.Parts
             long auctionNo;
             reader.Read(out auctionNo);
             Character character = session.Character;
-            Listing listing = ListingList.Find(l => l.AuctionNo == auctionNo && null != character && l.CharNo == character.No);
+            Listing listing = ListingList.Find(l => l.AuctionNo == auctionNo && null != character && l.CharNo == character.No && !l.SoldOut);
             if (null == listing)
             {
                 return session.Refuse(Code.Auction.QA_CancelDeal, World.ErrorUnknown, "no own listing " + auctionNo);
@@ -260,7 +265,7 @@ namespace GameServer.Parts
             ushort index;
             while (reader.Read(out index))
             {
-                if (0 != index && ListingList.Exists(l => l.Item.Index == index) && !found.Contains(index))
+                if (0 != index && ListingList.Exists(l => l.Item.Index == index && !l.SoldOut) && !found.Contains(index))
                 {
                     found.Add(index);
                 }
@@ -269,7 +274,7 @@ namespace GameServer.Parts
             writer.Write((short)found.Count);
             foreach (ushort each in found)
             {
-                List<Listing> same = ListingList.FindAll(l => l.Item.Index == each);
+                List<Listing> same = ListingList.FindAll(l => l.Item.Index == each && !l.SoldOut);
                 long min = long.MaxValue;
                 long max = 0;
                 foreach (Listing listing in same)
@@ -295,7 +300,7 @@ namespace GameServer.Parts
             long startAuctionNo;
             reader.Read(out itemIndex);
             reader.Read(out startAuctionNo);
-            List<Listing> same = ListingList.FindAll(l => l.Item.Index == itemIndex && l.AuctionNo >= startAuctionNo);
+            List<Listing> same = ListingList.FindAll(l => l.Item.Index == itemIndex && l.AuctionNo >= startAuctionNo && !l.SoldOut);
             Writer writer = Session.Ack(Code.Auction.QA_SearchSellItemDetail);
             writer.Write((short)same.Count);
             foreach (Listing listing in same)
@@ -314,7 +319,7 @@ namespace GameServer.Parts
             long auctionNo;
             reader.Read(out auctionNo);
             Character character = session.Character;
-            Listing listing = ListingList.Find(l => l.AuctionNo == auctionNo);
+            Listing listing = ListingList.Find(l => l.AuctionNo == auctionNo && !l.SoldOut);
             if (null == character || null == listing)
             {
                 return session.Refuse(Code.Auction.QA_PurchaseItem, World.ErrorUnknown, "no listing " + auctionNo);
@@ -327,7 +332,10 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.Auction.QA_PurchaseItem, World.ErrorUnknown, "bag full");
             }
-            ListingList.Remove(listing);
+            // A character's listing stays, sold, until its seller takes the money; the world's goes.
+            if (0 == listing.CharNo)
+                ListingList.Remove(listing);
+            listing.SoldOut = true;
             character.Money -= listing.Price;
             character.Bag.Add(listing.Item);
             Writer transaction = IntoBag(character, listing.Item);
@@ -338,6 +346,13 @@ namespace GameServer.Parts
             Writer writer = Session.Ack(Code.Auction.QA_PurchaseItem);
             listing.Item.Write(writer, character.No);
             session.Send(writer);
+            Session seller = server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.No == listing.CharNo);
+            if (null != seller)
+            {
+                Writer soldOut = new Writer(Code.Auction.SN_AuctionItemSoldOut);
+                soldOut.Write(listing.AuctionNo);
+                seller.Send(soldOut);
+            }
             return string.Format("{0} buys auction {1} (item {2} x{3}) for {4}, money {5}", character.Name, auctionNo, listing.Item.Index, listing.Item.Count, listing.Price, character.Money);
         }
 
@@ -373,6 +388,36 @@ namespace GameServer.Parts
             cash.Write(account.Cash);
             session.Send(cash);
             return string.Format("{0} has {1} more listing slots, cash {2}", character.Name, size, account.Cash);
+        }
+
+        /// <summary>
+        /// The seller takes the money of a sold listing, which then goes; the answer names the
+        /// listing by its item's number, as the client keeps its listings.
+        /// </summary>
+        private string QA_ReceiveMoney(Session session, Reader reader)
+        {
+            long auctionNo;
+            reader.Read(out auctionNo);
+            Character character = session.Character;
+            Listing listing = ListingList.Find(l => l.AuctionNo == auctionNo && l.SoldOut && null != character && l.CharNo == character.No);
+            if (null == listing)
+            {
+                return session.Refuse(Code.Auction.QA_ReceiveMoney, World.ErrorUnknown, "no sold own listing " + auctionNo);
+            }
+            ListingList.Remove(listing);
+            character.Money += listing.Price;
+            Writer transaction = new Writer(Code.Join.SN_Transaction);
+            transaction.Write((byte)Store.Step.SetMoney);
+            transaction.Write(character.Money);
+            session.Send(transaction);
+
+            Writer writer = Session.Ack(Code.Auction.QA_ReceiveMoney);
+            writer.Write((ushort)0);
+            writer.Write((long)listing.Item.No);
+            writer.Write(listing.AuctionNo);
+            writer.Write(listing.Price);
+            session.Send(writer);
+            return string.Format("{0} takes {1} for auction {2}, money {3}", character.Name, listing.Price, auctionNo, character.Money);
         }
     }
 }
