@@ -51,6 +51,7 @@ namespace NGameProcess.NField.NStatic
 			Logic.NEvent.Static.GameResult       = new NHandler.NSwift.GameResult();
 			Logic.NEvent.Static.GameSkill        = new NHandler.NSwift.GameSkill();
 			Logic.NEvent.Static.GameUser         = new NHandler.NSwift.GameUser();
+			Logic.NEvent.Static.GameDevelop      = new NHandler.NSwift.GameDevelop();
 
 			// 재접속 허용 (the destructor forbids it again).
 			Logic.Static.Entity.Session.Reconnectable = true;
