@@ -45,5 +45,40 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The easy dev command panel lists the server's cheat commands; the number typed on its pad
+        // goes with the row tapped, and a row tapped with no number is refused with its usage.
+        [Fact]
+        public void EasyDevCommandsTakeTheNumberOfThePad()
+        {
+            Isolated.Run(typeof(DevelopTests), nameof(EasyDevCommands));
+        }
+
+        private static void EasyDevCommands()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("EasyDevCommandButton");
+                Play.Until(() => null != GameObject.Find("Item(Clone)/Button"), "the cheat list");
+                Play.Tap("Key5/Button");
+                Play.Tap("Key0/Button");
+                Play.Tap("Item(Clone)/Button");
+                Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money given");
+
+                Play.Tap("Item(Clone)/Button");
+                Play.Until(() => Play.ServerSaid("\"Inventory Money\": Usage : Inventory Money <amount>"), "the refusal");
+                Assert.Equal(1050, Logic.Static.Entity.User.Bag.Money);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
