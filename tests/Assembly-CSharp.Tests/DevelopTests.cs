@@ -80,5 +80,50 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The dev command panel's menus list the server's command words step by step; the send
+        // button sends the words chosen: a command without its number is refused, the cheat help
+        // opens the easy dev command list.
+        [Fact]
+        public void DevCommandMenusSendTheWordsChosen()
+        {
+            Isolated.Run(typeof(DevelopTests), nameof(DevCommandMenus));
+        }
+
+        private static void Choose(int menu, int row)
+        {
+            Play.Tap("Menu" + menu + "/button");
+            var scroll = NGameObject.NObject.Static.Instance.Field.Option.Control.DevCommandMenu[menu].scroll;
+            Input.Tap(((NGameObject.NControl.NOption.DevCommandItem)scroll.ListItem[row - 1].Item).button.gameObject);
+            Play.Wait(12);
+        }
+
+        private static void DevCommandMenus()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("SelectDevCommandButton");
+                Play.Until(() => null != GameObject.Find("Menu0/button") && Play.ServerSaid("Help DevCommand : Inventory, Help"), "the first menu");
+                Choose(0, 1);
+                Choose(1, 1);
+                Play.Tap("DevCommandSendButton");
+                Play.Until(() => Play.ServerSaid("\"Inventory Money\": Usage : Inventory Money <amount>"), "the refusal");
+
+                Choose(0, 2);
+                Choose(1, 2);
+                Play.Tap("DevCommandSendButton");
+                Play.Until(() => null != GameObject.Find("CommandList/ScrollView/Item(Clone)/Button"), "the cheat list");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -117,8 +117,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// "Help DevCommand" and the words chosen so far: the words that may come next, for the
-        /// menu of that step (SN_DevCommand); "Help Cheat": the commands that take one number
+        /// "Help DevCommand" and the words chosen so far: the words of the commands (the help's
+        /// own among them) that may come next, for the menu of that step (SN_DevCommand); "Help Cheat": the commands that take one number
         /// (SN_Cheat).
         /// </summary>
         private string help(Session session, string[] words)
@@ -142,9 +142,9 @@ namespace GameServer.Parts
                 writer = new Writer(Code.SN_DevCommand);
                 writer.Write(step);
                 string path = string.Join(" ", words, 2, step);
-                foreach (KeyValuePair<string, string[]> pair in usage)
+                foreach (string name in new List<string>(usage.Keys) { "Help DevCommand", "Help Cheat" })
                 {
-                    string[] all = pair.Key.Split(' ');
+                    string[] all = name.Split(' ');
                     if (step < all.Length && string.Join(" ", all, 0, step) == path && false == list.Contains(all[step]))
                     {
                         list.Add(all[step]);
