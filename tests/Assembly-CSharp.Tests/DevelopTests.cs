@@ -125,5 +125,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A command beginning with "local" runs on the client when sent: it is applied and its
+        // notice shows in the system messages; one missing its argument changes nothing.
+        [Fact]
+        public void LocalCommandsRunOnTheClient()
+        {
+            Isolated.Run(typeof(DevelopTests), nameof(LocalCommands));
+        }
+
+        private static string[] Notices()
+        {
+            return System.Array.ConvertAll(NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>(), item => item._text.Label.text);
+        }
+
+        private static void LocalCommands()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("local vsync 2");
+                Play.Tap("commandSendButton");
+                Play.Until(() => System.Array.IndexOf(Notices(), "QualitySettings.vSyncCount : 2") >= 0, "the notice");
+                Assert.Equal(2, QualitySettings.vSyncCount);
+
+                Play.Tap("commandInputButton");
+                Play.Type("local vsync");
+                Play.Tap("commandSendButton");
+                Play.Wait(10);
+                Assert.Equal(2, QualitySettings.vSyncCount);
+                Assert.Single(Notices(), text => text.StartsWith("QualitySettings"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
