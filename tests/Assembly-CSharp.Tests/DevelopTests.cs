@@ -167,5 +167,42 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The old option's buttons send their commands: money and cash are added, the level goes up
+        // one; at the last level of the level table the level up asks for the same level again.
+        [Fact]
+        public void OldOptionButtonsAddMoneyCashAndALevel()
+        {
+            Isolated.Run(typeof(DevelopTests), nameof(OldOptionButtons));
+        }
+
+        private static void OldOptionButtons()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("addMoney");
+                Play.Tap("addCash");
+                Play.Tap("LevelupButton");
+                Play.Until(() => 6000 == Logic.Static.Entity.User.Bag.Money && 5300 == Logic.Static.Entity.Account.Cash
+                    && 2 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "money, cash and level given");
+
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Level 10");
+                Play.Until(() => 10 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "the last level");
+                Play.Tap("LevelupButton");
+                Play.Until(() => { lock (Play.ServerLines) return 2 == Play.ServerLines.FindAll(line => line.Contains("\"Inventory Level 10\": Level : 10")).Count; }, "the same level asked again");
+                Assert.Equal(10, Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for the game server's developer commands (Logic.NProtocol.NState.NRun.NDevelop): a command
-// line of the develop build's console (NDevelop.QA_Command) is run on the character (money, level,
-// items, sent as the item transaction and NResult.SN_Level) and answered by lines of text
+// line of the develop build's console (NDevelop.QA_Command) is run on the character (money, cash,
+// level, items, sent as the item transaction and NResult.SN_Level) and answered by lines of text
 // (SA_Command); its help lists the commands (SN_DevCommand, SN_Cheat); one it refuses gets its message.
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ namespace GameServer.Parts
             { "Inventory Money", new[] { "<amount>" } },
             { "Inventory Level", new[] { "<level>" } },
             { "Inventory Item", new[] { "<index>", "<count>" } },
+            { "Inventory Cash", new[] { "<amount>" } },
         };
 
         private Server server;
@@ -86,6 +87,15 @@ namespace GameServer.Parts
                     transaction.SetMoney(character.Money);
                     transaction.Send(session);
                     return "Money : " + character.Money;
+                case "Inventory Cash":
+                    if (session.Account.Cash + values[0] < 0)
+                    {
+                        return "Not enough cash : " + session.Account.Cash;
+                    }
+                    session.Account.Cash += values[0];
+                    transaction.SetCash(session.Account.Cash);
+                    transaction.Send(session);
+                    return "Cash : " + session.Account.Cash;
                 case "Inventory Level":
                     if (false == levels.Contains((int)values[0]))
                     {
