@@ -90,12 +90,14 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(DevelopTests), nameof(DevCommandMenus));
         }
 
-        private static void Choose(int menu, int row)
+        private static void Choose(int menu, string word)
         {
+            var menus = NGameObject.NObject.Static.Instance.Field.Option.Control.DevCommandMenu;
+            Play.Until(() => menus[menu].CommandList.Contains(word), "the menu's " + word);
             Play.Tap("Menu" + menu + "/button");
-            var scroll = NGameObject.NObject.Static.Instance.Field.Option.Control.DevCommandMenu[menu].scroll;
-            Input.Tap(((NGameObject.NControl.NOption.DevCommandItem)scroll.ListItem[row - 1].Item).button.gameObject);
-            Play.Wait(12);
+            var row = menus[menu].scroll.ListItem[menus[menu].CommandList.IndexOf(word)].Item;
+            Input.Tap(((NGameObject.NControl.NOption.DevCommandItem)row).button.gameObject);
+            Play.Wait(2);
         }
 
         private static void DevCommandMenus()
@@ -109,14 +111,13 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("BtnOldOption");
                 Play.Wait(30);
                 Play.Tap("SelectDevCommandButton");
-                Play.Until(() => null != GameObject.Find("Menu0/button") && Play.ServerSaid("Help DevCommand : Inventory, Help"), "the first menu");
-                Choose(0, 1);
-                Choose(1, 1);
+                Choose(0, "Inventory");
+                Choose(1, "Money");
                 Play.Tap("DevCommandSendButton");
                 Play.Until(() => Play.ServerSaid("\"Inventory Money\": Usage : Inventory Money <amount>"), "the refusal");
 
-                Choose(0, 2);
-                Choose(1, 2);
+                Choose(0, "Help");
+                Choose(1, "Cheat");
                 Play.Tap("DevCommandSendButton");
                 Play.Until(() => null != GameObject.Find("CommandList/ScrollView/Item(Clone)/Button"), "the cheat list");
             }
