@@ -17,8 +17,10 @@ namespace NGameProcess.NField.NHandler.NSwift
         { }
 
         /// <summary>
-        /// SN_StartRender hands its total and chunk counts under these names; the list is drawn
-        /// the way the tabs draw it, from the first rank of the job chosen on the popup.
+        /// SN_StartRender ends a page of SN_RankList rows: they move from the received rows into
+        /// the ranking of their job, and the list draws them as scrollType says (0 the first page,
+        /// about the player's row; 1 a next page; 2 a previous one). A page without rows leaves the
+        /// list as it is.
         /// </summary>
         public void OnSetRankingList(ushort scrollType, ushort jobType)
         {
@@ -26,9 +28,24 @@ namespace NGameProcess.NField.NHandler.NSwift
             if (null == field.RankingPopup || null == field.RankingPopup.Control)
                 return;
 
-            RankingState state = Logic.NFeature.NProperty.Ranking.GetRanking().GetRankingState();
+            Logic.NFeature.NProperty.Ranking property = Logic.NFeature.NProperty.Ranking.GetRanking();
+            RankingState state = property.GetRankingState();
             if (RankingState.SearchType.SearchType_Total == state.CurrentSearchType)
-                Ranking.SetRankingList(1, 0, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, state.CurrentJobType);
+            {
+                if (0 == property.DummyList.Count)
+                    return;
+                long startRank = long.MaxValue;
+                long lastRank = long.MinValue;
+                foreach (Logic.NFeature.NProperty.Ranking.Data data in property.DummyList)
+                {
+                    property.AddRank(jobType, data.CharNo, data);
+                    startRank = System.Math.Min(startRank, data.RankNum);
+                    lastRank = System.Math.Max(lastRank, data.RankNum);
+                }
+                property.DummyList.Clear();
+                Ranking.SortRankData(jobType);
+                Ranking.SetRankingList(scrollType, startRank, lastRank, jobType);
+            }
             else if (RankingState.SearchType.SearchType_Friend == state.CurrentSearchType)
                 Ranking.SetFriendScollView(0);
             else if (RankingState.SearchType.SearchType_Guild == state.CurrentSearchType)

@@ -1,0 +1,52 @@
+using System.Threading;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class RankingTests
+    {
+        // The main interface's ranking menu opens the ranking window, whose list shows the world's
+        // characters ranked by the server stand-in. Searching the player's own rank again before the
+        // wait has passed shows the ranking notice and asks nothing; after the wait it asks the server.
+        [Fact]
+        public void TheRankingListsTheWorldAndWaitsBetweenSearches()
+        {
+            Isolated.Run(typeof(RankingTests), nameof(OpenTheRanking));
+        }
+
+        private static void OpenTheRanking()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+                Play.Tap("RankingMenu/Button");
+                Play.Until(() => null != field.RankingPopup && null != field.RankingPopup.Control
+                    && 1 == field.RankingPopup.Control.ranking.PCList.ListItem.Count, "the ranking's rows");
+                NGameObject.NControl.NRankingPopup.Total row = (NGameObject.NControl.NRankingPopup.Total)field.RankingPopup.Control.ranking.PCList.ListItem[0].Item;
+                Assert.Equal("[484848]1", row.PCRank.Label.text);
+                Assert.Equal("[484848]Hero1", row.PCNickName.Label.text);
+                Assert.Equal("[484848]1", row.PCLevel.Label.text);
+                Assert.Equal(Logic.Static.Entity.User.Property.Player.CharNo, row.CharNo);
+                Assert.True(Play.ServerSaid("Hero1 opens the ranking: 1 of 1 (1. Hero1 Lv1 0 exp)"));
+
+                Play.Tap("ranking/SearchMyRank");
+                Play.Until(() => null != field.RankingNoticePopup && null != field.RankingNoticePopup.Control, "the ranking notice");
+                Play.Tap("Accept");
+                Assert.Null(field.RankingNoticePopup);
+
+                Thread.Sleep(1100);
+                Play.Tap("ranking/SearchMyRank");
+                Play.Until(() => Play.ServerSaid("Hero1 is rank 1 of 1 in job 0: 1 rows"), "the search of the player's rank");
+                Play.Until(() => NGameObject.NControl.RankingPopup.EState.Complate == field.RankingPopup.Control.GetNetState(), "the search's end");
+                Assert.Null(field.RankingNoticePopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
