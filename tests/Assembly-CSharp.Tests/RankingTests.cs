@@ -6,7 +6,7 @@ namespace AssemblyCSharp.Tests
     public class RankingTests
     {
         // The main interface's ranking menu opens the ranking window, whose list shows the world's
-        // characters ranked by the server stand-in. Searching the player's own rank again before the
+        // characters ranked by the server stand-in, and its detail the first place. Searching the player's own rank again before the
         // wait has passed shows the ranking notice and asks nothing; after the wait it asks the server.
         [Fact]
         public void TheRankingListsTheWorldAndWaitsBetweenSearches()
@@ -31,6 +31,12 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("[484848]1", row.PCLevel.Label.text);
                 Assert.Equal(Logic.Static.Entity.User.Property.Player.CharNo, row.CharNo);
                 Assert.True(Play.ServerSaid("Hero1 opens the ranking: 1 of 1 (1. Hero1 Lv1 0 exp)"));
+                NGameObject.NControl.NRankingPopup.RankingDetail detail = field.RankingPopup.Control.rankingDetail;
+                Play.Until(() => null != detail.info, "the first place's detail");
+                Assert.Equal("[4C4C4C]Hero1", detail.NameOne.Label.text);
+                Assert.Equal("[F37200]Lv.1", detail.LevelOne.Label.text);
+                Assert.Equal("[676767]-", detail.SubJobOne.Label.text);
+                Assert.True(detail.SearchOne.gameObject.activeSelf);
 
                 Play.Tap("ranking/SearchMyRank");
                 Play.Until(() => null != field.RankingNoticePopup && null != field.RankingNoticePopup.Control, "the ranking notice");

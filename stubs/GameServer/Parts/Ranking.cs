@@ -1,7 +1,8 @@
 // Stands in for the game server's ranking part (Logic.NProtocol.NState.NRun.NRanking): the ranking of
 // the characters of the world (every account's), by level, then experience, then age, as a whole or
 // of one job; the open of the ranking window, a page from a rank, and the page around a character,
-// each sent as its rows (SN_RankList) and the end of the page (SN_StartRendering).
+// each sent as its rows (SN_RankList) and the end of the page (SN_StartRendering); the open also
+// sends the first places' characters and worn items for the window's detail.
 using System.Collections.Generic;
 using System.Linq;
 using Swift.Infra.Network.Packet;
@@ -87,7 +88,71 @@ namespace GameServer.Parts
             session.Send(Session.Ack(Code.QA_Open));
             List<Character> ranked = rank(0);
             int count = sendPage(session, ranked, 0, PageCount - 1, ScrollFirst, 0);
+            for (int rankNum = 0; rankNum < TopCount && rankNum < ranked.Count; rankNum++)
+            {
+                sendTop(session, ranked[rankNum], rankNum);
+            }
             return string.Format("{0} opens the ranking: {1} of {2} ({3})", session.Character.Name, count, ranked.Count, names(ranked, 0, count));
+        }
+
+        /// <summary>
+        /// The places of the ranking window's detail (NFunction.RankingPopup.RankAvatarLoad).
+        /// </summary>
+        public const int TopCount = 3;
+
+        /// <summary>
+        /// One of the first places for the window's detail: its character as Logic.NFeature.View
+        /// reads it (SN_RankCharView), then its worn items as SuitView reads them (SN_RankSuitView).
+        /// </summary>
+        private void sendTop(Session session, Character character, long rankNum)
+        {
+            Writer view = Session.Ack(Code.SN_RankCharView);
+            view.Write((ulong)character.No);
+            view.Write(rankNum);
+            view.Write(character.Name);
+            view.Write(character.Job);
+            view.Write(character.Level);
+            view.Write(character.Gender);
+            view.Write(character.LastLoginTime);   // logout time
+            view.Write(character.Body);
+            view.Write(character.Ear);
+            view.Write(character.Face);
+            view.Write(character.Hair);
+            view.Write(character.HairColor);
+            view.Write(character.LensColor);
+            view.Write((ushort)0);                 // reserved
+            view.Write((ushort)0);
+            view.Write((ushort)0);
+            view.Write(0);                         // league rank
+            view.Write((ushort)0);                 // name tag: the default plate
+            view.Write(string.Empty);              // guild name, mark
+            view.Write(0);
+            for (int i = 0; i < 5; i++)
+            {
+                view.Write(0);                     // quick slots
+            }
+            view.Write(character.LastLoginTime);   // alive time
+            view.Write(character.World);           // last world
+            view.Write(0);                         // simple status: combat, health, mana
+            view.Write(0);
+            view.Write(0);
+            view.Write((int)character.World);
+            view.Write(false);                     // invite party, guild, friend request
+            view.Write(false);
+            view.Write(false);
+            session.Send(view);
+
+            Writer suit = Session.Ack(Code.SN_RankSuitView);
+            suit.Write((ulong)character.No);
+            suit.Write(rankNum);
+            suit.Write(character.Suit.Count);
+            foreach (Item item in character.Suit)
+            {
+                suit.Write((int)item.Index);
+            }
+            suit.Write(0);                         // pets
+            suit.Write(0);                         // jewel slots
+            session.Send(suit);
         }
 
         /// <summary>
