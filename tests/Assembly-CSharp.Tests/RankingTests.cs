@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -12,6 +13,49 @@ namespace AssemblyCSharp.Tests
         public void TheRankingListsTheWorldAndWaitsBetweenSearches()
         {
             Isolated.Run(typeof(RankingTests), nameof(OpenTheRanking));
+        }
+
+        // The job list narrows the ranking to the chosen job, asked of the server; the friend tab ranks
+        // the player among its friends (none: the player alone), and without a guild the guild tab is
+        // hidden.
+        [Fact]
+        public void TheRankingIsNarrowedByJobAndTab()
+        {
+            Isolated.Run(typeof(RankingTests), nameof(ChooseJobAndTab));
+        }
+
+        private static void ChooseJobAndTab()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RankingMenu/Button");
+                Play.Until(() => null != field.RankingPopup && null != field.RankingPopup.Control
+                    && 1 == field.RankingPopup.Control.ranking.PCList.ListItem.Count, "the ranking's rows");
+                NGameObject.NControl.NRankingPopup.Ranking ranking = field.RankingPopup.Control.ranking;
+                Assert.False(ranking.Tab.arrObj[2].activeSelf);
+
+                Thread.Sleep(1100);
+                Play.Tap("ranking/SearchJob");
+                NGameObject.NControl.NRankingPopup.Job warrior = ranking.JobSelectList.ListItem
+                    .Select(item => (NGameObject.NControl.NRankingPopup.Job)item.Item).Single(job => 1 == job.JobIndex);
+                UnityEngine.Input.Tap(warrior.JobButton.gameObject);
+                Play.Until(() => Play.ServerSaid("job 1 from rank 1: 1 of 1 (1. Hero1 Lv1 0 exp)")
+                    && NGameObject.NControl.RankingPopup.EState.Complate == field.RankingPopup.Control.GetNetState(), "the warriors' ranking");
+                Assert.Equal(1, Logic.NFeature.NProperty.Ranking.GetRanking().GetRankingState().CurrentJobType);
+                Assert.Equal(warrior.JobName.Label.text, ranking.JobSelectText.Label.text);
+                Assert.Single(ranking.PCList.ListItem);
+
+                Play.Tap("ranking/Tab/Friend");
+                NGameObject.NControl.NRankingPopup.Total row = (NGameObject.NControl.NRankingPopup.Total)Assert.Single(ranking.PCList.ListItem).Item;
+                Assert.Equal("[484848]Hero1", row.PCNickName.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
         }
 
         private static void OpenTheRanking()
