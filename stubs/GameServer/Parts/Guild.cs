@@ -1,0 +1,273 @@
+// Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
+// world, a character's guild (or none) sent as it joins the field, the recommended and named guild
+// searches with each guild's leader, and the creation of a guild for the account's cristals (the
+// GuildCondition sheet's Create.Cash), its creator its leader.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Guild;
+
+namespace GameServer.Parts
+{
+    public class Guild : IPart
+    {
+        /// <summary>
+        /// Grades as Logic.NFeature.Guild.Guilder.EGrade has them.
+        /// </summary>
+        private const int GradeLeader = 0;
+
+        private class Member
+        {
+            public Character Character;
+            public int Grade;
+            public int Point;
+            public DateTime JoinTime;
+        }
+
+        private class Group
+        {
+            public ulong No;
+            public string Name;
+            public short Level = 1;
+            public int Mark;
+            public string Description = string.Empty;
+            public bool Joinable = true;
+            public int JoinLevel = 1;
+            public List<Member> Members = new List<Member>();
+        }
+
+        private Server server;
+        private ulong lastNo;
+        private readonly List<Group> groups = new List<Group>();
+        private readonly Dictionary<string, string> condition;
+        private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
+
+        public Guild()
+        {
+            List<Dictionary<string, string>> rows = Sheet.Read("GuildCondition");
+            condition = (0 < rows.Count) ? rows[0] : new Dictionary<string, string>();
+            foreach (Dictionary<string, string> row in Sheet.Read("GuildLevel"))
+            {
+                maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
+            }
+        }
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            server.Game(Code.QA_Create, QA_Create);
+            server.Game(Code.QA_SearchRecommend, QA_SearchRecommend);
+            server.Game(Code.QA_SearchName, QA_SearchName);
+            server.Game(Code.QA_SearchRanking, QA_SearchRanking);
+            server.Game(Code.QA_CheckNotConnectLeader, QA_CheckNotConnectLeader);
+            server.OnJoinField(sendInfo);
+        }
+
+        private Group groupOf(Character character)
+        {
+            return groups.Find(group => group.Members.Exists(member => member.Character == character));
+        }
+
+        private int maxCount(Group group)
+        {
+            int count;
+            return maxGuilderCount.TryGetValue(group.Level, out count) ? count : 0;
+        }
+
+        private bool online(Character character)
+        {
+            return server.Sessions(EKind.Game).Exists(session => session.Character == character);
+        }
+
+        /// <summary>
+        /// The character's guild as SN_Info reads it, or SN_Empty with no guild asked to join.
+        /// </summary>
+        private void sendInfo(Session session)
+        {
+            Group group = groupOf(session.Character);
+            if (null == group)
+            {
+                Writer empty = new Writer(Code.SN_Empty);
+                empty.Write(0UL);
+                session.Send(empty);
+                return;
+            }
+            session.Send(write(new Writer(Code.SN_Info), group));
+        }
+
+        /// <summary>
+        /// A guild as Logic.NFeature.Guild.Deserialize reads it (the joinable flag of a client
+        /// without the guild reform): base, members and the online ones' views, no buff, no banquet,
+        /// no attendance, no notice.
+        /// </summary>
+        private Writer write(Writer writer, Group group)
+        {
+            writer.Write(group.No);
+            writer.Write(group.Name);
+            writer.Write(group.Level);
+            writer.Write(0);                  // exp
+            writer.Write(0);                  // point
+            writer.Write(group.Mark);
+            writer.Write(group.Description);
+            writer.Write(group.Joinable);
+            writer.Write(group.JoinLevel);
+            writer.Write(new DateTime());     // banquet: end, host number and name
+            writer.Write(0UL);
+            writer.Write(string.Empty);
+            writer.Write(0);                  // guardian level, exp
+            writer.Write(0);
+            writer.Write(maxCount(group));
+            writer.Write((uint)group.Members.Count);
+            foreach (Member member in group.Members)
+            {
+                writer.Write((ulong)member.Character.No);
+                writer.Write(member.Grade);
+                writer.Write(member.Point);
+                writer.Write(member.JoinTime);
+                writer.Write(member.Character.LastLoginTime);
+                writer.Write(member.JoinTime);
+            }
+            List<Member> onlineMembers = group.Members.FindAll(member => online(member.Character));
+            writer.Write((uint)onlineMembers.Count);
+            foreach (Member member in onlineMembers)
+            {
+                writer.Write((ulong)member.Character.No);
+                writeView(writer, member.Character);
+            }
+            writer.Write(0);                  // buff: used points, none, uses a day
+            writer.Write(0u);
+            writer.Write(0);
+            writer.Write(0u);                 // banquets: none, none to create
+            writer.Write(0);
+            writer.Write(0u);                 // attendance
+            writer.Write(0u);                 // notices
+            return writer;
+        }
+
+        /// <summary>
+        /// Logic.NFeature.Guild.CharacterView: name, job, job level, logout, world, elite tickets.
+        /// </summary>
+        private static void writeView(Writer writer, Character character)
+        {
+            writer.Write(character.Name);
+            writer.Write(character.Job);
+            writer.Write(character.Level);
+            writer.Write(new DateTime());
+            writer.Write((int)character.World);
+            writer.Write(0);
+        }
+
+        /// <summary>
+        /// The guilds found, as Logic.NFeature.Guild.SearchInfo reads them, then each one's leader
+        /// (SN_LeaderInfo).
+        /// </summary>
+        private string answerSearch(Session session, uint code, List<Group> found, string what)
+        {
+            Writer writer = Session.Ack(code);
+            writer.Write((uint)found.Count);
+            foreach (Group group in found)
+            {
+                writer.Write(group.No);
+                writer.Write(group.Name);
+                writer.Write((int)group.Level);
+                writer.Write(group.Mark);
+                writer.Write(group.Joinable ? 1 : 0);
+                writer.Write(group.JoinLevel);
+                writer.Write((ulong)group.Members[0].Character.No);
+                writer.Write(group.Members.Count);
+                writer.Write(maxCount(group));
+            }
+            session.Send(writer);
+            foreach (Group group in found)
+            {
+                Writer leader = new Writer(Code.SN_LeaderInfo);
+                leader.Write(group.No);
+                leader.Write((ulong)group.Members[0].Character.No);
+                leader.Write(group.Members[0].Character.Name);
+                session.Send(leader);
+            }
+            return string.Format("{0} finds {1} guild(s) {2}", null != session.Character ? session.Character.Name : session.Peer, found.Count, what);
+        }
+
+        private string QA_SearchRecommend(Session session, Reader reader)
+        {
+            int count = int.Parse(condition["MaxSearchRecommendCount"]);
+            return answerSearch(session, Code.QA_SearchRecommend, groups.GetRange(0, Math.Min(count, groups.Count)), "recommended");
+        }
+
+        /// <summary>
+        /// The guilds by rank: level, then members.
+        /// </summary>
+        private string QA_SearchRanking(Session session, Reader reader)
+        {
+            List<Group> ranked = new List<Group>(groups);
+            ranked.Sort((a, b) => (a.Level != b.Level) ? b.Level.CompareTo(a.Level) : b.Members.Count.CompareTo(a.Members.Count));
+            return answerSearch(session, Code.QA_SearchRanking, ranked, "by rank");
+        }
+
+        private string QA_SearchName(Session session, Reader reader)
+        {
+            string name;
+            reader.Read(out name);
+            List<Group> found = groups.FindAll(group => 0 <= group.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase));
+            return answerSearch(session, Code.QA_SearchName, found, "named like \"" + name + "\"");
+        }
+
+        /// <summary>
+        /// The asker's guild's leader is checked for staying away (the condition's days): this
+        /// world's leaders are each in a connected client or logged in since, so the answer is plain.
+        /// </summary>
+        private string QA_CheckNotConnectLeader(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_CheckNotConnectLeader, World.ErrorUnknown, "no guild");
+            }
+            session.Send(Session.Ack(Code.QA_CheckNotConnectLeader));
+            Character leader = group.Members[0].Character;
+            return string.Format("{0}'s leader {1} last logged in {2:yyyy-MM-dd}", group.Name, leader.Name, leader.LastLoginTime);
+        }
+
+        /// <summary>
+        /// Creates a guild of the name, its creator its leader, for the condition's cristals; the
+        /// answer, then the new guild (SN_Join).
+        /// </summary>
+        private string QA_Create(Session session, Reader reader)
+        {
+            string name;
+            reader.Read(out name);
+            Character character = session.Character;
+            if (null == character)
+            {
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "no character in the field");
+            }
+            if (null != groupOf(character))
+            {
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, character.Name + " is in a guild");
+            }
+            if (groups.Exists(group => string.Equals(group.Name, name, StringComparison.OrdinalIgnoreCase)))
+            {
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "a guild is named " + name);
+            }
+            int price = int.Parse(condition["Create.Cash"]);
+            if (session.Account.Cash < price)
+            {
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "not enough cristals (" + session.Account.Cash + " < " + price + ")");
+            }
+            session.Account.Cash -= price;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetCash(session.Account.Cash);
+            transaction.Send(session);
+
+            Group created = new Group();
+            created.No = ++lastNo;
+            created.Name = name;
+            created.Members.Add(new Member { Character = character, Grade = GradeLeader, JoinTime = DateTime.Now });
+            groups.Add(created);
+            session.Send(Session.Ack(Code.QA_Create));
+            session.Send(write(new Writer(Code.SN_Join), created));
+            return string.Format("{0} creates guild {1} \"{2}\" for {3} cristals, cristals {4}", character.Name, created.No, name, price, session.Account.Cash);
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class GuildTests
+    {
+        private static string LastMessage(NGameObject.NObject.Field field)
+        {
+            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        // The main interface's guild menu opens the guild window of a character in no guild on its
+        // search; its create button opens the create popup, where a name too short is refused with
+        // the game's message and nothing is sent, and a typed name creates the guild for the
+        // condition's cristals: the window shows it with the player as its master, and a search by
+        // name lists it.
+        [Fact]
+        public void AGuildIsCreatedAndFoundByName()
+        {
+            Isolated.Run(typeof(GuildTests), nameof(CreateAndSearch));
+        }
+
+        private static void CreateAndSearch()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+
+                Play.Type("A");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => LastMessage(field) == "The guild's name is too short.", "the name too short message");
+                Assert.NotNull(field.GuildSearchPopup);
+
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/NameInputButton");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the new guild shown");
+                Assert.Equal("Hero1", info.GuildMasterName.Label.text);
+                Assert.Equal(200, Logic.Static.Entity.Account.Cash);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Create: ")));
+                Assert.True(Play.ServerSaid("QA_Create: Hero1 creates guild 1 \"Dragons\" for 100 cristals, cristals 200"));
+
+                Play.Tap("InfoGroup/SearchButton");
+                Play.Tap("SearchGroup/SearchButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the search popup");
+                Play.Type("drag");
+                Play.Tap("guildsearchpopup(Clone)/SearchGroup/SearchButton");
+                var search = field.GuildMenu.Control.SearchGroup;
+                Play.Until(() => Play.ServerSaid("QA_SearchName: Hero1 finds 1 guild(s)") && 1 == search.SearchList.ListItem.Count, "the guild found");
+                var row = search.SearchList.ListItem[0].Item as NGameObject.NControl.NGuildMenu.SearchListItem;
+                Play.Until(() => row.LeaderText.Label.text == "Hero1", "its leader");
+                Assert.Equal("Dragons", row.NameText.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
