@@ -27,12 +27,12 @@ namespace AssemblyCSharp.Tests
         }
 
         // The auction's slot button opens the slot purchase popup, which names the crystals it
-        // costs; without them its submit shows the game's message and asks nothing; its cancel
-        // and the auction's close button close them.
+        // costs; its submit buys one more listing slot with the account's crystals; the
+        // auction's close button closes it.
         [Fact]
-        public void TheAuctionSellsNoSlotWithoutCrystals()
+        public void TheAuctionSellsASlotForCrystals()
         {
-            Isolated.Run(typeof(AuctionTests), nameof(BuySlotWithoutCrystals));
+            Isolated.Run(typeof(AuctionTests), nameof(BuySlotWithCrystals));
         }
 
         private static NGameObject.NObject.Field OpenAuction()
@@ -160,21 +160,19 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        private static void BuySlotWithoutCrystals()
+        private static void BuySlotWithCrystals()
         {
             Play.Start(true);
             try
             {
                 NGameObject.NObject.Field field = OpenAuction();
-                Assert.Equal(0, Logic.Static.Entity.Account.Cash);
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
                 Input.Tap(field.Auction.Control.BuyRegistSlotButton.gameObject);
                 Play.Until(() => null != field.AuctionBuyRegistSlotPopup && null != field.AuctionBuyRegistSlotPopup.Control, "the slot purchase popup");
                 Assert.Equal("Buy one more listing slot for 1 crystals?", field.AuctionBuyRegistSlotPopup.Control.Cristal2.Label.text);
                 Input.Tap(field.AuctionBuyRegistSlotPopup.Control.SubmitButton.gameObject);
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Not enough crystals.", "the not enough crystals message");
-                Assert.False(Play.ServerSaid("QA_TradeItemExtensionSpace"));
-                Input.Tap(field.AuctionBuyRegistSlotPopup.Control.CancelButton.gameObject);
-                Play.Until(() => null == field.AuctionBuyRegistSlotPopup, "the slot purchase popup closed");
+                Play.Until(() => 299 == Logic.Static.Entity.Account.Cash, "the slot bought");
+                Assert.True(Play.ServerSaid("Hero1 has 1 more listing slots, cash 299"));
                 Input.Tap(field.Auction.Control.CloseButton.gameObject);
                 Play.Until(() => null == field.Auction, "the auction closed");
             }

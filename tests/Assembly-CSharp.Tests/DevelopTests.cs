@@ -65,13 +65,13 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("BtnOldOption");
                 Play.Wait(30);
                 Play.Tap("EasyDevCommandButton");
-                Play.Until(() => null != GameObject.Find("Item(Clone)/Button"), "the cheat list");
+                Play.Until(() => null != GameObject.Find("EasyDevCommandSet/Key5/Button"), "the cheat list");
                 Play.Tap("Key5/Button");
                 Play.Tap("Key0/Button");
-                Play.Tap("Item(Clone)/Button");
+                Play.Tap("CommandList/ScrollView/Item(Clone)/Button");
                 Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money given");
 
-                Play.Tap("Item(Clone)/Button");
+                Play.Tap("CommandList/ScrollView/Item(Clone)/Button");
                 Play.Until(() => Play.ServerSaid("\"Inventory Money\": Usage : Inventory Money <amount>"), "the refusal");
                 Assert.Equal(1050, Logic.Static.Entity.User.Bag.Money);
             }

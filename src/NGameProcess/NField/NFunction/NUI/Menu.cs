@@ -19,8 +19,6 @@ namespace NGameProcess.NField.NFunction.NUI
         /// <summary>
         /// The loaded menu: each slot of its two containers enters the tree by its type and takes
         /// that entry's handler; the back button closes the menu.
-        /// The loaded menu: each slot of its top and bottom rows is found by its type and takes the
-        /// handler of that entry; the back button closes it.
         /// </summary>
         public static void LoadComplete(NGameObject.NObject.NField.NControl.Menu objectControl)
         {
@@ -34,14 +32,6 @@ namespace NGameProcess.NField.NFunction.NUI
                 }
             }
             control.BackButton.Handler = new NHandler.NControl.NMenu.Back();
-            control.BackButton.Handler = new NHandler.NControl.NMenu.Back();
-            List<NGameObject.NControl.Menu.Slot> slotList = new List<NGameObject.NControl.Menu.Slot>(control.TopContainer);
-            slotList.AddRange(control.BottomContainer);
-            foreach (NGameObject.NControl.Menu.Slot slot in slotList)
-            {
-                control.Tree[slot.Type] = slot;
-                slot.Button.Handler = CreateHandler(slot.Type);
-            }
         }
 
         private static NBase.NObject.IHandler CreateHandler(NGameObject.NControl.Menu.EType type)
@@ -64,21 +54,6 @@ namespace NGameProcess.NField.NFunction.NUI
                 case NGameObject.NControl.Menu.EType.Ranking: return new NHandler.NControl.NMenu.Ranking();
                 case NGameObject.NControl.Menu.EType.Option:
                 default: return new NHandler.NControl.NMenu.Option();
-                case NGameObject.NControl.Menu.EType.Skill:        return new NHandler.NControl.NMenu.Skill();
-                case NGameObject.NControl.Menu.EType.Quest:        return new NHandler.NControl.NMenu.Quest();
-                case NGameObject.NControl.Menu.EType.Duty:         return new NHandler.NControl.NMenu.Duty();
-                case NGameObject.NControl.Menu.EType.Event:        return new NHandler.NControl.NMenu.Event();
-                case NGameObject.NControl.Menu.EType.Bag:          return new NHandler.NControl.NMenu.Bag();
-                case NGameObject.NControl.Menu.EType.Mail:         return new NHandler.NControl.NMenu.Mail();
-                case NGameObject.NControl.Menu.EType.QuickContent: return new NHandler.NControl.NMenu.QuickContent();
-                case NGameObject.NControl.Menu.EType.CrystalShop:  return new NHandler.NControl.NMenu.CrystalShop();
-                case NGameObject.NControl.Menu.EType.QuickShop:    return new NHandler.NControl.NMenu.QuickShop();
-                case NGameObject.NControl.Menu.EType.Package:      return new NHandler.NControl.NMenu.Package();
-                case NGameObject.NControl.Menu.EType.Auction:      return new NHandler.NControl.NMenu.Auction();
-                case NGameObject.NControl.Menu.EType.Friend:       return new NHandler.NControl.NMenu.Friend();
-                case NGameObject.NControl.Menu.EType.Guild:        return new NHandler.NControl.NMenu.Guild();
-                case NGameObject.NControl.Menu.EType.Ranking:      return new NHandler.NControl.NMenu.Ranking();
-                default:                                           return new NHandler.NControl.NMenu.Option();
             }
         }
 
