@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             set.CommandList.RemoveAll();
             foreach (string command in stringList)
             {
-                var item = set.CommandList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NOption.DevCommandSetListItem;
+                var item = set.CommandList.Add(new UIBase.NComponent.NList.ListItem()) as NGameObject.NControl.NOption.DevCommandSetListItem;
                 item.Label.SetText(command, false);
                 item.Button.Handler = new NControl.NOption.EasyDevCommandTouchListItem(command);
             }
