@@ -58,6 +58,39 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // A row's chat button whispers to its character, but the player's own row offers none; the
+        // detail's close button closes the window and lets its rankings go.
+        [Fact]
+        public void TheOwnRowOffersNoChatAndTheWindowCloses()
+        {
+            Isolated.Run(typeof(RankingTests), nameof(CloseTheRanking));
+        }
+
+        private static void CloseTheRanking()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RankingMenu/Button");
+                Play.Until(() => null != field.RankingPopup && null != field.RankingPopup.Control
+                    && 1 == field.RankingPopup.Control.ranking.PCList.ListItem.Count, "the ranking's rows");
+                NGameObject.NControl.NRankingPopup.Total own = (NGameObject.NControl.NRankingPopup.Total)field.RankingPopup.Control.ranking.PCList.ListItem[0].Item;
+                Assert.False(own.PCChatDirectButton.gameObject.activeSelf);
+                Assert.True(own.ChatButtonOffSprite.gameObject.activeSelf);
+                Assert.Null(UnityEngine.GameObject.Find("Item(Clone)/PCChatDirectButton"));
+
+                Play.Tap("rankingDetail/CloseButton");
+                Assert.Null(field.RankingPopup);
+                Assert.Empty(Logic.NFeature.NProperty.Ranking.GetRanking().DataList[0]);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static void OpenTheRanking()
         {
             Play.Start(true);
