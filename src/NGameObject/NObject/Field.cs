@@ -1311,7 +1311,7 @@ namespace NGameObject.NObject
 			mainInterface = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MainInterface>.Load(LoadCompleteMainInterface);
 			chat = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Chat>.Load(NGameProcess.NField.NFunction.NChat.Chat.LoadComplete);
 			systemMsg = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.SystemMsg>.Load(null);
-			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(null);
+			menu = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Menu>.Load(NGameProcess.NField.NFunction.NUI.Menu.LoadComplete);
 			// The announce font pool needs Initialize after loading, which is why it alone is
 			// given LoadSuccess as its callback.
 			announceFontPool = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.AnnounceFontPool>.Load(LoadSuccess);
@@ -1391,12 +1391,20 @@ namespace NGameObject.NObject
 			NGameProcess.NField.NFunction.NUI.MainInterface.InitializeControl(objectControl.Control);
 			NGameObject.NControl.MainInterface control = objectControl.Control;
 			control.MenuContainer.InvenMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Inventory();
+			// The potion quick slots: a registered potion is used, an empty slot opens the list.
+			control.ControlContainer.HPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotionEmpty());
+			control.ControlContainer.MPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotionEmpty());
 			// The menu bar's shop entries.
 			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();
 			menuContainer.QuickShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.QuickShopPopup();
 			menuContainer.EtcShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NQuickShopPopup.EtcShop();
 			menuContainer.SkillMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Skill();
+			menuContainer.OptionMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Option();
+			// The menu bar's friends entry opens the user list.
+			menuContainer.FriendMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMenu.Friend();
+			menuContainer.MailMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MailBox();
+			menuContainer.MenuButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Menu();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

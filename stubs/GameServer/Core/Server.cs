@@ -35,7 +35,9 @@ namespace GameServer
         private Dictionary<EKind, Dictionary<uint, Handler>> handlerTree = new Dictionary<EKind, Dictionary<uint, Handler>>();
         private List<Action<Session>> closeList = new List<Action<Session>>();
         private List<Func<Session, uint, string>> afterList = new List<Func<Session, uint, string>>();
+        private List<Action<Session>> joinFieldList = new List<Action<Session>>();
         private List<Session> sessionList = new List<Session>();
+        private List<IPart> partList = new List<IPart>();
 
         public Server(World world)
         {
@@ -46,12 +48,22 @@ namespace GameServer
             {
                 if (typeof(IPart).IsAssignableFrom(type) && type.IsClass && false == type.IsAbstract)
                 {
-                    ((IPart)Activator.CreateInstance(type)).Register(this);
+                    IPart part = (IPart)Activator.CreateInstance(type);
+                    partList.Add(part);
+                    part.Register(this);
                 }
             }
         }
 
         public World World { get; private set; }
+
+        /// <summary>
+        /// The part of that kind, for a part that answers as another would.
+        /// </summary>
+        public T Part<T>() where T : IPart
+        {
+            return (T)partList.Find(part => part is T);
+        }
 
         /// <summary>
         /// The sessions of one kind that are open, for the parts that answer several clients.
@@ -83,6 +95,22 @@ namespace GameServer
         public void OnClose(Action<Session> callback)
         {
             closeList.Add(callback);
+        }
+
+        /// <summary>
+        /// Called for each character that joins the field, once its client has the user.
+        /// </summary>
+        public void OnJoinField(Action<Session> callback)
+        {
+            joinFieldList.Add(callback);
+        }
+
+        internal void JoinedField(Session session)
+        {
+            foreach (Action<Session> callback in joinFieldList)
+            {
+                callback(session);
+            }
         }
 
         /// <summary>

@@ -38,7 +38,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A new character's items: two swords, a cap, two rings, potions and shells, and its
+        /// A new character's items: two swords, a cap, two rings, potions (one kind above its
+        /// level) and shells, and its
         /// money.
         /// </summary>
         public static readonly ushort[][] StartItems = new ushort[][]
@@ -50,6 +51,7 @@ namespace GameServer.Parts
             new ushort[] { 23104, 1 },
             new ushort[] { 23110, 10 },
             new ushort[] { 23111, 5 },
+            new ushort[] { 23112, 2 },
             new ushort[] { 23120, 3 },
         };
         public const long StartMoney = 1000;
@@ -64,6 +66,211 @@ namespace GameServer.Parts
             this.server = server;
             world = server.World;
             load();
+            server.Game(Code.CQ_MoveFromBagToSuit, CQ_MoveFromBagToSuit);
+            server.Game(Code.CQ_MoveFromSuitToBag, CQ_MoveFromSuitToBag);
+            server.Game(Code.CQ_SellItems, CQ_SellItems);
+            server.Game(Code.QA_DropItem, QA_DropItem);
+            server.Game(Code.CQ_UsePotion, CQ_UsePotion);
+            server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+        }
+
+        /// <summary>
+        /// Each character's item quick slots: the item row registered in each slot.
+        /// </summary>
+        public static Dictionary<long, Dictionary<byte, ushort>> QuickSlotTree = new Dictionary<long, Dictionary<byte, ushort>>();
+
+        /// <summary>
+        /// Registers an item row that the bag holds in a quick slot.
+        /// </summary>
+        private string CQ_SetQuickSlot(Session session, Reader reader)
+        {
+            byte slot;
+            ushort index;
+            reader.Read(out slot);
+            reader.Read(out index);
+            Character character = session.Character;
+            if (0 == Total(character, index))
+            {
+                return session.Refuse(Code.SA_SetQuickSlot, World.ErrorUnknown, "no item " + index + " in the bag");
+            }
+            if (false == QuickSlotTree.ContainsKey(character.No))
+            {
+                QuickSlotTree[character.No] = new Dictionary<byte, ushort>();
+            }
+            QuickSlotTree[character.No][slot] = index;
+            Writer writer = Session.Ack(Code.SA_SetQuickSlot);
+            writer.Write(slot);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} puts {1} in quick slot {2}", character.Name, index, slot);
+        }
+
+        /// <summary>
+        /// Drinks one of a bag potion of the character's level: health and mana rise by the row's
+        /// amounts, up to the world's maximum, and the client is told its new health and mana.
+        /// </summary>
+        private string CQ_UsePotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item || (0 == RowTree[item.Index].Health && 0 == RowTree[item.Index].Mana))
+            {
+                return session.Refuse(Code.SA_UsePotion, World.ErrorUnknown, "no such potion " + itemNo);
+            }
+            Row row = RowTree[item.Index];
+            if (character.Level < row.Level)
+            {
+                return session.Refuse(Code.SA_UsePotion, World.ErrorUnknown, "level " + character.Level + " below " + row.Level);
+            }
+            long health = character.Health;
+            character.Health = Math.Min(world.StartHealth, character.Health + row.Health);
+            character.Mana = Math.Min(world.StartMana, character.Mana + row.Mana);
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+
+            Writer resource = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Resource);
+            resource.Write(character.Handle);
+            resource.Write(character.Health);
+            resource.Write(character.Mana);       // mana, mana spent
+            resource.Write(0);
+            resource.Write((ushort)0);            // skill point, chakra, experience, gold, timers
+            resource.Write((byte)0);
+            resource.Write(0L);
+            resource.Write(0);
+            resource.Write(0UL);
+            resource.Write(0UL);
+            session.Send(resource);
+            session.Send(Session.Ack(Code.SA_UsePotion));
+            return string.Format("{0} drinks {1}, health {2} to {3}, mana {4}", character.Name, item.Index, health, character.Health, character.Mana);
+        }
+
+        /// <summary>
+        /// Throws a bag item away, all of its stack; the answer names its row.
+        /// </summary>
+        private string QA_DropItem(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item)
+            {
+                return session.Refuse(Code.QA_DropItem, World.ErrorUnknown, "no such item " + itemNo);
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, item, item.Count, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_DropItem);
+            writer.Write((int)item.Index);
+            session.Send(writer);
+            return string.Format("{0} dropped {1} x{2}", character.Name, item.Index, item.Count);
+        }
+
+        /// <summary>
+        /// Sells the picked bag items (each with the count picked) for their rows' sell price.
+        /// </summary>
+        private string CQ_SellItems(Session session, Reader reader)
+        {
+            ushort count;
+            reader.Read(out count);
+            List<KeyValuePair<Item, int>> pairs = new List<KeyValuePair<Item, int>>();
+            Character character = session.Character;
+            for (int i = 0; i < count; i++)
+            {
+                ulong itemNo;
+                int stackCount;
+                reader.Read(out itemNo);
+                reader.Read(out stackCount);
+                Item item = Search(character.Bag, itemNo);
+                if (null == item || stackCount < 1 || stackCount > item.Count)
+                {
+                    return session.Refuse(Code.SA_SellItems, World.ErrorUnknown, "no " + stackCount + " of item " + itemNo + " to sell");
+                }
+                pairs.Add(new KeyValuePair<Item, int>(item, stackCount));
+            }
+            Transaction transaction = new Transaction(character);
+            long price = 0;
+            foreach (KeyValuePair<Item, int> pair in pairs)
+            {
+                price += (long)RowTree[pair.Key.Index].SellPrice * pair.Value;
+                Take(character, pair.Key, pair.Value, transaction);
+            }
+            character.Money += price;
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_SellItems));
+            return string.Format("{0} sold {1} items for {2}, money {3}", character.Name, pairs.Count, price, character.Money);
+        }
+
+        /// <summary>
+        /// Puts on a bag equipment in that slot of its parts; what was worn there goes to the bag.
+        /// </summary>
+        private string CQ_MoveFromBagToSuit(Session session, Reader reader)
+        {
+            ulong itemNo;
+            byte offset;
+            reader.Read(out itemNo);
+            reader.Read(out offset);
+
+            Character character = session.Character;
+            Item item = Search(character.Bag, itemNo);
+            if (null == item || false == RowTree[item.Index].Equip || offset >= RowTree[item.Index].PartsCount)
+            {
+                return session.Refuse(Code.SA_MoveFromBagToSuit, World.ErrorUnknown, "no such equipment " + itemNo + " for slot " + offset);
+            }
+            Transaction transaction = new Transaction(character);
+            Item worn = character.Suit.Find(each => each.Offset == offset && RowTree.ContainsKey(each.Index) && RowTree[each.Index].Parts == RowTree[item.Index].Parts);
+            if (null != worn)
+            {
+                character.Suit.Remove(worn);
+                transaction.RemoveFromSuit(worn);
+                transaction.InsertIntoClipboard();
+            }
+            character.Bag.Remove(item);
+            transaction.RemoveFromBag(item);
+            item.Offset = offset;
+            character.Suit.Add(item);
+            transaction.InsertIntoSuit(offset);
+            if (null != worn)
+            {
+                transaction.RemoveFromClipboard();
+                character.Bag.Add(worn);
+                transaction.InsertIntoBag();
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromBagToSuit));
+            return string.Format("{0} wears {1} in {2} slot {3}{4}", character.Name, item.Index, RowTree[item.Index].Parts, offset, null == worn ? string.Empty : ", " + worn.Index + " back to the bag");
+        }
+
+        /// <summary>
+        /// Takes off a worn equipment into the bag, if the bag has a free slot.
+        /// </summary>
+        private string CQ_MoveFromSuitToBag(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+
+            Character character = session.Character;
+            Item item = Search(character.Suit, itemNo);
+            if (null == item)
+            {
+                return session.Refuse(Code.SA_MoveFromSuitToBag, World.ErrorUnknown, "no such worn item " + itemNo);
+            }
+            if (character.Bag.Count >= character.BagSize)
+            {
+                return session.Refuse(Code.SA_MoveFromSuitToBag, World.ErrorUnknown, "bag full");
+            }
+            Transaction transaction = new Transaction(character);
+            character.Suit.Remove(item);
+            transaction.RemoveFromSuit(item);
+            character.Bag.Add(item);
+            transaction.InsertIntoBag();
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromSuitToBag));
+            return string.Format("{0} takes off {1} into the bag", character.Name, item.Index);
         }
 
         private static List<Dictionary<string, string>> sheet(string name)
