@@ -5,6 +5,45 @@ namespace AssemblyCSharp.Tests
 {
     public class EventTests
     {
+        // A new character's first field entry of the day takes the first day of the new user's
+        // attendance (its snail shells into the bag); the menu's event entry opens the combined duty
+        // popup on its attendance tab, whose board lists the seven days with today's taken.
+        [Fact]
+        public void TheFirstEntryOfTheDayTakesTheAttendanceDay()
+        {
+            Isolated.Run(typeof(EventTests), nameof(Attend));
+        }
+
+        private static void Attend()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Assert.True(Play.ServerSaid("Hero1 attends day 1: item 23120 x2"));
+                var shell = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23120);
+                Assert.Equal(3 + 2, Logic.Static.Entity.User.Bag.SortTree[shell].StackCount);
+
+                Play.Tap("MenuButton");
+                Play.Tap("Event/Button");
+                Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control, "the combined duty popup");
+                NGameObject.NControl.NCombinedDuty.NEvent.Attendance attendance = field.CombinedDutyPopup.Control.Event.Attendance;
+                Assert.True(attendance.gameObject.activeSelf);
+                Assert.True(attendance.Popup.gameObject.activeSelf);
+                var days = attendance.Popup.Days;
+                Assert.Equal("2", days[0].ItemCount.Label.text);
+                Assert.True(days[0].AttendentMark.activeSelf);
+                Assert.True(days[0].TodayHighlight.activeSelf);
+                Assert.False(days[1].AttendentMark.activeSelf);
+                Assert.Equal("100", days[1].ItemCount.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // The option window's coupon button opens the coupon popup; a typed serial that the server
         // stand-in knows gives its money and potions into the bag and the success view shows; the
         // same serial again is refused with its message and the input view stays.

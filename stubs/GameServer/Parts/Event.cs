@@ -1,11 +1,15 @@
 // Stands in for the game server's event part (the event packets of Logic.NProtocol.NState.NRun.NOperate):
-// the coupon, whose serials the stand-in knows (each gives money and items of the shipped tables into
+// the new user's attendance (its table of days, and on the first field entry of a day the next day
+// taken: its money or items into the bag, a second entry that day takes none; the days sent as
+// SN_AttendanceDayAfterDay reads them), and the coupon, whose serials the stand-in knows (each gives money and items of the shipped tables into
 // the bag once an account); an unknown serial, one the account used already, or a bag without room is
 // refused with its code.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Operate;
+using AttachType = Logic.NFeature.NProperty.Mail.AttachType;
 
 namespace GameServer.Parts
 {
@@ -26,7 +30,39 @@ namespace GameServer.Parts
             { "WELCOME2024", new int[] { 1000, 23111, 5 } },
         };
 
+        /// <summary>
+        /// The new user's attendance table (index in the event range): each day's attach type
+        /// (AttachType: money or item), key and value.
+        /// </summary>
+        public const uint AttendanceIndex = 24600u;
+        private static readonly int[][] attendanceDays = new int[][]
+        {
+            new int[] { AttachType.Item, 23120, 2 },
+            new int[] { AttachType.BagMoney, 0, 100 },
+            new int[] { AttachType.Item, 23111, 3 },
+            new int[] { AttachType.BagMoney, 0, 200 },
+            new int[] { AttachType.Item, 23120, 5 },
+            new int[] { AttachType.Item, 23111, 5 },
+            new int[] { AttachType.BagMoney, 0, 500 },
+        };
+
+        /// <summary>
+        /// The table's version, its days written out, so that a client keeping an older one reads it anew.
+        /// </summary>
+        private static readonly string attendanceVersion = string.Join(".", attendanceDays.Select(day => string.Join(",", day)));
+
+        /// <summary>
+        /// An account's attendance: when it started, the days taken and the date of the last.
+        /// </summary>
+        private class Attendance
+        {
+            public DateTime Start;
+            public List<int> Days = new List<int>();
+            public DateTime Last;
+        }
+
         private Server server;
+        private Dictionary<string, Attendance> attendanceTree = new Dictionary<string, Attendance>();
         /// <summary>
         /// The serials each account (by login ID) has used.
         /// </summary>
@@ -36,6 +72,108 @@ namespace GameServer.Parts
         {
             this.server = server;
             server.Game(Code.QA_Coupon, QA_Coupon);
+            server.Game(Code.QA_ReadAttendanceDayAfterDay, QA_ReadAttendanceDayAfterDay);
+            server.OnJoinField(attend);
+        }
+
+        /// <summary>
+        /// The attendance table, unless the client holds its version already.
+        /// </summary>
+        private string QA_ReadAttendanceDayAfterDay(Session session, Reader reader)
+        {
+            string version;
+            reader.Read(out version);
+            Writer writer = Session.Ack(Code.QA_ReadAttendanceDayAfterDay);
+            if (attendanceVersion == version)
+            {
+                writer.Write(false);
+                session.Send(writer);
+                return "the client's table is current";
+            }
+            writer.Write(true);
+            writer.Write(attendanceVersion);
+            writer.Write(1u);
+            writer.Write(AttendanceIndex);
+            writer.Write(DateTime.Now.Date.AddDays(30));
+            writer.Write((uint)attendanceDays.Length);
+            for (int i = 0; i < attendanceDays.Length; ++i)
+            {
+                writer.Write(i + 1);
+                writer.Write(attendanceDays[i][0]);
+                writer.Write(attendanceDays[i][1]);
+                writer.Write(attendanceDays[i][2]);
+                writer.Write(6 == i + 1);     // hot day
+                writer.Write(false);          // special day
+            }
+            session.Send(writer);
+            return string.Format("table {0} of {1} days", AttendanceIndex, attendanceDays.Length);
+        }
+
+        /// <summary>
+        /// On the first field entry of a day, the next day of the table is taken (its reward into
+        /// the bag when it fits); then the days taken, with a notice when one was taken now.
+        /// </summary>
+        private void attend(Session session)
+        {
+            Character character = session.Character;
+            Attendance attendance;
+            if (false == attendanceTree.TryGetValue(session.Account.ID, out attendance))
+            {
+                attendance = new Attendance();
+                attendance.Start = DateTime.Now.Date;
+                attendanceTree[session.Account.ID] = attendance;
+            }
+            string note;
+            bool taken = false;
+            if (attendance.Last == DateTime.Now.Date)
+            {
+                note = string.Format("{0} attended today already, day {1}", character.Name, attendance.Days.Count);
+            }
+            else if (attendance.Days.Count >= attendanceDays.Length)
+            {
+                note = string.Format("{0} attended every day", character.Name);
+            }
+            else
+            {
+                int[] day = attendanceDays[attendance.Days.Count];
+                Items.Transaction transaction = new Items.Transaction(character);
+                if (AttachType.Item == day[0] && false == Items.Fits(character, (ushort)day[1], day[2]))
+                {
+                    note = string.Format("{0}'s bag has no room for day {1}", character.Name, attendance.Days.Count + 1);
+                }
+                else
+                {
+                    if (AttachType.Item == day[0])
+                    {
+                        Items.Put(server.World, character, (ushort)day[1], day[2], transaction);
+                    }
+                    else
+                    {
+                        character.Money += day[2];
+                        transaction.SetMoney(character.Money);
+                    }
+                    transaction.Send(session);
+                    attendance.Days.Add(attendance.Days.Count + 1);
+                    attendance.Last = DateTime.Now.Date;
+                    taken = true;
+                    note = string.Format("{0} attends day {1}: {2}", character.Name, attendance.Days.Count, AttachType.Item == day[0] ? string.Format("item {0} x{1}", day[1], day[2]) : "money " + character.Money);
+                }
+            }
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.User.SN_AttendanceDayAfterDay);
+            writer.Write((int)AttendanceIndex);
+            writer.Write(attendance.Days.Count);
+            writer.Write(attendance.Start);
+            foreach (int index in attendance.Days)
+            {
+                writer.Write(index);
+            }
+            writer.Write(taken);
+            if (taken)
+            {
+                writer.Write(DateTime.Now.Date.AddDays(1));
+            }
+            session.Send(writer);
+            Console.WriteLine(string.Format("{0} {1} Attendance: {2}", session.Kind, session.Peer, note));
         }
 
         /// <summary>
