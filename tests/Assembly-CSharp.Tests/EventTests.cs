@@ -44,6 +44,42 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The menu's package entry opens the package shop on its level reward tab: the level 1
+        // reward is due and taken (its gold leaf to the character), then the level 5 one shows,
+        // which the server refuses below that level with its message.
+        [Fact]
+        public void ALevelRewardIsTakenAtItsLevelAndRefusedBelow()
+        {
+            Isolated.Run(typeof(EventTests), nameof(TakeLevelRewards));
+        }
+
+        private static void TakeLevelRewards()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("Package/Button");
+                Play.Until(() => null != field.LevelRewardPopup && null != field.LevelRewardPopup.Control, "the level reward popup");
+                NGameObject.NControl.LevelRewardPopup popup = field.LevelRewardPopup.Control;
+                Assert.Equal("1", popup.TextLevelGoal.Label.text);
+
+                Play.Tap("BtnLevelReward");
+                Play.Until(() => 10 == Logic.Static.Entity.User.Bag.GoldLeaf && "5" == popup.TextLevelGoal.Label.text, "the level 1 reward taken");
+                Assert.True(Play.ServerSaid("Hero1 took level reward 24600: gold leaf 10"));
+
+                Play.Tap("BtnLevelReward");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Your level is too low for this reward."), "the level message");
+                Assert.Equal(10, Logic.Static.Entity.User.Bag.GoldLeaf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // The option window's coupon button opens the coupon popup; a typed serial that the server
         // stand-in knows gives its money and potions into the bag and the success view shows; the
         // same serial again is refused with its message and the input view stays.

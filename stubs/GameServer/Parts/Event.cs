@@ -1,7 +1,8 @@
 // Stands in for the game server's event part (the event packets of Logic.NProtocol.NState.NRun.NOperate):
 // the new user's attendance (its table of days, and on the first field entry of a day the next day
 // taken: its money or items into the bag, a second entry that day takes none; the days sent as
-// SN_AttendanceDayAfterDay reads them), and the coupon, whose serials the stand-in knows (each gives money and items of the shipped tables into
+// SN_AttendanceDayAfterDay reads them), the level rewards of the shipped LevelReward sheet (each
+// taken once an account, at its level, its gold leaf to the character), and the coupon, whose serials the stand-in knows (each gives money and items of the shipped tables into
 // the bag once an account); an unknown serial, one the account used already, or a bag without room is
 // refused with its code.
 using System;
@@ -21,6 +22,8 @@ namespace GameServer.Parts
         public const uint ErrorCouponUnknown = 0x10036001u;
         public const uint ErrorCouponUsed = 0x10036002u;
         public const uint ErrorCouponBagFull = 0x10036003u;
+        public const uint ErrorLevelRewardTaken = 0x10036011u;
+        public const uint ErrorLevelRewardLevel = 0x10036012u;
 
         /// <summary>
         /// The known serials: money, item row and count.
@@ -64,6 +67,13 @@ namespace GameServer.Parts
         private Server server;
         private Dictionary<string, Attendance> attendanceTree = new Dictionary<string, Attendance>();
         /// <summary>
+        /// The level reward rows by index: level and gold leaf; the rewards each account has taken,
+        /// and each character's gold leaf.
+        /// </summary>
+        private Dictionary<int, int[]> levelRewardTree = new Dictionary<int, int[]>();
+        private Dictionary<string, List<int>> levelRewardTakenTree = new Dictionary<string, List<int>>();
+        private Dictionary<long, long> goldLeafTree = new Dictionary<long, long>();
+        /// <summary>
         /// The serials each account (by login ID) has used.
         /// </summary>
         private Dictionary<string, HashSet<string>> usedTree = new Dictionary<string, HashSet<string>>();
@@ -74,6 +84,76 @@ namespace GameServer.Parts
             server.Game(Code.QA_Coupon, QA_Coupon);
             server.Game(Code.QA_ReadAttendanceDayAfterDay, QA_ReadAttendanceDayAfterDay);
             server.OnJoinField(attend);
+            foreach (Dictionary<string, string> row in Sheet.Read("LevelReward"))
+            {
+                levelRewardTree[int.Parse(row["Index"])] = new int[] { int.Parse(row["Level"]), int.Parse(row["GoldLeaf"]) };
+            }
+            server.Game(Code.QA_ReadLevelReward, QA_ReadLevelReward);
+            server.Game(Code.QA_LevelReward, QA_LevelReward);
+        }
+
+        private List<int> levelRewardTaken(Session session)
+        {
+            List<int> taken;
+            if (false == levelRewardTakenTree.TryGetValue(session.Account.ID, out taken))
+            {
+                taken = new List<int>();
+                levelRewardTakenTree[session.Account.ID] = taken;
+            }
+            return taken;
+        }
+
+        /// <summary>
+        /// The level rewards the account has taken.
+        /// </summary>
+        private string QA_ReadLevelReward(Session session, Reader reader)
+        {
+            List<int> taken = levelRewardTaken(session);
+            Writer writer = Session.Ack(Code.QA_ReadLevelReward);
+            writer.Write(taken.Count);
+            foreach (int index in taken)
+            {
+                writer.Write(index);
+            }
+            session.Send(writer);
+            return string.Format("{0} level rewards taken", taken.Count);
+        }
+
+        /// <summary>
+        /// Takes a level reward at the character's level, once an account: its gold leaf to the
+        /// character, then the answer with the reward's index.
+        /// </summary>
+        private string QA_LevelReward(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            Character character = session.Character;
+            int[] reward;
+            if (null == character || false == levelRewardTree.TryGetValue(index, out reward))
+            {
+                return session.Refuse(Code.QA_LevelReward, World.ErrorUnknown, "no level reward " + index);
+            }
+            List<int> taken = levelRewardTaken(session);
+            if (taken.Contains(index))
+            {
+                return session.Refuse(Code.QA_LevelReward, ErrorLevelRewardTaken, "level reward " + index + " taken already");
+            }
+            if (character.Level < reward[0])
+            {
+                return session.Refuse(Code.QA_LevelReward, ErrorLevelRewardLevel, string.Format("level {0} below {1} for level reward {2}", character.Level, reward[0], index));
+            }
+            taken.Add(index);
+            long goldLeaf;
+            goldLeafTree.TryGetValue(character.No, out goldLeaf);
+            goldLeaf += reward[1];
+            goldLeafTree[character.No] = goldLeaf;
+            Writer adjust = new Writer(Logic.NProtocol.NCode.Game.Join.SN_AdjustGoldLeaf);
+            adjust.Write(goldLeaf);
+            session.Send(adjust);
+            Writer writer = Session.Ack(Code.QA_LevelReward);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} took level reward {1}: gold leaf {2}", character.Name, index, goldLeaf);
         }
 
         /// <summary>
