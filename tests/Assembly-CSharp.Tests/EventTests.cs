@@ -80,6 +80,38 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The option window's game center button connects through the sign-in stand-in, which
+        // answers that the network is unavailable: the connection failed message shows and the
+        // button stays the disconnected one.
+        [Fact]
+        public void TheGameCenterConnectFailsWithItsMessage()
+        {
+            Isolated.Run(typeof(EventTests), nameof(ConnectTheGameCenter));
+        }
+
+        private static void ConnectTheGameCenter()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != field.NewOption && null != field.NewOption.Control, "the option window");
+                NGameObject.NControl.NNewOption.Info info = field.NewOption.Control.Info;
+                Assert.True(info.BtnGoogleGameCenterDisconnected.gameObject.activeSelf);
+
+                Play.Tap("BtnGoogleGameCenterDisconnected");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Google Play Games could not connect."), "the connection failed message");
+                Assert.True(info.BtnGoogleGameCenterDisconnected.gameObject.activeSelf);
+                Assert.False(info.BtnGoogleGameCenterConnected.gameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // The option window's coupon button opens the coupon popup; a typed serial that the server
         // stand-in knows gives its money and potions into the bag and the success view shows; the
         // same serial again is refused with its message and the input view stays.
