@@ -64,5 +64,69 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+        // A character in no guild finds a guild (made by a second player) among the recommended,
+        // its join button and the popup's ok ask to join, and once the leader accepts the window
+        // shows the guild; its leave button opens the leave popup, whose ok stays disabled (and
+        // only closes it) until all five boxes are ticked, then it leaves and the window is back on
+        // the search.
+        [Fact]
+        public void AGuildIsJoinedAndLeft()
+        {
+            Isolated.Run(typeof(GuildTests), nameof(JoinAndLeave));
+        }
+
+        private static void JoinAndLeave()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                var create = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
+                create.Write("Dragons");
+                second.Send(create);
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && 1 == field.GuildMenu.Control.SearchGroup.SearchList.ListItem.Count, "the guild recommended");
+                Play.Tap("Item(Clone)/JoinButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the join popup");
+                Play.Tap("guildsearchpopup(Clone)/JoinGroup/FirstJoinOkButton");
+                Play.Until(() => 1UL == Logic.Static.Entity.User.Property.Guilder.JoiningGuildNo, "the request to join");
+                Assert.True(Play.ServerSaid("QA_RequestJoin: Hero1 asks to join Dragons"));
+
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_JoinList);
+                var accept = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptJoin);
+                accept.Write((ulong)Logic.Static.Entity.User.Property.Player.CharNo);
+                accept.Write("Hero1");
+                second.Send(accept);
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the guild joined");
+                Assert.Equal("Hero2", info.GuildMasterName.Label.text);
+                Assert.Equal(2, Logic.Static.Entity.User.Property.Guilder.Guild.GuilderTree.Count);
+
+                Play.Tap("InfoGroup/ExitButton");
+                Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the leave popup");
+                Play.Tap("OkDisableButton");
+                Assert.Null(field.GuildManagePopup);
+                Assert.NotNull(Logic.Static.Entity.User.Property.Guilder.Guild);
+
+                Play.Tap("InfoGroup/ExitButton");
+                Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the leave popup again");
+                foreach (string box in new[] { "M", "A", "P", "L", "E" })
+                {
+                    Play.Tap("ExitGroup/" + box + "Button");
+                }
+                Play.Tap("ExitGroup/OkButton");
+                Play.Until(() => null == Logic.Static.Entity.User.Property.Guilder.Guild && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild left");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Exit: ")));
+                Assert.True(Play.ServerSaid("QA_Exit: Hero1 leaves Dragons, 1 member(s)"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace AssemblyCSharp.Tests
     {
         // A second player through the server stand-in, in the game's own packets: it logs in, joins
         // the channel that the game plays in, creates a character and stands in the same world.
-        private class Second
+        internal class Second
         {
             private readonly Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
             private byte[] received = new byte[0];

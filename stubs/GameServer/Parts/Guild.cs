@@ -1,7 +1,8 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
 // world, a character's guild (or none) sent as it joins the field, the recommended and named guild
-// searches with each guild's leader, and the creation of a guild for the account's cristals (the
-// GuildCondition sheet's Create.Cash), its creator its leader.
+// searches with each guild's leader, the creation of a guild for the account's cristals (the
+// GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
+// requests and acceptance, and a member's leaving.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -15,6 +16,7 @@ namespace GameServer.Parts
         /// Grades as Logic.NFeature.Guild.Guilder.EGrade has them.
         /// </summary>
         private const int GradeLeader = 0;
+        private const int GradeNormal = 1;
 
         private class Member
         {
@@ -34,6 +36,10 @@ namespace GameServer.Parts
             public bool Joinable = true;
             public int JoinLevel = 1;
             public List<Member> Members = new List<Member>();
+            /// <summary>
+            /// Those asking to join, and since when.
+            /// </summary>
+            public Dictionary<Character, DateTime> Requests = new Dictionary<Character, DateTime>();
         }
 
         private Server server;
@@ -60,6 +66,12 @@ namespace GameServer.Parts
             server.Game(Code.QA_SearchName, QA_SearchName);
             server.Game(Code.QA_SearchRanking, QA_SearchRanking);
             server.Game(Code.QA_CheckNotConnectLeader, QA_CheckNotConnectLeader);
+            server.Game(Code.QA_ReadOfflineView, QA_ReadOfflineView);
+            server.Game(Code.QA_RequestJoin, QA_RequestJoin);
+            server.Game(Code.CN_JoinList, CN_JoinList);
+            server.Game(Code.QA_ReadJoinView, QA_ReadJoinView);
+            server.Game(Code.QA_AcceptJoin, QA_AcceptJoin);
+            server.Game(Code.QA_Exit, QA_Exit);
             server.OnJoinField(sendInfo);
         }
 
@@ -74,9 +86,31 @@ namespace GameServer.Parts
             return maxGuilderCount.TryGetValue(group.Level, out count) ? count : 0;
         }
 
+        private Session sessionOf(Character character)
+        {
+            return server.Sessions(EKind.Game).Find(session => session.Character == character);
+        }
+
         private bool online(Character character)
         {
-            return server.Sessions(EKind.Game).Exists(session => session.Character == character);
+            return null != sessionOf(character);
+        }
+
+        private Character characterOf(Group group, ulong charNo, bool asking)
+        {
+            if (asking)
+            {
+                foreach (Character character in group.Requests.Keys)
+                {
+                    if ((ulong)character.No == charNo)
+                    {
+                        return character;
+                    }
+                }
+                return null;
+            }
+            Member member = group.Members.Find(m => (ulong)m.Character.No == charNo);
+            return (null != member) ? member.Character : null;
         }
 
         /// <summary>
@@ -87,8 +121,9 @@ namespace GameServer.Parts
             Group group = groupOf(session.Character);
             if (null == group)
             {
+                Group asked = groups.Find(other => other.Requests.ContainsKey(session.Character));
                 Writer empty = new Writer(Code.SN_Empty);
-                empty.Write(0UL);
+                empty.Write(null != asked ? asked.No : 0UL);
                 session.Send(empty);
                 return;
             }
@@ -268,6 +303,190 @@ namespace GameServer.Parts
             session.Send(Session.Ack(Code.QA_Create));
             session.Send(write(new Writer(Code.SN_Join), created));
             return string.Format("{0} creates guild {1} \"{2}\" for {3} cristals, cristals {4}", character.Name, created.No, name, price, session.Account.Cash);
+        }
+
+        /// <summary>
+        /// A member's view (Logic.NFeature.Guild.CharacterView) after its number.
+        /// </summary>
+        private string QA_ReadOfflineView(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Character member = (null != group) ? characterOf(group, charNo, false) : null;
+            if (null == member)
+            {
+                return session.Refuse(Code.QA_ReadOfflineView, World.ErrorUnknown, "no member " + charNo);
+            }
+            Writer writer = Session.Ack(Code.QA_ReadOfflineView);
+            writer.Write(charNo);
+            writeView(writer, member);
+            session.Send(writer);
+            return string.Format("{0} reads member {1}", session.Character.Name, member.Name);
+        }
+
+        /// <summary>
+        /// Asks to join a guild: the answer with its number; its leader, if connected, gets the list
+        /// of requests.
+        /// </summary>
+        private string QA_RequestJoin(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            Character character = session.Character;
+            Group group = groups.Find(g => g.No == guildNo);
+            if (null == character || null == group)
+            {
+                return session.Refuse(Code.QA_RequestJoin, World.ErrorUnknown, "no guild " + guildNo);
+            }
+            if (null != groupOf(character))
+            {
+                return session.Refuse(Code.QA_RequestJoin, World.ErrorUnknown, character.Name + " is in a guild");
+            }
+            if (group.Members.Count >= maxCount(group))
+            {
+                return session.Refuse(Code.QA_RequestJoin, World.ErrorUnknown, group.Name + " is full");
+            }
+            foreach (Group other in groups)
+            {
+                other.Requests.Remove(character);
+            }
+            group.Requests[character] = DateTime.Now;
+            Writer writer = Session.Ack(Code.QA_RequestJoin);
+            writer.Write(guildNo);
+            session.Send(writer);
+            Session leader = sessionOf(group.Members[0].Character);
+            if (null != leader)
+            {
+                sendJoinList(leader, group);
+            }
+            return string.Format("{0} asks to join {1}", character.Name, group.Name);
+        }
+
+        /// <summary>
+        /// SN_JoinList: the guild's requests follow (the flag), each its character and time.
+        /// </summary>
+        private void sendJoinList(Session session, Group group)
+        {
+            Writer writer = Session.Ack(Code.SN_JoinList);
+            writer.Write(true);
+            writer.Write((uint)group.Requests.Count);
+            foreach (KeyValuePair<Character, DateTime> request in group.Requests)
+            {
+                writer.Write((ulong)request.Key.No);
+                writer.Write(request.Value);
+            }
+            session.Send(writer);
+        }
+
+        private string CN_JoinList(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return "no guild";
+            }
+            sendJoinList(session, group);
+            return string.Format("{0} reads {1} request(s) to join {2}", session.Character.Name, group.Requests.Count, group.Name);
+        }
+
+        private string QA_ReadJoinView(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Character asking = (null != group) ? characterOf(group, charNo, true) : null;
+            if (null == asking)
+            {
+                return session.Refuse(Code.QA_ReadJoinView, World.ErrorUnknown, "no request of " + charNo);
+            }
+            Writer writer = Session.Ack(Code.QA_ReadJoinView);
+            writer.Write(charNo);
+            writeView(writer, asking);
+            session.Send(writer);
+            return string.Format("{0} reads the request of {1}", session.Character.Name, asking.Name);
+        }
+
+        /// <summary>
+        /// The leader takes one asking in: the answer; the new member gets its guild (SN_Join), the
+        /// other connected members the new one (SN_Insert).
+        /// </summary>
+        private string QA_AcceptJoin(Session session, Reader reader)
+        {
+            ulong charNo;
+            string name;
+            reader.Read(out charNo);
+            reader.Read(out name);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_AcceptJoin, World.ErrorUnknown, "not a guild's leader");
+            }
+            Character joiner = characterOf(group, charNo, true);
+            if (null == joiner || null != groupOf(joiner))
+            {
+                return session.Refuse(Code.QA_AcceptJoin, World.ErrorUnknown, "no request of " + charNo);
+            }
+            group.Requests.Remove(joiner);
+            Member member = new Member { Character = joiner, Grade = GradeNormal, JoinTime = DateTime.Now };
+            group.Members.Add(member);
+            Writer writer = Session.Ack(Code.QA_AcceptJoin);
+            writer.Write(charNo);
+            writer.Write(joiner.Name);
+            session.Send(writer);
+            foreach (Member other in group.Members)
+            {
+                Session otherSession = sessionOf(other.Character);
+                if (null == otherSession)
+                {
+                    continue;
+                }
+                if (other == member)
+                {
+                    otherSession.Send(write(new Writer(Code.SN_Join), group));
+                    continue;
+                }
+                Writer insert = new Writer(Code.SN_Insert);
+                insert.Write(charNo);
+                insert.Write(member.Grade);
+                insert.Write(member.Point);
+                insert.Write(member.JoinTime);
+                insert.Write(joiner.LastLoginTime);
+                insert.Write(member.JoinTime);
+                otherSession.Send(insert);
+            }
+            return string.Format("{0} takes {1} into {2}, {3} member(s)", session.Character.Name, joiner.Name, group.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// A member (not the leader) leaves: the answer, SN_Exit to it, SN_Remove to the others
+        /// connected.
+        /// </summary>
+        private string QA_Exit(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_Exit, World.ErrorUnknown, "no guild");
+            }
+            if (group.Members[0].Character == session.Character)
+            {
+                return session.Refuse(Code.QA_Exit, World.ErrorUnknown, "the leader does not leave");
+            }
+            group.Members.RemoveAll(m => m.Character == session.Character);
+            session.Send(Session.Ack(Code.QA_Exit));
+            session.Send(new Writer(Code.SN_Exit));
+            foreach (Member other in group.Members)
+            {
+                Session otherSession = sessionOf(other.Character);
+                if (null != otherSession)
+                {
+                    Writer remove = new Writer(Code.SN_Remove);
+                    remove.Write((ulong)session.Character.No);
+                    otherSession.Send(remove);
+                }
+            }
+            return string.Format("{0} leaves {1}, {2} member(s)", session.Character.Name, group.Name, group.Members.Count);
         }
     }
 }

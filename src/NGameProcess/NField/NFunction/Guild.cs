@@ -327,6 +327,8 @@ namespace NGameProcess.NField.NFunction
                     continue;
                 item.Guilder = null;
                 item.Joiner = joiner;
+                item.AcceptButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.AcceptJoin();
+                item.AcceptButton.SetReturnKey(item);
                 item.GuilderSet.SetActive(false);
                 item.JoinerSet.SetActive(true);
                 SetJoinerItem(item, joiner);
@@ -510,6 +512,8 @@ namespace NGameProcess.NField.NFunction
                 if (null == item)
                     continue;
                 item.SearchInfo = info;
+                item.JoinButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup.Join();
+                item.JoinButton.SetReturnKey(item);
                 item.NameText.SetText(info.guildName, false);
                 item.LevelText.SetText((null != info.guildLevel) ? info.guildLevel.Index.Value.ToString() : string.Empty, false);
                 item.CountText.SetText(string.Format("{0}/{1}", info.guildGuilderCount, info.guildMaxGuilderCount), false);
