@@ -128,5 +128,66 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+        // The leader's join tab lists a second player's request and its accept takes it in; the
+        // disband button then shows the fail notice while another is in the guild (and nothing is
+        // sent), and once the other has left it disbands the guild, the window back on the search.
+        [Fact]
+        public void TheLeaderAcceptsAndDisbandsWhenAlone()
+        {
+            Isolated.Run(typeof(GuildTests), nameof(AcceptAndDisband));
+        }
+
+        private static void AcceptAndDisband()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+
+                var second = PartyTests.Second.Enter("Hero2");
+                var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/Join");
+                var list = field.GuildMenu.Control.InfoGroup.GuilderList;
+                Play.Until(() => 1 == list.ListItem.Count && (list.ListItem[0].Item as NGameObject.NControl.NGuildMenu.GuilderListItem).NameText.Label.text == "Hero2", "Hero2's request shown");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count && 0 == guild.JoinTree.Count, "Hero2 taken in");
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+
+                Play.Tap("InfoGroup/DestroyButton");
+                Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the disband popup");
+                Assert.True(field.GuildManagePopup.Control.DestroyFailGroup.gameObject.activeSelf);
+                Play.Tap("DestroyFailGroup/OkButton");
+                Assert.Null(field.GuildManagePopup);
+
+                second.Send(new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Exit));
+                Play.Until(() => 1 == guild.GuilderTree.Count, "Hero2 gone");
+                Play.Tap("InfoGroup/DestroyButton");
+                Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the disband popup again");
+                foreach (string box in new[] { "M", "A", "P", "L", "E" })
+                {
+                    Play.Tap("DestroyGroup/" + box + "Button");
+                }
+                Play.Tap("DestroyGroup/OkButton");
+                Play.Until(() => null == Logic.Static.Entity.User.Property.Guilder.Guild && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild disbanded");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Destroy: ")));
+                Assert.True(Play.ServerSaid("QA_Destroy: Hero1 disbands Dragons, 0 guild(s) left"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -72,6 +72,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadJoinView, QA_ReadJoinView);
             server.Game(Code.QA_AcceptJoin, QA_AcceptJoin);
             server.Game(Code.QA_Exit, QA_Exit);
+            server.Game(Code.QA_Destroy, QA_Destroy);
             server.OnJoinField(sendInfo);
         }
 
@@ -487,6 +488,25 @@ namespace GameServer.Parts
                 }
             }
             return string.Format("{0} leaves {1}, {2} member(s)", session.Character.Name, group.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The leader disbands its guild, refused while others are in it.
+        /// </summary>
+        private string QA_Destroy(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_Destroy, World.ErrorUnknown, "not a guild's leader");
+            }
+            if (1 < group.Members.Count)
+            {
+                return session.Refuse(Code.QA_Destroy, World.ErrorUnknown, group.Name + " has other members");
+            }
+            groups.Remove(group);
+            session.Send(Session.Ack(Code.QA_Destroy));
+            return string.Format("{0} disbands {1}, {2} guild(s) left", session.Character.Name, group.Name, groups.Count);
         }
     }
 }

@@ -29,6 +29,7 @@ using NGameProcess.NField.NFunction;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NListEditGroup
 {
+    using Close = NGameProcess.NField.NHandler.NControl.NGuildManagePopup.Close;
     /// <summary>
     /// Handler for the disband entry, open only to the guild leader.
     /// </summary>
