@@ -189,5 +189,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+        // The leader's description button opens the edit popup on the keyboard: a text over the
+        // condition's length is refused with the game's message and kept out, a good one goes to
+        // the server and the window shows it.
+        [Fact]
+        public void TheLeaderEditsTheDescription()
+        {
+            Isolated.Run(typeof(GuildTests), nameof(EditDescription));
+        }
+
+        private static void EditDescription()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+
+                Play.Tap("InfoGroup/EditDescButton");
+                Play.Until(() => null != field.GuildEditPopup && null != field.GuildEditPopup.Control, "the edit popup");
+                Play.Type(new string('a', 61));
+                Play.Until(() => LastMessage(field) == "The text is too long.", "the too long message");
+                Assert.Equal(string.Empty, field.GuildEditPopup.Control.DescEditGroup.TextData);
+
+                Play.Tap("guildeditpopup(Clone)/DescEditGroup/InputButton");
+                Play.Type("We hunt snails");
+                Play.Tap("guildeditpopup(Clone)/DescEditGroup/OkButton");
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Until(() => info.DescText.Label.text == "We hunt snails", "the description shown");
+                Assert.Null(field.GuildEditPopup);
+                Assert.True(Play.ServerSaid("QA_ChangeDescription: Hero1 describes Dragons: \"We hunt snails\""));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -73,6 +73,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_AcceptJoin, QA_AcceptJoin);
             server.Game(Code.QA_Exit, QA_Exit);
             server.Game(Code.QA_Destroy, QA_Destroy);
+            server.Game(Code.QA_ChangeDescription, QA_ChangeDescription);
             server.OnJoinField(sendInfo);
         }
 
@@ -507,6 +508,38 @@ namespace GameServer.Parts
             groups.Remove(group);
             session.Send(Session.Ack(Code.QA_Destroy));
             return string.Format("{0} disbands {1}, {2} guild(s) left", session.Character.Name, group.Name, groups.Count);
+        }
+
+        /// <summary>
+        /// The leader changes the description (no longer than the condition allows): the answer, and
+        /// the new description to the connected members.
+        /// </summary>
+        private string QA_ChangeDescription(Session session, Reader reader)
+        {
+            string description;
+            reader.Read(out description);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeDescription, World.ErrorUnknown, "not a guild's leader");
+            }
+            if (description.Length > int.Parse(condition["MaxGuildDescriptionLength"]))
+            {
+                return session.Refuse(Code.QA_ChangeDescription, World.ErrorUnknown, "description too long");
+            }
+            group.Description = description;
+            session.Send(Session.Ack(Code.QA_ChangeDescription));
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null != memberSession)
+                {
+                    Writer writer = new Writer(Code.SN_ChangeDescription);
+                    writer.Write(description);
+                    memberSession.Send(writer);
+                }
+            }
+            return string.Format("{0} describes {1}: \"{2}\"", session.Character.Name, group.Name, description);
         }
     }
 }
