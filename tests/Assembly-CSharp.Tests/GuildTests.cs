@@ -232,5 +232,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+        // The leader's condition button opens the join condition: its level steps stay within the
+        // level table (no step below the first level), and its ok sets the guild's join level.
+        [Fact]
+        public void TheLeaderSetsTheJoinLevel()
+        {
+            Isolated.Run(typeof(GuildTests), nameof(SetJoinLevel));
+        }
+
+        private static void SetJoinLevel()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+
+                Play.Tap("InfoGroup/ConditionButton");
+                Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the condition popup");
+                var level = field.GuildManagePopup.Control.ConditionGroup.Level.Label;
+                Assert.Equal("1", level.text);
+                Play.Tap("ConditionGroup/LevelDownButton");
+                Assert.Equal("1", level.text);
+                Play.Tap("ConditionGroup/LevelUpButton");
+                Play.Tap("ConditionGroup/LevelUpButton");
+                Assert.Equal("3", level.text);
+                Play.Tap("ConditionGroup/OkButton");
+                Play.Until(() => 3 == Logic.Static.Entity.User.Property.Guilder.Guild.guildJoinLevel, "the join level set");
+                Assert.Null(field.GuildManagePopup);
+                Assert.True(Play.ServerSaid("QA_ChangeCondition: Hero1 sets Dragons open from level 3"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

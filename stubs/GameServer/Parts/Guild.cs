@@ -74,6 +74,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_Exit, QA_Exit);
             server.Game(Code.QA_Destroy, QA_Destroy);
             server.Game(Code.QA_ChangeDescription, QA_ChangeDescription);
+            server.Game(Code.QA_ChangeCondition, QA_ChangeCondition);
             server.OnJoinField(sendInfo);
         }
 
@@ -540,6 +541,38 @@ namespace GameServer.Parts
                 }
             }
             return string.Format("{0} describes {1}: \"{2}\"", session.Character.Name, group.Name, description);
+        }
+
+        /// <summary>
+        /// The leader sets who may join (the flag of a client without the guild reform) and from
+        /// which level: the answer, and the condition to the connected members.
+        /// </summary>
+        private string QA_ChangeCondition(Session session, Reader reader)
+        {
+            bool joinable;
+            int level;
+            reader.Read(out joinable);
+            reader.Read(out level);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeCondition, World.ErrorUnknown, "not a guild's leader");
+            }
+            group.Joinable = joinable;
+            group.JoinLevel = level;
+            session.Send(Session.Ack(Code.QA_ChangeCondition));
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null != memberSession)
+                {
+                    Writer writer = new Writer(Code.SN_ChangeCondition);
+                    writer.Write(joinable);
+                    writer.Write(level);
+                    memberSession.Send(writer);
+                }
+            }
+            return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, joinable ? "open" : "closed", level);
         }
     }
 }

@@ -34,6 +34,7 @@ using NGameProcess.NField.NFunction;
 
 namespace NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NListEditGroup
 {
+    using Close = NGameProcess.NField.NHandler.NControl.NGuildManagePopup.Close;
     /// <summary>
     /// Handler for the join condition entry. It opens the shared guild manage popup with only the
     /// condition group showing.
