@@ -90,11 +90,16 @@ namespace GameServer
         /// The suit slot of its parts that it is worn in (the second ring's is 1).
         /// </summary>
         public byte Offset;
+        /// <summary>
+        /// An equipment's stars and whether it is sealed (Parts/Upgrade.cs upgrades it).
+        /// </summary>
+        public int Upgrade;
+        public bool Sealed;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
-        /// stack count of a normal item or the plain state of an equipment (not sealed, not
-        /// upgraded, no options, no potential, no label).
+        /// stack count of a normal item or the state of an equipment (sealed or not, its
+        /// stars, no options, no potential, no label).
         /// </summary>
         public void Write(Swift.Infra.Network.Packet.Writer writer, long ownerNo)
         {
@@ -109,8 +114,8 @@ namespace GameServer
                 writer.Write(Count);
                 return;
             }
-            writer.Write(false);              // sealed
-            writer.Write(0);                  // upgrades
+            writer.Write(Sealed);
+            writer.Write(Upgrade);            // stars
             writer.Write(0);                  // options
             writer.Write(false);              // valued
             writer.Write(0);                  // potential grade, options

@@ -1,0 +1,205 @@
+// Stands in for the game server's item upgrades (the upgrade requests of
+// Logic.NProtocol.NState.NRun.NItem): the star force upgrade of an equipment, for the money of its
+// cost row, rolled by the chances of the client's own upgrade tables (Resources/Table/Item.csv's
+// Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv).
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Item;
+
+namespace GameServer.Parts
+{
+    public class Upgrade : IPart
+    {
+        /// <summary>
+        /// One level of an upgrade: its chances out of 10000 and the mini game's bonus.
+        /// </summary>
+        private class Step
+        {
+            public int Destroy;
+            public int LevelDown;
+            public int KeepLevel;
+            public int NormalSuccess;
+            public int LuckyBonus;
+        }
+
+        /// <summary>
+        /// One level's cost: its money and the option scrolls' item rows.
+        /// </summary>
+        private class Cost
+        {
+            public long Money;
+            public string Luckyday;
+            public string Safety;
+            public string Protect;
+        }
+
+        private Server server;
+        private Random random = new Random();
+        // By item row: its upgrade code, its cost code and its most stars.
+        private Dictionary<ushort, string> upgradeTree = new Dictionary<ushort, string>();
+        private Dictionary<ushort, string> costCodeTree = new Dictionary<ushort, string>();
+        private Dictionary<ushort, int> maxLevelTree = new Dictionary<ushort, int>();
+        // Item row by code, and the lucky day scrolls' rate.
+        private Dictionary<string, ushort> indexTree = new Dictionary<string, ushort>();
+        private Dictionary<string, int> luckyDayTree = new Dictionary<string, int>();
+        // By upgrade (or cost) code and level.
+        private Dictionary<string, Step> stepTree = new Dictionary<string, Step>();
+        private Dictionary<string, Cost> costTree = new Dictionary<string, Cost>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            load();
+            server.Game(Code.CQ_UpgradeItem, CQ_UpgradeItem);
+        }
+
+        private static int number(Dictionary<string, string> row, string column)
+        {
+            string value;
+            return (row.TryGetValue(column, out value) && 0 < value.Length) ? int.Parse(value) : 0;
+        }
+
+        private void load()
+        {
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                ushort index = (ushort)number(row, "Index");
+                indexTree[row["Code"]] = index;
+                luckyDayTree[row["Code"]] = number(row, "LuckyDay.Rate");
+                string code;
+                if (row.TryGetValue("Equip.Upgrade.Code", out code) && 0 < code.Length)
+                {
+                    upgradeTree[index] = code;
+                    costCodeTree[index] = row["Equip.Upgrade.Cost"];
+                    maxLevelTree[index] = number(row, "Equip.Upgrade.MaxLevel");
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("UpgradeDefault"))
+            {
+                Step step = new Step();
+                step.Destroy = number(row, "Probability.Destroy");
+                step.LevelDown = number(row, "Probability.LevelDown");
+                step.KeepLevel = number(row, "Probability.KeepLevel");
+                step.NormalSuccess = number(row, "Probability.NormalSuccess");
+                step.LuckyBonus = number(row, "Minigame.LuckyBonus");
+                stepTree[row["Code"] + "/" + number(row, "Level")] = step;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("UpgradeCost"))
+            {
+                Cost cost = new Cost();
+                cost.Money = number(row, "Money");
+                cost.Luckyday = row["LuckydayItem"];
+                cost.Safety = row["SafetyItem"];
+                cost.Protect = row["ProtectItem"];
+                costTree[row["Code"] + "/" + number(row, "Level")] = cost;
+            }
+        }
+
+        /// <summary>
+        /// Upgrades a bag or suit equipment by one star for the next level's money (and a scroll of
+        /// each option asked for): the roll by the next level's chances raises it, keeps it, takes
+        /// a star off or seals it. Won stars of the mini game and the lucky day scroll move chance
+        /// from keeping to success; the safety scroll keeps instead of a star off, the protect
+        /// scroll instead of the seal.
+        /// </summary>
+        private string CQ_UpgradeItem(Session session, Reader reader)
+        {
+            ulong itemNo;
+            bool bonus, luckyday, safety, protect;
+            reader.Read(out itemNo);
+            reader.Read(out bonus);
+            reader.Read(out luckyday);
+            reader.Read(out safety);
+            reader.Read(out protect);
+
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            if (null == item || item.Sealed || false == upgradeTree.ContainsKey(item.Index))
+            {
+                return session.Refuse(Code.SA_UpgradeItem, World.ErrorUnknown, "no equipment " + itemNo + " to upgrade");
+            }
+            int next = item.Upgrade + 1;
+            Step step;
+            Cost cost;
+            if (next > maxLevelTree[item.Index] || false == stepTree.TryGetValue(upgradeTree[item.Index] + "/" + next, out step)
+                || false == costTree.TryGetValue(costCodeTree[item.Index] + "/" + next, out cost))
+            {
+                return session.Refuse(Code.SA_UpgradeItem, World.ErrorUnknown, string.Format("{0} has its most stars, {1}", item.Index, item.Upgrade));
+            }
+            if (character.Money < cost.Money)
+            {
+                return session.Refuse(Code.SA_UpgradeItem, World.ErrorUnknown, string.Format("{0} costs {1}, money {2}", item.Index, cost.Money, character.Money));
+            }
+            List<Item> scrolls = new List<Item>();
+            foreach (KeyValuePair<bool, string> option in new KeyValuePair<bool, string>[] {
+                new KeyValuePair<bool, string>(luckyday, cost.Luckyday), new KeyValuePair<bool, string>(safety, cost.Safety), new KeyValuePair<bool, string>(protect, cost.Protect) })
+            {
+                if (false == option.Key)
+                {
+                    continue;
+                }
+                Item scroll = character.Bag.Find(each => each.Index == indexTree[option.Value]);
+                if (null == scroll)
+                {
+                    return session.Refuse(Code.SA_UpgradeItem, World.ErrorUnknown, "no " + option.Value + " in the bag");
+                }
+                scrolls.Add(scroll);
+            }
+
+            int success = step.NormalSuccess, keep = step.KeepLevel, down = step.LevelDown, destroy = step.Destroy;
+            int lucky = (bonus ? step.LuckyBonus : 0) + (luckyday ? luckyDayTree[cost.Luckyday] : 0);
+            if (safety)
+            {
+                keep += down;
+                down = 0;
+            }
+            if (protect)
+            {
+                keep += destroy;
+                destroy = 0;
+            }
+            lucky = Math.Min(lucky, keep);
+            success += lucky;
+            keep -= lucky;
+
+            int roll = random.Next(10000);
+            string result;
+            if (roll < success)
+            {
+                item.Upgrade = next;
+                result = "rises to " + item.Upgrade + " stars";
+            }
+            else if (roll < success + keep || 0 == item.Upgrade && roll < success + keep + down)
+            {
+                result = "keeps " + item.Upgrade + " stars";
+            }
+            else if (roll < success + keep + down)
+            {
+                item.Upgrade -= 1;
+                result = "falls to " + item.Upgrade + " stars";
+            }
+            else
+            {
+                item.Sealed = true;
+                result = "is sealed at " + item.Upgrade + " stars";
+            }
+
+            Items.Transaction transaction = new Items.Transaction(character);
+            foreach (Item scroll in scrolls)
+            {
+                Items.Take(character, scroll, 1, transaction);
+            }
+            character.Money -= cost.Money;
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.SA_UpgradeItem);
+            writer.Write(item.No);
+            writer.Write(item.Sealed);
+            writer.Write(item.Upgrade);
+            writer.Write(0);                  // bind
+            session.Send(writer);
+            return string.Format("{0} upgrades {1} for {2} (roll {3} of {4} to rise): it {5}, money {6}", character.Name, item.Index, cost.Money, roll, success, result, character.Money);
+        }
+    }
+}

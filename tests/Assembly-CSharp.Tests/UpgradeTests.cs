@@ -1,0 +1,72 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class UpgradeTests
+    {
+        private static void OpenUpgrade(string icon)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var bag = field.Bag.Control.bag;
+            var slot = bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(each => each.ItemIcon.Sprite.spriteName == icon);
+            Input.Tap(slot.SlotButton.gameObject);
+            Play.Wait(2);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+            Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
+            Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
+        }
+
+        // A bag equipment's popup opens the star force upgrade: its upgrade, after the star catch,
+        // costs the next star's money and the server's roll by the table's chance (certain for
+        // the first star) raises the stars, which the tab shows; an equipment whose next star
+        // costs more than the money left shows the shortage and sends nothing.
+        [Fact]
+        public void AStarForceUpgradeRaisesTheStarsForMoneyAndAShortageIsShown()
+        {
+            Isolated.Run(typeof(UpgradeTests), nameof(StarForce));
+        }
+
+        private static void StarForce()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+
+                OpenUpgrade("Item_WoodenSword");
+                var popup = field.ItemPopupUpgradePopup.Control;
+                Play.Tap("UpgradeTab/UpgradeEnableButton");
+                Play.Tap("UpgradeAskPopup/ConfirmButton");
+                Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
+                Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
+                Play.Until(() => "Success" == popup.UpgradeResultPopup.Title.Label.text, "the upgrade's result");
+                Assert.True(Play.ServerSaid("it rises to 1 stars, money 900"));
+                Assert.Equal(900, Logic.Static.Entity.User.Bag.Money);
+                Play.Tap("UpgradeResultPopup/OkButton");
+                Assert.Equal(new[] { "tooltip_star_icon01", "tooltip_star_icon03", "tooltip_star_icon02" },
+                    popup.UpgradeTab.StarIconArray.Take(3).Select(star => star.Sprite.spriteName));
+                Assert.Equal("200", popup.UpgradeTab.NeedMethoValueText.Label.text);
+
+                Play.Tap("itempopupupgradepopup(Clone)/CloseButton");
+                OpenUpgrade("Item_IronSword");
+                popup = field.ItemPopupUpgradePopup.Control;
+                Play.Tap("UpgradeTab/UpgradeEnableButton");
+                Assert.True(popup.UpgradeNoticePopup.gameObject.activeSelf);
+                Assert.Equal("1,100 more money is needed.", popup.UpgradeNoticePopup.Desc.Label.text);
+                Assert.False(popup.UpgradeAskPopup.gameObject.activeSelf);
+                Play.Wait(30);
+                Assert.Single(Play.ServerLines, line => line.Contains("CQ_UpgradeItem"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
