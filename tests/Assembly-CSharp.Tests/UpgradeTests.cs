@@ -68,5 +68,54 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+
+        // The bag's disassemble button opens the disassemble window beside the bag: its button
+        // with nothing picked shows the game's message and sends nothing; two picked bag
+        // equipment are disassembled for their rows' money into the shards of the table, which
+        // the result popup lists and the bag holds.
+        [Fact]
+        public void PickedEquipmentIsDisassembledIntoShardsAndAnEmptyPickIsRefused()
+        {
+            Isolated.Run(typeof(UpgradeTests), nameof(Disassemble));
+        }
+
+        private static void Disassemble()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag/DisassembleButton");
+                Play.Until(() => null != field.DisassembleNew && null != field.DisassembleNew.Control && null != field.Bag && null != field.Bag.Control, "the disassemble window");
+                Play.Wait(30);
+
+                Play.Tap("disassemblenew(Clone)/DisassembleButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Pick the equipment to disassemble first.", "the pick message");
+
+                Play.Tap("item index:0");
+                Play.Tap("item index:2");
+                Assert.Equal(200, field.DisassembleNew.Control.TotalMetho);
+                Play.Tap("disassemblenew(Clone)/DisassembleButton");
+                Play.Until(() => null != field.DisassembleNewConfirmPopup && null != field.DisassembleNewConfirmPopup.Control, "the confirm popup");
+                Play.Tap("disassemblenewconfirmpopup(Clone)/ConfirmButton");
+                Play.Until(() => null != field.DisassembleItemResult && null != field.DisassembleItemResult.Control, "the result popup");
+                Assert.True(Play.ServerSaid("Hero1 disassembles 2 items for 200: 23205 x"));
+                var row = (NGameObject.NControl.NDisassemble.ResultListItem)field.DisassembleItemResult.Control.List.ListItem.Single().Item;
+                Assert.Equal("Equipment Shard", row.ItemName.Label.text);
+                var shards = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => item.Base.Flyweight.Code == "EquipShard");
+                Assert.Equal(row.Count.Label.text, Logic.NFeature.Item.GetStackCount(shards).ToString());
+                Assert.Equal(800, Logic.Static.Entity.User.Bag.Money);
+                Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_Disassemble"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

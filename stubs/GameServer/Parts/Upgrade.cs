@@ -1,7 +1,8 @@
 // Stands in for the game server's item upgrades (the upgrade requests of
 // Logic.NProtocol.NState.NRun.NItem): the star force upgrade of an equipment, for the money of its
 // cost row, rolled by the chances of the client's own upgrade tables (Resources/Table/Item.csv's
-// Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv).
+// Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv); the disassembly of bag equipment into
+// the materials of its Disassemble.csv row, for that row's money.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -46,12 +47,16 @@ namespace GameServer.Parts
         // By upgrade (or cost) code and level.
         private Dictionary<string, Step> stepTree = new Dictionary<string, Step>();
         private Dictionary<string, Cost> costTree = new Dictionary<string, Cost>();
+        // By item row its disassemble row, by disassemble code its row.
+        private Dictionary<ushort, string> disassembleCodeTree = new Dictionary<ushort, string>();
+        private Dictionary<string, Dictionary<string, string>> disassembleTree = new Dictionary<string, Dictionary<string, string>>();
 
         public void Register(Server server)
         {
             this.server = server;
             load();
             server.Game(Code.CQ_UpgradeItem, CQ_UpgradeItem);
+            server.Game(Code.QA_Disassemble, QA_Disassemble);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -68,6 +73,10 @@ namespace GameServer.Parts
                 indexTree[row["Code"]] = index;
                 luckyDayTree[row["Code"]] = number(row, "LuckyDay.Rate");
                 string code;
+                if (row.TryGetValue("Disassemble.Code", out code) && 0 < code.Length)
+                {
+                    disassembleCodeTree[index] = code;
+                }
                 if (row.TryGetValue("Equip.Upgrade.Code", out code) && 0 < code.Length)
                 {
                     upgradeTree[index] = code;
@@ -94,6 +103,92 @@ namespace GameServer.Parts
                 cost.Protect = row["ProtectItem"];
                 costTree[row["Code"] + "/" + number(row, "Level")] = cost;
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("Disassemble"))
+            {
+                disassembleTree[row["Code"]] = row;
+            }
+        }
+
+        /// <summary>
+        /// Disassembles the listed bag equipment for their rows' money: each result of a row comes
+        /// out by its rate (of 10000) in a count between its least and most, and the goldleaf the
+        /// same way; they go into the bag (it must have room), and the client is told what came
+        /// out by item row, then the goldleaf.
+        /// </summary>
+        private string QA_Disassemble(Session session, Reader reader)
+        {
+            int count;
+            reader.Read(out count);
+            Character character = session.Character;
+            List<Item> items = new List<Item>();
+            long money = 0;
+            for (int i = 0; i < count; i++)
+            {
+                ulong itemNo;
+                reader.Read(out itemNo);
+                Item item = Items.Search(character.Bag, itemNo);
+                if (null == item || item.Sealed || items.Contains(item) || false == disassembleCodeTree.ContainsKey(item.Index))
+                {
+                    return session.Refuse(Code.QA_Disassemble, World.ErrorUnknown, "no equipment " + itemNo + " to disassemble");
+                }
+                items.Add(item);
+                money += number(disassembleTree[disassembleCodeTree[item.Index]], "Cost");
+            }
+            if (0 == items.Count || character.Money < money)
+            {
+                return session.Refuse(Code.QA_Disassemble, World.ErrorUnknown, string.Format("{0} items cost {1}, money {2}", items.Count, money, character.Money));
+            }
+            SortedDictionary<ushort, int> resultTree = new SortedDictionary<ushort, int>();
+            long goldleaf = 0;
+            foreach (Item item in items)
+            {
+                Dictionary<string, string> row = disassembleTree[disassembleCodeTree[item.Index]];
+                for (int i = 0; row.ContainsKey("Result[" + i + "].Code") && 0 < row["Result[" + i + "].Code"].Length; i++)
+                {
+                    string prefix = "Result[" + i + "].";
+                    if (random.Next(10000) < number(row, prefix + "Rate"))
+                    {
+                        ushort index = indexTree[row[prefix + "Code"]];
+                        resultTree[index] = (resultTree.ContainsKey(index) ? resultTree[index] : 0) + random.Next(number(row, prefix + "Min"), number(row, prefix + "Max") + 1);
+                    }
+                }
+                if (random.Next(10000) < number(row, "GoldleafRate"))
+                {
+                    goldleaf += random.Next(number(row, "GoldleafMin"), number(row, "GoldleafMax") + 1);
+                }
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            foreach (Item item in items)
+            {
+                Items.Take(character, item, 1, transaction);
+            }
+            foreach (KeyValuePair<ushort, int> result in resultTree)
+            {
+                if (false == Items.Fits(character, result.Key, result.Value))
+                {
+                    character.Bag.AddRange(items);
+                    return session.Refuse(Code.QA_Disassemble, World.ErrorUnknown, "no room in the bag for " + result.Key);
+                }
+            }
+            foreach (KeyValuePair<ushort, int> result in resultTree)
+            {
+                Items.Put(server.World, character, result.Key, result.Value, transaction);
+            }
+            character.Money -= money;
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_Disassemble);
+            writer.Write(resultTree.Count);
+            List<string> results = new List<string>();
+            foreach (KeyValuePair<ushort, int> result in resultTree)
+            {
+                writer.Write((short)result.Key);
+                writer.Write(result.Value);
+                results.Add(result.Key + " x" + result.Value);
+            }
+            writer.Write(goldleaf);
+            session.Send(writer);
+            return string.Format("{0} disassembles {1} items for {2}: {3}, goldleaf {4}, money {5}", character.Name, items.Count, money, string.Join(", ", results), goldleaf, character.Money);
         }
 
         /// <summary>
