@@ -73,7 +73,7 @@ namespace NGameObject.NControl
 
         public NCombinedDuty.NEvent.Event Event;
 
-        public Duty Duty;
+        public NCombinedDuty.NDuty.Duty Duty;
 
         public QuestDungeonDuty QuestDungeonDuty;
 

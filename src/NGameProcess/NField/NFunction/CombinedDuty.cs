@@ -227,11 +227,12 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// One row per task, finished ones first; the get-all button is lit while a row can be
-        /// rewarded.
+        /// One row per task, finished ones first, in the list the popup shows (UIList); the get-all
+        /// button is lit while a row can be rewarded.
         /// </summary>
         private static void FillList(Popup control, UIBase.NComponent.CUIListNew list, IEnumerable<Task> tasks, UIBase.NComponent.CUIButton getAllButton)
         {
+            control.UIList = list;
             list.RemoveAll();
             control.UITaskList.Clear();
             foreach (Task task in tasks.OrderBy(task => task.PassiveCount >= task.TaskFlyweight.Passive.Count.Value ? 0 : 1))

@@ -53,6 +53,7 @@ namespace NGameProcess.NField.NStatic
 			Logic.NEvent.Static.GameUser         = new NHandler.NSwift.GameUser();
 			Logic.NEvent.Static.GameAuction      = new NHandler.NSwift.GameAuction();
 			Logic.NEvent.Static.GameDevelop      = new NHandler.NSwift.GameDevelop();
+			Logic.NEvent.Static.GameDuty         = new NHandler.NSwift.GameDuty();
 
 			// 재접속 허용 (the destructor forbids it again).
 			Logic.Static.Entity.Session.Reconnectable = true;
