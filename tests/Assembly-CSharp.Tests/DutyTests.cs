@@ -54,6 +54,43 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The get-all button takes the rewards of every finished duty of the tab at once; with none
+        // left it only shows the unfinished notice.
+        [Fact]
+        public void TheGetAllButtonTakesEveryFinishedDuty()
+        {
+            Isolated.Run(typeof(DutyTests), nameof(TakeAllRewards));
+        }
+
+        private static void TakeAllRewards()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => 3 == Logic.Static.Entity.User.Property.Duty.DailyContentTaskTree.Count, "today's duties");
+                Play.Tap("MenuButton");
+                Play.Tap("Duty/Button");
+                Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control, "the duty popup");
+                var popup = field.CombinedDutyPopup.Control;
+                TapOn((popup.CombinedDutyMajorTabList.ListItem[2].Item as NGameObject.NControl.NCombinedDuty.CombinedDutyMajorTabListItem).Button);
+
+                Play.Tap("DutyGetAllButton");
+                Play.Until(() => 1250 == Logic.Static.Entity.User.Bag.Money && 1 == popup.DutyUIList.ListItem.Count, "both finished duties taken");
+                Assert.True(Play.ServerSaid("QA_Reward: Hero1 takes the reward of Duty_Level: 100 money, money 1100"));
+                Assert.True(Play.ServerSaid("QA_Reward: Hero1 takes the reward of Duty_Shell: 150 money, money 1250"));
+
+                Play.Tap("DutyGetAllButton");
+                Play.Until(() => Message(field) == "This duty is not finished yet.", "the unfinished duty's notice");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_Reward")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static string Message(NGameObject.NObject.Field field)
         {
             return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
