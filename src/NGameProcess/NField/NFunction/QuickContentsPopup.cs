@@ -18,6 +18,37 @@ namespace NGameProcess.NField.NFunction
 			field.QuickContentsPopup.Control.SetNewMark(content, isShow);
 		}
 
+		/// <summary>
+		/// Opens the list from the menu; the dojo's slot keeps whether its weekly reward can be
+		/// received, which its handler reads from the pressed button's key.
+		/// </summary>
+		public static void Open(bool isPossibleReceiveReward)
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			if (null != field.QuickContentsPopup)
+				return;
+
+			field.QuickContentsPopup = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.QuickContentsPopup>.Load(LoadComplete);
+			field.QuickContentsPopup.IsPossibleReceiveReward = isPossibleReceiveReward;
+		}
+
+		private static void LoadComplete(NGameObject.NObject.NField.NControl.QuickContentsPopup objectControl)
+		{
+			NUI.Menu.Disable(true);
+			NGameObject.NControl.QuickContentsPopup control = objectControl.Control;
+			control.BtnClose.Handler = new NHandler.NControl.NQuickContentsPopup.Close();
+			control.ExpeditionSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.Expedition();
+			control.MiniDungeonSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.MiniDungeon();
+			control.EliteDungeonSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.EliteDungeon();
+			control.NetPyramidSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.NetPyramid();
+			control.MulungDojoSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.MulungDojo();
+			control.MulungDojoSlot.Button.SetReturnKey(objectControl.IsPossibleReceiveReward);
+			control.DailyDungeonSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.DailyDungeon();
+			control.StarForceFieldSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.StarForceField();
+			control.QuestDungeonSlot.Button.Handler = new NHandler.NControl.NQuickContentsPopup.QuestDungeon();
+			control.Enable(true);
+		}
+
 		public static void Close()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;

@@ -115,6 +115,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
         public void OnIsAccpetMurungReward(bool isPossibleReceiveReward)
         {
+            NGameProcess.NField.NFunction.QuickContentsPopup.Open(isPossibleReceiveReward);
             MurungRankingDetail.SetMyRankInfoData();
         }
 
