@@ -38,7 +38,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("1", Field().MulungDojo.Control.TicketCount.Label.text);
                 Play.Tap("mulungdojo(Clone)/StartButton");
                 Play.Until(() => "MulungDojo01" == Field().World.Flyweight?.Code && null != Field().MulungDojoPanel, "the dojo's world");
-                Assert.True(Play.ServerSaid("QA_MulungDojoStart: Hero1 enters mulung dojo 25101 (world 25101), 0 ticket(s) left"));
+                Assert.True(Play.ServerSaid("QA_MulungDojoStart: Hero1 enters MulungDojo 25101 (world 25101), 0 ticket(s) left"));
 
                 Play.Tap("mulungdojopanel(Clone)/ExitButton");
                 Play.Tap("mulungdojoexitpopup(Clone)/BtnConfirm");
@@ -50,6 +50,62 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != Field().MulungDojoTicketLackPopup, "the ticket lack popup");
                 Play.Wait(30);
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_MulungDojoStart")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static void OpenDaily()
+        {
+            Play.Tap("MenuButton");
+            Play.Tap("QuickContent/Button");
+            Play.Until(() => null != Field().QuickContentsPopup && null != Field().QuickContentsPopup.Control, "the quick contents");
+            Play.Tap("DailyDungeonSlot/Button");
+            Play.Until(() => null != Field().DailyDungeon && 2 == Field().DailyDungeon.ListItemTree.Count, "the daily dungeon's bosses");
+            Play.Wait(30);
+        }
+
+        // The quick contents' daily dungeon lists the bosses with the day's ticket and focuses the
+        // first; a boss whose modes are all above the player's level is not focused. The start takes
+        // the player into the boss's world with the run's panel and timer, whose exit brings it back.
+        // With the ticket spent the server refuses the start and the window stays.
+        [Fact]
+        public void DailyDungeonIsEnteredForATicketAndLeft()
+        {
+            Isolated.Run(typeof(ThemaDungeonTests), nameof(Daily));
+        }
+
+        private static void Daily()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                OpenDaily();
+                var control = Field().DailyDungeon.Control;
+                Assert.Equal("1", control.TicketCount.Label.text);
+                Assert.Equal("King Slime", control.BossName.Label.text);
+                UnityEngine.Input.Tap(Field().DailyDungeon.ListItemTree.Values.ElementAt(1).Button.gameObject, 0);
+                Play.Wait(2);
+                Assert.Equal("King Slime", control.BossName.Label.text);
+                Assert.Equal("1 ~ 10", control.RecommendLevel.Label.text);
+
+                Play.Tap("dailydungeon(Clone)/StartButton");
+                Play.Until(() => "DailyDungeon01" == Field().World.Flyweight?.Code && null != Field().DailyDungeonPanel, "the boss's world");
+                Assert.True(Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer);
+                Play.Tap("dailydungeonpanel(Clone)/ExitButton");
+                Play.Tap("dailydungeonpanel(Clone)/ExitPopupConfirmButton");
+                Play.Until(() => "Field01" == Field().World.Flyweight?.Code && null == Field().DailyDungeonPanel, "the field again");
+
+                Play.Wait(60);
+                OpenDaily();
+                Play.Tap("dailydungeon(Clone)/StartButton");
+                Play.Until(() => Play.ServerSaid("QA_DailyDungeonStart: refused, Hero1 has no DailyDungeon ticket left"), "the refusal");
+                Play.Wait(30);
+                Assert.NotNull(Field().DailyDungeon);
+                Assert.Equal("Field01", Field().World.Flyweight.Code);
             }
             finally
             {

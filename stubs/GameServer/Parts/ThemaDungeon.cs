@@ -1,10 +1,10 @@
 // Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
 // the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
-// (QA_MurungRewardConfirm), the dojo's opening with the character's dojo tickets (NUser.SN_UpdateTicket),
-// its start for a ticket into the dojo's world (NWorld.SN_WarpPosition) and the return to where the
-// character stood, and the run as the client asks for it in the dojo (SN_DungeonSerialize). A start
-// without a ticket, at a level no mode of the dojo takes or of another dungeon is
-// refused.
+// (QA_MurungRewardConfirm); the daily dungeon's and the mulung dojo's opening with the character's
+// tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
+// (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
+// return to where the character stood. A start without a ticket, at a level no mode of the dungeon
+// takes, or of a dungeon of another kind is refused.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,17 +19,22 @@ namespace GameServer.Parts
     public class ThemaDungeon : IPart
     {
         /// <summary>
-        /// The dojo tickets a character gets each day (Ticket.Type.MulungDojo).
+        /// The tickets a character gets each day for a kind of dungeon (Ticket.Type: 4 the daily
+        /// dungeon, 5 the mulung dojo), and how long a daily dungeon's run lasts (its sheets hold no
+        /// time limit).
         /// </summary>
+        public const int DailyTicketType = 4;
         public const int DojoTicketType = 5;
-        public const int DojoTicketsADay = 1;
+        public const int TicketsADay = 1;
+        public const int DailyRunSeconds = 600;
 
         /// <summary>
-        /// A dojo of the ThemaDungeon and MulungDojo sheets: its world (the World row of the dojo's
-        /// code) and the level range of its modes.
+        /// A dungeon of the ThemaDungeon sheet with the row of its type's sheet: its world (the
+        /// World row of that row's code), and its modes' level ranges and time limits.
         /// </summary>
         private class Dojo
         {
+            public string Type;
             public ushort World;
             public List<int[]> Modes = new List<int[]>();
         }
@@ -45,12 +50,14 @@ namespace GameServer.Parts
             public bool Direction;
             public int Dungeon;
             public int Mode;
+            public string Type;
+            public DateTime StartTime;
             public DateTime EndTime;
         }
 
         private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
         // The day and the tickets used that day, by character number.
-        private readonly Dictionary<long, KeyValuePair<DateTime, int>> usedTree = new Dictionary<long, KeyValuePair<DateTime, int>>();
+        private readonly Dictionary<KeyValuePair<long, int>, KeyValuePair<DateTime, int>> usedTree = new Dictionary<KeyValuePair<long, int>, KeyValuePair<DateTime, int>>();
         private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
         // The weeks of each character's dojo runs whose reward it has not taken.
         private readonly Dictionary<long, List<int>> runWeeks = new Dictionary<long, List<int>>();
@@ -72,16 +79,36 @@ namespace GameServer.Parts
                     dojo.Modes.Add(new int[] { int.Parse(row[mode + "MinLevel"]), int.Parse(row[mode + "MaxLevel"]), int.Parse(row[mode + "TimeLimit"]) });
                 }
                 worlds.TryGetValue(row["Code"], out dojo.World);
-                modes[row["Code"]] = dojo;
+                modes["MulungDojo" + row["Code"]] = dojo;
+            }
+            Dictionary<string, Dictionary<string, string>> dailyModes = new Dictionary<string, Dictionary<string, string>>();
+            foreach (Dictionary<string, string> row in Sheet.Read("DailyDungeonMode"))
+            {
+                dailyModes[row["Code"]] = row;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("DailyDungeon"))
+            {
+                Dojo dungeon = new Dojo();
+                for (int i = 0; row.ContainsKey("Mode[" + i + "].Code") && dailyModes.ContainsKey(row["Mode[" + i + "].Code"]); i++)
+                {
+                    Dictionary<string, string> mode = dailyModes[row["Mode[" + i + "].Code"]];
+                    dungeon.Modes.Add(new int[] { int.Parse(mode["MinLevel"]), int.Parse(mode["MaxLevel"]), DailyRunSeconds });
+                }
+                worlds.TryGetValue(row["Code"], out dungeon.World);
+                modes["DailyDungeon" + row["Code"]] = dungeon;
             }
             foreach (Dictionary<string, string> row in Sheet.Read("ThemaDungeon"))
             {
                 Dojo dojo;
-                if ("MulungDojo" == row["DungeonType"] && modes.TryGetValue(row["MulungDojo"], out dojo))
+                string type = row["DungeonType"];
+                if (row.ContainsKey(type) && modes.TryGetValue(type + row[type], out dojo))
                 {
+                    dojo.Type = type;
                     dojos[int.Parse(row["Index"])] = dojo;
                 }
             }
+            server.Game(Code.QA_DailyDungeonOpen, QA_DailyDungeonOpen);
+            server.Game(Code.QA_DailyDungeonStart, QA_DailyDungeonStart);
             server.Game(RankingCode.QA_MurungRewardConfirm, QA_MurungRewardConfirm);
             server.Game(Code.QA_MulungDojoOpen, QA_MulungDojoOpen);
             server.Game(Code.QA_MulungDojoStart, QA_MulungDojoStart);
@@ -112,20 +139,20 @@ namespace GameServer.Parts
             return string.Format("{0} has {1} dojo reward to take", session.Character.Name, possible ? "a" : "no");
         }
 
-        private int TicketsLeft(Character character)
+        private int TicketsLeft(Character character, int type)
         {
             KeyValuePair<DateTime, int> used;
-            if (!usedTree.TryGetValue(character.No, out used) || used.Key != DateTime.Today)
+            if (!usedTree.TryGetValue(new KeyValuePair<long, int>(character.No, type), out used) || used.Key != DateTime.Today)
             {
-                return DojoTicketsADay;
+                return TicketsADay;
             }
-            return DojoTicketsADay - used.Value;
+            return TicketsADay - used.Value;
         }
 
-        private static void SendTickets(Session session, int count)
+        private static void SendTickets(Session session, int type, int count)
         {
             Writer writer = new Writer(UserCode.SN_UpdateTicket);
-            writer.Write(DojoTicketType);
+            writer.Write(type);
             writer.Write(count);
             session.Send(writer);
         }
@@ -135,15 +162,25 @@ namespace GameServer.Parts
         /// </summary>
         private string QA_MulungDojoOpen(Session session, Reader reader)
         {
+            return Open(session, Code.QA_MulungDojoOpen, DojoTicketType, "the mulung dojo");
+        }
+
+        private string QA_DailyDungeonOpen(Session session, Reader reader)
+        {
+            return Open(session, Code.QA_DailyDungeonOpen, DailyTicketType, "the daily dungeon");
+        }
+
+        private string Open(Session session, uint code, int ticketType, string what)
+        {
             Character character = session.Character;
             if (null == character || !character.InField)
             {
-                return session.Refuse(Code.QA_MulungDojoOpen, World.ErrorUnknown, "no character in the field");
+                return session.Refuse(code, World.ErrorUnknown, "no character in the field");
             }
-            int tickets = TicketsLeft(character);
-            SendTickets(session, tickets);
-            session.Send(Session.Ack(Code.QA_MulungDojoOpen));
-            return string.Format("{0} opens the mulung dojo with {1} ticket(s)", character.Name, tickets);
+            int tickets = TicketsLeft(character, ticketType);
+            SendTickets(session, ticketType, tickets);
+            session.Send(Session.Ack(code));
+            return string.Format("{0} opens {1} with {2} ticket(s)", character.Name, what, tickets);
         }
 
         /// <summary>
@@ -151,36 +188,49 @@ namespace GameServer.Parts
         /// </summary>
         private string QA_MulungDojoStart(Session session, Reader reader)
         {
+            return Start(session, reader, Code.QA_MulungDojoStart, "MulungDojo", DojoTicketType);
+        }
+
+        private string QA_DailyDungeonStart(Session session, Reader reader)
+        {
+            return Start(session, reader, Code.QA_DailyDungeonStart, "DailyDungeon", DailyTicketType);
+        }
+
+        private string Start(Session session, Reader reader, uint code, string type, int ticketType)
+        {
             int index;
             reader.Read(out index);
             Character character = session.Character;
             Dojo dojo;
             if (null == character || !character.InField || returnTree.ContainsKey(character.No))
             {
-                return session.Refuse(Code.QA_MulungDojoStart, World.ErrorUnknown, "no character in the field");
+                return session.Refuse(code, World.ErrorUnknown, "no character in the field");
             }
-            if (!dojos.TryGetValue(index, out dojo) || 0 == dojo.World)
+            if (!dojos.TryGetValue(index, out dojo) || type != dojo.Type || 0 == dojo.World)
             {
-                return session.Refuse(Code.QA_MulungDojoStart, World.ErrorUnknown, "no mulung dojo " + index);
+                return session.Refuse(code, World.ErrorUnknown, string.Format("no {0} {1}", type, index));
             }
             int mode = dojo.Modes.FindIndex(m => m[0] <= character.Level && character.Level <= m[1]);
             if (0 > mode)
             {
-                return session.Refuse(Code.QA_MulungDojoStart, World.ErrorUnknown, string.Format("{0} at level {1} fits no mode of the dojo", character.Name, character.Level));
+                return session.Refuse(code, World.ErrorUnknown, string.Format("{0} at level {1} fits no mode of {2} {3}", character.Name, character.Level, type, index));
             }
-            int tickets = TicketsLeft(character);
+            int tickets = TicketsLeft(character, ticketType);
             if (0 >= tickets)
             {
-                return session.Refuse(Code.QA_MulungDojoStart, World.ErrorUnknown, character.Name + " has no dojo ticket left");
+                return session.Refuse(code, World.ErrorUnknown, string.Format("{0} has no {1} ticket left", character.Name, type));
             }
-            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, DojoTicketsADay - tickets + 1);
-            SendTickets(session, tickets - 1);
-            if (!runWeeks.ContainsKey(character.No))
+            usedTree[new KeyValuePair<long, int>(character.No, ticketType)] = new KeyValuePair<DateTime, int>(DateTime.Today, TicketsADay - tickets + 1);
+            SendTickets(session, ticketType, tickets - 1);
+            if (DojoTicketType == ticketType)
             {
-                runWeeks[character.No] = new List<int>();
+                if (!runWeeks.ContainsKey(character.No))
+                {
+                    runWeeks[character.No] = new List<int>();
+                }
+                runWeeks[character.No].Add(Week(DateTime.Now));
             }
-            runWeeks[character.No].Add(Week(DateTime.Now));
-            session.Send(Session.Ack(Code.QA_MulungDojoStart));
+            session.Send(Session.Ack(code));
 
             Return back = new Return();
             back.World = character.World;
@@ -189,10 +239,12 @@ namespace GameServer.Parts
             back.Direction = character.DirectionX;
             back.Dungeon = index;
             back.Mode = mode;
-            back.EndTime = DateTime.Now.AddSeconds(dojo.Modes[mode][2]);
+            back.Type = type;
+            back.StartTime = DateTime.Now;
+            back.EndTime = back.StartTime.AddSeconds(dojo.Modes[mode][2]);
             returnTree[character.No] = back;
             Warp(session, dojo.World, 1, 100, true);
-            return string.Format("{0} enters mulung dojo {1} (world {2}), {3} ticket(s) left", character.Name, index, dojo.World, tickets - 1);
+            return string.Format("{0} enters {1} {2} (world {3}), {4} ticket(s) left", character.Name, type, index, dojo.World, tickets - 1);
         }
 
         private static void Warp(Session session, ushort world, ushort terrain, int x, bool direction)
@@ -244,6 +296,14 @@ namespace GameServer.Parts
             writer.Write(run.Dungeon);
             writer.Write(run.Mode);
             writer.Write(false);
+            if ("DailyDungeon" == run.Type)
+            {
+                writer.Write(true);           // the run's timer
+                writer.Write(run.StartTime);
+                writer.Write(run.EndTime);
+                session.Send(writer);
+                return string.Format("{0} is in daily dungeon {1} mode {2} until {3:HH:mm:ss}", character.Name, run.Dungeon, run.Mode, run.EndTime);
+            }
             writer.Write(0);                  // dojo coin, clear time and seconds, floors, ranking
             writer.Write(false);
             writer.Write(0);
