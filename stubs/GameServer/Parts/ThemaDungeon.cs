@@ -1,0 +1,321 @@
+// Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
+// the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
+// (QA_MurungRewardConfirm); the daily dungeon's and the mulung dojo's opening with the character's
+// tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
+// (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
+// return to where the character stood. A start without a ticket, at a level no mode of the dungeon
+// takes, or of a dungeon of another kind is refused.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.ThemaDungeon;
+using RankingCode = Logic.NProtocol.NCode.Game.Ranking;
+using UserCode = Logic.NProtocol.NCode.Game.User;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class ThemaDungeon : IPart
+    {
+        /// <summary>
+        /// The tickets a character gets each day for a kind of dungeon (Ticket.Type: 4 the daily
+        /// dungeon, 5 the mulung dojo), and how long a daily dungeon's run lasts (its sheets hold no
+        /// time limit).
+        /// </summary>
+        public const int DailyTicketType = 4;
+        public const int DojoTicketType = 5;
+        public const int TicketsADay = 1;
+        public const int DailyRunSeconds = 600;
+
+        /// <summary>
+        /// A dungeon of the ThemaDungeon sheet with the row of its type's sheet: its world (the
+        /// World row of that row's code), and its modes' level ranges and time limits.
+        /// </summary>
+        private class Dojo
+        {
+            public string Type;
+            public ushort World;
+            public List<int[]> Modes = new List<int[]>();
+        }
+
+        /// <summary>
+        /// Where a character stood before it entered a dungeon, and the week of its dojo run.
+        /// </summary>
+        private class Return
+        {
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Direction;
+            public int Dungeon;
+            public int Mode;
+            public string Type;
+            public DateTime StartTime;
+            public DateTime EndTime;
+        }
+
+        private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
+        // The day and the tickets used that day, by character number.
+        private readonly Dictionary<KeyValuePair<long, int>, KeyValuePair<DateTime, int>> usedTree = new Dictionary<KeyValuePair<long, int>, KeyValuePair<DateTime, int>>();
+        private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
+        // The weeks of each character's dojo runs whose reward it has not taken.
+        private readonly Dictionary<long, List<int>> runWeeks = new Dictionary<long, List<int>>();
+
+        public void Register(Server server)
+        {
+            Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("World"))
+            {
+                worlds[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            Dictionary<string, Dojo> modes = new Dictionary<string, Dojo>();
+            foreach (Dictionary<string, string> row in Sheet.Read("MulungDojo"))
+            {
+                Dojo dojo = new Dojo();
+                for (int i = 0; row.ContainsKey("Mode[" + i + "].MinLevel"); i++)
+                {
+                    string mode = "Mode[" + i + "].";
+                    dojo.Modes.Add(new int[] { int.Parse(row[mode + "MinLevel"]), int.Parse(row[mode + "MaxLevel"]), int.Parse(row[mode + "TimeLimit"]) });
+                }
+                worlds.TryGetValue(row["Code"], out dojo.World);
+                modes["MulungDojo" + row["Code"]] = dojo;
+            }
+            Dictionary<string, Dictionary<string, string>> dailyModes = new Dictionary<string, Dictionary<string, string>>();
+            foreach (Dictionary<string, string> row in Sheet.Read("DailyDungeonMode"))
+            {
+                dailyModes[row["Code"]] = row;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("DailyDungeon"))
+            {
+                Dojo dungeon = new Dojo();
+                for (int i = 0; row.ContainsKey("Mode[" + i + "].Code") && dailyModes.ContainsKey(row["Mode[" + i + "].Code"]); i++)
+                {
+                    Dictionary<string, string> mode = dailyModes[row["Mode[" + i + "].Code"]];
+                    dungeon.Modes.Add(new int[] { int.Parse(mode["MinLevel"]), int.Parse(mode["MaxLevel"]), DailyRunSeconds });
+                }
+                worlds.TryGetValue(row["Code"], out dungeon.World);
+                modes["DailyDungeon" + row["Code"]] = dungeon;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("ThemaDungeon"))
+            {
+                Dojo dojo;
+                string type = row["DungeonType"];
+                if (row.ContainsKey(type) && modes.TryGetValue(type + row[type], out dojo))
+                {
+                    dojo.Type = type;
+                    dojos[int.Parse(row["Index"])] = dojo;
+                }
+            }
+            server.Game(Code.QA_DailyDungeonOpen, QA_DailyDungeonOpen);
+            server.Game(Code.QA_DailyDungeonStart, QA_DailyDungeonStart);
+            server.Game(RankingCode.QA_MurungRewardConfirm, QA_MurungRewardConfirm);
+            server.Game(Code.QA_MulungDojoOpen, QA_MulungDojoOpen);
+            server.Game(Code.QA_MulungDojoStart, QA_MulungDojoStart);
+            server.Game(Code.QA_ReturnPosition, QA_ReturnPosition);
+            server.Game(Code.CN_DungeonSerialize, CN_DungeonSerialize);
+        }
+
+        private static int Week(DateTime day)
+        {
+            return day.Year * 100 + ISOWeek.GetWeekOfYear(day);
+        }
+
+        /// <summary>
+        /// Whether a week of the character's dojo runs has ended with its reward not yet taken.
+        /// </summary>
+        private string QA_MurungRewardConfirm(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return session.Refuse(RankingCode.QA_MurungRewardConfirm, World.ErrorUnknown, "no character in the field");
+            }
+            List<int> weeks;
+            int thisWeek = Week(DateTime.Now);
+            bool possible = runWeeks.TryGetValue(session.Character.No, out weeks) && weeks.Exists(week => week < thisWeek);
+            Writer writer = Session.Ack(RankingCode.QA_MurungRewardConfirm);
+            writer.Write(possible);
+            session.Send(writer);
+            return string.Format("{0} has {1} dojo reward to take", session.Character.Name, possible ? "a" : "no");
+        }
+
+        private int TicketsLeft(Character character, int type)
+        {
+            KeyValuePair<DateTime, int> used;
+            if (!usedTree.TryGetValue(new KeyValuePair<long, int>(character.No, type), out used) || used.Key != DateTime.Today)
+            {
+                return TicketsADay;
+            }
+            return TicketsADay - used.Value;
+        }
+
+        private static void SendTickets(Session session, int type, int count)
+        {
+            Writer writer = new Writer(UserCode.SN_UpdateTicket);
+            writer.Write(type);
+            writer.Write(count);
+            session.Send(writer);
+        }
+
+        /// <summary>
+        /// The dojo's lobby opens with the character's tickets of the day.
+        /// </summary>
+        private string QA_MulungDojoOpen(Session session, Reader reader)
+        {
+            return Open(session, Code.QA_MulungDojoOpen, DojoTicketType, "the mulung dojo");
+        }
+
+        private string QA_DailyDungeonOpen(Session session, Reader reader)
+        {
+            return Open(session, Code.QA_DailyDungeonOpen, DailyTicketType, "the daily dungeon");
+        }
+
+        private string Open(Session session, uint code, int ticketType, string what)
+        {
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return session.Refuse(code, World.ErrorUnknown, "no character in the field");
+            }
+            int tickets = TicketsLeft(character, ticketType);
+            SendTickets(session, ticketType, tickets);
+            session.Send(Session.Ack(code));
+            return string.Format("{0} opens {1} with {2} ticket(s)", character.Name, what, tickets);
+        }
+
+        /// <summary>
+        /// A run costs a ticket; the character leaves its place for the dojo's world.
+        /// </summary>
+        private string QA_MulungDojoStart(Session session, Reader reader)
+        {
+            return Start(session, reader, Code.QA_MulungDojoStart, "MulungDojo", DojoTicketType);
+        }
+
+        private string QA_DailyDungeonStart(Session session, Reader reader)
+        {
+            return Start(session, reader, Code.QA_DailyDungeonStart, "DailyDungeon", DailyTicketType);
+        }
+
+        private string Start(Session session, Reader reader, uint code, string type, int ticketType)
+        {
+            int index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Dojo dojo;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(code, World.ErrorUnknown, "no character in the field");
+            }
+            if (!dojos.TryGetValue(index, out dojo) || type != dojo.Type || 0 == dojo.World)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("no {0} {1}", type, index));
+            }
+            int mode = dojo.Modes.FindIndex(m => m[0] <= character.Level && character.Level <= m[1]);
+            if (0 > mode)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("{0} at level {1} fits no mode of {2} {3}", character.Name, character.Level, type, index));
+            }
+            int tickets = TicketsLeft(character, ticketType);
+            if (0 >= tickets)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("{0} has no {1} ticket left", character.Name, type));
+            }
+            usedTree[new KeyValuePair<long, int>(character.No, ticketType)] = new KeyValuePair<DateTime, int>(DateTime.Today, TicketsADay - tickets + 1);
+            SendTickets(session, ticketType, tickets - 1);
+            if (DojoTicketType == ticketType)
+            {
+                if (!runWeeks.ContainsKey(character.No))
+                {
+                    runWeeks[character.No] = new List<int>();
+                }
+                runWeeks[character.No].Add(Week(DateTime.Now));
+            }
+            session.Send(Session.Ack(code));
+
+            Return back = new Return();
+            back.World = character.World;
+            back.Terrain = character.Terrain;
+            back.X = character.PositionX;
+            back.Direction = character.DirectionX;
+            back.Dungeon = index;
+            back.Mode = mode;
+            back.Type = type;
+            back.StartTime = DateTime.Now;
+            back.EndTime = back.StartTime.AddSeconds(dojo.Modes[mode][2]);
+            returnTree[character.No] = back;
+            Warp(session, dojo.World, 1, 100, true);
+            return string.Format("{0} enters {1} {2} (world {3}), {4} ticket(s) left", character.Name, type, index, dojo.World, tickets - 1);
+        }
+
+        private static void Warp(Session session, ushort world, ushort terrain, int x, bool direction)
+        {
+            Character character = session.Character;
+            character.Terrain = terrain;
+            character.PositionX = x;
+            character.TerrainOffset = x;
+            character.DirectionX = direction;
+            character.Moving = false;
+            Writer writer = new Writer(WorldCode.SN_WarpPosition);
+            writer.Write(direction);
+            writer.Write(x);
+            writer.Write(terrain);
+            writer.Write(world);
+            session.Send(writer);
+        }
+
+        /// <summary>
+        /// The character leaves its dungeon for the place where it stood before.
+        /// </summary>
+        private string QA_ReturnPosition(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back))
+            {
+                return session.Refuse(Code.QA_ReturnPosition, World.ErrorUnknown, "not in a dungeon");
+            }
+            returnTree.Remove(character.No);
+            session.Send(Session.Ack(Code.QA_ReturnPosition));
+            Warp(session, back.World, back.Terrain, back.X, back.Direction);
+            return string.Format("{0} returns to world {1} at {2}", character.Name, back.World, back.X);
+        }
+
+        /// <summary>
+        /// The dojo run the character is in, as the client asks for it once in the dojo's world:
+        /// the dungeon and mode, no auto hunt, the run's record so far, and the end of its time.
+        /// </summary>
+        private string CN_DungeonSerialize(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return run;
+            if (null == character || !returnTree.TryGetValue(character.No, out run))
+            {
+                return "not in a dungeon";
+            }
+            Writer writer = new Writer(Code.SN_DungeonSerialize);
+            writer.Write(run.Dungeon);
+            writer.Write(run.Mode);
+            writer.Write(false);
+            if ("DailyDungeon" == run.Type)
+            {
+                writer.Write(true);           // the run's timer
+                writer.Write(run.StartTime);
+                writer.Write(run.EndTime);
+                session.Send(writer);
+                return string.Format("{0} is in daily dungeon {1} mode {2} until {3:HH:mm:ss}", character.Name, run.Dungeon, run.Mode, run.EndTime);
+            }
+            writer.Write(0);                  // dojo coin, clear time and seconds, floors, ranking
+            writer.Write(false);
+            writer.Write(0);
+            writer.Write(false);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(DateTime.MinValue);  // potion cool time
+            writer.Write(DateTime.MinValue);
+            writer.Write(true);
+            writer.Write(run.EndTime);
+            session.Send(writer);
+            return string.Format("{0} is in mulung dojo {1} mode {2} until {3:HH:mm:ss}", character.Name, run.Dungeon, run.Mode, run.EndTime);
+        }
+    }
+}
