@@ -1394,6 +1394,9 @@ namespace NGameObject.NObject
 			// The potion quick slots: a registered potion is used, an empty slot opens the list.
 			control.ControlContainer.HPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.HpPotionEmpty());
 			control.ControlContainer.MPPotionSlot.SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotion(), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MpPotionEmpty());
+			// The pet quick slots: a deck pet is called or sent back, an empty slot opens the pet list.
+			for (byte i = 0; i < control.ControlContainer.ListPetSlot.Count; ++i)
+				control.ControlContainer.ListPetSlot[i].SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.PetCall(i), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.PetRegist(i));
 			// The menu bar's shop entries.
 			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();

@@ -80,6 +80,7 @@ namespace GameServer
         {
             Normal,
             Equip,
+            Pet,
         }
 
         public ulong No;
@@ -90,6 +91,11 @@ namespace GameServer
         /// The suit slot of its parts that it is worn in (the second ring's is 1).
         /// </summary>
         public byte Offset;
+        /// <summary>
+        /// A pet's level row and experience (Parts/Pet.cs feeds it).
+        /// </summary>
+        public ushort PetLevel = 1;
+        public int PetExp;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
@@ -104,6 +110,14 @@ namespace GameServer
             writer.Write(ownerNo);
             writer.Write(0);                  // karma scissors
             writer.Write(true);               // period: endless
+            if (EKind.Pet == Kind)
+            {
+                writer.Write(PetLevel);       // level, experience, no pet equipment
+                writer.Write(PetExp);
+                writer.Write((ushort)0);
+                writer.Write((ushort)0);
+                return;
+            }
             if (EKind.Normal == Kind)
             {
                 writer.Write(Count);

@@ -30,6 +30,14 @@ namespace GameServer.Parts
             public int Level;
             public int Health;
             public int Mana;
+            /// <summary>
+            /// A pet's start level and food row, a food's experience.
+            /// </summary>
+            public bool Pet;
+            public string PetDummy;
+            public int PetLevel;
+            public string PetFood;
+            public int PetFeedExp;
 
             public bool Equip
             {
@@ -306,6 +314,12 @@ namespace GameServer.Parts
                 item.Level = item.Equip ? number(row, "Equip.Level") : number(row, "Potion.Level");
                 item.Health = number(row, "Potion.Health");
                 item.Mana = number(row, "Potion.Mana");
+                string dummy;
+                item.Pet = row.TryGetValue("Pet.DummyCode", out dummy) && 0 < dummy.Length;
+                item.PetDummy = dummy;
+                item.PetLevel = number(row, "Pet.StartLevel");
+                item.PetFood = item.Pet ? row["Pet.FeedItemCode"] : string.Empty;
+                item.PetFeedExp = number(row, "PetFeed.Exp");
                 RowTree[item.Index] = item;
             }
         }
@@ -320,6 +334,11 @@ namespace GameServer.Parts
             item.Index = index;
             item.Kind = RowTree[index].Equip ? Item.EKind.Equip : Item.EKind.Normal;
             item.Count = count;
+            if (RowTree[index].Pet)
+            {
+                item.Kind = Item.EKind.Pet;
+                item.PetLevel = (ushort)RowTree[index].PetLevel;
+            }
             return item;
         }
 
@@ -363,6 +382,8 @@ namespace GameServer.Parts
                 InsertIntoStorage,
                 RemoveFromStorage,
                 SetStorageMoney,
+                InsertIntoPetDeck,
+                RemoveFromPetDeck,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -468,6 +489,16 @@ namespace GameServer.Parts
             public void SetStorageMoney(long money)
             {
                 step(EType.SetStorageMoney).Write(money);
+            }
+
+            public void InsertIntoPetDeck(byte offset)
+            {
+                step(EType.InsertIntoPetDeck).Write(offset);
+            }
+
+            public void RemoveFromPetDeck(byte offset)
+            {
+                step(EType.RemoveFromPetDeck).Write(offset);
             }
 
             public void Send(Session session)

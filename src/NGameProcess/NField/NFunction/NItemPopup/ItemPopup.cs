@@ -103,7 +103,8 @@ namespace NGameProcess.NField.NFunction.NItemPopup
 		}
 
 		/// <summary>
-		/// Closes the popup and the small popups opened from it.
+		/// Closes the popup; a small popup opened from it stays (the pet slot picker closes the
+		/// popup as it opens).
 		/// </summary>
 		public static void Close()
 		{
@@ -111,7 +112,6 @@ namespace NGameProcess.NField.NFunction.NItemPopup
 			if (null == field || null == field.ItemPopup)
 				return;
 
-			NInnerPopupSet.Static.Instance.CloseAll();
 			Loader<NGameObject.NObject.NField.NControl.ItemPopup>.Unload(field.ItemPopup);
 			field.ItemPopup = null;
 		}
@@ -134,6 +134,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup
 		/// </summary>
 		public static void CloseAll()
 		{
+			NInnerPopupSet.Static.Instance.CloseAll();
 			Close();
 			NFunction.NItemInfoPopup.ItemInfoPopup.Close();
 		}

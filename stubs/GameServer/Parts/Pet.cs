@@ -1,0 +1,179 @@
+// Stands in for the game server's pet part (the pet packets of Logic.NProtocol.NState.NRun.NItem):
+// each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
+// food from the bag, its experience rising through the PetLevel sheet's levels.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Item;
+
+namespace GameServer.Parts
+{
+    public class Pet : IPart
+    {
+        public const byte SlotCount = 3;
+
+        private Server server;
+        /// <summary>
+        /// Each character's pet deck: the pet in each slot.
+        /// </summary>
+        private Dictionary<long, SortedDictionary<byte, Item>> deckTree = new Dictionary<long, SortedDictionary<byte, Item>>();
+        /// <summary>
+        /// The PetLevel sheet: the experience that fills each level.
+        /// </summary>
+        private SortedDictionary<int, int> levelTree = new SortedDictionary<int, int>();
+
+        /// <summary>
+        /// The Dummy sheet's rows by code.
+        /// </summary>
+        private Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
+
+        public void Register(Server server)
+        {
+            this.server = server;
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                dummyTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("PetLevel"))
+            {
+                levelTree[int.Parse(row["Index"])] = int.Parse(row["Exp"]);
+            }
+            server.Game(Code.CQ_MoveFromBagToPetDeck, CQ_MoveFromBagToPetDeck);
+            server.Game(Code.CQ_CallPet, CQ_CallPet);
+            server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
+        }
+
+        private SortedDictionary<byte, Item> deck(Character character)
+        {
+            SortedDictionary<byte, Item> slots;
+            if (false == deckTree.TryGetValue(character.No, out slots))
+            {
+                slots = new SortedDictionary<byte, Item>();
+                deckTree[character.No] = slots;
+            }
+            return slots;
+        }
+
+        /// <summary>
+        /// Moves a bag pet into a free slot of the deck (an item transaction), then answers with the
+        /// slot and the pet's period.
+        /// </summary>
+        private string CQ_MoveFromBagToPetDeck(Session session, Reader reader)
+        {
+            byte offset;
+            ulong itemNo;
+            reader.Read(out offset);
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo);
+            SortedDictionary<byte, Item> slots = deck(character);
+            if (null == item || Item.EKind.Pet != item.Kind || offset >= SlotCount || slots.ContainsKey(offset))
+            {
+                return session.Refuse(Code.SA_MoveFromBagToPetDeck, World.ErrorUnknown, "no pet " + itemNo + " for slot " + offset);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            character.Bag.Remove(item);
+            transaction.RemoveFromBag(item);
+            slots[offset] = item;
+            transaction.InsertIntoPetDeck(offset);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.SA_MoveFromBagToPetDeck);
+            writer.Write(offset);
+            writer.Write(true);               // period: endless
+            session.Send(writer);
+            return string.Format("{0} puts pet {1} in pet slot {2}", character.Name, item.Index, offset);
+        }
+
+        /// <summary>
+        /// Calls a deck pet: it enters the character's world beside it as a pet agent
+        /// (NWorld.SN_EnterShape type 4: its dummy, master and slot, no pet equipment; no buffs;
+        /// standing where its master stands), then the answer names the slot and the agent.
+        /// </summary>
+        private string CQ_CallPet(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            Item item;
+            if (false == deck(character).TryGetValue(offset, out item))
+            {
+                return session.Refuse(Code.SA_CallPet, World.ErrorUnknown, "no pet in pet slot " + offset);
+            }
+            uint handle = server.World.NewHandle();
+            Writer shape = new Writer(Logic.NProtocol.NCode.Game.World.SN_EnterShape);
+            shape.Write(handle);
+            shape.Write((byte)4);
+            shape.Write(dummyTree[Items.RowTree[item.Index].PetDummy]);
+            shape.Write(character.Handle);
+            shape.Write(offset);
+            shape.Write((ushort)0);
+            session.Send(shape);
+            Writer status = new Writer(Logic.NProtocol.NCode.Game.World.SN_EnterStatus);
+            status.Write((ushort)0);
+            session.Send(status);
+            Writer action = new Writer(Logic.NProtocol.NCode.Game.World.SN_EnterAction);
+            action.Write(character.Terrain);
+            action.Write((byte)1);            // Stand, on land, no extra
+            action.Write((byte)1);
+            action.Write((byte)1);
+            action.Write(0UL);
+            action.Write(character.PositionX);
+            action.Write(character.DirectionX);
+            action.Write((ushort)0);          // motion, overwrite
+            action.Write(false);
+            action.Write(0L);                 // health, mana
+            action.Write(0);
+            session.Send(action);
+            Writer writer = Session.Ack(Code.SA_CallPet);
+            writer.Write(offset);
+            writer.Write(handle);
+            session.Send(writer);
+            return string.Format("{0} calls pet {1} of pet slot {2} as agent {3} at {4}", character.Name, item.Index, offset, handle, character.PositionX);
+        }
+
+        /// <summary>
+        /// Feeds a deck pet with its food from the bag: each food's experience raises the pet's,
+        /// which fills its PetLevel rows one after another; a pet at the last level, or food the
+        /// bag lacks, is refused.
+        /// </summary>
+        private string CQ_FeedFromPetDeck(Session session, Reader reader)
+        {
+            byte offset;
+            ushort index;
+            ushort count;
+            reader.Read(out offset);
+            reader.Read(out index);
+            reader.Read(out count);
+            Character character = session.Character;
+            Item pet;
+            if (false == deck(character).TryGetValue(offset, out pet) || Items.RowTree[pet.Index].PetFood != Items.RowTree[index].Code)
+            {
+                return session.Refuse(Code.SA_FeedFromPetDeck, World.ErrorUnknown, "no pet in pet slot " + offset + " eating " + index);
+            }
+            if (false == levelTree.ContainsKey(pet.PetLevel + 1))
+            {
+                return session.Refuse(Code.SA_FeedFromPetDeck, World.ErrorUnknown, "pet " + pet.Index + " is at its last level");
+            }
+            Item food = character.Bag.Find(each => each.Index == index);
+            if (null == food || count <= 0 || Items.Total(character, index) < count)
+            {
+                return session.Refuse(Code.SA_FeedFromPetDeck, World.ErrorUnknown, "no food " + index + " x" + count + " in the bag");
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, food, count, transaction);
+            transaction.Send(session);
+            pet.PetExp += Items.RowTree[index].PetFeedExp * count;
+            while (levelTree.ContainsKey(pet.PetLevel + 1) && pet.PetExp >= levelTree[pet.PetLevel + 1])
+            {
+                pet.PetExp -= levelTree[pet.PetLevel + 1];
+                pet.PetLevel++;
+            }
+            Writer writer = Session.Ack(Code.SA_FeedFromPetDeck);
+            writer.Write(offset);
+            writer.Write(pet.PetLevel);
+            writer.Write(pet.PetExp);
+            session.Send(writer);
+            return string.Format("{0} feeds pet {1} with {2} x{3}: level {4}, exp {5}", character.Name, pet.Index, index, count, pet.PetLevel, pet.PetExp);
+        }
+    }
+}
