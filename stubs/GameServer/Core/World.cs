@@ -80,6 +80,7 @@ namespace GameServer
         {
             Normal,
             Equip,
+            Pet,
         }
 
         public ulong No;
@@ -95,6 +96,11 @@ namespace GameServer
         /// </summary>
         public int Upgrade;
         public bool Sealed;
+        /// <summary>
+        /// A pet's level row and experience (Parts/Pet.cs feeds it).
+        /// </summary>
+        public ushort PetLevel = 1;
+        public int PetExp;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
@@ -109,6 +115,14 @@ namespace GameServer
             writer.Write(ownerNo);
             writer.Write(0);                  // karma scissors
             writer.Write(true);               // period: endless
+            if (EKind.Pet == Kind)
+            {
+                writer.Write(PetLevel);       // level, experience, no pet equipment
+                writer.Write(PetExp);
+                writer.Write((ushort)0);
+                writer.Write((ushort)0);
+                return;
+            }
             if (EKind.Normal == Kind)
             {
                 writer.Write(Count);
