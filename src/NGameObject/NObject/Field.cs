@@ -1408,6 +1408,8 @@ namespace NGameObject.NObject
 			menuContainer.QuestMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Quest();
 			menuContainer.RankingMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.RankingPopup();
 			menuContainer.GuildMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Guild();
+			menuContainer.MiniDungeonMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MiniDungeon();
+			control.MiniDungeonExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MiniDungeonExit();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}
 

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10055A02; /*268,636,674*/ }
+			get { return 0x10031202; /*268,636,674*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -65,7 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10055A03; /*268,636,675*/ }
+			get { return 0x10031203; /*268,636,675*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -110,7 +110,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10055A05; /*268,636,677*/ }
+			get { return 0x10031205; /*268,636,677*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -158,7 +158,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10055A04; /*268,636,676*/ }
+			get { return 0x10031204; /*268,636,676*/ }
 		}
 		
 		public void Execute(Reader reader)

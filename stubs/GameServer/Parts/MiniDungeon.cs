@@ -1,0 +1,166 @@
+// Stands in for the game server's mini dungeon part (Logic.NProtocol.NState.NRun.NMiniDungeon): a
+// character's daily entry tickets, the entry popup's opening, the entry that spends the PlayTime
+// sheet's ticket cost and moves the character to its MonsterSet's start place, and the give-up that
+// moves it back to Field01.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.MiniDungeon;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class MiniDungeon : IPart
+    {
+        /// <summary>
+        /// The tickets a character gets each day.
+        /// </summary>
+        private const int DailyTicket = 1;
+
+        private class Entry
+        {
+            public DateTime Day;
+            public int Ticket;
+            public bool Inside;
+        }
+
+        private readonly Dictionary<Character, Entry> entries = new Dictionary<Character, Entry>();
+        private readonly Dictionary<int, Dictionary<string, string>> playTimes = new Dictionary<int, Dictionary<string, string>>();
+        private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
+        private readonly List<Dictionary<string, string>> monsterSets;
+
+        public MiniDungeon()
+        {
+            foreach (Dictionary<string, string> row in Sheet.Read("PlayTime"))
+            {
+                playTimes[int.Parse(row["Index"])] = row;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Place"))
+            {
+                places[row["Code"]] = row;
+            }
+            monsterSets = Sheet.Read("MonsterSet");
+        }
+
+        public void Register(Server server)
+        {
+            server.Game(Code.QA_Open, QA_Open);
+            server.Game(Code.QA_Enter, QA_Enter);
+            server.Game(Code.CN_Giveup, CN_Giveup);
+        }
+
+        /// <summary>
+        /// The character's entry, its tickets filled again on a new day.
+        /// </summary>
+        private Entry entryOf(Character character)
+        {
+            Entry entry;
+            if (!entries.TryGetValue(character, out entry))
+            {
+                entry = new Entry();
+                entries[character] = entry;
+            }
+            if (entry.Day != DateTime.Today)
+            {
+                entry.Day = DateTime.Today;
+                entry.Ticket = DailyTicket;
+            }
+            return entry;
+        }
+
+        /// <summary>
+        /// QA_Open as the client reads it: a new run, the minutes until the tickets are filled
+        /// again, the tickets left, no play time running, the monster set shown.
+        /// </summary>
+        private string QA_Open(Session session, Reader reader)
+        {
+            Entry entry = entryOf(session.Character);
+            int untilRefill = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMinutes;
+            Writer writer = Session.Ack(Code.QA_Open);
+            writer.Write(true);
+            writer.Write(untilRefill);
+            writer.Write(entry.Ticket);
+            writer.Write(0);
+            writer.Write(int.Parse(monsterSets[0]["Index"]));
+            session.Send(writer);
+            return string.Format("{0} opens the mini dungeon with {1} ticket(s)", session.Character.Name, entry.Ticket);
+        }
+
+        /// <summary>
+        /// Spends the play time's tickets and moves the character to the monster set's start place
+        /// (SN_WarpPlace, as a warp does); too few tickets are refused.
+        /// </summary>
+        private string QA_Enter(Session session, Reader reader)
+        {
+            int playTimeIndex, dummySetIndex, boosterCount, ticketItemIndex;
+            bool useInvenTicket;
+            reader.Read(out playTimeIndex);
+            reader.Read(out dummySetIndex);
+            reader.Read(out boosterCount);
+            for (int i = 0; i < boosterCount; i++)
+            {
+                int booster;
+                reader.Read(out booster);
+            }
+            reader.Read(out useInvenTicket);
+            reader.Read(out ticketItemIndex);
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            Dictionary<string, string> playTime;
+            if (!playTimes.TryGetValue(playTimeIndex, out playTime))
+            {
+                return session.Refuse(Code.QA_Enter, World.ErrorUnknown, "no play time " + playTimeIndex);
+            }
+            int cost = int.Parse(playTime["Cost"]);
+            if (entry.Ticket < cost)
+            {
+                return session.Refuse(Code.QA_Enter, World.ErrorUnknown, string.Format("{0} has {1} ticket(s), {2} needed", character.Name, entry.Ticket, cost));
+            }
+            entry.Ticket -= cost;
+            Dictionary<string, string> monsterSet = monsterSets[0];
+            Writer writer = Session.Ack(Code.QA_Enter);
+            writer.Write(entry.Ticket);
+            writer.Write(int.Parse(playTime["PlayMin"]) * 60);
+            writer.Write(int.Parse(monsterSet["Index"]));
+            session.Send(writer);
+
+            entry.Inside = true;
+            Dictionary<string, string> start = places[monsterSet["StartPlace"]];
+            moveTo(session, start);
+            return string.Format("{0} enters the mini dungeon for {1} min, {2} ticket(s) left, at place {3}", character.Name, playTime["PlayMin"], entry.Ticket, start["Index"]);
+        }
+
+        /// <summary>
+        /// Leaves the dungeon: back to Field01, at its east place.
+        /// </summary>
+        private string CN_Giveup(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            if (!entry.Inside)
+            {
+                return character.Name + " is in no mini dungeon";
+            }
+            entry.Inside = false;
+            Dictionary<string, string> back = places["Field01_East"];
+            moveTo(session, back);
+            return string.Format("{0} leaves the mini dungeon to place {1}", character.Name, back["Index"]);
+        }
+
+        /// <summary>
+        /// Stands the character at a place of the Place sheet, which the client opens (SN_WarpPlace).
+        /// </summary>
+        private void moveTo(Session session, Dictionary<string, string> place)
+        {
+            Character character = session.Character;
+            character.Terrain = ushort.Parse(place["Terrain"]);
+            character.PositionX = int.Parse(place["X"]);
+            character.TerrainOffset = character.PositionX;
+            character.DirectionX = bool.Parse(place["Direction"]);
+            character.Moving = false;
+            Writer writer = new Writer(WorldCode.SN_WarpPlace);
+            writer.Write(ushort.Parse(place["Index"]));
+            session.Send(writer);
+        }
+    }
+}
