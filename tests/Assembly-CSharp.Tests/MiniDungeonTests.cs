@@ -56,5 +56,49 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // In the dungeon the buff shop sells the chosen booster for the account's cristals (300:
+        // the first booster's 100) and the dungeon's panel shows it; the booster dearer than the
+        // cristals left cannot be chosen, so nothing more is bought.
+        [Fact]
+        public void BuffShopSellsBoosterForCristals()
+        {
+            Isolated.Run(typeof(MiniDungeonTests), nameof(BuyBuff));
+        }
+
+        private static void BuyBuff()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("MiniDungeonMenu/Button");
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Field.NewMiniDungeonPopup?.Control, "the entry popup");
+                Play.Tap("PlayTime1");
+                Play.Tap("BtnEnter");
+                Play.Tap("BtnConfirm");
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Field.NewMiniDungeon?.Control, "the dungeon's screen");
+
+                Play.Tap("MiniDungeonInGameBuyBuff/BuyButton");
+                Play.Wait(30);
+                Play.Tap("Buff1");
+                Play.Tap("minidungeoningamebuybuffpopup(Clone)/BtnConfirm");
+                Play.Tap("BuyBuffConfirmPopup/BtnConfirm");
+                Play.Until(() => 1 == Logic.Static.Entity.User.Property.MiniDungeon.buffBoosterFlyList.Count, "the booster bought");
+                Assert.True(Play.ServerSaid("QA_InGameBuyBuff: Hero1 buys booster(s) 1 for 100 cristals, cristals 200"));
+                Assert.Equal(200, Logic.Static.Entity.Account.Cash);
+
+                Play.Tap("MiniDungeonInGameBuyBuff/BuyButton");
+                Play.Wait(30);
+                Play.Tap("Buff2");
+                Play.Tap("minidungeoningamebuybuffpopup(Clone)/BtnConfirm");
+                Play.Wait(30);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_InGameBuyBuff")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the game server's mini dungeon part (Logic.NProtocol.NState.NRun.NMiniDungeon): a
 // character's daily entry tickets, the entry popup's opening, the entry that spends the PlayTime
 // sheet's ticket cost and moves the character to its MonsterSet's start place, and the give-up that
-// moves it back to Field01.
+// moves it back to Field01; in the dungeon, the buff shop's boosters bought for the account's cristals
+// (the BuffBooster sheet's Cost).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -22,12 +23,14 @@ namespace GameServer.Parts
             public DateTime Day;
             public int Ticket;
             public bool Inside;
+            public List<ushort> Boosters = new List<ushort>();
         }
 
         private readonly Dictionary<Character, Entry> entries = new Dictionary<Character, Entry>();
         private readonly Dictionary<int, Dictionary<string, string>> playTimes = new Dictionary<int, Dictionary<string, string>>();
         private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
         private readonly List<Dictionary<string, string>> monsterSets;
+        private readonly Dictionary<int, long> boosterCosts = new Dictionary<int, long>();
 
         public MiniDungeon()
         {
@@ -40,6 +43,10 @@ namespace GameServer.Parts
                 places[row["Code"]] = row;
             }
             monsterSets = Sheet.Read("MonsterSet");
+            foreach (Dictionary<string, string> row in Sheet.Read("BuffBooster"))
+            {
+                boosterCosts[int.Parse(row["Index"])] = long.Parse(row["Cost"]);
+            }
         }
 
         public void Register(Server server)
@@ -47,6 +54,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_Open, QA_Open);
             server.Game(Code.QA_Enter, QA_Enter);
             server.Game(Code.CN_Giveup, CN_Giveup);
+            server.Game(Code.QA_InGameBuyBuff, QA_InGameBuyBuff);
         }
 
         /// <summary>
@@ -125,6 +133,7 @@ namespace GameServer.Parts
             session.Send(writer);
 
             entry.Inside = true;
+            entry.Boosters.Clear();
             Dictionary<string, string> start = places[monsterSet["StartPlace"]];
             moveTo(session, start);
             return string.Format("{0} enters the mini dungeon for {1} min, {2} ticket(s) left, at place {3}", character.Name, playTime["PlayMin"], entry.Ticket, start["Index"]);
@@ -145,6 +154,61 @@ namespace GameServer.Parts
             Dictionary<string, string> back = places["Field01_East"];
             moveTo(session, back);
             return string.Format("{0} leaves the mini dungeon to place {1}", character.Name, back["Index"]);
+        }
+
+        /// <summary>
+        /// Sells the chosen boosters of the dungeon's buff shop for the account's cristals (the new
+        /// sum sent as SN_UpdateCash) and answers with all the boosters of the run; more than the
+        /// cristals held, or outside a dungeon, is refused.
+        /// </summary>
+        private string QA_InGameBuyBuff(Session session, Reader reader)
+        {
+            int count;
+            reader.Read(out count);
+            List<int> chosen = new List<int>();
+            for (int i = 0; i < count; i++)
+            {
+                int index;
+                reader.Read(out index);
+                chosen.Add(index);
+            }
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            if (!entry.Inside)
+            {
+                return session.Refuse(Code.QA_InGameBuyBuff, World.ErrorUnknown, character.Name + " is in no mini dungeon");
+            }
+            long price = 0;
+            foreach (int index in chosen)
+            {
+                long cost;
+                if (!boosterCosts.TryGetValue(index, out cost) || entry.Boosters.Contains((ushort)index))
+                {
+                    return session.Refuse(Code.QA_InGameBuyBuff, World.ErrorUnknown, "no booster " + index + " to buy");
+                }
+                price += cost;
+            }
+            Account account = session.Account;
+            if (account.Cash < price)
+            {
+                return session.Refuse(Code.QA_InGameBuyBuff, World.ErrorUnknown, string.Format("not enough cristals ({0} < {1})", account.Cash, price));
+            }
+            account.Cash -= price;
+            Writer cash = new Writer(Logic.NProtocol.NCode.Game.Purchase.SN_UpdateCash);
+            cash.Write(account.Cash);
+            session.Send(cash);
+            foreach (int index in chosen)
+            {
+                entry.Boosters.Add((ushort)index);
+            }
+            Writer writer = Session.Ack(Code.QA_InGameBuyBuff);
+            writer.Write((uint)entry.Boosters.Count);
+            foreach (ushort index in entry.Boosters)
+            {
+                writer.Write(index);
+            }
+            session.Send(writer);
+            return string.Format("{0} buys booster(s) {1} for {2} cristals, cristals {3}", character.Name, string.Join(", ", chosen), price, account.Cash);
         }
 
         /// <summary>

@@ -930,11 +930,44 @@ namespace Logic.NTable.NFlyweight.NBattle
 
             public void Serialize(Swift.Infra.IO.AWriter writer)
             {
-
+                foreach (AFlyweight aflyweight in Static.Instance.Container)
+                {
+                    Flyweight flyweight = aflyweight as Flyweight;
+                    writer.Write(flyweight.Code.Value);
+                    writer.Write((ushort)flyweight.Index.Value);
+                    writer.Write(flyweight.StackOffset.Value);
+                    writer.Write(flyweight.MaxStackCount.Value);
+                    BinaryFlyweight.Serialize(flyweight, writer);
+                }
             }
 
+            /// <summary>
+            /// Reads the rows until the stream ends; as the sheet's rows do, the first of an Index
+            /// is the head, found by Index and Code, and every level enters its StackTree.
+            /// </summary>
             public void Deserialize(Swift.Infra.IO.AReader reader)
             {
+                while (true)
+                {
+                    BinaryFlyweight flyweight = new BinaryFlyweight();
+                    if (false == reader.Read(out flyweight.Code))
+                    {
+                        break;
+                    }
+                    reader.Read(out flyweight.Index);
+                    reader.Read(out flyweight.StackOffset);
+                    reader.Read(out flyweight.MaxStackCount);
+                    BinaryFlyweight.Deserialize(flyweight, reader);
+
+                    BinaryFlyweight head = Static.Instance.BinaryContainer.SearchIndex(flyweight.Index);
+                    if (head == null)
+                    {
+                        head = flyweight;
+                        Static.Instance.BinaryContainer.Insert(flyweight.Code, flyweight);
+                        Static.Instance.BinaryContainer.Insert(flyweight.Index, flyweight);
+                    }
+                    head.StackTree.Add(flyweight.StackOffset, flyweight);
+                }
             }
 
             public void Link()
