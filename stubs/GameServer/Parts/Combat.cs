@@ -156,6 +156,14 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The handles of the monsters and drops that stand in a world of a channel.
+        /// </summary>
+        internal List<uint> Handles(World.Channel channel, ushort world)
+        {
+            return things.FindAll(t => t.Channel == channel && t.World == world).ConvertAll(t => t.Handle);
+        }
+
+        /// <summary>
         /// After a world's sync its monsters stand there (the Arrange rows, the first time) and the
         /// character meets them and the drops; after any other request of a character in the field
         /// the slain monsters due stand again, or it picks up the drops of its own where it stands.

@@ -437,7 +437,8 @@ namespace GameServer.Parts
 
         /// <summary>
         /// The client has opened a world of the channel (after the field join, or a move into
-        /// another world): the old neighbours see it leave, the new ones meet it after the ack
+        /// another world): the old neighbours see it leave and it sees the agents of the world it
+        /// leaves leave (NWorld.SN_Leave), the new ones meet it after the ack
         /// (NWorld.SN_Sync).
         /// </summary>
         private string CN_Sync(Session session, Reader reader)
@@ -448,6 +449,15 @@ namespace GameServer.Parts
             if (null == character)
             {
                 return session.Refuse(WorldCode.SN_Sync, World.ErrorUnknown, "no character in the field");
+            }
+            if (character.InField)
+            {
+                // The client keeps the agents it was shown until told they left: those of the world it leaves.
+                Writer gone = new Writer(WorldCode.SN_Leave);
+                Neighbours(server, session).ForEach(other => gone.Write(other.Character.Handle));
+                server.Part<Combat>().Handles(session.Channel, character.World).ForEach(h => gone.Write(h));
+                server.Part<Quest>().Handles(character.World).ForEach(h => gone.Write(h));
+                session.Send(gone);
             }
             Leave(server, session);
             session.Character = character;

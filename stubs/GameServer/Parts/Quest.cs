@@ -113,6 +113,14 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The handles of the NPCs of a world.
+        /// </summary>
+        internal List<uint> Handles(ushort world)
+        {
+            return npcs.FindAll(n => n.World == world).ConvertAll(n => n.Handle);
+        }
+
+        /// <summary>
         /// The NPCs of the character's world, as NWorld.SN_EnterShape (an NPC agent: its dummy
         /// index), SN_EnterStatus (nothing) and SN_EnterAction (standing on its terrain) read them,
         /// once the character has opened its world.
