@@ -236,11 +236,11 @@ namespace UnityEngine
         {
             if (type == typeof(AnimationClip))
             {
-                // "name: time function, ...": the clip's art is blank, but it sends its events.
+                // "name: time function, ...": the clip's art is blank, but it sends its events (none after "name:").
                 int colon = value.IndexOf(':');
                 AnimationClip clip = new AnimationClip();
                 clip.name = value.Substring(0, colon).Trim();
-                foreach (string evt in value.Substring(colon + 1).Split(','))
+                foreach (string evt in value.Substring(colon + 1).Split(',', StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] parts = evt.Trim().Split(' ');
                     clip.AddEvent(new AnimationEvent { time = float.Parse(parts[0], CultureInfo.InvariantCulture), functionName = parts[1] });

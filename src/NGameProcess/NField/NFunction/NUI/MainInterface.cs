@@ -294,6 +294,7 @@ namespace NGameProcess.NField.NFunction.NUI
             container.AttackButton.Handler = new NHandler.NControl.Attack();
             control.FeverBuff.BtnFerveBuffInfo.Handler = new NHandler.NControl.NMainInterfaceControlSet.FeverBuff();
             control.FeverBuff.BtnFerveBuffUse.Handler = new NHandler.NControl.NFeverBuff.Use();
+            control.MapButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.Map();
         }
 
         public static void SwapRideSet(bool isRide)
