@@ -83,6 +83,15 @@ namespace GameServer.Parts
             return groups.Find(group => group.Members.Exists(member => member.Character == character));
         }
 
+        /// <summary>
+        /// The name of the character's guild, empty with none (Parts/UserView.cs shows it).
+        /// </summary>
+        public string NameOf(Character character)
+        {
+            Group group = groupOf(character);
+            return (null != group) ? group.Name : string.Empty;
+        }
+
         private int maxCount(Group group)
         {
             int count;
