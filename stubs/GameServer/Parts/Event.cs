@@ -72,7 +72,7 @@ namespace GameServer.Parts
         /// </summary>
         private Dictionary<int, int[]> levelRewardTree = new Dictionary<int, int[]>();
         private Dictionary<string, List<int>> levelRewardTakenTree = new Dictionary<string, List<int>>();
-        private Dictionary<long, long> goldLeafTree = new Dictionary<long, long>();
+        public Dictionary<long, long> GoldLeafTree = new Dictionary<long, long>();
         /// <summary>
         /// The serials each account (by login ID) has used.
         /// </summary>
@@ -144,9 +144,9 @@ namespace GameServer.Parts
             }
             taken.Add(index);
             long goldLeaf;
-            goldLeafTree.TryGetValue(character.No, out goldLeaf);
+            GoldLeafTree.TryGetValue(character.No, out goldLeaf);
             goldLeaf += reward[1];
-            goldLeafTree[character.No] = goldLeaf;
+            GoldLeafTree[character.No] = goldLeaf;
             Writer adjust = new Writer(Logic.NProtocol.NCode.Game.Join.SN_AdjustGoldLeaf);
             adjust.Write(goldLeaf);
             session.Send(adjust);

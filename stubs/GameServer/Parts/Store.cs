@@ -1,7 +1,8 @@
 // Stands in for the game server's shops (Logic.NProtocol.NState.NRun.NStore, and the item shop's buy
 // of NItem): sells the goods of the shipped tables (Resources/Table: ShopList.csv, the item shops by
 // their expiration index and their items in order; Item.csv, each item's stack limit) for the
-// character's money, and hands what it bought into its bag in one item transaction.
+// character's money (the gold leaf shop's for its gold leaf), and hands what it bought into its bag
+// in one item transaction.
 using System.Collections.Generic;
 using System.IO;
 using Swift.Infra.Network.Packet;
@@ -31,6 +32,7 @@ namespace GameServer.Parts
             Stack = 2,
             InsertIntoBag = 4,
             SetMoney = 10,
+            SetGoldLeaf = 21,
         }
 
         private Server server;
@@ -119,6 +121,10 @@ namespace GameServer.Parts
                 return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "no such goods " + shopIndex + "/" + offset + "/" + itemIndex);
             }
             Goods goods = goodsList[offset];
+            if ("GoldLeaf" == goods.BuyType)
+            {
+                return BuyForGoldLeaf(session, character, goods);
+            }
             if ("Metho" != goods.BuyType)
             {
                 return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "goods not sold for money");
@@ -141,6 +147,36 @@ namespace GameServer.Parts
             writer.Write(itemIndex);
             session.Send(writer);
             return string.Format("{0} bought {1} x{2} for {3}, money {4}", character.Name, itemIndex, goods.StackCount, goods.Price, character.Money);
+        }
+
+        /// <summary>
+        /// The gold leaf shop's buy: the goods for their price in the character's gold leaf (kept by
+        /// the event part, which pays it), into the bag.
+        /// </summary>
+        private string BuyForGoldLeaf(Session session, Character character, Goods goods)
+        {
+            Dictionary<long, long> goldLeafTree = server.Part<Event>().GoldLeafTree;
+            long goldLeaf;
+            goldLeafTree.TryGetValue(character.No, out goldLeaf);
+            if (goldLeaf < goods.Price)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "not enough gold leaf (" + goldLeaf + " < " + goods.Price + ")");
+            }
+            Writer transaction = Put(character, goods.ItemIndex, goods.StackCount);
+            if (null == transaction)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "bag full");
+            }
+            goldLeaf -= goods.Price;
+            goldLeafTree[character.No] = goldLeaf;
+            transaction.Write((byte)Step.SetGoldLeaf);
+            transaction.Write(goldLeaf);
+            session.Send(transaction);
+
+            Writer writer = Session.Ack(Code.Item.SA_BuyItem);
+            writer.Write(goods.ItemIndex);
+            session.Send(writer);
+            return string.Format("{0} bought {1} x{2} for {3} gold leaf, gold leaf {4}", character.Name, goods.ItemIndex, goods.StackCount, goods.Price, goldLeaf);
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace NGameObject.NControl.NTransactionSet.NGoldLeafShop
 {
     /// <summary>
     /// Purchase confirmation of the gold-leaf shop: the product's icon, name and price in gold
-    /// leaves. Closing it unloads the whole buy popup.
+    /// leaves, and its buy button. Closing it unloads the whole buy popup.
     /// </summary>
     public class BuyPopup : UnityEngine.MonoBehaviour
     {
@@ -14,6 +14,7 @@ namespace NGameObject.NControl.NTransactionSet.NGoldLeafShop
         public CUIText Price;
         public CUIItemIcon ItemIcon;
         public CUIButton BtnCancel;
+        public CUIButton BtnBuy;
 
         public void Open(Logic.NTable.NFlyweight.NShop.ShopList.Flyweight shopListFlyweight, BinaryFlyweight flyweight, int price, int shopIndex, ushort index, ulong itemNo, int stackCount)
         {
@@ -21,6 +22,7 @@ namespace NGameObject.NControl.NTransactionSet.NGoldLeafShop
             ItemName.SetText(Language.Static.Instance.GetMessage(itemBinary.Language));
             ItemIcon.SetSprite(itemBinary.IconName);
             Price.SetText(price);
+            BtnBuy.Handler = new NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop.BtnBuy_ItemPopup(shopIndex, index, flyweight.Index);
             StackBackButton.Push(BtnCancel);
         }
 

@@ -135,6 +135,8 @@ namespace NGameProcess.NField.NHandler.NSwift
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             if (null != field.BuyItemInfo && null != field.BuyItemInfo.Control)
                 field.BuyItemInfo.Control.Close();
+            if (null != field.GoldLeafShopBuyPopup && null != field.GoldLeafShopBuyPopup.Control)
+                field.GoldLeafShopBuyPopup.Control.BuyPopup.Close();
         }
         #endregion
 

@@ -16,6 +16,16 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetGoldLeafShop
 			return field.GoldLeafShop != null && null != field.GoldLeafShop.Control;
 		}
 
+		protected override NGameObject.NControl.NItemPopup.Types.ContentsType PopupContentsType
+		{
+			get { return NGameObject.NControl.NItemPopup.Types.ContentsType.Shop_Goldleaf_Buy; }
+		}
+
+		protected override NGameObject.NControl.NItemPopup.Types.ButtonType PopupButtonType
+		{
+			get { return NGameObject.NControl.NItemPopup.Types.ButtonType.Shop_Goldleaf_Buy; }
+		}
+
 		protected override void Show()
 		{
 			NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowDummyGoldLeafShopBuyItemInfo(flyweight, price);
