@@ -151,6 +151,12 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PartyJoinRequestIsKeptInTheChatToBeAcceptedWithItsPartyFrame()
         {
+            Isolated.Run(typeof(Sinks2Tests), nameof(PartyJoinRequestInTheChat));
+        }
+
+        // The chat loaded from its blank prefab under the UI root, as the field loads it.
+        private static void PartyJoinRequestInTheChat()
+        {
             var saved = NGameObject.NObject.Static.Instance.Field;
             var savedTime = Swift.Infra.Clock.Static.ServerTime;
             try
@@ -159,11 +165,13 @@ namespace AssemblyCSharp.Tests
                 serverTime.Open(new DateTime(2020, 1, 1));
                 Swift.Infra.Clock.Static.ServerTime = serverTime;
                 var field = NewField();
-                var control = new GameObject("Chat").AddComponent<NGameObject.NControl.Chat>();
+                new GameObject("UIMain").AddComponent<UIBase.UIMain>();
+                var control = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/NField/Chat")).GetComponent<NGameObject.NControl.Chat>();
                 control.TapType = NGameObject.NControl.NChat.Type.System;
                 var chat = new NGameObject.NObject.NField.NControl.Chat();
                 chat.SetControl(control);
                 field.Chat = chat;
+                NGameProcess.NField.NFunction.NChat.Chat.LoadComplete(chat);
 
                 Sink<Logic.NEvent.IGameParty>("GameParty").OnJoinRequest(7UL, 3u, "Asker", 11u, 2, 1);
 
@@ -174,6 +182,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(11u, data.PartyInvite.PartyFrame);
                 Assert.Equal((ushort)2, data.PartyInvite.infraIndex);
                 Assert.Equal((ushort)1, data.PartyInvite.channelIndex);
+                Assert.True(control.QuickChat.gameObject.activeSelf);
             }
             finally
             {

@@ -80,9 +80,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             chatData.Name = requesterName;
             Chat.Add(chatData);
             // The chat's quick chat pops it up with its accept and refuse buttons.
-            var field = NGameObject.NObject.Static.Instance.Field;
-            if (null != field && null != field.Chat && null != field.Chat.Control && null != field.Chat.Control.QuickChat)
-                field.Chat.Control.QuickChat.SetEnable(chatData);
+            NGameObject.NObject.Static.Instance.Field.Chat.Control.QuickChat.SetEnable(chatData);
         }
 
         public void OnFriendInsert(ulong charNo)

@@ -79,9 +79,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             chatData.PartyInvite.partyExp = partyExp;
             Chat.Add(chatData);
             // The chat's quick chat pops it up with its accept and refuse buttons.
-            var field = NObject.Static.Instance.Field;
-            if (null != field && null != field.Chat && null != field.Chat.Control && null != field.Chat.Control.QuickChat)
-                field.Chat.Control.QuickChat.SetEnable(chatData);
+            NObject.Static.Instance.Field.Chat.Control.QuickChat.SetEnable(chatData);
         }
 
         public void OnInvite(string charName)
