@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class MegaphoneTests
+    {
+        // A normal megaphone of the bag, used from its item popup, opens its input window: sent
+        // empty it opens the fail popup and nothing goes out; a typed line and the confirm popup's
+        // submit use one megaphone up, and the line comes back into the chat as a megaphone's.
+        [Fact]
+        public void AMegaphoneShoutsItsLineAndAnEmptyOneIsRefused()
+        {
+            Isolated.Run(typeof(MegaphoneTests), nameof(Shout));
+        }
+
+        private static void Shout()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27600 3");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27600 == item.Base.Flyweight.Index), "the megaphones given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                var megaphone = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_Megaphone");
+                Input.Tap(megaphone.SlotButton.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MegaphoneNH && null != field.MegaphoneNH.Control && field.MegaphoneNH.Control.NomalTextGroup.activeSelf, "the megaphone's input");
+
+                Play.Tap("megaphonenh(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneFailPopup && null != field.MegaphoneFailPopup.Control && field.MegaphoneFailPopup.Control.Desc1.activeSelf, "the empty line's fail popup");
+                Play.Tap("megaphonefailpopup(Clone)/SubmitButton");
+                Assert.Null(field.MegaphoneFailPopup);
+
+                Play.Tap("InputBoutton");
+                Play.Type("hello everyone");
+                Play.Tap("megaphonenh(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneSubmitPopup && null != field.MegaphoneSubmitPopup.Control && field.MegaphoneSubmitPopup.Control.NomalDesc.activeSelf, "the confirm popup");
+                Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => data.Megaphone.Use && data.Msg == "hello everyone" && data.Name == "Hero1"), "the shout in the chat");
+                Assert.Null(field.MegaphoneNH);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneNormal")));
+                Assert.True(Play.ServerSaid("QA_UseMegaphoneNormal: Hero1 shouts \"hello everyone\" with 27600, heard by 1, 2 left"));
+                Assert.Equal(2, Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(27600)].StackCount);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
