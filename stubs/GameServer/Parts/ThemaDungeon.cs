@@ -3,7 +3,7 @@
 // (QA_MurungRewardConfirm); the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
 // (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
-// return to where the character stood. A start without a ticket, at a level no mode of the dungeon
+// return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
 // takes, or of a dungeon of another kind is refused.
 using System;
 using System.Collections.Generic;
@@ -61,9 +61,11 @@ namespace GameServer.Parts
         private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
         // The weeks of each character's dojo runs whose reward it has not taken.
         private readonly Dictionary<long, List<int>> runWeeks = new Dictionary<long, List<int>>();
+        private Server server;
 
         public void Register(Server server)
         {
+            this.server = server;
             Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
             {
@@ -275,6 +277,12 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ReturnPosition, World.ErrorUnknown, "not in a dungeon");
             }
             returnTree.Remove(character.No);
+            if ("MulungDojo" == back.Type)
+            {
+                // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
+                server.Part<WeeklyRanking>().Add(new WeeklyRanking.Record { CharNo = character.No, Name = character.Name, Job = character.Job, Level = character.Level,
+                    RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
+            }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
             Warp(session, back.World, back.Terrain, back.X, back.Direction);
             return string.Format("{0} returns to world {1} at {2}", character.Name, back.World, back.X);

@@ -53,8 +53,10 @@ namespace NGameProcess.NField.NHandler.NSwift
         }
 
         /// <summary>
-        /// The reply carries no start rank, so the list is drawn the way the Murung tabs draw it,
-        /// from the first rank.
+        /// SN_MurungStartRendering ends a page of SN_MurungRankList rows (it hands its week and page
+        /// size in the places of scrollType and rankType): the rows move from the received rows
+        /// into the ranking of the rank type the popup shows and of their job, and the list draws
+        /// them from the top. A page without rows leaves the list as it is.
         /// </summary>
         public void OnSetMurungRankingList(int scrollType, int jobType, int rankType)
         {
@@ -62,7 +64,26 @@ namespace NGameProcess.NField.NHandler.NSwift
             if (null == field.RankingPopup || null == field.RankingPopup.Control)
                 return;
 
-            WeeklyRanking.SetRankingList(1, 0, Logic.NConfig.Static.NLogic.Ranking.ScrollNextSearchCount, jobType, rankType);
+            Logic.NFeature.NProperty.WeeklyRanking property = Logic.NFeature.NProperty.WeeklyRanking.GetRanking();
+            int currentRankType = property.GetRankingState().CurrentRankType;
+            if (0 == property.DummyList.Count)
+                return;
+            long startRank = long.MaxValue;
+            long lastRank = long.MinValue;
+            foreach (Logic.NFeature.NProperty.WeeklyRanking.Data data in property.DummyList)
+            {
+                if ((int)Logic.NFeature.NProperty.WeeklyRanking.RankingType.Beginner == currentRankType)
+                    property.AddBeginner(jobType, data.CharNo, data);
+                else if ((int)Logic.NFeature.NProperty.WeeklyRanking.RankingType.Expert == currentRankType)
+                    property.AddExpert(jobType, data.CharNo, data);
+                else
+                    property.AddMaster(jobType, data.CharNo, data);
+                startRank = System.Math.Min(startRank, data.RankNum);
+                lastRank = System.Math.Max(lastRank, data.RankNum);
+            }
+            property.DummyList.Clear();
+            WeeklyRanking.SortRankData(jobType, currentRankType);
+            WeeklyRanking.SetRankingList(1, startRank, lastRank, jobType, currentRankType);
         }
 
         public void OnCompleteTopUserSearchView(Logic.NConfig.UserView.Info info, long rank)
