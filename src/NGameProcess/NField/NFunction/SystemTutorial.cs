@@ -220,12 +220,29 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// The subject runs from its first page.
+        /// Asks the server to start the subject; its answer (OnStart) runs it.
         /// </summary>
         public static void StartSystemTutorial(TutorialObject.Subject subject)
         {
+            Prepare().ActiveSubject = subject;
+            Logic.NPerform.NGame.NUser.QA_StartSystemTutorial.Send((ushort)subject.Flyweight.Index.Value);
+        }
+
+        /// <summary>
+        /// The server started the subject asked for: it runs from its first page. A refused one
+        /// runs no more.
+        /// </summary>
+        public static void OnStart(short index, bool success)
+        {
             TutorialObject systemTutorial = Prepare();
-            systemTutorial.ActiveSubject = subject;
+            TutorialObject.Subject subject = systemTutorial.ActiveSubject;
+            if (null == subject || index != subject.Flyweight.Index.Value)
+                return;
+            if (false == success)
+            {
+                systemTutorial.ActiveSubject = null;
+                return;
+            }
             foreach (TutorialObject.Waypoint waypoint in new List<TutorialObject.Waypoint>(systemTutorial.WaypointTree.Keys))
             {
                 if (waypoint.Subject == subject)

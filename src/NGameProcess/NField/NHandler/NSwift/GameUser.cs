@@ -358,17 +358,19 @@ namespace NGameProcess.NField.NHandler.NSwift
         }
 
         /// <summary>
-        /// The entry popup waits no longer; a refused start closes it.
+        /// The entry popup waits no longer; a refused start closes it, an accepted one runs.
         /// </summary>
         public void OnStartSystemTutorial(short index, bool success)
         {
             NGameObject.NObject.Field field = Field();
-            if (null == field || null == field.SystemTutorialEntryPopup)
+            if (null == field)
                 return;
 
-            field.SystemTutorialEntryPopup.Pending = false;
+            if (null != field.SystemTutorialEntryPopup)
+                field.SystemTutorialEntryPopup.Pending = false;
             if (false == success)
                 NFunction.SystemTutorialEntryPopup.Close();
+            NFunction.SystemTutorial.OnStart(index, success);
         }
 
         #endregion

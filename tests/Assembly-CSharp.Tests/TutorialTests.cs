@@ -1,0 +1,60 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class TutorialTests
+    {
+        private static NGameObject.NObject.NField.SystemTutorial SystemTutorial()
+        {
+            return NGameObject.NObject.Static.Instance.Field.SystemTutorial;
+        }
+
+        // The quick contents' star force field carries its system tutorial's waypoint for a new
+        // character: under auto hunt it only shows the game's notice; once a manual press has
+        // stopped the auto hunt it opens the entry popup, whose confirm asks the server to start
+        // the tutorial, and the screen's taps turn its pages until the last one completes it.
+        [Fact]
+        public void SystemTutorialRunsPagesOnTaps()
+        {
+            Isolated.Run(typeof(TutorialTests), nameof(StarforceField));
+        }
+
+        private static void StarforceField()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Until(() => null != field.QuickContentsPopup?.Control, "the quick contents");
+                Play.Tap("StarForceFieldSlot/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Stop the auto hunt to start the tutorial."), "the auto hunt notice");
+                Assert.Null(field.SystemTutorialEntryPopup);
+
+                Play.Tap("JumpButton");
+                Play.Wait(30);
+                Play.Tap("StarForceFieldSlot/Button");
+                Play.Until(() => null != field.SystemTutorialEntryPopup?.Control, "the entry popup");
+                Play.Tap("systemtutorialentrypopup(Clone)/ConfirmButton");
+                Play.Until(() => 1 == SystemTutorial().ActiveSubject?.Page?.Flyweight.PageOffset.Value && null != field.SystemTutorialUI?.Control, "the first page");
+                Assert.True(Play.ServerSaid("QA_StartSystemTutorial: Hero1 starts system tutorial 27101"));
+                Assert.Null(field.SystemTutorialEntryPopup);
+
+                Play.Tap("TouchScreen");
+                Play.Until(() => 2 == SystemTutorial().ActiveSubject?.Page?.Flyweight.PageOffset.Value, "the second page");
+                Assert.Equal("Gather stars and come back stronger.", field.SystemTutorialUI.Control.Text.Label.text);
+                Play.Tap("TouchScreen");
+                Play.Until(() => null == SystemTutorial().ActiveSubject, "the tutorial done");
+                Assert.False(SystemTutorial().SubjectTree.ContainsKey("StarforceField"));
+                Assert.Null(field.SystemTutorialUI);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
