@@ -56,5 +56,44 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The tutorial screen's skip button asks first: while its popup is open a tap of the screen
+        // turns no page, and its OK ends the tutorial at once.
+        [Fact]
+        public void SkipPopupEndsTutorial()
+        {
+            Isolated.Run(typeof(TutorialTests), nameof(Skip));
+        }
+
+        private static void Skip()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Tap("JumpButton");
+                Play.Wait(30);
+                Play.Tap("StarForceFieldSlot/Button");
+                Play.Until(() => null != field.SystemTutorialEntryPopup?.Control, "the entry popup");
+                Play.Tap("systemtutorialentrypopup(Clone)/ConfirmButton");
+                Play.Until(() => null != field.SystemTutorialUI?.Control, "the tutorial screen");
+                Play.Tap("SkipButton");
+                Play.Until(() => null != field.SystemTutorialSkipPopup?.Control, "the skip popup");
+                Play.Tap("TouchScreen");
+                Play.Wait(30);
+                Assert.Equal(1, SystemTutorial().ActiveSubject.Page.Flyweight.PageOffset.Value);
+                Play.Tap("systemtutorialskippopup(Clone)/OkButton");
+                Play.Until(() => null == SystemTutorial().ActiveSubject, "the tutorial skipped");
+                Assert.False(SystemTutorial().SubjectTree.ContainsKey("StarforceField"));
+                Assert.Null(field.SystemTutorialSkipPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
