@@ -1,6 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
-// character's starting items, and the changes of a character's bag, suit and storage, sent as the
+// character's starting items, a character's storage (read, stored into, taken out of), and the
+// changes of a character's bag, suit and storage, sent as the
 // steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -80,6 +81,153 @@ namespace GameServer.Parts
             server.Game(Code.QA_DropItem, QA_DropItem);
             server.Game(Code.CQ_UsePotion, CQ_UsePotion);
             server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+            server.Game(Code.QA_ReadStorage, QA_ReadStorage);
+            server.Game(Code.CQ_MoveFromBagToStorage, CQ_MoveFromBagToStorage);
+            server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
+        }
+
+        /// <summary>
+        /// Each character's storage (the storage table's first row, of StorageSize slots) and what
+        /// it holds.
+        /// </summary>
+        public const ushort StorageIndex = 27301;
+        public const ushort StorageSize = 20;
+        public static Dictionary<long, List<Item>> StorageTree = new Dictionary<long, List<Item>>();
+
+        private static List<Item> storage(Character character)
+        {
+            if (false == StorageTree.ContainsKey(character.No))
+            {
+                StorageTree[character.No] = new List<Item>();
+            }
+            return StorageTree[character.No];
+        }
+
+        /// <summary>
+        /// The storage NPC's storage: its whole list (size, table row, money, items).
+        /// </summary>
+        private string QA_ReadStorage(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            List<Item> items = storage(character);
+            Writer writer = Session.Ack(Code.QA_ReadStorage);
+            writer.Write(true);
+            writer.Write(StorageSize);
+            writer.Write(StorageIndex);
+            writer.Write(0L);
+            writer.Write((ushort)items.Count);
+            foreach (Item item in items)
+            {
+                item.Write(writer, character.No);
+            }
+            session.Send(writer);
+            return string.Format("{0} opens the storage: {1} of {2} slots", character.Name, items.Count, StorageSize);
+        }
+
+        /// <summary>
+        /// Stores count of a bag item: onto a storage stack of its row with room, else into a free
+        /// storage slot (the whole item itself, or the count split off it).
+        /// </summary>
+        private string CQ_MoveFromBagToStorage(Session session, Reader reader)
+        {
+            ulong itemNo;
+            int count;
+            reader.Read(out itemNo);
+            reader.Read(out count);
+            Character character = session.Character;
+            List<Item> items = storage(character);
+            Item item = Search(character.Bag, itemNo);
+            if (null == item || count < 1 || count > item.Count)
+            {
+                return session.Refuse(Code.SA_MoveFromBagToStorage, World.ErrorUnknown, "no " + count + " of item " + itemNo + " in the bag");
+            }
+            Item stack = items.Find(each => each.Index == item.Index && Item.EKind.Normal == each.Kind && each.Count + count <= RowTree[item.Index].StackCount);
+            if (null == stack && items.Count >= StorageSize)
+            {
+                return session.Refuse(Code.SA_MoveFromBagToStorage, World.ErrorUnknown, "storage full");
+            }
+            Transaction transaction = new Transaction(character);
+            bool whole = count == item.Count;
+            if (whole)
+            {
+                character.Bag.Remove(item);
+                transaction.RemoveFromBag(item);
+            }
+            else
+            {
+                item.Count -= count;
+                transaction.Unstack(item, count, Total(character, item.Index));
+            }
+            if (null != stack)
+            {
+                stack.Count += count;
+                if (whole)
+                {
+                    transaction.Destroy();
+                }
+                transaction.StackStorage(stack, count);
+            }
+            else
+            {
+                Item stored = whole ? item : NewItem(world, item.Index, count);
+                if (false == whole)
+                {
+                    transaction.Create(stored);
+                }
+                items.Add(stored);
+                transaction.InsertIntoStorage();
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromBagToStorage));
+            return string.Format("{0} stores {1} x{2}, storage {3} of {4}", character.Name, item.Index, count, items.Count, StorageSize);
+        }
+
+        /// <summary>
+        /// Takes count of a storage item into the bag, if it fits there: a stack onto the bag's
+        /// stacks of its row, an equipment as itself.
+        /// </summary>
+        private string CQ_MoveFromStorageToBag(Session session, Reader reader)
+        {
+            ulong itemNo;
+            int count;
+            reader.Read(out itemNo);
+            reader.Read(out count);
+            Character character = session.Character;
+            List<Item> items = storage(character);
+            Item item = Search(items, itemNo);
+            if (null == item || count < 1 || count > item.Count)
+            {
+                return session.Refuse(Code.SA_MoveFromStorageToBag, World.ErrorUnknown, "no " + count + " of item " + itemNo + " in the storage");
+            }
+            if (false == Fits(character, item.Index, count))
+            {
+                return session.Refuse(Code.SA_MoveFromStorageToBag, World.ErrorUnknown, "bag full");
+            }
+            Transaction transaction = new Transaction(character);
+            if (count < item.Count)
+            {
+                item.Count -= count;
+                transaction.UnstackStorage(item, count);
+                Put(world, character, item.Index, count, transaction);
+            }
+            else
+            {
+                items.Remove(item);
+                transaction.RemoveFromStorage(item);
+                if (Item.EKind.Normal == item.Kind)
+                {
+                    transaction.DestroyStorage();
+                    Put(world, character, item.Index, count, transaction);
+                }
+                else
+                {
+                    character.Bag.Add(item);
+                    transaction.InsertIntoBag();
+                }
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromStorageToBag));
+            return string.Format("{0} takes {1} x{2} out of the storage, storage {3} of {4}", character.Name, item.Index, count, items.Count, StorageSize);
         }
 
         /// <summary>
@@ -384,6 +532,9 @@ namespace GameServer.Parts
                 SetStorageMoney,
                 InsertIntoPetDeck,
                 RemoveFromPetDeck,
+                UnstackStorage,
+                StackStorage,
+                DestroyStorage,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -484,6 +635,26 @@ namespace GameServer.Parts
             public void RemoveFromStorage(Item item)
             {
                 step(EType.RemoveFromStorage).Write(item.No);
+            }
+
+            /// <summary>
+            /// The count added to or taken off a storage item.
+            /// </summary>
+            public void StackStorage(Item item, int count)
+            {
+                step(EType.StackStorage).Write(item.No);
+                writer.Write(count);
+            }
+
+            public void UnstackStorage(Item item, int count)
+            {
+                step(EType.UnstackStorage).Write(item.No);
+                writer.Write(count);
+            }
+
+            public void DestroyStorage()
+            {
+                step(EType.DestroyStorage);
             }
 
             public void SetStorageMoney(long money)

@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
         /// </summary>
         protected virtual bool Collide { get { return false; } }
 
-        public Agent Build(IAgent agent)
+        public virtual Agent Build(IAgent agent)
         {
             Agent fieldAgent = new AgentObject(InitState).Agent;
             fieldAgent.Position.CaptureLayer(Layer(NGameObject.NObject.Static.Instance.Field.ActorLayer));

@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class StorageTests
+    {
+        private static void OpenPopup(GameObject button)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Input.Tap(button);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+        }
+
+        private static string Message()
+        {
+            return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        // The storage NPC of Field01 opens the storage beside the bag: a bag equipment is stored
+        // from its popup, some of a potion stack through the count pad (confirming no count shows
+        // the game's message and sends nothing), and part of the stored potions taken out again.
+        [Fact]
+        public void TheStorageNpcStoresBagItemsAndGivesThemBack()
+        {
+            Isolated.Run(typeof(StorageTests), nameof(StoreAndTakeOut));
+        }
+
+        private static void StoreAndTakeOut()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Logic.NFeature.NProperty.Storage storage = Logic.Static.Entity.User.Storage;
+                UIBase.NComponent.CUIButton keeper = null;
+                Play.Until(() => null != (keeper = Object.FindObjectsOfType<UIBase.NComponent.CUIButton>().FirstOrDefault(button => "SelectBox" == button.name
+                    && "Npc_Storage" == ((NGameObject.NObject.NField.Agent)button.Key).LogicAgent.Property.Dummy.Flyweight.Code)), "the storage keeper");
+                Input.Tap(keeper.gameObject);
+                Play.Until(() => null != field.Storage && null != field.Bag && null != field.Bag.Control && field.Bag.Control.gameObject.activeInHierarchy, "the storage and its bag");
+                var bagSlots = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>());
+
+                OpenPopup(bagSlots.First(slot => slot.ItemIcon.Sprite.spriteName == "Item_WoodenSword").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnStoragePutItem/Button");
+                Play.Until(() => 1 == storage.ItemTree.Count, "the wooden sword stored");
+                Assert.True(Play.ServerSaid("Hero1 stores 23101 x1, storage 1 of 20"));
+
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                OpenPopup(bagSlots.First(slot => slot.ItemIcon.Sprite.spriteName == "Item_RedPotion").SlotButton.gameObject);
+                Play.Tap("Popup_Base/ButtonSet/BtnStoragePutItem/Button");
+                Play.Until(() => null != GameObject.Find("ItemTransaction/ConfirmButton"), "the count pad");
+                Play.Tap("ItemTransaction/ConfirmButton");
+                Play.Until(() => Message() == "Enter a count.", "the count message");
+                Play.Tap("ItemTransaction/Number4Button");
+                Play.Tap("ItemTransaction/ConfirmButton");
+                Play.Until(() => 2 == storage.ItemTree.Count, "four red potions stored");
+                Assert.True(Play.ServerSaid("Hero1 stores 23110 x4, storage 2 of 20"));
+                Assert.Equal(6, Logic.NFeature.Item.GetStackCount(Logic.Static.Entity.User.Bag.ItemTree.Values.First(item => 23110 == item.Base.Flyweight.Index)));
+
+                Play.Tap("storage/Tab/Consume");
+                OpenPopup(GameObject.Find("storage/ItemList/DraggablePanel/item index:0"));
+                Play.Tap("Popup_Base/ButtonSet/BtnStoragePopItem/Button");
+                Play.Until(() => null != GameObject.Find("ItemTransaction/Number3Button"), "the count pad");
+                Play.Tap("ItemTransaction/Number3Button");
+                Play.Tap("ItemTransaction/ConfirmButton");
+                Play.Until(() => Play.ServerSaid("Hero1 takes 23110 x3 out of the storage, storage 2 of 20"), "three red potions taken out");
+                Play.Until(() => 1 == Logic.NFeature.Item.GetStackCount(storage.ItemTree.Values.First(item => 23110 == item.Base.Flyweight.Index)), "one red potion left stored");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("CQ_MoveFromBagToStorage")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
