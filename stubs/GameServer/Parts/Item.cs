@@ -1,7 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
-// character's starting items, a character's storage (read, stored into, taken out of), and the
-// changes of a character's bag, suit and storage, sent as the
+// character's starting items, a character's storage (read, stored into, taken out of), its bag's
+// expansion for cristals, and the changes of a character's bag, suit and storage, sent as the
 // steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -84,6 +84,40 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadStorage, QA_ReadStorage);
             server.Game(Code.CQ_MoveFromBagToStorage, CQ_MoveFromBagToStorage);
             server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
+            server.Game(Code.QA_ExpandBag, QA_ExpandBag);
+        }
+
+        /// <summary>
+        /// Expands the bag to the bag table's next row for its cristals: the slots beyond the row's
+        /// own expansion stay, the next row's expansion replaces it.
+        /// </summary>
+        private string QA_ExpandBag(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Account account = session.Account;
+            List<Dictionary<string, string>> rows = sheet("Bag.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == character.BagIndex);
+            if (at < 0 || at + 1 >= rows.Count)
+            {
+                return session.Refuse(Code.QA_ExpandBag, World.ErrorUnknown, "no bag row after " + character.BagIndex);
+            }
+            Dictionary<string, string> next = rows[at + 1];
+            int price = number(next, "RequiredCash");
+            if (account.Cash < price)
+            {
+                return session.Refuse(Code.QA_ExpandBag, World.ErrorUnknown, "not enough cristals (" + account.Cash + " < " + price + ")");
+            }
+            account.Cash -= price;
+            character.BagSize += number(next, "ExpandedSlot") - number(rows[at], "ExpandedSlot");
+            character.BagIndex = (ushort)number(next, "Index");
+            Transaction transaction = new Transaction(character);
+            transaction.SetCash(account.Cash);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_ExpandBag);
+            writer.Write(character.BagIndex);
+            writer.Write(character.BagSize);
+            session.Send(writer);
+            return string.Format("{0} expands the bag to {1} slots for {2} cristals, cristals {3}", character.Name, character.BagSize, price, account.Cash);
         }
 
         /// <summary>
