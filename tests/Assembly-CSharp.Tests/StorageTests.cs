@@ -18,6 +18,17 @@ namespace AssemblyCSharp.Tests
             return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
         }
 
+        // The storage keeper of Field01 is contacted through its select box.
+        private static void OpenStorage()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            UIBase.NComponent.CUIButton keeper = null;
+            Play.Until(() => null != (keeper = Object.FindObjectsOfType<UIBase.NComponent.CUIButton>().FirstOrDefault(button => "SelectBox" == button.name
+                && "Npc_Storage" == ((NGameObject.NObject.NField.Agent)button.Key).LogicAgent.Property.Dummy.Flyweight.Code)), "the storage keeper");
+            Input.Tap(keeper.gameObject);
+            Play.Until(() => null != field.Storage && null != field.Bag && null != field.Bag.Control && field.Bag.Control.gameObject.activeInHierarchy, "the storage and its bag");
+        }
+
         // The storage NPC of Field01 opens the storage beside the bag: a bag equipment is stored
         // from its popup, some of a potion stack through the count pad (confirming no count shows
         // the game's message and sends nothing), and part of the stored potions taken out again.
@@ -35,11 +46,7 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 Logic.NFeature.NProperty.Storage storage = Logic.Static.Entity.User.Storage;
-                UIBase.NComponent.CUIButton keeper = null;
-                Play.Until(() => null != (keeper = Object.FindObjectsOfType<UIBase.NComponent.CUIButton>().FirstOrDefault(button => "SelectBox" == button.name
-                    && "Npc_Storage" == ((NGameObject.NObject.NField.Agent)button.Key).LogicAgent.Property.Dummy.Flyweight.Code)), "the storage keeper");
-                Input.Tap(keeper.gameObject);
-                Play.Until(() => null != field.Storage && null != field.Bag && null != field.Bag.Control && field.Bag.Control.gameObject.activeInHierarchy, "the storage and its bag");
+                OpenStorage();
                 var bagSlots = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>());
 
                 OpenPopup(bagSlots.First(slot => slot.ItemIcon.Sprite.spriteName == "Item_WoodenSword").SlotButton.gameObject);
@@ -68,6 +75,45 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Play.ServerSaid("Hero1 takes 23110 x3 out of the storage, storage 2 of 20"), "three red potions taken out");
                 Play.Until(() => 1 == Logic.NFeature.Item.GetStackCount(storage.ItemTree.Values.First(item => 23110 == item.Base.Flyweight.Index)), "one red potion left stored");
                 Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("CQ_MoveFromBagToStorage")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The storage's slot button opens the expansion popup, whose confirm buys the Storage
+        // sheet's next row for its cristals (20 slots become 24); the row after it, above the
+        // player's level, shows the game's message and asks the server nothing.
+        [Fact]
+        public void TheStorageIsExpandedForCristalsAndNotAboveTheLevel()
+        {
+            Isolated.Run(typeof(StorageTests), nameof(Expand));
+        }
+
+        private static void Expand()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                OpenStorage();
+                Assert.Equal(20, Logic.Static.Entity.User.Storage.TotalSize);
+
+                Play.Tap("storage/SlotPlusButton");
+                Play.Until(() => null != GameObject.Find("StorageExpansion/ConfirmButton"), "the expansion popup");
+                Play.Tap("StorageExpansion/ConfirmButton");
+                Play.Until(() => 24 == Logic.Static.Entity.User.Storage.TotalSize && null == field.StoragePopup, "the storage of 24 slots");
+                Assert.True(Play.ServerSaid("Hero1 expands the storage to 24 slots for 100 cristals, cristals 200"));
+                Assert.Equal(24, field.Storage.Control.storage.ItemList.DraggablePanel.ShownList.Count());
+
+                Play.Tap("storage/SlotPlusButton");
+                Play.Until(() => null != GameObject.Find("StorageExpansion/ConfirmButton"), "the next expansion's popup");
+                Play.Tap("StorageExpansion/ConfirmButton");
+                Play.Until(() => Message() == "Your level is too low.", "the level message");
+                Assert.Equal(24, Logic.Static.Entity.User.Storage.TotalSize);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_ExpandStorage")));
             }
             finally
             {

@@ -85,6 +85,57 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromBagToStorage, CQ_MoveFromBagToStorage);
             server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
             server.Game(Code.QA_ExpandBag, QA_ExpandBag);
+            server.Game(Code.CQ_ExpandStorage, CQ_ExpandStorage);
+        }
+
+        /// <summary>
+        /// Each character's row of the storage table, once expanded; the first row before.
+        /// </summary>
+        public static Dictionary<long, ushort> StorageIndexTree = new Dictionary<long, ushort>();
+
+        private static ushort storageIndex(Character character)
+        {
+            ushort index;
+            return StorageIndexTree.TryGetValue(character.No, out index) ? index : StorageIndex;
+        }
+
+        /// <summary>
+        /// The storage's slots: its size and its row's expansion.
+        /// </summary>
+        private static int storageSlots(Character character)
+        {
+            return StorageSize + number(sheet("Storage.csv").Find(row => number(row, "Index") == storageIndex(character)), "ExpandedSlot");
+        }
+
+        /// <summary>
+        /// Expands the storage to the storage table's next row, at its level, for its cristals.
+        /// </summary>
+        private string CQ_ExpandStorage(Session session, Reader reader)
+        {
+            ushort index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Account account = session.Account;
+            List<Dictionary<string, string>> rows = sheet("Storage.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == storageIndex(character));
+            if (at + 1 >= rows.Count || number(rows[at + 1], "Index") != index)
+            {
+                return session.Refuse(Code.SA_ExpandStorage, World.ErrorUnknown, "no storage row " + index + " after " + storageIndex(character));
+            }
+            int price = number(rows[at + 1], "Condition.Cash");
+            if (character.Level < number(rows[at + 1], "Condition.Level") || account.Cash < price)
+            {
+                return session.Refuse(Code.SA_ExpandStorage, World.ErrorUnknown, "level " + character.Level + " or cristals " + account.Cash + " too low");
+            }
+            account.Cash -= price;
+            StorageIndexTree[character.No] = index;
+            Transaction transaction = new Transaction(character);
+            transaction.SetCash(account.Cash);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.SA_ExpandStorage);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} expands the storage to {1} slots for {2} cristals, cristals {3}", character.Name, storageSlots(character), price, account.Cash);
         }
 
         /// <summary>
@@ -121,8 +172,8 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// Each character's storage (the storage table's first row, of StorageSize slots) and what
-        /// it holds.
+        /// Each character's storage (of StorageSize slots and its storage table row's expansion, the
+        /// first row at the start) and what it holds.
         /// </summary>
         public const ushort StorageIndex = 27301;
         public const ushort StorageSize = 20;
@@ -147,7 +198,7 @@ namespace GameServer.Parts
             Writer writer = Session.Ack(Code.QA_ReadStorage);
             writer.Write(true);
             writer.Write(StorageSize);
-            writer.Write(StorageIndex);
+            writer.Write(storageIndex(character));
             writer.Write(0L);
             writer.Write((ushort)items.Count);
             foreach (Item item in items)
@@ -155,7 +206,7 @@ namespace GameServer.Parts
                 item.Write(writer, character.No);
             }
             session.Send(writer);
-            return string.Format("{0} opens the storage: {1} of {2} slots", character.Name, items.Count, StorageSize);
+            return string.Format("{0} opens the storage: {1} of {2} slots", character.Name, items.Count, storageSlots(character));
         }
 
         /// <summary>
@@ -176,7 +227,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_MoveFromBagToStorage, World.ErrorUnknown, "no " + count + " of item " + itemNo + " in the bag");
             }
             Item stack = items.Find(each => each.Index == item.Index && Item.EKind.Normal == each.Kind && each.Count + count <= RowTree[item.Index].StackCount);
-            if (null == stack && items.Count >= StorageSize)
+            if (null == stack && items.Count >= storageSlots(character))
             {
                 return session.Refuse(Code.SA_MoveFromBagToStorage, World.ErrorUnknown, "storage full");
             }
@@ -213,7 +264,7 @@ namespace GameServer.Parts
             }
             transaction.Send(session);
             session.Send(Session.Ack(Code.SA_MoveFromBagToStorage));
-            return string.Format("{0} stores {1} x{2}, storage {3} of {4}", character.Name, item.Index, count, items.Count, StorageSize);
+            return string.Format("{0} stores {1} x{2}, storage {3} of {4}", character.Name, item.Index, count, items.Count, storageSlots(character));
         }
 
         /// <summary>
@@ -261,7 +312,7 @@ namespace GameServer.Parts
             }
             transaction.Send(session);
             session.Send(Session.Ack(Code.SA_MoveFromStorageToBag));
-            return string.Format("{0} takes {1} x{2} out of the storage, storage {3} of {4}", character.Name, item.Index, count, items.Count, StorageSize);
+            return string.Format("{0} takes {1} x{2} out of the storage, storage {3} of {4}", character.Name, item.Index, count, items.Count, storageSlots(character));
         }
 
         /// <summary>
