@@ -7,10 +7,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
     using Agent = NGameObject.NObject.NField.Agent;
 
     /// <summary>
-    /// An NPC: it starts in its respawn state and then idles. Its body is touched through a box
-    /// named after its dummy, whose button contacts it.
+    /// An NPC: it starts in its respawn state and then idles; a touch on its body contacts it.
     /// </summary>
-    internal class NPC : DummyType, IStrategy
+    internal class NPC : DummyType
     {
         public override string Type { get { return "NPC"; } }
 
@@ -18,14 +17,16 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
 
         protected override ActorLayer.Data Layer(ActorLayer layer) { return layer.GetNPC; }
 
-        public new Agent Build(IAgent agent)
+        /// <summary>
+        /// The NPC's select box over its body, named after its dummy: its tap (SelectAgent) contacts the NPC.
+        /// </summary>
+        public override Agent Build(IAgent agent)
         {
             Agent fieldAgent = base.Build(agent);
-            GameObject touch = new GameObject(agent.Property.Dummy.Flyweight.Code);
-            touch.transform.parent = fieldAgent.Resource.transform;
-            touch.transform.localPosition = new Vector3(0.0f, 50.0f, 0.0f);
-            touch.AddComponent<BoxCollider>().size = new Vector3(60.0f, 100.0f, 0.0f);
-            UIBase.NComponent.CUIButton button = touch.AddComponent<UIBase.NComponent.CUIButton>();
+            GameObject box = new GameObject(agent.Property.Dummy.Flyweight.Code);
+            box.transform.parent = fieldAgent.Resource.transform;
+            box.AddComponent<BoxCollider>().size = new Vector3(60, 90, 0.0f);
+            UIBase.NComponent.CUIButton button = box.AddComponent<UIBase.NComponent.CUIButton>();
             button.Handler = new NHandler.NControl.SelectAgent();
             button.SetReturnKey(fieldAgent);
             return fieldAgent;
