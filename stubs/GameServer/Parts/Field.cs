@@ -1,6 +1,7 @@
 // Stands in for the game server's world part (Logic.NProtocol.NState.NRun.NWorld) and the way into
 // it: the character that the lobby selects joins the field (NJoin.SN_JoinField, read by
-// Run.DeserializeUser), and the field's movements are answered and shown to the others there.
+// Run.DeserializeUser), and the field's movements are answered and shown to the others there; a
+// navigation (CQ_NavigateWorldGroup) takes the character where it leads.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -72,6 +73,85 @@ namespace GameServer.Parts
             {
                 warps[ushort.Parse(row["Index"])] = new KeyValuePair<Place, Place>(places[row["FromPlace"]], places[row["ToPlace"]]);
             }
+            Dictionary<string, ushort> dummies = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                dummies[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
+            {
+                Place place = new Place();
+                place.World = ushort.Parse(worlds[row["World"]]["Index"]);
+                place.Terrain = ushort.Parse(row["Terrain"]);
+                place.X = int.Parse(row["X"]);
+                arranged[dummies[row["Dummy"]]] = place;
+            }
+        }
+
+        // Where the dummies of the Arrange sheet stand, by dummy index (the last row of each).
+        private readonly Dictionary<ushort, Place> arranged = new Dictionary<ushort, Place>();
+
+        /// <summary>
+        /// The character navigates (NWorld.CQ_NavigateWorldGroup: the dummy it goes to, or 0, and
+        /// the warps of its path): the server takes it along, each warp from the world the last
+        /// led to, and answers (SA_NavigateWorldGroup) with the world it starts from and the one it
+        /// goes to, then sets it down by the dummy, else at the last warp's place
+        /// (SN_FinishNavigate: arrived, world, terrain, x), where the client opens that world. A
+        /// path not leading on from the character's world, or to a world above its level, or a
+        /// dummy not standing in the world it ends in, is refused.
+        /// </summary>
+        private string CQ_NavigateWorldGroup(Session session, Reader reader)
+        {
+            ushort dummy;
+            byte count;
+            reader.Read(out dummy);
+            reader.Read(out count);
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, "no character in the field");
+            }
+            Place end = null;
+            ushort at = character.World;
+            for (int i = 0; i < count; i++)
+            {
+                ushort warpIndex;
+                reader.Read(out warpIndex);
+                KeyValuePair<Place, Place> warp;
+                if (!warps.TryGetValue(warpIndex, out warp) || warp.Key.World != at || character.Level < warp.Value.RequiredLevel)
+                {
+                    return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, string.Format("{0} cannot take warp {1} from world {2}", character.Name, warpIndex, at));
+                }
+                end = warp.Value;
+                at = end.World;
+            }
+            if (0 != dummy)
+            {
+                if (!arranged.TryGetValue(dummy, out end) || end.World != at)
+                {
+                    return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, string.Format("no dummy {0} in world {1}", dummy, at));
+                }
+            }
+            if (null == end)
+            {
+                return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, character.Name + " names no way");
+            }
+            Writer answer = Session.Ack(WorldCode.SA_NavigateWorldGroup);
+            answer.Write(character.World);
+            answer.Write(at);
+            session.Send(answer);
+            ropes.Remove(character.No);
+            character.Terrain = end.Terrain;
+            character.PositionX = end.X;
+            character.TerrainOffset = end.X;
+            character.Moving = false;
+            Writer finish = new Writer(WorldCode.SN_FinishNavigate);
+            finish.Write(true);
+            finish.Write(at);
+            finish.Write(end.Terrain);
+            finish.Write(end.X);
+            session.Send(finish);
+            return string.Format("{0} is taken by {1} warp(s) from world {2} to world {3}, at {4} on terrain {5}", character.Name, count, character.World, at, end.X, end.Terrain);
         }
 
         /// <summary>
@@ -136,6 +216,7 @@ namespace GameServer.Parts
             server.Game(WorldCode.CN_LookDirection, CN_LookDirection);
             server.Game(WorldCode.CN_Sync, CN_Sync);
             server.Game(WorldCode.CQ_Warp, CQ_Warp);
+            server.Game(WorldCode.CQ_NavigateWorldGroup, CQ_NavigateWorldGroup);
             server.Game(WorldCode.CN_JumpInLand, CN_JumpInLand);
             server.Game(WorldCode.CN_JumpInLandWithMove, CN_JumpInLandWithMove);
             server.Game(WorldCode.CN_DownJump, CN_DownJump);

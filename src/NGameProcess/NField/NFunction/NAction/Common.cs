@@ -7,7 +7,8 @@ namespace NGameProcess.NField.NFunction.NAction
 	{
 		/// <summary>
 		/// True while the agent is moved by control handed to it (auto hunt, navigation) rather
-		/// than by the player's input: its steps then run here without asking the player.
+		/// than by the player's input: its steps then run here without asking the player. An agent
+		/// without a control of its own (a monster, an NPC) is always moved so, by the server.
 		/// </summary>
 		public static bool IsAI(NGameObject.NObject.NField.Agent agent)
 		{
@@ -15,7 +16,7 @@ namespace NGameProcess.NField.NFunction.NAction
 				return false;
 
 			Logic.NFeature.NProperty.Control control = agent.LogicAgent.Property.Control;
-			return null != control && control.Enable;
+			return null == control || control.Enable;
 		}
 	}
 }

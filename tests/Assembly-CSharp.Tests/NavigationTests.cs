@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class NavigationTests
+    {
+        // The quest menu's navigation to a quest's NPC asks the server stand-in, which takes the
+        // player there; the player stands by the guide, whose dialog opens. Under auto play the
+        // navigation is refused.
+        [Fact]
+        public void TheServerTakesThePlayerToTheQuestsNpc()
+        {
+            Isolated.Run(typeof(NavigationTests), nameof(NavigateToTheGuide));
+        }
+
+        private static void NavigateToTheGuide()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => Play.ServerSaid("Hero1 starts auto play"), "the auto play taken again");
+                Play.Tap("QuestMenu/Button");
+                Play.Until(() => null != field.QuestMenu && null != field.QuestMenu.Control, "the quest menu");
+                Play.Tap("RecommendQuestList1/ScrollView/Item(Clone)/SelectButton");
+                Play.Tap("NavigationEnableButton");
+                Play.Wait(10);
+                Assert.False(Play.ServerSaid("CQ_NavigateWorldGroup"));
+
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                Play.Tap("NavigationEnableButton");
+                Play.Until(() => Play.ServerSaid("CQ_NavigateWorldGroup: Hero1 is taken by 0 warp(s) from world 1 to world 1, at 300 on terrain 1"), "the server's navigation");
+                Play.Until(() => 300f == field.PC.ActionNew.Walker.Relative.x, "the player by the guide");
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control, "the guide's dialog");
+                Assert.Equal("Npc_Guide", field.QuestDialog.OwnerAgent.Property.Dummy.Flyweight.Code);
+                Assert.False(field.Navigation.Active);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
