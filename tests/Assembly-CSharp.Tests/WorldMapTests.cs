@@ -57,6 +57,43 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The road map's world map button shows the world map of the group's set, whose point of
+        // the group opens its road map again.
+        [Fact]
+        public void TheWorldMapLeadsBackToTheRoadMap()
+        {
+            Isolated.Run(typeof(WorldMapTests), nameof(WorldMapAndBack));
+        }
+
+        private static void WorldMapAndBack()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MapButton");
+                Play.Until(() => null != field.WorldMap && null != field.WorldMap.Control && null != field.FieldMap.Control, "the maps loaded");
+                UnityEngine.Input.Tap(field.FieldMap.Control.WorldMapButton.gameObject);
+                Play.Wait(5);
+                Assert.Equal("Set01", field.WorldMap.FocusWorldGroupSet.Code.Value);
+                Assert.True(field.WorldMap.Control.gameObject.activeSelf);
+                Assert.False(field.FieldMap.Control.gameObject.activeSelf);
+
+                var group = Assert.Single(field.WorldMap.PointTree);
+                Assert.Equal("Group01", group.Key.Code.Value);
+                UnityEngine.Input.Tap(group.Value.PointObject.Button.gameObject);
+                Play.Wait(5);
+                Assert.True(field.FieldMap.Control.gameObject.activeSelf);
+                Assert.False(field.WorldMap.Control.gameObject.activeSelf);
+                Assert.Equal(2, field.FieldMap.PointTree.Count);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // The road map's points share one name: the one of the world named is touched.
         private static void TapPoint(NGameObject.NObject.Field field, string world)
         {
