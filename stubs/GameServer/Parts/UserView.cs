@@ -1,10 +1,11 @@
 // Stands in for the game server's user views (the mini view code of
 // Logic.NProtocol.NState.NRun.NUser): another character's profile, sent as the client's
-// SN_CharView and SN_SuitView read it.
+// SN_CharView and SN_SuitView read it, and the search of a character by its name.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
+using EFlag = Logic.NFeature.NProperty.Setup.EFlag.Enum;
 
 namespace GameServer.Parts
 {
@@ -16,11 +17,12 @@ namespace GameServer.Parts
         {
             this.server = server;
             server.Game(Code.QA_UserMiniView, QA_UserMiniView);
+            server.Game(Code.QA_NickNameSearch, QA_NickNameSearch);
         }
 
         /// <summary>
-        /// The ack, then the character's number, handle and the rest as Logic.NFeature.View reads it,
-        /// then its worn items as SuitView reads them.
+        /// The ack, then the character's number, handle and the rest as Logic.NFeature.View reads it
+        /// (SN_CharView, itself acked), then its worn items as SuitView reads them.
         /// </summary>
         private string QA_UserMiniView(Session session, Reader reader)
         {
@@ -37,10 +39,50 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_UserMiniView, World.ErrorUnknown, "no character " + charNo);
             }
             session.Send(Session.Ack(Code.QA_UserMiniView));
-            Writer view = Session.Ack(Code.SN_CharacterView);
-            view.Write(charNo);
-            Session playing = server.Sessions(EKind.Game).Find(other => other.Character == character);
-            string guildName = server.Part<Guild>().NameOf(character);
+            session.Send(view(Session.Ack(Code.SN_CharacterView), account, character));
+            session.Send(suit(new Writer(Code.SN_SuitView), character));
+            return string.Format("{0} views {1}: {2}", session.Character.Name, character.Name, describe(character));
+        }
+
+        /// <summary>
+        /// The character of that name as SN_NickNameSearchCharView and SN_NickNameSearchSuitView read
+        /// it (the suit view with pets as slot, item, level, experience and satiety), then the ack;
+        /// no such name is refused.
+        /// </summary>
+        private string QA_NickNameSearch(Session session, Reader reader)
+        {
+            string name = reader.ReadString();
+            Character character = server.World.SearchCharacter(name);
+            if (null == session.Character || null == character)
+            {
+                return session.Refuse(Code.QA_NickNameSearch, World.ErrorUnknown, "no character named " + name);
+            }
+            Account account = new List<Account>(server.World.AccountTree.Values).Find(each => each.CharacterList.Contains(character));
+            session.Send(view(new Writer(Code.SN_NickNameSearchCharView), account, character));
+            session.Send(suit(new Writer(Code.SN_NickNameSearchSuitView), character));
+            session.Send(Session.Ack(Code.QA_NickNameSearch));
+            return string.Format("{0} finds {1}: {2}", session.Character.Name, character.Name, describe(character));
+        }
+
+        private Session playing(Character character)
+        {
+            return server.Sessions(EKind.Game).Find(other => other.Character == character);
+        }
+
+        private string describe(Character character)
+        {
+            return string.Format("Lv{0}, {1}, {2} worn item(s), guild \"{3}\"", character.Level, null != playing(character) ? "online" : "offline",
+                character.Suit.Count, server.Part<Guild>().NameOf(character));
+        }
+
+        /// <summary>
+        /// The character's number and handle, then Logic.NFeature.View: alive now while it plays,
+        /// its world then, and the invitations it takes (those its settings do not block, online).
+        /// </summary>
+        private Writer view(Writer view, Account account, Character character)
+        {
+            bool online = null != playing(character);
+            view.Write((ulong)character.No);
             view.Write(character.Handle);
             view.Write(character.Name);
             view.Write(character.Job);
@@ -53,35 +95,41 @@ namespace GameServer.Parts
             }
             view.Write(0);                         // league rank
             view.Write((ushort)0);                 // name tag: the default plate
-            view.Write(guildName);
+            view.Write(server.Part<Guild>().NameOf(character));
             view.Write(0);                         // guild mark
             for (int i = 0; i < 5; i++)
             {
                 view.Write(0);                     // quick slots
             }
-            view.Write(null != playing ? DateTime.Now : character.LastLoginTime);   // alive time
+            view.Write(online ? DateTime.Now : character.LastLoginTime);   // alive time
             view.Write(character.World);           // last world
             view.Write(0);                         // simple status: combat, health, mana
             view.Write(0);
             view.Write(0);
-            view.Write(null != playing ? (int)character.World : 0);
-            view.Write(false);                     // invite party, guild, friend request
-            view.Write(false);
-            view.Write(false);
-            session.Send(view);
+            view.Write(online ? (int)character.World : 0);
+            view.Write(online && !blocked(character, EFlag.BlockPartyRequest));
+            view.Write(online && !blocked(character, EFlag.BlockGuildRequest));
+            view.Write(online && !blocked(character, EFlag.BlockFriendRequest));
+            return view;
+        }
 
-            Writer suit = new Writer(Code.SN_SuitView);
-            suit.Write(charNo);
+        private static bool blocked(Character character, EFlag flag)
+        {
+            bool value;
+            return character.Setup.TryGetValue((int)flag, out value) && value;
+        }
+
+        private static Writer suit(Writer suit, Character character)
+        {
+            suit.Write((ulong)character.No);
             suit.Write(character.Suit.Count);
             foreach (Item item in character.Suit)
             {
                 suit.Write((int)item.Index);
             }
             suit.Write(0);                         // pets
-            suit.Write(0);                         // jewel slots
-            session.Send(suit);
-            return string.Format("{0} views {1}: Lv{2}, {3}, {4} worn item(s), guild \"{5}\"", session.Character.Name, character.Name,
-                character.Level, null != playing ? "online" : "offline", character.Suit.Count, guildName);
+            suit.Write(0);                         // jewel slots (which the search's suit view does not read)
+            return suit;
         }
     }
 }
