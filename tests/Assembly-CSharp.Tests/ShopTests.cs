@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,93 @@ namespace AssemblyCSharp.Tests
             {
                 Play.Stop();
             }
+        }
+
+        // A potion box given by the developer console is opened from its bag popup: the check popup's
+        // confirm asks the server stand-in, which draws one of its RandomBox row's items and adds
+        // the row's bonus shells in place of the box, and the result popup shows the item drawn;
+        // with the bag too full for them, the fail popup shows and nothing is asked.
+        [Fact]
+        public void ARandomBoxOpensFromTheBagAndNotIntoAFullBag()
+        {
+            Isolated.Run(typeof(ShopTests), nameof(OpenARandomBox));
+        }
+
+        private static void OpenARandomBox()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var bagItems = Logic.Static.Entity.User.Bag.ItemTree.Values;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27501 2");
+                Play.Until(() => bagItems.Any(item => 27501 == item.Base.Flyweight.Index), "the potion boxes given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                TapBox(field);
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the check popup");
+                Assert.Equal("Open the box for 2 kinds of items?", field.RandomBoxCheckPopup.Control.MainDesc.Label.text);
+                Play.Tap("ConfirmButton");
+                Play.Until(() => null != field.RandomBoxResultPopup && null != field.RandomBoxResultPopup.Control, "the result popup");
+                Assert.True(Play.ServerSaid("QA_UseRandomBox: Hero1 opens 27501: "));
+                Assert.Contains(field.RandomBoxResultPopup.itemFlyweight.Index, new ushort[] { 23112, 23302 });
+                Assert.Equal(1, Count(27501));
+                Assert.Equal(5, Count(23120));
+
+                Play.Tap("randomboxresultpopup(Clone)/ConfirmButton");
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                int free = Logic.Static.Entity.User.Bag.Size - Logic.Static.Entity.User.Bag.NumerableItemCount;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 23101 " + (free - 1));
+                Play.Until(() => 1 == Logic.Static.Entity.User.Bag.Size - Logic.Static.Entity.User.Bag.NumerableItemCount, "the bag filled but one slot");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                TapBox(field);
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the second check popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => null != field.RandomBoxFailPopup && null != field.RandomBoxFailPopup.Control, "the fail popup");
+                Assert.EndsWith("There is not enough room in the bag.", field.RandomBoxFailPopup.Control.Desc.Label.text);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseRandomBox")));
+                Assert.Equal(1, Count(27501));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static int Count(int index)
+        {
+            return Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)].StackCount;
+        }
+
+        private static void TapBox(NGameObject.NObject.Field field)
+        {
+            var box = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(slot => slot.ItemIcon.Sprite.spriteName == "Icon_PotionBox");
+            Input.Tap(box.SlotButton.gameObject);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
         }
     }
 }
