@@ -31,6 +31,7 @@ namespace AssemblyCSharp.Tests
                 Play.Key(KeyCode.Escape);
                 Play.Wait(30);
 
+                Play.Until(() => null != GameObject.Find("MapleSeedling"), "the maple seedling");
                 Play.Tap("MapleSeedling");
                 Play.Until(() => null != field.GoldLeafShop && null != field.Bag && null != field.Bag.Control, "the gold leaf shop and its bag");
                 var rows = field.GoldLeafShop.Control.GoldLeaf.ItemList.ListItem;
@@ -131,6 +132,53 @@ namespace AssemblyCSharp.Tests
                 Assert.EndsWith("There is not enough room in the bag.", field.RandomBoxFailPopup.Control.Desc.Label.text);
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseRandomBox")));
                 Assert.Equal(1, Count(27501));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // Field01's shell trader opens the event coin shop on its goods priced in snail shells; a
+        // good's item popup opens the buy dialog, whose buy the server stand-in sells for the shells
+        // of the bag; a good dearer than the shells held shows the game's message.
+        [Fact]
+        public void TheEventCoinShopSellsForCoinItemsAndRefusesTooDearGoods()
+        {
+            Isolated.Run(typeof(ShopTests), nameof(BuyInTheEventCoinShop));
+        }
+
+        private static void BuyInTheEventCoinShop()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != GameObject.Find("Npc_EventCoin"), "the shell trader");
+                Play.Tap("Npc_EventCoin");
+                Play.Until(() => null != field.EventCoinShop && null != field.Bag && null != field.Bag.Control, "the event coin shop and its bag");
+                var rows = field.EventCoinShop.ItemShop.PageBuy.BuyItemList.ListItem;
+                Assert.Equal(3, rows.Count);
+                var redPotion = rows[0].Item as NGameObject.NControl.NTransactionSet.NItemShop.Item;
+                Assert.Equal("2", redPotion.CoinPrices[0].Label.text);
+
+                Input.Tap(redPotion.Btn_Info.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the red potion's item popup");
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the buy dialog");
+                Play.Tap("Btn_Buy");
+                Play.Until(() => 1 == Count(23120) && null == field.BuyItemInfo, "the red potions bought");
+                Assert.True(Play.ServerSaid("Hero1 bought 23300 x2 for 2 of 23120, 1 left"));
+                Assert.Equal(2, Count(23300));
+
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                Input.Tap((rows[2].Item as NGameObject.NControl.NTransactionSet.NItemShop.Item).Btn_Info.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the elixir's item popup");
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Not enough coins.", "the not enough coins message");
+                Assert.Null(field.BuyItemInfo);
+                Assert.Equal(1, Count(23120));
             }
             finally
             {

@@ -1,8 +1,8 @@
 // Stands in for the game server's shops (Logic.NProtocol.NState.NRun.NStore, and the item shop's buy
 // of NItem): sells the goods of the shipped tables (Resources/Table: ShopList.csv, the item shops by
 // their expiration index and their items in order; Item.csv, each item's stack limit) for the
-// character's money (the gold leaf shop's for its gold leaf), and hands what it bought into its bag
-// in one item transaction.
+// character's money (the gold leaf shop's for its gold leaf, the event coin shop's for its coin
+// items), and hands what it bought into its bag in one item transaction.
 using System.Collections.Generic;
 using System.IO;
 using Swift.Infra.Network.Packet;
@@ -21,6 +21,11 @@ namespace GameServer.Parts
             public ushort ItemIndex;
             public int StackCount;
             public long Price;
+            /// <summary>
+            /// The coin item and how many of it an event coin good costs.
+            /// </summary>
+            public ushort CoinIndex;
+            public int CoinCount;
         }
 
         /// <summary>
@@ -80,6 +85,11 @@ namespace GameServer.Parts
                     goods.ItemIndex = itemCodeTree[row[prefix + "ItemCode"]];
                     goods.StackCount = Number(row, prefix + "StackCount", 1);
                     goods.Price = Number(row, prefix + "Price", 0);
+                    if ("EventCoin" == goods.BuyType)
+                    {
+                        goods.CoinIndex = itemCodeTree[row[prefix + "CoinItems[0].Code"]];
+                        goods.CoinCount = Number(row, prefix + "CoinItems[0].Count", 0);
+                    }
                     goodsList.Add(goods);
                 }
                 ShopTree[int.Parse(row["Expiration.Index"])] = goodsList;
@@ -124,6 +134,10 @@ namespace GameServer.Parts
             if ("GoldLeaf" == goods.BuyType)
             {
                 return BuyForGoldLeaf(session, character, goods);
+            }
+            if ("EventCoin" == goods.BuyType)
+            {
+                return BuyForCoins(session, character, goods);
             }
             if ("Metho" != goods.BuyType)
             {
@@ -177,6 +191,38 @@ namespace GameServer.Parts
             writer.Write(goods.ItemIndex);
             session.Send(writer);
             return string.Format("{0} bought {1} x{2} for {3} gold leaf, gold leaf {4}", character.Name, goods.ItemIndex, goods.StackCount, goods.Price, goldLeaf);
+        }
+
+        /// <summary>
+        /// The event coin shop's buy: the goods for their count of coin items, taken off the bag's
+        /// stacks of that coin, into the bag.
+        /// </summary>
+        private string BuyForCoins(Session session, Character character, Goods goods)
+        {
+            int coins = Items.Total(character, goods.CoinIndex);
+            if (coins < goods.CoinCount)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "not enough coins (" + coins + " < " + goods.CoinCount + ")");
+            }
+            if (!Items.Fits(character, goods.ItemIndex, goods.StackCount))
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "bag full");
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            for (int count = goods.CoinCount; 0 < count; )
+            {
+                Item coin = character.Bag.Find(i => i.Index == goods.CoinIndex);
+                int take = System.Math.Min(count, coin.Count);
+                Items.Take(character, coin, take, transaction);
+                count -= take;
+            }
+            Items.Put(server.World, character, goods.ItemIndex, goods.StackCount, transaction);
+            transaction.Send(session);
+
+            Writer writer = Session.Ack(Code.Item.SA_BuyItem);
+            writer.Write(goods.ItemIndex);
+            session.Send(writer);
+            return string.Format("{0} bought {1} x{2} for {3} of {4}, {5} left", character.Name, goods.ItemIndex, goods.StackCount, goods.CoinCount, goods.CoinIndex, coins - goods.CoinCount);
         }
 
         /// <summary>

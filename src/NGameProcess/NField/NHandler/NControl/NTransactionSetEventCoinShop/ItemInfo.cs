@@ -63,10 +63,17 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetEventCoinShop
 
         public void OnUp()
         {
-            // When this branch flag is on, the popup is handled elsewhere and this handler does
-            // nothing.
+            // When this branch flag is on, the new item popup opens on the entry with the event
+            // coin shop's buy button.
             if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08] == true)
             {
+                NGameObject.NControl.NItemPopup.NData.ContentsData contentsData = new NGameObject.NControl.NItemPopup.NData.ContentsData();
+                contentsData.Shop = new NGameObject.NControl.NItemPopup.NData.ContentsData.ShopData(price, shopFlyIndex, index, index, itemNo, stackCount, shopItemFlyweight);
+                NGameObject.NControl.NItemPopup.NData.OpenPopupData openPopupData = new NGameObject.NControl.NItemPopup.NData.OpenPopupData();
+                openPopupData.BaseOpenType = new NGameObject.NControl.NItemPopup.NData.OpenPopupData.OpenType(NGameObject.NControl.NItemPopup.Types.ContentsType.Shop_Event_Buy, NGameObject.NControl.NItemPopup.Types.ButtonType.Shop_Event_Buy, contentsData, true);
+                openPopupData.CompareOpenType = new NGameObject.NControl.NItemPopup.NData.OpenPopupData.OpenType(NGameObject.NControl.NItemPopup.Types.ContentsType.None, NGameObject.NControl.NItemPopup.Types.ButtonType.Compare, (NGameObject.NControl.NItemPopup.NData.ContentsData)null, true);
+                openPopupData.ItemFlyweight = logicItemFlywehgit;
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.Open(openPopupData);
                 return;
             }
 
