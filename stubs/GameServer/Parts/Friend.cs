@@ -46,6 +46,14 @@ namespace GameServer.Parts
             return list;
         }
 
+        /// <summary>
+        /// Whether the two are friends (the user search asks).
+        /// </summary>
+        public bool AreFriends(Character one, Character other)
+        {
+            return listOf(friends, one).Contains(other);
+        }
+
         private Session playing(long charNo)
         {
             return server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.No == charNo);

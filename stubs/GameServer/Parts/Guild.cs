@@ -83,6 +83,15 @@ namespace GameServer.Parts
             return groups.Find(group => group.Members.Exists(member => member.Character == character));
         }
 
+        /// <summary>
+        /// The name of the character's guild, or null in none (the user search asks).
+        /// </summary>
+        public string GuildName(Character character)
+        {
+            Group group = groupOf(character);
+            return (null != group) ? group.Name : null;
+        }
+
         private int maxCount(Group group)
         {
             int count;

@@ -57,6 +57,14 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// Whether the session's character is in a party (the user search asks).
+        /// </summary>
+        public bool InParty(Session session)
+        {
+            return null != groupOf(session);
+        }
+
+        /// <summary>
         /// NWorld.SN_PartyJoinPossibleUserList: those around the asker in no party, each its
         /// number, name, job and level (Logic.NFeature.FieldUser).
         /// </summary>

@@ -101,14 +101,12 @@ namespace GameServer.Parts
         public const int TopCount = 3;
 
         /// <summary>
-        /// One of the first places for the window's detail: its character as Logic.NFeature.View
-        /// reads it (SN_RankCharView), then its worn items as SuitView reads them (SN_RankSuitView).
+        /// A character as Logic.NFeature.View reads it after its number (and handle or rank): its
+        /// look, its guild's name, where it is, and whether it takes the asker's party, guild and
+        /// friend invitations.
         /// </summary>
-        private void sendTop(Session session, Character character, long rankNum)
+        public static void WriteView(Writer view, Character character, string guildName, bool inviteParty, bool inviteGuild, bool requestFriend)
         {
-            Writer view = Session.Ack(Code.SN_RankCharView);
-            view.Write((ulong)character.No);
-            view.Write(rankNum);
             view.Write(character.Name);
             view.Write(character.Job);
             view.Write(character.Level);
@@ -125,7 +123,7 @@ namespace GameServer.Parts
             view.Write((ushort)0);
             view.Write(0);                         // league rank
             view.Write((ushort)0);                 // name tag: the default plate
-            view.Write(string.Empty);              // guild name, mark
+            view.Write(guildName);                 // guild name, mark
             view.Write(0);
             for (int i = 0; i < 5; i++)
             {
@@ -137,9 +135,21 @@ namespace GameServer.Parts
             view.Write(0);
             view.Write(0);
             view.Write((int)character.World);
-            view.Write(false);                     // invite party, guild, friend request
-            view.Write(false);
-            view.Write(false);
+            view.Write(inviteParty);
+            view.Write(inviteGuild);
+            view.Write(requestFriend);
+        }
+
+        /// <summary>
+        /// One of the first places for the window's detail: its character as Logic.NFeature.View
+        /// reads it (SN_RankCharView), then its worn items as SuitView reads them (SN_RankSuitView).
+        /// </summary>
+        private void sendTop(Session session, Character character, long rankNum)
+        {
+            Writer view = Session.Ack(Code.SN_RankCharView);
+            view.Write((ulong)character.No);
+            view.Write(rankNum);
+            WriteView(view, character, string.Empty, false, false, false);
             session.Send(view);
 
             Writer suit = Session.Ack(Code.SN_RankSuitView);
