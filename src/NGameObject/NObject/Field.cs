@@ -1415,6 +1415,7 @@ namespace NGameObject.NObject
 			control.MiniDungeonExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MiniDungeonExit();
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
+			NGameProcess.NField.NFunction.NUI.NMainInterface.HotTimePanel.Initialize();
 		}
 
 		/// <summary>

@@ -518,6 +518,7 @@ namespace GameServer.Parts
         private string gain(Session session, int experience)
         {
             Character character = session.Character;
+            experience += experience * server.Part<HotTime>().Percent(Logic.HotTimeType.Type.Etc_Percent_Add_Exp) / 100;
             character.Experience += experience;
             long need;
             if (!levelExperienceTree.TryGetValue(character.Level, out need) || character.Experience < need || !levelExperienceTree.ContainsKey(character.Level + 1))

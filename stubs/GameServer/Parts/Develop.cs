@@ -1,6 +1,6 @@
 // Stands in for the game server's developer commands (Logic.NProtocol.NState.NRun.NDevelop): a command
 // line of the develop build's console (NDevelop.QA_Command) is run on the character (money, cash,
-// level, items, sent as the item transaction and NResult.SN_Level) and answered by lines of text
+// level, items, sent as the item transaction and NResult.SN_Level; hot times) and answered by lines of text
 // (SA_Command); its help lists the commands (SN_DevCommand, SN_Cheat); one it refuses gets its message.
 using System;
 using System.Collections.Generic;
@@ -21,6 +21,7 @@ namespace GameServer.Parts
             { "Inventory Level", new[] { "<level>" } },
             { "Inventory Item", new[] { "<index>", "<count>" } },
             { "Inventory Cash", new[] { "<amount>" } },
+            { "Event HotTime", new[] { "<type>", "<percent>" } },
         };
 
         private Server server;
@@ -109,6 +110,13 @@ namespace GameServer.Parts
                     level.Write(character.Experience);
                     session.Send(level);
                     return "Level : " + character.Level;
+                case "Event HotTime":
+                    if (values[1] <= 0)
+                    {
+                        return "No percent " + values[1];
+                    }
+                    int told = server.Part<HotTime>().Start((int)values[0], (int)values[1]);
+                    return string.Format("HotTime : {0} +{1}% for an hour, told {2}", values[0], values[1], told);
                 default:
                     ushort index = (ushort)values[0];
                     int count = (int)values[1];
