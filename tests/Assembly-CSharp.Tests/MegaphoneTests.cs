@@ -67,5 +67,68 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // An item megaphone's line sent with no item picked opens the fail popup and nothing goes
+        // out; an item picked from the bag's list goes with the line (its name before it), one item
+        // megaphone is used up, and the chat shows the line with the item.
+        [Fact]
+        public void AnItemMegaphoneShowsItsItemAndNoItemIsRefused()
+        {
+            Isolated.Run(typeof(MegaphoneTests), nameof(ShoutWithItem));
+        }
+
+        private static void ShoutWithItem()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27601 2");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27601 == item.Base.Flyweight.Index), "the item megaphones given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                var megaphone = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_ItemMegaphone");
+                Input.Tap(megaphone.SlotButton.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MegaphoneItem && null != field.MegaphoneItem.Control && field.MegaphoneItem.Control.TextGroup.activeSelf, "the item megaphone's input");
+
+                Play.Tap("InputButton");
+                Play.Type("look at this");
+                Play.Tap("megaphoneitem(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneFailPopup && null != field.MegaphoneFailPopup.Control && field.MegaphoneFailPopup.Control.Desc4.activeSelf, "the no-item fail popup");
+                Play.Tap("megaphonefailpopup(Clone)/SubmitButton");
+
+                Play.Tap("RegistButton");
+                Play.Until(() => null != field.MegaphoneItemRegistPopup && null != field.MegaphoneItemRegistPopup.Control && 0 < field.MegaphoneItemRegistPopup.DicSlot.Count, "the bag's equipment listed");
+                Play.Tap("megaphoneitemregistpopup(Clone)/ItemList/DraggablePanel/item index:0");
+                Assert.Equal(23101, field.MegaphoneItem.SelItem.Flyweight.Index);
+                Play.Tap("megaphoneitem(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneSubmitPopup && null != field.MegaphoneSubmitPopup.Control && field.MegaphoneSubmitPopup.Control.ItemDesc.activeSelf, "the confirm popup");
+                Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => data.Megaphone.Use && null != data.ShowItem && 23101 == data.ShowItem.Base.Flyweight.Index), "the shout with its item in the chat");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneItem")));
+                Assert.True(Play.ServerSaid("QA_UseMegaphoneItem: Hero1 shouts \"[ Wooden Sword ] look at this\" with 27601 showing 23101, heard by 1, 1 left"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 // Stands in for the game server's megaphones (the megaphone packets of Logic.NProtocol.NState.NRun.NItem):
 // a normal megaphone of the bag (an Item sheet row with a Megaphone.Category) is used up by one, and its
-// line goes to every character in the field of the user's channel.
+// line goes to every character in the field of the user's channel; an item megaphone's line goes
+// with an item of the user's bag.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
@@ -27,6 +28,7 @@ namespace GameServer.Parts
                 }
             }
             server.Game(Code.QA_UseMegaphoneNormal, QA_UseMegaphoneNormal);
+            server.Game(Code.QA_UseMegaphoneItem, QA_UseMegaphoneItem);
         }
 
         /// <summary>
@@ -47,21 +49,66 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_UseMegaphoneNormal, World.ErrorUnknown, "no normal megaphone " + itemNo + " in the bag");
             }
-            Items.Transaction transaction = new Items.Transaction(character);
-            Items.Take(character, item, 1, transaction);
-            transaction.Send(session);
-            session.Send(Session.Ack(Code.QA_UseMegaphoneNormal));
-            List<Session> hearers = server.Sessions(EKind.Game).FindAll(other => null != other.Character && other.Character.InField && other.Channel == session.Channel);
-            foreach (Session hearer in hearers)
+            List<Session> hearers = use(session, item, writer =>
             {
-                Writer writer = Session.Ack(Code.SN_UseMegaphoneNormal);
                 writer.Write(character.Name);
                 writer.Write((ulong)character.No);
                 writer.Write((int)item.Index);
                 writer.Write(message);
+            }, Code.QA_UseMegaphoneNormal, Code.SN_UseMegaphoneNormal);
+            return string.Format("{0} shouts \"{1}\" with {2}, heard by {3}, {4} left", character.Name, message, item.Index, hearers.Count, Items.Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// NItem.SN_UseMegaphoneItem: as the normal one's, with the item of the bag shown (as
+        /// Logic.NFeature.Item reads it) after the line.
+        /// </summary>
+        private string QA_UseMegaphoneItem(Session session, Reader reader)
+        {
+            string message;
+            ulong itemNo;
+            ulong linkItemNo;
+            reader.Read(out message);
+            reader.Read(out itemNo);
+            reader.Read(out linkItemNo);
+            Character character = session.Character;
+            Item item = (null != character) ? Items.Search(character.Bag, itemNo) : null;
+            Item shown = (null != character) ? Items.Search(character.Bag, linkItemNo) : null;
+            string category;
+            if (null == item || null == shown || false == categoryTree.TryGetValue(item.Index, out category) || "Item" != category)
+            {
+                return session.Refuse(Code.QA_UseMegaphoneItem, World.ErrorUnknown, "no item megaphone " + itemNo + " or item " + linkItemNo + " in the bag");
+            }
+            List<Session> hearers = use(session, item, writer =>
+            {
+                writer.Write(character.Name);
+                writer.Write((ulong)character.No);
+                writer.Write((int)item.Index);
+                writer.Write(message);
+                shown.Write(writer, character.No);
+            }, Code.QA_UseMegaphoneItem, Code.SN_UseMegaphoneItem);
+            return string.Format("{0} shouts \"{1}\" with {2} showing {3}, heard by {4}, {5} left", character.Name, message, item.Index, shown.Index, hearers.Count, Items.Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// Takes one of the megaphone off the bag (an item transaction), answers, then sends the
+        /// shout to each character in the field of the channel.
+        /// </summary>
+        private List<Session> use(Session session, Item item, System.Action<Writer> shout, uint answerCode, uint shoutCode)
+        {
+            Character character = session.Character;
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, item, 1, transaction);
+            transaction.Send(session);
+            session.Send(Session.Ack(answerCode));
+            List<Session> hearers = server.Sessions(EKind.Game).FindAll(other => null != other.Character && other.Character.InField && other.Channel == session.Channel);
+            foreach (Session hearer in hearers)
+            {
+                Writer writer = Session.Ack(shoutCode);
+                shout(writer);
                 hearer.Send(writer);
             }
-            return string.Format("{0} shouts \"{1}\" with {2}, heard by {3}, {4} left", character.Name, message, item.Index, hearers.Count, Items.Total(character, item.Index));
+            return hearers;
         }
     }
 }
