@@ -1397,6 +1397,8 @@ namespace NGameObject.NObject
 			// The pet quick slots: a deck pet is called or sent back, an empty slot opens the pet list.
 			for (byte i = 0; i < control.ControlContainer.ListPetSlot.Count; ++i)
 				control.ControlContainer.ListPetSlot[i].SetButtonHandler(new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.PetCall(i), new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.PetRegist(i));
+			// The ride slot, shown active while riding, gets the rider off.
+			control.ControlContainer.RideSlot.ActiveButton.Handler = new NGameProcess.NField.NHandler.NControl.ReleaseRiding();
 			// The menu bar's shop entries.
 			NGameObject.NControl.NMainInterface.MenuContainer menuContainer = objectControl.Control.MenuContainer;
 			menuContainer.ShopMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Shop();

@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class RideTests
+    {
+        // A vehicle worn from the bag is ridden as the quest menu's navigation sets off; the ride
+        // slot gets the rider off, though not while the navigation still plays (a side key stops
+        // it first).
+        [Fact]
+        public void AWornVehicleIsRiddenOnNavigationAndLeftFromTheRideSlot()
+        {
+            Isolated.Run(typeof(RideTests), nameof(RideAndLeave));
+        }
+
+        private static void RideAndLeave()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27700 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27700 == item.Base.Flyweight.Index), "the pony given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                var pony = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PonyVehicle");
+                Input.Tap(pony.SlotButton.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => Logic.Static.Entity.User.Property.Suit.EquipVehicle, "the pony worn");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+
+                Play.Until(() => null != GameObject.Find("QuestBalloon"), "the guide's quest mark");
+                Play.Tap("QuestBalloon");
+                Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.MenuSet.activeSelf, "the guide's quest list");
+                var row = field.QuestDialog.Control.MenuQuestList.ListItem[0].Item as NGameObject.NControl.NQuestDialog.QuestDialogItem;
+                Input.Tap(row.SelectButton.gameObject);
+                Play.Until(() => field.QuestDialog.Control.CommandSet.activeSelf, "the quest's offer");
+                Play.Tap("CommandRightAcceptButton");
+                Play.Wait(30);
+                Play.Tap("TalkConfirmButton");
+                Play.Until(() => null == field.QuestDialog, "the dialog closed");
+                Play.Tap("QuestMenu/Button");
+                Play.Wait(30);
+                Play.Tap("RecommendQuestList1/ScrollView/Item(Clone)/SelectButton");
+                Play.Wait(10);
+                Play.Tap("NavigationEnableButton");
+                Play.Until(() => field.PC.ActionNew.IsRide, "the ride");
+                Assert.True(Play.ServerSaid("QA_RideEnter: Hero1 rides vehicle 27700 (ride type 1), shown to 0"));
+                Assert.Equal(Logic.NFeature.NProperty.Suit.VehicleType.General_Vehicle, Logic.Static.Entity.User.Property.Suit.RideType);
+
+                Assert.True(field.QuestNavigation.IsPlaying);
+                Play.Tap("RideSlot/ActiveButton");
+                Play.Wait(30);
+                Assert.True(field.PC.ActionNew.IsRide);
+                Assert.False(Play.ServerSaid("QA_RideLeave"));
+
+                Play.Tap("LeftButton");
+                Play.Wait(30);
+                Assert.False(field.QuestNavigation.IsPlaying);
+                Play.Tap("RideSlot/ActiveButton");
+                Play.Until(() => !field.PC.ActionNew.IsRide, "the rider off");
+                Assert.True(Play.ServerSaid("QA_RideLeave: Hero1 gets off vehicle 27700, shown to 0"));
+                Assert.Equal(Logic.NFeature.NProperty.Suit.VehicleType.None, Logic.Static.Entity.User.Property.Suit.RideType);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
