@@ -1,0 +1,56 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class EliteTests
+    {
+        // The quick contents' elite dungeon opens the elite lobby: the Elite sheet's dungeons, the
+        // one the player's level fits chosen with its boss and the day's tickets, the one above the
+        // level locked; choosing the locked one hides the create and enter buttons.
+        [Fact]
+        public void TheEliteLobbyListsTheDungeonsAndLocksTheOneAboveTheLevel()
+        {
+            Isolated.Run(typeof(EliteTests), nameof(Lobby));
+        }
+
+        private static void Lobby()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Assert.True(Play.ServerSaid("CQ_OpenElite: Hero1 opens the elite dungeons with 2 ticket(s)"));
+
+                NGameObject.NControl.EliteDungeon lobby = field.EliteDungeon.Control;
+                var rows = lobby.DungeonList.ListItem.Select(item => (NGameObject.NControl.NEliteDungeon.DungeonInfo)item.Item).ToList();
+                Assert.True(rows[0].SelectMark.activeSelf);
+                Assert.False(rows[0].DisableSet.activeSelf);
+                Assert.True(rows[1].DisableSet.activeSelf);
+                Assert.Equal("Lv.30 or higher", rows[1].TextLevel.Label.text);
+                Assert.Equal("Snail Cave", lobby.Name.Label.text);
+                Assert.Equal("King Snail", lobby.BossName.Label.text);
+                Assert.Equal("x 2", lobby.Challenge.Label.text);
+                Assert.True(lobby.BtnCreate.gameObject.activeSelf);
+
+                UnityEngine.Input.Tap(rows[1].BtnDungeonInfo.gameObject);
+                Play.Wait(5);
+                Assert.True(rows[1].SelectMark.activeSelf);
+                Assert.Equal("Golem Temple", lobby.Name.Label.text);
+                Assert.False(lobby.BtnCreate.gameObject.activeSelf);
+                Assert.False(lobby.BtnEnter.gameObject.activeSelf);
+                Assert.True(lobby.BtnCreateDisableObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
