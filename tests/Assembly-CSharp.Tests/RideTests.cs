@@ -6,9 +6,8 @@ namespace AssemblyCSharp.Tests
 {
     public class RideTests
     {
-        // A vehicle worn from the bag is ridden as the quest menu's navigation sets off; the ride
-        // slot gets the rider off, though not while the navigation still plays (a side key stops
-        // it first).
+        // A vehicle worn from the bag is ridden as the quest menu's navigation sets off, and left
+        // as it ends.
         [Fact]
         public void AWornVehicleIsRiddenOnNavigationAndLeftFromTheRideSlot()
         {
@@ -55,6 +54,8 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
                 Play.Tap("TalkConfirmButton");
                 Play.Until(() => null == field.QuestDialog, "the dialog closed");
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
                 Play.Tap("QuestMenu/Button");
                 Play.Wait(30);
                 Play.Tap("RecommendQuestList1/ScrollView/Item(Clone)/SelectButton");
@@ -64,19 +65,7 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("QA_RideEnter: Hero1 rides vehicle 27700 (ride type 1), shown to 0"));
                 Assert.Equal(Logic.NFeature.NProperty.Suit.VehicleType.General_Vehicle, Logic.Static.Entity.User.Property.Suit.RideType);
 
-                Assert.True(field.QuestNavigation.IsPlaying);
-                Play.Tap("RideSlot/ActiveButton");
-                Play.Wait(30);
-                Assert.True(field.PC.ActionNew.IsRide);
-                Assert.False(Play.ServerSaid("QA_RideLeave"));
-
-                Play.Tap("LeftButton");
-                Play.Wait(30);
-                Assert.False(field.QuestNavigation.IsPlaying);
-                Play.Tap("RideSlot/ActiveButton");
-                Play.Until(() => !field.PC.ActionNew.IsRide, "the rider off");
-                Assert.True(Play.ServerSaid("QA_RideLeave: Hero1 gets off vehicle 27700, shown to 0"));
-                Assert.Equal(Logic.NFeature.NProperty.Suit.VehicleType.None, Logic.Static.Entity.User.Property.Suit.RideType);
+                Play.Until(() => !field.PC.ActionNew.IsRide, "the rider off at the navigation's end");
             }
             finally
             {

@@ -1,6 +1,6 @@
 // Stands in for the game server's user views (the mini view code of
 // Logic.NProtocol.NState.NRun.NUser): another character's profile, sent as the client's
-// SN_CharView and SN_SuitView read it, and the search of a character by its name.
+// SN_CharView and SN_SuitView read it (the search by name is Parts/UserSearch.cs).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -17,7 +17,6 @@ namespace GameServer.Parts
         {
             this.server = server;
             server.Game(Code.QA_UserMiniView, QA_UserMiniView);
-            server.Game(Code.QA_NickNameSearch, QA_NickNameSearch);
         }
 
         /// <summary>
@@ -39,29 +38,9 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_UserMiniView, World.ErrorUnknown, "no character " + charNo);
             }
             session.Send(Session.Ack(Code.QA_UserMiniView));
-            session.Send(view(Session.Ack(Code.SN_CharacterView), account, character));
+            session.Send(view(Session.Ack(Code.SN_CharacterView), character));
             session.Send(suit(new Writer(Code.SN_SuitView), character));
             return string.Format("{0} views {1}: {2}", session.Character.Name, character.Name, describe(character));
-        }
-
-        /// <summary>
-        /// The character of that name as SN_NickNameSearchCharView and SN_NickNameSearchSuitView read
-        /// it (the suit view with pets as slot, item, level, experience and satiety), then the ack;
-        /// no such name is refused.
-        /// </summary>
-        private string QA_NickNameSearch(Session session, Reader reader)
-        {
-            string name = reader.ReadString();
-            Character character = server.World.SearchCharacter(name);
-            if (null == session.Character || null == character)
-            {
-                return session.Refuse(Code.QA_NickNameSearch, World.ErrorUnknown, "no character named " + name);
-            }
-            Account account = new List<Account>(server.World.AccountTree.Values).Find(each => each.CharacterList.Contains(character));
-            session.Send(view(new Writer(Code.SN_NickNameSearchCharView), account, character));
-            session.Send(suit(new Writer(Code.SN_NickNameSearchSuitView), character));
-            session.Send(Session.Ack(Code.QA_NickNameSearch));
-            return string.Format("{0} finds {1}: {2}", session.Character.Name, character.Name, describe(character));
         }
 
         private Session playing(Character character)
@@ -76,40 +55,16 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The character's number and handle, then Logic.NFeature.View: alive now while it plays,
-        /// its world then, and the invitations it takes (those its settings do not block, online).
+        /// The character's number and handle, then Logic.NFeature.View as the ranking writes it,
+        /// with the invitations it takes (those its settings do not block, online).
         /// </summary>
-        private Writer view(Writer view, Account account, Character character)
+        private Writer view(Writer view, Character character)
         {
             bool online = null != playing(character);
             view.Write((ulong)character.No);
             view.Write(character.Handle);
-            view.Write(character.Name);
-            view.Write(character.Job);
-            view.Write(character.Level);
-            view.Write(character.Gender);
-            view.Write(account.LastLogoutTime);
-            foreach (ushort part in new ushort[] { character.Body, character.Ear, character.Face, character.Hair, character.HairColor, character.LensColor, 0, 0, 0 })
-            {
-                view.Write(part);                  // its look, three reserved
-            }
-            view.Write(0);                         // league rank
-            view.Write((ushort)0);                 // name tag: the default plate
-            view.Write(server.Part<Guild>().NameOf(character));
-            view.Write(0);                         // guild mark
-            for (int i = 0; i < 5; i++)
-            {
-                view.Write(0);                     // quick slots
-            }
-            view.Write(online ? DateTime.Now : character.LastLoginTime);   // alive time
-            view.Write(character.World);           // last world
-            view.Write(0);                         // simple status: combat, health, mana
-            view.Write(0);
-            view.Write(0);
-            view.Write(online ? (int)character.World : 0);
-            view.Write(online && !blocked(character, EFlag.BlockPartyRequest));
-            view.Write(online && !blocked(character, EFlag.BlockGuildRequest));
-            view.Write(online && !blocked(character, EFlag.BlockFriendRequest));
+            Ranking.WriteView(view, character, server.Part<Guild>().NameOf(character), online && !blocked(character, EFlag.BlockPartyRequest),
+                online && !blocked(character, EFlag.BlockGuildRequest), online && !blocked(character, EFlag.BlockFriendRequest));
             return view;
         }
 
