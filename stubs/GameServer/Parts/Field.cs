@@ -95,8 +95,9 @@ namespace GameServer.Parts
         /// The character navigates (NWorld.CQ_NavigateWorldGroup: the dummy it goes to, or 0, and
         /// the warps of its path): the server takes it along, each warp from the world the last
         /// led to, and answers (SA_NavigateWorldGroup) with the world it starts from and the one it
-        /// goes to, then sets it down by the dummy, else at the last warp's place
-        /// (SN_FinishNavigate: arrived, world, terrain, x), where the client opens that world. A
+        /// goes to, then, through the last warp's place (SN_WarpPlace, where the client opens that
+        /// world), sets it down by the dummy, else at that place (SN_FinishNavigate: arrived,
+        /// world, terrain, x). A
         /// path not leading on from the character's world, or to a world above its level, or a
         /// dummy not standing in the world it ends in, is refused.
         /// </summary>
@@ -112,6 +113,7 @@ namespace GameServer.Parts
                 return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, "no character in the field");
             }
             Place end = null;
+            Place arrival = null;
             ushort at = character.World;
             for (int i = 0; i < count; i++)
             {
@@ -122,7 +124,7 @@ namespace GameServer.Parts
                 {
                     return session.Refuse(WorldCode.SA_NavigateWorldGroup, World.ErrorUnknown, string.Format("{0} cannot take warp {1} from world {2}", character.Name, warpIndex, at));
                 }
-                end = warp.Value;
+                end = arrival = warp.Value;
                 at = end.World;
             }
             if (0 != dummy)
@@ -145,6 +147,12 @@ namespace GameServer.Parts
             character.PositionX = end.X;
             character.TerrainOffset = end.X;
             character.Moving = false;
+            if (null != arrival)
+            {
+                Writer place = new Writer(WorldCode.SN_WarpPlace);
+                place.Write(arrival.Index);
+                session.Send(place);
+            }
             Writer finish = new Writer(WorldCode.SN_FinishNavigate);
             finish.Write(true);
             finish.Write(at);
