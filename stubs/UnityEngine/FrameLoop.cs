@@ -80,6 +80,7 @@ namespace UnityEngine
             {
                 s_NextFixedTime = Time.s_Time + Time.fixedDeltaTime;
             }
+            Collider.SendTriggers();
 
             s_Phase = PhaseUpdate;
             SendToStarted("Update");

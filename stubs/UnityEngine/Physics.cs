@@ -1,14 +1,101 @@
 // Stands in for the Unity engine: colliders, Rigidbody, Ray, RaycastHit, LayerMask and Physics (a ray
-// from a touch hits what the touch landed on, as nothing is laid out).
+// from a touch hits what the touch landed on, as nothing is laid out; a trigger and a body whose
+// bounds overlap are told so).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Collider : Component
     {
+        // The trigger colliders made so far (a trigger's contacts are looked for among them).
+        internal static readonly List<Collider> s_Triggers = new List<Collider>();
+        // The pairs of colliders in contact, the body's first.
+        private static readonly HashSet<KeyValuePair<Collider, Collider>> s_Contacts = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        private bool m_IsTrigger;
+
         public bool enabled { get; set; } = true;
 
-        public bool isTrigger { get; set; }
+        public bool isTrigger
+        {
+            get { return m_IsTrigger; }
+            set
+            {
+                m_IsTrigger = value;
+                if (value && !s_Triggers.Contains(this))
+                {
+                    s_Triggers.Add(this);
+                }
+            }
+        }
+
+        private bool Live
+        {
+            get { return !m_Destroyed && enabled && (object)m_GameObject != null && !m_GameObject.m_Destroyed && m_GameObject.activeInHierarchy; }
+        }
+
+        // Once a frame: a collider of a body and a trigger collider whose bounds overlap are each
+        // told OnTriggerEnter(other) as they meet, OnTriggerStay(other) while they overlap and
+        // OnTriggerExit(other) as they part (as Unity does for a trigger and a Rigidbody).
+        internal static void SendTriggers()
+        {
+            HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+            s_Triggers.RemoveAll(t => t.m_Destroyed);
+            Rigidbody.s_Bodies.RemoveAll(b => b.m_Destroyed);
+            foreach (Rigidbody body in Rigidbody.s_Bodies.ToArray())
+            {
+                if (body.m_Destroyed || !body.gameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+                foreach (Collider a in body.gameObject.GetComponents<Collider>())
+                {
+                    foreach (Collider b in s_Triggers.ToArray())
+                    {
+                        if (a != b && a.Live && b.Live && Overlap(a.bounds, b.bounds))
+                        {
+                            now.Add(new KeyValuePair<Collider, Collider>(a, b));
+                        }
+                    }
+                }
+            }
+            foreach (KeyValuePair<Collider, Collider> pair in now)
+            {
+                string message = s_Contacts.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter";
+                Tell(pair.Key, message, pair.Value);
+                Tell(pair.Value, message, pair.Key);
+            }
+            foreach (KeyValuePair<Collider, Collider> pair in s_Contacts)
+            {
+                if (!now.Contains(pair))
+                {
+                    Tell(pair.Key, "OnTriggerExit", pair.Value);
+                    Tell(pair.Value, "OnTriggerExit", pair.Key);
+                }
+            }
+            s_Contacts.Clear();
+            s_Contacts.UnionWith(now);
+        }
+
+        private static bool Overlap(Bounds a, Bounds b)
+        {
+            return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
+        }
+
+        private static void Tell(Collider to, string message, Collider other)
+        {
+            if (to.m_Destroyed || (object)to.m_GameObject == null)
+            {
+                return;
+            }
+            foreach (MonoBehaviour mb in to.m_GameObject.GetComponents<MonoBehaviour>())
+            {
+                if (!mb.m_Destroyed && mb.isActiveAndEnabled)
+                {
+                    FrameLoop.Call(mb, message, other, true);
+                }
+            }
+        }
 
         public virtual Bounds bounds
         {
@@ -41,6 +128,14 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
+        // The bodies made so far (their colliders meet the triggers).
+        internal static readonly List<Rigidbody> s_Bodies = new List<Rigidbody>();
+
+        public Rigidbody()
+        {
+            s_Bodies.Add(this);
+        }
+
         public bool isKinematic { get; set; }
 
         public bool useGravity { get; set; } = true;

@@ -247,6 +247,12 @@ namespace UnityEngine
                 }
                 return clip;
             }
+            if (type == typeof(Vector3))
+            {
+                // "x, y, z"
+                string[] xyz = value.Split(',');
+                return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
+            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, value);

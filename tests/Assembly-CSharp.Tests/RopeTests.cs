@@ -1,0 +1,55 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class RopeTests
+    {
+        // Up held where no rope hangs takes none; at Field02's rope it takes the rope, climbs it
+        // and holds still once up is let go, and the server is told each step.
+        [Fact]
+        public void ThePlayerTakesTheRopeAndClimbsIt()
+        {
+            Isolated.Run(typeof(RopeTests), nameof(ClimbTheRope));
+        }
+
+        private static void ClimbTheRope()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                for (int step = 0; step < 500 && NGameObject.NObject.Static.Instance.Field.PC.ActionNew.Walker.Relative.x < 460f; step++)
+                {
+                    Play.Tap("RightButton", 5);
+                }
+                Play.Wait(10);
+                Play.Tap("UpButton");
+                Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 2"), "the warp into the second world");
+                Play.Wait(30);
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 250f; step++)
+                {
+                    Play.Tap("RightButton", 2);
+                }
+                Play.Tap("UpButton", 10);
+                Assert.False(Play.ServerSaid("CN_Rope"));
+
+                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 390f; step++)
+                {
+                    Play.Tap("RightButton", 2);
+                }
+                Play.Wait(10);
+                Play.Tap("UpButton", 30);
+                Play.Until(() => Play.ServerSaid("CN_VerticalStand: Hero1 holds still at height"), "the climb's end");
+                Assert.True(Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 64"));
+                Assert.True(Play.ServerSaid("CN_VerticalMove: Hero1 climbs up at height 64"));
+                Assert.True(field.PC.ActionNew.Walker.Terrain.IsVertical);
+                Assert.True(field.PC.ActionNew.Walker.Absolute.y > 64f);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
