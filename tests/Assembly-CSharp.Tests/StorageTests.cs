@@ -120,5 +120,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The storage's deposit and withdrawal buttons open the money pad: confirming no amount
+        // shows the game's message and sends nothing, 300 go from the bag into the storage and
+        // 100 come back.
+        [Fact]
+        public void MoneyIsDepositedIntoTheStorageAndWithdrawn()
+        {
+            Isolated.Run(typeof(StorageTests), nameof(Money));
+        }
+
+        private static void Money()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                OpenStorage();
+                Play.Tap("storage/DepositButton");
+                Play.Until(() => null != GameObject.Find("MoneyTransaction/ConfirmButton"), "the deposit's pad");
+                Play.Tap("MoneyTransaction/ConfirmButton");
+                Play.Until(() => Message() == "Enter an amount.", "the amount message");
+                Play.Tap("MoneyTransaction/Number3Button");
+                Play.Tap("MoneyTransaction/Number0Button");
+                Play.Tap("MoneyTransaction/Number0Button");
+                Play.Tap("MoneyTransaction/ConfirmButton");
+                Play.Until(() => 300 == Logic.Static.Entity.User.Storage.Money && 700 == Logic.Static.Entity.User.Bag.Money, "300 deposited");
+                Assert.True(Play.ServerSaid("Hero1 deposits 300, money 700, storage money 300"));
+
+                Play.Until(() => null == NGameObject.NObject.Static.Instance.Field.StoragePopup, "the pad closed");
+                Play.Tap("storage/WithdrawalButton");
+                Play.Until(() => null != GameObject.Find("MoneyTransaction/ConfirmButton"), "the withdrawal's pad");
+                Play.Tap("MoneyTransaction/Number1Button");
+                Play.Tap("MoneyTransaction/Number0Button");
+                Play.Tap("MoneyTransaction/Number0Button");
+                Play.Tap("MoneyTransaction/ConfirmButton");
+                Play.Until(() => 200 == Logic.Static.Entity.User.Storage.Money && 800 == Logic.Static.Entity.User.Bag.Money, "100 withdrawn");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_DepositMoney")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,8 +1,8 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
-// character's starting items, a character's storage (read, stored into, taken out of), its bag's
-// expansion for cristals, and the changes of a character's bag, suit and storage, sent as the
-// steps of NJoin.SN_Transaction in the order its handler reads them.
+// character's starting items, a character's storage (read, stored into, taken out of, its money),
+// its bag's expansion for cristals, and the changes of a character's bag, suit and storage, sent as
+// the steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,6 +86,62 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
             server.Game(Code.QA_ExpandBag, QA_ExpandBag);
             server.Game(Code.CQ_ExpandStorage, CQ_ExpandStorage);
+            server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
+            server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
+        }
+
+        /// <summary>
+        /// The money each character keeps in its storage.
+        /// </summary>
+        public static Dictionary<long, long> StorageMoneyTree = new Dictionary<long, long>();
+
+        private static long storageMoney(Character character)
+        {
+            long money;
+            return StorageMoneyTree.TryGetValue(character.No, out money) ? money : 0;
+        }
+
+        /// <summary>
+        /// Moves money from the bag into the storage.
+        /// </summary>
+        private string CQ_DepositMoney(Session session, Reader reader)
+        {
+            int money;
+            reader.Read(out money);
+            Character character = session.Character;
+            if (money < 1 || money > character.Money)
+            {
+                return session.Refuse(Code.SA_DepositMoney, World.ErrorUnknown, "no " + money + " in the bag");
+            }
+            return moveMoney(session, Code.SA_DepositMoney, money, "deposits");
+        }
+
+        /// <summary>
+        /// Moves money from the storage into the bag.
+        /// </summary>
+        private string CQ_WithdrawalMoney(Session session, Reader reader)
+        {
+            int money;
+            reader.Read(out money);
+            Character character = session.Character;
+            if (money < 1 || money > storageMoney(character))
+            {
+                return session.Refuse(Code.SA_WithdrawalMoney, World.ErrorUnknown, "no " + money + " in the storage");
+            }
+            return moveMoney(session, Code.SA_WithdrawalMoney, -money, "withdraws");
+        }
+
+        private string moveMoney(Session session, uint code, long money, string verb)
+        {
+            Character character = session.Character;
+            character.Money -= money;
+            StorageMoneyTree[character.No] = storageMoney(character) + money;
+            Transaction transaction = new Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.SetStorageMoney(storageMoney(character));
+            transaction.Send(session);
+            session.Send(Session.Ack(code));
+            return string.Format("{0} {1} {2}, money {3}, storage money {4}", character.Name, verb, Math.Abs(money), character.Money, storageMoney(character));
         }
 
         /// <summary>
@@ -199,7 +255,7 @@ namespace GameServer.Parts
             writer.Write(true);
             writer.Write(StorageSize);
             writer.Write(storageIndex(character));
-            writer.Write(0L);
+            writer.Write(storageMoney(character));
             writer.Write((ushort)items.Count);
             foreach (Item item in items)
             {
