@@ -101,11 +101,18 @@ namespace GameServer
         /// </summary>
         public ushort PetLevel = 1;
         public int PetExp;
+        /// <summary>
+        /// An equipment's potential: appraised or not, its grade's index and its options by
+        /// option index (Parts/Potential.cs rolls them).
+        /// </summary>
+        public bool Valued;
+        public int PotentialGrade;
+        public SortedDictionary<short, int> PotentialOptions = new SortedDictionary<short, int>();
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
         /// stack count of a normal item or the state of an equipment (sealed or not, its
-        /// stars, no options, no potential, no label).
+        /// stars, no options, its potential, no label).
         /// </summary>
         public void Write(Swift.Infra.Network.Packet.Writer writer, long ownerNo)
         {
@@ -131,9 +138,14 @@ namespace GameServer
             writer.Write(Sealed);
             writer.Write(Upgrade);            // stars
             writer.Write(0);                  // options
-            writer.Write(false);              // valued
-            writer.Write(0);                  // potential grade, options
-            writer.Write(0);
+            writer.Write(Valued);             // potential
+            writer.Write(PotentialGrade);
+            writer.Write(PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
             writer.Write((short)0);           // label, its options, its period
             writer.Write((ushort)0);
             writer.Write(true);

@@ -339,6 +339,7 @@ namespace GameServer.Parts
                 item.Kind = Item.EKind.Pet;
                 item.PetLevel = (ushort)RowTree[index].PetLevel;
             }
+            Potential.Give(item);
             return item;
         }
 

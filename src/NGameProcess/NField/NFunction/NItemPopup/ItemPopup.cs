@@ -17,6 +17,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup
 			new NPopupSet.NDraw.Label(),
 			new NPopupSet.NDraw.MainOptionLabel(),
 			new NPopupSet.NDraw.JewelOptionLabel(),
+			new NPopupSet.NDraw.Potential(),
 		};
 
 		private static readonly List<IDraw> contentsSetDrawList = new List<IDraw>

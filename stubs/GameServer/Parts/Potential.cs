@@ -1,0 +1,208 @@
+// Stands in for the game server's item potentials (the potential requests of
+// Logic.NProtocol.NState.NRun.NItem): a new equipment of a row with a potential code gets a grade
+// rolled by the Potential sheet's rates and that grade's options; the appraisal shows them for the
+// grade's PotentialCost money, and a potential scroll raises an appraised equipment to the scroll's
+// grade by its rate, with new options that want appraising again.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Item;
+
+namespace GameServer.Parts
+{
+    public class Potential : IPart
+    {
+        private static Random random = new Random();
+        // By potential code and grade index its row; by cost code and grade index the appraisal's money.
+        private static Dictionary<string, SortedDictionary<int, Dictionary<string, string>>> potentialTree = new Dictionary<string, SortedDictionary<int, Dictionary<string, string>>>();
+        private static Dictionary<string, int> costTree = new Dictionary<string, int>();
+        // By item row: its potential code and cost code; a scroll's grade index and rate.
+        private static Dictionary<ushort, string> codeTree = new Dictionary<ushort, string>();
+        private static Dictionary<ushort, string> costCodeTree = new Dictionary<ushort, string>();
+        private static Dictionary<ushort, int> scrollGradeTree = new Dictionary<ushort, int>();
+        private static Dictionary<ushort, int> scrollRateTree = new Dictionary<ushort, int>();
+        private static Dictionary<string, int> gradeTree = new Dictionary<string, int>();
+        private static Dictionary<string, short> optionTree = new Dictionary<string, short>();
+
+        public void Register(Server server)
+        {
+            load();
+            server.Game(Code.QA_ValuationItem, QA_ValuationItem);
+            server.Game(Code.QA_PotentialScroll, QA_PotentialScroll);
+        }
+
+        private static int number(Dictionary<string, string> row, string column)
+        {
+            string value;
+            return (row.TryGetValue(column, out value) && 0 < value.Length) ? int.Parse(value) : 0;
+        }
+
+        private static void load()
+        {
+            foreach (Dictionary<string, string> row in Sheet.Read("PotentialGrade"))
+            {
+                gradeTree[row["Code"]] = number(row, "Index");
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Option"))
+            {
+                optionTree[row["Code"]] = (short)number(row, "Index");
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Potential"))
+            {
+                if (false == potentialTree.ContainsKey(row["Code"]))
+                {
+                    potentialTree[row["Code"]] = new SortedDictionary<int, Dictionary<string, string>>();
+                }
+                potentialTree[row["Code"]][gradeTree[row["Info.Grade"]]] = row;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("PotentialCost"))
+            {
+                costTree[row["Code"] + "/" + gradeTree[row["Info.Grade"]]] = number(row, "Info.Cost");
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                ushort index = (ushort)number(row, "Index");
+                string code;
+                if (row.TryGetValue("Equip.Potential.Code", out code) && 0 < code.Length)
+                {
+                    codeTree[index] = code;
+                    costCodeTree[index] = row["Equip.Potential.Cost"];
+                }
+                if (row.TryGetValue("PotentialScroll.Grade", out code) && 0 < code.Length)
+                {
+                    scrollGradeTree[index] = gradeTree[code];
+                    scrollRateTree[index] = number(row, "PotentialScroll.Rate");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives a new equipment of a row with a potential code its unappraised grade, rolled by
+        /// the rates of the code's grades, and that grade's options (Items.NewItem).
+        /// </summary>
+        public static void Give(Item item)
+        {
+            string code;
+            if (false == codeTree.TryGetValue(item.Index, out code))
+            {
+                return;
+            }
+            int total = 0;
+            foreach (Dictionary<string, string> row in potentialTree[code].Values)
+            {
+                total += number(row, "Info.Rate");
+            }
+            int pick = random.Next(total);
+            foreach (KeyValuePair<int, Dictionary<string, string>> grade in potentialTree[code])
+            {
+                pick -= number(grade.Value, "Info.Rate");
+                if (pick < 0)
+                {
+                    roll(item, grade.Key);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets the grade and its row's options, each valued between the row's least and most.
+        /// </summary>
+        private static void roll(Item item, int grade)
+        {
+            Dictionary<string, string> row = potentialTree[codeTree[item.Index]][grade];
+            item.PotentialGrade = grade;
+            item.PotentialOptions.Clear();
+            for (int i = 0; row.ContainsKey("Info.Options[" + i + "].Flyweight") && 0 < row["Info.Options[" + i + "].Flyweight"].Length; i++)
+            {
+                item.PotentialOptions[optionTree[row["Info.Options[" + i + "].Flyweight"]]] = random.Next(number(row, "Info.ValueMin"), number(row, "Info.ValueMax") + 1);
+            }
+        }
+
+        /// <summary>
+        /// Appraises a bag or suit equipment's potential for its grade's cost: it is valued and
+        /// the money taken.
+        /// </summary>
+        private string QA_ValuationItem(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            int cost;
+            if (null == item || item.Sealed || item.Valued || false == codeTree.ContainsKey(item.Index)
+                || false == costTree.TryGetValue(costCodeTree[item.Index] + "/" + item.PotentialGrade, out cost))
+            {
+                return session.Refuse(Code.QA_ValuationItem, World.ErrorUnknown, "no unappraised equipment " + itemNo);
+            }
+            if (character.Money < cost)
+            {
+                return session.Refuse(Code.QA_ValuationItem, World.ErrorUnknown, string.Format("{0} costs {1}, money {2}", item.Index, cost, character.Money));
+            }
+            item.Valued = true;
+            character.Money -= cost;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_ValuationItem);
+            writer.Write(item.No);
+            session.Send(writer);
+            return string.Format("{0} appraises {1} for {2}: grade {3}, options {4}, money {5}", character.Name, item.Index, cost, item.PotentialGrade, options(item), character.Money);
+        }
+
+        private static string options(Item item)
+        {
+            List<string> list = new List<string>();
+            foreach (KeyValuePair<short, int> option in item.PotentialOptions)
+            {
+                list.Add(option.Key + "=" + option.Value);
+            }
+            return string.Join(" ", list);
+        }
+
+        /// <summary>
+        /// Uses a bag potential scroll on an appraised equipment below the scroll's grade: the
+        /// scroll is spent, and by its rate the equipment takes the scroll's grade with new
+        /// options, unappraised.
+        /// </summary>
+        private string QA_PotentialScroll(Session session, Reader reader)
+        {
+            ulong itemNo, scrollNo;
+            reader.Read(out itemNo);
+            reader.Read(out scrollNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            Item scroll = Items.Search(character.Bag, scrollNo);
+            if (null == scroll || false == scrollGradeTree.ContainsKey(scroll.Index))
+            {
+                return session.Refuse(Code.QA_PotentialScroll, World.ErrorUnknown, "no potential scroll " + scrollNo);
+            }
+            int grade = scrollGradeTree[scroll.Index];
+            if (null == item || item.Sealed || false == item.Valued || false == codeTree.ContainsKey(item.Index)
+                || item.PotentialGrade >= grade || false == potentialTree[codeTree[item.Index]].ContainsKey(grade))
+            {
+                return session.Refuse(Code.QA_PotentialScroll, World.ErrorUnknown, "no appraised equipment " + itemNo + " below grade " + grade);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, scroll, 1, transaction);
+            transaction.Send(session);
+            bool success = random.Next(10000) < scrollRateTree[scroll.Index];
+            if (success)
+            {
+                roll(item, grade);
+                item.Valued = false;
+            }
+            Writer writer = Session.Ack(Code.QA_PotentialScroll);
+            writer.Write(item.No);
+            writer.Write(success);
+            writer.Write(item.PotentialGrade);
+            writer.Write(item.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in item.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            session.Send(writer);
+            return string.Format("{0} uses scroll {1} on {2}: {3}, grade {4}, options {5}", character.Name, scroll.Index, item.Index, success ? "it rises" : "it fails", item.PotentialGrade, options(item));
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PotentialTests
+    {
+        private static void OpenPopup(string icon)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(each => each.ItemIcon.Sprite.spriteName == icon);
+            Input.Tap(slot.SlotButton.gameObject);
+            Play.Wait(2);
+            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+        }
+
+        // A potential scroll finds no equipment to raise while none is appraised; an equipment's
+        // appraisal shows its potential for its grade's money, and the scroll then raises the
+        // appraised equipment to the scroll's grade with new options, unappraised again.
+        [Fact]
+        public void AnAppraisedEquipmentIsRaisedByAPotentialScroll()
+        {
+            Isolated.Run(typeof(PotentialTests), nameof(ValuationAndScroll));
+        }
+
+        private static void ValuationAndScroll()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27400 1");
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27401 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27401 == item.Base.Flyweight.Index), "the scroll given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
+
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                OpenPopup("Item_EpicPotentialScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
+                Assert.True(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
+                Play.Tap("potentialscrollitemselect(Clone)/CloseButton");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+
+                Play.Tap("bag(Clone)/bag/Tab/Equip");
+                OpenPopup("Item_AmberRing");
+                Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
+                Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
+                Assert.Equal("100", field.ItemPopupPotentialValuationPopup.Control.Price.Label.text);
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => ring.Equip.GetValued() && null == field.ItemPopupPotentialValuationPopup, "the appraisal");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "The potential is revealed.", "the appraisal's message");
+                var option = ring.Equip.PotentialOptionTree.Single();
+                Assert.True(Play.ServerSaid("Hero1 appraises 27400 for 100: grade 1, options 27400=" + option.Value + ", money 900"));
+                Assert.Equal(900, Logic.Static.Entity.User.Bag.Money);
+
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                OpenPopup("Item_EpicPotentialScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
+                Assert.False(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
+                Play.Tap("potentialscrollitemselect(Clone)/List/ScrollView/Item(Clone)");
+                Play.Until(() => null != field.PotentialScroll && null != field.PotentialScroll.Control, "the scroll window");
+                Play.Tap("UseButton");
+                Play.Until(() => null != field.PotentialScrollConfirmPopup && null != field.PotentialScrollConfirmPopup.Control, "the scroll's confirm");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => 2 == ring.Equip.GetPotentialGrade(), "the scroll's grade");
+                Assert.False(ring.Equip.GetValued());
+                Assert.Equal(2, ring.Equip.PotentialOptionTree.Count);
+                Assert.True(Play.ServerSaid("Hero1 uses scroll 27401 on 27400: it rises, grade 2, options 27400="));
+                Assert.Equal("potential_epic", field.PotentialScroll.Control.PotentialGrade.Sprite.spriteName);
+                Assert.True(field.PotentialScroll.Control.Unvalued.activeSelf);
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27401 == item.Base.Flyweight.Index);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_PotentialScroll"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
