@@ -385,6 +385,12 @@ namespace GameServer.Parts
                 SetStorageMoney,
                 InsertIntoPetDeck,
                 RemoveFromPetDeck,
+                UnstackStorage,
+                StackStorage,
+                DestroyStorage,
+                SetGoldLeaf,
+                Period,
+                InsertIntoJewelDeck,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -500,6 +506,12 @@ namespace GameServer.Parts
             public void RemoveFromPetDeck(byte offset)
             {
                 step(EType.RemoveFromPetDeck).Write(offset);
+            }
+
+            public void InsertIntoJewelDeck(byte page, byte slot)
+            {
+                step(EType.InsertIntoJewelDeck).Write(page);
+                writer.Write(slot);
             }
 
             public void Send(Session session)
