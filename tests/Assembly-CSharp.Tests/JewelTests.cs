@@ -61,5 +61,71 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The jewel deck's combine opens the combine window with the bag's jewels: with two in its
+        // slots the combine button does nothing; three red jewels show the result and its rate,
+        // and the combine costs the row's money and turns them into the result jewel.
+        [Fact]
+        public void ThreeJewelsAreCombinedIntoTheResultJewel()
+        {
+            Isolated.Run(typeof(JewelTests), nameof(Combine));
+        }
+
+        private static void Combine()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27402 3");
+                Play.Until(() => 3 == Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 27402 == item.Base.Flyweight.Index), "the jewels given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("suit(Clone)/suit/Tab/JewelTab");
+                Play.Tap("suit(Clone)/suit/JewelGroup/Jewel_Combine");
+                Play.Until(() => null != field.JewelCombine && null != field.JewelCombine.Control && null != field.Bag && null != field.Bag.Control, "the combine window");
+                Play.Wait(10);
+                var slots = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .Where(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_RedJewel").ToList();
+                Assert.Equal(3, slots.Count);
+                var control = field.JewelCombine.Control;
+                Input.Tap(slots[0].SlotButton.gameObject);
+                Play.Wait(2);
+                Input.Tap(slots[1].SlotButton.gameObject);
+                Play.Wait(2);
+                Play.Tap("JewelCombineButton");
+                Assert.Null(field.JewelCombineConfirmPopup);
+                Input.Tap(slots[2].SlotButton.gameObject);
+                Play.Wait(2);
+                Assert.Equal("100%", control.JewelCombineResultRateLabel.Label.text);
+                Assert.Equal("Bright Red Jewel", control.JewelCombineResultItemLabel.Label.text);
+                Play.Tap("JewelCombineButton");
+                Play.Until(() => null != field.JewelCombineConfirmPopup && null != field.JewelCombineConfirmPopup.Control, "the combine's confirm");
+                Play.Tap("JewelCombineConfirmButton");
+                Play.Until(() => null != field.JewelCombineResultPopup && null != field.JewelCombineResultPopup.Control, "the combine's result");
+                var result = field.JewelCombineResultPopup.Control;
+                Assert.Equal("Bright Red Jewel", result.JewelCombineResultItemLabel.Label.text);
+                Assert.False(result.ResultFailMessageLabel.activeSelf);
+                Assert.True(Play.ServerSaid("Hero1 combines three 27402 for 100: it becomes 27403, money 900"));
+                Play.Until(() => 900 == Logic.Static.Entity.User.Bag.Money, "the combine's money");
+                Assert.Single(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27403 == item.Base.Flyweight.Index);
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27402 == item.Base.Flyweight.Index);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_UseJewelCombine"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

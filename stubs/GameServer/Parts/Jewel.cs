@@ -1,6 +1,7 @@
 // Stands in for the game server's jewel deck (the jewel requests of Logic.NProtocol.NState.NRun.NItem):
 // each character's deck of pages of three slots, a bag jewel (an item row with a jewel color) put
-// into an empty slot of an open page.
+// into an empty slot of an open page; three bag jewels of a row with a combine combined for its money,
+// by its rate (of 100) into the row it names, else the two materials are lost.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
@@ -17,9 +18,19 @@ namespace GameServer.Parts
         public static Dictionary<long, Dictionary<int, Item>> DeckTree = new Dictionary<long, Dictionary<int, Item>>();
         // The item rows that are jewels.
         private HashSet<ushort> jewelSet = new HashSet<ushort>();
+        // By jewel row its combine's money, rate and result row.
+        private Dictionary<ushort, int[]> combineTree = new Dictionary<ushort, int[]>();
+        private Server server;
+        private System.Random random = new System.Random();
 
         public void Register(Server server)
         {
+            this.server = server;
+            Dictionary<string, ushort> indexTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                indexTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
                 string color;
@@ -27,8 +38,62 @@ namespace GameServer.Parts
                 {
                     jewelSet.Add(ushort.Parse(row["Index"]));
                 }
+                string result;
+                if (row.TryGetValue("JewelCombine.BaseJewelCode", out result) && 0 < result.Length)
+                {
+                    combineTree[ushort.Parse(row["Index"])] = new int[] { int.Parse(row["JewelCombine.Cost"]), int.Parse(row["JewelCombine.Rate"]), indexTree[result] };
+                }
             }
             server.Game(Code.QA_MoveFromBagToJewelDeck, QA_MoveFromBagToJewelDeck);
+            server.Game(Code.QA_UseJewelCombine, QA_UseJewelCombine);
+        }
+
+        /// <summary>
+        /// Combines a base jewel with two bag jewels of its row for its combine's money: by the
+        /// rate the three become one jewel of the result row; else the materials are lost and the
+        /// base stays. The client is told the jewel it holds after it.
+        /// </summary>
+        private string QA_UseJewelCombine(Session session, Reader reader)
+        {
+            ulong baseNo, materialNo1, materialNo2;
+            reader.Read(out baseNo);
+            reader.Read(out materialNo1);
+            reader.Read(out materialNo2);
+            Character character = session.Character;
+            Item baseItem = Items.Search(character.Bag, baseNo);
+            Item material1 = Items.Search(character.Bag, materialNo1);
+            Item material2 = Items.Search(character.Bag, materialNo2);
+            if (null == baseItem || null == material1 || null == material2 || material1 == material2 || baseItem == material1 || baseItem == material2
+                || false == combineTree.ContainsKey(baseItem.Index) || material1.Index != baseItem.Index || material2.Index != baseItem.Index)
+            {
+                return session.Refuse(Code.QA_UseJewelCombine, World.ErrorUnknown, "no three jewels of one row to combine");
+            }
+            int[] combine = combineTree[baseItem.Index];
+            if (character.Money < combine[0])
+            {
+                return session.Refuse(Code.QA_UseJewelCombine, World.ErrorUnknown, string.Format("the combine costs {0}, money {1}", combine[0], character.Money));
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, material1, 1, transaction);
+            Items.Take(character, material2, 1, transaction);
+            bool success = random.Next(100) < combine[1];
+            Item result = baseItem;
+            if (success)
+            {
+                Items.Take(character, baseItem, 1, transaction);
+                result = Items.NewItem(server.World, (ushort)combine[2], 1);
+                transaction.Create(result);
+                character.Bag.Add(result);
+                transaction.InsertIntoBag();
+            }
+            character.Money -= combine[0];
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseJewelCombine);
+            writer.Write(result.No);
+            writer.Write(success);
+            session.Send(writer);
+            return string.Format("{0} combines three {1} for {2}: {3}, money {4}", character.Name, baseItem.Index, combine[0], success ? "it becomes " + result.Index : "it fails", character.Money);
         }
 
         /// <summary>

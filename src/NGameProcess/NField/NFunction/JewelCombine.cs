@@ -69,6 +69,30 @@ namespace NGameProcess.NField.NFunction
 		}
 
 		/// <summary>
+		/// With the base and both materials in their slots, the combine's result, its rate and its
+		/// money are shown and the combine button becomes active (RevertResultItemAndCombineButton
+		/// undoes it).
+		/// </summary>
+		public static void SetResultItemAndCombineButton()
+		{
+			NGameObject.NObject.NField.NControl.JewelCombine combine = NGameObject.NObject.Static.Instance.Field.JewelCombine;
+			if (null == combine.BaseSlotItem || null == combine.MaterialSlot1Item || null == combine.MaterialSlot2Item)
+				return;
+			var combineInfo = combine.BaseSlotItem.Base.Flyweight.JewelCombine;
+			if (combineInfo.Null || null == combineInfo.BaseJewelCode)
+				return;
+			NGameObject.NControl.JewelCombine control = combine.Control;
+			var clientFlyweight = combineInfo.BaseJewelCode.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+			control.JewelCombineResultItemSprite.SetSprite(clientFlyweight.IconName, false);
+			control.JewelCombineResultItemLabel.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(clientFlyweight.Language), false);
+			control.JewelCombineResultOptionLabel.SetText(GetOptionText(combineInfo.BaseJewelCode.Jewel.OptionCode.Option), false);
+			control.JewelCombineResultRateLabel.SetText(combineInfo.Rate + "%", false);
+			control.JewelCombineResultNoneItemSpriteObject.SetActive(false);
+			control.Metho.SetText(combineInfo.Cost, false);
+			control.JewelCombineButton.Basic.SetActive(false);
+			control.JewelCombineButton.Active.SetActive(true);
+		}
+		/// <summary>
 		/// Gives the bag slot back the one jewel a combine slot took from it.
 		/// </summary>
 		public static void PlusStackCount(NGameObject.NControl.NTransactionSet.BagSlot slot, Logic.NFeature.Item item)

@@ -59,6 +59,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
 			stock.StackCount--;
 			JewelTransformBag.SetJewelSlot(BagSlot, item, stock.StackCount);
+			JewelCombine.SetResultItemAndCombineButton();
 		}
 
 		/// <summary>
