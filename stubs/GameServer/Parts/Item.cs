@@ -628,6 +628,7 @@ namespace GameServer.Parts
                 item.Kind = Item.EKind.Pet;
                 item.PetLevel = (ushort)RowTree[index].PetLevel;
             }
+            Potential.Give(item);
             return item;
         }
 
@@ -676,6 +677,9 @@ namespace GameServer.Parts
                 UnstackStorage,
                 StackStorage,
                 DestroyStorage,
+                SetGoldLeaf,
+                Period,
+                InsertIntoJewelDeck,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -811,6 +815,12 @@ namespace GameServer.Parts
             public void RemoveFromPetDeck(byte offset)
             {
                 step(EType.RemoveFromPetDeck).Write(offset);
+            }
+
+            public void InsertIntoJewelDeck(byte page, byte slot)
+            {
+                step(EType.InsertIntoJewelDeck).Write(page);
+                writer.Write(slot);
             }
 
             public void Send(Session session)
