@@ -186,6 +186,50 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // Field01's hair stylist opens the beauty shop on its BeautyShop row's hairstyles; with no
+        // style picked, its buy shows the game's fail popup; a picked style's buy popup and confirm
+        // ask the server stand-in, which gives the player that hair for the row's cristals.
+        [Fact]
+        public void TheBeautyShopChangesTheHairForCristalsAndWantsAStylePicked()
+        {
+            Isolated.Run(typeof(ShopTests), nameof(ChangeTheHair));
+        }
+
+        private static void ChangeTheHair()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != GameObject.Find("Npc_Beauty"), "the hair stylist");
+                Play.Tap("Npc_Beauty");
+                Play.Until(() => null != field.BeautyShop && null != field.BeautyShop.Control, "the beauty shop");
+                Assert.Equal(2, field.BeautyShop.DicItem.Count);
+                Assert.True(field.BeautyShop.DicItem[0].IsOwn);
+
+                Input.Tap(field.BeautyShop.Control.BuyButton.gameObject);
+                Play.Until(() => null != field.BeautyShopPopup && null != field.BeautyShopPopup.Control, "the fail popup");
+                Assert.Equal("Choose a style first.", field.BeautyShopPopup.Control.FailPopup.Description.Label.text);
+                NGameProcess.NField.NFunction.BeautyShop.ClosePopup();
+
+                Input.Tap(field.BeautyShop.DicItem[1].listItem.Button.gameObject);
+                Play.Wait(2);
+                Input.Tap(field.BeautyShop.Control.BuyButton.gameObject);
+                Play.Until(() => null != field.BeautyShopBuyPopup && null != field.BeautyShopBuyPopup.Control, "the buy popup");
+                Play.Tap("beautyshopbuypopup(Clone)/BuyButton");
+                Play.Until(() => null != field.BeautyShopPopup && null != field.BeautyShopPopup.Control && field.BeautyShopPopup.Control.ConfirmPopup.gameObject.activeSelf, "the confirm popup");
+                Input.Tap(field.BeautyShopPopup.Control.ConfirmPopup.BuyButton.gameObject);
+                Play.Until(() => 27502 == Logic.Static.Entity.User.Property.Player.Hair.Index, "the new hair");
+                Assert.True(Play.ServerSaid("QA_CustomizeShape: Hero1 takes hair 27502 for 100 cristals, cristals 200"));
+                Assert.Equal(200, Logic.Static.Entity.Account.Cash);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static int Count(int index)
         {
             return Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)].StackCount;

@@ -1,0 +1,99 @@
+// Stands in for the game server's beauty shop (Logic.NProtocol.NState.NRun.NUser's QA_CustomizeShape):
+// the look at that order of a BeautyShop.csv row (its male list, then its female list) becomes the
+// character's, for the row's common cost (else the look's own cost) in the account's cristals; the
+// answer gives the character's six looks.
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.User;
+
+namespace GameServer.Parts
+{
+    public class BeautyShop : IPart
+    {
+        /// <summary>
+        /// One shop row: the kind of look it changes, its common cost (0 without one) and its looks
+        /// in order, each the look's row index and cost.
+        /// </summary>
+        public class Shop
+        {
+            public string Type;
+            public int CommonCost;
+            public List<int[]> Looks = new List<int[]>();
+        }
+
+        /// <summary>
+        /// The shops by their expiration index.
+        /// </summary>
+        public Dictionary<int, Shop> ShopTree = new Dictionary<int, Shop>();
+
+        public void Register(Server server)
+        {
+            Dictionary<string, ushort> hairTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Hair"))
+            {
+                hairTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("BeautyShop"))
+            {
+                Shop shop = new Shop();
+                shop.Type = row["Type"];
+                shop.CommonCost = "true" == row["UseCommonCost"] ? int.Parse(row["CommonCost"]) : 0;
+                foreach (string list in new[] { "MaleList", "FemaleList" })
+                {
+                    string prefix;
+                    for (int i = 0; row.ContainsKey((prefix = shop.Type + "." + list + "[" + i + "].") + "Flyweight") && 0 < row[prefix + "Flyweight"].Length; i++)
+                    {
+                        shop.Looks.Add(new int[] { hairTree[row[prefix + "Flyweight"]], int.Parse(row[prefix + "Cost"]) });
+                    }
+                }
+                ShopTree[int.Parse(row["Expiration.Index"])] = shop;
+            }
+            server.Game(Code.QA_CustomizeShape, QA_CustomizeShape);
+        }
+
+        /// <summary>
+        /// Changes the character's hair to the shop's look at that order for its cost in cristals.
+        /// </summary>
+        private string QA_CustomizeShape(Session session, Reader reader)
+        {
+            ushort shopIndex;
+            ushort order;
+            bool isMale;
+            bool isFirstDecrementBagItemHandle;
+            ulong itemHandle;
+            reader.Read(out shopIndex);
+            reader.Read(out order);
+            reader.Read(out isMale);
+            reader.Read(out isFirstDecrementBagItemHandle);
+            reader.Read(out itemHandle);
+            Account account = session.Account;
+            Character character = session.Character;
+            Shop shop;
+            if (null == character || !ShopTree.TryGetValue(shopIndex, out shop) || order >= shop.Looks.Count || "Hair" != shop.Type)
+            {
+                return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "no look " + order + " in beauty shop " + shopIndex);
+            }
+            int[] look = shop.Looks[order];
+            int cost = 0 < shop.CommonCost ? shop.CommonCost : look[1];
+            if (account.Cash < cost)
+            {
+                return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "not enough cristals (" + account.Cash + " < " + cost + ")");
+            }
+            account.Cash -= cost;
+            character.Hair = (ushort)look[0];
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetCash(account.Cash);
+            transaction.Send(session);
+
+            Writer writer = Session.Ack(Code.QA_CustomizeShape);
+            writer.Write(character.Body);
+            writer.Write(character.Ear);
+            writer.Write(character.Face);
+            writer.Write(character.Hair);
+            writer.Write(character.HairColor);
+            writer.Write(character.LensColor);
+            session.Send(writer);
+            return string.Format("{0} takes hair {1} for {2} cristals, cristals {3}", character.Name, character.Hair, cost, account.Cash);
+        }
+    }
+}
