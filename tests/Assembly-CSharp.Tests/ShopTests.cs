@@ -98,7 +98,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("InvenMenu/Button");
                 Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapBox(field);
+                TapSlot(field, "Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the check popup");
                 Assert.Equal("Open the box for 2 kinds of items?", field.RandomBoxCheckPopup.Control.MainDesc.Label.text);
@@ -124,7 +124,7 @@ namespace AssemblyCSharp.Tests
                 Play.Key(KeyCode.Escape);
                 Play.Wait(20);
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapBox(field);
+                TapSlot(field, "Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the second check popup");
                 Play.Tap("ConfirmButton");
@@ -230,15 +230,70 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // A hair coupon given by the developer console is used from its bag popup: it opens the
+        // beauty shop of its row with no stylist; with no style picked, the apply shows the fail
+        // popup; a picked style's apply and confirm spend the coupon on it at the server stand-in.
+        [Fact]
+        public void ABeautyCouponChangesTheHairAndWantsAStylePicked()
+        {
+            Isolated.Run(typeof(ShopTests), nameof(UseABeautyCoupon));
+        }
+
+        private static void UseABeautyCoupon()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27502 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27502 == item.Base.Flyweight.Index), "the hair coupon given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                TapSlot(field, "Icon_HairCoupon");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.BeautyShop && null != field.BeautyShop.Control, "the coupon's beauty shop");
+
+                Input.Tap(field.BeautyShop.Control.BuyButton.gameObject);
+                Play.Until(() => null != field.BeautyShopPopup && null != field.BeautyShopPopup.Control, "the fail popup");
+                Assert.Equal("Choose a style first.", field.BeautyShopPopup.Control.FailPopup.Description.Label.text);
+                NGameProcess.NField.NFunction.BeautyShop.ClosePopup();
+
+                Input.Tap(field.BeautyShop.DicItem[1].listItem.Button.gameObject);
+                Play.Wait(2);
+                Input.Tap(field.BeautyShop.Control.BuyButton.gameObject);
+                Play.Until(() => null != field.BeautyShopPopup && null != field.BeautyShopPopup.Control && field.BeautyShopPopup.Control.CouponConfirmPopup.gameObject.activeSelf, "the coupon confirm popup");
+                Input.Tap(field.BeautyShopPopup.Control.CouponConfirmPopup.BuyButton.gameObject);
+                Play.Until(() => 27502 == Logic.Static.Entity.User.Property.Player.Hair.Index, "the new hair");
+                Assert.True(Play.ServerSaid("QA_CustomizeShape: Hero1 takes hair 27502 for coupon 27502, 0 left"));
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27502 == item.Base.Flyweight.Index);
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static int Count(int index)
         {
             return Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)].StackCount;
         }
 
-        private static void TapBox(NGameObject.NObject.Field field)
+        private static void TapSlot(NGameObject.NObject.Field field, string icon)
         {
             var box = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(slot => slot.ItemIcon.Sprite.spriteName == "Icon_PotionBox");
+                .First(slot => slot.ItemIcon.Sprite.spriteName == icon);
             Input.Tap(box.SlotButton.gameObject);
             Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
         }

@@ -1,7 +1,8 @@
 // Stands in for the game server's beauty shop (Logic.NProtocol.NState.NRun.NUser's QA_CustomizeShape):
 // the look at that order of a BeautyShop.csv row (its male list, then its female list) becomes the
-// character's, for the row's common cost (else the look's own cost) in the account's cristals; the
-// answer gives the character's six looks.
+// character's, for the row's common cost (else the look's own cost) in the account's cristals, or for
+// one of the bag's beauty coupons of that row (Item.csv's BeautyCoupon column); the answer gives the
+// character's six looks.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -26,9 +27,15 @@ namespace GameServer.Parts
         /// </summary>
         public Dictionary<int, Shop> ShopTree = new Dictionary<int, Shop>();
 
+        /// <summary>
+        /// The beauty coupons: the shop's expiration index by the coupon item's index.
+        /// </summary>
+        public Dictionary<ushort, int> CouponTree = new Dictionary<ushort, int>();
+
         public void Register(Server server)
         {
             Dictionary<string, ushort> hairTree = new Dictionary<string, ushort>();
+            Dictionary<string, int> shopCodeTree = new Dictionary<string, int>();
             foreach (Dictionary<string, string> row in Sheet.Read("Hair"))
             {
                 hairTree[row["Code"]] = ushort.Parse(row["Index"]);
@@ -47,6 +54,15 @@ namespace GameServer.Parts
                     }
                 }
                 ShopTree[int.Parse(row["Expiration.Index"])] = shop;
+                shopCodeTree[row["Expiration.Code"]] = int.Parse(row["Expiration.Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                string shopCode;
+                if (row.TryGetValue("BeautyCoupon.Expiration.Code", out shopCode) && shopCodeTree.ContainsKey(shopCode))
+                {
+                    CouponTree[ushort.Parse(row["Index"])] = shopCodeTree[shopCode];
+                }
             }
             server.Game(Code.QA_CustomizeShape, QA_CustomizeShape);
         }
@@ -74,15 +90,30 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "no look " + order + " in beauty shop " + shopIndex);
             }
             int[] look = shop.Looks[order];
-            int cost = 0 < shop.CommonCost ? shop.CommonCost : look[1];
-            if (account.Cash < cost)
-            {
-                return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "not enough cristals (" + account.Cash + " < " + cost + ")");
-            }
-            account.Cash -= cost;
-            character.Hair = (ushort)look[0];
             Items.Transaction transaction = new Items.Transaction(character);
-            transaction.SetCash(account.Cash);
+            string paid;
+            if (isFirstDecrementBagItemHandle)
+            {
+                Item coupon = Items.Search(character.Bag, itemHandle);
+                if (null == coupon || !CouponTree.ContainsKey(coupon.Index) || CouponTree[coupon.Index] != shopIndex)
+                {
+                    return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "no coupon " + itemHandle + " of beauty shop " + shopIndex);
+                }
+                Items.Take(character, coupon, 1, transaction);
+                paid = "coupon " + coupon.Index + ", " + Items.Total(character, coupon.Index) + " left";
+            }
+            else
+            {
+                int cost = 0 < shop.CommonCost ? shop.CommonCost : look[1];
+                if (account.Cash < cost)
+                {
+                    return session.Refuse(Code.QA_CustomizeShape, World.ErrorUnknown, "not enough cristals (" + account.Cash + " < " + cost + ")");
+                }
+                account.Cash -= cost;
+                transaction.SetCash(account.Cash);
+                paid = cost + " cristals, cristals " + account.Cash;
+            }
+            character.Hair = (ushort)look[0];
             transaction.Send(session);
 
             Writer writer = Session.Ack(Code.QA_CustomizeShape);
@@ -93,7 +124,7 @@ namespace GameServer.Parts
             writer.Write(character.HairColor);
             writer.Write(character.LensColor);
             session.Send(writer);
-            return string.Format("{0} takes hair {1} for {2} cristals, cristals {3}", character.Name, character.Hair, cost, account.Cash);
+            return string.Format("{0} takes hair {1} for {2}", character.Name, character.Hair, paid);
         }
     }
 }
