@@ -1,7 +1,8 @@
 // Stands in for the game server's friends (the friend codes of Logic.NProtocol.NState.NRun.NUser): a
 // character asks another that plays on this server to be friends, the one asked accepts or refuses,
 // either may delete the other; friends are kept while the server runs, and each lists the other,
-// online with its channel while it plays.
+// online with its channel while it plays; a character follows a friend in its channel to where it
+// stands, once a day.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -15,6 +16,11 @@ namespace GameServer.Parts
         /// </summary>
         public const uint ErrorFriendSelf = 0x10037011u;
         public const uint ErrorAlreadyFriend = 0x10037012u;
+        public const uint ErrorNoFollowLeft = 0x10037013u;
+        /// <summary>
+        /// The friend follows a character has a day.
+        /// </summary>
+        public const int FollowsADay = 1;
         /// <summary>
         /// The client's own code for deleting one that is no friend (Friend_NotExist).
         /// </summary>
@@ -24,6 +30,8 @@ namespace GameServer.Parts
         // The friends of each character, and the characters that asked each one.
         private readonly Dictionary<Character, List<Character>> friends = new Dictionary<Character, List<Character>>();
         private readonly Dictionary<Character, List<Character>> requests = new Dictionary<Character, List<Character>>();
+        // The friend follows each character used, and on which day.
+        private readonly Dictionary<Character, KeyValuePair<System.DateTime, int>> follows = new Dictionary<Character, KeyValuePair<System.DateTime, int>>();
 
         public void Register(Server server)
         {
@@ -33,6 +41,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_FriendRefuse, QA_FriendRefuse);
             server.Game(Code.CN_FriendMiniView, CN_FriendMiniView);
             server.Game(Code.QA_FriendDelete, QA_FriendDelete);
+            server.Game(Code.QA_OpenFriendFollow, QA_OpenFriendFollow);
+            server.Game(Code.QA_FriendFollow, QA_FriendFollow);
         }
 
         private static List<Character> listOf(Dictionary<Character, List<Character>> tree, Character character)
@@ -236,6 +246,69 @@ namespace GameServer.Parts
             writer.Write(null == account ? System.DateTime.MinValue : account.LastLogoutTime);
             writer.Write(0);
             to.Send(writer);
+        }
+
+        private int followsLeft(Character character)
+        {
+            KeyValuePair<System.DateTime, int> used;
+            return follows.TryGetValue(character, out used) && used.Key == System.DateTime.Today ? FollowsADay - used.Value : FollowsADay;
+        }
+
+        /// <summary>
+        /// The follows left today and the minutes until they are given anew.
+        /// </summary>
+        private string QA_OpenFriendFollow(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            if (null == character)
+            {
+                return session.Refuse(Code.QA_OpenFriendFollow, World.ErrorUnknown, "no character in the field");
+            }
+            Writer writer = Session.Ack(Code.QA_OpenFriendFollow);
+            writer.Write(followsLeft(character));
+            writer.Write((int)(System.DateTime.Today.AddDays(1) - System.DateTime.Now).TotalMinutes);
+            session.Send(writer);
+            return string.Format("{0} has {1} friend follow(s) left", character.Name, followsLeft(character));
+        }
+
+        /// <summary>
+        /// Takes the follower to where its friend stands in the same channel (NWorld.SN_WarpPosition:
+        /// its direction, place, terrain and world), then answers that it moved in its channel. A
+        /// friend playing nowhere, or in another channel, or no follow left today is refused.
+        /// </summary>
+        private string QA_FriendFollow(Session session, Reader reader)
+        {
+            ulong friendNo;
+            uint type;
+            reader.Read(out friendNo);
+            reader.Read(out type);
+            Character character = session.Character;
+            Session friend = playing((long)friendNo);
+            if (null == character || null == friend || !friend.Character.InField || !listOf(friends, character).Contains(friend.Character) || friend.Channel != session.Channel)
+            {
+                return session.Refuse(Code.QA_FriendFollow, World.ErrorUnknown, "no friend " + friendNo + " in the channel");
+            }
+            if (followsLeft(character) <= 0)
+            {
+                return session.Refuse(Code.QA_FriendFollow, ErrorNoFollowLeft, character.Name + " has no friend follow left today");
+            }
+            follows[character] = new KeyValuePair<System.DateTime, int>(System.DateTime.Today, FollowsADay - followsLeft(character) + 1);
+            Character to = friend.Character;
+            character.Terrain = to.Terrain;
+            character.PositionX = to.PositionX;
+            character.TerrainOffset = to.PositionX;
+            character.DirectionX = to.DirectionX;
+            character.Moving = false;
+            Writer warp = new Writer(Logic.NProtocol.NCode.Game.World.SN_WarpPosition);
+            warp.Write(to.DirectionX);
+            warp.Write(to.PositionX);
+            warp.Write(to.Terrain);
+            warp.Write(to.World);
+            session.Send(warp);
+            Writer writer = Session.Ack(Code.QA_FriendFollow);
+            writer.Write(false);
+            session.Send(writer);
+            return string.Format("{0} follows {1} to {2} on terrain {3} of world {4}, {5} follow(s) left", character.Name, to.Name, to.PositionX, to.Terrain, to.World, followsLeft(character));
         }
     }
 }
