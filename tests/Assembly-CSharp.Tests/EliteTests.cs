@@ -52,5 +52,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+        // The lobby's create takes the player into the dungeon's wait room world with the private
+        // room; its master's exit, confirmed, brings the player back to the field.
+        [Fact]
+        public void ARoomCreatedInTheLobbyIsAWaitRoomLeftByItsExit()
+        {
+            Isolated.Run(typeof(EliteTests), nameof(WaitRoom));
+        }
+
+        private static void WaitRoom()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => "EliteWait01" == field.World.Flyweight?.Code && null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control
+                    && field.EliteWaitRoom.Control.PrivateRoom.MasterObject.activeSelf, "the wait room");
+                Assert.Null(field.EliteDungeon);
+                Assert.True(Play.ServerSaid("CQ_Create: Hero1 creates a room of elite dungeon 27701: wait room world 27720, place 27721"));
+
+                Play.Tap("PrivateRoom/BtnMasterExit");
+                Assert.True(field.EliteWaitRoom.Control.ExitObject.activeSelf);
+                Play.Tap("Exit/BtnConfirm");
+                Play.Until(() => "Field01" == field.World.Flyweight?.Code && null == field.EliteWaitRoom, "the field again");
+                Assert.True(Play.ServerSaid("CQ_ReturnPosition: Hero1 returns from the elite wait room to world 1"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

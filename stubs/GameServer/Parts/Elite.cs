@@ -1,9 +1,15 @@
 // Stands in for the game server's elite dungeon part (Logic.NProtocol.NState.NRun.NElite): the
 // lobby's opening (CQ_OpenElite, answered by SA_OpenElite) with the character's elite tickets of the
-// day (NUser.SN_UpdateTicket, the ticket of type 1 that the lobby reads); no run is started yet.
+// day (NUser.SN_UpdateTicket, the ticket of type 1 that the lobby reads); a private room created for
+// a dungeon of the Elite sheet (CQ_Create: SA_Create names the place of its wait room's world, where
+// the client takes the character), refused below the dungeon's level; and the return from the wait
+// room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition).
+// No run is started yet.
+using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Elite;
 using UserCode = Logic.NProtocol.NCode.Game.User;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
 
 namespace GameServer.Parts
 {
@@ -15,9 +21,57 @@ namespace GameServer.Parts
         public const int TicketType = 1;
         public const int TicketsADay = 2;
 
+        /// <summary>
+        /// A dungeon of the Elite sheet: its level and the place where its wait room's world starts.
+        /// </summary>
+        private class Dungeon
+        {
+            public int MinLevel;
+            public ushort WaitPlace;
+            public ushort WaitWorld;
+        }
+
+        /// <summary>
+        /// Where a character in a wait room stood before.
+        /// </summary>
+        private class Return
+        {
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Direction;
+        }
+
+        private readonly Dictionary<int, Dungeon> dungeonTree = new Dictionary<int, Dungeon>();
+        private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
+
         public void Register(Server server)
         {
+            Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("World"))
+            {
+                worlds[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            // The first place of each world.
+            Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Place"))
+            {
+                if (!places.ContainsKey(row["World"]))
+                {
+                    places[row["World"]] = row;
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Elite"))
+            {
+                Dictionary<string, string> place;
+                if (places.TryGetValue(row["WaitRoom"], out place))
+                {
+                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]] };
+                }
+            }
             server.Game(Code.CQ_OpenElite, CQ_OpenElite);
+            server.Game(Code.CQ_Create, CQ_Create);
+            server.Game(Code.CQ_ReturnPosition, CQ_ReturnPosition);
         }
 
         /// <summary>
@@ -38,6 +92,62 @@ namespace GameServer.Parts
             session.Send(ticket);
             session.Send(Session.Ack(Code.SA_OpenElite));
             return string.Format("{0} opens the elite dungeons with {1} ticket(s)", character.Name, tickets);
+        }
+
+        /// <summary>
+        /// A private room of a dungeon the character's level reaches: the character leaves its place
+        /// for the wait room's world, which the client enters at the place named.
+        /// </summary>
+        private string CQ_Create(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Dungeon dungeon;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.SA_Create, World.ErrorUnknown, "no character in the field");
+            }
+            if (!dungeonTree.TryGetValue(index, out dungeon))
+            {
+                return session.Refuse(Code.SA_Create, World.ErrorUnknown, "no elite dungeon " + index);
+            }
+            if (character.Level < dungeon.MinLevel)
+            {
+                return session.Refuse(Code.SA_Create, World.ErrorUnknown, string.Format("{0} at level {1} is below elite dungeon {2}'s level {3}", character.Name, character.Level, index, dungeon.MinLevel));
+            }
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Writer writer = Session.Ack(Code.SA_Create);
+            writer.Write(dungeon.WaitPlace);
+            session.Send(writer);
+            return string.Format("{0} creates a room of elite dungeon {1}: wait room world {2}, place {3}", character.Name, index, dungeon.WaitWorld, dungeon.WaitPlace);
+        }
+
+        /// <summary>
+        /// The character leaves the wait room for the place where it stood before.
+        /// </summary>
+        private string CQ_ReturnPosition(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back))
+            {
+                return "not in an elite wait room";
+            }
+            returnTree.Remove(character.No);
+            session.Send(new Writer(Code.SA_ReturnPosition));
+            character.Terrain = back.Terrain;
+            character.PositionX = back.X;
+            character.TerrainOffset = back.X;
+            character.DirectionX = back.Direction;
+            character.Moving = false;
+            Writer warp = new Writer(WorldCode.SN_WarpPosition);
+            warp.Write(back.Direction);
+            warp.Write(back.X);
+            warp.Write(back.Terrain);
+            warp.Write(back.World);
+            session.Send(warp);
+            return string.Format("{0} returns from the elite wait room to world {1} at {2}", character.Name, back.World, back.X);
         }
     }
 }
