@@ -3,8 +3,11 @@
 // day (NUser.SN_UpdateTicket, the ticket of type 1 that the lobby reads); a private room created for
 // a dungeon of the Elite sheet (CQ_Create: SA_Create names the place of its wait room's world, where
 // the client takes the character), refused below the dungeon's level; and the return from the wait
-// room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition).
-// No run is started yet.
+// room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
+// the room's start (CQ_Start, answered by SA_Start) for a ticket of the day into the dungeon's world,
+// refused without one, and the leave from the dungeon (NWorld.CQ_Respawn there) back to where the
+// character stood.
+using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Elite;
@@ -19,7 +22,7 @@ namespace GameServer.Parts
         /// The elite tickets (Ticket.Type 1) a character gets each day.
         /// </summary>
         public const int TicketType = 1;
-        public const int TicketsADay = 2;
+        public const int TicketsADay = 1;
 
         /// <summary>
         /// A dungeon of the Elite sheet: its level and the place where its wait room's world starts.
@@ -29,6 +32,7 @@ namespace GameServer.Parts
             public int MinLevel;
             public ushort WaitPlace;
             public ushort WaitWorld;
+            public ushort World;
         }
 
         /// <summary>
@@ -40,10 +44,15 @@ namespace GameServer.Parts
             public ushort Terrain;
             public int X;
             public bool Direction;
+            public int Dungeon;
         }
 
         private readonly Dictionary<int, Dungeon> dungeonTree = new Dictionary<int, Dungeon>();
         private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
+        // The day and the tickets used that day, by character number.
+        private readonly Dictionary<long, KeyValuePair<DateTime, int>> usedTree = new Dictionary<long, KeyValuePair<DateTime, int>>();
+        // The characters in a dungeon's world.
+        private readonly HashSet<long> runSet = new HashSet<long>();
 
         public void Register(Server server)
         {
@@ -66,12 +75,32 @@ namespace GameServer.Parts
                 Dictionary<string, string> place;
                 if (places.TryGetValue(row["WaitRoom"], out place))
                 {
-                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]] };
+                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]], World = worlds[row["World"]] };
                 }
             }
             server.Game(Code.CQ_OpenElite, CQ_OpenElite);
             server.Game(Code.CQ_Create, CQ_Create);
             server.Game(Code.CQ_ReturnPosition, CQ_ReturnPosition);
+            server.Game(Code.CQ_Start, CQ_Start);
+            server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
+        }
+
+        private int TicketsLeft(Character character)
+        {
+            KeyValuePair<DateTime, int> used;
+            if (!usedTree.TryGetValue(character.No, out used) || used.Key != DateTime.Today)
+            {
+                return TicketsADay;
+            }
+            return TicketsADay - used.Value;
+        }
+
+        private static void SendTickets(Session session, int tickets)
+        {
+            Writer ticket = new Writer(UserCode.SN_UpdateTicket);
+            ticket.Write(TicketType);
+            ticket.Write(tickets);
+            session.Send(ticket);
         }
 
         /// <summary>
@@ -84,12 +113,8 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.SA_OpenElite, World.ErrorUnknown, "no character in the field");
             }
-            // The stand-in starts no elite run, so no ticket of the day is spent.
-            int tickets = TicketsADay;
-            Writer ticket = new Writer(UserCode.SN_UpdateTicket);
-            ticket.Write(TicketType);
-            ticket.Write(tickets);
-            session.Send(ticket);
+            int tickets = TicketsLeft(character);
+            SendTickets(session, tickets);
             session.Send(Session.Ack(Code.SA_OpenElite));
             return string.Format("{0} opens the elite dungeons with {1} ticket(s)", character.Name, tickets);
         }
@@ -116,7 +141,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.SA_Create, World.ErrorUnknown, string.Format("{0} at level {1} is below elite dungeon {2}'s level {3}", character.Name, character.Level, index, dungeon.MinLevel));
             }
-            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX, Dungeon = index };
             Writer writer = Session.Ack(Code.SA_Create);
             writer.Write(dungeon.WaitPlace);
             session.Send(writer);
@@ -135,7 +160,15 @@ namespace GameServer.Parts
                 return "not in an elite wait room";
             }
             returnTree.Remove(character.No);
+            runSet.Remove(character.No);
             session.Send(new Writer(Code.SA_ReturnPosition));
+            Warp(session, back);
+            return string.Format("{0} returns from the elite wait room to world {1} at {2}", character.Name, back.World, back.X);
+        }
+
+        private static void Warp(Session session, Return back)
+        {
+            Character character = session.Character;
             character.Terrain = back.Terrain;
             character.PositionX = back.X;
             character.TerrainOffset = back.X;
@@ -147,7 +180,50 @@ namespace GameServer.Parts
             warp.Write(back.Terrain);
             warp.Write(back.World);
             session.Send(warp);
-            return string.Format("{0} returns from the elite wait room to world {1} at {2}", character.Name, back.World, back.X);
+        }
+
+        /// <summary>
+        /// The room's master starts the run for a ticket of the day: the character goes from the
+        /// wait room into the dungeon's world.
+        /// </summary>
+        private string CQ_Start(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back) || runSet.Contains(character.No))
+            {
+                return session.Refuse(Code.SA_Start, World.ErrorUnknown, "not in an elite wait room");
+            }
+            int tickets = TicketsLeft(character);
+            if (0 >= tickets)
+            {
+                return session.Refuse(Code.SA_Start, World.ErrorUnknown, string.Format("{0} has no elite ticket left", character.Name));
+            }
+            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, TicketsADay - tickets + 1);
+            runSet.Add(character.No);
+            session.Send(Session.Ack(Code.SA_Start));
+            SendTickets(session, tickets - 1);
+            ushort world = dungeonTree[back.Dungeon].World;
+            Warp(session, new Return { World = world, Terrain = 1, X = 100, Direction = true });
+            return string.Format("{0} starts elite dungeon {1} (world {2}), {3} ticket(s) left", character.Name, back.Dungeon, world, tickets - 1);
+        }
+
+        /// <summary>
+        /// Leaving the dungeon's world (the exit popup's respawn) takes the character back to where
+        /// it stood before the room.
+        /// </summary>
+        private string CQ_Respawn(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !runSet.Contains(character.No) || !returnTree.TryGetValue(character.No, out back))
+            {
+                return "not in an elite dungeon";
+            }
+            runSet.Remove(character.No);
+            returnTree.Remove(character.No);
+            Warp(session, back);
+            return string.Format("{0} leaves elite dungeon {1} for world {2} at {3}", character.Name, back.Dungeon, back.World, back.X);
         }
     }
 }
