@@ -1,6 +1,6 @@
 // Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
 // the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
-// (QA_MurungRewardConfirm); the daily dungeon's and the mulung dojo's opening with the character's
+// (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen); the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
 // (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
 // return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
@@ -116,6 +116,21 @@ namespace GameServer.Parts
             server.Game(Code.QA_MulungDojoStart, QA_MulungDojoStart);
             server.Game(Code.QA_ReturnPosition, QA_ReturnPosition);
             server.Game(Code.CN_DungeonSerialize, CN_DungeonSerialize);
+            server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
+        }
+
+        /// <summary>
+        /// The quest dungeon's entry screen opens for a character in the field.
+        /// </summary>
+        private string QA_QuestDungeonOpen(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return session.Refuse(Code.QA_QuestDungeonOpen, World.ErrorUnknown, "no character in the field");
+            }
+            session.Send(Session.Ack(Code.QA_QuestDungeonOpen));
+            return string.Format("{0} opens the quest dungeon at level {1}", character.Name, character.Level);
         }
 
         private static int Week(DateTime day)

@@ -1,0 +1,45 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class QuestDungeonTests
+    {
+        // The quick contents' quest dungeon opens its entry screen on the highest mode the player's
+        // level enters (a new character's level 1: the first mode, not the one from level 20),
+        // with its boss and recommended level and combat; its close button closes it.
+        [Fact]
+        public void TheQuestDungeonOpensOnTheModeOfThePlayersLevel()
+        {
+            Isolated.Run(typeof(QuestDungeonTests), nameof(Open));
+        }
+
+        private static void Open()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.Tap("QuestDungeonSlot/Button");
+                Play.Until(() => null != field.QuestDungeon && null != field.QuestDungeon.Control, "the quest dungeon's entry");
+                Assert.True(Play.ServerSaid("QA_QuestDungeonOpen: Hero1 opens the quest dungeon at level 1"));
+                var screen = field.QuestDungeon.Control;
+                Assert.Equal(0, field.QuestDungeon.ModeIndex);
+                Assert.Equal("Snail Hill", screen.DungeonName.Label.text);
+                Assert.Equal("Lv.1", screen.EnterLv.Label.text);
+                Assert.Equal("King Snail", screen.BossName.Label.text);
+                Assert.Equal("Lv.1 ~ 10", screen.RecommendLv.Label.text);
+
+                Play.Tap("questdungeon(Clone)/CloseButton");
+                Assert.Null(field.QuestDungeon);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
