@@ -1413,6 +1413,7 @@ namespace NGameObject.NObject
 			menuContainer.GuildMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.Guild();
 			menuContainer.MiniDungeonMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MiniDungeon();
 			control.MiniDungeonExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MiniDungeonExit();
+			control.ExpeditionExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionExit();
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}

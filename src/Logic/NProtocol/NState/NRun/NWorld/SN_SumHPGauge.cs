@@ -22,8 +22,8 @@ namespace Logic.NProtocol.NState.NRun.NWorld
 
             if (isOnHPGauge == false)
             {
-                // Gauge off also clears the multi-boss gauge request; a hidden gauge keeps it.
-                Logic.Static.Entity.User.Expedition.IsRequestMultiBossGauge = false;
+                // Gauge off clears the request; a hidden gauge keeps it.
+                Logic.Static.Entity.User.Expedition.IsRequestSumHPGauge = false;
                 GameWorld.OnSumHPGaugeOff();
                 return;
             }

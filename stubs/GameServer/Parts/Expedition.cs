@@ -1,0 +1,254 @@
+// Stands in for the game server's expedition part (Logic.NProtocol.NState.NRun.NExpedition): its
+// expedition table (one boss, open every day all day, a normal and a hard mode with their level
+// ranges, the wait room and start places of the Place sheet) sent with a character's entries left
+// today; the creation of a room that moves the character into the wait room's world, the start that
+// spends an entry and moves it into the expedition's world with its time limit, and the leaving
+// (NWorld.CQ_Respawn from there) back to where it stood. A level outside the mode's range or no entry
+// left is refused.
+using System;
+using System.Collections.Generic;
+using Swift.Infra.Network.Packet;
+using Code = Logic.NProtocol.NCode.Game.Expedition;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
+
+namespace GameServer.Parts
+{
+    public class Expedition : IPart
+    {
+        public const string Version = "27800";
+        public const int Index = 27801;
+        public const int EntriesADay = 2;
+        public const int ReviveCount = 3;
+        public const uint ErrorLevel = 0x10031090u;
+        public const uint ErrorNoEntry = 0x10031091u;
+
+        /// <summary>
+        /// A mode: its level range, time limit in minutes and boss name.
+        /// </summary>
+        private static readonly int[][] modes = { new[] { 1, 99, 10 }, new[] { 30, 99, 10 } };
+        private static readonly string[] modeNames = { "Expedition_Boss01_Normal", "Expedition_Boss01_Hard" };
+
+        /// <summary>
+        /// A character's room: the mode, where it stood before, whether the run has started.
+        /// </summary>
+        private class Room
+        {
+            public int Mode;
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Direction;
+            public bool Started;
+        }
+
+        private readonly Dictionary<long, Room> rooms = new Dictionary<long, Room>();
+        private readonly Dictionary<long, KeyValuePair<DateTime, int>> usedTree = new Dictionary<long, KeyValuePair<DateTime, int>>();
+        private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
+
+        public Expedition()
+        {
+            foreach (Dictionary<string, string> row in Sheet.Read("Place"))
+            {
+                places[row["Code"]] = row;
+            }
+        }
+
+        public void Register(Server server)
+        {
+            server.Game(Code.QA_Info, QA_Info);
+            server.Game(Code.QA_Create, QA_Create);
+            server.Game(Code.QA_Start, QA_Start);
+            server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
+            server.Game(WorldCode.CN_MultiBossGauge, CN_MultiBossGauge);
+            server.Game(WorldCode.CN_SumHPGauge, CN_SumHPGauge);
+        }
+
+        private int entriesLeft(Character character)
+        {
+            KeyValuePair<DateTime, int> used;
+            if (usedTree.TryGetValue(character.No, out used) && used.Key == DateTime.Today)
+            {
+                return EntriesADay - used.Value;
+            }
+            return EntriesADay;
+        }
+
+        /// <summary>
+        /// The table (only when the client's cached version differs) and the entries left.
+        /// </summary>
+        private string QA_Info(Session session, Reader reader)
+        {
+            string version;
+            reader.Read(out version);
+            Writer writer = Session.Ack(Code.QA_Info);
+            bool send = version != Version;
+            writer.Write(send);
+            if (send)
+            {
+                writer.Write(Version);
+                writer.Write(1u);
+                writer.Write(Index);
+                writer.Write(true);
+                writer.Write(new DateTime(2020, 1, 1));
+                writer.Write("ExpeditionBoss01Big");
+                writer.Write("ExpeditionBoss01Small");
+                writer.Write("Expedition_Boss01");
+                writer.Write(7);
+                for (int day = 0; day < 7; day++)
+                {
+                    writer.Write(day);
+                    writer.Write(1);
+                    writer.Write(0);        // hour, minute, packed start and end, minutes
+                    writer.Write(0);
+                    writer.Write(0);
+                    writer.Write(235900);
+                    writer.Write(1439);
+                }
+                writer.Write(modes.Length);
+                for (int mode = 0; mode < modes.Length; mode++)
+                {
+                    writer.Write(mode);
+                    writer.Write(modes[mode][2]);
+                    writer.Write(modes[mode][0]);
+                    writer.Write(modes[mode][1]);
+                    writer.Write(4);
+                    writer.Write("ExpeditionMode" + mode);
+                    writer.Write(modeNames[mode]);
+                    writer.Write("Expedition_Boss01_Desc");
+                    writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
+                    writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
+                    writer.Write(27801);
+                    writer.Write(1);
+                    writer.Write("Expedition_Boss01_Drop");
+                    writer.Write(0);
+                }
+            }
+            int left = entriesLeft(session.Character);
+            writer.Write(1u);
+            writer.Write(Index);
+            writer.Write(left);
+            writer.Write(false);
+            session.Send(writer);
+            return string.Format("{0} opens the expedition ({1}), {2} entries left", session.Character.Name, send ? "table sent" : "table kept", left);
+        }
+
+        /// <summary>
+        /// Opens a private room of the mode, its master the character, in the wait room's world.
+        /// </summary>
+        private string QA_Create(Session session, Reader reader)
+        {
+            int index, mode;
+            reader.Read(out index);
+            reader.Read(out mode);
+            Character character = session.Character;
+            if (Index != index || mode < 0 || modes.Length <= mode)
+            {
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "no expedition " + index + " mode " + mode);
+            }
+            if (character.Level < modes[mode][0] || modes[mode][1] < character.Level)
+            {
+                return session.Refuse(Code.QA_Create, ErrorLevel, string.Format("{0} of level {1} is not of mode {2}'s levels {3}~{4}", character.Name, character.Level, mode, modes[mode][0], modes[mode][1]));
+            }
+            if (0 >= entriesLeft(character))
+            {
+                return session.Refuse(Code.QA_Create, ErrorNoEntry, character.Name + " has no expedition entry left today");
+            }
+            Room room = new Room { Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            rooms[character.No] = room;
+            Writer writer = Session.Ack(Code.QA_Create);
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write(1);
+            writer.Write(false);
+            writer.Write(ReviveCount);
+            session.Send(writer);
+            Dictionary<string, string> wait = places["Expedition01Wait_Start"];
+            moveTo(session, wait);
+            return string.Format("{0} creates an expedition room of mode {1}, at place {2}", character.Name, mode, wait["Index"]);
+        }
+
+        /// <summary>
+        /// The master starts the run: an entry is spent and the character moves to the start place,
+        /// the time limit shown.
+        /// </summary>
+        private string QA_Start(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room) || room.Started)
+            {
+                return character.Name + " has no expedition room to start";
+            }
+            int left = entriesLeft(character) - 1;
+            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
+            room.Started = true;
+            Dictionary<string, string> start = places["Expedition01_Start"];
+            moveTo(session, start);
+            Writer limit = new Writer(Code.SN_TimeLimitOpen);
+            limit.Write(DateTime.Now.AddMinutes(modes[room.Mode][2]));
+            session.Send(limit);
+            return string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, start["Index"], modes[room.Mode][2], left);
+        }
+
+        /// <summary>
+        /// Leaving the wait room or the expedition: back where the character stood before.
+        /// </summary>
+        private string CQ_Respawn(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room))
+            {
+                return character.Name + " is in no expedition";
+            }
+            rooms.Remove(character.No);
+            character.Terrain = room.Terrain;
+            character.PositionX = room.X;
+            character.TerrainOffset = room.X;
+            character.DirectionX = room.Direction;
+            character.Moving = false;
+            Writer writer = new Writer(WorldCode.SN_WarpPosition);
+            writer.Write(room.Direction);
+            writer.Write(room.X);
+            writer.Write(room.Terrain);
+            writer.Write(room.World);
+            session.Send(writer);
+            return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        /// <summary>
+        /// The expedition's boss has no gauge of several bosses, nor one of their summed health.
+        /// </summary>
+        private string CN_MultiBossGauge(Session session, Reader reader)
+        {
+            Writer writer = new Writer(WorldCode.SN_MultiBossGauge);
+            writer.Write(false);
+            session.Send(writer);
+            return "no multi boss gauge";
+        }
+
+        private string CN_SumHPGauge(Session session, Reader reader)
+        {
+            Writer writer = new Writer(WorldCode.SN_SumHPGauge);
+            writer.Write(false);
+            session.Send(writer);
+            return "no summed health gauge";
+        }
+
+        /// <summary>
+        /// Stands the character at a place of the Place sheet, which the client opens (SN_WarpPlace).
+        /// </summary>
+        private static void moveTo(Session session, Dictionary<string, string> place)
+        {
+            Character character = session.Character;
+            character.Terrain = ushort.Parse(place["Terrain"]);
+            character.PositionX = int.Parse(place["X"]);
+            character.TerrainOffset = character.PositionX;
+            character.DirectionX = bool.Parse(place["Direction"]);
+            character.Moving = false;
+            Writer writer = new Writer(WorldCode.SN_WarpPlace);
+            writer.Write(ushort.Parse(place["Index"]));
+            session.Send(writer);
+        }
+    }
+}

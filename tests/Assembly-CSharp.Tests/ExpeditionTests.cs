@@ -1,0 +1,63 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class ExpeditionTests
+    {
+        private static string WorldCode()
+        {
+            return Logic.Static.Entity.User.Property.World.Flyweight.Code;
+        }
+
+        // The quick contents' expedition opens the info popup on the server's expedition table;
+        // the hard mode's create is refused below its level with the game's message, the normal
+        // mode's creates a room in the wait room's world, whose start spends an entry and moves
+        // into the expedition's world with its timer, and the exit popup's confirm leaves it for
+        // Field01.
+        [Fact]
+        public void CreateStartAndLeave()
+        {
+            Isolated.Run(typeof(ExpeditionTests), nameof(EnterAndExit));
+        }
+
+        private static void EnterAndExit()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Wait(30);
+                Play.Tap("ExpeditionSlot/Button");
+                Play.Until(() => null != field.Expedition?.Control, "the info popup");
+                Assert.True(Play.ServerSaid("QA_Info: Hero1 opens the expedition (table sent), 2 entries left"));
+
+                Play.Tap("BtnModeRight");
+                Play.Tap("BtnCreate");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Your level is not in this mode's level range."), "the level message");
+                Assert.Null(field.ExpeditionWaitRoom);
+
+                Play.Tap("BtnModeLeft");
+                Play.Tap("BtnCreate");
+                Play.Until(() => "Expedition01Wait" == WorldCode() && null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                Assert.Equal("Stone Golem (Normal)", field.ExpeditionWaitRoom.Control.TextExpeditionName.Label.text);
+                Play.Wait(60);
+                Play.Tap("PrivateRoom/BtnStart");
+                Play.Until(() => "Expedition01" == WorldCode() && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world and timer");
+                Assert.True(Play.ServerSaid("QA_Start: Hero1 starts the expedition at place 27802 for 10 min, 1 entries left"));
+
+                Play.Tap("ExpeditionExitButton");
+                Play.Wait(30);
+                Play.Tap("expeditionexitpopup(Clone)/BtnConfirm");
+                Play.Until(() => "Field01" == WorldCode(), "back in Field01");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
