@@ -13,8 +13,8 @@ namespace AssemblyCSharp.Tests
         // The quick contents' expedition opens the info popup on the server's expedition table;
         // the hard mode's create is refused below its level with the game's message, the normal
         // mode's creates a room in the wait room's world, whose start spends an entry and moves
-        // into the expedition's world with its timer, and the exit popup's confirm leaves it for
-        // Field01.
+        // into the expedition's world with its timer; its ranking shows the damage dealt there, and
+        // the exit popup's confirm leaves it for Field01.
         [Fact]
         public void CreateStartAndLeave()
         {
@@ -48,6 +48,16 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "Expedition01" == WorldCode() && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world and timer");
                 Assert.True(Play.ServerSaid("QA_Start: Hero1 starts the expedition at place 27802 for 10 min, 1 entries left"));
+
+                Play.Wait(60);
+                Play.Tap("AttackButton", 1);
+                Play.Wait(30);
+                Play.Tap("ExpeditionRankingButton");
+                Play.Until(() => null != field.ExpeditionRankingPopup?.Control, "the ranking popup");
+                Assert.True(Play.ServerSaid("QA_RankingOpen: Hero1 opens the expedition ranking: Hero1 damage 12 potions 0"));
+                Assert.Equal("12", field.ExpeditionRankingPopup.Control.TextMyValue.Label.text);
+                Play.Tap("Tab/Potion");
+                Assert.Equal("0", field.ExpeditionRankingPopup.Control.TextMyValue.Label.text);
 
                 Play.Tap("ExpeditionExitButton");
                 Play.Wait(30);

@@ -1414,6 +1414,7 @@ namespace NGameObject.NObject
 			menuContainer.MiniDungeonMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MiniDungeon();
 			control.MiniDungeonExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MiniDungeonExit();
 			control.ExpeditionExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionExit();
+			control.ExpeditionRankingButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionRanking();
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 		}

@@ -63,6 +63,8 @@ namespace GameServer.Parts
         // Each monster dummy's strike (its collide attack's least damage), and the characters dead.
         private readonly Dictionary<ushort, int> strikeTree = new Dictionary<ushort, int>();
         private readonly HashSet<long> dead = new HashSet<long>();
+        // The damage each character has dealt (the expedition's ranking counts it).
+        public readonly Dictionary<long, long> DamageTree = new Dictionary<long, long>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
@@ -354,6 +356,7 @@ namespace GameServer.Parts
                     continue;
                 }
                 monster.Health = Math.Max(0, monster.Health - damage);
+                DamageTree[character.No] = (DamageTree.TryGetValue(character.No, out long dealt) ? dealt : 0) + damage;
                 Writer hit = new Writer(ResultCode.SN_AttackDamage);
                 hit.Write(character.Handle);
                 hit.Write(monster.Handle);

@@ -3,8 +3,9 @@
 // ranges, the wait room and start places of the Place sheet) sent with a character's entries left
 // today; the creation of a room that moves the character into the wait room's world, the start that
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
-// (NWorld.CQ_Respawn from there) back to where it stood. A level outside the mode's range or no entry
-// left is refused.
+// (NWorld.CQ_Respawn from there) back to where it stood; the run's ranking by the damage dealt since
+// its start (the combat part's tally) and the potions drunk. A level outside the mode's range or no
+// entry left is refused.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -39,7 +40,11 @@ namespace GameServer.Parts
             public int X;
             public bool Direction;
             public bool Started;
+            public long DamageAtStart;
+            public int Potions;
         }
+
+        private Server server;
 
         private readonly Dictionary<long, Room> rooms = new Dictionary<long, Room>();
         private readonly Dictionary<long, KeyValuePair<DateTime, int>> usedTree = new Dictionary<long, KeyValuePair<DateTime, int>>();
@@ -55,12 +60,15 @@ namespace GameServer.Parts
 
         public void Register(Server server)
         {
+            this.server = server;
             server.Game(Code.QA_Info, QA_Info);
             server.Game(Code.QA_Create, QA_Create);
             server.Game(Code.QA_Start, QA_Start);
             server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
             server.Game(WorldCode.CN_MultiBossGauge, CN_MultiBossGauge);
             server.Game(WorldCode.CN_SumHPGauge, CN_SumHPGauge);
+            server.Game(Code.QA_RankingOpen, QA_RankingOpen);
+            server.OnAfter((session, code) => potion(session, code));
         }
 
         private int entriesLeft(Character character)
@@ -182,6 +190,7 @@ namespace GameServer.Parts
             int left = entriesLeft(character) - 1;
             usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
             room.Started = true;
+            room.DamageAtStart = damageOf(character);
             Dictionary<string, string> start = places["Expedition01_Start"];
             moveTo(session, start);
             Writer limit = new Writer(Code.SN_TimeLimitOpen);
@@ -214,6 +223,59 @@ namespace GameServer.Parts
             writer.Write(room.World);
             session.Send(writer);
             return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        private long damageOf(Character character)
+        {
+            long dealt;
+            return server.Part<Combat>().DamageTree.TryGetValue(character.No, out dealt) ? dealt : 0;
+        }
+
+        /// <summary>
+        /// A potion drunk in a started expedition counts for its ranking.
+        /// </summary>
+        private string potion(Session session, uint code)
+        {
+            Room room;
+            if (Logic.NProtocol.NCode.Game.Item.CQ_UsePotion != code || null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !room.Started)
+            {
+                return null;
+            }
+            room.Potions++;
+            return string.Format("{0} has drunk {1} potion(s) in the expedition", session.Character.Name, room.Potions);
+        }
+
+        /// <summary>
+        /// The run's ranking: those in the expedition's rooms with the damage they dealt since its
+        /// start and the potions they drank; outside a started run, an error.
+        /// </summary>
+        private string QA_RankingOpen(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Room own;
+            Writer writer = Session.Ack(Code.QA_RankingOpen);
+            if (!rooms.TryGetValue(character.No, out own) || !own.Started)
+            {
+                writer.Write(true);
+                session.Send(writer);
+                return character.Name + " is in no expedition run to rank";
+            }
+            List<Session> runners = server.Sessions(EKind.Game).FindAll(other => null != other.Character && rooms.ContainsKey(other.Character.No) && rooms[other.Character.No].Started);
+            writer.Write(false);
+            writer.Write(runners.Count);
+            List<string> lines = new List<string>();
+            foreach (Session runner in runners)
+            {
+                Room room = rooms[runner.Character.No];
+                long damage = damageOf(runner.Character) - room.DamageAtStart;
+                writer.Write(runner.Character.No);
+                writer.Write(runner.Character.Name);
+                writer.Write(damage);
+                writer.Write(room.Potions);
+                lines.Add(string.Format("{0} damage {1} potions {2}", runner.Character.Name, damage, room.Potions));
+            }
+            session.Send(writer);
+            return string.Format("{0} opens the expedition ranking: {1}", character.Name, string.Join(", ", lines));
         }
 
         /// <summary>
