@@ -13,8 +13,8 @@ namespace AssemblyCSharp.Tests
         // The quick contents' expedition opens the info popup on the server's expedition table;
         // the hard mode's create is refused below its level with the game's message, the normal
         // mode's creates a room in the wait room's world, whose start spends an entry and moves
-        // into the expedition's world with its timer; its ranking shows the damage dealt there, and
-        // the exit popup's confirm leaves it for Field01.
+        // into the expedition's world with its timer; its ranking shows the damage dealt there, a
+        // death there is revived for cristals, and the exit popup's confirm leaves it for Field01.
         [Fact]
         public void CreateStartAndLeave()
         {
@@ -58,6 +58,16 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("12", field.ExpeditionRankingPopup.Control.TextMyValue.Label.text);
                 Play.Tap("Tab/Potion");
                 Assert.Equal("0", field.ExpeditionRankingPopup.Control.TextMyValue.Label.text);
+                Play.Tap("BtnClose");
+
+                Play.Tap("AttackButton", 1);
+                Play.Wait(30);
+                Play.Tap("AttackButton", 1);
+                Play.Until(() => null != field.ExpeditionRevivePopup?.Control, "the revive popup");
+                Play.Tap("BtnRevive");
+                Play.Until(() => null == field.ExpeditionRevivePopup, "the revive");
+                Assert.True(Play.ServerSaid("QA_ReviveCash: Hero1 revives in the expedition for 10 cristals, cristals 290"));
+                Assert.Equal(290, Logic.Static.Entity.Account.Cash);
 
                 Play.Tap("ExpeditionExitButton");
                 Play.Wait(30);

@@ -437,13 +437,28 @@ namespace GameServer.Parts
             reader.Read(out right);
             reader.Read(out buffFreezer);
             Character character = session.Character;
-            if (null == character || !dead.Remove(character.No))
+            if (null == character || !dead.Contains(character.No))
             {
                 return session.Refuse(WorldCode.CQ_ReviveReturn, World.ErrorUnknown, "no dead character to revive");
             }
+            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
+            Revive(session);
+            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
+        }
+
+        /// <summary>
+        /// A dead character stands again where it lies with the world's full health and mana, as
+        /// those in its world see (the expedition's revives too); false for one not dead.
+        /// </summary>
+        public bool Revive(Session session)
+        {
+            Character character = session.Character;
+            if (null == character || !dead.Remove(character.No))
+            {
+                return false;
+            }
             character.Health = server.World.StartHealth;
             character.Mana = server.World.StartMana;
-            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
             foreach (Session other in here(session.Channel, character.World))
             {
                 Writer extra = new Writer(WorldCode.SN_ActionExtra);
@@ -463,7 +478,7 @@ namespace GameServer.Parts
                 resource.Write(0UL);
                 other.Send(resource);
             }
-            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
+            return true;
         }
 
         /// <summary>

@@ -4,7 +4,8 @@
 // today; the creation of a room that moves the character into the wait room's world, the start that
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
 // (NWorld.CQ_Respawn from there) back to where it stood; the run's ranking by the damage dealt since
-// its start (the combat part's tally) and the potions drunk. A level outside the mode's range or no
+// its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
+// popup's countdown (the room's few) or at once for cristals (the CashRevive row). A level outside the mode's range or no
 // entry left is refused.
 using System;
 using System.Collections.Generic;
@@ -42,6 +43,7 @@ namespace GameServer.Parts
             public bool Started;
             public long DamageAtStart;
             public int Potions;
+            public int RevivesLeft = ReviveCount;
         }
 
         private Server server;
@@ -50,8 +52,11 @@ namespace GameServer.Parts
         private readonly Dictionary<long, KeyValuePair<DateTime, int>> usedTree = new Dictionary<long, KeyValuePair<DateTime, int>>();
         private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
 
+        private readonly long reviveCost;
+
         public Expedition()
         {
+            reviveCost = long.Parse(Sheet.Read("CashRevive").Find(row => "27801" == row["Index"])["CashReviveInfo[0].CristalCost"]);
             foreach (Dictionary<string, string> row in Sheet.Read("Place"))
             {
                 places[row["Code"]] = row;
@@ -68,6 +73,8 @@ namespace GameServer.Parts
             server.Game(WorldCode.CN_MultiBossGauge, CN_MultiBossGauge);
             server.Game(WorldCode.CN_SumHPGauge, CN_SumHPGauge);
             server.Game(Code.QA_RankingOpen, QA_RankingOpen);
+            server.Game(Code.QA_Revive, QA_Revive);
+            server.Game(Code.QA_ReviveCash, QA_ReviveCash);
             server.OnAfter((session, code) => potion(session, code));
         }
 
@@ -276,6 +283,63 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} opens the expedition ranking: {1}", character.Name, string.Join(", ", lines));
+        }
+
+        /// <summary>
+        /// The revive popup's countdown ran out: the character dead in a started run stands again
+        /// for one of the room's free revives.
+        /// </summary>
+        private string QA_Revive(Session session, Reader reader)
+        {
+            bool buffFreezer;
+            reader.Read(out buffFreezer);
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room) || !room.Started || 0 >= room.RevivesLeft)
+            {
+                return session.Refuse(Code.QA_Revive, World.ErrorUnknown, character.Name + " has no expedition revive left");
+            }
+            if (!server.Part<Combat>().Revive(session))
+            {
+                return session.Refuse(Code.QA_Revive, World.ErrorUnknown, character.Name + " is not dead");
+            }
+            room.RevivesLeft--;
+            Writer writer = Session.Ack(Code.QA_Revive);
+            writer.Write(true);
+            writer.Write(room.RevivesLeft);
+            session.Send(writer);
+            return string.Format("{0} revives in the expedition, {1} free revive(s) left", character.Name, room.RevivesLeft);
+        }
+
+        /// <summary>
+        /// The revive popup's revive: the character dead in a started run stands again at once for
+        /// the CashRevive row's cristals; fewer cristals are refused.
+        /// </summary>
+        private string QA_ReviveCash(Session session, Reader reader)
+        {
+            bool buffFreezer;
+            reader.Read(out buffFreezer);
+            Character character = session.Character;
+            Account account = session.Account;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room) || !room.Started)
+            {
+                return session.Refuse(Code.QA_ReviveCash, World.ErrorUnknown, character.Name + " is in no expedition run");
+            }
+            if (account.Cash < reviveCost)
+            {
+                return session.Refuse(Code.QA_ReviveCash, World.ErrorUnknown, string.Format("not enough cristals ({0} < {1})", account.Cash, reviveCost));
+            }
+            if (!server.Part<Combat>().Revive(session))
+            {
+                return session.Refuse(Code.QA_ReviveCash, World.ErrorUnknown, character.Name + " is not dead");
+            }
+            account.Cash -= reviveCost;
+            Writer cash = new Writer(Logic.NProtocol.NCode.Game.Purchase.SN_UpdateCash);
+            cash.Write(account.Cash);
+            session.Send(cash);
+            session.Send(Session.Ack(Code.QA_ReviveCash));
+            return string.Format("{0} revives in the expedition for {1} cristals, cristals {2}", character.Name, reviveCost, account.Cash);
         }
 
         /// <summary>
