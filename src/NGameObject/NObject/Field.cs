@@ -1416,6 +1416,8 @@ namespace NGameObject.NObject
 			menuContainer.MiniDungeonMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.MiniDungeon();
 			control.MiniDungeonExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.MiniDungeonExit();
 			control.EliteExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.EliteExit();
+			control.ExpeditionExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionExit();
+			control.ExpeditionRankingButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionRanking();
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 			NGameProcess.NField.NFunction.NUI.NMainInterface.HotTimePanel.Initialize();

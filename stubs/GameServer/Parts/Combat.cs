@@ -63,6 +63,8 @@ namespace GameServer.Parts
         // Each monster dummy's strike (its collide attack's least damage), and the characters dead.
         private readonly Dictionary<ushort, int> strikeTree = new Dictionary<ushort, int>();
         private readonly HashSet<long> dead = new HashSet<long>();
+        // The damage each character has dealt (the expedition's ranking counts it).
+        public readonly Dictionary<long, long> DamageTree = new Dictionary<long, long>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
@@ -354,6 +356,7 @@ namespace GameServer.Parts
                     continue;
                 }
                 monster.Health = Math.Max(0, monster.Health - damage);
+                DamageTree[character.No] = (DamageTree.TryGetValue(character.No, out long dealt) ? dealt : 0) + damage;
                 Writer hit = new Writer(ResultCode.SN_AttackDamage);
                 hit.Write(character.Handle);
                 hit.Write(monster.Handle);
@@ -434,13 +437,28 @@ namespace GameServer.Parts
             reader.Read(out right);
             reader.Read(out buffFreezer);
             Character character = session.Character;
-            if (null == character || !dead.Remove(character.No))
+            if (null == character || !dead.Contains(character.No))
             {
                 return session.Refuse(WorldCode.CQ_ReviveReturn, World.ErrorUnknown, "no dead character to revive");
             }
+            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
+            Revive(session);
+            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
+        }
+
+        /// <summary>
+        /// A dead character stands again where it lies with the world's full health and mana, as
+        /// those in its world see (the expedition's revives too); false for one not dead.
+        /// </summary>
+        public bool Revive(Session session)
+        {
+            Character character = session.Character;
+            if (null == character || !dead.Remove(character.No))
+            {
+                return false;
+            }
             character.Health = server.World.StartHealth;
             character.Mana = server.World.StartMana;
-            session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
             foreach (Session other in here(session.Channel, character.World))
             {
                 Writer extra = new Writer(WorldCode.SN_ActionExtra);
@@ -460,7 +478,7 @@ namespace GameServer.Parts
                 resource.Write(0UL);
                 other.Send(resource);
             }
-            return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
+            return true;
         }
 
         /// <summary>
