@@ -6,7 +6,7 @@
 // room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
 // the room's start (CQ_Start, answered by SA_Start) for a ticket of the day into the dungeon's world,
 // refused without one, and the leave from the dungeon (NWorld.CQ_Respawn there) back to where the
-// character stood.
+// character stood (another respawn goes on to the expedition part).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -23,6 +23,8 @@ namespace GameServer.Parts
         /// </summary>
         public const int TicketType = 1;
         public const int TicketsADay = 1;
+
+        private Server server;
 
         /// <summary>
         /// A dungeon of the Elite sheet: its level and the place where its wait room's world starts.
@@ -56,6 +58,7 @@ namespace GameServer.Parts
 
         public void Register(Server server)
         {
+            this.server = server;
             Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
             {
@@ -218,7 +221,7 @@ namespace GameServer.Parts
             Return back;
             if (null == character || !runSet.Contains(character.No) || !returnTree.TryGetValue(character.No, out back))
             {
-                return "not in an elite dungeon";
+                return server.Part<Expedition>().CQ_Respawn(session, reader);
             }
             runSet.Remove(character.No);
             returnTree.Remove(character.No);

@@ -69,7 +69,6 @@ namespace GameServer.Parts
             server.Game(Code.QA_Info, QA_Info);
             server.Game(Code.QA_Create, QA_Create);
             server.Game(Code.QA_Start, QA_Start);
-            server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
             server.Game(WorldCode.CN_MultiBossGauge, CN_MultiBossGauge);
             server.Game(WorldCode.CN_SumHPGauge, CN_SumHPGauge);
             server.Game(Code.QA_RankingOpen, QA_RankingOpen);
@@ -207,9 +206,10 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// Leaving the wait room or the expedition: back where the character stood before.
+        /// Leaving the wait room or the expedition: back where the character stood before (the
+        /// elite part hands on a respawn that is not its own).
         /// </summary>
-        private string CQ_Respawn(Session session, Reader reader)
+        public string CQ_Respawn(Session session, Reader reader)
         {
             Character character = session.Character;
             Room room;

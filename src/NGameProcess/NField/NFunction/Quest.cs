@@ -482,17 +482,16 @@ namespace NGameProcess.NField.NFunction
 
         private static void SetBalloon(NGameObject.NObject.NField.Agent agent, List<TaskFlyweight> completeList, List<TaskFlyweight> startList)
         {
-            if (0 == completeList.Count && 0 == startList.Count)
-            {
-                if (null != agent.QuestBalloon)
-                    agent.QuestBalloon.SetActive(false);
-                return;
-            }
-
             if (null == agent.QuestBalloon)
             {
                 agent.QuestBalloon = new NGameObject.NObject.NField.NHud.QuestBalloon();
                 agent.QuestBalloon.Initialize(agent, agent.gameObject.layer, BalloonHeight(agent));
+            }
+
+            if (0 == completeList.Count && 0 == startList.Count)
+            {
+                agent.QuestBalloon.SetActive(false);
+                return;
             }
 
             agent.QuestBalloon.TaskList.Clear();

@@ -739,8 +739,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 				{
 					NFunction.QuestDialog.Open(field.Navigation.TargetAgent.LogicAgent, true);
 				}
-                // The player's own balloon is made only once it has a quest of its own to show.
-                else if (null != field.PC.QuestBalloon && field.PC.QuestBalloon.IsActive())
+                else if (field.PC.QuestBalloon.IsActive())
                 {
                     NFunction.QuestDialog.Open(field.PC.LogicAgent, true);
                 }
