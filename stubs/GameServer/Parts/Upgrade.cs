@@ -2,7 +2,8 @@
 // Logic.NProtocol.NState.NRun.NItem): the star force upgrade of an equipment, for the money of its
 // cost row, rolled by the chances of the client's own upgrade tables (Resources/Table/Item.csv's
 // Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv); the disassembly of bag equipment into
-// the materials of its Disassemble.csv row, for that row's money.
+// the materials of its Disassemble.csv row, for that row's money; the step upgrade scroll's stars added
+// to a bag equipment by the permill of its rate row for the equipment's stars.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -50,6 +51,8 @@ namespace GameServer.Parts
         // By item row its disassemble row, by disassemble code its row.
         private Dictionary<ushort, string> disassembleCodeTree = new Dictionary<ushort, string>();
         private Dictionary<string, Dictionary<string, string>> disassembleTree = new Dictionary<string, Dictionary<string, string>>();
+        // By step upgrade scroll row its row.
+        private Dictionary<ushort, Dictionary<string, string>> stepUpgradeTree = new Dictionary<ushort, Dictionary<string, string>>();
 
         public void Register(Server server)
         {
@@ -57,6 +60,7 @@ namespace GameServer.Parts
             load();
             server.Game(Code.CQ_UpgradeItem, CQ_UpgradeItem);
             server.Game(Code.QA_Disassemble, QA_Disassemble);
+            server.Game(Code.QA_UseStepUpgrade, QA_UseStepUpgrade);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -76,6 +80,10 @@ namespace GameServer.Parts
                 if (row.TryGetValue("Disassemble.Code", out code) && 0 < code.Length)
                 {
                     disassembleCodeTree[index] = code;
+                }
+                if (0 < number(row, "StepUpgrade.AddLevel"))
+                {
+                    stepUpgradeTree[index] = row;
                 }
                 if (row.TryGetValue("Equip.Upgrade.Code", out code) && 0 < code.Length)
                 {
@@ -295,6 +303,55 @@ namespace GameServer.Parts
             writer.Write(0);                  // bind
             session.Send(writer);
             return string.Format("{0} upgrades {1} for {2} (roll {3} of {4} to rise): it {5}, money {6}", character.Name, item.Index, cost.Money, roll, success, result, character.Money);
+        }
+
+        /// <summary>
+        /// Uses a bag step upgrade scroll on a bag equipment below its most stars: the scroll is
+        /// spent, and by the permill of the scroll's rate row for the equipment's stars it gains
+        /// the scroll's stars (up to its most). The client gets the equipment anew and its stars.
+        /// </summary>
+        private string QA_UseStepUpgrade(Session session, Reader reader)
+        {
+            ulong useNo, targetNo;
+            reader.Read(out useNo);
+            reader.Read(out targetNo);
+            Character character = session.Character;
+            Item scroll = Items.Search(character.Bag, useNo);
+            Item item = Items.Search(character.Bag, targetNo);
+            if (null == scroll || false == stepUpgradeTree.ContainsKey(scroll.Index))
+            {
+                return session.Refuse(Code.QA_UseStepUpgrade, World.ErrorUnknown, "no step upgrade scroll " + useNo);
+            }
+            if (null == item || item.Sealed || false == upgradeTree.ContainsKey(item.Index) || item.Upgrade >= maxLevelTree[item.Index])
+            {
+                return session.Refuse(Code.QA_UseStepUpgrade, World.ErrorUnknown, "no bag equipment " + targetNo + " below its most stars");
+            }
+            Dictionary<string, string> row = stepUpgradeTree[scroll.Index];
+            int permill = 0;
+            for (int i = 0; row.ContainsKey("StepUpgrade.Rate[" + i + "].RatioPermill") && 0 < row["StepUpgrade.Rate[" + i + "].RatioPermill"].Length; i++)
+            {
+                string prefix = "StepUpgrade.Rate[" + i + "].";
+                if (number(row, prefix + "MinLevel") <= item.Upgrade && item.Upgrade <= number(row, prefix + "MaxLevel"))
+                {
+                    permill = number(row, prefix + "RatioPermill");
+                }
+            }
+            int before = item.Upgrade;
+            if (random.Next(1000) < permill)
+            {
+                item.Upgrade = Math.Min(item.Upgrade + number(row, "StepUpgrade.AddLevel"), maxLevelTree[item.Index]);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, scroll, 1, transaction);
+            transaction.RemoveFromBag(item);
+            transaction.Destroy();
+            transaction.Create(item);
+            transaction.InsertIntoBag();
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseStepUpgrade);
+            writer.Write(item.Upgrade);
+            session.Send(writer);
+            return string.Format("{0} uses step upgrade {1} on {2}: stars {3} to {4}", character.Name, scroll.Index, item.Index, before, item.Upgrade);
         }
     }
 }
