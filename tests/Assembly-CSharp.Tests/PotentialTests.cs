@@ -94,5 +94,77 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A potential stamp finds no equipment while none is appraised; on the appraised one it
+        // adds the potential option it lacks.
+        [Fact]
+        public void APotentialStampAddsAnOptionToAnAppraisedEquipment()
+        {
+            Isolated.Run(typeof(PotentialTests), nameof(Stamp));
+        }
+
+        private static void Stamp()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27400 1");
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27405 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27405 == item.Base.Flyweight.Index), "the stamp given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
+
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                OpenPopup("Item_PotentialStamp");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
+                Assert.True(field.PotentialStampItemSelect.Control.DescEmpty.gameObject.activeSelf);
+                Play.Tap("potentialstampitemselect(Clone)/CloseButton");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+
+                Play.Tap("bag(Clone)/bag/Tab/Equip");
+                OpenPopup("Item_AmberRing");
+                Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
+                Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => ring.Equip.GetValued() && null == field.ItemPopupPotentialValuationPopup, "the appraisal");
+                Play.Wait(30);
+
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                OpenPopup("Item_PotentialStamp");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
+                Play.Tap("potentialstampitemselect(Clone)/List/ScrollView/Item(Clone)");
+                Play.Until(() => null != field.PotentialStamp && null != field.PotentialStamp.Control, "the stamp window");
+                Play.Tap("UseButton");
+                Play.Until(() => null != field.PotentialStampConfirmPopup && null != field.PotentialStampConfirmPopup.Control, "the stamp's confirm");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => 2 == ring.Equip.PotentialOptionTree.Count, "the stamped option");
+                Assert.True(ring.Equip.PotentialOptionTree.ContainsKey(27401));
+                Assert.True(Play.ServerSaid("Hero1 stamps 27400 with 27405: options 27400="));
+                Assert.True(field.PotentialStamp.Control.ConfirmButton.gameObject.activeSelf);
+                Assert.Equal(2, field.PotentialStamp.Control.listOption.Count(option => option.gameObject.activeSelf));
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27405 == item.Base.Flyweight.Index);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_PotentialStamp"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -2,7 +2,8 @@
 // Logic.NProtocol.NState.NRun.NItem): a new equipment of a row with a potential code gets a grade
 // rolled by the Potential sheet's rates and that grade's options; the appraisal shows them for the
 // grade's PotentialCost money, and a potential scroll raises an appraised equipment to the scroll's
-// grade by its rate, with new options that want appraising again.
+// grade by its rate, with new options that want appraising again; a potential stamp adds options of the
+// equipment's potential code that it lacks, valued as its grade's.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -21,6 +22,7 @@ namespace GameServer.Parts
         private static Dictionary<ushort, string> costCodeTree = new Dictionary<ushort, string>();
         private static Dictionary<ushort, int> scrollGradeTree = new Dictionary<ushort, int>();
         private static Dictionary<ushort, int> scrollRateTree = new Dictionary<ushort, int>();
+        private static Dictionary<ushort, int> stampTree = new Dictionary<ushort, int>();
         private static Dictionary<string, int> gradeTree = new Dictionary<string, int>();
         private static Dictionary<string, short> optionTree = new Dictionary<string, short>();
 
@@ -29,6 +31,7 @@ namespace GameServer.Parts
             load();
             server.Game(Code.QA_ValuationItem, QA_ValuationItem);
             server.Game(Code.QA_PotentialScroll, QA_PotentialScroll);
+            server.Game(Code.QA_PotentialStamp, QA_PotentialStamp);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -67,6 +70,10 @@ namespace GameServer.Parts
                 {
                     codeTree[index] = code;
                     costCodeTree[index] = row["Equip.Potential.Cost"];
+                }
+                if (0 < number(row, "PotentialStamp.AddCount"))
+                {
+                    stampTree[index] = number(row, "PotentialStamp.AddCount");
                 }
                 if (row.TryGetValue("PotentialScroll.Grade", out code) && 0 < code.Length)
                 {
@@ -203,6 +210,56 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} uses scroll {1} on {2}: {3}, grade {4}, options {5}", character.Name, scroll.Index, item.Index, success ? "it rises" : "it fails", item.PotentialGrade, options(item));
+        }
+
+        /// <summary>
+        /// Uses a bag potential stamp on an appraised equipment of at most two options: the stamp
+        /// is spent and the equipment gets the stamp's count of its potential code's options that
+        /// it lacks, each valued between its grade's least and most.
+        /// </summary>
+        private string QA_PotentialStamp(Session session, Reader reader)
+        {
+            ulong itemNo, stampNo;
+            reader.Read(out itemNo);
+            reader.Read(out stampNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            Item stamp = Items.Search(character.Bag, stampNo);
+            if (null == stamp || false == stampTree.ContainsKey(stamp.Index))
+            {
+                return session.Refuse(Code.QA_PotentialStamp, World.ErrorUnknown, "no potential stamp " + stampNo);
+            }
+            if (null == item || item.Sealed || false == item.Valued || false == codeTree.ContainsKey(item.Index) || 2 < item.PotentialOptions.Count)
+            {
+                return session.Refuse(Code.QA_PotentialStamp, World.ErrorUnknown, "no appraised equipment " + itemNo + " of at most two options");
+            }
+            Dictionary<string, string> gradeRow = potentialTree[codeTree[item.Index]][item.PotentialGrade];
+            int count = stampTree[stamp.Index];
+            foreach (Dictionary<string, string> row in potentialTree[codeTree[item.Index]].Values)
+            {
+                for (int i = 0; 0 < count && row.ContainsKey("Info.Options[" + i + "].Flyweight") && 0 < row["Info.Options[" + i + "].Flyweight"].Length; i++)
+                {
+                    short option = optionTree[row["Info.Options[" + i + "].Flyweight"]];
+                    if (false == item.PotentialOptions.ContainsKey(option))
+                    {
+                        item.PotentialOptions[option] = random.Next(number(gradeRow, "Info.ValueMin"), number(gradeRow, "Info.ValueMax") + 1);
+                        count--;
+                    }
+                }
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, stamp, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_PotentialStamp);
+            writer.Write(item.No);
+            writer.Write(item.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in item.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            session.Send(writer);
+            return string.Format("{0} stamps {1} with {2}: options {3}", character.Name, item.Index, stamp.Index, options(item));
         }
     }
 }
