@@ -127,5 +127,66 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The jewel deck's transform takes three jewels of one grade: with two in its slots its
+        // button does nothing; with three it costs the grade's money and gives a jewel of the
+        // grade's transform sets.
+        [Fact]
+        public void ThreeJewelsOfAGradeAreTransformed()
+        {
+            Isolated.Run(typeof(JewelTests), nameof(Transform));
+        }
+
+        private static void Transform()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27402 3");
+                Play.Until(() => 3 == Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 27402 == item.Base.Flyweight.Index), "the jewels given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.Tap("suit(Clone)/suit/Tab/JewelTab");
+                Play.Tap("suit(Clone)/suit/JewelGroup/Jewel_Trans");
+                Play.Until(() => null != field.JewelTransform && null != field.JewelTransform.Control && null != field.Bag && null != field.Bag.Control, "the transform window");
+                Play.Wait(10);
+                var slots = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .Where(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_RedJewel").ToList();
+                Assert.Equal(3, slots.Count);
+                Input.Tap(slots[0].SlotButton.gameObject);
+                Play.Wait(2);
+                Input.Tap(slots[1].SlotButton.gameObject);
+                Play.Wait(2);
+                Play.Tap("JewelTransformButton");
+                Assert.Null(field.JewelTransformConfirmPopup);
+                Input.Tap(slots[2].SlotButton.gameObject);
+                Play.Wait(2);
+                Assert.Equal("200", field.JewelTransform.Control.Metho.Label.text);
+                Play.Tap("JewelTransformButton");
+                Play.Until(() => null != field.JewelTransformConfirmPopup && null != field.JewelTransformConfirmPopup.Control, "the transform's confirm");
+                Play.Tap("JewelTransformConfirmButton");
+                Play.Until(() => null != field.JewelTransformResultPopup && null != field.JewelTransformResultPopup.Control, "the transform's result");
+                Assert.True(Play.ServerSaid("Hero1 transforms three grade C jewels for 200 into 27406, money 800"));
+                Play.Until(() => 800 == Logic.Static.Entity.User.Bag.Money, "the transform's money");
+                Assert.Single(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27406 == item.Base.Flyweight.Index);
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27402 == item.Base.Flyweight.Index);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_UseJewelTransform"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the game server's jewel deck (the jewel requests of Logic.NProtocol.NState.NRun.NItem):
 // each character's deck of pages of three slots, a bag jewel (an item row with a jewel color) put
 // into an empty slot of an open page; three bag jewels of a row with a combine combined for its money,
-// by its rate (of 100) into the row it names, else the two materials are lost.
+// by its rate (of 100) into the row it names, else the two materials are lost; three bag jewels of one
+// grade transformed for the grade's money into a jewel of its sets, each by its rate.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
@@ -20,6 +21,10 @@ namespace GameServer.Parts
         private HashSet<ushort> jewelSet = new HashSet<ushort>();
         // By jewel row its combine's money, rate and result row.
         private Dictionary<ushort, int[]> combineTree = new Dictionary<ushort, int[]>();
+        // By jewel row its grade; by grade its transform's money and sets (rate, result row).
+        private Dictionary<ushort, string> gradeTree = new Dictionary<ushort, string>();
+        private Dictionary<string, int> transformCostTree = new Dictionary<string, int>();
+        private Dictionary<string, List<int[]>> transformSetTree = new Dictionary<string, List<int[]>>();
         private Server server;
         private System.Random random = new System.Random();
 
@@ -37,6 +42,7 @@ namespace GameServer.Parts
                 if (row.TryGetValue("Jewel.Color", out color) && 0 < color.Length)
                 {
                     jewelSet.Add(ushort.Parse(row["Index"]));
+                    gradeTree[ushort.Parse(row["Index"])] = row["Jewel.Grade"];
                 }
                 string result;
                 if (row.TryGetValue("JewelCombine.BaseJewelCode", out result) && 0 < result.Length)
@@ -46,6 +52,78 @@ namespace GameServer.Parts
             }
             server.Game(Code.QA_MoveFromBagToJewelDeck, QA_MoveFromBagToJewelDeck);
             server.Game(Code.QA_UseJewelCombine, QA_UseJewelCombine);
+            server.Game(Code.QA_UseJewelTransform, QA_UseJewelTransform);
+            foreach (Dictionary<string, string> row in Sheet.Read("JewelGrade"))
+            {
+                string cost;
+                if (false == row.TryGetValue("JewelTransform.Cost", out cost) || 0 == cost.Length)
+                {
+                    continue;
+                }
+                transformCostTree[row["Code"]] = int.Parse(cost);
+                transformSetTree[row["Code"]] = new List<int[]>();
+                for (int i = 0; row.ContainsKey("JewelTransform.Sets[" + i + "].Rate") && 0 < row["JewelTransform.Sets[" + i + "].Rate"].Length; i++)
+                {
+                    transformSetTree[row["Code"]].Add(new int[] { int.Parse(row["JewelTransform.Sets[" + i + "].Rate"]), indexTree[row["JewelTransform.Sets[" + i + "].TransformCode"]] });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Transforms three bag jewels of one grade for the grade's money into one jewel of the
+        /// grade's sets, picked by their rates (of 100).
+        /// </summary>
+        private string QA_UseJewelTransform(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            List<Item> materials = new List<Item>();
+            for (int i = 0; i < 3; i++)
+            {
+                ulong itemNo;
+                reader.Read(out itemNo);
+                Item item = Items.Search(character.Bag, itemNo);
+                if (null == item || materials.Contains(item) || false == gradeTree.ContainsKey(item.Index))
+                {
+                    return session.Refuse(Code.QA_UseJewelTransform, World.ErrorUnknown, "no jewel " + itemNo + " to transform");
+                }
+                materials.Add(item);
+            }
+            string grade = gradeTree[materials[0].Index];
+            if (materials.Exists(item => gradeTree[item.Index] != grade) || false == transformCostTree.ContainsKey(grade))
+            {
+                return session.Refuse(Code.QA_UseJewelTransform, World.ErrorUnknown, "no three jewels of one grade to transform");
+            }
+            if (character.Money < transformCostTree[grade])
+            {
+                return session.Refuse(Code.QA_UseJewelTransform, World.ErrorUnknown, string.Format("the transform costs {0}, money {1}", transformCostTree[grade], character.Money));
+            }
+            int roll = random.Next(100);
+            int index = transformSetTree[grade][transformSetTree[grade].Count - 1][1];
+            foreach (int[] set in transformSetTree[grade])
+            {
+                roll -= set[0];
+                if (roll < 0)
+                {
+                    index = set[1];
+                    break;
+                }
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            foreach (Item item in materials)
+            {
+                Items.Take(character, item, 1, transaction);
+            }
+            Item result = Items.NewItem(server.World, (ushort)index, 1);
+            transaction.Create(result);
+            character.Bag.Add(result);
+            transaction.InsertIntoBag();
+            character.Money -= transformCostTree[grade];
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseJewelTransform);
+            writer.Write(result.No);
+            session.Send(writer);
+            return string.Format("{0} transforms three grade {1} jewels for {2} into {3}, money {4}", character.Name, grade, transformCostTree[grade], result.Index, character.Money);
         }
 
         /// <summary>

@@ -65,6 +65,24 @@ namespace NGameProcess.NField.NFunction
 		}
 
 		/// <summary>
+		/// With the three materials in their slots, the cost of slot 1's grade is shown and the
+		/// transform button becomes active (RevertTransformButtonAndMetho undoes it).
+		/// </summary>
+		public static void SetTransformButtonAndMetho()
+		{
+			NGameObject.NObject.NField.NControl.JewelTransform transform = NGameObject.NObject.Static.Instance.Field.JewelTransform;
+			if (null == transform.MaterialSlot1Item || null == transform.MaterialSlot2Item || null == transform.MaterialSlot3Item)
+				return;
+			var grade = transform.MaterialSlot1Item.Base.Flyweight.Jewel.Grade;
+			if (null == grade || grade.JewelTransform.Null)
+				return;
+			var control = transform.Control;
+			control.Metho.SetText(grade.JewelTransform.Cost.Value, false);
+			control.JewelTransformButton.Basic.SetActive(false);
+			control.JewelTransformButton.Active.SetActive(true);
+		}
+
+		/// <summary>
 		/// The last jewel leaves the screen: no bag slot stays marked as in use.
 		/// </summary>
 		public static void RevertJewelTransform()

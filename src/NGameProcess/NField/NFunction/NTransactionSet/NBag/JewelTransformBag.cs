@@ -59,6 +59,7 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 
 			stock.StackCount--;
 			SetJewelSlot(BagSlot, item, stock.StackCount);
+			JewelTransform.SetTransformButtonAndMetho();
 		}
 
 		private static StackCount Search(BagSlot slot)
