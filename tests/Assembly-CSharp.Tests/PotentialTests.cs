@@ -166,5 +166,68 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // An appraised equipment's re-roll asks for a cube first; with the cube its grade's cost
+        // names, the confirm rolls its potential anew for the grade's reset money.
+        [Fact]
+        public void AnAppraisedPotentialIsRolledAnewWithACube()
+        {
+            Isolated.Run(typeof(PotentialTests), nameof(Revaluation));
+        }
+
+        private static void Revaluation()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27400 1");
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 27407 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27407 == item.Base.Flyweight.Index), "the cube given");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(20);
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
+                OpenPopup("Item_AmberRing");
+                Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
+                Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => ring.Equip.GetValued() && null == field.ItemPopupPotentialValuationPopup, "the appraisal");
+                Play.Wait(30);
+
+                Play.Tap("Popup_Base/ButtonSet/BtnValuationRetry/Button");
+                Play.Until(() => null != field.ItemPopupPotentialReValuationPopup && null != field.ItemPopupPotentialReValuationPopup.Control, "the re-roll popup");
+                Assert.Equal("200", field.ItemPopupPotentialReValuationPopup.Control.OriginMetho.ToString());
+                Play.Tap("CubeUseButton");
+                Play.Until(() => null != field.ItemPopupPotentialReValuationFailPopup && null != field.ItemPopupPotentialReValuationFailPopup.Control, "the cube's request");
+                Assert.Equal("[777777]Choose a cube first.", field.ItemPopupPotentialReValuationFailPopup.Control.Message.Label.text);
+                Play.Tap("Btn_Confirm");
+                Play.Tap("CubeSelectPopup/Slot1Button");
+                Play.Tap("CubeUseButton");
+                Play.Until(() => null != field.ItemPopupPotentialReValuationConfirmPopup && null != field.ItemPopupPotentialReValuationConfirmPopup.Control, "the re-roll's confirm");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => null != field.ItemPopupPotentialReValuationCompletePopup && null != field.ItemPopupPotentialReValuationCompletePopup.Control, "the re-roll's result");
+                var option = ring.Equip.PotentialOptionTree.Single();
+                Assert.True(Play.ServerSaid("Hero1 rolls 27400 anew with 27407 for 200: grade 1, options 27400=" + option.Value + ", money 700"));
+                Assert.True(ring.Equip.GetValued());
+                Assert.Equal(700, Logic.Static.Entity.User.Bag.Money);
+                Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27407 == item.Base.Flyweight.Index);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_ValuationRetry"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -3,7 +3,8 @@
 // rolled by the Potential sheet's rates and that grade's options; the appraisal shows them for the
 // grade's PotentialCost money, and a potential scroll raises an appraised equipment to the scroll's
 // grade by its rate, with new options that want appraising again; a potential stamp adds options of the
-// equipment's potential code that it lacks, valued as its grade's.
+// equipment's potential code that it lacks, valued as its grade's; a cube named by the grade's cost
+// rolls an appraised equipment's grade and options anew for the grade's reset money.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -23,6 +24,8 @@ namespace GameServer.Parts
         private static Dictionary<ushort, int> scrollGradeTree = new Dictionary<ushort, int>();
         private static Dictionary<ushort, int> scrollRateTree = new Dictionary<ushort, int>();
         private static Dictionary<ushort, int> stampTree = new Dictionary<ushort, int>();
+        // By cost code and grade index: the re-roll's money and its cube's item row and count.
+        private static Dictionary<string, int[]> resetTree = new Dictionary<string, int[]>();
         private static Dictionary<string, int> gradeTree = new Dictionary<string, int>();
         private static Dictionary<string, short> optionTree = new Dictionary<string, short>();
 
@@ -32,6 +35,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ValuationItem, QA_ValuationItem);
             server.Game(Code.QA_PotentialScroll, QA_PotentialScroll);
             server.Game(Code.QA_PotentialStamp, QA_PotentialStamp);
+            server.Game(Code.QA_ValuationRetry, QA_ValuationRetry);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -61,6 +65,19 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("PotentialCost"))
             {
                 costTree[row["Code"] + "/" + gradeTree[row["Info.Grade"]]] = number(row, "Info.Cost");
+            }
+            Dictionary<string, ushort> indexTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                indexTree[row["Code"]] = (ushort)number(row, "Index");
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("PotentialCost"))
+            {
+                string cube;
+                if (row.TryGetValue("Info.Cube[0].Code", out cube) && 0 < cube.Length)
+                {
+                    resetTree[row["Code"] + "/" + gradeTree[row["Info.Grade"]]] = new int[] { number(row, "Info.ResetCost"), indexTree[cube], number(row, "Info.Cube[0].Count") };
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
@@ -260,6 +277,51 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} stamps {1} with {2}: options {3}", character.Name, item.Index, stamp.Index, options(item));
+        }
+
+        /// <summary>
+        /// Rolls an appraised equipment's potential anew with the cube its grade's cost names, for
+        /// the grade's reset money: its grade by the rates of its potential code's grades, and
+        /// that grade's options; the cube's count is spent and the client told the result, not
+        /// left to choose.
+        /// </summary>
+        private string QA_ValuationRetry(Session session, Reader reader)
+        {
+            ulong itemNo, cubeNo;
+            reader.Read(out itemNo);
+            reader.Read(out cubeNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            Item cube = Items.Search(character.Bag, cubeNo);
+            int[] reset;
+            if (null == item || item.Sealed || false == item.Valued || false == codeTree.ContainsKey(item.Index)
+                || false == resetTree.TryGetValue(costCodeTree[item.Index] + "/" + item.PotentialGrade, out reset))
+            {
+                return session.Refuse(Code.QA_ValuationRetry, World.ErrorUnknown, "no appraised equipment " + itemNo + " to roll anew");
+            }
+            if (null == cube || cube.Index != reset[1] || Items.Total(character, cube.Index) < reset[2] || character.Money < reset[0])
+            {
+                return session.Refuse(Code.QA_ValuationRetry, World.ErrorUnknown, string.Format("the roll takes {0} of cube {1} and {2} money, money {3}", reset[2], reset[1], reset[0], character.Money));
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, cube, reset[2], transaction);
+            character.Money -= reset[0];
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Give(item);
+            item.Valued = true;
+            Writer writer = Session.Ack(Code.QA_ValuationRetry);
+            writer.Write(item.No);
+            writer.Write(item.PotentialGrade);
+            writer.Write(item.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in item.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            writer.Write(false);
+            session.Send(writer);
+            return string.Format("{0} rolls {1} anew with {2} for {3}: grade {4}, options {5}, money {6}", character.Name, item.Index, cube.Index, reset[0], item.PotentialGrade, options(item), character.Money);
         }
     }
 }
