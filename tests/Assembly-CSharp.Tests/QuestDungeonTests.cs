@@ -41,5 +41,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+        // The entry screen's create opens the private wait room of the chosen mode for its master;
+        // its exit, confirmed, leaves the room where the player stands.
+        [Fact]
+        public void TheCreatedWaitRoomIsLeftByItsExit()
+        {
+            Isolated.Run(typeof(QuestDungeonTests), nameof(WaitRoom));
+        }
+
+        private static void WaitRoom()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.Tap("QuestDungeonSlot/Button");
+                Play.Until(() => null != field.QuestDungeon && null != field.QuestDungeon.Control, "the quest dungeon's entry");
+                Play.Tap("questdungeon(Clone)/CreateButton");
+                Play.Until(() => null != field.QuestDungeonWaitRoom && null != field.QuestDungeonWaitRoom.Control
+                    && field.QuestDungeonWaitRoom.Control.PrivateRoom.MasterObject.activeSelf, "the wait room");
+                Assert.Null(field.QuestDungeon);
+                Assert.True(Play.ServerSaid("QA_QuestDungeonCreate: Hero1 creates a wait room of quest dungeon 27730 mode 0"));
+                Assert.Equal("Snail Hill", field.QuestDungeonWaitRoom.Control.TextExpeditionName.Label.text);
+
+                Play.Tap("PrivateRoom/BtnMasterExit");
+                Play.Tap("Exit/ConfirmButton");
+                Play.Until(() => null == field.QuestDungeonWaitRoom && Play.ServerSaid("QA_ReturnPosition: Hero1 leaves the wait room of quest dungeon 27730"), "the room left");
+                Assert.Equal("Field01", field.World.Flyweight.Code);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 // Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
 // the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
-// (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen); the daily dungeon's and the mulung dojo's opening with the character's
+// (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen) and its private wait
+// room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition); the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
 // (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
 // return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
@@ -117,6 +118,69 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReturnPosition, QA_ReturnPosition);
             server.Game(Code.CN_DungeonSerialize, CN_DungeonSerialize);
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
+            server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
+            foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
+            {
+                List<int> levels = new List<int>();
+                for (int i = 0; row.ContainsKey("Mode[" + i + "].MinLevel"); i++)
+                {
+                    levels.Add(int.Parse(row["Mode[" + i + "].MinLevel"]));
+                }
+                questModes[row["Code"]] = levels;
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("ThemaDungeon"))
+            {
+                if ("QuestDungeon" == row["DungeonType"] && questModes.ContainsKey(row["QuestDungeon"]))
+                {
+                    questDungeons[int.Parse(row["Index"])] = questModes[row["QuestDungeon"]];
+                }
+            }
+        }
+
+        // The quest dungeons of the ThemaDungeon sheet: each mode's entry level (QuestDungeon sheet).
+        private readonly Dictionary<string, List<int>> questModes = new Dictionary<string, List<int>>();
+        private readonly Dictionary<int, List<int>> questDungeons = new Dictionary<int, List<int>>();
+
+        /// <summary>
+        /// A private wait room of a quest dungeon's mode that the character's level enters; the
+        /// character stays where it stands until the run (its exit asks to return there).
+        /// </summary>
+        private string QA_QuestDungeonCreate(Session session, Reader reader)
+        {
+            int index;
+            int mode;
+            reader.Read(out index);
+            reader.Read(out mode);
+            Character character = session.Character;
+            List<int> levels;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.QA_QuestDungeonCreate, World.ErrorUnknown, "no character in the field");
+            }
+            if (!questDungeons.TryGetValue(index, out levels) || mode < 0 || mode >= levels.Count)
+            {
+                return session.Refuse(Code.QA_QuestDungeonCreate, World.ErrorUnknown, string.Format("no quest dungeon {0} mode {1}", index, mode));
+            }
+            if (character.Level < levels[mode])
+            {
+                return session.Refuse(Code.QA_QuestDungeonCreate, World.ErrorUnknown, string.Format("{0} at level {1} is below quest dungeon {2} mode {3}'s level {4}", character.Name, character.Level, index, mode, levels[mode]));
+            }
+            Return back = new Return();
+            back.World = character.World;
+            back.Terrain = character.Terrain;
+            back.X = character.PositionX;
+            back.Direction = character.DirectionX;
+            back.Dungeon = index;
+            back.Mode = mode;
+            back.Type = "QuestDungeon";
+            back.StartTime = DateTime.Now;
+            returnTree[character.No] = back;
+            Writer writer = Session.Ack(Code.QA_QuestDungeonCreate);
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write(0);                  // difficulty
+            session.Send(writer);
+            return string.Format("{0} creates a wait room of quest dungeon {1} mode {2}", character.Name, index, mode);
         }
 
         /// <summary>
@@ -299,6 +363,11 @@ namespace GameServer.Parts
                     RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
             }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
+            if ("QuestDungeon" == back.Type)
+            {
+                // A quest dungeon's wait room is left where the character stands.
+                return string.Format("{0} leaves the wait room of quest dungeon {1}", character.Name, back.Dungeon);
+            }
             Warp(session, back.World, back.Terrain, back.X, back.Direction);
             return string.Format("{0} returns to world {1} at {2}", character.Name, back.World, back.X);
         }
