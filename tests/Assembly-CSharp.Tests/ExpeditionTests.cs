@@ -14,7 +14,8 @@ namespace AssemblyCSharp.Tests
         // the hard mode's create is refused below its level with the game's message, the normal
         // mode's creates a room in the wait room's world, whose start spends an entry and moves
         // into the expedition's world with its timer; its ranking shows the damage dealt there, a
-        // death there is revived for cristals, and the exit popup's confirm leaves it for Field01.
+        // death there is revived for cristals, and the exit popup's confirm leaves it for Field01;
+        // a run whose time is over fails.
         [Fact]
         public void CreateStartAndLeave()
         {
@@ -47,7 +48,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(60);
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "Expedition01" == WorldCode() && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world and timer");
-                Assert.True(Play.ServerSaid("QA_Start: Hero1 starts the expedition at place 27802 for 10 min, 1 entries left"));
+                Assert.True(Play.ServerSaid("QA_Start: Hero1 starts the expedition at place 27802 for 1 min, 1 entries left"));
 
                 Play.Wait(60);
                 Play.Tap("AttackButton", 1);
@@ -73,6 +74,21 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
                 Play.Tap("expeditionexitpopup(Clone)/BtnConfirm");
                 Play.Until(() => "Field01" == WorldCode(), "back in Field01");
+
+                // The day's second run fails when its minute is over; the fail popup leaves it.
+                Play.Wait(60);
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Wait(30);
+                Play.Tap("ExpeditionSlot/Button");
+                Play.Until(() => null != field.Expedition?.Control, "the info popup again");
+                Play.Tap("BtnCreate");
+                Play.Until(() => null != field.ExpeditionWaitRoom?.Control, "the wait room again");
+                Play.Wait(60);
+                Play.Tap("PrivateRoom/BtnStart");
+                Play.Until(() => null != field.ExpeditionFailPopup?.Control, "the fail popup", 200000);
+                Play.Tap("expeditionfailpopup(Clone)/BtnConfirm");
+                Play.Until(() => "Field01" == WorldCode(), "back in Field01 again");
             }
             finally
             {

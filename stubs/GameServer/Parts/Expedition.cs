@@ -5,7 +5,8 @@
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
 // (NWorld.CQ_Respawn from there) back to where it stood; the run's ranking by the damage dealt since
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
-// popup's countdown (the room's few) or at once for cristals (the CashRevive row). A level outside the mode's range or no
+// popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
+// its time is over. A level outside the mode's range or no
 // entry left is refused.
 using System;
 using System.Collections.Generic;
@@ -27,7 +28,7 @@ namespace GameServer.Parts
         /// <summary>
         /// A mode: its level range, time limit in minutes and boss name.
         /// </summary>
-        private static readonly int[][] modes = { new[] { 1, 99, 10 }, new[] { 30, 99, 10 } };
+        private static readonly int[][] modes = { new[] { 1, 99, 1 }, new[] { 30, 99, 10 } };
         private static readonly string[] modeNames = { "Expedition_Boss01_Normal", "Expedition_Boss01_Hard" };
 
         /// <summary>
@@ -44,6 +45,8 @@ namespace GameServer.Parts
             public long DamageAtStart;
             public int Potions;
             public int RevivesLeft = ReviveCount;
+            public DateTime EndTime;
+            public bool TimeOver;
         }
 
         private Server server;
@@ -76,6 +79,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_Revive, QA_Revive);
             server.Game(Code.QA_ReviveCash, QA_ReviveCash);
             server.OnAfter((session, code) => potion(session, code));
+            server.OnAfter((session, code) => timeOver(session));
+            server.Game(Code.CN_TimeLimitRefresh, CN_TimeLimitRefresh);
         }
 
         private int entriesLeft(Character character)
@@ -200,8 +205,9 @@ namespace GameServer.Parts
             room.DamageAtStart = damageOf(character);
             Dictionary<string, string> start = places["Expedition01_Start"];
             moveTo(session, start);
+            room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
             Writer limit = new Writer(Code.SN_TimeLimitOpen);
-            limit.Write(DateTime.Now.AddMinutes(modes[room.Mode][2]));
+            limit.Write(room.EndTime);
             session.Send(limit);
             return string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, start["Index"], modes[room.Mode][2], left);
         }
@@ -230,6 +236,38 @@ namespace GameServer.Parts
             writer.Write(room.World);
             session.Send(writer);
             return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        /// <summary>
+        /// Past the run's time limit (seen at the character's next request, its keep-alive ping at
+        /// the latest), the run has failed: the client is told once and leaves from its popup.
+        /// </summary>
+        private string timeOver(Session session)
+        {
+            Room room;
+            if (null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !room.Started || room.TimeOver || DateTime.Now < room.EndTime)
+            {
+                return null;
+            }
+            room.TimeOver = true;
+            session.Send(new Writer(Code.SN_TimeOver));
+            return session.Character.Name + "'s expedition time is over";
+        }
+
+        /// <summary>
+        /// The client's timer, closed, asks for the run's end again.
+        /// </summary>
+        private string CN_TimeLimitRefresh(Session session, Reader reader)
+        {
+            Room room;
+            if (!rooms.TryGetValue(session.Character.No, out room) || !room.Started)
+            {
+                return session.Character.Name + " is in no expedition run";
+            }
+            Writer limit = new Writer(Code.SN_TimeLimitOpen);
+            limit.Write(room.EndTime);
+            session.Send(limit);
+            return string.Format("{0}'s expedition ends at {1:HH:mm:ss}", session.Character.Name, room.EndTime);
         }
 
         private long damageOf(Character character)
