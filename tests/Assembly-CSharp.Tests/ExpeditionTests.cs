@@ -15,7 +15,7 @@ namespace AssemblyCSharp.Tests
         // mode's creates a room in the wait room's world, whose start spends an entry and moves
         // into the expedition's world with its timer; its ranking shows the damage dealt there, a
         // death there is revived for cristals, and the exit popup's confirm leaves it for Field01;
-        // a run whose time is over fails.
+        // a run whose time is over fails, and with the day's entries spent no room is created.
         [Fact]
         public void CreateStartAndLeave()
         {
@@ -89,6 +89,17 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.ExpeditionFailPopup?.Control, "the fail popup", 200000);
                 Play.Tap("expeditionfailpopup(Clone)/BtnConfirm");
                 Play.Until(() => "Field01" == WorldCode(), "back in Field01 again");
+
+                // With the day's entries spent, a create is refused with the game's message.
+                Play.Wait(60);
+                Play.Tap("MenuButton");
+                Play.Tap("QuickContent/Button");
+                Play.Wait(30);
+                Play.Tap("ExpeditionSlot/Button");
+                Play.Until(() => null != field.Expedition?.Control, "the info popup a third time");
+                Play.Tap("BtnCreate");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "No expedition entry is left today."), "the no entry message");
+                Assert.Null(field.ExpeditionWaitRoom);
             }
             finally
             {
