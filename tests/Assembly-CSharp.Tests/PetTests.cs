@@ -9,7 +9,8 @@ namespace AssemblyCSharp.Tests
         // A pet given into the bag is put into the pet deck from its item popup's slot picker,
         // called from the main interface's pet slot (the server stands it beside the player as a
         // pet agent) and fed from the suit's pet tab: its experience rises by its food's; with no
-        // food left the feed popup shows the game's message and sends nothing.
+        // food left the feed popup shows the game's message and sends nothing. As its master walks,
+        // the called pet follows it and stands where it stands.
         [Fact]
         public void ABagPetIsEquippedCalledAndFedAndNoFoodIsRefused()
         {
@@ -67,6 +68,18 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("petfeedpopup(Clone)/OkButton");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "There is no food for the pet in the bag.", "the no-food message");
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_FeedFromPetDeck")));
+
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                var petBody = (NGameObject.NObject.NField.Agent)deck[0].petAgent.Pair;
+                float start = petBody.transform.position.x;
+                Play.Tap("RightButton", 20);
+                Play.Until(() => Play.ServerLines.Any(line => line.Contains("Hero1's pet") && line.Contains("stands by it")), "the pet standing by its master");
+                Play.Wait(10);
+                Assert.True(petBody.transform.position.x > start + 10);
+                Assert.Equal(field.PC.transform.position.x, petBody.transform.position.x);
             }
             finally
             {

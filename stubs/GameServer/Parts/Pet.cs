@@ -1,6 +1,7 @@
 // Stands in for the game server's pet part (the pet packets of Logic.NProtocol.NState.NRun.NItem):
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
-// food from the bag, its experience rising through the PetLevel sheet's levels.
+// food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
+// follows its master's moves and stands.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -27,6 +28,11 @@ namespace GameServer.Parts
         /// </summary>
         private Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
 
+        /// <summary>
+        /// Each character's called pet: its agent's handle.
+        /// </summary>
+        private Dictionary<long, uint> calledTree = new Dictionary<long, uint>();
+
         public void Register(Server server)
         {
             this.server = server;
@@ -41,6 +47,42 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromBagToPetDeck, CQ_MoveFromBagToPetDeck);
             server.Game(Code.CQ_CallPet, CQ_CallPet);
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
+            server.OnAfter(follow);
+        }
+
+        /// <summary>
+        /// After its master's move or stand (NWorld.CN_Move, CN_Stand) the called pet takes the same
+        /// base where its master is (NWorld.SN_ActionBase, read by Action.DeserializeBase: terrain,
+        /// MoveDirection or Stand, then its data).
+        /// </summary>
+        private string follow(Session session, uint code)
+        {
+            Character character = session.Character;
+            uint handle;
+            if ((Logic.NProtocol.NCode.Game.World.CN_Move != code && Logic.NProtocol.NCode.Game.World.CN_Stand != code)
+                || null == character || false == calledTree.TryGetValue(character.No, out handle))
+            {
+                return null;
+            }
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_ActionBase);
+            writer.Write(handle);
+            writer.Write(character.Terrain);
+            writer.Write((byte)(character.Moving ? 2 : 1));
+            writer.Write(character.PositionTick);
+            writer.Write(character.PositionX);
+            if (character.Moving)
+            {
+                writer.Write(server.World.Speed);
+                writer.Write(character.DirectionX);
+            }
+            writer.Write(character.DirectionX);
+            if (false == character.Moving)
+            {
+                writer.Write((ushort)0);      // motion, overwrite
+                writer.Write(false);
+            }
+            session.Send(writer);
+            return string.Format("{0}'s pet {1} {2} at {3}", character.Name, handle, character.Moving ? "follows it" : "stands by it", character.PositionX);
         }
 
         private SortedDictionary<byte, Item> deck(Character character)
@@ -100,6 +142,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_CallPet, World.ErrorUnknown, "no pet in pet slot " + offset);
             }
             uint handle = server.World.NewHandle();
+            calledTree[character.No] = handle;
             Writer shape = new Writer(Logic.NProtocol.NCode.Game.World.SN_EnterShape);
             shape.Write(handle);
             shape.Write((byte)4);
