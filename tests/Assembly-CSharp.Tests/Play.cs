@@ -73,12 +73,22 @@ namespace AssemblyCSharp.Tests
             Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field's world open");
         }
 
-        // Whether the server stand-in printed a line holding the text.
+        private static bool polling;
+
+        // Whether the server stand-in printed a line holding the text. It prints a request's line
+        // after its answer is sent, so outside Until's own polling the line is awaited a little.
         public static bool ServerSaid(string text)
         {
-            lock (ServerLines)
+            for (int tries = polling ? 19 : 0; ; tries++)
             {
-                return ServerLines.Exists(line => line.Contains(text));
+                lock (ServerLines)
+                {
+                    if (ServerLines.Exists(line => line.Contains(text)))
+                        return true;
+                }
+                if (19 <= tries)
+                    return false;
+                Thread.Sleep(25);
             }
         }
 
@@ -95,10 +105,18 @@ namespace AssemblyCSharp.Tests
         // Runs frames, a millisecond apart so the network's answers come in, until done holds.
         public static void Until(Func<bool> done, string what, int frames = 5000)
         {
-            for (int frame = 0; frame < frames && !done(); frame++)
+            polling = true;
+            try
             {
-                FrameLoop.RunFrame();
-                Thread.Sleep(1);
+                for (int frame = 0; frame < frames && !done(); frame++)
+                {
+                    FrameLoop.RunFrame();
+                    Thread.Sleep(1);
+                }
+            }
+            finally
+            {
+                polling = false;
             }
             Assert.True(done(), "not reached: " + what);
         }
