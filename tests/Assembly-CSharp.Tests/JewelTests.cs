@@ -30,9 +30,7 @@ namespace AssemblyCSharp.Tests
                 Play.Type("Inventory Item 27402 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27402 == item.Base.Flyweight.Index), "the jewel given");
                 Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.Until(() => null == field.Option, "the old option closed");
                 Play.Tap("InvenMenu/Button");
                 Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
@@ -55,6 +53,21 @@ namespace AssemblyCSharp.Tests
                 Assert.DoesNotContain(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 27402 == item.Base.Flyweight.Index);
                 Assert.True(Play.ServerSaid("Hero1 puts jewel 27402 in slot 0 of jewel page 0"));
                 Assert.Single(Play.ServerLines, line => line.Contains("QA_MoveFromBagToJewelDeck"));
+
+                // Back in the lobby and into the field again, the deck's slot still holds the jewel.
+                Play.Key(KeyCode.Escape);
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null != field.ExitPopup && null != field.ExitPopup.Control, "the exit popup");
+                Play.Tap("exitpopup(Clone)/SelectButton");
+                Play.Until(() => null != GameObject.Find("StartGameButton"), "the lobby's start button");
+                Play.Tap("StartGameButton");
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field again");
+                field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("InvenMenu/Button");
+                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag again");
+                Play.Tap("suit(Clone)/suit/Tab/JewelTab");
+                Play.Until(() => field.Suit.Control.suit.JewelGroup.JewelInfo.Slot[0].On.activeSelf, "the jewel in its slot again");
+                Assert.Equal(27402, Logic.Static.Entity.User.JewelDeck.GetSlot(0, 0).item.Base.Flyweight.Index);
             }
             finally
             {

@@ -4,6 +4,7 @@
 // navigation (CQ_NavigateWorldGroup) takes the character where it leads.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using JoinCode = Logic.NProtocol.NCode.Game.Join;
 using WorldCode = Logic.NProtocol.NCode.Game.World;
@@ -707,9 +708,22 @@ namespace GameServer.Parts
                 writer.Write(flag.Value);
             }
             writer.Write((byte)0);            // thema dungeons
-            writer.Write(-1);                 // jewel deck: active page, extra pages, pages
+            writer.Write(-1);                 // jewel deck: active page, extra pages, pages (number, slots: offset, jewel)
             writer.Write((byte)0);
-            writer.Write(0);
+            Dictionary<int, Item> deck;
+            Jewel.DeckTree.TryGetValue(character.No, out deck);
+            List<IGrouping<int, KeyValuePair<int, Item>>> pages = (deck ?? new Dictionary<int, Item>()).GroupBy(pair => pair.Key / 3).ToList();
+            writer.Write(pages.Count);
+            foreach (IGrouping<int, KeyValuePair<int, Item>> page in pages)
+            {
+                writer.Write((byte)page.Key);
+                writer.Write(page.Count());
+                foreach (KeyValuePair<int, Item> slot in page)
+                {
+                    writer.Write((byte)(slot.Key % 3));
+                    slot.Value.Write(writer, character.No);
+                }
+            }
             writer.Write(0);                  // character coins
         }
 

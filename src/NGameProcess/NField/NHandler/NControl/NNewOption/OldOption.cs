@@ -93,7 +93,7 @@ namespace NGameProcess.NField.NHandler.NControl.NNewOption
             Trace.Assert(objectControl == field.Option);
 
             field.Option.Control.LevelupButton.Handler = new Levelup();
-            field.Option.Control.closeButton.Handler = new Close();
+            field.Option.Control.closeButton.Handler = new NOption.Close();
             field.Option.Control.openLanguageButton.Handler = new SelectLanguage();
             field.Option.Control.logButton.Handler = new Log();
             field.Option.Control.addMoney.Handler = new AddMoney();
