@@ -1421,6 +1421,8 @@ namespace NGameObject.NObject
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 			NGameProcess.NField.NFunction.NUI.NMainInterface.HotTimePanel.Initialize();
+			NGameProcess.NField.NFunction.NUI.NMainInterface.PartyPanel.Initialize();
+			NGameProcess.NField.NFunction.NUI.NMainInterface.PartyPanel.Open(false);
 		}
 
 		/// <summary>
