@@ -63,6 +63,34 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The single view's create button makes a party of one: the panel lists the player, its leader.
+        [Fact]
+        public void TheCreateButtonMakesAPartyOfOne()
+        {
+            Isolated.Run(typeof(PartyPanelTests), nameof(Create));
+        }
+
+        private static void Create()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var panel = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.PartyPanel;
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/CreateButton");
+                Play.Until(() => panel.Party.gameObject.activeSelf, "the panel's party view");
+                Assert.True(Play.ServerSaid("QA_Create: Hero1 makes a party of one"));
+                Assert.Equal("Hero1", panel.Party.MemberList[0].Name.Label.text);
+                Assert.True(panel.Party.MemberList[0].LeaderMark.activeSelf);
+                Assert.False(panel.Party.MemberList[1].GameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         private static UnityEngine.GameObject GameObject(string name)
         {
             return UnityEngine.GameObject.Find(name);

@@ -43,6 +43,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_Leave, CQ_Leave);
             server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
             server.Game(Code.CQ_Kick, CQ_Kick);
+            server.Game(Code.QA_Create, QA_Create);
             server.OnClose(session =>
             {
                 invitations.Remove(session);
@@ -177,6 +178,33 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// A party of one made by the party panel's create button (the recruit and shared
+        /// experience flags): the creator, its leader, reads SN_Info; one in a party makes none.
+        /// </summary>
+        private string QA_Create(Session session, Reader reader)
+        {
+            bool recruit, partyExp;
+            reader.Read(out recruit);
+            reader.Read(out partyExp);
+            if (null == session.Character)
+            {
+                return "no character in the field";
+            }
+            if (null != groupOf(session))
+            {
+                return "refused, " + session.Character.Name + " is in a party";
+            }
+            Group group = new Group();
+            group.Frame = ++lastFrame;
+            group.Leader = session;
+            group.Members.Add(session);
+            group.Characters[session] = session.Character;
+            groups[session] = group;
+            sendInfo(group, session);
+            return string.Format("{0} makes a party of one", session.Character.Name);
+        }
+
+        /// <summary>
         /// The invited one joins the inviter's party, made now if the inviter has none: it reads
         /// SA_Accept (not the leader) and SN_Info, a new party's leader SN_Info, the other members
         /// SN_Guest with it.
@@ -281,6 +309,10 @@ namespace GameServer.Parts
             group.Members.Remove(session);
             group.Characters.Remove(session);
             groups.Remove(session);
+            if (0 == group.Members.Count)
+            {
+                return string.Format("{0} leaves its party of one", character.Name);
+            }
             if (1 == group.Members.Count)
             {
                 Session last = group.Members[0];
