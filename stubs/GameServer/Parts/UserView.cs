@@ -1,7 +1,6 @@
 // Stands in for the game server's user views (the mini view code of
 // Logic.NProtocol.NState.NRun.NUser): another character's profile, sent as the client's
 // SN_CharView and SN_SuitView read it (the search by name is Parts/UserSearch.cs).
-using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
