@@ -66,9 +66,8 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("AttackButton", 1);
                 Play.Until(() => null != field.ExpeditionRevivePopup?.Control, "the revive popup");
                 Play.Tap("BtnRevive");
-                Play.Until(() => null == field.ExpeditionRevivePopup, "the revive");
+                Play.Until(() => null == field.ExpeditionRevivePopup && 290 == Logic.Static.Entity.Account.Cash, "the revive and its cristals");
                 Assert.True(Play.ServerSaid("QA_ReviveCash: Hero1 revives in the expedition for 10 cristals, cristals 290"));
-                Assert.Equal(290, Logic.Static.Entity.Account.Cash);
 
                 Play.Tap("ExpeditionExitButton");
                 Play.Wait(30);
