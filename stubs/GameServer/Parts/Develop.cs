@@ -1,12 +1,14 @@
 // Stands in for the game server's developer commands (Logic.NProtocol.NState.NRun.NDevelop): a command
 // line of the develop build's console (NDevelop.QA_Command) is run on the character (money, cash,
-// level, items, sent as the item transaction and NResult.SN_Level; hot times) and answered by lines of text
+// level, items, sent as the item transaction and NResult.SN_Level; hot times; maintenance; its own session
+// dropped, or kicked with NJoin.SN_Kick) and answered by lines of text
 // (SA_Command); its help lists the commands (SN_DevCommand, SN_Cheat); one it refuses gets its message.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Develop;
 using ResultCode = Logic.NProtocol.NCode.Game.Result;
+using JoinCode = Logic.NProtocol.NCode.Game.Join;
 
 namespace GameServer.Parts
 {
@@ -22,6 +24,9 @@ namespace GameServer.Parts
             { "Inventory Item", new[] { "<index>", "<count>" } },
             { "Inventory Cash", new[] { "<amount>" } },
             { "Event HotTime", new[] { "<type>", "<percent>" } },
+            { "Event Shutdown", new[] { "<minutes>", "<exit>" } },
+            { "Session Drop", new string[0] },
+            { "Session Kick", new[] { "<reason>" } },
         };
 
         private Server server;
@@ -117,6 +122,18 @@ namespace GameServer.Parts
                     }
                     int told = server.Part<HotTime>().Start((int)values[0], (int)values[1]);
                     return string.Format("HotTime : {0} +{1}% for an hour, told {2}", values[0], values[1], told);
+                case "Event Shutdown":
+                    int warned = server.Part<Maintenance>().Reserve(session.Channel, (int)values[0], 0 != values[1]);
+                    return string.Format("Shutdown : channel {0} in {1} min, exit {2}, told {3}", session.Channel.ChannelIndex, values[0], 0 != values[1], warned);
+                case "Session Drop":
+                    session.Close();
+                    return "Dropped";
+                case "Session Kick":
+                    Writer kick = new Writer(JoinCode.SN_Kick);
+                    kick.Write((uint)values[0]);
+                    session.Send(kick);
+                    session.Close();
+                    return "Kicked : " + values[0];
                 default:
                     ushort index = (ushort)values[0];
                     int count = (int)values[1];
