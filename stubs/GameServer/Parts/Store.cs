@@ -1,6 +1,7 @@
 // Stands in for the game server's shops (Logic.NProtocol.NState.NRun.NStore, and the item shop's buy
 // of NItem): sells the goods of the shipped tables (Resources/Table: ShopList.csv, the item shops by
-// their expiration index and their items in order; Item.csv, each item's stack limit) for the
+// their expiration index and their items in order; ProductList.csv, the store's product lists by
+// their index; Item.csv, each item's stack limit) for the
 // character's money (the gold leaf shop's for its gold leaf, the event coin shop's for its coin
 // items), and hands what it bought into its bag in one item transaction.
 using System.Collections.Generic;
@@ -49,12 +50,17 @@ namespace GameServer.Parts
         /// Each item's stack limit by its index.
         /// </summary>
         public Dictionary<ushort, int> StackTree = new Dictionary<ushort, int>();
+        /// <summary>
+        /// The store's product list goods by their index.
+        /// </summary>
+        public Dictionary<int, Goods> ProductTree = new Dictionary<int, Goods>();
 
         public void Register(Server server)
         {
             this.server = server;
             Load(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Table"));
             server.Game(Code.Item.CQ_BuyItem, CQ_BuyItem);
+            server.Game(Code.Store.QA_ProductListItemBuy, QA_ProductListItemBuy);
         }
 
         /// <summary>
@@ -93,6 +99,20 @@ namespace GameServer.Parts
                     goodsList.Add(goods);
                 }
                 ShopTree[int.Parse(row["Expiration.Index"])] = goodsList;
+            }
+            foreach (Dictionary<string, string> row in Read(Path.Combine(tablePath, "ProductList.csv")))
+            {
+                Goods goods = new Goods();
+                goods.BuyType = row["BuyType"];
+                goods.ItemIndex = itemCodeTree[row["ItemCode"]];
+                goods.StackCount = Number(row, "StackCount", 1);
+                goods.Price = Number(row, "Price", 0);
+                if (0 < Number(row, "CoinItems[0].Count", 0))
+                {
+                    goods.CoinIndex = itemCodeTree[row["CoinItems[0].Code"]];
+                    goods.CoinCount = Number(row, "CoinItems[0].Count", 0);
+                }
+                ProductTree[int.Parse(row["Index"])] = goods;
             }
         }
 
@@ -161,6 +181,46 @@ namespace GameServer.Parts
             writer.Write(itemIndex);
             session.Send(writer);
             return string.Format("{0} bought {1} x{2} for {3}, money {4}", character.Name, itemIndex, goods.StackCount, goods.Price, character.Money);
+        }
+
+        /// <summary>
+        /// The store's product list buy: the product of that index for its price in money, into the bag;
+        /// the answer names the product.
+        /// </summary>
+        private string QA_ProductListItemBuy(Session session, Reader reader)
+        {
+            int productIndex, itemIndex;
+            reader.Read(out productIndex);
+            reader.Read(out itemIndex);
+
+            Character character = session.Character;
+            Goods goods;
+            if (null == character || !ProductTree.TryGetValue(productIndex, out goods) || goods.ItemIndex != itemIndex)
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "no such product " + productIndex + "/" + itemIndex);
+            }
+            if ("Metho" != goods.BuyType)
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "product not sold for money");
+            }
+            if (character.Money < goods.Price)
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "not enough money (" + character.Money + " < " + goods.Price + ")");
+            }
+            Writer transaction = Put(character, goods.ItemIndex, goods.StackCount);
+            if (null == transaction)
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "bag full");
+            }
+            character.Money -= goods.Price;
+            transaction.Write((byte)Step.SetMoney);
+            transaction.Write(character.Money);
+            session.Send(transaction);
+
+            Writer writer = Session.Ack(Code.Store.QA_ProductListItemBuy);
+            writer.Write(productIndex);
+            session.Send(writer);
+            return string.Format("{0} bought product {1}: {2} x{3} for {4}, money {5}", character.Name, productIndex, itemIndex, goods.StackCount, goods.Price, character.Money);
         }
 
         /// <summary>

@@ -1,0 +1,61 @@
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class QuickShopTests
+    {
+        // The main interface's quick shop opens the store on its product list (the ProductList rows
+        // of the quick store's catalog); a product's item popup opens the buy dialog, whose buy takes
+        // its price off the money and puts the stack into the bag; a product dearer than the money
+        // left shows the game's message and opens no buy dialog.
+        [Fact]
+        public void TheQuickShopSellsProductsForMoneyAndRefusesTooDearOnes()
+        {
+            Isolated.Run(typeof(QuickShopTests), nameof(BuyInTheQuickShop));
+        }
+
+        private static void BuyInTheQuickShop()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Assert.Equal(1000, Logic.Static.Entity.User.Bag.Money);
+
+                Play.Tap("QuickShopMenu/Button");
+                Play.Until(() => null != field.Store && null != field.Store.Control && 0 < Product(field).ProductList.ListItem.Count, "the quick shop's products");
+                Assert.Equal(NGameObject.NControl.Store.StoreType.ProductListStore, field.Store.StoreType);
+                var cards = (Product(field).ProductList.ListItem[0].Item as NGameObject.NControl.NStore.NCatalog.NProduct.ProductItem).CardList;
+                Assert.Equal(200, cards[0].SellCost);
+
+                Input.Tap(cards[0].BtnInfo.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the red potions' item popup");
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the buy dialog");
+                Play.Tap("Btn_Buy");
+                Play.Until(() => 800 == Logic.Static.Entity.User.Bag.Money && null == field.BuyItemInfo, "the red potions bought");
+                Assert.True(Play.ServerSaid("Hero1 bought product 28700: 23300 x5 for 200, money 800"));
+                Assert.Equal(5, Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23300)].StackCount);
+
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                Input.Tap(cards[1].BtnInfo.gameObject);
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the blue potions' item popup");
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Not enough money.", "the not enough money message");
+                Assert.Null(field.BuyItemInfo);
+                Assert.Equal(800, Logic.Static.Entity.User.Bag.Money);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static NGameObject.NControl.NStore.NCatalog.Product Product(NGameObject.NObject.Field field)
+        {
+            return field.Store.Control.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Product) as NGameObject.NControl.NStore.NCatalog.Product;
+        }
+    }
+}
