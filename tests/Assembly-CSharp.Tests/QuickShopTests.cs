@@ -53,6 +53,62 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // A product of the quick shop paid with gold apple pieces (given on the developer console):
+        // its buy takes the pieces off the bag and puts the product in; with fewer pieces than it
+        // costs the server refuses the buy and the dialog closes, the pieces kept.
+        [Fact]
+        public void TheQuickShopSellsForGoldApplePiecesAndRefusesTooFew()
+        {
+            Isolated.Run(typeof(QuickShopTests), nameof(BuyForGoldApplePieces));
+        }
+
+        private static void BuyForGoldApplePieces()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 28700 5");
+                Play.Until(() => 5 == Count(28700), "the pieces given");
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == field.Option, "the old option closed");
+
+                Play.Tap("QuickShopMenu/Button");
+                Play.Until(() => null != field.Store && null != field.Store.Control && 0 < Product(field).ProductList.ListItem.Count, "the quick shop's products");
+                var elixir = (Product(field).ProductList.ListItem[0].Item as NGameObject.NControl.NStore.NCatalog.NProduct.ProductItem).CardList[2];
+                for (int buy = 0; buy < 2; buy++)
+                {
+                    Input.Tap(elixir.BtnInfo.gameObject);
+                    Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the elixir's item popup");
+                    Play.Tap("BtnShopBuy/Button");
+                    Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the buy dialog");
+                    Play.Tap("Btn_Buy");
+                    Play.Until(() => null == field.BuyItemInfo, "the buy answered");
+                    NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                }
+                Assert.True(Play.ServerSaid("Hero1 bought product 28702: 23302 x1 for 3 of 28700, 2 left"));
+                Assert.True(Play.ServerSaid("QA_ProductListItemBuy: refused, not enough of 28700 (2 < 3)"));
+                Assert.Equal(2, Count(28700));
+                Assert.Equal(1, Count(23302));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static int Count(int itemIndex)
+        {
+            Logic.NFeature.NProperty.Bag.Sort sort;
+            return Logic.Static.Entity.User.Bag.SortTree.TryGetValue(Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(itemIndex), out sort) ? sort.StackCount : 0;
+        }
+
         private static NGameObject.NControl.NStore.NCatalog.Product Product(NGameObject.NObject.Field field)
         {
             return field.Store.Control.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Product) as NGameObject.NControl.NStore.NCatalog.Product;

@@ -199,6 +199,10 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "no such product " + productIndex + "/" + itemIndex);
             }
+            if (0 < goods.CoinCount)
+            {
+                return BuyProductForCoins(session, character, productIndex, goods);
+            }
             if ("Metho" != goods.BuyType)
             {
                 return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "product not sold for money");
@@ -221,6 +225,38 @@ namespace GameServer.Parts
             writer.Write(productIndex);
             session.Send(writer);
             return string.Format("{0} bought product {1}: {2} x{3} for {4}, money {5}", character.Name, productIndex, itemIndex, goods.StackCount, goods.Price, character.Money);
+        }
+
+        /// <summary>
+        /// A product paid with coin items (the gold apple pieces): its count of them taken off the bag's
+        /// stacks, the product into the bag.
+        /// </summary>
+        private string BuyProductForCoins(Session session, Character character, int productIndex, Goods goods)
+        {
+            int coins = Items.Total(character, goods.CoinIndex);
+            if (coins < goods.CoinCount)
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "not enough of " + goods.CoinIndex + " (" + coins + " < " + goods.CoinCount + ")");
+            }
+            if (!Items.Fits(character, goods.ItemIndex, goods.StackCount))
+            {
+                return session.Refuse(Code.Store.QA_ProductListItemBuy, World.ErrorUnknown, "bag full");
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            for (int count = goods.CoinCount; 0 < count; )
+            {
+                Item coin = character.Bag.Find(i => i.Index == goods.CoinIndex);
+                int take = System.Math.Min(count, coin.Count);
+                Items.Take(character, coin, take, transaction);
+                count -= take;
+            }
+            Items.Put(server.World, character, goods.ItemIndex, goods.StackCount, transaction);
+            transaction.Send(session);
+
+            Writer writer = Session.Ack(Code.Store.QA_ProductListItemBuy);
+            writer.Write(productIndex);
+            session.Send(writer);
+            return string.Format("{0} bought product {1}: {2} x{3} for {4} of {5}, {6} left", character.Name, productIndex, goods.ItemIndex, goods.StackCount, goods.CoinCount, goods.CoinIndex, coins - goods.CoinCount);
         }
 
         /// <summary>
