@@ -614,8 +614,7 @@ namespace GameServer.Parts
             writer.Write((ushort)0);
             writer.Write((short)0);           // account duties, their history
             writer.Write((short)0);
-            writer.Write((byte)0);            // time records
-            writer.Write(0);                  // limiters
+            server.Part<RingEvent>().WriteRecords(writer, account, character);  // time records, limiters
             writer.Write(0);                  // count limits
             writer.Write((short)0);           // event duties
             writer.Write((byte)0);            // associations
