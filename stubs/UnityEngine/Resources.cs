@@ -163,6 +163,8 @@ namespace UnityEngine
                 go.m_Placeholder = true;
                 go.m_ViewValues = PrefabValues(where);
                 go.ApplyActiveValue();
+                string declared;
+                go.m_Declared = go.m_ViewValues.TryGetValue("GameObject.declared", out declared) && bool.Parse(declared);
                 foreach (KeyValuePair<string, string> pair in go.m_ViewValues)
                 {
                     if (pair.Value == null && pair.Key.IndexOf('/') < 0)
@@ -195,7 +197,8 @@ namespace UnityEngine
         // components, '#' starts a comment), applied as each component is added (GameObject);
         // a line "Component" alone is a component that the prefab's root holds though no code asks for it
         // ("child/path/Component" the kind of component that a blank child holds for its field);
-        // "child/path/GameObject.active = false" an object that the prefab holds inactive.
+        // "child/path/GameObject.active = false" an object that the prefab holds inactive;
+        // "GameObject.declared = true" a prefab that holds only the components it names, and no other.
         private static Dictionary<string, string> PrefabValues(string where)
         {
             string file = Resolve(AppContext.BaseDirectory, where + ".prefab");

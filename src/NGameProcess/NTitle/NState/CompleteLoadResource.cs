@@ -219,8 +219,8 @@ namespace NGameProcess.NTitle.NState
                 }
                 else if (ClientLogic.NXml.Config.TableExport == true)
                 {
-                    // A local build reads its text tables from the table path: the file lists, then
-                    // each file they list; the thread exports them and reads them back.
+                    // A local build reads its text tables from the table path: the file lists, the
+                    // logic settings, then each file they list; the thread exports them and reads them back.
                     string root = ClientLogic.NXml.Config.OriginalTablePath + "/";
                     foreach (string fileList in new string[] { "FileList", "FileListClient" })
                     {
@@ -229,6 +229,11 @@ namespace NGameProcess.NTitle.NState
                         {
                             Swift.Infra.NSheet.Static.FileList.Loader(fileList, text);
                         }
+                    }
+                    string logic = Common.LoadText(root + "Logic.csv");
+                    if (logic != null)
+                    {
+                        Logic.NConfig.NLogic.Loader(logic);
                     }
 
                     foreach (Swift.Infra.NSheet.FileList.Flyweight flyweigth in Swift.Infra.NSheet.Static.FileList.FlyweightList)
