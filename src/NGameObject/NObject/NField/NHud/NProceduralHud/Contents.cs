@@ -62,7 +62,11 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 				foreach(var geometry in geometries)
 				{
 					if(null != geometry)
+					{
+						// Closed from another object's update, it draws no more this frame.
+						geometry.enabled = false;
 						geometry.Close();
+					}
 				}
 				geometries = null;
 			}
