@@ -80,6 +80,16 @@ namespace NGameProcess.NField.NStatic
 			field.Camera.LookTarget = field.PC;
 			field.WarpLoader.Load(lastPosition.WorldFlyweight, lastPosition.TerrainIndex, lastPosition.TerrainOffset, lastPosition.Direction, false, true);
 
+			// 튜토리얼: the prologue's steps whose quest, world and NPC the tables hold, in their
+			// order; the field's updater runs them, and with none left the tutorial is finished.
+			field.TutorialManager.Open();
+			NFunction.NTutorial.Static.Instance.Setup();
+			foreach (NFunction.NTutorial.State state in NFunction.NTutorial.Static.Instance.Container)
+			{
+				if (state.Build())
+					field.TutorialManager.StateList.Add(state);
+			}
+
 			// 백키: closes the topmost window, else opens the exit popup.
 			field.Window.Keyboard.Regist(KeyCode.Escape, new NHandler.NControl.BackKey());
 
