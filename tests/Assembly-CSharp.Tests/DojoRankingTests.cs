@@ -61,10 +61,10 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => "Field01" == Field().World.Flyweight?.Code && null == Field().MulungDojoPanel, "the field again");
 
                 popup = OpenRanking(3);
+                Play.Until(() => "[626262]3위" == popup.murungRankingDetail.ReCordRank.Label.text, "the player's own rank");
                 Assert.Equal(new[] { "[484848]Dojang", "[484848]Sabum", "[484848]Hero1" }, Names(popup));
                 NGameObject.NControl.NRankingPopup.Total own = (NGameObject.NControl.NRankingPopup.Total)popup.ranking.PCList.ListItem[2].Item;
                 Assert.Equal("[484848]0층", own.PCLevel.Label.text);
-                Assert.Equal("[626262]3위", popup.murungRankingDetail.ReCordRank.Label.text);
                 Assert.Equal("[626262]상위 100%", popup.murungRankingDetail.ReCordPercent.Label.text);
                 Assert.True(popup.ranking.SearchMyRank.gameObject.activeSelf);
 
