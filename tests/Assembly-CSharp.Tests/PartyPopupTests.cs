@@ -1,0 +1,69 @@
+using Swift.Infra.Network.Packet;
+using Xunit;
+using Code = Logic.NProtocol.NCode;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PartyPopupTests
+    {
+        // The party panel's info button opens the party popup on its supervise part (the leader's
+        // auto recruit on offer); its invite opens the user list, whose row Hero1 invites, and once
+        // Hero2 accepts the panel lists both.
+        [Fact]
+        public void ThePopupsInviteTakesHero2IntoTheParty()
+        {
+            Isolated.Run(typeof(PartyPopupTests), nameof(Invite));
+        }
+
+        private static void Invite()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                var panel = field.MainInterface.Control.PartyPanel;
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/CreateButton");
+                Play.Until(() => panel.Party.gameObject.activeSelf, "the panel's party view");
+                Play.Tap("PartyPanel/Party/MultiPartyInfoButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                var popup = field.PartyPopup.Control;
+                Assert.True(popup.PartySupervise.activeSelf);
+                Assert.False(popup.PartyJoin.activeSelf);
+                Assert.True(popup.AutoInviteButton.gameObject.activeSelf);
+                Assert.False(popup.AutoInviteDisable.activeSelf);
+
+                Play.Tap("partypopup(Clone)/InviteButton");
+                Assert.Null(field.PartyPopup);
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/BtnSelect"), "Hero2 in the user list");
+                Play.Tap("Item(Clone)/BtnSelect");
+                Play.Tap("InfoSet/BtnPartyInvite");
+                Play.Tap("PartyInvite/BtnConfirm");
+                Reader invite = second.Expect(Code.Game.Party.SN_Invite);
+                ulong inviterNo;
+                uint handle, partyFrame;
+                string inviter;
+                ushort infra;
+                invite.Read(out inviterNo);
+                invite.Read(out handle);
+                invite.Read(out inviter);
+                invite.Read(out partyFrame);
+                invite.Read(out infra);
+                Writer accept = new Writer(Code.Game.Party.CQ_Accept);
+                accept.Write(true);
+                accept.Write(inviterNo);
+                accept.Write(partyFrame);
+                accept.Write(infra);
+                second.Send(accept);
+                Play.Until(() => panel.Party.MemberList[1].GameObject.activeSelf, "Hero2 on the panel");
+                Assert.Equal("Hero2", panel.Party.MemberList[1].Name.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
