@@ -65,5 +65,39 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The leader's popup turns the party's auto recruit on, and the popup then offers to turn it off.
+        [Fact]
+        public void TheLeadersAutoInviteTurnsRecruitOn()
+        {
+            Isolated.Run(typeof(PartyPopupTests), nameof(AutoInvite));
+        }
+
+        private static void AutoInvite()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                var player = Logic.Static.Entity.User.Property.Player;
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/CreateButton");
+                Play.Until(() => field.MainInterface.Control.PartyPanel.Party.gameObject.activeSelf, "the panel's party view");
+                Play.Tap("PartyPanel/Party/MultiPartyInfoButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                Play.Tap("partypopup(Clone)/AutoInviteButton");
+                Play.Until(() => player.AutoInvite, "the auto recruit");
+                Assert.True(Play.ServerSaid("QA_AutomaticRecruit: Hero1 turns its party's auto recruit on"));
+                Play.Tap("PartyPanel/Party/MultiPartyInfoButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                Assert.True(field.PartyPopup.Control.AutoInviteOffButton.gameObject.activeSelf);
+                Assert.False(field.PartyPopup.Control.AutoInviteButton.gameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

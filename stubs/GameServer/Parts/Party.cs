@@ -22,6 +22,8 @@ namespace GameServer.Parts
         {
             public uint Frame;
             public Session Leader;
+            // The leader's auto recruit (the party popup's auto invite).
+            public bool Recruit;
             public List<Session> Members = new List<Session>();
             // Each member's character, kept for its leaving after its session has let it go.
             public Dictionary<Session, Character> Characters = new Dictionary<Session, Character>();
@@ -44,6 +46,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
             server.Game(Code.CQ_Kick, CQ_Kick);
             server.Game(Code.QA_Create, QA_Create);
+            server.Game(Code.QA_AutomaticRecruit, QA_AutomaticRecruit);
             server.OnClose(session =>
             {
                 invitations.Remove(session);
@@ -354,6 +357,7 @@ namespace GameServer.Parts
             }
             session.Send(Session.Ack(Code.SA_ChangeLeader));
             group.Leader = next;
+            group.Recruit = false;
             foreach (Session member in group.Members)
             {
                 Writer writer = new Writer(Code.SN_ChangeLeader);
@@ -394,6 +398,26 @@ namespace GameServer.Parts
                 session.Send(Session.Ack(Code.SN_Final));
             }
             return string.Format("{0} puts {1} out of the party, {2} stay", group.Characters[session].Name, character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The leader turns its party's auto recruit on or off: it reads the answer with the new
+        /// state; one who leads no party is refused.
+        /// </summary>
+        private string QA_AutomaticRecruit(Session session, Reader reader)
+        {
+            bool recruit;
+            reader.Read(out recruit);
+            Group group = groupOf(session);
+            if (null == group || group.Leader != session)
+            {
+                return session.Refuse(Code.QA_AutomaticRecruit, World.ErrorUnknown, (null == session.Character ? "nobody" : session.Character.Name) + " leads no party");
+            }
+            group.Recruit = recruit;
+            Writer writer = Session.Ack(Code.QA_AutomaticRecruit);
+            writer.Write(recruit);
+            session.Send(writer);
+            return string.Format("{0} turns its party's auto recruit {1}", session.Character.Name, recruit ? "on" : "off");
         }
     }
 }
