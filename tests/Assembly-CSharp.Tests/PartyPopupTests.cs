@@ -99,5 +99,42 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // Hero2 on channel 2 invites Hero1 of channel 1: the quick chat's accept opens the channel
+        // away popup, whose confirm takes Hero1 to channel 2 and into Hero2's party.
+        [Fact]
+        public void AnInvitationFromAnotherChannelMovesThere()
+        {
+            Isolated.Run(typeof(PartyPopupTests), nameof(ChannelAway));
+        }
+
+        private static void ChannelAway()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var gameServer = Logic.Static.Entity.GameServer;
+                var player = Logic.Static.Entity.User.Property.Player;
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2", (ushort)(gameServer.ConnectedChannel.InfraIndex + 1));
+                Writer invite = new Writer(Code.Game.Party.CQ_Invite);
+                invite.Write(player.CharNo);
+                invite.Write("Hero1");
+                second.Send(invite);
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the invitation");
+                Play.Tap("QuickChat/BtnAccept");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != field.PartyChannelAwayPopup && null != field.PartyChannelAwayPopup.Control, "the channel away popup");
+                Play.Tap("partychannelawaypopup(Clone)/BtnConfirm");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party, "Hero2's party");
+                Assert.Equal(2, gameServer.ConnectedChannel.ChannelIndex);
+                Assert.True(Play.ServerSaid("CQ_Accept: Hero1 from channel 1 to channel 2, to join Hero2's party"));
+                Assert.Null(NGameObject.NObject.Static.Instance.Field.PartyChannelAwayPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

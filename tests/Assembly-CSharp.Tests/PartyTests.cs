@@ -50,7 +50,7 @@ namespace AssemblyCSharp.Tests
                 }
             }
 
-            public static Second Enter(string name)
+            public static Second Enter(string name, ushort infraIndex = 0)
             {
                 Version version = ClientLogic.NXml.Version.LatestVersion;
                 Second login = new Second(int.Parse(ClientLogic.NXml.Version.GetLoginServerPort(version)));
@@ -62,7 +62,7 @@ namespace AssemblyCSharp.Tests
                 login.Send(writer);
                 login.Expect(Code.Login.SN_Login);
                 writer = new Writer(Code.Login.CN_AwayDevelop);
-                writer.Write(Logic.Static.Entity.GameServer.ConnectedChannel.InfraIndex);
+                writer.Write(0 == infraIndex ? Logic.Static.Entity.GameServer.ConnectedChannel.InfraIndex : infraIndex);
                 login.Send(writer);
                 Reader away = login.Expect(Code.Login.QA_Away);
                 byte result, ok;

@@ -42,10 +42,17 @@ namespace GameServer.Parts
         {
             ushort infraIndex;
             reader.Read(out infraIndex);
-            World.Channel channel = world.SearchChannel(infraIndex);
+            return Away(session, world.SearchChannel(infraIndex));
+        }
+
+        /// <summary>
+        /// Sends the character to the channel (also the party's accept of an invitation from there).
+        /// </summary>
+        internal string Away(Session session, World.Channel channel)
+        {
             if (null == session.Character || null == channel || false == channel.Alive || channel.Connection >= channel.MaxConnection)
             {
-                return session.Refuse(JoinCode.SN_ChannelAway, World.ErrorUnknown, "no open channel " + infraIndex);
+                return session.Refuse(JoinCode.SN_ChannelAway, World.ErrorUnknown, "no open channel " + (null == channel ? 0 : channel.InfraIndex));
             }
             World.Ticket ticket = world.Issue(session.Account, channel);
             ticket.Character = session.Character;

@@ -34,6 +34,8 @@ namespace GameServer.Parts
         // The parties by member, and the invitations by the one invited.
         private readonly Dictionary<Session, Group> groups = new Dictionary<Session, Group>();
         private readonly Dictionary<Session, Session> invitations = new Dictionary<Session, Session>();
+        // The inviters of those who accepted from another channel, until they enter the inviter's.
+        private readonly Dictionary<Character, Session> awayAccepts = new Dictionary<Character, Session>();
 
         public void Register(Server server)
         {
@@ -52,6 +54,7 @@ namespace GameServer.Parts
                 invitations.Remove(session);
                 leave(session);
             });
+            server.OnJoinField(joinAway);
         }
 
         private Group groupOf(Session session)
@@ -232,6 +235,33 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Accept, ErrorAlreadyInParty, session.Character.Name + " is in a party");
             }
             invitations.Remove(session);
+            if (inviter.Channel != session.Channel)
+            {
+                // An invitation from another channel: the accepter moves there and joins as it enters.
+                awayAccepts[session.Character] = inviter;
+                return server.Part<ChannelMove>().Away(session, inviter.Channel) + ", to join " + inviter.Character.Name + "'s party";
+            }
+            return join(session, inviter);
+        }
+
+        /// <summary>
+        /// The accepter of an invitation from another channel, come into the field of the inviter's
+        /// channel, joins its party.
+        /// </summary>
+        private void joinAway(Session session)
+        {
+            Session inviter;
+            if (null == session.Character || !awayAccepts.TryGetValue(session.Character, out inviter))
+            {
+                return;
+            }
+            awayAccepts.Remove(session.Character);
+            string note = (null == inviter.Character || null != groupOf(session)) ? "refused, " + session.Character.Name + " finds no party to join" : join(session, inviter);
+            System.Console.WriteLine(string.Format("{0} {1} CQ_Accept: {2}", session.Kind, session.Peer, note));
+        }
+
+        private string join(Session session, Session inviter)
+        {
             Group group = groupOf(inviter);
             bool made = null == group;
             if (made)
