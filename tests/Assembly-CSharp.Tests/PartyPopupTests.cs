@@ -136,5 +136,46 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // Hero2 leads a party that recruits: Hero1's auto join (the popup's join part) finds it, and
+        // the quick chat's accept takes Hero1 into it.
+        [Fact]
+        public void AutoJoinTakesHero1IntoARecruitingParty()
+        {
+            Isolated.Run(typeof(PartyPopupTests), nameof(AutoJoin));
+        }
+
+        private static void AutoJoin()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Writer create = new Writer(Code.Game.Party.QA_Create);
+                create.Write(false);
+                create.Write(false);
+                second.Send(create);
+                Writer recruit = new Writer(Code.Game.Party.QA_AutomaticRecruit);
+                recruit.Write(true);
+                second.Send(recruit);
+                second.Expect(Code.Game.Party.QA_AutomaticRecruit);
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/JoinButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                Assert.True(field.PartyPopup.Control.PartyJoin.activeSelf);
+                Play.Tap("partypopup(Clone)/AutoJoinButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the party to join");
+                Assert.True(Play.ServerSaid("QA_ReadPartyListGroup: Hero1 finds 1 recruiting party in world 1, auto join on"));
+                Play.Tap("QuickChat/BtnAccept");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Player.Party, "Hero2's party");
+                Assert.Equal("Hero2", Logic.Static.Entity.User.Property.Player.Party.Leader.CharName);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -36,6 +36,11 @@ namespace GameServer.Parts
         private readonly Dictionary<Session, Session> invitations = new Dictionary<Session, Session>();
         // The inviters of those who accepted from another channel, until they enter the inviter's.
         private readonly Dictionary<Character, Session> awayAccepts = new Dictionary<Character, Session>();
+        // Those in no party who want to be taken into a recruiting one.
+        private readonly HashSet<Session> autoJoins = new HashSet<Session>();
+        private const int PartyMax = 6;
+        // The party list's World type (NWorld.SN_ReadPartyListGroup.EType), the parties of one world.
+        private const ushort ListWorld = 1;
 
         public void Register(Server server)
         {
@@ -49,9 +54,12 @@ namespace GameServer.Parts
             server.Game(Code.CQ_Kick, CQ_Kick);
             server.Game(Code.QA_Create, QA_Create);
             server.Game(Code.QA_AutomaticRecruit, QA_AutomaticRecruit);
+            server.Game(WorldCode.QA_ReadPartyListGroup, QA_ReadPartyListGroup);
+            server.Game(Code.QA_AutomaticJoin, QA_AutomaticJoin);
             server.OnClose(session =>
             {
                 invitations.Remove(session);
+                autoJoins.Remove(session);
                 leave(session);
             });
             server.OnJoinField(joinAway);
@@ -448,6 +456,110 @@ namespace GameServer.Parts
             writer.Write(recruit);
             session.Send(writer);
             return string.Format("{0} turns its party's auto recruit {1}", session.Character.Name, recruit ? "on" : "off");
+        }
+
+        /// <summary>
+        /// The parties of the world that recruit and have room, for one in no party.
+        /// </summary>
+        private List<Group> recruiting(Session session, ushort world)
+        {
+            List<Group> found = new List<Group>();
+            foreach (Group group in groups.Values)
+            {
+                if (null == groupOf(session) && group.Recruit && group.Members.Count < PartyMax && !found.Contains(group) && null != group.Leader.Character && group.Leader.Character.World == world)
+                {
+                    found.Add(group);
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// The party popup's auto join asks for the world's parties (NWorld.SN_ReadPartyListGroup's
+        /// World type): their count, the asker's auto join, then its own number, handle and name, which
+        /// the chat's "a party can be joined" row carries.
+        /// </summary>
+        private string QA_ReadPartyListGroup(Session session, Reader reader)
+        {
+            ushort type, index;
+            bool autoJoin;
+            reader.Read(out type);
+            reader.Read(out index);
+            reader.Read(out autoJoin);
+            Character character = session.Character;
+            if (null == character || ListWorld != type)
+            {
+                return session.Refuse(WorldCode.SN_ReadPartyListGroup, World.ErrorUnknown, "no party list of type " + type);
+            }
+            if (autoJoin)
+            {
+                autoJoins.Add(session);
+            }
+            else
+            {
+                autoJoins.Remove(session);
+            }
+            int count = recruiting(session, index).Count;
+            Writer writer = Session.Ack(WorldCode.SN_ReadPartyListGroup);
+            writer.Write(type);
+            writer.Write((ushort)count);
+            writer.Write(autoJoin);
+            writer.Write((ulong)character.No);
+            writer.Write(character.Handle);
+            writer.Write(character.Name);
+            session.Send(writer);
+            return string.Format("{0} finds {1} recruiting part{2} in world {3}, auto join {4}", character.Name, count, 1 == count ? "y" : "ies", index, autoJoin ? "on" : "off");
+        }
+
+        /// <summary>
+        /// Auto join on takes one in no party into a recruiting party of its world: it reads the
+        /// answer (auto join, its own recruit) and SN_AutoParty (the leader's handle and the members),
+        /// the members SN_Guest with it.
+        /// </summary>
+        private string QA_AutomaticJoin(Session session, Reader reader)
+        {
+            bool join;
+            reader.Read(out join);
+            if (null == session.Character)
+            {
+                return session.Refuse(Code.QA_AutomaticJoin, World.ErrorUnknown, "no character in the field");
+            }
+            List<Group> found = join ? recruiting(session, session.Character.World) : new List<Group>();
+            if (join && 0 == found.Count)
+            {
+                autoJoins.Add(session);
+            }
+            else
+            {
+                autoJoins.Remove(session);
+            }
+            Writer answer = Session.Ack(Code.QA_AutomaticJoin);
+            answer.Write(join);
+            answer.Write(false);
+            session.Send(answer);
+            if (0 == found.Count)
+            {
+                return string.Format("{0} turns auto join {1}, no party recruits", session.Character.Name, join ? "on" : "off");
+            }
+            Group group = found[0];
+            foreach (Session member in group.Members)
+            {
+                Writer guest = new Writer(Code.SN_Guest);
+                writePartner(guest, session, server.World);
+                member.Send(guest);
+            }
+            group.Members.Add(session);
+            group.Characters[session] = session.Character;
+            groups[session] = group;
+            Writer writer = new Writer(Code.SN_AutoParty);
+            writer.Write(group.Leader.Character.Handle);
+            writer.Write((ushort)group.Members.Count);
+            foreach (Session member in group.Members)
+            {
+                writePartner(writer, member, server.World);
+            }
+            session.Send(writer);
+            return string.Format("{0} joins {1}'s recruiting party of {2}", session.Character.Name, group.Leader.Character.Name, group.Members.Count);
         }
     }
 }

@@ -134,6 +134,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             chatData.AgentHandle = myHandle;
             chatData.Name = myCharName;
             Chat.Add(chatData);
+            NObject.Static.Instance.Field.Chat.Control.QuickChat.SetEnable(chatData);
         }
 
         public void OnChangeLeader()
