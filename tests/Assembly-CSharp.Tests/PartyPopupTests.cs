@@ -177,5 +177,45 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // Hero2 leads a party that recruits: the popup's find opens the road map on its party tab,
+        // whose point of Field01 counts that one party.
+        [Fact]
+        public void FindCountsTheRecruitingPartiesOnTheRoadMap()
+        {
+            Isolated.Run(typeof(PartyPopupTests), nameof(Find));
+        }
+
+        private static void Find()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Writer create = new Writer(Code.Game.Party.QA_Create);
+                create.Write(false);
+                create.Write(false);
+                second.Send(create);
+                Writer recruit = new Writer(Code.Game.Party.QA_AutomaticRecruit);
+                recruit.Write(true);
+                second.Send(recruit);
+                second.Expect(Code.Game.Party.QA_AutomaticRecruit);
+                Play.Tap("RightButton");
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/JoinButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                Play.Tap("partypopup(Clone)/FindButton");
+                Play.Until(() => Logic.Static.Entity.PartyGroup.LoadGroupSuccess, "the road map's parties");
+                Assert.True(Play.ServerSaid("QA_ReadPartyListGroup: Hero1 finds 1 recruiting party in world group 27000"));
+                var point = field.FieldMap.PointTree[Logic.Static.Entity.User.Property.World.Flyweight];
+                Assert.Equal("1", point.PointObject.GroupCount.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -41,6 +41,7 @@ namespace GameServer.Parts
         private const int PartyMax = 6;
         // The party list's World type (NWorld.SN_ReadPartyListGroup.EType), the parties of one world.
         private const ushort ListWorld = 1;
+        private const ushort ListWorldGroup = 0;
 
         public void Register(Server server)
         {
@@ -487,6 +488,10 @@ namespace GameServer.Parts
             reader.Read(out index);
             reader.Read(out autoJoin);
             Character character = session.Character;
+            if (null != character && ListWorldGroup == type)
+            {
+                return readGroupList(session, index);
+            }
             if (null == character || ListWorld != type)
             {
                 return session.Refuse(WorldCode.SN_ReadPartyListGroup, World.ErrorUnknown, "no party list of type " + type);
@@ -560,6 +565,39 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} joins {1}'s recruiting party of {2}", session.Character.Name, group.Leader.Character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The road map's party tab (the WorldGroup type): the recruiting parties of the group's worlds
+        /// (the WorldGroup sheet's World[i] codes), each its world, leader, level, size and the most.
+        /// </summary>
+        private string readGroupList(Session session, ushort groupIndex)
+        {
+            Dictionary<string, string> groupRow = Sheet.Read("WorldGroup").Find(row => row["Index"] == groupIndex.ToString());
+            List<Group> found = new List<Group>();
+            foreach (Dictionary<string, string> world in Sheet.Read("World"))
+            {
+                if (null != groupRow && groupRow.ContainsValue(world["Code"]))
+                {
+                    found.AddRange(recruiting(session, ushort.Parse(world["Index"])));
+                }
+            }
+            Writer writer = Session.Ack(WorldCode.SN_ReadPartyListGroup);
+            writer.Write(ListWorldGroup);
+            writer.Write((ushort)found.Count);
+            foreach (Group group in found)
+            {
+                Character leader = group.Leader.Character;
+                writer.Write(leader.World);
+                writer.Write((ulong)leader.No);
+                writer.Write(leader.Name);
+                writer.Write((int)leader.Level);
+                writer.Write(group.Members.Count);
+                writer.Write(PartyMax);
+                writer.Write(false);
+            }
+            session.Send(writer);
+            return string.Format("{0} finds {1} recruiting part{2} in world group {3}", session.Character.Name, found.Count, 1 == found.Count ? "y" : "ies", groupIndex);
         }
     }
 }
