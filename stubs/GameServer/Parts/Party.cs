@@ -22,6 +22,8 @@ namespace GameServer.Parts
         {
             public uint Frame;
             public Session Leader;
+            // The leader's auto recruit (the party popup's auto invite).
+            public bool Recruit;
             public List<Session> Members = new List<Session>();
             // Each member's character, kept for its leaving after its session has let it go.
             public Dictionary<Session, Character> Characters = new Dictionary<Session, Character>();
@@ -32,6 +34,14 @@ namespace GameServer.Parts
         // The parties by member, and the invitations by the one invited.
         private readonly Dictionary<Session, Group> groups = new Dictionary<Session, Group>();
         private readonly Dictionary<Session, Session> invitations = new Dictionary<Session, Session>();
+        // The inviters of those who accepted from another channel, until they enter the inviter's.
+        private readonly Dictionary<Character, Session> awayAccepts = new Dictionary<Character, Session>();
+        // Those in no party who want to be taken into a recruiting one.
+        private readonly HashSet<Session> autoJoins = new HashSet<Session>();
+        private const int PartyMax = 6;
+        // The party list's World type (NWorld.SN_ReadPartyListGroup.EType), the parties of one world.
+        private const ushort ListWorld = 1;
+        private const ushort ListWorldGroup = 0;
 
         public void Register(Server server)
         {
@@ -44,11 +54,16 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ChangeLeader, CQ_ChangeLeader);
             server.Game(Code.CQ_Kick, CQ_Kick);
             server.Game(Code.QA_Create, QA_Create);
+            server.Game(Code.QA_AutomaticRecruit, QA_AutomaticRecruit);
+            server.Game(WorldCode.QA_ReadPartyListGroup, QA_ReadPartyListGroup);
+            server.Game(Code.QA_AutomaticJoin, QA_AutomaticJoin);
             server.OnClose(session =>
             {
                 invitations.Remove(session);
+                autoJoins.Remove(session);
                 leave(session);
             });
+            server.OnJoinField(joinAway);
         }
 
         private Group groupOf(Session session)
@@ -229,6 +244,33 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Accept, ErrorAlreadyInParty, session.Character.Name + " is in a party");
             }
             invitations.Remove(session);
+            if (inviter.Channel != session.Channel)
+            {
+                // An invitation from another channel: the accepter moves there and joins as it enters.
+                awayAccepts[session.Character] = inviter;
+                return server.Part<ChannelMove>().Away(session, inviter.Channel) + ", to join " + inviter.Character.Name + "'s party";
+            }
+            return join(session, inviter);
+        }
+
+        /// <summary>
+        /// The accepter of an invitation from another channel, come into the field of the inviter's
+        /// channel, joins its party.
+        /// </summary>
+        private void joinAway(Session session)
+        {
+            Session inviter;
+            if (null == session.Character || !awayAccepts.TryGetValue(session.Character, out inviter))
+            {
+                return;
+            }
+            awayAccepts.Remove(session.Character);
+            string note = (null == inviter.Character || null != groupOf(session)) ? "refused, " + session.Character.Name + " finds no party to join" : join(session, inviter);
+            System.Console.WriteLine(string.Format("{0} {1} CQ_Accept: {2}", session.Kind, session.Peer, note));
+        }
+
+        private string join(Session session, Session inviter)
+        {
             Group group = groupOf(inviter);
             bool made = null == group;
             if (made)
@@ -354,6 +396,7 @@ namespace GameServer.Parts
             }
             session.Send(Session.Ack(Code.SA_ChangeLeader));
             group.Leader = next;
+            group.Recruit = false;
             foreach (Session member in group.Members)
             {
                 Writer writer = new Writer(Code.SN_ChangeLeader);
@@ -394,6 +437,167 @@ namespace GameServer.Parts
                 session.Send(Session.Ack(Code.SN_Final));
             }
             return string.Format("{0} puts {1} out of the party, {2} stay", group.Characters[session].Name, character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The leader turns its party's auto recruit on or off: it reads the answer with the new
+        /// state; one who leads no party is refused.
+        /// </summary>
+        private string QA_AutomaticRecruit(Session session, Reader reader)
+        {
+            bool recruit;
+            reader.Read(out recruit);
+            Group group = groupOf(session);
+            if (null == group || group.Leader != session)
+            {
+                return session.Refuse(Code.QA_AutomaticRecruit, World.ErrorUnknown, (null == session.Character ? "nobody" : session.Character.Name) + " leads no party");
+            }
+            group.Recruit = recruit;
+            Writer writer = Session.Ack(Code.QA_AutomaticRecruit);
+            writer.Write(recruit);
+            session.Send(writer);
+            return string.Format("{0} turns its party's auto recruit {1}", session.Character.Name, recruit ? "on" : "off");
+        }
+
+        /// <summary>
+        /// The parties of the world that recruit and have room, for one in no party.
+        /// </summary>
+        private List<Group> recruiting(Session session, ushort world)
+        {
+            List<Group> found = new List<Group>();
+            foreach (Group group in groups.Values)
+            {
+                if (null == groupOf(session) && group.Recruit && group.Members.Count < PartyMax && !found.Contains(group) && null != group.Leader.Character && group.Leader.Character.World == world)
+                {
+                    found.Add(group);
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// The party popup's auto join asks for the world's parties (NWorld.SN_ReadPartyListGroup's
+        /// World type): their count, the asker's auto join, then its own number, handle and name, which
+        /// the chat's "a party can be joined" row carries.
+        /// </summary>
+        private string QA_ReadPartyListGroup(Session session, Reader reader)
+        {
+            ushort type, index;
+            bool autoJoin;
+            reader.Read(out type);
+            reader.Read(out index);
+            reader.Read(out autoJoin);
+            Character character = session.Character;
+            if (null != character && ListWorldGroup == type)
+            {
+                return readGroupList(session, index);
+            }
+            if (null == character || ListWorld != type)
+            {
+                return session.Refuse(WorldCode.SN_ReadPartyListGroup, World.ErrorUnknown, "no party list of type " + type);
+            }
+            if (autoJoin)
+            {
+                autoJoins.Add(session);
+            }
+            else
+            {
+                autoJoins.Remove(session);
+            }
+            int count = recruiting(session, index).Count;
+            Writer writer = Session.Ack(WorldCode.SN_ReadPartyListGroup);
+            writer.Write(type);
+            writer.Write((ushort)count);
+            writer.Write(autoJoin);
+            writer.Write((ulong)character.No);
+            writer.Write(character.Handle);
+            writer.Write(character.Name);
+            session.Send(writer);
+            return string.Format("{0} finds {1} recruiting part{2} in world {3}, auto join {4}", character.Name, count, 1 == count ? "y" : "ies", index, autoJoin ? "on" : "off");
+        }
+
+        /// <summary>
+        /// Auto join on takes one in no party into a recruiting party of its world: it reads the
+        /// answer (auto join, its own recruit) and SN_AutoParty (the leader's handle and the members),
+        /// the members SN_Guest with it.
+        /// </summary>
+        private string QA_AutomaticJoin(Session session, Reader reader)
+        {
+            bool join;
+            reader.Read(out join);
+            if (null == session.Character)
+            {
+                return session.Refuse(Code.QA_AutomaticJoin, World.ErrorUnknown, "no character in the field");
+            }
+            List<Group> found = join ? recruiting(session, session.Character.World) : new List<Group>();
+            if (join && 0 == found.Count)
+            {
+                autoJoins.Add(session);
+            }
+            else
+            {
+                autoJoins.Remove(session);
+            }
+            Writer answer = Session.Ack(Code.QA_AutomaticJoin);
+            answer.Write(join);
+            answer.Write(false);
+            session.Send(answer);
+            if (0 == found.Count)
+            {
+                return string.Format("{0} turns auto join {1}, no party recruits", session.Character.Name, join ? "on" : "off");
+            }
+            Group group = found[0];
+            foreach (Session member in group.Members)
+            {
+                Writer guest = new Writer(Code.SN_Guest);
+                writePartner(guest, session, server.World);
+                member.Send(guest);
+            }
+            group.Members.Add(session);
+            group.Characters[session] = session.Character;
+            groups[session] = group;
+            Writer writer = new Writer(Code.SN_AutoParty);
+            writer.Write(group.Leader.Character.Handle);
+            writer.Write((ushort)group.Members.Count);
+            foreach (Session member in group.Members)
+            {
+                writePartner(writer, member, server.World);
+            }
+            session.Send(writer);
+            return string.Format("{0} joins {1}'s recruiting party of {2}", session.Character.Name, group.Leader.Character.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The road map's party tab (the WorldGroup type): the recruiting parties of the group's worlds
+        /// (the WorldGroup sheet's World[i] codes), each its world, leader, level, size and the most.
+        /// </summary>
+        private string readGroupList(Session session, ushort groupIndex)
+        {
+            Dictionary<string, string> groupRow = Sheet.Read("WorldGroup").Find(row => row["Index"] == groupIndex.ToString());
+            List<Group> found = new List<Group>();
+            foreach (Dictionary<string, string> world in Sheet.Read("World"))
+            {
+                if (null != groupRow && groupRow.ContainsValue(world["Code"]))
+                {
+                    found.AddRange(recruiting(session, ushort.Parse(world["Index"])));
+                }
+            }
+            Writer writer = Session.Ack(WorldCode.SN_ReadPartyListGroup);
+            writer.Write(ListWorldGroup);
+            writer.Write((ushort)found.Count);
+            foreach (Group group in found)
+            {
+                Character leader = group.Leader.Character;
+                writer.Write(leader.World);
+                writer.Write((ulong)leader.No);
+                writer.Write(leader.Name);
+                writer.Write((int)leader.Level);
+                writer.Write(group.Members.Count);
+                writer.Write(PartyMax);
+                writer.Write(false);
+            }
+            session.Send(writer);
+            return string.Format("{0} finds {1} recruiting part{2} in world group {3}", session.Character.Name, found.Count, 1 == found.Count ? "y" : "ies", groupIndex);
         }
     }
 }
