@@ -108,11 +108,15 @@ namespace GameServer
         public bool Valued;
         public int PotentialGrade;
         public SortedDictionary<short, int> PotentialOptions = new SortedDictionary<short, int>();
+        /// <summary>
+        /// An equipment's own options by option index (its row's, Parts/Item.cs NewItem).
+        /// </summary>
+        public SortedDictionary<short, int> Options = new SortedDictionary<short, int>();
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
         /// stack count of a normal item or the state of an equipment (sealed or not, its
-        /// stars, no options, its potential, no label).
+        /// stars, its options, its potential, no label).
         /// </summary>
         public void Write(Swift.Infra.Network.Packet.Writer writer, long ownerNo)
         {
@@ -137,7 +141,12 @@ namespace GameServer
             }
             writer.Write(Sealed);
             writer.Write(Upgrade);            // stars
-            writer.Write(0);                  // options
+            writer.Write(Options.Count);      // options
+            foreach (KeyValuePair<short, int> option in Options)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
             writer.Write(Valued);             // potential
             writer.Write(PotentialGrade);
             writer.Write(PotentialOptions.Count);

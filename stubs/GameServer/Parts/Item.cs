@@ -39,6 +39,10 @@ namespace GameServer.Parts
             public int PetLevel;
             public string PetFood;
             public int PetFeedExp;
+            /// <summary>
+            /// An equipment's options (its Equip.Option columns) by the Option sheet's index.
+            /// </summary>
+            public SortedDictionary<short, int> Options = new SortedDictionary<short, int>();
 
             public bool Equip
             {
@@ -585,6 +589,11 @@ namespace GameServer.Parts
         private static void load()
         {
             Dictionary<string, int> partsTree = new Dictionary<string, int>();
+            Dictionary<string, short> optionTree = new Dictionary<string, short>();
+            foreach (Dictionary<string, string> row in sheet("Option.csv"))
+            {
+                optionTree["Equip.Option." + row["Sort"] + "." + row["Code"]] = (short)number(row, "Index");
+            }
             foreach (Dictionary<string, string> row in sheet("Parts.csv"))
             {
                 partsTree[row["Code"]] = number(row, "Count");
@@ -609,6 +618,11 @@ namespace GameServer.Parts
                 item.PetLevel = number(row, "Pet.StartLevel");
                 item.PetFood = item.Pet ? row["Pet.FeedItemCode"] : string.Empty;
                 item.PetFeedExp = number(row, "PetFeed.Exp");
+                foreach (KeyValuePair<string, short> option in optionTree)
+                {
+                    if (0 != number(row, option.Key))
+                        item.Options[option.Value] = number(row, option.Key);
+                }
                 RowTree[item.Index] = item;
             }
         }
@@ -627,6 +641,10 @@ namespace GameServer.Parts
             {
                 item.Kind = Item.EKind.Pet;
                 item.PetLevel = (ushort)RowTree[index].PetLevel;
+            }
+            foreach (KeyValuePair<short, int> option in RowTree[index].Options)
+            {
+                item.Options.Add(option.Key, option.Value);
             }
             Potential.Give(item);
             return item;
