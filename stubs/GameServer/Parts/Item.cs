@@ -698,6 +698,7 @@ namespace GameServer.Parts
                 SetGoldLeaf,
                 Period,
                 InsertIntoJewelDeck,
+                RemoveFromJewelDeck,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -838,6 +839,12 @@ namespace GameServer.Parts
             public void InsertIntoJewelDeck(byte page, byte slot)
             {
                 step(EType.InsertIntoJewelDeck).Write(page);
+                writer.Write(slot);
+            }
+
+            public void RemoveFromJewelDeck(byte page, byte slot)
+            {
+                step(EType.RemoveFromJewelDeck).Write(page);
                 writer.Write(slot);
             }
 

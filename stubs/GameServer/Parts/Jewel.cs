@@ -1,6 +1,6 @@
 // Stands in for the game server's jewel deck (the jewel requests of Logic.NProtocol.NState.NRun.NItem):
 // each character's deck of pages of three slots, a bag jewel (an item row with a jewel color) put
-// into an empty slot of an open page; three bag jewels of a row with a combine combined for its money,
+// into an empty slot of an open page, and taken back into the bag for its row's detach money; three bag jewels of a row with a combine combined for its money,
 // by its rate (of 100) into the row it names, else the two materials are lost; three bag jewels of one
 // grade transformed for the grade's money into a jewel of its sets, each by its rate.
 using System.Collections.Generic;
@@ -19,6 +19,8 @@ namespace GameServer.Parts
         public static Dictionary<long, Dictionary<int, Item>> DeckTree = new Dictionary<long, Dictionary<int, Item>>();
         // The item rows that are jewels.
         private HashSet<ushort> jewelSet = new HashSet<ushort>();
+        // By jewel row the money its detach costs.
+        private Dictionary<ushort, int> detachCostTree = new Dictionary<ushort, int>();
         // By jewel row its combine's money, rate and result row.
         private Dictionary<ushort, int[]> combineTree = new Dictionary<ushort, int[]>();
         // By jewel row its grade; by grade its transform's money and sets (rate, result row).
@@ -43,6 +45,7 @@ namespace GameServer.Parts
                 {
                     jewelSet.Add(ushort.Parse(row["Index"]));
                     gradeTree[ushort.Parse(row["Index"])] = row["Jewel.Grade"];
+                    detachCostTree[ushort.Parse(row["Index"])] = int.Parse(row["Jewel.DetachCost"]);
                 }
                 string result;
                 if (row.TryGetValue("JewelCombine.BaseJewelCode", out result) && 0 < result.Length)
@@ -53,6 +56,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_MoveFromBagToJewelDeck, QA_MoveFromBagToJewelDeck);
             server.Game(Code.QA_UseJewelCombine, QA_UseJewelCombine);
             server.Game(Code.QA_UseJewelTransform, QA_UseJewelTransform);
+            server.Game(Code.QA_MoveFromJewelDeckToBag, QA_MoveFromJewelDeckToBag);
             foreach (Dictionary<string, string> row in Sheet.Read("JewelGrade"))
             {
                 string cost;
@@ -211,6 +215,48 @@ namespace GameServer.Parts
             writer.Write(slot);
             session.Send(writer);
             return string.Format("{0} puts jewel {1} in slot {2} of jewel page {3}", character.Name, item.Index, slot, page);
+        }
+
+        /// <summary>
+        /// Takes the jewel of a deck slot back into the bag for its row's detach money: the slot is
+        /// emptied, the jewel made anew in the bag (the client drops the slot's own copy).
+        /// </summary>
+        private string QA_MoveFromJewelDeckToBag(Session session, Reader reader)
+        {
+            byte page, slot;
+            reader.Read(out page);
+            reader.Read(out slot);
+            Character character = session.Character;
+            Dictionary<int, Item> deck;
+            Item item = null;
+            int key = page * slotCount + slot;
+            if (false == DeckTree.TryGetValue(character.No, out deck) || false == deck.TryGetValue(key, out item))
+            {
+                return session.Refuse(Code.QA_MoveFromJewelDeckToBag, World.ErrorUnknown, string.Format("no jewel in slot {0} of jewel page {1}", slot, page));
+            }
+            int cost = detachCostTree[item.Index];
+            if (character.Money < cost)
+            {
+                return session.Refuse(Code.QA_MoveFromJewelDeckToBag, World.ErrorUnknown, string.Format("the detach costs {0}, money {1}", cost, character.Money));
+            }
+            if (false == Items.Fits(character, item.Index, 1))
+            {
+                return session.Refuse(Code.QA_MoveFromJewelDeckToBag, World.ErrorUnknown, "the bag is full");
+            }
+            deck.Remove(key);
+            character.Bag.Add(item);
+            character.Money -= cost;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.RemoveFromJewelDeck(page, slot);
+            transaction.Create(item);
+            transaction.InsertIntoBag();
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_MoveFromJewelDeckToBag);
+            writer.Write(page);
+            writer.Write(slot);
+            session.Send(writer);
+            return string.Format("{0} takes jewel {1} from slot {2} of jewel page {3} for {4}, money {5}", character.Name, item.Index, slot, page, cost, character.Money);
         }
     }
 }

@@ -195,6 +195,7 @@ namespace NGameProcess.NField.NFunction
 				var itemFlyweight = slot.item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 				control.ItemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(itemFlyweight.Language));
 				control.ItemIcon.SetSpriteCustomSize(itemFlyweight.IconName, 2);
+				control.Price.SetText(slot.item.Base.Flyweight.Jewel.DetachCost.ToString());
 			}
 			control.Btn_Confirm.Handler = new NHandler.NControl.NTransactionSetJewel.JewelDetachConfirm();
 			control.Btn_Cancel.Handler = new NHandler.NControl.NTransactionSetJewel.JewelDetachCancle();
