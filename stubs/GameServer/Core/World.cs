@@ -112,6 +112,11 @@ namespace GameServer
         /// An equipment's own options by option index (its row's, Parts/Item.cs NewItem).
         /// </summary>
         public SortedDictionary<short, int> Options = new SortedDictionary<short, int>();
+        /// <summary>
+        /// Bound to its owner (1) or not (0), and the unbinds left to it (Parts/Bind.cs).
+        /// </summary>
+        public int Bind;
+        public int KarmaScissors;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
@@ -122,9 +127,9 @@ namespace GameServer
         {
             writer.Write(No);
             writer.Write(Index);
-            writer.Write(0);                  // bind
+            writer.Write(Bind);
             writer.Write(ownerNo);
-            writer.Write(0);                  // karma scissors
+            writer.Write(KarmaScissors);
             writer.Write(true);               // period: endless
             if (EKind.Pet == Kind)
             {

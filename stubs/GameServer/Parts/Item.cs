@@ -43,6 +43,11 @@ namespace GameServer.Parts
             /// An equipment's options (its Equip.Option columns) by the Option sheet's index.
             /// </summary>
             public SortedDictionary<short, int> Options = new SortedDictionary<short, int>();
+            /// <summary>
+            /// Bound as it enters the bag (Bind.Bag), and its unbinds (KarmaScissorsCount.MaxCount).
+            /// </summary>
+            public bool BindBag;
+            public int KarmaScissorsMax;
 
             public bool Equip
             {
@@ -623,6 +628,8 @@ namespace GameServer.Parts
                     if (0 != number(row, option.Key))
                         item.Options[option.Value] = number(row, option.Key);
                 }
+                item.BindBag = row.ContainsKey("Bind.Bag") && "true" == row["Bind.Bag"];
+                item.KarmaScissorsMax = number(row, "KarmaScissorsCount.MaxCount");
                 RowTree[item.Index] = item;
             }
         }
@@ -646,6 +653,8 @@ namespace GameServer.Parts
             {
                 item.Options.Add(option.Key, option.Value);
             }
+            item.Bind = RowTree[index].BindBag ? 1 : 0;
+            item.KarmaScissors = RowTree[index].KarmaScissorsMax;
             Potential.Give(item);
             return item;
         }
@@ -748,9 +757,9 @@ namespace GameServer.Parts
                 writer.Write(total);
             }
 
-            public void InsertIntoBag()
+            public void InsertIntoBag(Item item = null)
             {
-                step(EType.InsertIntoBag).Write(0);
+                step(EType.InsertIntoBag).Write(null == item ? 0 : item.Bind);
                 writer.Write(ownerNo);
             }
 
@@ -919,7 +928,7 @@ namespace GameServer.Parts
                 count -= item.Count;
                 transaction.Create(item);
                 character.Bag.Add(item);
-                transaction.InsertIntoBag();
+                transaction.InsertIntoBag(item);
             }
         }
 
