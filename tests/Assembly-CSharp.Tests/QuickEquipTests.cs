@@ -19,9 +19,9 @@ namespace AssemblyCSharp.Tests
         }
 
         // The bag's opening compares its equipment with what is worn, by the options the server's
-        // items carry: the main interface offers the wooden sword (+10 attack), whose equip button
-        // puts it on; the iron sword, above the player's level, is never offered, so the cap comes
-        // next, and its close button drops the offer without wearing it.
+        // items carry: the main interface offers the wooden sword (+10 attack), whose close button
+        // drops the offer without wearing it; the iron sword, above the player's level, is never
+        // offered, so the cap comes next, and its equip button puts it on.
         [Fact]
         public void ABetterBagItemIsOfferedAndWornAndTooHighLevelIsNotOffered()
         {
@@ -40,14 +40,12 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Offers(23101), "the wooden sword offered");
                 Assert.Equal("+10", field.MainInterface.Control.QuickEquip.SingleAbility.Texts[0].Label.text);
 
-                Play.Tap("QuickEquip/EquipButton");
-                Play.Until(() => Wears(23101), "the wooden sword worn");
-                Assert.True(Play.ServerSaid("Hero1 wears 23101 in Weapon slot 0"));
-
-                Play.Until(() => Offers(23103), "the cap offered next");
                 Play.Tap("QuickEquip/CloseButton");
-                Play.Until(() => Offers(23104), "the ring offered after the cap's close");
-                Assert.False(Wears(23103));
+                Play.Until(() => Offers(23103), "the cap offered after the sword's close");
+                Play.Tap("QuickEquip/EquipButton");
+                Play.Until(() => Wears(23103), "the cap worn");
+                Assert.True(Play.ServerSaid("Hero1 wears 23103 in Cap slot 0"));
+                Assert.False(Wears(23101));
                 Assert.False(Wears(23102));
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("CQ_MoveFrom")));
             }
