@@ -117,11 +117,17 @@ namespace GameServer
         /// </summary>
         public int Bind;
         public int KarmaScissors;
+        /// <summary>
+        /// An equipment's masterpiece label (0 none), its options and its end (Parts/MasterPiece.cs).
+        /// </summary>
+        public short Label;
+        public SortedDictionary<short, int> LabelOptions = new SortedDictionary<short, int>();
+        public DateTime LabelEnd;
 
         /// <summary>
         /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
         /// stack count of a normal item or the state of an equipment (sealed or not, its
-        /// stars, its options, its potential, no label).
+        /// stars, its options, its potential, its label).
         /// </summary>
         public void Write(Swift.Infra.Network.Packet.Writer writer, long ownerNo)
         {
@@ -160,9 +166,33 @@ namespace GameServer
                 writer.Write(option.Key);
                 writer.Write(option.Value);
             }
-            writer.Write((short)0);           // label, its options, its period
-            writer.Write((ushort)0);
-            writer.Write(true);
+            WriteLabel(writer, false);
+        }
+
+        /// <summary>
+        /// The label, its options (counted as a ushort in the item, an int in the masterpiece's
+        /// answer) and its period: endless without an end, else the time left and the end (none once past).
+        /// </summary>
+        public void WriteLabel(Swift.Infra.Network.Packet.Writer writer, bool intCount)
+        {
+            writer.Write(Label);
+            if (intCount)
+                writer.Write(LabelOptions.Count);
+            else
+                writer.Write((ushort)LabelOptions.Count);
+            foreach (KeyValuePair<short, int> option in LabelOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            writer.Write(DateTime.MinValue == LabelEnd);
+            if (DateTime.MinValue != LabelEnd)
+            {
+                TimeSpan left = LabelEnd - DateTime.Now;
+                writer.Write(Math.Max(-1, left.Days * 1000000 + left.Hours * 10000 + left.Minutes * 100 + left.Seconds));
+                if (TimeSpan.Zero <= left)
+                    writer.Write(LabelEnd);
+            }
         }
     }
 

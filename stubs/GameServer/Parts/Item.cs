@@ -656,6 +656,7 @@ namespace GameServer.Parts
             item.Bind = RowTree[index].BindBag ? 1 : 0;
             item.KarmaScissors = RowTree[index].KarmaScissorsMax;
             Potential.Give(item);
+            MasterPiece.Give(item);
             return item;
         }
 
