@@ -39,6 +39,15 @@ namespace GameServer.Parts
             public int PetLevel;
             public string PetFood;
             public int PetFeedExp;
+            /// <summary>
+            /// An equipment's options (its Equip.Option columns) by the Option sheet's index.
+            /// </summary>
+            public SortedDictionary<short, int> Options = new SortedDictionary<short, int>();
+            /// <summary>
+            /// Bound as it enters the bag (Bind.Bag), and its unbinds (KarmaScissorsCount.MaxCount).
+            /// </summary>
+            public bool BindBag;
+            public int KarmaScissorsMax;
 
             public bool Equip
             {
@@ -585,6 +594,11 @@ namespace GameServer.Parts
         private static void load()
         {
             Dictionary<string, int> partsTree = new Dictionary<string, int>();
+            Dictionary<string, short> optionTree = new Dictionary<string, short>();
+            foreach (Dictionary<string, string> row in sheet("Option.csv"))
+            {
+                optionTree["Equip.Option." + row["Sort"] + "." + row["Code"]] = (short)number(row, "Index");
+            }
             foreach (Dictionary<string, string> row in sheet("Parts.csv"))
             {
                 partsTree[row["Code"]] = number(row, "Count");
@@ -609,6 +623,13 @@ namespace GameServer.Parts
                 item.PetLevel = number(row, "Pet.StartLevel");
                 item.PetFood = item.Pet ? row["Pet.FeedItemCode"] : string.Empty;
                 item.PetFeedExp = number(row, "PetFeed.Exp");
+                foreach (KeyValuePair<string, short> option in optionTree)
+                {
+                    if (0 != number(row, option.Key))
+                        item.Options[option.Value] = number(row, option.Key);
+                }
+                item.BindBag = row.ContainsKey("Bind.Bag") && "true" == row["Bind.Bag"];
+                item.KarmaScissorsMax = number(row, "KarmaScissorsCount.MaxCount");
                 RowTree[item.Index] = item;
             }
         }
@@ -628,7 +649,14 @@ namespace GameServer.Parts
                 item.Kind = Item.EKind.Pet;
                 item.PetLevel = (ushort)RowTree[index].PetLevel;
             }
+            foreach (KeyValuePair<short, int> option in RowTree[index].Options)
+            {
+                item.Options.Add(option.Key, option.Value);
+            }
+            item.Bind = RowTree[index].BindBag ? 1 : 0;
+            item.KarmaScissors = RowTree[index].KarmaScissorsMax;
             Potential.Give(item);
+            MasterPiece.Give(item);
             return item;
         }
 
@@ -680,6 +708,7 @@ namespace GameServer.Parts
                 SetGoldLeaf,
                 Period,
                 InsertIntoJewelDeck,
+                RemoveFromJewelDeck,
             }
 
             private Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.SN_Transaction);
@@ -729,9 +758,9 @@ namespace GameServer.Parts
                 writer.Write(total);
             }
 
-            public void InsertIntoBag()
+            public void InsertIntoBag(Item item = null)
             {
-                step(EType.InsertIntoBag).Write(0);
+                step(EType.InsertIntoBag).Write(null == item ? 0 : item.Bind);
                 writer.Write(ownerNo);
             }
 
@@ -823,6 +852,12 @@ namespace GameServer.Parts
                 writer.Write(slot);
             }
 
+            public void RemoveFromJewelDeck(byte page, byte slot)
+            {
+                step(EType.RemoveFromJewelDeck).Write(page);
+                writer.Write(slot);
+            }
+
             public void Send(Session session)
             {
                 if (false == Empty)
@@ -894,7 +929,7 @@ namespace GameServer.Parts
                 count -= item.Count;
                 transaction.Create(item);
                 character.Bag.Add(item);
-                transaction.InsertIntoBag();
+                transaction.InsertIntoBag(item);
             }
         }
 
