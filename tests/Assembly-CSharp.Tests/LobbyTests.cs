@@ -24,7 +24,8 @@ namespace AssemblyCSharp.Tests
         private const string Create = "CharacterCreate2(Clone)/Human/";
 
         // A new guest account in the lobby: with no character yet the race choice opens; its
-        // create button leads to the customize dialog and its confirm to the nickname dialog.
+        // create button leads to the customize dialog (the cloth row's next choice picked) and its
+        // confirm to the nickname dialog.
         private static void ToTheNickname()
         {
             Play.Start(true);
@@ -41,6 +42,7 @@ namespace AssemblyCSharp.Tests
 
             Play.Tap("RaceSelect(Clone)/CreateButton");
             Play.Until(() => null != GameObject.Find(Create + "CustomizeDialog/ConfirmButton"), "the customize dialog");
+            Play.Tap(Create + "CustomizeDialog/Next4");
             Play.Tap(Create + "CustomizeDialog/ConfirmButton");
             Play.Until(() => null != GameObject.Find(Create + "NickNameDialog/ConfirmButton"), "the nickname dialog");
         }
@@ -50,8 +52,8 @@ namespace AssemblyCSharp.Tests
             return Array.Exists(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.text == text);
         }
 
-        // The player types a nickname and confirms: the server stand-in creates the character,
-        // and the lobby lists and selects it.
+        // The player types a nickname and confirms: the server stand-in creates the character in
+        // the chosen cloth's suite, and the lobby lists and selects it.
         [Fact]
         public void ANewCharacterIsCreatedAndListed()
         {
@@ -71,6 +73,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("Hero1", lobby.CharacterSelect.Control.NickNameText.Label.text);
                 Assert.False(lobby.CharacterCreate2.Control.gameObject.activeInHierarchy);
                 Assert.Contains(Play.ServerLines, line => line.Contains("QA_CreateCharacter: Hero1"));
+                Assert.Contains(Play.ServerLines, line => line.Contains("wearing cloth 29201: 29211"));
             }
             finally
             {

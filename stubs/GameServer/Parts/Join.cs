@@ -2,6 +2,7 @@
 // a ticket of the login server, the character list and its changes, and the way into the field;
 // each answer in the order that Away.GameJoining, QA_ReturnLobby.Joining and the NJoin handlers read.
 using System;
+using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Join;
 using Lobby = Logic.NConfig.NLogic.TLobby;
@@ -227,7 +228,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_CreateCharacter, World.ErrorExistNickName, character.Name + " is taken");
             }
-            foreach (ushort index in new ushort[] { cloth, top, bottom, shoes })
+            foreach (ushort index in new ushort[] { suite(cloth), suite(top), suite(bottom), shoes })
             {
                 if (0 != index)
                 {
@@ -256,7 +257,24 @@ namespace GameServer.Parts
             writer.Write(character.CreateTime);
             writer.Write(character.No);
             session.Send(writer);
-            return string.Format("{0} (no {1}, job {2}) in slot {3} of {4}", character.Name, character.No, character.Job, session.Account.CharacterList.Count, session.Account.SlotCount);
+            return string.Format("{0} (no {1}, job {2}) in slot {3} of {4}, wearing cloth {5}: {6}", character.Name, character.No, character.Job, session.Account.CharacterList.Count, session.Account.SlotCount, cloth, string.Join(" ", character.Suit.ConvertAll(item => item.Index)));
+        }
+
+        /// <summary>
+        /// The item of the Cloth sheet's row of that index (the create request's cloth, top or
+        /// bottom), or none.
+        /// </summary>
+        private static ushort suite(ushort cloth)
+        {
+            Dictionary<string, string> row = Sheet.Read("Cloth").Find(each => each["Index"] == cloth.ToString());
+            foreach (Items.Row item in Items.RowTree.Values)
+            {
+                if (null != row && item.Code == row["Suite[0].Item"])
+                {
+                    return item.Index;
+                }
+            }
+            return 0;
         }
 
         /// <summary>
