@@ -23,7 +23,7 @@ namespace AssemblyCSharp.Tests
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 Assert.True(Play.ServerSaid("Hero1 attends day 1: item 23112 x2"));
                 var orangePotion = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23112);
-                Assert.Equal(2 + 2, Logic.Static.Entity.User.Bag.SortTree[orangePotion].StackCount);
+                Play.Until(() => 2 + 2 == Logic.Static.Entity.User.Bag.SortTree[orangePotion].StackCount, "the day's orange potions in the bag");
 
                 Play.Tap("MenuButton");
                 Play.Tap("Event/Button");

@@ -67,6 +67,11 @@ namespace GameServer.Parts
         private Server server;
         private Dictionary<string, Attendance> attendanceTree = new Dictionary<string, Attendance>();
         /// <summary>
+        /// The sessions that joined the field and whose client has not yet opened its world
+        /// (CN_Sync), before which the client's field takes no item transaction.
+        /// </summary>
+        private HashSet<Session> joiningSet = new HashSet<Session>();
+        /// <summary>
         /// The level reward rows by index: level and gold leaf; the rewards each account has taken,
         /// and each character's gold leaf.
         /// </summary>
@@ -83,7 +88,8 @@ namespace GameServer.Parts
             this.server = server;
             server.Game(Code.QA_Coupon, QA_Coupon);
             server.Game(Code.QA_ReadAttendanceDayAfterDay, QA_ReadAttendanceDayAfterDay);
-            server.OnJoinField(attend);
+            server.OnJoinField(session => joiningSet.Add(session));
+            server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && joiningSet.Remove(session) ? attend(session) : null);
             foreach (Dictionary<string, string> row in Sheet.Read("LevelReward"))
             {
                 levelRewardTree[int.Parse(row["Index"])] = new int[] { int.Parse(row["Level"]), int.Parse(row["GoldLeaf"]) };
@@ -190,10 +196,11 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// On the first field entry of a day, the next day of the table is taken (its reward into
-        /// the bag when it fits); then the days taken, with a notice when one was taken now.
+        /// On the first field entry of a day, once the client has opened the field's world, the
+        /// next day of the table is taken (its reward into the bag when it fits); then the days
+        /// taken, with a notice when one was taken now.
         /// </summary>
-        private void attend(Session session)
+        private string attend(Session session)
         {
             Character character = session.Character;
             Attendance attendance;
@@ -253,7 +260,7 @@ namespace GameServer.Parts
                 writer.Write(DateTime.Now.Date.AddDays(1));
             }
             session.Send(writer);
-            Console.WriteLine(string.Format("{0} {1} Attendance: {2}", session.Kind, session.Peer, note));
+            return "Attendance: " + note;
         }
 
         /// <summary>
