@@ -65,6 +65,8 @@ namespace GameServer.Parts
         private readonly HashSet<long> dead = new HashSet<long>();
         // The damage each character has dealt (the expedition's ranking counts it).
         public readonly Dictionary<long, long> DamageTree = new Dictionary<long, long>();
+        // The monsters each character has slain (the quest dungeon's kill count counts them).
+        public readonly Dictionary<long, int> KillTree = new Dictionary<long, int>();
         private readonly Dictionary<ushort, int> levelTree = new Dictionary<ushort, int>();
         private readonly Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
         private readonly Dictionary<string, ushort> worldTree = new Dictionary<string, ushort>();
@@ -499,6 +501,7 @@ namespace GameServer.Parts
             leave.Write(monster.Handle);
             send(monster, leave);
             things.Remove(monster);
+            KillTree[killer.No] = (KillTree.TryGetValue(killer.No, out int kills) ? kills : 0) + 1;
             if (0 < regenTree[monster.Dummy])
             {
                 monster.RegenTime = DateTime.Now.AddMilliseconds(regenTree[monster.Dummy]);

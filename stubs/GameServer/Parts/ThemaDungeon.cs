@@ -1,7 +1,10 @@
 // Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
 // the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
 // (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen) and its private wait
-// room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition); the daily dungeon's and the mulung dojo's opening with the character's
+// room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition), its start
+// (QA_QuestDungeonStart) into the dungeon's world (the World row of its QuestDungeon row's code) for a
+// run of QuestRunSeconds, its state there (SN_DungeonSerialize), the kill count of the run
+// (SN_KillNotify, after each attack that slays one of the world's Arrange monsters) and the return; the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
 // (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
 // return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
@@ -12,6 +15,7 @@ using System.Globalization;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.ThemaDungeon;
 using RankingCode = Logic.NProtocol.NCode.Game.Ranking;
+using SkillCode = Logic.NProtocol.NCode.Game.Skill;
 using UserCode = Logic.NProtocol.NCode.Game.User;
 using WorldCode = Logic.NProtocol.NCode.Game.World;
 
@@ -28,6 +32,8 @@ namespace GameServer.Parts
         public const int DojoTicketType = 5;
         public const int TicketsADay = 1;
         public const int DailyRunSeconds = 600;
+        // How long a quest dungeon's run lasts (its sheet holds no time limit either).
+        public const int QuestRunSeconds = 600;
 
         /// <summary>
         /// A dungeon of the ThemaDungeon sheet with the row of its type's sheet: its world (the
@@ -54,6 +60,10 @@ namespace GameServer.Parts
             public string Type;
             public DateTime StartTime;
             public DateTime EndTime;
+            // A quest dungeon's run started from its wait room, and its killer's kills before it.
+            public bool Run;
+            public int Kills;
+            public int Shown;
         }
 
         private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
@@ -119,6 +129,16 @@ namespace GameServer.Parts
             server.Game(Code.CN_DungeonSerialize, CN_DungeonSerialize);
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
             server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
+            server.Game(Code.QA_QuestDungeonStart, QA_QuestDungeonStart);
+            server.OnAfter(After);
+            foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
+            {
+                ushort world;
+                if (worlds.TryGetValue(row["World"], out world))
+                {
+                    arranged[world] = (arranged.TryGetValue(world, out int count) ? count : 0) + 1;
+                }
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
@@ -133,6 +153,8 @@ namespace GameServer.Parts
                 if ("QuestDungeon" == row["DungeonType"] && questModes.ContainsKey(row["QuestDungeon"]))
                 {
                     questDungeons[int.Parse(row["Index"])] = questModes[row["QuestDungeon"]];
+                    worlds.TryGetValue(row["QuestDungeon"], out ushort world);
+                    questWorlds[int.Parse(row["Index"])] = world;
                 }
             }
         }
@@ -140,6 +162,67 @@ namespace GameServer.Parts
         // The quest dungeons of the ThemaDungeon sheet: each mode's entry level (QuestDungeon sheet).
         private readonly Dictionary<string, List<int>> questModes = new Dictionary<string, List<int>>();
         private readonly Dictionary<int, List<int>> questDungeons = new Dictionary<int, List<int>>();
+        // Each quest dungeon's world, and the monsters the Arrange sheet stands in each world.
+        private readonly Dictionary<int, ushort> questWorlds = new Dictionary<int, ushort>();
+        private readonly Dictionary<ushort, int> arranged = new Dictionary<ushort, int>();
+
+        /// <summary>
+        /// The master of a quest dungeon's wait room starts the run: the character leaves its place
+        /// for the dungeon's world until the run's time is over.
+        /// </summary>
+        private string QA_QuestDungeonStart(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back) || "QuestDungeon" != back.Type || back.Run)
+            {
+                return session.Refuse(Code.QA_QuestDungeonStart, World.ErrorUnknown, "not in a quest dungeon's wait room");
+            }
+            ushort world = questWorlds[back.Dungeon];
+            if (0 == world)
+            {
+                return session.Refuse(Code.QA_QuestDungeonStart, World.ErrorUnknown, string.Format("quest dungeon {0} has no world", back.Dungeon));
+            }
+            back.Run = true;
+            back.Kills = Kills(character);
+            back.StartTime = DateTime.Now;
+            back.EndTime = back.StartTime.AddSeconds(QuestRunSeconds);
+            session.Send(Session.Ack(Code.QA_QuestDungeonStart));
+            Warp(session, world, 1, 100, true);
+            return string.Format("{0} starts quest dungeon {1} mode {2} (world {3}) for {4} s", character.Name, back.Dungeon, back.Mode, world, QuestRunSeconds);
+        }
+
+        private int Kills(Character character)
+        {
+            return server.Part<Combat>().KillTree.TryGetValue(character.No, out int kills) ? kills : 0;
+        }
+
+        /// <summary>
+        /// After an attack of a character on a quest dungeon's run that slew a monster, its kill
+        /// count of the run out of the world's monsters.
+        /// </summary>
+        private string After(Session session, uint code)
+        {
+            Character character = session.Character;
+            Return run;
+            if (SkillCode.CN_UseBase != code || null == character || !returnTree.TryGetValue(character.No, out run) || !run.Run)
+            {
+                return null;
+            }
+            int kills = Kills(character) - run.Kills;
+            int max;
+            arranged.TryGetValue(questWorlds[run.Dungeon], out max);
+            if (kills == run.Shown)
+            {
+                return null;
+            }
+            run.Shown = kills;
+            Writer writer = new Writer(Code.SN_KillNotify);
+            writer.Write(kills);
+            writer.Write(max);
+            session.Send(writer);
+            return string.Format("{0} has slain {1} / {2} in quest dungeon {3}", character.Name, kills, max, run.Dungeon);
+        }
 
         /// <summary>
         /// A private wait room of a quest dungeon's mode that the character's level enters; the
@@ -363,7 +446,7 @@ namespace GameServer.Parts
                     RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
             }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
-            if ("QuestDungeon" == back.Type)
+            if ("QuestDungeon" == back.Type && !back.Run)
             {
                 // A quest dungeon's wait room is left where the character stands.
                 return string.Format("{0} leaves the wait room of quest dungeon {1}", character.Name, back.Dungeon);
@@ -388,6 +471,19 @@ namespace GameServer.Parts
             writer.Write(run.Dungeon);
             writer.Write(run.Mode);
             writer.Write(false);
+            if ("QuestDungeon" == run.Type)
+            {
+                int max;
+                arranged.TryGetValue(questWorlds[run.Dungeon], out max);
+                writer.Write(true);           // the run's end, its kills, the dungeon's panel and not the main one
+                writer.Write(run.EndTime);
+                writer.Write(run.Shown);
+                writer.Write(max);
+                writer.Write(true);
+                writer.Write(false);
+                session.Send(writer);
+                return string.Format("{0} is in quest dungeon {1} mode {2} until {3:HH:mm:ss}, {4} / {5} slain", character.Name, run.Dungeon, run.Mode, run.EndTime, run.Shown, max);
+            }
             if ("DailyDungeon" == run.Type)
             {
                 writer.Write(true);           // the run's timer

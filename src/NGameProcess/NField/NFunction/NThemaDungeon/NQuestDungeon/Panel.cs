@@ -20,7 +20,7 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NQuestDungeon
             if (null != field.QuestDungeonPanel)
                 return;
 
-            var panel = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NThemaDungeon.NQuestDungeon.Panel>.Load(LoadComplete);
+            var panel = NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NThemaDungeon.NQuestDungeon.Panel>.Load("QuestDungeonPanel", LoadComplete);
             field.QuestDungeonPanel = panel;
             panel.Flyweight = flyweight;
             panel.ModeIndex = modeIndex;
