@@ -1305,6 +1305,7 @@ namespace NGameObject.NObject
             this.dutyRing = new NGameObject.NObject.NField.DutyRing();
 
 			this.quizDungeon = new NGameObject.NObject.NField.QuizDungeon();
+			this.quizDungeon.Initialize();
 
 			// The main interface, chat, system message and menu are loaded through the shared UI
 			// loader. Each one is matched by an Unload call in OnRelease.

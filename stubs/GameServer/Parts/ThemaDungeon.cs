@@ -17,7 +17,7 @@ using WorldCode = Logic.NProtocol.NCode.Game.World;
 
 namespace GameServer.Parts
 {
-    public class ThemaDungeon : IPart
+    public partial class ThemaDungeon : IPart
     {
         /// <summary>
         /// The tickets a character gets each day for a kind of dungeon (Ticket.Type: 4 the daily
@@ -119,6 +119,7 @@ namespace GameServer.Parts
             server.Game(Code.CN_DungeonSerialize, CN_DungeonSerialize);
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
             server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
+            RegisterQuiz(server, worlds);
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
@@ -356,6 +357,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ReturnPosition, World.ErrorUnknown, "not in a dungeon");
             }
             returnTree.Remove(character.No);
+            quizTree.Remove(character.No);
             if ("MulungDojo" == back.Type)
             {
                 // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
@@ -388,6 +390,10 @@ namespace GameServer.Parts
             writer.Write(run.Dungeon);
             writer.Write(run.Mode);
             writer.Write(false);
+            if ("QuizDungeon" == run.Type)
+            {
+                return SerializeQuiz(session, writer, run);
+            }
             if ("DailyDungeon" == run.Type)
             {
                 writer.Write(true);           // the run's timer

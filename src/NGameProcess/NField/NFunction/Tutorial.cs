@@ -74,6 +74,22 @@ namespace NGameProcess.NField.NFunction
 		}
 
 		/// <summary>
+		/// The prologue at the field's start: the steps whose quests, worlds and NPCs the tables hold
+		/// are run in order by the updater; with none of them left the tutorial is finished.
+		/// </summary>
+		public static void Open()
+		{
+			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+			NTutorial.Static.Instance.Setup();
+			field.TutorialManager.Open();
+			foreach (NTutorial.State state in NTutorial.Static.Instance.Container)
+			{
+				if (state.Build())
+					field.TutorialManager.StateList.Add(state);
+			}
+		}
+
+		/// <summary>
 		/// The tutorial is over: no step runs any more and its arrows and effects are let go.
 		/// </summary>
 		public static void Close()

@@ -79,6 +79,8 @@ namespace NGameProcess.NField.NStatic
 			// The field's camera follows the player's own agent.
 			field.Camera.LookTarget = field.PC;
 			field.WarpLoader.Load(lastPosition.WorldFlyweight, lastPosition.TerrainIndex, lastPosition.TerrainOffset, lastPosition.Direction, false, true);
+			// 튜토리얼: the prologue's steps for this character, finished at once when none is left.
+			NFunction.Tutorial.Open();
 
 			// 백키: closes the topmost window, else opens the exit popup.
 			field.Window.Keyboard.Regist(KeyCode.Escape, new NHandler.NControl.BackKey());
