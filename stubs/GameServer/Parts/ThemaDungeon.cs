@@ -120,6 +120,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
             server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
             RegisterQuiz(server, worlds);
+            RegisterPyramid(server, worlds);
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
@@ -358,6 +359,7 @@ namespace GameServer.Parts
             }
             returnTree.Remove(character.No);
             quizTree.Remove(character.No);
+            pyramidTree.Remove(character.No);
             if ("MulungDojo" == back.Type)
             {
                 // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
@@ -365,10 +367,10 @@ namespace GameServer.Parts
                     RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
             }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
-            if ("QuestDungeon" == back.Type)
+            if ("QuestDungeon" == back.Type || ("NetPyramid" == back.Type && pyramidWorld != character.World))
             {
-                // A quest dungeon's wait room is left where the character stands.
-                return string.Format("{0} leaves the wait room of quest dungeon {1}", character.Name, back.Dungeon);
+                // A quest dungeon's or net pyramid's wait room is left where the character stands.
+                return string.Format("{0} leaves the wait room of {1} {2}", character.Name, "QuestDungeon" == back.Type ? "quest dungeon" : "net pyramid", back.Dungeon);
             }
             Warp(session, back.World, back.Terrain, back.X, back.Direction);
             return string.Format("{0} returns to world {1} at {2}", character.Name, back.World, back.X);
@@ -390,6 +392,10 @@ namespace GameServer.Parts
             writer.Write(run.Dungeon);
             writer.Write(run.Mode);
             writer.Write(false);
+            if ("NetPyramid" == run.Type)
+            {
+                return SerializePyramid(session, writer, run);
+            }
             if ("QuizDungeon" == run.Type)
             {
                 return SerializeQuiz(session, writer, run);
