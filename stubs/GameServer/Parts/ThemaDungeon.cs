@@ -21,7 +21,7 @@ using WorldCode = Logic.NProtocol.NCode.Game.World;
 
 namespace GameServer.Parts
 {
-    public class ThemaDungeon : IPart
+    public partial class ThemaDungeon : IPart
     {
         /// <summary>
         /// The tickets a character gets each day for a kind of dungeon (Ticket.Type: 4 the daily
@@ -139,6 +139,8 @@ namespace GameServer.Parts
                     arranged[world] = (arranged.TryGetValue(world, out int count) ? count : 0) + 1;
                 }
             }
+            RegisterQuiz(server, worlds);
+            RegisterPyramid(server, worlds);
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
@@ -439,6 +441,8 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ReturnPosition, World.ErrorUnknown, "not in a dungeon");
             }
             returnTree.Remove(character.No);
+            quizTree.Remove(character.No);
+            pyramidTree.Remove(character.No);
             if ("MulungDojo" == back.Type)
             {
                 // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
@@ -446,10 +450,10 @@ namespace GameServer.Parts
                     RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
             }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
-            if ("QuestDungeon" == back.Type && !back.Run)
+            if (("QuestDungeon" == back.Type && !back.Run) || ("NetPyramid" == back.Type && pyramidWorld != character.World))
             {
-                // A quest dungeon's wait room is left where the character stands.
-                return string.Format("{0} leaves the wait room of quest dungeon {1}", character.Name, back.Dungeon);
+                // A quest dungeon's or net pyramid's wait room is left where the character stands.
+                return string.Format("{0} leaves the wait room of {1} {2}", character.Name, "QuestDungeon" == back.Type ? "quest dungeon" : "net pyramid", back.Dungeon);
             }
             Warp(session, back.World, back.Terrain, back.X, back.Direction);
             return string.Format("{0} returns to world {1} at {2}", character.Name, back.World, back.X);
@@ -483,6 +487,14 @@ namespace GameServer.Parts
                 writer.Write(false);
                 session.Send(writer);
                 return string.Format("{0} is in quest dungeon {1} mode {2} until {3:HH:mm:ss}, {4} / {5} slain", character.Name, run.Dungeon, run.Mode, run.EndTime, run.Shown, max);
+            }
+            if ("NetPyramid" == run.Type)
+            {
+                return SerializePyramid(session, writer, run);
+            }
+            if ("QuizDungeon" == run.Type)
+            {
+                return SerializeQuiz(session, writer, run);
             }
             if ("DailyDungeon" == run.Type)
             {
