@@ -35,6 +35,14 @@ namespace NGameProcess.NField.NFunction
 				AddRopeTrigger<ClientLogic.NAction.VerticalUpTrigger>(fieldAgent, "VerticalUp");
 				AddRopeTrigger<ClientLogic.NAction.VerticalDownTrigger>(fieldAgent, "VerticalDown");
 			}
+			// The select box over its body, named after the character: the player's own tap shows
+			// its buffs (SelectSelf), another user's asks for that one's profile (SelectUser).
+			UnityEngine.GameObject box = new UnityEngine.GameObject(agent.Property.Player.CharName);
+			box.transform.parent = fieldAgent.Resource.transform;
+			box.AddComponent<UnityEngine.BoxCollider>().size = new UnityEngine.Vector3(40.0f, 80.0f, 0.0f);
+			UIBase.NComponent.CUIButton button = box.AddComponent<UIBase.NComponent.CUIButton>();
+			button.Handler = Logic.Static.Entity.User == agent ? (NBase.NObject.IHandler)new NHandler.NControl.SelectSelf() : new NHandler.NControl.SelectUser();
+			button.SetReturnKey(fieldAgent);
 			return fieldAgent;
 		}
 
