@@ -307,17 +307,24 @@ namespace GameServer.Parts
         /// </summary>
         private int broadcast(Session session, Action<Writer> jump)
         {
-            List<Session> neighbours = Neighbours(server, session);
-            foreach (Session other in neighbours)
+            Action<Session, uint> send = (to, handle) =>
             {
                 Writer writer = new Writer(null != jump ? WorldCode.SN_ActionBaseJump : WorldCode.SN_ActionBase);
-                writer.Write(session.Character.Handle);
+                writer.Write(handle);
                 writeBase(writer, session.Character);
                 if (null != jump)
                 {
                     jump(writer);
                 }
-                other.Send(writer);
+                to.Send(writer);
+            };
+            List<Session> neighbours = Neighbours(server, session);
+            neighbours.ForEach(other => send(other, session.Character.Handle));
+            // Its called pet takes the same action with it, on its client.
+            uint pet = server.Part<Pet>().Called(session.Character);
+            if (0 != pet)
+            {
+                send(session, pet);
             }
             return neighbours.Count;
         }

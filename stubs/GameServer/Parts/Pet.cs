@@ -1,11 +1,12 @@
 // Stands in for the game server's pet part (the pet packets of Logic.NProtocol.NState.NRun.NItem):
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
-// follows its master's moves and stands.
+// follows its master's moves and stands, jumps, ropes and warps.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
+using WorldCode = Logic.NProtocol.NCode.Game.World;
 
 namespace GameServer.Parts
 {
@@ -29,9 +30,9 @@ namespace GameServer.Parts
         private Dictionary<string, ushort> dummyTree = new Dictionary<string, ushort>();
 
         /// <summary>
-        /// Each character's called pet: its agent's handle.
+        /// Each character's called pet: its slot and its agent's handle.
         /// </summary>
-        private Dictionary<long, uint> calledTree = new Dictionary<long, uint>();
+        private Dictionary<long, KeyValuePair<byte, uint>> calledTree = new Dictionary<long, KeyValuePair<byte, uint>>();
 
         public void Register(Server server)
         {
@@ -48,41 +49,64 @@ namespace GameServer.Parts
             server.Game(Code.CQ_CallPet, CQ_CallPet);
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
             server.OnAfter(follow);
+            // A character joins the field with no pet called.
+            server.OnJoinField(session => calledTree.Remove(session.Character.No));
         }
 
         /// <summary>
-        /// After its master's move or stand (NWorld.CN_Move, CN_Stand) the called pet takes the same
-        /// base where its master is (NWorld.SN_ActionBase, read by Action.DeserializeBase: terrain,
-        /// MoveDirection or Stand, then its data).
+        /// What a called pet does as its master moves: the world part shows it its master's action
+        /// (NWorld.SN_ActionBase or SN_ActionBaseJump, on the ground, in a jump or on a rope).
+        /// </summary>
+        private static readonly Dictionary<uint, string> followTree = new Dictionary<uint, string>
+        {
+            { WorldCode.CN_Move, "follows it" }, { WorldCode.CN_Stand, "stands by it" },
+            { WorldCode.CN_JumpInLand, "jumps with it" }, { WorldCode.CN_JumpInLandWithMove, "jumps with it" },
+            { WorldCode.CN_DownJump, "jumps down with it" }, { WorldCode.CN_Fall, "falls with it" },
+            { WorldCode.CN_FallWithMove, "falls with it" }, { WorldCode.CN_Land, "lands with it" },
+            { WorldCode.CN_Rope, "takes the rope with it" }, { WorldCode.CN_VerticalMove, "climbs with it" },
+            { WorldCode.CN_VerticalStand, "holds the rope with it" },
+        };
+
+        /// <summary>
+        /// The handle of the character's called pet, 0 for none.
+        /// </summary>
+        public uint Called(Character character)
+        {
+            KeyValuePair<byte, uint> called;
+            return calledTree.TryGetValue(character.No, out called) ? called.Value : 0;
+        }
+
+        /// <summary>
+        /// After its master's move the called pet has taken the same action; after its master's
+        /// world change (NWorld.CN_Sync) it leaves the world left (NWorld.SN_Leave), enters the new
+        /// one beside it and is its slot's again (SN_CallPet).
         /// </summary>
         private string follow(Session session, uint code)
         {
             Character character = session.Character;
-            uint handle;
-            if ((Logic.NProtocol.NCode.Game.World.CN_Move != code && Logic.NProtocol.NCode.Game.World.CN_Stand != code)
-                || null == character || false == calledTree.TryGetValue(character.No, out handle))
+            KeyValuePair<byte, uint> called;
+            string what;
+            if (null == character || false == calledTree.TryGetValue(character.No, out called))
             {
                 return null;
             }
-            Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_ActionBase);
-            writer.Write(handle);
-            writer.Write(character.Terrain);
-            writer.Write((byte)(character.Moving ? 2 : 1));
-            writer.Write(character.PositionTick);
-            writer.Write(character.PositionX);
-            if (character.Moving)
+            if (WorldCode.CN_Sync == code)
             {
-                writer.Write(server.World.Speed);
-                writer.Write(character.DirectionX);
+                Writer leave = new Writer(WorldCode.SN_Leave);
+                leave.Write(called.Value);
+                session.Send(leave);
+                enter(session, called.Value, called.Key);
+                Writer writer = Session.Ack(Code.SN_CallPet);
+                writer.Write(called.Key);
+                writer.Write(called.Value);
+                session.Send(writer);
+                return string.Format("{0}'s pet {1} comes along into world {2} at {3}", character.Name, called.Value, character.World, character.PositionX);
             }
-            writer.Write(character.DirectionX);
-            if (false == character.Moving)
+            if (false == followTree.TryGetValue(code, out what))
             {
-                writer.Write((ushort)0);      // motion, overwrite
-                writer.Write(false);
+                return null;
             }
-            session.Send(writer);
-            return string.Format("{0}'s pet {1} {2} at {3}", character.Name, handle, character.Moving ? "follows it" : "stands by it", character.PositionX);
+            return string.Format("{0}'s pet {1} {2} at {3}", character.Name, called.Value, what, character.PositionX);
         }
 
         private SortedDictionary<byte, Item> deck(Character character)
@@ -127,26 +151,17 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// Calls a deck pet: it enters the character's world beside it as a pet agent
+        /// The deck pet of the slot enters its master's world beside it as a pet agent
         /// (NWorld.SN_EnterShape type 4: its dummy, master and slot, no pet equipment; no buffs;
-        /// standing where its master stands), then the answer names the slot and the agent.
+        /// standing where its master stands).
         /// </summary>
-        private string CQ_CallPet(Session session, Reader reader)
+        private void enter(Session session, uint handle, byte offset)
         {
-            byte offset;
-            reader.Read(out offset);
             Character character = session.Character;
-            Item item;
-            if (false == deck(character).TryGetValue(offset, out item))
-            {
-                return session.Refuse(Code.SA_CallPet, World.ErrorUnknown, "no pet in pet slot " + offset);
-            }
-            uint handle = server.World.NewHandle();
-            calledTree[character.No] = handle;
             Writer shape = new Writer(Logic.NProtocol.NCode.Game.World.SN_EnterShape);
             shape.Write(handle);
             shape.Write((byte)4);
-            shape.Write(dummyTree[Items.RowTree[item.Index].PetDummy]);
+            shape.Write(dummyTree[Items.RowTree[deck(character)[offset].Index].PetDummy]);
             shape.Write(character.Handle);
             shape.Write(offset);
             shape.Write((ushort)0);
@@ -167,6 +182,25 @@ namespace GameServer.Parts
             action.Write(0L);                 // health, mana
             action.Write(0);
             session.Send(action);
+        }
+
+        /// <summary>
+        /// Calls a deck pet: it enters the character's world beside it, then the answer names the
+        /// slot and the agent.
+        /// </summary>
+        private string CQ_CallPet(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            Item item;
+            if (false == deck(character).TryGetValue(offset, out item))
+            {
+                return session.Refuse(Code.SA_CallPet, World.ErrorUnknown, "no pet in pet slot " + offset);
+            }
+            uint handle = server.World.NewHandle();
+            calledTree[character.No] = new KeyValuePair<byte, uint>(offset, handle);
+            enter(session, handle, offset);
             Writer writer = Session.Ack(Code.SA_CallPet);
             writer.Write(offset);
             writer.Write(handle);
