@@ -1,6 +1,6 @@
 // Stands in for the Unity player: creates what the start scene holds, the UI root "UIMain" with
-// its UIBase.UIMain component and the root GameObject with the game's start component
-// (NHandler.Main), both found by name as a scene names its scripts, then runs frames at the pace
+// its UIBase.UIMain component, the input blocker and the root GameObject with the game's start component
+// (NHandler.Main), each found by name as a scene names its scripts, then runs frames at the pace
 // that Time advances by, until the given count is reached or the game quits. The user's actions come
 // on standard input, one a line, and are handed to the game as the device's touch screen and keyboard
 // would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C;
@@ -36,6 +36,18 @@ namespace Player
             Type uiMain = Type.GetType("UIBase.UIMain, Assembly-CSharp");
             if (uiMain != null)
                 new GameObject("UIMain").AddComponent(uiMain);
+
+            // The scene's input blocker (UIBase.InputBlocker, which wakes as InputBlocker.Instance)
+            // with its background panel, hidden until a window asks for it.
+            Type inputBlocker = Type.GetType("UIBase.InputBlocker, Assembly-CSharp");
+            if (inputBlocker != null)
+            {
+                GameObject blocker = new GameObject("InputBlocker");
+                GameObject panel = new GameObject("Panel");
+                panel.transform.parent = blocker.transform;
+                panel.SetActive(false);
+                inputBlocker.GetField("Panel").SetValue(blocker.AddComponent(inputBlocker), panel.AddComponent<UIPanel>());
+            }
 
             GameObject root = new GameObject("Main");
             root.AddComponent(main);

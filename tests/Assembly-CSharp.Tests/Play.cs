@@ -35,6 +35,10 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Printed("Http server listens"), "the server stand-in did not start");
             }
             new GameObject("UIMain").AddComponent<UIBase.UIMain>();
+            UIBase.InputBlocker blocker = new GameObject("InputBlocker").AddComponent<UIBase.InputBlocker>();
+            blocker.Panel = new GameObject("Panel").AddComponent<UIPanel>();
+            blocker.Panel.transform.parent = blocker.transform;
+            blocker.Panel.gameObject.SetActive(false);
             new GameObject("Main").AddComponent<NHandler.Main>();
         }
 
