@@ -65,5 +65,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A size the page's slider is dragged to (the player has no drag: the test ends the drag as
+        // the slider would) moves the camera, is kept by OK and shows on the camera; the setting
+        // tab's Share row saves its step where the camera keeps its size, and the camera takes that
+        // step as no size of its range and goes back to the screen's own size (half the 720-high
+        // screen), the row showing the step.
+        [Fact]
+        public void ShareStepBringsTheCameraBackToTheScreensSize()
+        {
+            Isolated.Run(typeof(CameraSizeTests), nameof(ShareStep));
+        }
+
+        private static void ShareStep()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                OpenPage();
+                var slider = Field().CameraSizeSetting.Control.GameCameraRevisionSetSlider;
+                slider.value = 0f;
+                Play.Wait(2);
+                Assert.Equal(180f, Field().Camera.GameCamera.orthographicSize);
+                slider.onDragFinished();
+                Play.Tap("camerasizesetting(Clone)/OKButton");
+                Play.Until(() => null == Field().CameraSizeSetting, "the page closed by OK");
+                Assert.Equal(180f, Field().Camera.GameCamera.orthographicSize);
+                Assert.Equal(180f, SavedSize());
+
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != Field().NewOption && null != Field().NewOption.Control, "the option window");
+                Play.Tap("SettingTab");
+                Play.Tap("Share/Step1");
+                Assert.Equal(1, Field().NewOption.Control.Setting_new.TabList[2].SelectIndex);
+                Assert.Equal(360f, Field().Camera.GameCamera.orthographicSize);
+                Assert.Equal(360f, SavedSize());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
