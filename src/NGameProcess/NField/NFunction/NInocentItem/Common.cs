@@ -54,6 +54,7 @@ namespace NGameProcess.NField.NFunction.NInocentItem {
         static public void SetPopup_SelectItem() {
             NGameObject.NObject.Field featureObject = NGameObject.NObject.Static.Instance.Field;
             featureObject.InocentItemPopup.Control.PopupEnable(NGameObject.NControl.InocentItemPopup.Type.SelectItem);
+            featureObject.InocentItemPopup.Control.InocentItemSelectItem.SetPopup();
         }
 
         /// <summary>
