@@ -13,7 +13,7 @@ namespace AssemblyCSharp.Tests
 
         // An innocence scroll used from the bag lists the equipment; the vehicle, with no options of
         // its own, is refused and the list comes back; the iron sword chosen and confirmed has its
-        // attack reset to its row's raised by the scroll's 10 to 30 percent, for one of the scrolls.
+        // attack (the confirm shows its 25) reset to its row's raised by the scroll's 10 to 30 percent, for one of the scrolls.
         [Fact]
         public void AScrollResetsTheChosenEquipmentsOptionsAndRefusesOneWithout()
         {
@@ -67,6 +67,7 @@ namespace AssemblyCSharp.Tests
                 Logic.NFeature.Item sword = BagItem(23102);
                 TapRow(popup, "Iron Sword");
                 Assert.Same(sword, field.InocentItemPopup.targetItem);
+                Assert.Equal("Attack 25", popup.InocentItemConfirm.Option1.Label.text);
                 Play.Tap("inocentitempopup(Clone)/InocentItemConfirm/BtnConfirm");
                 Play.Until(() => popup.InocentItemResult.gameObject.activeSelf, "the result");
                 Assert.InRange(sword.Equip.DynamicOptionTree[27400], 27, 32);
