@@ -8,8 +8,7 @@ namespace NGameProcess.NField.NFunction
 
     /// <summary>
     /// Gacha shop: the level group and gacha (equipment, armour, accessory; one or ten draws,
-    /// free draws by time or coupon) the player picks, and the popups around a draw. The logic
-    /// layer has no gacha request, so a confirmed draw is not sent.
+    /// free draws by time or coupon) the player picks, and the popups around a draw.
     /// </summary>
     public static class Gacha
     {
@@ -178,13 +177,15 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// Confirms the draw. The logic layer has no gacha request to send, so the confirm popup
-        /// only closes and nothing is bought.
+        /// Confirms the draw: asks the server for the picked gacha of the shop shown; its answer
+        /// closes the confirm popup.
         /// </summary>
         public static void Send()
         {
-            UnityEngine.Debug.LogWarning("Gacha: no gacha request in the logic layer; the draw is not sent.");
-            CloseConfirmPopup();
+            var control = Control();
+            if (null == control || null == control.currentGachaShopFly)
+                return;
+            Logic.NPerform.NGame.NItem.QA_Gacha.Send(control.currentGachaShopFly.Index.Value, control.selectedGachaIndex, control.isOnetime, control.isFree);
         }
 
         public static void CloseConfirmPopup()
