@@ -459,7 +459,8 @@ namespace NGameProcess.NField.NFunction.NChat
 		}
 
 		/// <summary>
-		/// The message typed so far is kept in the macro slot of the index.
+		/// The message typed so far is kept in the macro slot of the index; with none, the
+		/// keyboard opens for the slot's message.
 		/// </summary>
 		public static void SelectMacroIndex(int index)
 		{
@@ -471,6 +472,26 @@ namespace NGameProcess.NField.NFunction.NChat
 			string text = NGameObject.NObject.Static.Instance.Field.Chat.ChatValue;
 			if (false == string.IsNullOrEmpty(text))
 				control.SelectedMacroIndex.Message.SetText(text);
+			else
+				NGameProcess.NStatic.Keyboard.Open(CallbackMacroInput, control.SelectedMacroIndex.Message.Label.text, true);
+		}
+
+		/// <summary>
+		/// Keyboard callback of a macro slot: the text typed becomes its message, unless over the
+		/// message limit.
+		/// </summary>
+		private static void CallbackMacroInput(string text, bool isInputEnd)
+		{
+			NGameObject.NControl.Chat control = GetControl();
+			if (null == control || false == isInputEnd)
+				return;
+
+			if (control.MaxMessageLength < text.Length)
+			{
+				NUI.SystemMessage.Notify("Chat_MaxMessageLength_Over");
+				return;
+			}
+			control.SelectedMacroIndex.Message.SetText(text);
 		}
 
 		/// <summary>
