@@ -4,8 +4,8 @@ namespace AssemblyCSharp.Tests
 {
     public class RopeTests
     {
-        // Up held where no rope hangs takes none; at Field02's rope it takes the rope, climbs it
-        // and holds still once up is let go, and the server is told each step.
+        // Up held where no rope hangs takes none; at Field02's rope, after a jump's landing, it
+        // takes the rope, climbs it and holds still once up is let go, and the server is told each step.
         [Fact]
         public void ThePlayerTakesTheRopeAndClimbsIt()
         {
@@ -31,6 +31,8 @@ namespace AssemblyCSharp.Tests
                 {
                     Play.Tap("RightButton", 2);
                 }
+                Play.Tap("JumpButton");
+                Play.Until(() => Play.ServerSaid("CN_Land: Hero1 lands on terrain 1"), "the jump's landing");
                 Play.Tap("UpButton", 10);
                 Assert.False(Play.ServerSaid("CN_Rope"));
 

@@ -16,6 +16,8 @@ namespace NGameProcess.NField.NHandler.NControl
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			field.Toggle.Jump = true;
+			// The rope trigger that the landings hide shows again while up or jump is pressed.
+			field.PC.Resource.transform.FindChild("VerticalUp").gameObject.SetActive(true);
 
 			Common.ReleaseAuto();
 

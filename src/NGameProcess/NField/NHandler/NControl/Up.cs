@@ -19,6 +19,8 @@ namespace NGameProcess.NField.NHandler.NControl
 
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			field.Toggle.Up = true;
+			// The rope trigger that the landings hide shows again while up or jump is pressed.
+			field.PC.Resource.transform.FindChild("VerticalUp").gameObject.SetActive(true);
 			Logic.NPerform.NGame.NUser.CN_KeyDown.Send(Logic.NPerform.NGame.NUser.CN_KeyDown.EType.Up, true);
 
 			Common.ReleaseAuto();
