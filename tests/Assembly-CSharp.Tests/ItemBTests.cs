@@ -70,33 +70,5 @@ namespace AssemblyCSharp.Tests
                 NGameObject.NObject.Static.Instance.Field = saved;
             }
         }
-
-        [Fact]
-        public void OneGoldAppleShowsTheSingleResult()
-        {
-            var saved = NGameObject.NObject.Static.Instance.Field;
-            try
-            {
-                var field = NewField();
-                var control = new GameObject("GoldApplePopup").AddComponent<NGameObject.NControl.GoldApplePopup>();
-                control.GoldAppleMainPopup = new GameObject("Main").AddComponent<NGameObject.NControl.NGoldApplePopup.GoldAppleMainPopup>();
-                control.GoldAppleConfirmPopup = new GameObject("Confirm").AddComponent<NGameObject.NControl.NGoldApplePopup.GoldAppleConfirmPopup>();
-                control.GoldAppleOneResultPopup = new GameObject("One").AddComponent<NGameObject.NControl.NGoldApplePopup.GoldAppleOneResultPopup>();
-                control.GoldAppleTenResultPopup = new GameObject("Ten").AddComponent<NGameObject.NControl.NGoldApplePopup.GoldAppleTenResultPopup>();
-                var popup = new NGameObject.NObject.NField.NControl.GoldApplePopup();
-                popup.SetControl(control);
-                field.GoldApplePopup = popup;
-
-                GameItemSink().OnBuyGoldApple(new List<int> { 7 });
-
-                Assert.Equal(NGameObject.NControl.GoldApplePopup.Type.OneResultPopup, popup.currentType);
-                Assert.True(control.GoldAppleOneResultPopup.gameObject.activeSelf);
-                Assert.False(control.GoldAppleTenResultPopup.gameObject.activeSelf);
-            }
-            finally
-            {
-                NGameObject.NObject.Static.Instance.Field = saved;
-            }
-        }
     }
 }

@@ -21,6 +21,7 @@ namespace GameServer.Parts
             public ushort ItemIndex;
             public int StackCount;
             public int Price;
+            public int GoldAppleCoupons;
         }
 
         /// <summary>
@@ -31,6 +32,7 @@ namespace GameServer.Parts
             new Goods { Index = 23400, Group = "CristalGoods", ItemIndex = 23110, StackCount = 10, Price = 30 },
             new Goods { Index = 23401, Group = "CristalGoods", ItemIndex = 23111, StackCount = 10, Price = 40 },
             new Goods { Index = 23402, Group = "CristalGoods", ItemIndex = 23302, StackCount = 1, Price = 500 },
+            new Goods { Index = 29300, Group = "CristalGoods", ItemIndex = 29300, StackCount = 10, Price = 200, GoldAppleCoupons = 1 },
         };
 
         public const string Version = "1";
@@ -90,7 +92,7 @@ namespace GameServer.Parts
                 goods.Write(false);           // count limit
                 goods.Write(false);           // time limit
                 goods.Write(each.Price);      // the price paid now (no hot time discount)
-                goods.Write(0);               // gold apple coupons
+                goods.Write(each.GoldAppleCoupons); // gold apple coupons
                 goods.Write(0);               // package items
             }
             session.Send(goods);

@@ -1,3 +1,5 @@
+using UIBase.NComponent;
+
 namespace NGameObject.NControl.NGoldApplePopup
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace NGameObject.NControl.NGoldApplePopup
     /// </summary>
     public class GoldAppleConfirmPopup : UnityEngine.MonoBehaviour
     {
+        public CUIButton BtnClose;
+        public CUIButton BtnPurchase;
     }
 }

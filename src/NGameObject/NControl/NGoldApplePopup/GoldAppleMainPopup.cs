@@ -1,3 +1,5 @@
+using UIBase.NComponent;
+
 namespace NGameObject.NControl.NGoldApplePopup
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace NGameObject.NControl.NGoldApplePopup
     /// </summary>
     public class GoldAppleMainPopup : UnityEngine.MonoBehaviour
     {
+        public CUIButton BtnClose;
+        public CUIButton BtnRateInfo;
+        public CUIButton BtnConfirm;
     }
 }

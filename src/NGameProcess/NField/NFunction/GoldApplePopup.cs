@@ -26,6 +26,16 @@ namespace NGameProcess.NField.NFunction
 		private static void LoadComplete(NGameObject.NObject.NField.NControl.GoldApplePopup objectControl)
 		{
 			Swift.Infra.Trace.Assert(objectControl == NGameObject.NObject.Static.Instance.Field.GoldApplePopup);
+			NGameObject.NControl.GoldApplePopup control = objectControl.Control;
+			control.GoldAppleMainPopup.BtnClose.Handler = new NHandler.NControl.NGoldApple.Close();
+			control.GoldAppleMainPopup.BtnRateInfo.Handler = new NHandler.NControl.NGoldApple.RateInfo();
+			control.GoldAppleMainPopup.BtnConfirm.Handler = new NHandler.NControl.NGoldApple.Confirm();
+			control.GoldAppleConfirmPopup.BtnClose.Handler = new NHandler.NControl.NGoldApple.Close();
+			control.GoldAppleConfirmPopup.BtnPurchase.Handler = new NHandler.NControl.NGoldApple.Purchase();
+			control.GoldAppleOneResultPopup.BtnClose.Handler = new NHandler.NControl.NGoldApple.Close();
+			control.GoldAppleOneResultPopup.BtnRepurchase.Handler = new NHandler.NControl.NGoldApple.Repurchase();
+			control.GoldAppleTenResultPopup.BtnClose.Handler = new NHandler.NControl.NGoldApple.Close();
+			control.GoldAppleTenResultPopup.BtnRepurchase.Handler = new NHandler.NControl.NGoldApple.Repurchase();
 			Show(PopupType.MainPopup);
 			objectControl.Control.Enable(true);
 		}
@@ -35,6 +45,28 @@ namespace NGameProcess.NField.NFunction
 			NGameObject.NObject.NField.NControl.GoldApplePopup popup = NGameObject.NObject.Static.Instance.Field.GoldApplePopup;
 			popup.currentType = type;
 			popup.Control.PopupEnable(type);
+		}
+
+		/// <summary>
+		/// The result view of the drawn rows (GoldAppleItem indexes): one draw shows its item, more
+		/// the list of theirs, each with its count.
+		/// </summary>
+		public static void ShowResult(System.Collections.Generic.List<int> indexList)
+		{
+			NGameObject.NObject.NField.NControl.GoldApplePopup popup = NGameObject.NObject.Static.Instance.Field.GoldApplePopup;
+			var names = new System.Collections.Generic.List<string>();
+			foreach (int index in indexList)
+			{
+				var row = Logic.NTable.NFlyweight.NGoldApple.Item.Static.Instance.Container.SearchIndex(index);
+				var item = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode(row.ItemCode.Value);
+				var clientItem = item.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+				names.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(clientItem.Language) + " x" + row.ItemCount.Value);
+			}
+			Show((1 == indexList.Count) ? PopupType.OneResultPopup : PopupType.TenResultPopup);
+			if (PopupType.OneResultPopup == popup.currentType)
+				popup.Control.GoldAppleOneResultPopup.TextItem.SetText(names[0]);
+			else
+				popup.Control.GoldAppleTenResultPopup.TextItems.SetText(string.Join(", ", names));
 		}
 
 		public static void SetConfirmPopup()

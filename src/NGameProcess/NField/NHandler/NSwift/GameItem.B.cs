@@ -487,8 +487,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             if (null == popup || null == popup.Control)
                 return;
 
-            popup.currentType = (1 == indexList.Count) ? NGameObject.NControl.GoldApplePopup.Type.OneResultPopup : NGameObject.NControl.GoldApplePopup.Type.TenResultPopup;
-            popup.Control.PopupEnable(popup.currentType);
+            NGameProcess.NField.NFunction.GoldApplePopup.ShowResult(indexList);
         }
         #endregion
     }

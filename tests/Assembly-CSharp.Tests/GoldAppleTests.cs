@@ -1,0 +1,50 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class GoldAppleTests
+    {
+        // The cristal store's gold apple card opens the gold apple popup; its confirm and purchase buy
+        // the ten apples for the account's cristals, and the ten result view lists the drawn items.
+        // Buying them again with the cristals left short opens the not-enough popup and sends nothing.
+        [Fact]
+        public void GoldApplesAreBoughtForCristalsAndDrawn()
+        {
+            Isolated.Run(typeof(GoldAppleTests), nameof(GoldApples));
+        }
+
+        private static void GoldApples()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.Tap("ShopMenu/Button");
+                Play.Wait(30);
+                var card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
+                    .First(each => null != each.CristalShopFly && 29300 == each.CristalShopFly.Index);
+                UnityEngine.Input.Tap(card.BtnInfo.gameObject);
+                Play.Wait(30);
+                Play.Tap("GoldAppleMainPopup/BtnConfirm");
+                Play.Tap("GoldAppleConfirmPopup/BtnPurchase");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != field.GoldApplePopup && NGameObject.NControl.GoldApplePopup.Type.TenResultPopup == field.GoldApplePopup.currentType, "the ten result view");
+                Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 10 gold apple(s) of goods 29300 for 200 cristals"));
+                Assert.Contains("Potion x5", field.GoldApplePopup.Control.GoldAppleTenResultPopup.TextItems.Label.text);
+                Play.Until(() => 100 == Logic.Static.Entity.Account.Cash, "the cristals paid");
+
+                Play.Tap("GoldAppleTenResultPopup/BtnRepurchase");
+                Play.Until(() => null != field.CristalNotEnoughPopup, "the not-enough popup");
+                Play.Wait(30);
+                Assert.Single(Play.ServerLines.FindAll(line => line.Contains("QA_BuyGoldApple")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
