@@ -6,7 +6,8 @@ namespace AssemblyCSharp.Tests
     public class GoldAppleTests
     {
         // The cristal store's gold apple card opens the gold apple popup; its confirm and purchase buy
-        // the ten apples for the account's cristals, and the ten result view lists the drawn items.
+        // the ten apples for the account's cristals, and the ten result view lists the drawn items,
+        // each with its item's info.
         // Buying them again with the cristals left short opens the not-enough popup and sends nothing.
         [Fact]
         public void GoldApplesAreBoughtForCristalsAndDrawn()
@@ -35,6 +36,8 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 10 gold apple(s) of goods 29300 for 200 cristals"));
                 Assert.Contains("Potion x5", field.GoldApplePopup.Control.GoldAppleTenResultPopup.TextItems.Label.text);
                 Play.Until(() => 100 == Logic.Static.Entity.Account.Cash, "the cristals paid");
+                Play.Tap("GoldAppleTenResultPopup/Item2");
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the drawn item's popup");
 
                 Play.Tap("GoldAppleTenResultPopup/BtnRepurchase");
                 Play.Until(() => null != field.CristalNotEnoughPopup, "the not-enough popup");

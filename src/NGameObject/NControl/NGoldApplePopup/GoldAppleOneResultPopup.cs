@@ -10,5 +10,6 @@ namespace NGameObject.NControl.NGoldApplePopup
         public CUIButton BtnClose;
         public CUIButton BtnRepurchase;
         public CUIText TextItem;
+        public CUIButton BtnItemInfo;
     }
 }

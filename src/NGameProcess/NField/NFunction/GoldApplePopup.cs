@@ -49,24 +49,31 @@ namespace NGameProcess.NField.NFunction
 
 		/// <summary>
 		/// The result view of the drawn rows (GoldAppleItem indexes): one draw shows its item, more
-		/// the list of theirs, each with its count.
+		/// the list of theirs, each with its count and its item's info button.
 		/// </summary>
 		public static void ShowResult(System.Collections.Generic.List<int> indexList)
 		{
 			NGameObject.NObject.NField.NControl.GoldApplePopup popup = NGameObject.NObject.Static.Instance.Field.GoldApplePopup;
 			var names = new System.Collections.Generic.List<string>();
+			var infos = new System.Collections.Generic.List<NHandler.NControl.NGoldApple.ItemInfo>();
 			foreach (int index in indexList)
 			{
 				var row = Logic.NTable.NFlyweight.NGoldApple.Item.Static.Instance.Container.SearchIndex(index);
 				var item = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchCode(row.ItemCode.Value);
 				var clientItem = item.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 				names.Add(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(clientItem.Language) + " x" + row.ItemCount.Value);
+				infos.Add(new NHandler.NControl.NGoldApple.ItemInfo(row, item));
 			}
 			Show((1 == indexList.Count) ? PopupType.OneResultPopup : PopupType.TenResultPopup);
 			if (PopupType.OneResultPopup == popup.currentType)
+			{
 				popup.Control.GoldAppleOneResultPopup.TextItem.SetText(names[0]);
-			else
-				popup.Control.GoldAppleTenResultPopup.TextItems.SetText(string.Join(", ", names));
+				popup.Control.GoldAppleOneResultPopup.BtnItemInfo.Handler = infos[0];
+				return;
+			}
+			popup.Control.GoldAppleTenResultPopup.TextItems.SetText(string.Join(", ", names));
+			for (int i = 0; i < infos.Count; i++)
+				popup.Control.GoldAppleTenResultPopup.BtnItemInfo[i].Handler = infos[i];
 		}
 
 		public static void SetConfirmPopup()
