@@ -15,6 +15,18 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(GoldAppleTests), nameof(GoldApples));
         }
 
+        private static void OpenGoldApples()
+        {
+            Play.Tap("ShopMenu/Button");
+            Play.Wait(30);
+            var card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
+                .First(each => null != each.CristalShopFly && 29300 == each.CristalShopFly.Index);
+            UnityEngine.Input.Tap(card.BtnInfo.gameObject);
+            Play.Wait(30);
+            Play.Tap("GoldAppleMainPopup/BtnConfirm");
+            Play.Tap("GoldAppleConfirmPopup/BtnPurchase");
+        }
+
         private static void GoldApples()
         {
             Play.Start(true);
@@ -23,14 +35,7 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
-                Play.Tap("ShopMenu/Button");
-                Play.Wait(30);
-                var card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
-                    .First(each => null != each.CristalShopFly && 29300 == each.CristalShopFly.Index);
-                UnityEngine.Input.Tap(card.BtnInfo.gameObject);
-                Play.Wait(30);
-                Play.Tap("GoldAppleMainPopup/BtnConfirm");
-                Play.Tap("GoldAppleConfirmPopup/BtnPurchase");
+                OpenGoldApples();
                 var field = NGameObject.NObject.Static.Instance.Field;
                 Play.Until(() => null != field.GoldApplePopup && NGameObject.NControl.GoldApplePopup.Type.TenResultPopup == field.GoldApplePopup.currentType, "the ten result view");
                 Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 10 gold apple(s) of goods 29300 for 200 cristals"));
@@ -43,6 +48,43 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.CristalNotEnoughPopup, "the not-enough popup");
                 Play.Wait(30);
                 Assert.Single(Play.ServerLines.FindAll(line => line.Contains("QA_BuyGoldApple")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A gold apple coupon in the bag (the Logic sheet's GoldApple.CouponIndex, given on the
+        // developer console) pays for the gold apples instead of the cristals.
+        [Fact]
+        public void AGoldAppleCouponPaysInsteadOfCristals()
+        {
+            Isolated.Run(typeof(GoldAppleTests), nameof(CouponApples));
+        }
+
+        private static void CouponApples()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("BtnOldOption");
+                Play.Wait(30);
+                Play.Tap("commandInputButton");
+                Play.Type("Inventory Item 29301 1");
+                Play.Until(() => Play.ServerSaid("Item : 29301 x1"), "the coupon given");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(30);
+                OpenGoldApples();
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != field.GoldApplePopup && NGameObject.NControl.GoldApplePopup.Type.TenResultPopup == field.GoldApplePopup.currentType, "the ten result view");
+                Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 10 gold apple(s) of goods 29300 for 1 coupon(s)"));
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
             }
             finally
             {

@@ -2,7 +2,7 @@
 // gold apple good of the cristal shop (its item's GoldApple.IsGoldApple) bought for the account's
 // cristals or the good's coupons; each apple draws a GoldAppleGroup row by its rate, then one of that
 // group's GoldAppleItem rows by its rate, whose items go into the bag in one item transaction, and the
-// answer lists the drawn rows' indexes.
+// answer lists the drawn rows' indexes. The coupon item is the Logic sheet's GoldApple.CouponIndex.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -16,6 +16,7 @@ namespace GameServer.Parts
         private Dictionary<string, int> itemTree = new Dictionary<string, int>();
         private List<Dictionary<string, string>> groups;
         private List<Dictionary<string, string>> rows;
+        private int couponIndex = Logic.NConfig.Static.NLogic.GoldApple.CouponIndex;
         private Random random = new Random();
         private Server server;
 
@@ -29,6 +30,14 @@ namespace GameServer.Parts
                 if (row.TryGetValue("GoldApple.IsGoldApple", out apple) && "true" == apple)
                 {
                     appleItems.Add(int.Parse(row["Index"]));
+                }
+            }
+            // The coupon item of the client's settings (the Logic sheet), else its default.
+            foreach (Dictionary<string, string> row in Sheet.Read("Logic"))
+            {
+                if ("GoldApple.CouponIndex" == row["Key"])
+                {
+                    couponIndex = int.Parse(row["Value"]);
                 }
             }
             groups = Sheet.Read("GoldAppleGroup");
@@ -66,7 +75,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_BuyGoldApple, World.ErrorUnknown, "no gold apple goods " + shopIndex);
             }
-            ushort coupon = (ushort)Logic.NConfig.Static.NLogic.GoldApple.CouponIndex;
+            ushort coupon = (ushort)couponIndex;
             if (useCoupon && Items.Total(character, coupon) < goods.GoldAppleCoupons)
             {
                 return session.Refuse(Code.QA_BuyGoldApple, World.ErrorUnknown, "not enough coupons (" + Items.Total(character, coupon) + " < " + goods.GoldAppleCoupons + ")");
