@@ -15,12 +15,12 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(GoldAppleTests), nameof(GoldApples));
         }
 
-        private static void OpenGoldApples()
+        private static void OpenGoldApples(int goods = 29300)
         {
             Play.Tap("ShopMenu/Button");
             Play.Wait(30);
             var card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
-                .First(each => null != each.CristalShopFly && 29300 == each.CristalShopFly.Index);
+                .First(each => null != each.CristalShopFly && goods == each.CristalShopFly.Index);
             UnityEngine.Input.Tap(card.BtnInfo.gameObject);
             Play.Wait(30);
             Play.Tap("GoldAppleMainPopup/BtnConfirm");
@@ -85,6 +85,38 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.GoldApplePopup && NGameObject.NControl.GoldApplePopup.Type.TenResultPopup == field.GoldApplePopup.currentType, "the ten result view");
                 Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 10 gold apple(s) of goods 29300 for 1 coupon(s)"));
                 Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The single gold apple shows its one drawn item on the single result view, whose info opens
+        // the item's popup and whose close closes the gold apple popup.
+        [Fact]
+        public void OneGoldAppleShowsItsItem()
+        {
+            Isolated.Run(typeof(GoldAppleTests), nameof(OneApple));
+        }
+
+        private static void OneApple()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                OpenGoldApples(29301);
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != field.GoldApplePopup && NGameObject.NControl.GoldApplePopup.Type.OneResultPopup == field.GoldApplePopup.currentType, "the single result view");
+                Assert.True(Play.ServerSaid("QA_BuyGoldApple: Hero1 buys 1 gold apple(s) of goods 29301 for 30 cristals"));
+                Assert.EndsWith("Potion x5", field.GoldApplePopup.Control.GoldAppleOneResultPopup.TextItem.Label.text);
+                Play.Tap("GoldAppleOneResultPopup/BtnItemInfo");
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the drawn item's popup");
+                Play.Tap("GoldAppleOneResultPopup/BtnClose");
+                Assert.Null(field.GoldApplePopup);
             }
             finally
             {

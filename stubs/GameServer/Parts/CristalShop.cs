@@ -33,6 +33,7 @@ namespace GameServer.Parts
             new Goods { Index = 23401, Group = "CristalGoods", ItemIndex = 23111, StackCount = 10, Price = 40 },
             new Goods { Index = 23402, Group = "CristalGoods", ItemIndex = 23302, StackCount = 1, Price = 500 },
             new Goods { Index = 29300, Group = "CristalGoods", ItemIndex = 29300, StackCount = 10, Price = 200, GoldAppleCoupons = 1 },
+            new Goods { Index = 29301, Group = "CristalGoods", ItemIndex = 29300, StackCount = 1, Price = 30, GoldAppleCoupons = 1 },
         };
 
         public const string Version = "1";
