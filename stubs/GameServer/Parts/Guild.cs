@@ -75,6 +75,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_Destroy, QA_Destroy);
             server.Game(Code.QA_ChangeDescription, QA_ChangeDescription);
             server.Game(Code.QA_ChangeCondition, QA_ChangeCondition);
+            server.Game(Code.QA_ChangeMark, QA_ChangeMark);
             server.OnJoinField(sendInfo);
         }
 
@@ -582,6 +583,33 @@ namespace GameServer.Parts
                 }
             }
             return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, joinable ? "open" : "closed", level);
+        }
+
+        /// <summary>
+        /// The leader picks the guild's mark: the answer, and the new mark to the connected members.
+        /// </summary>
+        private string QA_ChangeMark(Session session, Reader reader)
+        {
+            int mark;
+            reader.Read(out mark);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeMark, World.ErrorUnknown, "not a guild's leader");
+            }
+            group.Mark = mark;
+            session.Send(Session.Ack(Code.QA_ChangeMark));
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null != memberSession)
+                {
+                    Writer writer = new Writer(Code.SN_ChangeMark);
+                    writer.Write(mark);
+                    memberSession.Send(writer);
+                }
+            }
+            return string.Format("{0} marks {1} with mark {2}", session.Character.Name, group.Name, mark);
         }
     }
 }
