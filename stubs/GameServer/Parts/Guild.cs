@@ -76,6 +76,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeDescription, QA_ChangeDescription);
             server.Game(Code.QA_ChangeCondition, QA_ChangeCondition);
             server.Game(Code.QA_ChangeMark, QA_ChangeMark);
+            server.Game(Code.QA_ChangeLeader, QA_ChangeLeader);
             server.OnJoinField(sendInfo);
         }
 
@@ -610,6 +611,44 @@ namespace GameServer.Parts
                 }
             }
             return string.Format("{0} marks {1} with mark {2}", session.Character.Name, group.Name, mark);
+        }
+
+        /// <summary>
+        /// The leader hands the guild to one of its members, who becomes the leader while the old
+        /// leader becomes a normal member: the answer, and the change to the connected members.
+        /// </summary>
+        private string QA_ChangeLeader(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeLeader, World.ErrorUnknown, "not a guild's leader");
+            }
+            Member leader = group.Members[0];
+            Member member = group.Members.Find(one => (ulong)one.Character.No == charNo && one != leader);
+            if (null == member)
+            {
+                return session.Refuse(Code.QA_ChangeLeader, World.ErrorUnknown, "no member " + charNo);
+            }
+            group.Members.Remove(member);
+            group.Members.Insert(0, member);
+            member.Grade = GradeLeader;
+            leader.Grade = GradeNormal;
+            session.Send(Session.Ack(Code.QA_ChangeLeader));
+            foreach (Member one in group.Members)
+            {
+                Session memberSession = sessionOf(one.Character);
+                if (null != memberSession)
+                {
+                    Writer writer = new Writer(Code.SN_ChangeLeader);
+                    writer.Write((ulong)leader.Character.No);
+                    writer.Write(charNo);
+                    memberSession.Send(writer);
+                }
+            }
+            return string.Format("{0} hands {1} to {2}", leader.Character.Name, group.Name, member.Character.Name);
         }
     }
 }

@@ -251,6 +251,8 @@ namespace NGameProcess.NField.NFunction
                     continue;
                 item.Guilder = guilder;
                 item.Joiner = null;
+                item.ChangeLeaderButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ChangeLeader();
+                item.ChangeLeaderButton.SetReturnKey(item);
                 item.JoinerSet.SetActive(false);
                 item.GuilderSet.SetActive(true);
                 SetGuilderItem(item, guilder);
