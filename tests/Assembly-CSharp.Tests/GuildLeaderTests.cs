@@ -10,7 +10,8 @@ namespace AssemblyCSharp.Tests
             return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == message);
         }
 
-        // The leader's change leader button on a member's row opens the manage popup's change
+        // A member's row's info button opens that member's info. The leader's change leader button
+        // on a member's row opens the manage popup's change
         // leader group on that member, whose ok hands the guild over: the member is the master, the
         // old leader a normal member, and then its own change leader button only tells it that it
         // is not the master, opening nothing.
@@ -50,6 +51,11 @@ namespace AssemblyCSharp.Tests
                 var list = field.GuildMenu.Control.InfoGroup.GuilderList;
                 Play.Until(() => 2 == list.ListItem.Count && list.ListItem.All(row => (row.Item as NGameObject.NControl.NGuildMenu.GuilderListItem).NameText.Label.text.StartsWith("Hero")), "both members listed");
                 var hero2 = list.ListItem.Select(row => row.Item as NGameObject.NControl.NGuildMenu.GuilderListItem).First(row => row.NameText.Label.text == "Hero2");
+                UnityEngine.Input.Tap(hero2.InfoButton.gameObject, 0);
+                Play.Until(() => null != field.SelectUser && null != field.SelectUser.Control && "Hero2" == field.SelectUser.Control.CharName, "Hero2's info");
+                Assert.True(Play.ServerSaid("QA_UserMiniView: Hero1 views Hero2"));
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.SelectUser, "the info closed");
                 UnityEngine.Input.Tap(hero2.ChangeLeaderButton.gameObject, 0);
                 Play.Wait(2);
                 Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control, "the change leader popup");

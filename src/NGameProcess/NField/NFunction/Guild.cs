@@ -253,6 +253,8 @@ namespace NGameProcess.NField.NFunction
                 item.Joiner = null;
                 item.ChangeLeaderButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ChangeLeader();
                 item.ChangeLeaderButton.SetReturnKey(item);
+                item.InfoButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ShowInfo();
+                item.InfoButton.SetReturnKey(item);
                 item.JoinerSet.SetActive(false);
                 item.GuilderSet.SetActive(true);
                 SetGuilderItem(item, guilder);
