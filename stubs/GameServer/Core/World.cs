@@ -102,6 +102,11 @@ namespace GameServer
         public ushort PetLevel = 1;
         public int PetExp;
         /// <summary>
+        /// A pet's equipment row and its PetEquipLevel row, 0 for none (Parts/Pet.cs installs it).
+        /// </summary>
+        public ushort PetEquip;
+        public ushort PetEquipLevel;
+        /// <summary>
         /// An equipment's potential: appraised or not, its grade's index and its options by
         /// option index (Parts/Potential.cs rolls them).
         /// </summary>
@@ -139,10 +144,10 @@ namespace GameServer
             writer.Write(true);               // period: endless
             if (EKind.Pet == Kind)
             {
-                writer.Write(PetLevel);       // level, experience, no pet equipment
+                writer.Write(PetLevel);       // level, experience, pet equipment and its level
                 writer.Write(PetExp);
-                writer.Write((ushort)0);
-                writer.Write((ushort)0);
+                writer.Write(PetEquip);
+                writer.Write(PetEquipLevel);
                 return;
             }
             if (EKind.Normal == Kind)

@@ -1,7 +1,8 @@
 // Stands in for the game server's pet part (the pet packets of Logic.NProtocol.NState.NRun.NItem):
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
-// follows its master's moves and stands, jumps, ropes and warps.
+// follows its master's moves and stands, jumps, ropes and warps; a bag pet equipment installed on a
+// deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -34,12 +35,32 @@ namespace GameServer.Parts
         /// </summary>
         private Dictionary<long, KeyValuePair<byte, uint>> calledTree = new Dictionary<long, KeyValuePair<byte, uint>>();
 
+        /// <summary>
+        /// The Dummy sheet's pet equip codes and the Item sheet's pet equipments (their equip code
+        /// and start level) by row; the PetEquipLevel sheet's upgrade money by level.
+        /// </summary>
+        private Dictionary<string, string> equipCodeTree = new Dictionary<string, string>();
+        private Dictionary<ushort, KeyValuePair<string, ushort>> petEquipTree = new Dictionary<ushort, KeyValuePair<string, ushort>>();
+        private SortedDictionary<int, long> equipLevelTree = new SortedDictionary<int, long>();
+
         public void Register(Server server)
         {
             this.server = server;
             foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
             {
                 dummyTree[row["Code"]] = ushort.Parse(row["Index"]);
+                equipCodeTree[row["Code"]] = row["Pet.EquipCode"];
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                if (0 < row["PetEquip.StartLevel"].Length)
+                {
+                    petEquipTree[ushort.Parse(row["Index"])] = new KeyValuePair<string, ushort>(row["PetEquip.Equip[0].Code"], ushort.Parse(row["PetEquip.StartLevel"]));
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("PetEquipLevel"))
+            {
+                equipLevelTree[int.Parse(row["Index"])] = long.Parse(row["UpgradeCost.Money"]);
             }
             foreach (Dictionary<string, string> row in Sheet.Read("PetLevel"))
             {
@@ -48,6 +69,8 @@ namespace GameServer.Parts
             server.Game(Code.CQ_MoveFromBagToPetDeck, CQ_MoveFromBagToPetDeck);
             server.Game(Code.CQ_CallPet, CQ_CallPet);
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
+            server.Game(Code.CQ_InstallPetEquipItem, CQ_InstallPetEquipItem);
+            server.Game(Code.CQ_UpgradePetEquipItem, CQ_UpgradePetEquipItem);
             server.OnAfter(follow);
             // A character joins the field with no pet called.
             server.OnJoinField(session => calledTree.Remove(session.Character.No));
@@ -251,6 +274,70 @@ namespace GameServer.Parts
             writer.Write(pet.PetExp);
             session.Send(writer);
             return string.Format("{0} feeds pet {1} with {2} x{3}: level {4}, exp {5}", character.Name, pet.Index, index, count, pet.PetLevel, pet.PetExp);
+        }
+    
+        /// <summary>
+        /// Installs a bag pet equipment on the deck pet of the slot whose dummy has its equip code:
+        /// the item leaves the bag (an item transaction) and the pet wears it at its start level,
+        /// in place of what it wore.
+        /// </summary>
+        private string CQ_InstallPetEquipItem(Session session, Reader reader)
+        {
+            byte offset;
+            ulong itemNo;
+            reader.Read(out offset);
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item pet;
+            Item item = Items.Search(character.Bag, itemNo);
+            KeyValuePair<string, ushort> equip;
+            if (false == deck(character).TryGetValue(offset, out pet) || null == item || false == petEquipTree.TryGetValue(item.Index, out equip)
+                || equip.Key != equipCodeTree[Items.RowTree[pet.Index].PetDummy])
+            {
+                return session.Refuse(Code.SA_InstallPetEquipItem, World.ErrorUnknown, "no pet equipment " + itemNo + " for pet slot " + offset);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, item, 1, transaction);
+            transaction.Send(session);
+            pet.PetEquip = item.Index;
+            pet.PetEquipLevel = equip.Value;
+            Writer writer = Session.Ack(Code.SA_InstallPetEquipItem);
+            writer.Write(offset);
+            writer.Write(pet.PetEquip);
+            writer.Write(pet.PetEquipLevel);
+            session.Send(writer);
+            return string.Format("{0} puts {1} on pet {2} of pet slot {3}: level {4}", character.Name, item.Index, pet.Index, offset, pet.PetEquipLevel);
+        }
+
+        /// <summary>
+        /// Upgrades the equipment of the slot's deck pet to its next PetEquipLevel row for that
+        /// row's money; no equipment, the last level or too little money is refused.
+        /// </summary>
+        private string CQ_UpgradePetEquipItem(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            Item pet;
+            if (false == deck(character).TryGetValue(offset, out pet) || 0 == pet.PetEquip || false == equipLevelTree.ContainsKey(pet.PetEquipLevel + 1))
+            {
+                return session.Refuse(Code.SA_UpgradePetEquipItem, World.ErrorUnknown, "no pet equipment to upgrade in pet slot " + offset);
+            }
+            long cost = equipLevelTree[pet.PetEquipLevel + 1];
+            if (character.Money < cost)
+            {
+                return session.Refuse(Code.SA_UpgradePetEquipItem, World.ErrorUnknown, "not enough money " + character.Money + " for " + cost);
+            }
+            character.Money -= cost;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            pet.PetEquipLevel++;
+            Writer writer = Session.Ack(Code.SA_UpgradePetEquipItem);
+            writer.Write(offset);
+            writer.Write(pet.PetEquipLevel);
+            session.Send(writer);
+            return string.Format("{0} upgrades {1} of pet {2} to level {3} for {4}, money {5}", character.Name, pet.PetEquip, pet.Index, pet.PetEquipLevel, cost, character.Money);
         }
     }
 }
