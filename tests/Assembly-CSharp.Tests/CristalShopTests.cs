@@ -37,6 +37,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(10 + 10, Count(23110));
                 Buy(cards[1], field);
                 Play.Until(() => 230 == Logic.Static.Entity.Account.Cash, "the blue potions bought");
+                Assert.True(Play.ServerSaid("for 40 cristals, cristals 230"));
 
                 Input.Tap(cards[2].BtnInfo.gameObject);
                 Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the elixir's item popup");

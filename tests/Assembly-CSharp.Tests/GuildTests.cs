@@ -45,8 +45,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the new guild shown");
                 Assert.Equal("Hero1", info.GuildMasterName.Label.text);
                 Assert.Equal(200, Logic.Static.Entity.Account.Cash);
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Create: ")));
                 Assert.True(Play.ServerSaid("QA_Create: Hero1 creates guild 1 \"Dragons\" for 100 cristals, cristals 200"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Create: ")));
 
                 Play.Tap("InfoGroup/SearchButton");
                 Play.Tap("SearchGroup/SearchButton");
@@ -120,8 +120,8 @@ namespace AssemblyCSharp.Tests
                 }
                 Play.Tap("ExitGroup/OkButton");
                 Play.Until(() => null == Logic.Static.Entity.User.Property.Guilder.Guild && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild left");
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Exit: ")));
                 Assert.True(Play.ServerSaid("QA_Exit: Hero1 leaves Dragons, 1 member(s)"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Exit: ")));
             }
             finally
             {
@@ -181,8 +181,8 @@ namespace AssemblyCSharp.Tests
                 }
                 Play.Tap("DestroyGroup/OkButton");
                 Play.Until(() => null == Logic.Static.Entity.User.Property.Guilder.Guild && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild disbanded");
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Destroy: ")));
                 Assert.True(Play.ServerSaid("QA_Destroy: Hero1 disbands Dragons, 0 guild(s) left"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_Destroy: ")));
             }
             finally
             {

@@ -72,7 +72,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != lobby.CharacterSelect.Control.SelectedItem, "the new character selected");
                 Assert.Equal("Hero1", lobby.CharacterSelect.Control.NickNameText.Label.text);
                 Assert.False(lobby.CharacterCreate2.Control.gameObject.activeInHierarchy);
-                Assert.Contains(Play.ServerLines, line => line.Contains("QA_CreateCharacter: Hero1"));
+                Assert.True(Play.ServerSaid("QA_CreateCharacter: Hero1"));
                 Assert.Contains(Play.ServerLines, line => line.Contains("wearing cloth 29201: 29211"));
             }
             finally

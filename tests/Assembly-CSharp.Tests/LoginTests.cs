@@ -31,7 +31,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != NGameObject.NObject.Static.Instance.Lobby, "the lobby");
                 Assert.Null(NGameObject.NObject.Static.Instance.Title);
                 Assert.Equal(Logic.NConfig.Static.NLogic.Lobby.DefaultCharacterSlotCount, Logic.Static.Entity.Account.CharacterSlotCount);
-                Assert.Contains(Play.ServerLines, line => line.Contains("CN_IdLogin: " + NGameObject.NToy.Static.Instance.Facade.NpaCode + " logged in"));
+                Assert.True(Play.ServerSaid("CN_IdLogin: " + NGameObject.NToy.Static.Instance.Facade.NpaCode + " logged in"));
             }
             finally
             {

@@ -58,8 +58,8 @@ namespace AssemblyCSharp.Tests
                 var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
                 Play.Until(() => chat.Any(data => data.Megaphone.Use && data.Msg == "hello everyone" && data.Name == "Hero1"), "the shout in the chat");
                 Assert.Null(field.MegaphoneNH);
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneNormal")));
                 Assert.True(Play.ServerSaid("QA_UseMegaphoneNormal: Hero1 shouts \"hello everyone\" with 27600, heard by 1, 2 left"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneNormal")));
                 Assert.Equal(2, Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(27600)].StackCount);
             }
             finally
@@ -122,8 +122,8 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
                 var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
                 Play.Until(() => chat.Any(data => data.Megaphone.Use && null != data.ShowItem && 23101 == data.ShowItem.Base.Flyweight.Index), "the shout with its item in the chat");
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneItem")));
                 Assert.True(Play.ServerSaid("QA_UseMegaphoneItem: Hero1 shouts \"[ Wooden Sword ] look at this\" with 27601 showing 23101, heard by 1, 1 left"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneItem")));
             }
             finally
             {

@@ -270,7 +270,7 @@ namespace AssemblyCSharp.Tests
 
                 Play.Tap("UserListSet/Tab/Friend");
                 Play.Until(() => Play.ServerSaid("CN_FriendMiniView: Hero1 lists 1 friends"), "the friends asked for");
-                Play.Wait(10);
+                Play.Until(() => Rows().SequenceEqual(new[] { "Hero2" }), "Hero2's row");
                 Assert.Equal(new[] { "Hero2" }, Rows());
 
                 Select("Hero2");
