@@ -197,7 +197,7 @@ namespace AssemblyCSharp.Tests
                 Play.Type("Inventory Level 10");
                 Play.Until(() => 10 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "the last level");
                 Play.Tap("LevelupButton");
-                Play.Until(() => { lock (Play.ServerLines) return 2 == Play.ServerLines.FindAll(line => line.Contains("\"Inventory Level 10\": Level : 10")).Count; }, "the same level asked again");
+                Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("\"Inventory Level 10\": Level : 10")).Count, "the same level asked again");
                 Assert.Equal(10, Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value);
             }
             finally

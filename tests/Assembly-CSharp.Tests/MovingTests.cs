@@ -45,7 +45,7 @@ namespace AssemblyCSharp.Tests
                 UnityEngine.Application.logMessageReceived += (text, stack, type) => { if (UnityEngine.LogType.Exception == type) lock (faults) faults.Add(text); };
                 Play.Tap("UpButton");
                 Play.Until(() => Play.ServerSaid("CQ_Warp: Hero1 warps by 22102 to place 22101 of world 1"), "the warp back");
-                Play.Until(() => { lock (Play.ServerLines) return 2 == Play.ServerLines.FindAll(line => line.Contains("NPCs shown: Npc_Guide")).Count; }, "Field01's NPCs shown again");
+                Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("NPCs shown: Npc_Guide")).Count, "Field01's NPCs shown again");
                 Play.Until(() => "Field01" == NGameObject.NObject.Static.Instance.Field.World.Flyweight.Code, "the first world open again");
                 Play.Wait(30);
                 Assert.Empty(faults);

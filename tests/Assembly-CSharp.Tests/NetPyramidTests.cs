@@ -23,11 +23,8 @@ namespace AssemblyCSharp.Tests
             Play.Until(() =>
             {
                 Play.Tap("RightButton", 12);
-                lock (Play.ServerLines)
-                {
-                    string line = Play.ServerLines.FindLast(text => text.Contains("CN_Stand: Hero1 stands at "));
-                    return null != line && x <= int.Parse(line.Split("stands at ")[1].Split(',')[0]);
-                }
+                string line = Play.ServerLines.FindLast(text => text.Contains("CN_Stand: Hero1 stands at "));
+                return null != line && x <= int.Parse(line.Split("stands at ")[1].Split(',')[0]);
             }, "the player at " + x, 60);
         }
 

@@ -15,7 +15,14 @@ namespace AssemblyCSharp.Tests
     public static class Play
     {
         private static Process server;
-        public static readonly List<string> ServerLines = new List<string>();
+        private static readonly List<string> serverLines = new List<string>();
+
+        // The lines that the server stand-in has printed so far, taken under the lock that its
+        // output's reader adds them under, so that a test's count never meets a line being added.
+        public static List<string> ServerLines
+        {
+            get { lock (serverLines) return new List<string>(serverLines); }
+        }
 
         public static void Start(bool withServer)
         {
@@ -25,7 +32,7 @@ namespace AssemblyCSharp.Tests
                 info.RedirectStandardOutput = true;
                 info.UseShellExecute = false;
                 server = Process.Start(info);
-                server.OutputDataReceived += (sender, e) => { lock (ServerLines) { if (e.Data != null) ServerLines.Add(e.Data); } };
+                server.OutputDataReceived += (sender, e) => { lock (serverLines) { if (e.Data != null) serverLines.Add(e.Data); } };
                 server.BeginOutputReadLine();
                 // Its web server is the last to listen.
                 for (int wait = 0; wait < 600 && !Printed("Http server listens"); wait++)
@@ -44,9 +51,9 @@ namespace AssemblyCSharp.Tests
 
         public static bool Printed(string start)
         {
-            lock (ServerLines)
+            lock (serverLines)
             {
-                return ServerLines.Exists(line => line.StartsWith(start));
+                return serverLines.Exists(line => line.StartsWith(start));
             }
         }
 
@@ -85,9 +92,9 @@ namespace AssemblyCSharp.Tests
         {
             for (int tries = polling ? 19 : 0; ; tries++)
             {
-                lock (ServerLines)
+                lock (serverLines)
                 {
-                    if (ServerLines.Exists(line => line.Contains(text)))
+                    if (serverLines.Exists(line => line.Contains(text)))
                         return true;
                 }
                 if (19 <= tries)

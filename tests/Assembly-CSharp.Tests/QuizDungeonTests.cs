@@ -19,11 +19,8 @@ namespace AssemblyCSharp.Tests
         // Where the server stand-in last saw the player stand.
         private static int StandsAt()
         {
-            lock (Play.ServerLines)
-            {
-                string line = Play.ServerLines.FindLast(text => text.Contains("CN_Stand: Hero1 stands at "));
-                return null == line ? 0 : int.Parse(line.Split("stands at ")[1].Split(',')[0]);
-            }
+            string line = Play.ServerLines.FindLast(text => text.Contains("CN_Stand: Hero1 stands at "));
+            return null == line ? 0 : int.Parse(line.Split("stands at ")[1].Split(',')[0]);
         }
 
         // The OX quiz's hot time opens its invite; its confirm and the open popup's OK take the
