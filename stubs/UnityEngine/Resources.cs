@@ -178,6 +178,12 @@ namespace UnityEngine
             {
                 asset = (Object)Activator.CreateInstance(type, true);
                 asset.name = assetName;
+                // A blank asset (a texture) takes the values its <path>.prefab gives it ("Texture2D.width = 256").
+                foreach (KeyValuePair<string, string> pair in PrefabValues(where))
+                {
+                    PropertyInfo p = pair.Key.StartsWith(type.Name + ".", StringComparison.Ordinal) ? type.GetProperty(pair.Key.Substring(type.Name.Length + 1)) : null;
+                    p?.SetValue(asset, PrefabValue(pair.Value, p.PropertyType));
+                }
             }
             else
             {
