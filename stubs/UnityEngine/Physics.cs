@@ -31,7 +31,7 @@ namespace UnityEngine
 
         private bool Live
         {
-            get { return !m_Destroyed && enabled && (object)m_GameObject != null && !m_GameObject.m_Destroyed && m_GameObject.activeInHierarchy; }
+            get { return !m_Destroyed && enabled && (object)m_GameObject != null && !m_GameObject.m_Destroyed && m_GameObject.m_InScene && m_GameObject.activeInHierarchy; }
         }
 
         // Once a frame: a collider of a body and a trigger collider whose bounds overlap are each

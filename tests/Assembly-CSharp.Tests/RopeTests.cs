@@ -5,7 +5,8 @@ namespace AssemblyCSharp.Tests
     public class RopeTests
     {
         // Up held where no rope hangs takes none; at Field02's rope, after a jump's landing, it
-        // takes the rope, climbs it and holds still once up is let go, and the server is told each step.
+        // takes the rope, climbs it and holds still once up is let go, and the server is told each step;
+        // down at the rope's foot takes none, down on the ledge at its top takes it again.
         [Fact]
         public void ThePlayerTakesTheRopeAndClimbsIt()
         {
@@ -41,12 +42,24 @@ namespace AssemblyCSharp.Tests
                     Play.Tap("RightButton", 2);
                 }
                 Play.Wait(10);
+                Play.Tap("DownButton", 10);
+                Assert.False(Play.ServerSaid("CN_Rope"));
                 Play.Tap("UpButton", 30);
                 Play.Until(() => Play.ServerSaid("CN_VerticalStand: Hero1 holds still at height"), "the climb's end");
                 Assert.True(Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 64"));
                 Assert.True(Play.ServerSaid("CN_VerticalMove: Hero1 climbs up at height 64"));
                 Assert.True(field.PC.ActionNew.Walker.Terrain.IsVertical);
                 Assert.True(field.PC.ActionNew.Walker.Absolute.y > 64f);
+
+                // Up to the rope's top, onto the ledge; down there steps back onto the rope.
+                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Terrain.IsVertical; step++)
+                {
+                    Play.Tap("UpButton", 5);
+                }
+                Play.Until(() => Play.ServerSaid("CN_Land: Hero1 lands on terrain 3"), "the ledge at the rope's top");
+                Play.Tap("DownButton", 10);
+                Play.Until(() => Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 272"), "the rope taken downwards");
+                Assert.True(field.PC.ActionNew.Walker.Terrain.IsVertical);
             }
             finally
             {

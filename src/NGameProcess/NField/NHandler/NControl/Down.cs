@@ -15,6 +15,8 @@ namespace NGameProcess.NField.NHandler.NControl
 			NGameProcess.NField.NFunction.NUI.MainInterface.UpdateDirectionControlTick();
 
 			NGameObject.NObject.Static.Instance.Field.Toggle.Down = true;
+			// The foot's rope trigger that leaving a rope hides shows again while down is pressed.
+			NGameObject.NObject.Static.Instance.Field.PC.Resource.transform.FindChild("VerticalDown").gameObject.SetActive(true);
 			Logic.NPerform.NGame.NUser.CN_KeyDown.Send(Logic.NPerform.NGame.NUser.CN_KeyDown.EType.Down, true);
 
 			Common.ReleaseAuto();
