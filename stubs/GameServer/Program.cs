@@ -2,7 +2,9 @@
 // it listens where the client's settings (Resources/Xml/BuildIn/Version.xml) point and runs until
 // it is stopped.
 //   dotnet run --project stubs/GameServer [-- --login-port N] [--game-port N] [--http-port N]
-// A port of 0 takes a free one; the lines printed at the start say which.
+//                                         [--contents NAME,NAME]
+// A port of 0 takes a free one; the lines printed at the start say which. The contents are names of
+// Logic.NConfig.NContents.Container.EType that the game server serves (none unless named).
 using System;
 using System.IO;
 using System.Linq;
@@ -18,14 +20,16 @@ namespace GameServer
             int loginPort = int.Parse(Version.GetLoginServerPort(Version.LatestVersion));
             int gamePort = loginPort + 1;
             int httpPort = new Uri(Version.DefaultAppURL).Port;
+            string contents = string.Empty;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
-                int value = int.Parse(args[i + 1]);
+                string value = args[i + 1];
                 switch (args[i])
                 {
-                case "--login-port": loginPort = value; break;
-                case "--game-port": gamePort = value; break;
-                case "--http-port": httpPort = value; break;
+                case "--login-port": loginPort = int.Parse(value); break;
+                case "--game-port": gamePort = int.Parse(value); break;
+                case "--http-port": httpPort = int.Parse(value); break;
+                case "--contents": contents = value; break;
                 default:
                     Console.Error.WriteLine("Unknown argument " + args[i]);
                     return 1;
@@ -33,6 +37,10 @@ namespace GameServer
             }
 
             World world = new World(Version.ServerWorldTree.Keys.OrderBy(index => index), 2, 100, ip, gamePort);
+            foreach (string name in contents.Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                world.Contents.Add((uint)Enum.Parse<Logic.NConfig.NContents.Container.EType>(name));
+            }
             Server server = new Server(world);
             server.Listen(EKind.Login, ip, loginPort);
             world.GamePort = server.Listen(EKind.Game, ip, gamePort);

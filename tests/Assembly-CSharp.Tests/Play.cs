@@ -24,11 +24,11 @@ namespace AssemblyCSharp.Tests
             get { lock (serverLines) return new List<string>(serverLines); }
         }
 
-        public static void Start(bool withServer)
+        public static void Start(bool withServer, string serverArguments = "")
         {
             if (withServer)
             {
-                var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\"");
+                var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" " + serverArguments);
                 info.RedirectStandardOutput = true;
                 info.UseShellExecute = false;
                 server = Process.Start(info);

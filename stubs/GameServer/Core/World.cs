@@ -307,6 +307,11 @@ namespace GameServer
         public int RiseSpeed = 400;
         public int FallSpeed = 600;
 
+        /// <summary>
+        /// The content versions that the game server serves (Program's --contents), sent at each join.
+        /// </summary>
+        public List<uint> Contents = new List<uint>();
+
         public string GameIP { get; private set; }
         public int GamePort { get; set; }
         public SortedDictionary<ushort, Group> GroupTree = new SortedDictionary<ushort, Group>();

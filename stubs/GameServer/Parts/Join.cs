@@ -145,6 +145,10 @@ namespace GameServer.Parts
             session.Account = ticket.Account;
             session.Channel = ticket.Channel;
             session.Channel.Connection++;
+            // The contents that the game server serves (Entity.OnContentsVersion), before the lobby or field.
+            Writer contents = new Writer(Logic.NProtocol.NCode.Game.Join.SN_ContentsVersion);
+            world.Contents.ForEach(content => contents.Write(content));
+            session.Send(contents);
             if (null != ticket.Character)
             {
                 // A channel move: the character plays on in the new channel, as if selected again.
