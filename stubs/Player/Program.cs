@@ -5,11 +5,13 @@
 // on standard input, one a line, and are handed to the game as the device's touch screen and keyboard
 // would: "wait N" runs N frames, "tap NAME" touches the active object of that name (or path A/B/C;
 // NAME#N the N-th of them),
-// "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard; "tap NAME N" and
+// "key NAME" presses a KeyCode, "type TEXT" types into the on-screen keyboard, "drag NAME FRACTION" takes
+// the thumb of the slider NAME to that fraction of its bar and lets go; "tap NAME N" and
 // "key NAME N" hold the touch or key for N frames more, as a finger or key held down. When the input ends, the
 // remaining frames run.
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 
@@ -110,12 +112,34 @@ namespace Player
                     for (int i = 0; i < held + 2; i++)
                         RunFrame();
                     return;
+                case "drag":
+                    // The touch lands on the slider's thumb, moves it along the bar on the next
+                    // frame and lets go on the one after, as a tap held one frame more.
+                    int cut = rest.LastIndexOf(' ');
+                    float fraction;
+                    if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out fraction))
+                        break;
+                    rest = rest.Substring(0, cut).TrimEnd();
+                    target = Find(rest);
+                    UISlider[] sliders = target == null ? new UISlider[0] : target.GetComponents<UISlider>();
+                    if (sliders.Length == 0)
+                    {
+                        Console.WriteLine("Player: no active slider " + rest + " to drag.");
+                        return;
+                    }
+                    Input.Tap(target, 1);
+                    RunFrame();
+                    sliders[0].OnDragThumb(fraction);
+                    RunFrame();
+                    sliders[0].OnReleaseThumb();
+                    RunFrame();
+                    return;
                 case "type":
                     if (!TouchScreenKeyboard.Type(rest))
                         Console.WriteLine("Player: no keyboard is open to type " + rest + ".");
                     return;
             }
-            Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME [N], key NAME [N], type TEXT).");
+            Console.WriteLine("Player: cannot read \"" + line + "\" (wait N, tap NAME [N], key NAME [N], type TEXT, drag NAME FRACTION).");
         }
 
         // "NAME N": the frames to hold, taken off the end of the line (0 when none is given).

@@ -66,8 +66,44 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // A size the page's slider is dragged to (the player has no drag: the test ends the drag as
-        // the slider would) moves the camera, is kept by OK and shows on the camera; the setting
+        // A size other than the screen's that the slider is dragged to moves the camera and is kept
+        // in the option file, and OK leaves the camera at it; a size dragged to and then closed
+        // (the back key) goes back to the size the page opened with, in the camera and the file.
+        [Fact]
+        public void DraggedSizeIsKeptByOKAndUndoneByClose()
+        {
+            Isolated.Run(typeof(CameraSizeTests), nameof(DraggedSize));
+        }
+
+        private static void DraggedSize()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                OpenPage();
+                Play.Drag("camerasizesetting(Clone)/GameCameraRevisionSetSlider", 0.5f);
+                Assert.Equal(270f, Field().Camera.GameCamera.orthographicSize);
+                Assert.Equal(270f, SavedSize());
+                Play.Tap("camerasizesetting(Clone)/OKButton");
+                Play.Until(() => null == Field().CameraSizeSetting, "the page closed by OK");
+                Assert.Equal(270f, Field().Camera.GameCamera.orthographicSize);
+
+                OpenPage();
+                Play.Drag("camerasizesetting(Clone)/GameCameraRevisionSetSlider", 0.25f);
+                Assert.Equal(225f, Field().Camera.GameCamera.orthographicSize);
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == Field().CameraSizeSetting, "the page closed by the back key");
+                Assert.Equal(270f, Field().Camera.GameCamera.orthographicSize);
+                Assert.Equal(270f, SavedSize());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A size the page's slider is dragged to moves the camera, is kept by OK and shows on the camera; the setting
         // tab's Share row saves its step where the camera keeps its size, and the camera takes that
         // step as no size of its range and goes back to the screen's own size (half the 720-high
         // screen), the row showing the step.
@@ -84,11 +120,8 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 OpenPage();
-                var slider = Field().CameraSizeSetting.Control.GameCameraRevisionSetSlider;
-                slider.value = 0f;
-                Play.Wait(2);
+                Play.Drag("camerasizesetting(Clone)/GameCameraRevisionSetSlider", 0f);
                 Assert.Equal(180f, Field().Camera.GameCamera.orthographicSize);
-                slider.onDragFinished();
                 Play.Tap("camerasizesetting(Clone)/OKButton");
                 Play.Until(() => null == Field().CameraSizeSetting, "the page closed by OK");
                 Assert.Equal(180f, Field().Camera.GameCamera.orthographicSize);

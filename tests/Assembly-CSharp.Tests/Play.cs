@@ -150,6 +150,21 @@ namespace AssemblyCSharp.Tests
             Wait(held + 2);
         }
 
+        // A touch that takes the slider's thumb to the fraction of its bar and lets go, as the
+        // player's "drag NAME FRACTION".
+        public static void Drag(string name, float fraction)
+        {
+            GameObject target = GameObject.Find(name);
+            UISlider[] sliders = null == target ? new UISlider[0] : target.GetComponents<UISlider>();
+            Assert.True(sliders.Length > 0, "no active slider " + name + " to drag");
+            Input.Tap(target, 1);
+            Wait(1);
+            sliders[0].OnDragThumb(fraction);
+            Wait(1);
+            sliders[0].OnReleaseThumb();
+            Wait(1);
+        }
+
         public static void Key(KeyCode key)
         {
             Input.Press(key);
