@@ -1424,6 +1424,19 @@ namespace NGameObject.NObject
 			NGameProcess.NField.NFunction.NUI.NMainInterface.HotTimePanel.Initialize();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.PartyPanel.Initialize();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.PartyPanel.Open(false);
+			// The support panel: its menus' places recorded, and its buttons.
+			control.Support.Initialize();
+			control.Support.ActiveButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.Active();
+			control.Support.AttendantNormal.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.AttendantNormal();
+			control.Support.AttendantNewSemester.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.AttendanceNewSemester();
+			control.Support.AttendantExtend.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.AttendantExtend();
+			control.Support.AttendantComebackUser.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.AttendanceComebackUser();
+			control.Support.NaverCafe.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.NaverCafe();
+			control.Support.LaunchingEvent.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.LaunchingEvent();
+			control.Support.LinkedDuty.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.LinkedDuty();
+			control.Support.Recording.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.Recording();
+			control.Support.GoogleConnected.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterface.GoogleGameCenterConnected();
+			control.Support.GoogleDisconnected.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterface.GoogleGameCenterDisconnected();
 		}
 
 		/// <summary>
