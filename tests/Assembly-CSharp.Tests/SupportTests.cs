@@ -1,4 +1,6 @@
+using System.Linq;
 using Xunit;
+using RewardItem = NGameObject.NControl.NLaunchingEventReward.LaunchingEventRewardItem;
 
 namespace AssemblyCSharp.Tests
 {
@@ -35,6 +37,56 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Support/ActiveButton");
                 Assert.False(support.IsActive);
                 Play.Until(() => support.Animation.from.x == support.transform.localPosition.x, "the panel slid back");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // With the launching event served, the support panel's launching event button opens its
+        // reward popup on the event's tasks; the finished ones are taken (their reward money into the
+        // bag, the received stamp shown), the unfinished one's button sends nothing, and a taken
+        // one's button no more.
+        [Fact]
+        public void TheLaunchingEventRewardsTheFinishedTasksOnce()
+        {
+            Isolated.Run(typeof(SupportTests), nameof(TakeLaunchingRewards));
+        }
+
+        private static void TakeLaunchingRewards()
+        {
+            Play.Start(true, "--contents LaunchingEvent");
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Assert.True(Support().LaunchingEvent.Button.gameObject.activeSelf);
+                Play.Until(() => Play.ServerSaid("Launching event: Hero1 has 31001 1/1, 31002 1/1, 31003 1/3"), "the launching event's counts");
+                long money = Logic.Static.Entity.User.Bag.Money;
+
+                Play.Tap("Support/ActiveButton");
+                Play.Tap("LaunchingEvent/Button");
+                Play.Until(() => null != field.LaunchingEventReward && null != field.LaunchingEventReward.Control, "the launching event popup");
+                RewardItem[] rows = field.LaunchingEventReward.Control.RewardList.ListItem.Select(row => row.Item as RewardItem).ToArray();
+                Assert.Equal(new[] { 31001, 31002, 31003 }, rows.Select(row => row.Task.Index));
+                Assert.Equal(new[] { RewardItem.State.MissionComplete, RewardItem.State.MissionComplete, RewardItem.State.Normal }, rows.Select(row => row.state));
+
+                foreach (RewardItem row in rows.Reverse())
+                {
+                    UnityEngine.Input.Tap(row.ReceiveButton.gameObject, 0);
+                    Play.Wait(10);
+                }
+                Play.Until(() => money + 500 == Logic.Static.Entity.User.Bag.Money, "the rewards' money");
+                Assert.True(rows[0].Stamp.gameObject.activeSelf && rows[1].Stamp.gameObject.activeSelf);
+                Assert.Equal(RewardItem.State.Normal, rows[2].state);
+                Assert.False(rows[2].Stamp.gameObject.activeSelf);
+
+                UnityEngine.Input.Tap(rows[0].ReceiveButton.gameObject, 0);
+                Play.Wait(30);
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_EventReward")));
+                Assert.True(Play.ServerSaid("Hero1 took launching event task 31001: 300 money"));
+                Assert.Equal(money + 500, Logic.Static.Entity.User.Bag.Money);
             }
             finally
             {

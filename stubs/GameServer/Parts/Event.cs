@@ -4,7 +4,10 @@
 // SN_AttendanceDayAfterDay reads them), the level rewards of the shipped LevelReward sheet (each
 // taken once an account, at its level, its gold leaf to the character), and the coupon, whose serials the stand-in knows (each gives money and items of the shipped tables into
 // the bag once an account); an unknown serial, one the account used already, or a bag without room is
-// refused with its code.
+// refused with its code. While the launching event is served (--contents LaunchingEvent), its tasks go
+// to the client as the event duty table (QA_ReadEventDuty, reward type 7) with the account's counts
+// (SN_UpdateEvent: days attended, the character's level) once the client has opened the field's world,
+// and a finished task's Reward row pays its money once an account (QA_EventReward).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +67,24 @@ namespace GameServer.Parts
             public DateTime Last;
         }
 
+        /// <summary>
+        /// The launching event's tasks: index, what is counted (days attended or level), the count
+        /// that finishes it, and its Reward row; the client lists the event duties of reward type 7.
+        /// </summary>
+        private const int LaunchingAttend = 0;
+        private const int LaunchingLevel = 1;
+        private const int LaunchingType = 7;
+        private static readonly int[][] launchingTasks = new int[][]
+        {
+            new int[] { 31001, LaunchingAttend, 1, 31000 },
+            new int[] { 31002, LaunchingLevel, 1, 31001 },
+            new int[] { 31003, LaunchingAttend, 3, 31002 },
+        };
+        private static readonly DateTime launchingStart = DateTime.Now.Date;
+        private Dictionary<int, long> launchingMoneyTree = new Dictionary<int, long>();
+        private Dictionary<string, HashSet<int>> launchingTakenTree = new Dictionary<string, HashSet<int>>();
+        private HashSet<Session> launchingSet = new HashSet<Session>();
+
         private Server server;
         private Dictionary<string, Attendance> attendanceTree = new Dictionary<string, Attendance>();
         /// <summary>
@@ -96,6 +117,123 @@ namespace GameServer.Parts
             }
             server.Game(Code.QA_ReadLevelReward, QA_ReadLevelReward);
             server.Game(Code.QA_LevelReward, QA_LevelReward);
+            foreach (Dictionary<string, string> row in Sheet.Read("Reward"))
+            {
+                launchingMoneyTree[int.Parse(row["Index"])] = long.Parse(row["Reward.Money"]);
+            }
+            server.OnJoinField(session => launchingSet.Add(session));
+            server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && launchingSet.Remove(session) ? launching(session) : null);
+            server.Game(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, QA_EventReward);
+        }
+
+        private bool launchingServed()
+        {
+            return server.World.Contents.Contains((uint)Logic.NConfig.NContents.Container.EType.LaunchingEvent);
+        }
+
+        private HashSet<int> launchingTaken(Session session)
+        {
+            HashSet<int> taken;
+            if (false == launchingTakenTree.TryGetValue(session.Account.ID, out taken))
+            {
+                taken = new HashSet<int>();
+                launchingTakenTree[session.Account.ID] = taken;
+            }
+            return taken;
+        }
+
+        private int launchingCount(Session session, int[] task)
+        {
+            Attendance attendance;
+            if (LaunchingLevel == task[1])
+            {
+                return session.Character.Level;
+            }
+            return attendanceTree.TryGetValue(session.Account.ID, out attendance) ? attendance.Days.Count : 0;
+        }
+
+        /// <summary>
+        /// While the launching event is served: its tasks as the event duty table reads them, then
+        /// the account's count of each and whether it was taken.
+        /// </summary>
+        private string launching(Session session)
+        {
+            if (false == launchingServed())
+            {
+                return null;
+            }
+            Writer writer = Session.Ack(Code.QA_ReadEventDuty);
+            writer.Write(true);
+            writer.Write("launching." + launchingStart.ToString("yyyyMMdd"));
+            writer.Write((uint)launchingTasks.Length);
+            for (int i = 0; i < launchingTasks.Length; ++i)
+            {
+                int[] task = launchingTasks[i];
+                writer.Write(task[0]);
+                writer.Write(false);                      // daily
+                writer.Write(false);                      // weekly
+                writer.Write(launchingStart);
+                writer.Write(launchingStart.AddDays(30));
+                writer.Write(task[1]);                    // target type
+                writer.Write(0);                          // target index
+                writer.Write(task[2]);
+                writer.Write(launchingStart.AddDays(30));
+                writer.Write(i + 1);                      // sort
+                writer.Write(LaunchingType);
+                writer.Write((long)task[3]);              // reward row
+                writer.Write(0);
+                writer.Write(0);                          // tab order
+                writer.Write(0);                          // icon
+                writer.Write(false);                      // event tab
+                writer.Write(string.Empty);
+                writer.Write(string.Empty);
+                writer.Write(string.Empty);
+            }
+            session.Send(writer);
+            List<string> counts = new List<string>();
+            foreach (int[] task in launchingTasks)
+            {
+                Writer update = new Writer(Logic.NProtocol.NCode.Game.Duty.SN_UpdateEvent);
+                update.Write(task[0]);
+                update.Write(launchingCount(session, task));
+                update.Write(launchingTaken(session).Contains(task[0]));
+                session.Send(update);
+                counts.Add(string.Format("{0} {1}/{2}", task[0], launchingCount(session, task), task[2]));
+            }
+            return string.Format("Launching event: {0} has {1}", session.Character.Name, string.Join(", ", counts));
+        }
+
+        /// <summary>
+        /// A finished launching event task not yet taken by the account: its Reward row's money into
+        /// the bag, then the answer with the task's index.
+        /// </summary>
+        private string QA_EventReward(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            int[] task = launchingTasks.FirstOrDefault(t => t[0] == index);
+            if (null == session.Character || null == task || false == launchingServed())
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, "no event task " + index);
+            }
+            if (launchingTaken(session).Contains(index))
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, "event task " + index + " taken already");
+            }
+            if (launchingCount(session, task) < task[2])
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, string.Format("event task {0} at {1}/{2}", index, launchingCount(session, task), task[2]));
+            }
+            launchingTaken(session).Add(index);
+            Character character = session.Character;
+            Items.Transaction transaction = new Items.Transaction(character);
+            character.Money += launchingMoneyTree[task[3]];
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Duty.QA_EventReward);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} took launching event task {1}: {2} money, money {3}", character.Name, index, launchingMoneyTree[task[3]], character.Money);
         }
 
         private List<int> levelRewardTaken(Session session)

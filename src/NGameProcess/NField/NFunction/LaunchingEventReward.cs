@@ -109,6 +109,23 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
+        /// The server's answer to a claim: the task's row shows it received.
+        /// </summary>
+        public static void OnEventReward(Task task)
+        {
+            NGameObject.NControl.LaunchingEventReward control = GetControl();
+            if (null == control)
+                return;
+
+            foreach (UIBase.NComponent.NList.ListItem listItem in control.RewardList.ListItem)
+            {
+                RewardItem item = listItem.Item as RewardItem;
+                if (item.Task.Index == task.Index)
+                    SetState(item);
+            }
+        }
+
+        /// <summary>
         /// With the account associated the association button gives way to the one showing the ID.
         /// </summary>
         public static void LoginSuccess()

@@ -90,7 +90,9 @@ namespace NGameProcess.NField.NHandler.NSwift
 
         public void OnEventReward(Logic.NFeature.NProperty.EventDuty.Task task)
         {
-            NFunction.EventDuty.OnEventReward(task);
+            NFunction.LaunchingEventReward.OnEventReward(task);
+            if (null != Control())
+                NFunction.EventDuty.OnEventReward(task);
         }
 
         public void OnEventRewardFail(uint ErrorCode)
