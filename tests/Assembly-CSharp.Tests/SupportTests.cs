@@ -93,5 +93,32 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The support panel's game center button asks for the achievements: not connected, it
+        // connects first through the sign-in stand-in, which answers that the network is
+        // unavailable, so the connection failed message shows instead of the achievements.
+        [Fact]
+        public void TheAchievementsButtonConnectsFirstAndFailsWithItsMessage()
+        {
+            Isolated.Run(typeof(SupportTests), nameof(ShowAchievements));
+        }
+
+        private static void ShowAchievements()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("Support/ActiveButton");
+                Play.Tap("Support/GoogleDisconnected");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Google Play Games could not connect."), "the connection failed message");
+                Assert.False(global::Common.SingletonMonoBehaviour<global::NHandler.Main>.Instance.ToyListener.IsGamePlatformConnected());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
