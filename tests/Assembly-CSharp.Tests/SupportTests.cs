@@ -120,5 +120,28 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The support panel's community button opens the community's home page.
+        [Fact]
+        public void TheCommunityButtonOpensItsHome()
+        {
+            Isolated.Run(typeof(SupportTests), nameof(OpenCommunity));
+        }
+
+        private static void OpenCommunity()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("Support/ActiveButton");
+                Play.Tap("NaverCafe/Button");
+                Assert.True(NGameProcess.NStatic.NFunction.NaverCafe.IsHomeOpen);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
