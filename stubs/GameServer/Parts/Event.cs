@@ -183,7 +183,7 @@ namespace GameServer.Parts
                 writer.Write((long)task[3]);              // reward row
                 writer.Write(0);
                 writer.Write(0);                          // tab order
-                writer.Write(0);                          // icon
+                writer.Write(31000);                      // icon (Client.EventDutyIcon)
                 writer.Write(false);                      // event tab
                 writer.Write(string.Empty);
                 writer.Write(string.Empty);
