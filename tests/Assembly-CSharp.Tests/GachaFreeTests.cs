@@ -7,7 +7,8 @@ namespace AssemblyCSharp.Tests
     {
         // The gacha shop's free button picks the GachaShop row marked free; its one time free
         // draw costs no cristals at the server stand-in, whose answer gives the tab's next free
-        // time: the free slot counts down to it and a second free draw opens no confirm popup.
+        // time: the free slot counts down to it and a second free draw opens no confirm popup, nor
+        // after a channel move, whose field join brings the used draw's time back.
         [Fact]
         public void FreeDrawIsFreeOnce()
         {
@@ -40,6 +41,26 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
                 Assert.Null(field.GachaConfirmPopup);
                 Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+
+                Play.Key(KeyCode.Escape);
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != field.NewOption && null != field.NewOption.Control, "the option window");
+                Play.Tap("BtnOldOption");
+                Play.Until(() => null != field.Option && null != field.Option.Control, "the old option window");
+                Play.Tap("selectChannelButton");
+                Play.Until(() => null != field.SelectChannel && null != field.SelectChannel.Control, "the channel window");
+                Play.Tap("item index:1");
+                Play.Tap("MoveButton");
+                Play.Until(() => Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
+                field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != GameObject.Find("Npc_Gacha"), "the gacha merchant");
+                Play.Tap("Npc_Gacha");
+                Play.Until(() => null != field.Gacha && null != field.Gacha.Control, "the gacha shop");
+                Input.Tap(field.Gacha.Control.ButtonFree.gameObject);
+                Play.Wait(5);
+                Input.Tap(field.Gacha.Control.OneTimeFreeEquip.gameObject);
+                Play.Wait(30);
+                Assert.Null(field.GachaConfirmPopup);
             }
             finally
             {

@@ -621,7 +621,7 @@ namespace GameServer.Parts
             writer.Write((ushort)0);
             writer.Write((short)0);           // account duties, their history
             writer.Write((short)0);
-            server.Part<RingEvent>().WriteRecords(writer, account, character);  // time records, limiters
+            server.Part<RingEvent>().WriteRecords(writer, account, character, server.Part<Gacha>().FreeTimeTree.GetValueOrDefault(account));  // time records, limiters
             writer.Write(0);                  // count limits
             writer.Write((short)0);           // event duties
             writer.Write((byte)0);            // associations

@@ -88,15 +88,28 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The account's time records and limiters as the field join sends them: while an event is on,
-        /// its start (begun at the account's first field entry in it) and its state and ring level.
+        /// The account's time records and limiters as the field join sends them: the gacha tabs' next
+        /// free draws that the account has used (Parts/Gacha.cs); while an event is on, its start (begun
+        /// at the account's first field entry in it) and its state and ring level.
         /// </summary>
-        public void WriteRecords(Writer writer, Account account, Character character)
+        public void WriteRecords(Writer writer, Account account, Character character, DateTime[] gachaFreeTime)
         {
+            List<int> usedFree = new List<int>();
+            for (int gacha = 0; null != gachaFreeTime && gacha < gachaFreeTime.Length; gacha++)
+            {
+                if (DateTime.MinValue != gachaFreeTime[gacha])
+                    usedFree.Add(gacha);
+            }
             Row row = Active();
+            writer.Write((byte)(usedFree.Count + (null == row ? 0 : 1)));
+            foreach (int gacha in usedFree)
+            {
+                writer.Write((byte)(TimeRecordType.gachaEquipFreeHour + gacha));
+                writer.Write(gachaFreeTime[gacha]);
+                writer.Write(0);
+            }
             if (null == row)
             {
-                writer.Write((byte)0);        // time records
                 writer.Write(0);              // limiters
                 return;
             }
@@ -107,7 +120,6 @@ namespace GameServer.Parts
                 record = new Record { Start = DateTime.Now, CharacterNo = character.No, Level = null == ring ? 0 : ring.Upgrade };
                 recordTree[account] = record;
             }
-            writer.Write((byte)1);
             writer.Write((byte)TimeRecordType.ringEventStart);
             writer.Write(record.Start);
             writer.Write(row.Index);
