@@ -22,8 +22,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Assert.Equal(24, Logic.Static.Entity.User.Bag.Size);
 
                 Play.Tap("bag/ExpandButton");

@@ -41,8 +41,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Assert.Equal(9, Logic.Static.Entity.User.Bag.ItemTree.Count);
 
                 OpenPopup(Slot("Item_WoodenSword").SlotButton.gameObject);
@@ -122,8 +121,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
 
                 OpenPopup(Slot("Item_IronSword").SlotButton.gameObject);
                 Play.Tap("Popup_Base/ButtonSet/BtnDrop/Button");
@@ -161,8 +159,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
                 var redPotion = Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23110)];
 

@@ -27,21 +27,14 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 28600 2");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 28600 2");
                 Play.Until(() => null != BagItem(28600), "the scissors given");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 28601 1");
+                Play.Command("Inventory Item 28601 1");
                 Play.Until(() => null != BagItem(28601), "the bound helmet given");
                 Assert.True(BagItem(28601).Base.IsBind);
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseOldOption();
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
                 var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
                     .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_KarmaScissors");

@@ -23,20 +23,14 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Money 2000");
+                Play.OpenConsole();
+                Play.Command("Inventory Money 2000");
                 Play.Until(() => 3000 == Logic.Static.Entity.User.Bag.Money, "the money given");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Level 5");
+                Play.Command("Inventory Level 5");
                 Play.Until(() => 5 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "the level given");
                 Play.Until(() => { lock (shown) return shown.Contains("Level : 5"); }, "the answer on the console");
 
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Money");
+                Play.Command("Inventory Money");
                 Play.Until(() => { lock (shown) return shown.Contains("Usage : Inventory Money <amount>"); }, "the refusal on the console");
                 Assert.Equal(3000, Logic.Static.Entity.User.Bag.Money);
             }
@@ -60,10 +54,7 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
+                Play.OpenConsole();
                 Play.Tap("EasyDevCommandButton");
                 Play.Until(() => null != GameObject.Find("EasyDevCommandSet/Key5/Button"), "the cheat list");
                 Play.Tap("Key5/Button");
@@ -106,10 +97,7 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
+                Play.OpenConsole();
                 Play.Tap("SelectDevCommandButton");
                 Choose(0, "Inventory");
                 Choose(1, "Money");
@@ -146,18 +134,13 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("local vsync 2");
+                Play.OpenConsole();
+                Play.Command("local vsync 2");
                 Play.Tap("commandSendButton");
                 Play.Until(() => System.Array.IndexOf(Notices(), "QualitySettings.vSyncCount : 2") >= 0, "the notice");
                 Assert.Equal(2, QualitySettings.vSyncCount);
 
-                Play.Tap("commandInputButton");
-                Play.Type("local vsync");
+                Play.Command("local vsync");
                 Play.Tap("commandSendButton");
                 Play.Wait(10);
                 Assert.Equal(2, QualitySettings.vSyncCount);
@@ -183,18 +166,14 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
+                Play.OpenConsole();
                 Play.Tap("addMoney");
                 Play.Tap("addCash");
                 Play.Tap("LevelupButton");
                 Play.Until(() => 6000 == Logic.Static.Entity.User.Bag.Money && 5300 == Logic.Static.Entity.Account.Cash
                     && 2 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "money, cash and level given");
 
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Level 10");
+                Play.Command("Inventory Level 10");
                 Play.Until(() => 10 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "the last level");
                 Play.Tap("LevelupButton");
                 Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("\"Inventory Level 10\": Level : 10")).Count, "the same level asked again");

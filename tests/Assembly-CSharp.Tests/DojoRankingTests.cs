@@ -13,9 +13,7 @@ namespace AssemblyCSharp.Tests
 
         private static NGameObject.NControl.RankingPopup OpenRanking(int rows)
         {
-            Play.Tap("MenuButton");
-            Play.Tap("QuickContent/Button");
-            Play.Until(() => null != Field().QuickContentsPopup && null != Field().QuickContentsPopup.Control, "the quick contents");
+            Play.OpenQuickContents();
             Play.Tap("MulungDojoSlot/Button");
             Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
             Play.Tap("mulungdojo(Clone)/ShowRankingButton");

@@ -19,9 +19,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("MenuButton");
-                Play.Tap("QuickContent/Button");
-                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.OpenQuickContents();
                 Play.Tap("EliteDungeonSlot/Button");
                 Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
 

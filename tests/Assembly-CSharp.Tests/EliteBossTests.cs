@@ -20,9 +20,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("MenuButton");
-                Play.Tap("QuickContent/Button");
-                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.OpenQuickContents();
                 Play.Tap("EliteDungeonSlot/Button");
                 Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control, "the elite lobby");
                 Play.Tap("elitedungeon(Clone)/BtnCreate");

@@ -71,12 +71,8 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 29301 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 29301 1");
                 Play.Until(() => Play.ServerSaid("Item : 29301 x1"), "the coupon given");
                 Play.Key(UnityEngine.KeyCode.Escape);
                 Play.Wait(30);

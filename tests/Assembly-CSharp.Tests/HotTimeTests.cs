@@ -30,17 +30,12 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 var panel = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.HotTimePanel;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Event HotTime 4001");
+                Play.OpenConsole();
+                Play.Command("Event HotTime 4001");
                 Play.Until(() => { lock (shown) return shown.Contains("Usage : Event HotTime <type> <percent>"); }, "the refusal on the console");
                 Assert.False(panel.ToggleButton.gameObject.activeSelf);
 
-                Play.Tap("commandInputButton");
-                Play.Type("Event HotTime 4001 50");
+                Play.Command("Event HotTime 4001 50");
                 Play.Until(() => panel.ToggleButton.gameObject.activeSelf, "the hot time toggle");
                 Play.Key(KeyCode.Escape);
                 Play.Wait(10);

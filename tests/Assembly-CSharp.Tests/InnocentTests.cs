@@ -35,20 +35,13 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 29500 2");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 29500 2");
                 Play.Until(() => null != BagItem(29500), "the scrolls given");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27700 1");
+                Play.Command("Inventory Item 27700 1");
                 Play.Until(() => null != BagItem(27700), "the vehicle given");
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseOldOption();
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
                 Play.Tap("item index:1");
                 Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");

@@ -43,20 +43,13 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27402 2");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27402 2");
                 Play.Until(() => Play.ServerSaid("Item : 27402 x2"), "the jewels given");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Money -920");
+                Play.Command("Inventory Money -920");
                 Play.Until(() => 80 == Logic.Static.Entity.User.Bag.Money, "the money lowered");
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseOldOption();
+                Play.OpenBag();
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
 

@@ -22,17 +22,11 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27402 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27402 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27402 == item.Base.Flyweight.Index), "the jewel given");
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseOldOption();
+                Play.OpenBag();
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
                 var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
@@ -91,19 +85,11 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27402 3");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27402 3");
                 Play.Until(() => 3 == Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 27402 == item.Base.Flyweight.Index), "the jewels given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
                 Play.Tap("suit(Clone)/suit/JewelGroup/Jewel_Combine");
                 Play.Until(() => null != field.JewelCombine && null != field.JewelCombine.Control && null != field.Bag && null != field.Bag.Control, "the combine window");
@@ -157,19 +143,11 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27402 3");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27402 3");
                 Play.Until(() => 3 == Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 27402 == item.Base.Flyweight.Index), "the jewels given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
                 Play.Tap("suit(Clone)/suit/JewelGroup/Jewel_Trans");
                 Play.Until(() => null != field.JewelTransform && null != field.JewelTransform.Control && null != field.Bag && null != field.Bag.Control, "the transform window");

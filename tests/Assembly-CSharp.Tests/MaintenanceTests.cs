@@ -15,12 +15,6 @@ namespace AssemblyCSharp.Tests
             return System.Array.Exists(Field().SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>(), item => item._text.Label.text == text);
         }
 
-        private static void Command(string line)
-        {
-            Play.Tap("commandInputButton");
-            Play.Type(line);
-        }
-
         // A maintenance whose kick time is not ahead shows no alarm; one in five minutes shows the
         // channel's alarm counting down, and its confirm leaves for the open channel 2, where the
         // alarm closes. A kick there puts the player out with no reconnect.
@@ -37,16 +31,13 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 var alarm = Field().MainInterface.Control.MaintenanceAlarm;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Command("Event Shutdown 0 0");
+                Play.OpenConsole();
+                Play.Command("Event Shutdown 0 0");
                 Play.Until(() => Play.ServerSaid("Shutdown : channel 1 in 0 min, exit False, told 1"), "the past shutdown");
                 Play.Wait(30);
                 Assert.False(alarm.IsShow);
 
-                Command("Event Shutdown 5 0");
+                Play.Command("Event Shutdown 5 0");
                 Play.Until(() => alarm.IsShow, "the maintenance alarm");
                 Play.Key(KeyCode.Escape);
                 Play.Until(() => alarm.SelectSet.activeSelf, "the alarm's buttons");
@@ -56,11 +47,8 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("CN_InspectAway: Hero1 leaves channel 1 for maintenance to channel 2"));
                 Play.Until(() => false == alarm.IsShow, "the alarm closed");
 
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Command("Session Kick 0");
+                Play.OpenConsole();
+                Play.Command("Session Kick 0");
                 Play.Until(() => MessageShown("Disconnected from the server. Please try again."), "the disconnect message");
                 Assert.True(MessageShown("You were put out of the server."));
                 Play.Wait(60);

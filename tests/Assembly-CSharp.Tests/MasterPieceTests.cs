@@ -28,21 +28,14 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 28602 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 28602 1");
                 Play.Until(() => 1 == BagItems(28602).Length, "the ticket given");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 28603 2");
+                Play.Command("Inventory Item 28603 2");
                 Play.Until(() => 2 == BagItems(28603).Length, "the hats given");
                 Assert.All(BagItems(28603), hat => Assert.Equal("Special", hat.Equip.LabelFlyweight.Code.Value));
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseOldOption();
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
                 var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
                     .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_MasterPieceTicket");

@@ -21,8 +21,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
 
                 Play.Tap("bag/MethoInfoButton");
                 Play.Until(() => null != GameObject.Find("bagmethopopup(Clone)/ConfirmButton"), "the metho popup");

@@ -46,9 +46,7 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
-                Play.Tap("MenuButton");
-                Play.Tap("QuickContent/Button");
-                Play.Until(() => null != Field().QuickContentsPopup && null != Field().QuickContentsPopup.Control, "the quick contents");
+                Play.OpenQuickContents();
                 Play.Tap("NetPyramidSlot/Button");
                 Play.Until(() => null != Field().NetPyramid && null != Field().NetPyramid.Control, "the pyramid's entry screen");
 

@@ -40,20 +40,12 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27200 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27200 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27200 == item.Base.Flyweight.Index), "the coupon given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
 
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != Field().Bag && null != Field().Bag.Control, "the bag");
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
                 var coupon = Field().Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
                     .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_NicknameCoupon");

@@ -24,19 +24,11 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 var deck = Logic.Static.Entity.User.PetDeck.SlotTree;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 25400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 29900 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 25400 1");
+                Play.Command("Inventory Item 29900 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 29900 == item.Base.Flyweight.Index), "the pet equipment given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
 
                 Play.Tap("InvenMenu/Button");
                 Play.Wait(30);

@@ -23,19 +23,11 @@ namespace AssemblyCSharp.Tests
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 var deck = Logic.Static.Entity.User.PetDeck.SlotTree;
                 Play.Tap("RightButton", 2);
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 25400 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 25400 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 25400 == item.Base.Flyweight.Index), "the pet given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var pet = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
                     .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PuppyPet");
                 Input.Tap(pet.SlotButton.gameObject);

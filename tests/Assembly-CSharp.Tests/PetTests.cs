@@ -25,22 +25,13 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 var deck = Logic.Static.Entity.User.PetDeck.SlotTree;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 25400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 25401 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 25400 1");
+                Play.Command("Inventory Item 25401 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 25401 == item.Base.Flyweight.Index), "the pet food given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
 
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 var bag = field.Bag.Control.bag;
                 var pet = bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
                     .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PuppyPet");

@@ -84,6 +84,55 @@ namespace AssemblyCSharp.Tests
             Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field's world open");
         }
 
+        // The developer console: the option menu's window, then its old option (a developer build's).
+        public static void OpenConsole()
+        {
+            Tap("OptionMenu/Button");
+            Wait(30);
+            Tap("BtnOldOption");
+            Wait(30);
+        }
+
+        // A line typed into the open developer console's command input, which sends it.
+        public static void Command(string line)
+        {
+            Tap("commandInputButton");
+            Type(line);
+        }
+
+        // The back key twice: the old option closes, then the option window.
+        public static void CloseConsole()
+        {
+            Key(KeyCode.Escape);
+            Wait(10);
+            Key(KeyCode.Escape);
+            Wait(20);
+        }
+
+        // The back key once, until the old option is closed.
+        public static void CloseOldOption()
+        {
+            Key(KeyCode.Escape);
+            Until(() => null == NGameObject.NObject.Static.Instance.Field.Option, "the old option closed");
+        }
+
+        // The main interface's bag button, until the bag is open.
+        public static void OpenBag()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Tap("InvenMenu/Button");
+            Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+        }
+
+        // The menu's quick contents button, until its popup is open.
+        public static void OpenQuickContents()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Tap("MenuButton");
+            Tap("QuickContent/Button");
+            Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+        }
+
         private static bool polling;
 
         // Whether the server stand-in printed a line holding the text. It prints a request's line

@@ -32,21 +32,12 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27401 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27401 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27401 == item.Base.Flyweight.Index), "the scroll given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
@@ -110,21 +101,12 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27405 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27405 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27405 == item.Base.Flyweight.Index), "the stamp given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
@@ -182,21 +164,12 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27407 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27407 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27407 == item.Base.Flyweight.Index), "the cube given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
                 OpenPopup("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");

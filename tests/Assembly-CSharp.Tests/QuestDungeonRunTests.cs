@@ -21,9 +21,7 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 Play.Tap("RightButton", 2);
-                Play.Tap("MenuButton");
-                Play.Tap("QuickContent/Button");
-                Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+                Play.OpenQuickContents();
                 Play.Tap("QuestDungeonSlot/Button");
                 Play.Until(() => null != field.QuestDungeon && null != field.QuestDungeon.Control, "the quest dungeon's entry");
                 Play.Tap("questdungeon(Clone)/CreateButton");

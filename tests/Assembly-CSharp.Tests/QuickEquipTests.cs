@@ -35,8 +35,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Play.Until(() => Offers(23101), "the wooden sword offered");
                 Assert.Equal("+10", field.MainInterface.Control.QuickEquip.SingleAbility.Texts[0].Label.text);
 

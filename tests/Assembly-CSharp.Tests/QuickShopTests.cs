@@ -69,15 +69,10 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 28700 5");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 28700 5");
                 Play.Until(() => 5 == Count(28700), "the pieces given");
-                Play.Key(KeyCode.Escape);
-                Play.Until(() => null == field.Option, "the old option closed");
+                Play.CloseOldOption();
 
                 Play.Tap("QuickShopMenu/Button");
                 Play.Until(() => null != field.Store && null != field.Store.Control && 0 < Product(field).ProductList.ListItem.Count, "the quick shop's products");

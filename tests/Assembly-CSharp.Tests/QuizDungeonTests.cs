@@ -40,12 +40,8 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Event HotTime 7002 10");
+                Play.OpenConsole();
+                Play.Command("Event HotTime 7002 10");
                 Play.Wait(30);
                 Play.Key(KeyCode.Escape);
                 Play.Until(() => null != GameObject.Find("oxquizinvite(Clone)/BtnConfirm"), "the quiz's invite");

@@ -15,9 +15,7 @@ namespace AssemblyCSharp.Tests
 
         private static void OpenSlot(NGameObject.NObject.Field field)
         {
-            Play.Tap("MenuButton");
-            Play.Tap("QuickContent/Button");
-            Play.Until(() => null != field.QuickContentsPopup && null != field.QuickContentsPopup.Control, "the quick contents");
+            Play.OpenQuickContents();
             Play.Tap("StarForceFieldSlot/Button");
         }
 

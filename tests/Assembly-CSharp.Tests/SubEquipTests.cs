@@ -35,9 +35,7 @@ namespace AssemblyCSharp.Tests
             try
             {
                 Play.EnterField("Hero1");
-                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
 
                 OpenRingSlots(3);
                 Play.Tap("RingContainer/Slot2/BtnSelect");

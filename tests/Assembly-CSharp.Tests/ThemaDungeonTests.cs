@@ -12,9 +12,7 @@ namespace AssemblyCSharp.Tests
 
         private static void OpenDojo()
         {
-            Play.Tap("MenuButton");
-            Play.Tap("QuickContent/Button");
-            Play.Until(() => null != Field().QuickContentsPopup && null != Field().QuickContentsPopup.Control, "the quick contents");
+            Play.OpenQuickContents();
             Play.Tap("MulungDojoSlot/Button");
             Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
         }
@@ -59,9 +57,7 @@ namespace AssemblyCSharp.Tests
 
         private static void OpenDaily()
         {
-            Play.Tap("MenuButton");
-            Play.Tap("QuickContent/Button");
-            Play.Until(() => null != Field().QuickContentsPopup && null != Field().QuickContentsPopup.Control, "the quick contents");
+            Play.OpenQuickContents();
             Play.Tap("DailyDungeonSlot/Button");
             Play.Until(() => null != Field().DailyDungeon && 2 == Field().DailyDungeon.ListItemTree.Count, "the daily dungeon's bosses");
             Play.Wait(30);

@@ -27,9 +27,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 var field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("MenuButton");
-                Play.Tap("QuickContent/Button");
-                Play.Until(() => null != field.QuickContentsPopup?.Control, "the quick contents");
+                Play.OpenQuickContents();
                 Play.Tap("StarForceFieldSlot/Button");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Stop the auto hunt to start the tutorial."), "the auto hunt notice");
                 Assert.Null(field.SystemTutorialEntryPopup);

@@ -36,8 +36,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
 
                 OpenUpgrade("Item_WoodenSword");
                 var popup = field.ItemPopupUpgradePopup.Control;
@@ -87,8 +86,7 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Play.Tap("bag/DisassembleButton");
                 Play.Until(() => null != field.DisassembleNew && null != field.DisassembleNew.Control && null != field.Bag && null != field.Bag.Control, "the disassemble window");
                 Play.Wait(30);
