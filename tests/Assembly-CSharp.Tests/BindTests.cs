@@ -36,11 +36,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseOldOption();
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_KarmaScissors");
-                Input.Tap(slot.SlotButton.gameObject);
-                Play.Wait(2);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_KarmaScissors");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.BindItemSelectPopup && null != field.BindItemSelectPopup.Control && null != field.BindItemPopup.Control, "the bind popups");
 

@@ -8,11 +8,7 @@ namespace AssemblyCSharp.Tests
     {
         private static void Attach(NGameObject.NObject.Field field)
         {
-            var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_RedJewel");
-            Input.Tap(slot.SlotButton.gameObject);
-            Play.Wait(2);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+            Play.TapBagItem("Item_RedJewel");
             Play.Tap("Popup_Base/ButtonSet/BtnJewelAttach");
             Play.Until(() => null != field.JewelAttach && null != field.JewelAttach.Control, "the jewel attach");
             Play.Tap("JewelInfo/Slot1/btn_Off");

@@ -29,11 +29,7 @@ namespace AssemblyCSharp.Tests
                 Play.OpenBag();
                 Play.Tap("suit(Clone)/suit/Tab/JewelTab");
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(each => each.ItemIcon.Sprite.spriteName == "Item_RedJewel");
-                Input.Tap(slot.SlotButton.gameObject);
-                Play.Wait(2);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_RedJewel");
                 Play.Tap("Popup_Base/ButtonSet/BtnJewelAttach");
                 Play.Until(() => null != field.JewelAttach && null != field.JewelAttach.Control, "the jewel attach");
                 var jewelInfo = field.Suit.Control.suit.JewelGroup.JewelInfo;

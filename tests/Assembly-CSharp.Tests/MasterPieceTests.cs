@@ -37,11 +37,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseOldOption();
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_MasterPieceTicket");
-                Input.Tap(slot.SlotButton.gameObject);
-                Play.Wait(2);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_MasterPieceTicket");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.MasterPiece && null != field.MasterPiece.Control, "the masterpiece window");
 

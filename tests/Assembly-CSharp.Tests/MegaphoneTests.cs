@@ -30,10 +30,7 @@ namespace AssemblyCSharp.Tests
                 Play.OpenBag();
                 Play.Tap("bag/Tab/Consume");
                 Play.Wait(10);
-                var megaphone = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_Megaphone");
-                Input.Tap(megaphone.SlotButton.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_Megaphone");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.MegaphoneNH && null != field.MegaphoneNH.Control && field.MegaphoneNH.Control.NomalTextGroup.activeSelf, "the megaphone's input");
 
@@ -84,10 +81,7 @@ namespace AssemblyCSharp.Tests
                 Play.OpenBag();
                 Play.Tap("bag/Tab/Consume");
                 Play.Wait(10);
-                var megaphone = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_ItemMegaphone");
-                Input.Tap(megaphone.SlotButton.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_ItemMegaphone");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.MegaphoneItem && null != field.MegaphoneItem.Control && field.MegaphoneItem.Control.TextGroup.activeSelf, "the item megaphone's input");
 

@@ -47,10 +47,7 @@ namespace AssemblyCSharp.Tests
 
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                var coupon = Field().Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_NicknameCoupon");
-                Input.Tap(coupon.SlotButton.gameObject);
-                Play.Until(() => null != Field().ItemPopup && null != Field().ItemPopup.Control && Field().ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_NicknameCoupon");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != GameObject.Find("NotifyPopup/UseButton"), "the coupon's notice");
                 Play.Tap("NotifyPopup/UseButton");

@@ -32,11 +32,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseConsole();
 
                 Play.OpenBag();
-                var bag = field.Bag.Control.bag;
-                var pet = bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PuppyPet");
-                Input.Tap(pet.SlotButton.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_PuppyPet");
                 Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
                 Play.Until(() => null != GameObject.Find("Slot1/Button"), "the pet slot picker");
                 Play.Tap("Slot1/Button");

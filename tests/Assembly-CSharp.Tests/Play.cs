@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -122,6 +123,17 @@ namespace AssemblyCSharp.Tests
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             Tap("InvenMenu/Button");
             Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+        }
+
+        // The open bag's shown slot of the item with that icon, tapped until its item popup is open.
+        public static void TapBagItem(string icon)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == icon);
+            Input.Tap(slot.SlotButton.gameObject);
+            Wait(2);
+            Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
         }
 
         // The menu's quick contents button, until its popup is open.

@@ -6,16 +6,6 @@ namespace AssemblyCSharp.Tests
 {
     public class PotentialTests
     {
-        private static void OpenPopup(string icon)
-        {
-            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(each => each.ItemIcon.Sprite.spriteName == icon);
-            Input.Tap(slot.SlotButton.gameObject);
-            Play.Wait(2);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
-        }
-
         // A potential scroll finds no equipment to raise while none is appraised; an equipment's
         // appraisal shows its potential for its grade's money, and the scroll then raises the
         // appraised equipment to the scroll's grade with new options, unappraised again.
@@ -41,7 +31,7 @@ namespace AssemblyCSharp.Tests
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_EpicPotentialScroll");
+                Play.TapBagItem("Item_EpicPotentialScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
                 Assert.True(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -50,7 +40,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
 
                 Play.Tap("bag(Clone)/bag/Tab/Equip");
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Assert.Equal("100", field.ItemPopupPotentialValuationPopup.Control.Price.Label.text);
@@ -62,7 +52,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(900, Logic.Static.Entity.User.Bag.Money);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_EpicPotentialScroll");
+                Play.TapBagItem("Item_EpicPotentialScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
                 Assert.False(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -110,7 +100,7 @@ namespace AssemblyCSharp.Tests
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_PotentialStamp");
+                Play.TapBagItem("Item_PotentialStamp");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
                 Assert.True(field.PotentialStampItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -119,7 +109,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
 
                 Play.Tap("bag(Clone)/bag/Tab/Equip");
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Play.Tap("Btn_Confirm");
@@ -127,7 +117,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_PotentialStamp");
+                Play.TapBagItem("Item_PotentialStamp");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
                 Play.Tap("potentialstampitemselect(Clone)/List/ScrollView/Item(Clone)");
@@ -171,7 +161,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseConsole();
                 Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Play.Tap("Btn_Confirm");

@@ -27,10 +27,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseConsole();
 
                 Play.OpenBag();
-                var pony = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PonyVehicle");
-                Input.Tap(pony.SlotButton.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_PonyVehicle");
                 Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
                 Play.Until(() => Logic.Static.Entity.User.Property.Suit.EquipVehicle, "the pony worn");
                 Play.Key(KeyCode.Escape);

@@ -90,7 +90,7 @@ namespace AssemblyCSharp.Tests
 
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_PotionBox");
+                Play.TapBagItem("Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the check popup");
                 Assert.Equal("Open the box for 2 kinds of items?", field.RandomBoxCheckPopup.Control.MainDesc.Label.text);
@@ -109,7 +109,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => 1 == Logic.Static.Entity.User.Bag.Size - Logic.Static.Entity.User.Bag.NumerableItemCount, "the bag filled but one slot");
                 Play.CloseConsole();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_PotionBox");
+                Play.TapBagItem("Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the second check popup");
                 Play.Tap("ConfirmButton");
@@ -237,7 +237,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseConsole();
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_HairCoupon");
+                Play.TapBagItem("Icon_HairCoupon");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.BeautyShop && null != field.BeautyShop.Control, "the coupon's beauty shop");
 
@@ -265,14 +265,6 @@ namespace AssemblyCSharp.Tests
         private static int Count(int index)
         {
             return Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)].StackCount;
-        }
-
-        private static void TapSlot(NGameObject.NObject.Field field, string icon)
-        {
-            var box = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(slot => slot.ItemIcon.Sprite.spriteName == icon);
-            Input.Tap(box.SlotButton.gameObject);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
         }
     }
 }

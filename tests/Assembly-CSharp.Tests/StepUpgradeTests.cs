@@ -28,11 +28,7 @@ namespace AssemblyCSharp.Tests
                 Play.CloseConsole();
                 Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(each => each.ItemIcon.Sprite.spriteName == "Item_StepUpgradeScroll");
-                Input.Tap(slot.SlotButton.gameObject);
-                Play.Wait(2);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.TapBagItem("Item_StepUpgradeScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.StepUpgradePopup && null != field.StepUpgradePopup.Control, "the step upgrade");
                 var control = field.StepUpgradePopup.Control;

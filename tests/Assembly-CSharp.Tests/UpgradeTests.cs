@@ -9,12 +9,7 @@ namespace AssemblyCSharp.Tests
         private static void OpenUpgrade(string icon)
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            var bag = field.Bag.Control.bag;
-            var slot = bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(each => each.ItemIcon.Sprite.spriteName == icon);
-            Input.Tap(slot.SlotButton.gameObject);
-            Play.Wait(2);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+            Play.TapBagItem(icon);
             Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
             Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
         }
