@@ -6,16 +6,6 @@ namespace AssemblyCSharp.Tests
 {
     public class PotentialTests
     {
-        private static void OpenPopup(string icon)
-        {
-            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(each => each.ItemIcon.Sprite.spriteName == icon);
-            Input.Tap(slot.SlotButton.gameObject);
-            Play.Wait(2);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
-        }
-
         // A potential scroll finds no equipment to raise while none is appraised; an equipment's
         // appraisal shows its potential for its grade's money, and the scroll then raises the
         // appraised equipment to the scroll's grade with new options, unappraised again.
@@ -32,25 +22,16 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27401 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27401 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27401 == item.Base.Flyweight.Index), "the scroll given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_EpicPotentialScroll");
+                Play.TapBagItem("Item_EpicPotentialScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
                 Assert.True(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -59,7 +40,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
 
                 Play.Tap("bag(Clone)/bag/Tab/Equip");
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Assert.Equal("100", field.ItemPopupPotentialValuationPopup.Control.Price.Label.text);
@@ -71,7 +52,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(900, Logic.Static.Entity.User.Bag.Money);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_EpicPotentialScroll");
+                Play.TapBagItem("Item_EpicPotentialScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialScrollItemSelect && null != field.PotentialScrollItemSelect.Control, "the scroll's equipment list");
                 Assert.False(field.PotentialScrollItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -110,25 +91,16 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27405 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27405 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27405 == item.Base.Flyweight.Index), "the stamp given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_PotentialStamp");
+                Play.TapBagItem("Item_PotentialStamp");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
                 Assert.True(field.PotentialStampItemSelect.Control.DescEmpty.gameObject.activeSelf);
@@ -137,7 +109,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
 
                 Play.Tap("bag(Clone)/bag/Tab/Equip");
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Play.Tap("Btn_Confirm");
@@ -145,7 +117,7 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
 
                 Play.Tap("bag(Clone)/bag/Tab/Etc");
-                OpenPopup("Item_PotentialStamp");
+                Play.TapBagItem("Item_PotentialStamp");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.PotentialStampItemSelect && null != field.PotentialStampItemSelect.Control, "the stamp's equipment list");
                 Play.Tap("potentialstampitemselect(Clone)/List/ScrollView/Item(Clone)");
@@ -182,23 +154,14 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27400 1");
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27407 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27400 1");
+                Play.Command("Inventory Item 27407 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27407 == item.Base.Flyweight.Index), "the cube given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 var ring = Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 27400 == item.Base.Flyweight.Index);
-                OpenPopup("Item_AmberRing");
+                Play.TapBagItem("Item_AmberRing");
                 Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
                 Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
                 Play.Tap("Btn_Confirm");

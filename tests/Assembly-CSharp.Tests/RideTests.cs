@@ -21,24 +21,13 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27700 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27700 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27700 == item.Base.Flyweight.Index), "the pony given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
 
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
-                var pony = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                    .First(slot => slot.ItemIcon.Sprite.spriteName == "Item_PonyVehicle");
-                Input.Tap(pony.SlotButton.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
+                Play.OpenBag();
+                Play.TapBagItem("Item_PonyVehicle");
                 Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
                 Play.Until(() => Logic.Static.Entity.User.Property.Suit.EquipVehicle, "the pony worn");
                 Play.Key(KeyCode.Escape);

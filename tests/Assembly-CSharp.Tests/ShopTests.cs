@@ -83,22 +83,14 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 var bagItems = Logic.Static.Entity.User.Bag.ItemTree.Values;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27501 2");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27501 2");
                 Play.Until(() => bagItems.Any(item => 27501 == item.Base.Flyweight.Index), "the potion boxes given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
 
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_PotionBox");
+                Play.TapBagItem("Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the check popup");
                 Assert.Equal("Open the box for 2 kinds of items?", field.RandomBoxCheckPopup.Control.MainDesc.Label.text);
@@ -112,19 +104,12 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("randomboxresultpopup(Clone)/ConfirmButton");
                 NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
                 int free = Logic.Static.Entity.User.Bag.Size - Logic.Static.Entity.User.Bag.NumerableItemCount;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 23101 " + (free - 1));
+                Play.OpenConsole();
+                Play.Command("Inventory Item 23101 " + (free - 1));
                 Play.Until(() => 1 == Logic.Static.Entity.User.Bag.Size - Logic.Static.Entity.User.Bag.NumerableItemCount, "the bag filled but one slot");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
+                Play.CloseConsole();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_PotionBox");
+                Play.TapBagItem("Icon_PotionBox");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.RandomBoxCheckPopup && null != field.RandomBoxCheckPopup.Control, "the second check popup");
                 Play.Tap("ConfirmButton");
@@ -246,21 +231,13 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("OptionMenu/Button");
-                Play.Wait(30);
-                Play.Tap("BtnOldOption");
-                Play.Wait(30);
-                Play.Tap("commandInputButton");
-                Play.Type("Inventory Item 27502 1");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27502 1");
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27502 == item.Base.Flyweight.Index), "the hair coupon given");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-                Play.Key(KeyCode.Escape);
-                Play.Wait(20);
-                Play.Tap("InvenMenu/Button");
-                Play.Until(() => null != field.Bag && null != field.Bag.Control, "the bag");
+                Play.CloseConsole();
+                Play.OpenBag();
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
-                TapSlot(field, "Icon_HairCoupon");
+                Play.TapBagItem("Icon_HairCoupon");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != field.BeautyShop && null != field.BeautyShop.Control, "the coupon's beauty shop");
 
@@ -288,14 +265,6 @@ namespace AssemblyCSharp.Tests
         private static int Count(int index)
         {
             return Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)].StackCount;
-        }
-
-        private static void TapSlot(NGameObject.NObject.Field field, string icon)
-        {
-            var box = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
-                .First(slot => slot.ItemIcon.Sprite.spriteName == icon);
-            Input.Tap(box.SlotButton.gameObject);
-            Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the item popup");
         }
     }
 }
