@@ -7,7 +7,9 @@
 // the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
 // (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
 // (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
-// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn).
+// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn). A skill used from its
+// button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
+// totem dummy (SN_EnterShape type 5, its master the user) for the row's time length.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -93,6 +95,26 @@ namespace GameServer.Parts
         private readonly Dictionary<long, ushort> feverTreeByCharacter = new Dictionary<long, ushort>();
         private readonly Random random = new Random();
 
+        /// <summary>
+        /// A summoned totem: where it stands, whose it is and when it leaves.
+        /// </summary>
+        private class Totem
+        {
+            public uint Handle;
+            public ushort Dummy;
+            public uint Master;
+            public World.Channel Channel;
+            public ushort World;
+            public ushort Terrain;
+            public int X;
+            public bool Right;
+            public DateTime LeaveTime;
+        }
+
+        // The skills whose result summons a totem: its dummy and time length (ms), by skill index.
+        private readonly Dictionary<ushort, KeyValuePair<ushort, int>> totemSkillTree = new Dictionary<ushort, KeyValuePair<ushort, int>>();
+        private readonly List<Totem> totems = new List<Totem>();
+
         public void Register(Server server)
         {
             this.server = server;
@@ -121,9 +143,22 @@ namespace GameServer.Parts
             {
                 levelExperienceTree[int.Parse(row["Index"])] = long.Parse(row["Experience"]);
             }
+            Dictionary<string, KeyValuePair<ushort, int>> totemResults = new Dictionary<string, KeyValuePair<ushort, int>>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Result"))
+            {
+                if ("Totem" == row["Hit[0].Calculate.Type"])
+                {
+                    totemResults[row["Code"]] = new KeyValuePair<ushort, int>(dummyTree[row["Hit[0].Calculate.Totem.Dummy"]], int.Parse(row["Hit[0].Calculate.Totem.TimeLength"]));
+                }
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("Skill"))
             {
                 skillSet.Add(ushort.Parse(row["Index"]));
+                KeyValuePair<ushort, int> totem;
+                if (totemResults.TryGetValue(row["Active.State[0].Result"], out totem))
+                {
+                    totemSkillTree[ushort.Parse(row["Index"])] = totem;
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("FeverBuff"))
             {
@@ -140,6 +175,7 @@ namespace GameServer.Parts
                 }
             }
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
+            server.Game(SkillCode.CN_UseAdvance, CN_UseAdvance);
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
@@ -187,9 +223,13 @@ namespace GameServer.Parts
                 {
                     enter(session, thing);
                 }
+                foreach (Totem totem in totems.FindAll(t => t.Channel == session.Channel && t.World == character.World))
+                {
+                    enter(session, totem);
+                }
                 return string.Format("{0} meets {1} monsters and drops", character.Name, seen.Count);
             }
-            return regen() ?? pick(session);
+            return regen() ?? leave() ?? pick(session);
         }
 
         /// <summary>
@@ -644,6 +684,109 @@ namespace GameServer.Parts
             writer.Write(character.PositionTick);
             session.Send(writer);
             return string.Format("{0} uses fever buff {1}{2}, {3}", character.Name, activeFever(character), max ? " in max mode" : string.Empty, feverPoint(session, -point));
+        }
+
+        /// <summary>
+        /// A skill of its button: tick, where the user stands, its facing, the skill and its
+        /// target. A learned skill whose result summons a totem is answered (SN_UseSkill) and its
+        /// totem stands where the user stands, the user its master, for those in its world; another
+        /// is refused.
+        /// </summary>
+        private string CN_UseAdvance(Session session, Reader reader)
+        {
+            ulong tick;
+            int x;
+            int y;
+            bool right;
+            ushort skillIndex;
+            reader.Read(out tick);
+            reader.Read(out x);
+            reader.Read(out y);
+            reader.Read(out right);
+            reader.Read(out skillIndex);
+            Character character = session.Character;
+            KeyValuePair<ushort, int> summon;
+            if (null == character || !character.InField || dead.Contains(character.No) || !totemSkillTree.TryGetValue(skillIndex, out summon) || !server.Part<Skill>().Learned(character, skillIndex))
+            {
+                Writer fail = new Writer(SkillCode.SN_UseSkill);
+                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
+                fail.Write(World.ErrorUnknown);
+                fail.Write(skillIndex);
+                session.Send(fail);
+                return "refused, no skill " + skillIndex + " to use";
+            }
+            character.DirectionX = right;
+            Writer use = Session.Ack(SkillCode.SN_UseSkill);
+            use.Write(character.Handle);
+            use.Write(skillIndex);
+            Totem totem = new Totem();
+            totem.Handle = server.World.NewHandle();
+            totem.Dummy = summon.Key;
+            totem.Master = character.Handle;
+            totem.Channel = session.Channel;
+            totem.World = character.World;
+            totem.Terrain = character.Terrain;
+            totem.X = x;
+            totem.Right = right;
+            totem.LeaveTime = DateTime.Now.AddMilliseconds(summon.Value);
+            totems.Add(totem);
+            foreach (Session other in here(session.Channel, character.World))
+            {
+                other.Send(use);
+                enter(other, totem);
+            }
+            return string.Format("{0} uses skill {1} at {2}: totem {3} ({4}) stands for {5} ms", character.Name, skillIndex, x, totem.Dummy, totem.Handle, summon.Value);
+        }
+
+        /// <summary>
+        /// A totem as NWorld.SN_EnterShape (type 5, Dummy, its master, no warp agent),
+        /// SN_EnterStatus (no buffs) and SN_EnterAction (standing where it is, then its health and
+        /// mana) read it.
+        /// </summary>
+        private void enter(Session to, Totem totem)
+        {
+            Writer shape = new Writer(WorldCode.SN_EnterShape);
+            shape.Write(totem.Handle);
+            shape.Write((byte)5);
+            shape.Write(totem.Dummy);
+            shape.Write(totem.Master);
+            shape.Write(0u);
+            to.Send(shape);
+            Writer status = new Writer(WorldCode.SN_EnterStatus);
+            status.Write((ushort)0);
+            to.Send(status);
+            Writer action = new Writer(WorldCode.SN_EnterAction);
+            action.Write(totem.Terrain);
+            action.Write((byte)1);            // Stand, on land, no extra
+            action.Write((byte)1);
+            action.Write((byte)1);
+            action.Write(0UL);
+            action.Write(totem.X);
+            action.Write(totem.Right);
+            action.Write((ushort)0);          // motion, overwrite
+            action.Write(false);
+            action.Write(0L);                 // health, mana
+            action.Write(0);
+            to.Send(action);
+        }
+
+        /// <summary>
+        /// The totems whose time is up leave their world.
+        /// </summary>
+        private string leave()
+        {
+            List<Totem> due = totems.FindAll(t => t.LeaveTime <= DateTime.Now);
+            foreach (Totem totem in due)
+            {
+                totems.Remove(totem);
+                Writer leave = new Writer(WorldCode.SN_Leave);
+                leave.Write(totem.Handle);
+                foreach (Session session in here(totem.Channel, totem.World))
+                {
+                    session.Send(leave);
+                }
+            }
+            return 0 == due.Count ? null : string.Format("{0} totems leave", due.Count);
         }
 
         private static Items.Row findItem(string code)

@@ -58,6 +58,14 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// Whether the character has learned the skill.
+        /// </summary>
+        public bool Learned(Character character, ushort skillIndex)
+        {
+            return learned(character).Contains(skillIndex);
+        }
+
+        /// <summary>
         /// A skill of the job's set that the character's level reaches and that it has not
         /// learned yet is learned; another is refused.
         /// </summary>
