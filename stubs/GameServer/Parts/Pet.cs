@@ -2,7 +2,9 @@
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
 // follows its master's moves and stands, jumps, ropes and warps; a bag pet equipment installed on a
-// deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money.
+// deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money;
+// a rental pet (its row's Pet.PeriodType not Endless) rented for a day as it enters the deck, its
+// period extended from the pet tab by a LabelPeriod row of its period type for the row's money.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -43,6 +45,18 @@ namespace GameServer.Parts
         private Dictionary<ushort, KeyValuePair<string, ushort>> petEquipTree = new Dictionary<ushort, KeyValuePair<string, ushort>>();
         private SortedDictionary<int, long> equipLevelTree = new SortedDictionary<int, long>();
 
+        /// <summary>
+        /// The stand-in's rental: a rental pet's first term as it enters the deck.
+        /// </summary>
+        private const int RentalDays = 1;
+        /// <summary>
+        /// The Item sheet's pets' period types by row; the LabelPeriod sheet's rows by index (their
+        /// period type, money, endless or days); each rental deck pet's end (none for an endless one).
+        /// </summary>
+        private Dictionary<ushort, string> periodTypeTree = new Dictionary<ushort, string>();
+        private Dictionary<ushort, Dictionary<string, string>> labelPeriodTree = new Dictionary<ushort, Dictionary<string, string>>();
+        private Dictionary<Item, DateTime> endTree = new Dictionary<Item, DateTime>();
+
         public void Register(Server server)
         {
             this.server = server;
@@ -53,6 +67,10 @@ namespace GameServer.Parts
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
+                if (0 < row["Pet.PeriodType"].Length)
+                {
+                    periodTypeTree[ushort.Parse(row["Index"])] = row["Pet.PeriodType"];
+                }
                 if (0 < row["PetEquip.StartLevel"].Length)
                 {
                     petEquipTree[ushort.Parse(row["Index"])] = new KeyValuePair<string, ushort>(row["PetEquip.Equip[0].Code"], ushort.Parse(row["PetEquip.StartLevel"]));
@@ -71,6 +89,11 @@ namespace GameServer.Parts
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
             server.Game(Code.CQ_InstallPetEquipItem, CQ_InstallPetEquipItem);
             server.Game(Code.CQ_UpgradePetEquipItem, CQ_UpgradePetEquipItem);
+            foreach (Dictionary<string, string> row in Sheet.Read("LabelPeriod"))
+            {
+                labelPeriodTree[ushort.Parse(row["Index"])] = row;
+            }
+            server.Game(Code.CQ_ExtendPeriodFromPetDeck, CQ_ExtendPeriodFromPetDeck);
             server.OnAfter(follow);
             // A character joins the field with no pet called.
             server.OnJoinField(session => calledTree.Remove(session.Character.No));
@@ -166,9 +189,13 @@ namespace GameServer.Parts
             slots[offset] = item;
             transaction.InsertIntoPetDeck(offset);
             transaction.Send(session);
+            if ("Endless" != periodTypeTree[item.Index])
+            {
+                endTree[item] = DateTime.Now.AddDays(RentalDays);
+            }
             Writer writer = Session.Ack(Code.SA_MoveFromBagToPetDeck);
             writer.Write(offset);
-            writer.Write(true);               // period: endless
+            writePeriod(writer, item);
             session.Send(writer);
             return string.Format("{0} puts pet {1} in pet slot {2}", character.Name, item.Index, offset);
         }
@@ -338,6 +365,73 @@ namespace GameServer.Parts
             writer.Write(pet.PetEquipLevel);
             session.Send(writer);
             return string.Format("{0} upgrades {1} of pet {2} to level {3} for {4}, money {5}", character.Name, pet.PetEquip, pet.Index, pet.PetEquipLevel, cost, character.Money);
+        }
+    
+        /// <summary>
+        /// A deck pet's period as Logic.NFeature.NItem.Period reads it: endless, else the time left
+        /// (days, hours, minutes, seconds as one number) and the end.
+        /// </summary>
+        private void writePeriod(Writer writer, Item pet)
+        {
+            DateTime end;
+            writer.Write(false == endTree.TryGetValue(pet, out end));
+            if (false == endTree.ContainsKey(pet))
+            {
+                return;
+            }
+            TimeSpan left = end - DateTime.Now;
+            writer.Write(Math.Max(-1, left.Days * 1000000 + left.Hours * 10000 + left.Minutes * 100 + left.Seconds));
+            if (TimeSpan.Zero <= left)
+            {
+                writer.Write(end);
+            }
+        }
+
+        /// <summary>
+        /// Extends the period of the slot's rental deck pet by a LabelPeriod row of its period type
+        /// (its days from now or from the end still ahead, or endless) for the row's money; an
+        /// endless pet, a row of another type or too little money is refused.
+        /// </summary>
+        private string CQ_ExtendPeriodFromPetDeck(Session session, Reader reader)
+        {
+            byte offset;
+            ushort index;
+            reader.Read(out offset);
+            reader.Read(out index);
+            Character character = session.Character;
+            Item pet;
+            Dictionary<string, string> row;
+            if (false == deck(character).TryGetValue(offset, out pet) || false == endTree.ContainsKey(pet)
+                || false == labelPeriodTree.TryGetValue(index, out row) || row["Type"] != periodTypeTree[pet.Index])
+            {
+                return session.Refuse(Code.SA_ExtendPeriodFromPetDeck, World.ErrorUnknown, "no rental pet in pet slot " + offset + " for period " + index);
+            }
+            long cost = long.Parse(row["ExtendCost.Money"]);
+            if (character.Money < cost)
+            {
+                return session.Refuse(Code.SA_ExtendPeriodFromPetDeck, World.ErrorUnknown, "not enough money " + character.Money + " for " + cost);
+            }
+            character.Money -= cost;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            string term;
+            if ("true" == row["ExtendDate.Infinite"].ToLowerInvariant())
+            {
+                endTree.Remove(pet);
+                term = "endless";
+            }
+            else
+            {
+                DateTime from = endTree[pet] > DateTime.Now ? endTree[pet] : DateTime.Now;
+                endTree[pet] = from.AddDays(int.Parse(row["ExtendDate.Day"]));
+                term = "until " + endTree[pet].ToString("yyyy-MM-dd HH:mm");
+            }
+            Writer writer = Session.Ack(Code.SA_ExtendPeriodFromPetDeck);
+            writer.Write(offset);
+            writePeriod(writer, pet);
+            session.Send(writer);
+            return string.Format("{0} extends pet {1} of pet slot {2} by {3} ({4} days) for {5}: {6}, money {7}", character.Name, pet.Index, offset, row["Code"], row["ExtendDate.Day"], cost, term, character.Money);
         }
     }
 }

@@ -184,6 +184,8 @@ namespace NGameProcess.NField.NHandler.NControl.NAutoPlayPopup
 				new NGameProcess.NField.NHandler.NControl.NTransactionSetPet.UpgradePet();
 			field.Suit.Control.suit.PetGroup.UpgradeEquipButton.Handler =
 				new NGameProcess.NField.NHandler.NControl.NTransactionSetPet.UpgradePetEquip();
+			field.Suit.Control.suit.PetGroup.ExtendTimeButton.Handler =
+				new NGameProcess.NField.NHandler.NControl.NTransactionSetPet.ExtendPeriod();
 
 			NGameProcess.NField.NFunction.Pet.PetControlInit();
 

@@ -71,6 +71,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 			field.Suit.Control.suit.PetGroup.SlotTab.Link(new NTransactionSetPet.SelectSlotTab());
 			field.Suit.Control.suit.PetGroup.UpgradePetButton.Handler = new NTransactionSetPet.UpgradePet();
 			field.Suit.Control.suit.PetGroup.UpgradeEquipButton.Handler = new NTransactionSetPet.UpgradePetEquip();
+			field.Suit.Control.suit.PetGroup.ExtendTimeButton.Handler = new NTransactionSetPet.ExtendPeriod();
 			NFunction.Pet.PetControlInit();
 			field.Suit.MovePositionToLiberationKey = false;
             NGameObject.NControl.NTransactionSet.NPet.AutoPotionStatus hPPotionStatus = field.Suit.Control.suit.PetGroup.HPPotionStatus;

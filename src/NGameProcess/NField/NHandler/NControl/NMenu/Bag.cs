@@ -92,6 +92,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMenu
             field.Suit.Control.suit.PetGroup.SlotTab.Link(new NTransactionSetPet.SelectSlotTab());
             field.Suit.Control.suit.PetGroup.UpgradePetButton.Handler = new NTransactionSetPet.UpgradePet();
             field.Suit.Control.suit.PetGroup.UpgradeEquipButton.Handler = new NTransactionSetPet.UpgradePetEquip();
+            field.Suit.Control.suit.PetGroup.ExtendTimeButton.Handler = new NTransactionSetPet.ExtendPeriod();
 
             NFunction.Pet.PetControlInit();
 

@@ -360,6 +360,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
             field.Suit.Control.suit.PetGroup.SlotTab.Link(new NTransactionSetPet.SelectSlotTab());
             field.Suit.Control.suit.PetGroup.UpgradePetButton.Handler = new NTransactionSetPet.UpgradePet();
             field.Suit.Control.suit.PetGroup.UpgradeEquipButton.Handler = new NTransactionSetPet.UpgradePetEquip();
+            field.Suit.Control.suit.PetGroup.ExtendTimeButton.Handler = new NTransactionSetPet.ExtendPeriod();
             
             // Pet controls are set up before the potion slots, which are inside PetGroup.
             NGameProcess.NField.NFunction.Pet.PetControlInit();

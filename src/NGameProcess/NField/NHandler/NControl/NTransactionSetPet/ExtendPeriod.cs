@@ -78,6 +78,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetPet
             // The loader returns the popup before the load completes, so storing it here also
             // blocks repeat taps during the load.
             field.PetExtendPeriodPopup = NGameFunctionPair.NResource.NUI.Loader<NGameFieldControl.PetExtendPeriodPopup>.Load(LoadComplete);
+            field.PetExtendPeriodPopup.slot = sSlot;
         }
 		#endregion
 		
