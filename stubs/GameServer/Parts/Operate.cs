@@ -1,5 +1,7 @@
 // Stands in for the game server's operation part (Logic.NProtocol.NState.NRun.NOperate): the field's
-// keep-alive ping, echoed with the client's tick so that the client can measure the round trip.
+// keep-alive ping, echoed with the client's tick so that the client can measure the round trip; the
+// event reward table (QA_ReadEventReward: the stand-in's EventReward rows, each one item stock).
+using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Operate;
 
@@ -7,9 +9,49 @@ namespace GameServer.Parts
 {
     public class Operate : IPart
     {
+        /// <summary>
+        /// The stand-in's event reward table: its version and frame, and its rows (Resources/Table/
+        /// EventReward.csv, the server's own sheet: a reward's code, its item and count).
+        /// </summary>
+        public const string EventRewardVersion = "1";
+        public const uint EventRewardFrame = 1;
+        public static readonly List<Dictionary<string, string>> EventRewards = Sheet.Read("EventReward");
+        private const int StockTypeItem = 6;
+
         public void Register(Server server)
         {
             server.Game(Code.QA_Ping, QA_Ping);
+            server.Game(Code.QA_ReadEventReward, QA_ReadEventReward);
+        }
+
+        /// <summary>
+        /// The event reward table as Logic.NFeature.EventReward reads it: its version and frame, then
+        /// each reward's code and stocks (type, key, value, period, job); the client keeps the table
+        /// it holds when both are its own.
+        /// </summary>
+        private string QA_ReadEventReward(Session session, Reader reader)
+        {
+            string version;
+            uint frame;
+            reader.Read(out version);
+            reader.Read(out frame);
+            Writer writer = Session.Ack(Code.QA_ReadEventReward);
+            writer.Write(EventRewardVersion);
+            writer.Write(EventRewardFrame);
+            writer.Write(EventRewards.Count);
+            foreach (Dictionary<string, string> row in EventRewards)
+            {
+                writer.Write(row["Code"]);
+                writer.Write(1);
+                writer.Write(StockTypeItem);
+                writer.Write(long.Parse(row["Item"]));
+                writer.Write(int.Parse(row["Count"]));
+                writer.Write(0L);             // period: none
+                writer.Write(0);              // any job
+            }
+            session.Send(writer);
+            return string.Format("{0} reads event rewards version {1} frame {2} (client had \"{3}\" {4}): {5} reward(s)",
+                session.Character.Name, EventRewardVersion, EventRewardFrame, version, frame, EventRewards.Count);
         }
 
         private string QA_Ping(Session session, Reader reader)

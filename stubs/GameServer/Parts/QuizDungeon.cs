@@ -3,7 +3,9 @@
 // world (OxQuiz01), its run as the client asks for it there (SN_DungeonSerialize), and the quiz, stepped by
 // the clock at each request of the character: the start, each question of the stand-in's quiz table with
 // its countdown, the answer judged by the side the character stands on (O left of the map's middle, X
-// right), the wrong side leaving the quiz, and the finish after the last question, back where it stood.
+// right), the wrong side leaving the quiz, and the finish after the last question, back where it stood;
+// as the quiz ends, a count of right answers within its QuizDungeon row's reward range earns the row's
+// event reward (SN_QuizDungeonReward, its item into the bag).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -34,6 +36,7 @@ namespace GameServer.Parts
 
         private readonly Dictionary<long, Quiz> quizTree = new Dictionary<long, Quiz>();
         private readonly Dictionary<int, ushort> quizDungeons = new Dictionary<int, ushort>();
+        private readonly Dictionary<int, Dictionary<string, string>> quizRewards = new Dictionary<int, Dictionary<string, string>>();
 
         private void RegisterQuiz(Server server, Dictionary<string, ushort> worlds)
         {
@@ -42,6 +45,7 @@ namespace GameServer.Parts
                 if ("QuizDungeon" == row["DungeonType"] && worlds.ContainsKey(QuizWorld))
                 {
                     quizDungeons[int.Parse(row["Index"])] = worlds[QuizWorld];
+                    quizRewards[int.Parse(row["Index"])] = Sheet.Read("QuizDungeon").Find(quizRow => quizRow["Code"] == row["QuizDungeon"]);
                 }
             }
             server.Game(Code.QA_QuizDungeonQuickEnter, QA_QuizDungeonQuickEnter);
@@ -181,8 +185,40 @@ namespace GameServer.Parts
             message.Write(right ? "OxQuiz_Clear" : "OxQuiz_Fail");
             session.Send(message);
             quiz.Over = true;
-            return string.Format("{0}; {1} with {2} of {3} right", note, right ? "finishes the quiz" : "is out of the quiz",
-                right ? quiz.Question + 1 : quiz.Question, quizTable.Length);
+            int rights = right ? quiz.Question + 1 : quiz.Question;
+            return string.Format("{0}; {1} with {2} of {3} right{4}", note, right ? "finishes the quiz" : "is out of the quiz",
+                rights, quizTable.Length, QuizReward(session, rights));
+        }
+
+        /// <summary>
+        /// The quiz's event reward for a count of right answers within its QuizDungeon row's reward
+        /// range: the reward's item into the bag (an item transaction), then the reward's code and the
+        /// event reward table's frame; none for another count or a full bag.
+        /// </summary>
+        private string QuizReward(Session session, int rights)
+        {
+            Character character = session.Character;
+            Dictionary<string, string> row;
+            if (!quizRewards.TryGetValue(returnTree[character.No].Dungeon, out row) || null == row
+                || rights < int.Parse(row["Reward.MinAnswer"]) || rights > int.Parse(row["Reward.MaxAnswer"]))
+            {
+                return ", no reward";
+            }
+            Dictionary<string, string> reward = Operate.EventRewards.Find(each => each["Code"] == row["Reward.EventRewardCode"]);
+            ushort item = ushort.Parse(reward["Item"]);
+            int count = int.Parse(reward["Count"]);
+            if (!Items.Fits(character, item, count))
+            {
+                return ", no reward: the bag is full";
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Put(server.World, character, item, count, transaction);
+            transaction.Send(session);
+            Writer writer = new Writer(Code.SN_QuizDungeonReward);
+            writer.Write(reward["Code"]);
+            writer.Write(Operate.EventRewardFrame);
+            session.Send(writer);
+            return string.Format(", rewarded {0}: {1} x{2}", reward["Code"], item, count);
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stands in for NGUI: UITweener, which moves a value from its start to its end over the frames by Time.deltaTime.
+// Stands in for NGUI: UITweener, which moves a value from its start to its end over the frames by Time.deltaTime,
+// and tells its finish to the receiver that the prefab names.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -13,6 +14,10 @@ public abstract class UITweener : MonoBehaviour
     public Style style = Style.Once;
     public float delay;
     public float duration = 1f;
+
+    // NGUI's older finish notice (set in the prefab): the receiver's method of that name, called as the tween ends.
+    public GameObject eventReceiver;
+    public string callWhenFinished;
 
     OnFinished mOnFinished;
     bool mStarted;
@@ -72,6 +77,7 @@ public abstract class UITweener : MonoBehaviour
             Sample(mFactor, true);
             enabled = false;
             if (mOnFinished != null) mOnFinished();
+            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished);
         }
         else
         {
