@@ -3,7 +3,8 @@
 // runs as the thema dungeon part ends them), ranked a week and a rank type (the dojo mode) at a time
 // by floor, then time, as a whole or of one job; a page from the first rank, from a rank up or down,
 // or around a character, each sent as its rows (SN_MurungRankList) and the end of the page
-// (SN_MurungStartRendering); and the character's own best, this week's and last week's record.
+// (SN_MurungStartRendering); and the character's own best, this week's and last week's record; and
+// the dojo's rewards by rank (QA_SelectMurungRewardInfo, from the server's own MulungDojoReward.csv).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -48,6 +49,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_SelectMurungFromIndex, QA_SelectMurungFromIndex);
             server.Game(Code.QA_SelectMurungFromCharNo, QA_SelectMurungFromCharNo);
             server.Game(Code.QA_SelectMurungInfo, QA_SelectMurungInfo);
+            server.Game(Code.QA_SelectMurungRewardInfo, QA_SelectMurungRewardInfo);
         }
 
         public static int Week(DateTime day)
@@ -227,6 +229,47 @@ namespace GameServer.Parts
             writer.Write(null == record ? 0 : (int)((rankNum + 1) * 100 / ranked.Count));
             writer.Write(null == record ? 0 : record.RankType);
             return null == record ? "none" : string.Format("{0}F {1}s, {2} of {3}", record.Floor, record.Seconds, rankNum + 1, ranked.Count);
+        }
+
+        /// <summary>
+        /// The dojo's rewards (MulungDojoReward.csv, the server's own sheet): a row a rank of a rank
+        /// type and job (index, rank type, job, rank), each with its two reward items (position,
+        /// type, item, period, count).
+        /// </summary>
+        private string QA_SelectMurungRewardInfo(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return session.Refuse(Code.QA_SelectMurungRewardInfo, World.ErrorUnknown, "no character in the field");
+            }
+            List<Dictionary<string, string>> rows = Sheet.Read("MulungDojoReward");
+            List<string> rewardList = new List<string>();
+            Writer writer = Session.Ack(Code.QA_SelectMurungRewardInfo);
+            writer.Write(rows.Count);
+            foreach (Dictionary<string, string> row in rows)
+            {
+                writer.Write(uint.Parse(row["Index"]));
+                writer.Write(int.Parse(row["RankType"]));
+                writer.Write(int.Parse(row["JobIndex"]));
+                writer.Write(long.Parse(row["Rank"]));
+                List<string> itemList = new List<string>();
+                for (int i = 0; i < 2; i++)
+                {
+                    string item = "Item[" + i + "].";
+                    writer.Write(i);
+                    writer.Write((int)Enum.Parse<Logic.NFeature.NProperty.ThemaDungeon.Reward.RewardType>(row[item + "Type"]));
+                    writer.Write(int.Parse(row[item + "Key"]));
+                    writer.Write(long.Parse(row[item + "Period"]));
+                    writer.Write(int.Parse(row[item + "Value"]));
+                    if ("None" != row[item + "Type"])
+                    {
+                        itemList.Add(row[item + "Key"] + " x" + row[item + "Value"]);
+                    }
+                }
+                rewardList.Add(string.Format("rank type {0} rank {1}: {2}", row["RankType"], row["Rank"], string.Join(" + ", itemList)));
+            }
+            session.Send(writer);
+            return string.Format("{0} reads the dojo rewards: {1} ({2})", session.Character.Name, rows.Count, string.Join(", ", rewardList));
         }
     }
 }
