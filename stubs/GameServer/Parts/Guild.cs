@@ -2,7 +2,9 @@
 // world, a character's guild (or none) sent as it joins the field, the recommended and named guild
 // searches with each guild's leader, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
-// requests and acceptance, and a member's leaving.
+// requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
+// the guild is written in the reform's order (the join type as an int), created for money, and its
+// members' daily attendance kept.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -34,16 +36,30 @@ namespace GameServer.Parts
             public int Mark;
             public string Description = string.Empty;
             public bool Joinable = true;
+            /// <summary>
+            /// The reform's join type (ConditionGroup.EJoinable: 0 joins at once, 1 asks the leader).
+            /// </summary>
+            public int JoinType = 1;
             public int JoinLevel = 1;
             public List<Member> Members = new List<Member>();
             /// <summary>
             /// Those asking to join, and since when.
             /// </summary>
             public Dictionary<Character, DateTime> Requests = new Dictionary<Character, DateTime>();
+            public List<Attendance> Attendances = new List<Attendance>();
+        }
+
+        private class Attendance
+        {
+            public ulong No;
+            public Character Character;
+            public DateTime Time;
+            public bool Rewarded;
         }
 
         private Server server;
         private ulong lastNo;
+        private ulong lastAttendanceNo;
         private readonly List<Group> groups = new List<Group>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
@@ -77,7 +93,28 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeCondition, QA_ChangeCondition);
             server.Game(Code.QA_ChangeMark, QA_ChangeMark);
             server.Game(Code.QA_ChangeLeader, QA_ChangeLeader);
+            server.Game(Code.QA_GuildAttendance, QA_GuildAttendance);
             server.OnJoinField(sendInfo);
+        }
+
+        /// <summary>
+        /// Whether the client reads the guild in the reform's order (the GuildReform content served).
+        /// </summary>
+        private bool reform
+        {
+            get { return server.World.Contents.Contains((uint)Logic.NConfig.NContents.Container.EType.GuildReform); }
+        }
+
+        private void sendMembers(Group group, Writer writer)
+        {
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null != memberSession)
+                {
+                    memberSession.Send(writer);
+                }
+            }
         }
 
         private Group groupOf(Character character)
@@ -145,9 +182,9 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A guild as Logic.NFeature.Guild.Deserialize reads it (the joinable flag of a client
-        /// without the guild reform): base, members and the online ones' views, no buff, no banquet,
-        /// no attendance, no notice.
+        /// A guild as Logic.NFeature.Guild.Deserialize reads it (the join type with the guild reform,
+        /// else the joinable flag): base, members and the online ones' views, no buff, no banquet,
+        /// the attendance, no notice.
         /// </summary>
         private Writer write(Writer writer, Group group)
         {
@@ -158,7 +195,14 @@ namespace GameServer.Parts
             writer.Write(0);                  // point
             writer.Write(group.Mark);
             writer.Write(group.Description);
-            writer.Write(group.Joinable);
+            if (reform)
+            {
+                writer.Write(group.JoinType);
+            }
+            else
+            {
+                writer.Write(group.Joinable);
+            }
             writer.Write(group.JoinLevel);
             writer.Write(new DateTime());     // banquet: end, host number and name
             writer.Write(0UL);
@@ -188,7 +232,14 @@ namespace GameServer.Parts
             writer.Write(0);
             writer.Write(0u);                 // banquets: none, none to create
             writer.Write(0);
-            writer.Write(0u);                 // attendance
+            writer.Write((uint)group.Attendances.Count);
+            foreach (Attendance attendance in group.Attendances)
+            {
+                writer.Write((ulong)attendance.Character.No);
+                writer.Write(attendance.No);
+                writer.Write(attendance.Time);
+                writer.Write(attendance.Rewarded);
+            }
             writer.Write(0u);                 // notices
             return writer;
         }
@@ -220,7 +271,7 @@ namespace GameServer.Parts
                 writer.Write(group.Name);
                 writer.Write((int)group.Level);
                 writer.Write(group.Mark);
-                writer.Write(group.Joinable ? 1 : 0);
+                writer.Write(reform ? group.JoinType : (group.Joinable ? 1 : 0));
                 writer.Write(group.JoinLevel);
                 writer.Write((ulong)group.Members[0].Character.No);
                 writer.Write(group.Members.Count);
@@ -299,14 +350,23 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_Create, World.ErrorUnknown, "a guild is named " + name);
             }
-            int price = int.Parse(condition["Create.Cash"]);
-            if (session.Account.Cash < price)
+            int price = int.Parse(condition[reform ? "Create.Money" : "Create.Cash"]);
+            long left = reform ? character.Money : session.Account.Cash;
+            if (left < price)
             {
-                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "not enough cristals (" + session.Account.Cash + " < " + price + ")");
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "not enough " + (reform ? "money" : "cristals") + " (" + left + " < " + price + ")");
             }
-            session.Account.Cash -= price;
             Items.Transaction transaction = new Items.Transaction(character);
-            transaction.SetCash(session.Account.Cash);
+            if (reform)
+            {
+                character.Money -= price;
+                transaction.SetMoney(character.Money);
+            }
+            else
+            {
+                session.Account.Cash -= price;
+                transaction.SetCash(session.Account.Cash);
+            }
             transaction.Send(session);
 
             Group created = new Group();
@@ -316,6 +376,10 @@ namespace GameServer.Parts
             groups.Add(created);
             session.Send(Session.Ack(Code.QA_Create));
             session.Send(write(new Writer(Code.SN_Join), created));
+            if (reform)
+            {
+                return string.Format("{0} creates guild {1} \"{2}\" for {3} money, money {4}", character.Name, created.No, name, price, character.Money);
+            }
             return string.Format("{0} creates guild {1} \"{2}\" for {3} cristals, cristals {4}", character.Name, created.No, name, price, session.Account.Cash);
         }
 
@@ -560,9 +624,17 @@ namespace GameServer.Parts
         /// </summary>
         private string QA_ChangeCondition(Session session, Reader reader)
         {
-            bool joinable;
+            bool joinable = false;
+            int joinType = 0;
             int level;
-            reader.Read(out joinable);
+            if (reform)
+            {
+                reader.Read(out joinType);
+            }
+            else
+            {
+                reader.Read(out joinable);
+            }
             reader.Read(out level);
             Group group = (null != session.Character) ? groupOf(session.Character) : null;
             if (null == group || group.Members[0].Character != session.Character)
@@ -570,6 +642,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ChangeCondition, World.ErrorUnknown, "not a guild's leader");
             }
             group.Joinable = joinable;
+            group.JoinType = joinType;
             group.JoinLevel = level;
             session.Send(Session.Ack(Code.QA_ChangeCondition));
             foreach (Member member in group.Members)
@@ -578,12 +651,19 @@ namespace GameServer.Parts
                 if (null != memberSession)
                 {
                     Writer writer = new Writer(Code.SN_ChangeCondition);
-                    writer.Write(joinable);
+                    if (reform)
+                    {
+                        writer.Write(joinType);
+                    }
+                    else
+                    {
+                        writer.Write(joinable);
+                    }
                     writer.Write(level);
                     memberSession.Send(writer);
                 }
             }
-            return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, joinable ? "open" : "closed", level);
+            return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, reform ? "join type " + joinType : (joinable ? "open" : "closed"), level);
         }
 
         /// <summary>
@@ -649,6 +729,33 @@ namespace GameServer.Parts
                 }
             }
             return string.Format("{0} hands {1} to {2}", leader.Character.Name, group.Name, member.Character.Name);
+        }
+    
+        /// <summary>
+        /// A member attends today, once a day: the attendance (SN_GuildAttendance) to the connected
+        /// members.
+        /// </summary>
+        private string QA_GuildAttendance(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_GuildAttendance, World.ErrorUnknown, "no guild");
+            }
+            if (group.Attendances.Exists(one => one.Character == session.Character && one.Time.Date == DateTime.Now.Date))
+            {
+                return session.Refuse(Code.QA_GuildAttendance, World.ErrorUnknown, session.Character.Name + " attended today");
+            }
+            Attendance attendance = new Attendance { No = ++lastAttendanceNo, Character = session.Character, Time = DateTime.Now };
+            group.Attendances.Add(attendance);
+            Writer writer = new Writer(Code.SN_GuildAttendance);
+            writer.Write((ulong)session.Character.No);
+            writer.Write(attendance.No);
+            writer.Write(attendance.Time);
+            writer.Write(attendance.Rewarded);
+            sendMembers(group, writer);
+            int today = group.Attendances.FindAll(one => one.Time.Date == DateTime.Now.Date).Count;
+            return string.Format("{0} attends {1} ({2} today)", session.Character.Name, group.Name, today);
         }
     }
 }

@@ -1,0 +1,79 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    // The guild's jobs behind the GuildReform content version, served by the server stand-in.
+    public class GuildReformTests
+    {
+        private const string Contents = "--contents GuildReform,GuildSearchReform";
+
+        private static string LastMessage(NGameObject.NObject.Field field)
+        {
+            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        // The developer console's money, then the guild window's create popup: the reform's guild
+        // costs money, and the window shows it with its reform menu.
+        private static NGameObject.NObject.Field CreateGuild()
+        {
+            Play.EnterField("Hero1");
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Play.Tap("OptionMenu/Button");
+            Play.Wait(30);
+            Play.Tap("BtnOldOption");
+            Play.Wait(30);
+            Play.Tap("commandInputButton");
+            Play.Type("Inventory Money 30000");
+            Play.Until(() => 31000 == Logic.Static.Entity.User.Bag.Money, "the money given");
+            for (int i = 0; i < 3; i++)
+            {
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+            }
+            Play.Tap("GuildMenu/Button");
+            Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+            Play.Tap("SearchGroup/CreateButton");
+            Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+            Play.Type("Dragons");
+            Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+            var info = field.GuildMenu.Control.InfoGroup;
+            Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the new guild shown");
+            Assert.True(Play.ServerSaid("QA_Create: Hero1 creates guild 1 \"Dragons\" for 10000 money, money 21000"));
+            return field;
+        }
+
+        // The reform menu's attendance button opens the attendance window, whose attend button
+        // counts the player in today; a second attend is refused by the client with its message.
+        [Fact]
+        public void AMemberAttendsOnceADay()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(Attend));
+        }
+
+        private static void Attend()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                Play.Tap("Reform_AttdanceButton");
+                Play.Until(() => null != field.GuildAttendance && null != field.GuildAttendance.Control, "the attendance window");
+                var control = field.GuildAttendance.Control;
+                Assert.Equal("0", control.TodayAttendanceCount.Label.text);
+                Play.Tap("AttendanceButton");
+                Play.Until(() => "1" == control.TodayAttendanceCount.Label.text, "the attendance counted");
+                Assert.True(Play.ServerSaid("QA_GuildAttendance: Hero1 attends Dragons (1 today)"));
+                Play.Until(() => LastMessage(field) == "You attend the guild today.", "the attendance message");
+
+                Play.Tap("AttendanceButton");
+                Play.Until(() => LastMessage(field) == "You have attended the guild today already.", "the refusal");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_GuildAttendance: ")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
