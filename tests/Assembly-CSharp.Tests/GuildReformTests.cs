@@ -13,24 +13,32 @@ namespace AssemblyCSharp.Tests
             return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
         }
 
-        // The developer console's money, then the guild window's create popup: the reform's guild
-        // costs money, and the window shows it with its reform menu.
-        private static NGameObject.NObject.Field CreateGuild()
+        // The developer console's commands (the option window's old option), closed again.
+        private static void Command(params string[] commands)
         {
-            Play.EnterField("Hero1");
-            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             Play.Tap("OptionMenu/Button");
             Play.Wait(30);
             Play.Tap("BtnOldOption");
             Play.Wait(30);
-            Play.Tap("commandInputButton");
-            Play.Type("Inventory Money 30000");
-            Play.Until(() => 31000 == Logic.Static.Entity.User.Bag.Money, "the money given");
-            for (int i = 0; i < 3; i++)
+            foreach (string command in commands)
             {
-                Play.Key(UnityEngine.KeyCode.Escape);
-                Play.Wait(10);
+                Play.Tap("commandInputButton");
+                Play.Type(command);
+                Play.Until(() => Play.ServerSaid("QA_Command: Hero1 commands \"" + command + "\""), command);
             }
+            Play.Key(UnityEngine.KeyCode.Escape);
+            Play.Wait(10);
+            Play.Key(UnityEngine.KeyCode.Escape);
+            Play.Wait(10);
+        }
+
+        // Money from the console, then the guild window's create popup: the reform's guild costs
+        // money, and the window shows it with its reform menu.
+        private static NGameObject.NObject.Field CreateGuild()
+        {
+            Play.EnterField("Hero1");
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Command("Inventory Money 30000");
             Play.Tap("GuildMenu/Button");
             Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
             Play.Tap("SearchGroup/CreateButton");
@@ -75,5 +83,58 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
-    }
+    
+        // The reform menu's party button opens the banquet popup, whose open button asks to open a
+        // banquet: without the config's cristals the server refuses and the fail popup says so;
+        // with them the banquet is opened, announced, and the popup then shows its time left.
+        [Fact]
+        public void AMemberOpensABanquetForCristals()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(OpenBanquet));
+        }
+
+        private static void OpenBanquet()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                Play.Tap("Reform_PartyButton");
+                Play.Until(() => null != field.GuildBanquetPopup && null != field.GuildBanquetPopup.Control, "the banquet popup");
+                Play.Tap("OpenBanquet");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("BanquetStart/BtnConfirm");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control && field.GuildSimplePopup.Control.BanquetStartFaile.gameObject.activeSelf, "the fail popup");
+                Assert.Equal("The banquet could not be opened.", field.GuildSimplePopup.Control.BanquetStartFaile.Description.Label.text);
+                Assert.True(Play.ServerSaid("QA_BanquetCreate: refused, not enough cristals (300 < 400)"));
+                Play.Tap("BanquetStartFaile/BtnConfirm");
+                Play.Tap("guildbanquetpopup(Clone)/Close");
+                Assert.Null(field.GuildBanquetPopup);
+
+                Command("Inventory Cash 1000");
+                Play.Tap("GuildMenu/Button");
+                Play.Wait(30);
+                Play.Tap("Reform_PartyButton");
+                Play.Until(() => null != field.GuildBanquetPopup && null != field.GuildBanquetPopup.Control, "the banquet popup");
+                Play.Tap("OpenBanquet");
+                Play.Wait(30);
+                Play.Tap("BanquetStart/BtnConfirm");
+                Play.Until(() => LastMessage(field) == "Hero1 opens a guild banquet.", "the banquet announced");
+                Assert.True(Play.ServerSaid("QA_BanquetCreate: Hero1 opens a banquet of Dragons until"));
+                Assert.Equal(900, Logic.Static.Entity.Account.Cash);
+
+                Play.Tap("GuildMenu/Button");
+                Play.Wait(30);
+                Play.Tap("Reform_PartyButton");
+                Play.Until(() => null != field.GuildBanquetPopup && null != field.GuildBanquetPopup.Control, "the banquet popup");
+                var popup = field.GuildBanquetPopup.Control;
+                Play.Until(() => popup.OpenBanquetDummy.gameObject.activeSelf && !popup.OpenBanquet.gameObject.activeSelf, "the open button replaced");
+                Assert.EndsWith(" left", popup.RemainTime.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+}
 }

@@ -4,7 +4,8 @@
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
-// members' daily attendance kept.
+// members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
+// one a day, each held for BanquetHourLength hours.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -19,6 +20,11 @@ namespace GameServer.Parts
         /// </summary>
         private const int GradeLeader = 0;
         private const int GradeNormal = 1;
+        /// <summary>
+        /// The error that a banquet is still held (GameGuild.OnBanquetCreatError offers the agit).
+        /// </summary>
+        private const uint ErrorBanquetHeld = 0x1003906C;
+        private const int BanquetsADay = 1;
 
         private class Member
         {
@@ -47,6 +53,16 @@ namespace GameServer.Parts
             /// </summary>
             public Dictionary<Character, DateTime> Requests = new Dictionary<Character, DateTime>();
             public List<Attendance> Attendances = new List<Attendance>();
+            public List<Banquet> Banquets = new List<Banquet>();
+        }
+
+        private class Banquet
+        {
+            public long No;
+            public Character Host;
+            public DateTime Regist;
+            public DateTime End;
+            public DateTime Reset;
         }
 
         private class Attendance
@@ -60,6 +76,7 @@ namespace GameServer.Parts
         private Server server;
         private ulong lastNo;
         private ulong lastAttendanceNo;
+        private long lastBanquetNo;
         private readonly List<Group> groups = new List<Group>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
@@ -94,6 +111,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeMark, QA_ChangeMark);
             server.Game(Code.QA_ChangeLeader, QA_ChangeLeader);
             server.Game(Code.QA_GuildAttendance, QA_GuildAttendance);
+            server.Game(Code.QA_BanquetCreate, QA_BanquetCreate);
             server.OnJoinField(sendInfo);
         }
 
@@ -183,7 +201,7 @@ namespace GameServer.Parts
 
         /// <summary>
         /// A guild as Logic.NFeature.Guild.Deserialize reads it (the join type with the guild reform,
-        /// else the joinable flag): base, members and the online ones' views, no buff, no banquet,
+        /// else the joinable flag): base, members and the online ones' views, no buff, the banquets,
         /// the attendance, no notice.
         /// </summary>
         private Writer write(Writer writer, Group group)
@@ -204,9 +222,10 @@ namespace GameServer.Parts
                 writer.Write(group.Joinable);
             }
             writer.Write(group.JoinLevel);
-            writer.Write(new DateTime());     // banquet: end, host number and name
-            writer.Write(0UL);
-            writer.Write(string.Empty);
+            Banquet held = group.Banquets.Find(banquet => DateTime.Now < banquet.End);
+            writer.Write(null != held ? held.End : new DateTime());     // banquet: end, host number and name
+            writer.Write(null != held ? (ulong)held.Host.No : 0UL);
+            writer.Write(null != held ? held.Host.Name : string.Empty);
             writer.Write(0);                  // guardian level, exp
             writer.Write(0);
             writer.Write(maxCount(group));
@@ -230,8 +249,16 @@ namespace GameServer.Parts
             writer.Write(0);                  // buff: used points, none, uses a day
             writer.Write(0u);
             writer.Write(0);
-            writer.Write(0u);                 // banquets: none, none to create
-            writer.Write(0);
+            writer.Write((uint)group.Banquets.Count);
+            foreach (Banquet banquet in group.Banquets)
+            {
+                writer.Write((long)banquet.Host.No);
+                writer.Write(banquet.No);
+                writer.Write(banquet.Regist);
+                writer.Write(banquet.End);
+                writer.Write(banquet.Reset);
+            }
+            writer.Write(BanquetsADay);
             writer.Write((uint)group.Attendances.Count);
             foreach (Attendance attendance in group.Attendances)
             {
@@ -757,5 +784,49 @@ namespace GameServer.Parts
             int today = group.Attendances.FindAll(one => one.Time.Date == DateTime.Now.Date).Count;
             return string.Format("{0} attends {1} ({2} today)", session.Character.Name, group.Name, today);
         }
-    }
+    
+        /// <summary>
+        /// A member opens a banquet for the config's cristals, refused while one is held or once
+        /// today's are made: the answer, and the banquet (SN_BanquetCreate) to the connected members.
+        /// </summary>
+        private string QA_BanquetCreate(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, "no guild");
+            }
+            if (group.Banquets.Exists(one => DateTime.Now < one.End))
+            {
+                return session.Refuse(Code.QA_BanquetCreate, ErrorBanquetHeld, group.Name + " holds a banquet");
+            }
+            if (BanquetsADay <= group.Banquets.FindAll(one => one.Regist.Date == DateTime.Now.Date).Count)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, group.Name + " has held today's banquets");
+            }
+            Logic.NConfig.NLogic.TGuild config = Logic.NConfig.Static.NLogic.Guild;
+            if (session.Account.Cash < config.BanquetRequiredCash)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, "not enough cristals (" + session.Account.Cash + " < " + config.BanquetRequiredCash + ")");
+            }
+            session.Account.Cash -= config.BanquetRequiredCash;
+            Items.Transaction transaction = new Items.Transaction(session.Character);
+            transaction.SetCash(session.Account.Cash);
+            transaction.Send(session);
+            DateTime now = DateTime.Now;
+            Banquet banquet = new Banquet { No = ++lastBanquetNo, Host = session.Character, Regist = now, End = now.AddHours(config.BanquetHourLength), Reset = now.Date.AddDays(1) };
+            group.Banquets.Add(banquet);
+            session.Send(Session.Ack(Code.QA_BanquetCreate));
+            Writer writer = new Writer(Code.SN_BanquetCreate);
+            writer.Write(banquet.No);
+            writer.Write(banquet.Regist);
+            writer.Write(banquet.End);
+            writer.Write(banquet.Reset);
+            writer.Write((long)banquet.Host.No);
+            writer.Write(banquet.Host.Name);
+            writer.Write(BanquetsADay);
+            sendMembers(group, writer);
+            return string.Format("{0} opens a banquet of {1} until {2:HH:mm} for {3} cristals, cristals {4}", session.Character.Name, group.Name, banquet.End, config.BanquetRequiredCash, session.Account.Cash);
+        }
+}
 }
