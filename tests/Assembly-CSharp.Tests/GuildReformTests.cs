@@ -28,8 +28,6 @@ namespace AssemblyCSharp.Tests
             }
             Play.Key(UnityEngine.KeyCode.Escape);
             Play.Wait(10);
-            Play.Key(UnityEngine.KeyCode.Escape);
-            Play.Wait(10);
         }
 
         // Money from the console, then the guild window's create popup: the reform's guild costs
@@ -130,6 +128,42 @@ namespace AssemblyCSharp.Tests
                 var popup = field.GuildBanquetPopup.Control;
                 Play.Until(() => popup.OpenBanquetDummy.gameObject.activeSelf && !popup.OpenBanquet.gameObject.activeSelf, "the open button replaced");
                 Assert.EndsWith(" left", popup.RemainTime.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The reform menu's agit button asks whether to move, and its confirm takes the member into
+        // the guild's agit world; asked again there, it is told it is there already.
+        [Fact]
+        public void AMemberEntersTheAgit()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(EnterAgit));
+        }
+
+        private static void EnterAgit()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                Play.Tap("Reform_StrongHoldButton");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("MoveAgit/BtnConfirm");
+                Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 31100"), "the agit's world opened");
+                Play.Until(() => field.PC.ActionNew.IsEnter && 31100 == field.World.Flyweight.Logic.Index, "the agit entered");
+                Assert.True(field.GuildAgit.IsOpen);
+                Assert.True(Play.ServerSaid("QA_EnterAgit: Hero1 enters the agit of Dragons: place 31100 of world GuildAgit01"));
+
+                Play.Tap("GuildMenu/Button");
+                Play.Wait(30);
+                Play.Tap("Reform_StrongHoldButton");
+                Play.Wait(30);
+                Play.Tap("MoveAgit/BtnConfirm");
+                Play.Until(() => LastMessage(field) == "You are there already.", "the refusal");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_EnterAgit: ")));
             }
             finally
             {

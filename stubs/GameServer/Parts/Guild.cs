@@ -5,7 +5,8 @@
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
-// one a day, each held for BanquetHourLength hours.
+// one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
+// AgitPlaceCode place of a GuildAgit world).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -80,6 +81,7 @@ namespace GameServer.Parts
         private readonly List<Group> groups = new List<Group>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
+        private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
 
         public Guild()
         {
@@ -88,6 +90,11 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("GuildLevel"))
             {
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
+            }
+            string agitCode;
+            if (condition.TryGetValue("AgitPlaceCode", out agitCode))
+            {
+                agitPlace = Sheet.Read("Place").Find(row => row["Code"] == agitCode) ?? agitPlace;
             }
         }
 
@@ -112,6 +119,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeLeader, QA_ChangeLeader);
             server.Game(Code.QA_GuildAttendance, QA_GuildAttendance);
             server.Game(Code.QA_BanquetCreate, QA_BanquetCreate);
+            server.Game(Code.QA_EnterAgit, QA_EnterAgit);
             server.OnJoinField(sendInfo);
         }
 
@@ -827,6 +835,41 @@ namespace GameServer.Parts
             writer.Write(BanquetsADay);
             sendMembers(group, writer);
             return string.Format("{0} opens a banquet of {1} until {2:HH:mm} for {3} cristals, cristals {4}", session.Character.Name, group.Name, banquet.End, config.BanquetRequiredCash, session.Account.Cash);
+        }
+
+        /// <summary>
+        /// A member in the field enters its guild's agit (the agit place asked): the answer with the
+        /// place, not away from the channel, and the warp to it (NWorld.SN_WarpPlace); the client then
+        /// opens its world (CN_Sync).
+        /// </summary>
+        private string QA_EnterAgit(Session session, Reader reader)
+        {
+            ushort placeIndex;
+            reader.Read(out placeIndex);
+            Character character = session.Character;
+            Group group = (null != character) ? groupOf(character) : null;
+            if (null == group || !character.InField)
+            {
+                return session.Refuse(Code.QA_EnterAgit, World.ErrorUnknown, "no guild member in the field");
+            }
+            string index;
+            if (!agitPlace.TryGetValue("Index", out index) || ushort.Parse(index) != placeIndex)
+            {
+                return session.Refuse(Code.QA_EnterAgit, World.ErrorUnknown, "place " + placeIndex + " is no agit");
+            }
+            character.Terrain = ushort.Parse(agitPlace["Terrain"]);
+            character.PositionX = int.Parse(agitPlace["X"]);
+            character.TerrainOffset = character.PositionX;
+            character.DirectionX = bool.Parse(agitPlace["Direction"]);
+            character.Moving = false;
+            Writer writer = Session.Ack(Code.QA_EnterAgit);
+            writer.Write(placeIndex);
+            writer.Write(false);
+            session.Send(writer);
+            Writer warp = new Writer(Logic.NProtocol.NCode.Game.World.SN_WarpPlace);
+            warp.Write(placeIndex);
+            session.Send(warp);
+            return string.Format("{0} enters the agit of {1}: place {2} of world {3}", character.Name, group.Name, placeIndex, agitPlace["World"]);
         }
 }
 }
