@@ -170,5 +170,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The notice board tab reads the guild's notices; its write button's popup takes a typed
+        // notice (one over the condition's length is refused as typed) and its ok writes it, and the
+        // board lists each notice written, the newest first.
+        [Fact]
+        public void MembersWriteNotices()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(WriteNotices));
+        }
+
+        private static void WriteNotices()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                Play.Tap("InfoGroup/Tab/ReformNoticeBoard");
+                Play.Until(() => Play.ServerSaid("QA_ReadNotice: Hero1 reads 0 notice(s) of Dragons"), "the notices read");
+                Play.Tap("Notice_WriteButton");
+                Play.Until(() => null != field.NoticeWritePopup && null != field.NoticeWritePopup.Control, "the write popup");
+                Play.Type(new string('x', 101));
+                Play.Until(() => LastMessage(field) == "The text is too long.", "the refusal");
+                Assert.Equal(string.Empty, field.NoticeWritePopup.Control.TextData);
+
+                Play.Tap("noticewritepopup(Clone)/InputButton");
+                Play.Type("Welcome to the Dragons guild");
+                Play.Tap("noticewritepopup(Clone)/OkButton");
+                Play.Tap("Notice_WriteButton");
+                Play.Until(() => null != field.NoticeWritePopup && null != field.NoticeWritePopup.Control, "the write popup");
+                Play.Type("Banquet tonight");
+                Play.Tap("noticewritepopup(Clone)/OkButton");
+                var list = field.GuildMenu.Control.InfoGroup.NoticeList;
+                Play.Until(() => 2 == list.ListItem.Count, "both notices listed");
+                var first = list.ListItem[0].Item as NGameObject.NControl.NGuildMenu.NoticeListItem;
+                Assert.Equal("Banquet tonight", first.ContentText.Label.text);
+                Assert.True(Play.ServerSaid("QA_WriteNotice: Hero1 writes notice 1 of Dragons: \"Welcome to the Dragons guild\""));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
 }
 }

@@ -6,7 +6,7 @@
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
 // one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
-// AgitPlaceCode place of a GuildAgit world).
+// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -55,6 +55,15 @@ namespace GameServer.Parts
             public Dictionary<Character, DateTime> Requests = new Dictionary<Character, DateTime>();
             public List<Attendance> Attendances = new List<Attendance>();
             public List<Banquet> Banquets = new List<Banquet>();
+            public List<Notice> Notices = new List<Notice>();
+        }
+
+        private class Notice
+        {
+            public long No;
+            public Character Writer;
+            public DateTime Time;
+            public string Text;
         }
 
         private class Banquet
@@ -78,6 +87,7 @@ namespace GameServer.Parts
         private ulong lastNo;
         private ulong lastAttendanceNo;
         private long lastBanquetNo;
+        private long lastNoticeNo;
         private readonly List<Group> groups = new List<Group>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
@@ -120,6 +130,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_GuildAttendance, QA_GuildAttendance);
             server.Game(Code.QA_BanquetCreate, QA_BanquetCreate);
             server.Game(Code.QA_EnterAgit, QA_EnterAgit);
+            server.Game(Code.QA_WriteNotice, QA_WriteNotice);
+            server.Game(Code.QA_ReadNotice, QA_ReadNotice);
             server.OnJoinField(sendInfo);
         }
 
@@ -870,6 +882,58 @@ namespace GameServer.Parts
             warp.Write(placeIndex);
             session.Send(warp);
             return string.Format("{0} enters the agit of {1}: place {2} of world {3}", character.Name, group.Name, placeIndex, agitPlace["World"]);
+        }
+
+        /// <summary>
+        /// A member writes a notice: the notice (SN_WriteNotice) to the connected members.
+        /// </summary>
+        private string QA_WriteNotice(Session session, Reader reader)
+        {
+            string text;
+            reader.Read(out text);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_WriteNotice, World.ErrorUnknown, "no guild");
+            }
+            Notice notice = new Notice { No = ++lastNoticeNo, Writer = session.Character, Time = DateTime.Now, Text = text };
+            group.Notices.Add(notice);
+            Writer writer = new Writer(Code.SN_WriteNotice);
+            writer.Write((ulong)notice.Writer.No);
+            writer.Write(notice.No);
+            writer.Write(notice.Time);
+            writer.Write(notice.Text);
+            sendMembers(group, writer);
+            return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The guild's notices before the number asked, the newest first, as many as the condition's
+        /// MaxReadNoticeCount (Logic.NFeature.Guild.DeserializeGuildNotice).
+        /// </summary>
+        private string QA_ReadNotice(Session session, Reader reader)
+        {
+            long startNo;
+            reader.Read(out startNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_ReadNotice, World.ErrorUnknown, "no guild");
+            }
+            List<Notice> page = group.Notices.FindAll(notice => notice.No < startNo);
+            page.Reverse();
+            page = page.GetRange(0, Math.Min(page.Count, int.Parse(condition["MaxReadNoticeCount"])));
+            Writer writer = Session.Ack(Code.QA_ReadNotice);
+            writer.Write((uint)page.Count);
+            foreach (Notice notice in page)
+            {
+                writer.Write(notice.No);
+                writer.Write((ulong)notice.Writer.No);
+                writer.Write(notice.Time);
+                writer.Write(notice.Text);
+            }
+            session.Send(writer);
+            return string.Format("{0} reads {1} notice(s) of {2}", session.Character.Name, page.Count, group.Name);
         }
 }
 }
