@@ -212,5 +212,63 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The leader takes three members in on the join tab; a member's row's appoint button opens
+        // the appoint group, whose sub master tab and ok make that member a sub leader, listed on
+        // the admin tab; past the condition's two sub leaders a third is refused with a message.
+        [Fact]
+        public void TheLeaderAppointsSubLeaders()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(AppointSubLeaders));
+        }
+
+        private static void AppointSubLeaders()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                var others = new System.Collections.Generic.List<PartyTests.Second>();
+                foreach (string name in new[] { "Hero2", "Hero3", "Hero4" })
+                {
+                    var other = PartyTests.Second.Enter(name);
+                    others.Add(other);
+                    var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                    request.Write(1UL);
+                    other.Send(request);
+                    Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                    Play.Tap("InfoGroup/Tab/ReformJoin");
+                    Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/AcceptButton"), "the request's row");
+                    Play.Tap("Item(Clone)/AcceptButton");
+                    Play.Until(() => others.Count + 1 == guild.GuilderTree.Count, name + " taken in");
+                    Play.Tap("InfoGroup/Tab/ReformOverAll");
+                }
+
+                var list = field.GuildMenu.Control.InfoGroup.GuilderList;
+                foreach (string name in new[] { "Hero2", "Hero3", "Hero4" })
+                {
+                    Play.Until(() => 4 == list.ListItem.Count, "the members listed");
+                    var row = list.ListItem.Select(item => item.Item as NGameObject.NControl.NGuildMenu.GuilderListItem).First(item => null != item.Guilder.viewData && name == item.Guilder.viewData.charName);
+                    UnityEngine.Input.Tap(row.ChangeLeaderButton.gameObject, 0);
+                    Play.Until(() => null != field.GuildManagePopup && null != field.GuildManagePopup.Control && field.GuildManagePopup.Control.AppointGuroup.gameObject.activeSelf, "the appoint group");
+                    Play.Tap("AppointGuroup/SelectAppointType/SubMaster");
+                    Play.Tap("AppointGuroup/OkButton");
+                    Play.Until(() => null == field.GuildManagePopup, "the appoint group closed");
+                    Play.Wait(30);
+                }
+                Play.Until(() => LastMessage(field) == "The guild has all its sub leaders.", "the refusal");
+                Assert.True(Play.ServerSaid("QA_ChangeGrade: Hero1 appoints Hero3 a sub leader of Dragons"));
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_ChangeGrade: ")));
+                Assert.Equal(2, guild.GuilderTree.Values.Count(one => Logic.NFeature.Guild.Guilder.EGrade.subleader == one.grade));
+
+                Play.Tap("InfoGroup/Tab/ReformAdmin");
+                Play.Until(() => 3 == list.ListItem.Count, "the leader and its sub leaders on the admin tab");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
 }
 }

@@ -6,7 +6,8 @@
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
 // one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
-// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time.
+// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
+// leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -21,6 +22,7 @@ namespace GameServer.Parts
         /// </summary>
         private const int GradeLeader = 0;
         private const int GradeNormal = 1;
+        private const int GradeSubLeader = 2;
         /// <summary>
         /// The error that a banquet is still held (GameGuild.OnBanquetCreatError offers the agit).
         /// </summary>
@@ -132,6 +134,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_EnterAgit, QA_EnterAgit);
             server.Game(Code.QA_WriteNotice, QA_WriteNotice);
             server.Game(Code.QA_ReadNotice, QA_ReadNotice);
+            server.Game(Code.QA_ChangeGrade, QA_ChangeGrade);
             server.OnJoinField(sendInfo);
         }
 
@@ -934,6 +937,38 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} reads {1} notice(s) of {2}", session.Character.Name, page.Count, group.Name);
+        }
+
+        /// <summary>
+        /// The leader appoints a member a sub leader or a normal member again: the grade
+        /// (SN_ChangeGrade) to the connected members.
+        /// </summary>
+        private string QA_ChangeGrade(Session session, Reader reader)
+        {
+            ulong charNo;
+            int grade;
+            reader.Read(out charNo);
+            reader.Read(out grade);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, "not a guild's leader");
+            }
+            Member member = group.Members.Find(one => (ulong)one.Character.No == charNo && one != group.Members[0]);
+            if (null == member || (GradeNormal != grade && GradeSubLeader != grade))
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, "no member " + charNo + " for grade " + grade);
+            }
+            if (GradeSubLeader == grade && int.Parse(condition["SubLeaderCount"]) <= group.Members.FindAll(one => GradeSubLeader == one.Grade).Count)
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, group.Name + " has its sub leaders");
+            }
+            member.Grade = grade;
+            Writer writer = new Writer(Code.SN_ChangeGrade);
+            writer.Write(charNo);
+            writer.Write(grade);
+            sendMembers(group, writer);
+            return string.Format("{0} appoints {1} {2} of {3}", session.Character.Name, member.Character.Name, GradeSubLeader == grade ? "a sub leader" : "a member", group.Name);
         }
 }
 }
