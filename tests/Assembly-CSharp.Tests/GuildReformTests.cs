@@ -270,5 +270,59 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The skill tab shows the GuildBuff sheet's buffs; the focused one's buy button asks, and
+        // its confirm is refused without the row's cristals (the cristal shortage popup opens);
+        // with them the buff is learnt (its level up then offered), and its use starts its cool
+        // time, the use button replaced by the dummy while it lasts.
+        [Fact]
+        public void TheGuildLearnsAndUsesABuff()
+        {
+            Isolated.Run(typeof(GuildReformTests), nameof(LearnAndUseBuff));
+        }
+
+        private static void LearnAndUseBuff()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild();
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                Play.Until(() => info.GuildBuff.activeSelf && info.BuyBuff.gameObject.activeSelf, "the skill tab");
+                Assert.Equal("Guild experience", info.BuffName.Label.text);
+                Play.Tap("InfoGroup/BuyBuff");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("BuyBuffSkill/BtnConfirm");
+                Play.Until(() => null != field.CristalNotEnoughPopup, "the cristal shortage popup");
+                Assert.True(Play.ServerSaid("QA_LearnBuff: refused, not enough cristals (300 < 500)"));
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+
+                Command("Inventory Cash 1000");
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control, "the guild window");
+                info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                Play.Until(() => info.GuildBuff.activeSelf, "the skill tab");
+                Play.Tap("InfoGroup/BuyBuff");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("BuyBuffSkill/BtnConfirm");
+                Play.Until(() => info.LevelUpBuff.gameObject.activeSelf && !info.BuyBuff.gameObject.activeSelf, "the buff learnt");
+                Assert.True(Play.ServerSaid("QA_LearnBuff: Hero1 learns guild buff GuildBuffExp1 for 500, 1 buff(s), cristals 800"));
+                Assert.Equal(800, Logic.Static.Entity.Account.Cash);
+
+                Play.Tap("InfoGroup/UseBuffButton");
+                Play.Until(() => info.UseBuffDummyButton.gameObject.activeSelf && !info.UseBuffButton.gameObject.activeSelf, "the cool time");
+                Assert.Equal("1/3", info.UseBuffCount.Label.text);
+                Assert.True(Play.ServerSaid("QA_UseBuff: Hero1 uses guild buff GuildBuffExp1 of Dragons, 1 use(s) today"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
 }
 }

@@ -7,7 +7,9 @@
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
 // one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
-// leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back.
+// leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
+// guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
+// has passed, a few times a day.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -28,6 +30,11 @@ namespace GameServer.Parts
         /// </summary>
         private const uint ErrorBanquetHeld = 0x1003906C;
         private const int BanquetsADay = 1;
+        /// <summary>
+        /// The error of too few cristals for a guild buff (GameGuild.OnLearnBuffError).
+        /// </summary>
+        private const uint ErrorBuffCristal = 0x10039067;
+        private const int BuffUsesADay = 3;
 
         private class Member
         {
@@ -58,6 +65,11 @@ namespace GameServer.Parts
             public List<Attendance> Attendances = new List<Attendance>();
             public List<Banquet> Banquets = new List<Banquet>();
             public List<Notice> Notices = new List<Notice>();
+            /// <summary>
+            /// The buff levels learnt, by index, and since when; each one's uses today and the last.
+            /// </summary>
+            public Dictionary<int, DateTime> Buffs = new Dictionary<int, DateTime>();
+            public Dictionary<int, List<DateTime>> BuffUses = new Dictionary<int, List<DateTime>>();
         }
 
         private class Notice
@@ -94,6 +106,7 @@ namespace GameServer.Parts
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
         private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
+        private readonly List<Dictionary<string, string>> buffRows;
 
         public Guild()
         {
@@ -103,6 +116,7 @@ namespace GameServer.Parts
             {
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
             }
+            buffRows = Sheet.Read("GuildBuff");
             string agitCode;
             if (condition.TryGetValue("AgitPlaceCode", out agitCode))
             {
@@ -135,6 +149,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_WriteNotice, QA_WriteNotice);
             server.Game(Code.QA_ReadNotice, QA_ReadNotice);
             server.Game(Code.QA_ChangeGrade, QA_ChangeGrade);
+            server.Game(Code.QA_LearnBuff, QA_LearnBuff);
+            server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.OnJoinField(sendInfo);
         }
 
@@ -224,7 +240,7 @@ namespace GameServer.Parts
 
         /// <summary>
         /// A guild as Logic.NFeature.Guild.Deserialize reads it (the join type with the guild reform,
-        /// else the joinable flag): base, members and the online ones' views, no buff, the banquets,
+        /// else the joinable flag): base, members and the online ones' views, the buffs, the banquets,
         /// the attendance, no notice.
         /// </summary>
         private Writer write(Writer writer, Group group)
@@ -269,9 +285,7 @@ namespace GameServer.Parts
                 writer.Write((ulong)member.Character.No);
                 writeView(writer, member.Character);
             }
-            writer.Write(0);                  // buff: used points, none, uses a day
-            writer.Write(0u);
-            writer.Write(0);
+            writeBuffs(writer, group);
             writer.Write((uint)group.Banquets.Count);
             foreach (Banquet banquet in group.Banquets)
             {
@@ -969,6 +983,99 @@ namespace GameServer.Parts
             writer.Write(grade);
             sendMembers(group, writer);
             return string.Format("{0} appoints {1} {2} of {3}", session.Character.Name, member.Character.Name, GradeSubLeader == grade ? "a sub leader" : "a member", group.Name);
+        }
+
+        /// <summary>
+        /// The guild's buffs as Logic.NFeature.Guild.DeserializeGuildBuff reads them: used points,
+        /// each buff's time and index, the uses a day.
+        /// </summary>
+        private static void writeBuffs(Writer writer, Group group)
+        {
+            writer.Write(0);
+            writer.Write((uint)group.Buffs.Count);
+            foreach (KeyValuePair<int, DateTime> buff in group.Buffs)
+            {
+                writer.Write(buff.Value);
+                writer.Write(buff.Key);
+            }
+            writer.Write(BuffUsesADay);
+        }
+
+        /// <summary>
+        /// A guild buff's first level, or the next level of one learnt, for the row's cristals: the
+        /// answer, and the guild's buffs (SN_LearnBuff) to the connected members.
+        /// </summary>
+        private string QA_LearnBuff(Session session, Reader reader)
+        {
+            bool useCristal;
+            int index;
+            reader.Read(out useCristal);
+            reader.Read(out index);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Dictionary<string, string> row = buffRows.Find(one => one["Index"] == index.ToString());
+            if (null == group || null == row || group.Buffs.ContainsKey(index))
+            {
+                return session.Refuse(Code.QA_LearnBuff, World.ErrorUnknown, "no buff " + index + " to learn");
+            }
+            Dictionary<string, string> before = buffRows.Find(one => one["GuildUpdateBuff"] == row["Code"]);
+            if (null != before && !group.Buffs.ContainsKey(int.Parse(before["Index"])))
+            {
+                return session.Refuse(Code.QA_LearnBuff, World.ErrorUnknown, "buff " + index + " before its level " + before["Index"]);
+            }
+            int price = int.Parse(row["Crystal"]);
+            if (session.Account.Cash < price)
+            {
+                return session.Refuse(Code.QA_LearnBuff, ErrorBuffCristal, "not enough cristals (" + session.Account.Cash + " < " + price + ")");
+            }
+            session.Account.Cash -= price;
+            Items.Transaction transaction = new Items.Transaction(session.Character);
+            transaction.SetCash(session.Account.Cash);
+            transaction.Send(session);
+            if (null != before)
+            {
+                group.Buffs.Remove(int.Parse(before["Index"]));
+            }
+            group.Buffs[index] = DateTime.Now;
+            session.Send(Session.Ack(Code.QA_LearnBuff));
+            Writer writer = new Writer(Code.SN_LearnBuff);
+            writeBuffs(writer, group);
+            writer.Write(maxCount(group));
+            sendMembers(group, writer);
+            return string.Format("{0} learns guild buff {1} for {2}, {3} buff(s), cristals {4}", session.Character.Name, row["Code"], price, group.Buffs.Count, session.Account.Cash);
+        }
+
+        /// <summary>
+        /// A learnt buff used once its cool time has passed, a few times a day: its use count and time
+        /// (SN_GuildBuffCoolTime) to the connected members.
+        /// </summary>
+        private string QA_UseBuff(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Dictionary<string, string> row = buffRows.Find(one => one["Index"] == index.ToString());
+            if (null == group || null == row || !group.Buffs.ContainsKey(index))
+            {
+                return "refused, no buff " + index + " learnt";
+            }
+            List<DateTime> uses;
+            if (!group.BuffUses.TryGetValue(index, out uses))
+            {
+                uses = group.BuffUses[index] = new List<DateTime>();
+            }
+            uses.RemoveAll(one => one.Date != DateTime.Now.Date);
+            if (BuffUsesADay <= uses.Count || (0 < uses.Count && DateTime.Now < uses[uses.Count - 1].AddMilliseconds(int.Parse(row["CoolTime.IndividualTimeLength"]))))
+            {
+                return "refused, " + row["Code"] + " cools down or is used up today";
+            }
+            uses.Add(DateTime.Now);
+            Writer writer = Session.Ack(Code.SN_GuildBuffCoolTime);
+            writer.Write(index);
+            writer.Write(true);
+            writer.Write(uses.Count);
+            writer.Write(uses[uses.Count - 1]);
+            sendMembers(group, writer);
+            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today", session.Character.Name, row["Code"], group.Name, uses.Count);
         }
 }
 }
