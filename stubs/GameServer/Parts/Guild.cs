@@ -2,7 +2,14 @@
 // world, a character's guild (or none) sent as it joins the field, the recommended and named guild
 // searches with each guild's leader, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
-// requests and acceptance, and a member's leaving.
+// requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
+// the guild is written in the reform's order (the join type as an int), created for money, and its
+// members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
+// one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
+// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
+// leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
+// guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
+// has passed, a few times a day.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -17,6 +24,17 @@ namespace GameServer.Parts
         /// </summary>
         private const int GradeLeader = 0;
         private const int GradeNormal = 1;
+        private const int GradeSubLeader = 2;
+        /// <summary>
+        /// The error that a banquet is still held (GameGuild.OnBanquetCreatError offers the agit).
+        /// </summary>
+        private const uint ErrorBanquetHeld = 0x1003906C;
+        private const int BanquetsADay = 1;
+        /// <summary>
+        /// The error of too few cristals for a guild buff (GameGuild.OnLearnBuffError).
+        /// </summary>
+        private const uint ErrorBuffCristal = 0x10039067;
+        private const int BuffUsesADay = 3;
 
         private class Member
         {
@@ -34,19 +52,61 @@ namespace GameServer.Parts
             public int Mark;
             public string Description = string.Empty;
             public bool Joinable = true;
+            /// <summary>
+            /// The reform's join type (ConditionGroup.EJoinable: 0 joins at once, 1 asks the leader).
+            /// </summary>
+            public int JoinType = 1;
             public int JoinLevel = 1;
             public List<Member> Members = new List<Member>();
             /// <summary>
             /// Those asking to join, and since when.
             /// </summary>
             public Dictionary<Character, DateTime> Requests = new Dictionary<Character, DateTime>();
+            public List<Attendance> Attendances = new List<Attendance>();
+            public List<Banquet> Banquets = new List<Banquet>();
+            public List<Notice> Notices = new List<Notice>();
+            /// <summary>
+            /// The buff levels learnt, by index, and since when; each one's uses today and the last.
+            /// </summary>
+            public Dictionary<int, DateTime> Buffs = new Dictionary<int, DateTime>();
+            public Dictionary<int, List<DateTime>> BuffUses = new Dictionary<int, List<DateTime>>();
+        }
+
+        private class Notice
+        {
+            public long No;
+            public Character Writer;
+            public DateTime Time;
+            public string Text;
+        }
+
+        private class Banquet
+        {
+            public long No;
+            public Character Host;
+            public DateTime Regist;
+            public DateTime End;
+            public DateTime Reset;
+        }
+
+        private class Attendance
+        {
+            public ulong No;
+            public Character Character;
+            public DateTime Time;
+            public bool Rewarded;
         }
 
         private Server server;
         private ulong lastNo;
+        private ulong lastAttendanceNo;
+        private long lastBanquetNo;
+        private long lastNoticeNo;
         private readonly List<Group> groups = new List<Group>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
+        private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
+        private readonly List<Dictionary<string, string>> buffRows;
 
         public Guild()
         {
@@ -55,6 +115,12 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("GuildLevel"))
             {
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
+            }
+            buffRows = Sheet.Read("GuildBuff");
+            string agitCode;
+            if (condition.TryGetValue("AgitPlaceCode", out agitCode))
+            {
+                agitPlace = Sheet.Read("Place").Find(row => row["Code"] == agitCode) ?? agitPlace;
             }
         }
 
@@ -77,7 +143,35 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeCondition, QA_ChangeCondition);
             server.Game(Code.QA_ChangeMark, QA_ChangeMark);
             server.Game(Code.QA_ChangeLeader, QA_ChangeLeader);
+            server.Game(Code.QA_GuildAttendance, QA_GuildAttendance);
+            server.Game(Code.QA_BanquetCreate, QA_BanquetCreate);
+            server.Game(Code.QA_EnterAgit, QA_EnterAgit);
+            server.Game(Code.QA_WriteNotice, QA_WriteNotice);
+            server.Game(Code.QA_ReadNotice, QA_ReadNotice);
+            server.Game(Code.QA_ChangeGrade, QA_ChangeGrade);
+            server.Game(Code.QA_LearnBuff, QA_LearnBuff);
+            server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.OnJoinField(sendInfo);
+        }
+
+        /// <summary>
+        /// Whether the client reads the guild in the reform's order (the GuildReform content served).
+        /// </summary>
+        private bool reform
+        {
+            get { return server.World.Contents.Contains((uint)Logic.NConfig.NContents.Container.EType.GuildReform); }
+        }
+
+        private void sendMembers(Group group, Writer writer)
+        {
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null != memberSession)
+                {
+                    memberSession.Send(writer);
+                }
+            }
         }
 
         private Group groupOf(Character character)
@@ -145,9 +239,9 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// A guild as Logic.NFeature.Guild.Deserialize reads it (the joinable flag of a client
-        /// without the guild reform): base, members and the online ones' views, no buff, no banquet,
-        /// no attendance, no notice.
+        /// A guild as Logic.NFeature.Guild.Deserialize reads it (the join type with the guild reform,
+        /// else the joinable flag): base, members and the online ones' views, the buffs, the banquets,
+        /// the attendance, no notice.
         /// </summary>
         private Writer write(Writer writer, Group group)
         {
@@ -158,11 +252,19 @@ namespace GameServer.Parts
             writer.Write(0);                  // point
             writer.Write(group.Mark);
             writer.Write(group.Description);
-            writer.Write(group.Joinable);
+            if (reform)
+            {
+                writer.Write(group.JoinType);
+            }
+            else
+            {
+                writer.Write(group.Joinable);
+            }
             writer.Write(group.JoinLevel);
-            writer.Write(new DateTime());     // banquet: end, host number and name
-            writer.Write(0UL);
-            writer.Write(string.Empty);
+            Banquet held = group.Banquets.Find(banquet => DateTime.Now < banquet.End);
+            writer.Write(null != held ? held.End : new DateTime());     // banquet: end, host number and name
+            writer.Write(null != held ? (ulong)held.Host.No : 0UL);
+            writer.Write(null != held ? held.Host.Name : string.Empty);
             writer.Write(0);                  // guardian level, exp
             writer.Write(0);
             writer.Write(maxCount(group));
@@ -183,12 +285,25 @@ namespace GameServer.Parts
                 writer.Write((ulong)member.Character.No);
                 writeView(writer, member.Character);
             }
-            writer.Write(0);                  // buff: used points, none, uses a day
-            writer.Write(0u);
-            writer.Write(0);
-            writer.Write(0u);                 // banquets: none, none to create
-            writer.Write(0);
-            writer.Write(0u);                 // attendance
+            writeBuffs(writer, group);
+            writer.Write((uint)group.Banquets.Count);
+            foreach (Banquet banquet in group.Banquets)
+            {
+                writer.Write((long)banquet.Host.No);
+                writer.Write(banquet.No);
+                writer.Write(banquet.Regist);
+                writer.Write(banquet.End);
+                writer.Write(banquet.Reset);
+            }
+            writer.Write(BanquetsADay);
+            writer.Write((uint)group.Attendances.Count);
+            foreach (Attendance attendance in group.Attendances)
+            {
+                writer.Write((ulong)attendance.Character.No);
+                writer.Write(attendance.No);
+                writer.Write(attendance.Time);
+                writer.Write(attendance.Rewarded);
+            }
             writer.Write(0u);                 // notices
             return writer;
         }
@@ -220,7 +335,7 @@ namespace GameServer.Parts
                 writer.Write(group.Name);
                 writer.Write((int)group.Level);
                 writer.Write(group.Mark);
-                writer.Write(group.Joinable ? 1 : 0);
+                writer.Write(reform ? group.JoinType : (group.Joinable ? 1 : 0));
                 writer.Write(group.JoinLevel);
                 writer.Write((ulong)group.Members[0].Character.No);
                 writer.Write(group.Members.Count);
@@ -299,14 +414,23 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_Create, World.ErrorUnknown, "a guild is named " + name);
             }
-            int price = int.Parse(condition["Create.Cash"]);
-            if (session.Account.Cash < price)
+            int price = int.Parse(condition[reform ? "Create.Money" : "Create.Cash"]);
+            long left = reform ? character.Money : session.Account.Cash;
+            if (left < price)
             {
-                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "not enough cristals (" + session.Account.Cash + " < " + price + ")");
+                return session.Refuse(Code.QA_Create, World.ErrorUnknown, "not enough " + (reform ? "money" : "cristals") + " (" + left + " < " + price + ")");
             }
-            session.Account.Cash -= price;
             Items.Transaction transaction = new Items.Transaction(character);
-            transaction.SetCash(session.Account.Cash);
+            if (reform)
+            {
+                character.Money -= price;
+                transaction.SetMoney(character.Money);
+            }
+            else
+            {
+                session.Account.Cash -= price;
+                transaction.SetCash(session.Account.Cash);
+            }
             transaction.Send(session);
 
             Group created = new Group();
@@ -316,6 +440,10 @@ namespace GameServer.Parts
             groups.Add(created);
             session.Send(Session.Ack(Code.QA_Create));
             session.Send(write(new Writer(Code.SN_Join), created));
+            if (reform)
+            {
+                return string.Format("{0} creates guild {1} \"{2}\" for {3} money, money {4}", character.Name, created.No, name, price, character.Money);
+            }
             return string.Format("{0} creates guild {1} \"{2}\" for {3} cristals, cristals {4}", character.Name, created.No, name, price, session.Account.Cash);
         }
 
@@ -560,9 +688,17 @@ namespace GameServer.Parts
         /// </summary>
         private string QA_ChangeCondition(Session session, Reader reader)
         {
-            bool joinable;
+            bool joinable = false;
+            int joinType = 0;
             int level;
-            reader.Read(out joinable);
+            if (reform)
+            {
+                reader.Read(out joinType);
+            }
+            else
+            {
+                reader.Read(out joinable);
+            }
             reader.Read(out level);
             Group group = (null != session.Character) ? groupOf(session.Character) : null;
             if (null == group || group.Members[0].Character != session.Character)
@@ -570,6 +706,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ChangeCondition, World.ErrorUnknown, "not a guild's leader");
             }
             group.Joinable = joinable;
+            group.JoinType = joinType;
             group.JoinLevel = level;
             session.Send(Session.Ack(Code.QA_ChangeCondition));
             foreach (Member member in group.Members)
@@ -578,12 +715,19 @@ namespace GameServer.Parts
                 if (null != memberSession)
                 {
                     Writer writer = new Writer(Code.SN_ChangeCondition);
-                    writer.Write(joinable);
+                    if (reform)
+                    {
+                        writer.Write(joinType);
+                    }
+                    else
+                    {
+                        writer.Write(joinable);
+                    }
                     writer.Write(level);
                     memberSession.Send(writer);
                 }
             }
-            return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, joinable ? "open" : "closed", level);
+            return string.Format("{0} sets {1} {2} from level {3}", session.Character.Name, group.Name, reform ? "join type " + joinType : (joinable ? "open" : "closed"), level);
         }
 
         /// <summary>
@@ -650,5 +794,288 @@ namespace GameServer.Parts
             }
             return string.Format("{0} hands {1} to {2}", leader.Character.Name, group.Name, member.Character.Name);
         }
-    }
+    
+        /// <summary>
+        /// A member attends today, once a day: the attendance (SN_GuildAttendance) to the connected
+        /// members.
+        /// </summary>
+        private string QA_GuildAttendance(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_GuildAttendance, World.ErrorUnknown, "no guild");
+            }
+            if (group.Attendances.Exists(one => one.Character == session.Character && one.Time.Date == DateTime.Now.Date))
+            {
+                return session.Refuse(Code.QA_GuildAttendance, World.ErrorUnknown, session.Character.Name + " attended today");
+            }
+            Attendance attendance = new Attendance { No = ++lastAttendanceNo, Character = session.Character, Time = DateTime.Now };
+            group.Attendances.Add(attendance);
+            Writer writer = new Writer(Code.SN_GuildAttendance);
+            writer.Write((ulong)session.Character.No);
+            writer.Write(attendance.No);
+            writer.Write(attendance.Time);
+            writer.Write(attendance.Rewarded);
+            sendMembers(group, writer);
+            int today = group.Attendances.FindAll(one => one.Time.Date == DateTime.Now.Date).Count;
+            return string.Format("{0} attends {1} ({2} today)", session.Character.Name, group.Name, today);
+        }
+    
+        /// <summary>
+        /// A member opens a banquet for the config's cristals, refused while one is held or once
+        /// today's are made: the answer, and the banquet (SN_BanquetCreate) to the connected members.
+        /// </summary>
+        private string QA_BanquetCreate(Session session, Reader reader)
+        {
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, "no guild");
+            }
+            if (group.Banquets.Exists(one => DateTime.Now < one.End))
+            {
+                return session.Refuse(Code.QA_BanquetCreate, ErrorBanquetHeld, group.Name + " holds a banquet");
+            }
+            if (BanquetsADay <= group.Banquets.FindAll(one => one.Regist.Date == DateTime.Now.Date).Count)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, group.Name + " has held today's banquets");
+            }
+            Logic.NConfig.NLogic.TGuild config = Logic.NConfig.Static.NLogic.Guild;
+            if (session.Account.Cash < config.BanquetRequiredCash)
+            {
+                return session.Refuse(Code.QA_BanquetCreate, World.ErrorUnknown, "not enough cristals (" + session.Account.Cash + " < " + config.BanquetRequiredCash + ")");
+            }
+            session.Account.Cash -= config.BanquetRequiredCash;
+            Items.Transaction transaction = new Items.Transaction(session.Character);
+            transaction.SetCash(session.Account.Cash);
+            transaction.Send(session);
+            DateTime now = DateTime.Now;
+            Banquet banquet = new Banquet { No = ++lastBanquetNo, Host = session.Character, Regist = now, End = now.AddHours(config.BanquetHourLength), Reset = now.Date.AddDays(1) };
+            group.Banquets.Add(banquet);
+            session.Send(Session.Ack(Code.QA_BanquetCreate));
+            Writer writer = new Writer(Code.SN_BanquetCreate);
+            writer.Write(banquet.No);
+            writer.Write(banquet.Regist);
+            writer.Write(banquet.End);
+            writer.Write(banquet.Reset);
+            writer.Write((long)banquet.Host.No);
+            writer.Write(banquet.Host.Name);
+            writer.Write(BanquetsADay);
+            sendMembers(group, writer);
+            return string.Format("{0} opens a banquet of {1} until {2:HH:mm} for {3} cristals, cristals {4}", session.Character.Name, group.Name, banquet.End, config.BanquetRequiredCash, session.Account.Cash);
+        }
+
+        /// <summary>
+        /// A member in the field enters its guild's agit (the agit place asked): the answer with the
+        /// place, not away from the channel, and the warp to it (NWorld.SN_WarpPlace); the client then
+        /// opens its world (CN_Sync).
+        /// </summary>
+        private string QA_EnterAgit(Session session, Reader reader)
+        {
+            ushort placeIndex;
+            reader.Read(out placeIndex);
+            Character character = session.Character;
+            Group group = (null != character) ? groupOf(character) : null;
+            if (null == group || !character.InField)
+            {
+                return session.Refuse(Code.QA_EnterAgit, World.ErrorUnknown, "no guild member in the field");
+            }
+            string index;
+            if (!agitPlace.TryGetValue("Index", out index) || ushort.Parse(index) != placeIndex)
+            {
+                return session.Refuse(Code.QA_EnterAgit, World.ErrorUnknown, "place " + placeIndex + " is no agit");
+            }
+            character.Terrain = ushort.Parse(agitPlace["Terrain"]);
+            character.PositionX = int.Parse(agitPlace["X"]);
+            character.TerrainOffset = character.PositionX;
+            character.DirectionX = bool.Parse(agitPlace["Direction"]);
+            character.Moving = false;
+            Writer writer = Session.Ack(Code.QA_EnterAgit);
+            writer.Write(placeIndex);
+            writer.Write(false);
+            session.Send(writer);
+            Writer warp = new Writer(Logic.NProtocol.NCode.Game.World.SN_WarpPlace);
+            warp.Write(placeIndex);
+            session.Send(warp);
+            return string.Format("{0} enters the agit of {1}: place {2} of world {3}", character.Name, group.Name, placeIndex, agitPlace["World"]);
+        }
+
+        /// <summary>
+        /// A member writes a notice: the notice (SN_WriteNotice) to the connected members.
+        /// </summary>
+        private string QA_WriteNotice(Session session, Reader reader)
+        {
+            string text;
+            reader.Read(out text);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_WriteNotice, World.ErrorUnknown, "no guild");
+            }
+            Notice notice = new Notice { No = ++lastNoticeNo, Writer = session.Character, Time = DateTime.Now, Text = text };
+            group.Notices.Add(notice);
+            Writer writer = new Writer(Code.SN_WriteNotice);
+            writer.Write((ulong)notice.Writer.No);
+            writer.Write(notice.No);
+            writer.Write(notice.Time);
+            writer.Write(notice.Text);
+            sendMembers(group, writer);
+            return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The guild's notices before the number asked, the newest first, as many as the condition's
+        /// MaxReadNoticeCount (Logic.NFeature.Guild.DeserializeGuildNotice).
+        /// </summary>
+        private string QA_ReadNotice(Session session, Reader reader)
+        {
+            long startNo;
+            reader.Read(out startNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(Code.QA_ReadNotice, World.ErrorUnknown, "no guild");
+            }
+            List<Notice> page = group.Notices.FindAll(notice => notice.No < startNo);
+            page.Reverse();
+            page = page.GetRange(0, Math.Min(page.Count, int.Parse(condition["MaxReadNoticeCount"])));
+            Writer writer = Session.Ack(Code.QA_ReadNotice);
+            writer.Write((uint)page.Count);
+            foreach (Notice notice in page)
+            {
+                writer.Write(notice.No);
+                writer.Write((ulong)notice.Writer.No);
+                writer.Write(notice.Time);
+                writer.Write(notice.Text);
+            }
+            session.Send(writer);
+            return string.Format("{0} reads {1} notice(s) of {2}", session.Character.Name, page.Count, group.Name);
+        }
+
+        /// <summary>
+        /// The leader appoints a member a sub leader or a normal member again: the grade
+        /// (SN_ChangeGrade) to the connected members.
+        /// </summary>
+        private string QA_ChangeGrade(Session session, Reader reader)
+        {
+            ulong charNo;
+            int grade;
+            reader.Read(out charNo);
+            reader.Read(out grade);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, "not a guild's leader");
+            }
+            Member member = group.Members.Find(one => (ulong)one.Character.No == charNo && one != group.Members[0]);
+            if (null == member || (GradeNormal != grade && GradeSubLeader != grade))
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, "no member " + charNo + " for grade " + grade);
+            }
+            if (GradeSubLeader == grade && int.Parse(condition["SubLeaderCount"]) <= group.Members.FindAll(one => GradeSubLeader == one.Grade).Count)
+            {
+                return session.Refuse(Code.QA_ChangeGrade, World.ErrorUnknown, group.Name + " has its sub leaders");
+            }
+            member.Grade = grade;
+            Writer writer = new Writer(Code.SN_ChangeGrade);
+            writer.Write(charNo);
+            writer.Write(grade);
+            sendMembers(group, writer);
+            return string.Format("{0} appoints {1} {2} of {3}", session.Character.Name, member.Character.Name, GradeSubLeader == grade ? "a sub leader" : "a member", group.Name);
+        }
+
+        /// <summary>
+        /// The guild's buffs as Logic.NFeature.Guild.DeserializeGuildBuff reads them: used points,
+        /// each buff's time and index, the uses a day.
+        /// </summary>
+        private static void writeBuffs(Writer writer, Group group)
+        {
+            writer.Write(0);
+            writer.Write((uint)group.Buffs.Count);
+            foreach (KeyValuePair<int, DateTime> buff in group.Buffs)
+            {
+                writer.Write(buff.Value);
+                writer.Write(buff.Key);
+            }
+            writer.Write(BuffUsesADay);
+        }
+
+        /// <summary>
+        /// A guild buff's first level, or the next level of one learnt, for the row's cristals: the
+        /// answer, and the guild's buffs (SN_LearnBuff) to the connected members.
+        /// </summary>
+        private string QA_LearnBuff(Session session, Reader reader)
+        {
+            bool useCristal;
+            int index;
+            reader.Read(out useCristal);
+            reader.Read(out index);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Dictionary<string, string> row = buffRows.Find(one => one["Index"] == index.ToString());
+            if (null == group || null == row || group.Buffs.ContainsKey(index))
+            {
+                return session.Refuse(Code.QA_LearnBuff, World.ErrorUnknown, "no buff " + index + " to learn");
+            }
+            Dictionary<string, string> before = buffRows.Find(one => one["GuildUpdateBuff"] == row["Code"]);
+            if (null != before && !group.Buffs.ContainsKey(int.Parse(before["Index"])))
+            {
+                return session.Refuse(Code.QA_LearnBuff, World.ErrorUnknown, "buff " + index + " before its level " + before["Index"]);
+            }
+            int price = int.Parse(row["Crystal"]);
+            if (session.Account.Cash < price)
+            {
+                return session.Refuse(Code.QA_LearnBuff, ErrorBuffCristal, "not enough cristals (" + session.Account.Cash + " < " + price + ")");
+            }
+            session.Account.Cash -= price;
+            Items.Transaction transaction = new Items.Transaction(session.Character);
+            transaction.SetCash(session.Account.Cash);
+            transaction.Send(session);
+            if (null != before)
+            {
+                group.Buffs.Remove(int.Parse(before["Index"]));
+            }
+            group.Buffs[index] = DateTime.Now;
+            session.Send(Session.Ack(Code.QA_LearnBuff));
+            Writer writer = new Writer(Code.SN_LearnBuff);
+            writeBuffs(writer, group);
+            writer.Write(maxCount(group));
+            sendMembers(group, writer);
+            return string.Format("{0} learns guild buff {1} for {2}, {3} buff(s), cristals {4}", session.Character.Name, row["Code"], price, group.Buffs.Count, session.Account.Cash);
+        }
+
+        /// <summary>
+        /// A learnt buff used once its cool time has passed, a few times a day: its use count and time
+        /// (SN_GuildBuffCoolTime) to the connected members.
+        /// </summary>
+        private string QA_UseBuff(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Dictionary<string, string> row = buffRows.Find(one => one["Index"] == index.ToString());
+            if (null == group || null == row || !group.Buffs.ContainsKey(index))
+            {
+                return "refused, no buff " + index + " learnt";
+            }
+            List<DateTime> uses;
+            if (!group.BuffUses.TryGetValue(index, out uses))
+            {
+                uses = group.BuffUses[index] = new List<DateTime>();
+            }
+            uses.RemoveAll(one => one.Date != DateTime.Now.Date);
+            if (BuffUsesADay <= uses.Count || (0 < uses.Count && DateTime.Now < uses[uses.Count - 1].AddMilliseconds(int.Parse(row["CoolTime.IndividualTimeLength"]))))
+            {
+                return "refused, " + row["Code"] + " cools down or is used up today";
+            }
+            uses.Add(DateTime.Now);
+            Writer writer = Session.Ack(Code.SN_GuildBuffCoolTime);
+            writer.Write(index);
+            writer.Write(true);
+            writer.Write(uses.Count);
+            writer.Write(uses[uses.Count - 1]);
+            sendMembers(group, writer);
+            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today", session.Character.Name, row["Code"], group.Name, uses.Count);
+        }
+}
 }
