@@ -1,6 +1,7 @@
 // Stands in for the game server's gacha shop (Logic.NProtocol.NState.NRun.NItem's QA_Gacha): a draw of
 // one or ten items from a GachaShop.csv row, paid with the row's price a draw in the account's cristals
-// (a free row's draw costs none, once a day a tab), each item drawn by the rates of the row's items (the
+// (a free row's draw costs none: one gacha coupon of the bag, an Item row of GachaCoupon columns, or else
+// once a day a tab), each item drawn by the rates of the row's items (the
 // server's own columns Price and Items[i].Item/Rate, which the client does not read), put into the bag in
 // one item transaction before the answer names them.
 using System;
@@ -27,6 +28,10 @@ namespace GameServer.Parts
         /// Each account's next free draw of the three tabs (equipment, armour, accessory).
         /// </summary>
         public Dictionary<Account, DateTime[]> FreeTimeTree = new Dictionary<Account, DateTime[]>();
+        /// <summary>
+        /// The gacha coupons' item indexes (the Item rows that fill GachaCoupon.GachaLevel).
+        /// </summary>
+        public HashSet<ushort> Coupons = new HashSet<ushort>();
         private Random random = new Random();
         private Server server;
 
@@ -37,6 +42,10 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
                 itemTree[row["Code"]] = ushort.Parse(row["Index"]);
+                if (row.ContainsKey("GachaCoupon.GachaLevel") && 0 < row["GachaCoupon.GachaLevel"].Length)
+                {
+                    Coupons.Add(ushort.Parse(row["Index"]));
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("GachaShop"))
             {
@@ -79,7 +88,8 @@ namespace GameServer.Parts
             {
                 FreeTimeTree[account] = freeTime = new DateTime[3];
             }
-            if (isFree && (!shop.Free || !isOnetime || DateTime.Now < freeTime[gacha]))
+            Item coupon = isFree ? character.Bag.Find(i => Coupons.Contains(i.Index)) : null;
+            if (isFree && (!shop.Free || !isOnetime || (null == coupon && DateTime.Now < freeTime[gacha])))
             {
                 return session.Refuse(Code.QA_Gacha, World.ErrorUnknown, "no free draw of gacha " + shopIndex + "/" + gacha);
             }
@@ -94,6 +104,10 @@ namespace GameServer.Parts
             int total = 0;
             shop.Items.ForEach(i => total += i[1]);
             Items.Transaction transaction = new Items.Transaction(character);
+            if (null != coupon)
+            {
+                Items.Take(character, coupon, 1, transaction);
+            }
             List<Item> drawn = new List<Item>();
             for (int n = 0; n < count; n++)
             {
@@ -105,7 +119,7 @@ namespace GameServer.Parts
             account.Cash -= cost;
             transaction.SetCash(account.Cash);
             transaction.Send(session);
-            if (isFree)
+            if (isFree && null == coupon)
             {
                 freeTime[gacha] = DateTime.Now.AddDays(1);
             }
@@ -117,8 +131,9 @@ namespace GameServer.Parts
             writer.Write(drawn.Count);
             drawn.ForEach(i => writer.Write(i.No));
             session.Send(writer);
-            return string.Format("{0} draws {1} from gacha {2}/{3} for {4} cristals, cristals {5}: {6}", character.Name, count, shopIndex, gacha,
-                cost, account.Cash, string.Join(", ", drawn.ConvertAll(i => i.Index.ToString())));
+            return string.Format("{0} draws {1} from gacha {2}/{3} for {4}, cristals {5}: {6}", character.Name, count, shopIndex, gacha,
+                null != coupon ? "coupon " + coupon.Index + ", " + Items.Total(character, coupon.Index) + " left" : cost + " cristals",
+                account.Cash, string.Join(", ", drawn.ConvertAll(i => i.Index.ToString())));
         }
     }
 }
