@@ -370,12 +370,7 @@ namespace GameServer.Parts
             Character character = session.Character;
             if (null == character || !character.InField || !skillSet.Contains(skillIndex) || dead.Contains(character.No))
             {
-                Writer fail = new Writer(SkillCode.SN_UseSkill);
-                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
-                fail.Write(World.ErrorUnknown);
-                fail.Write(skillIndex);
-                session.Send(fail);
-                return "refused, no skill " + skillIndex + " to use";
+                return refuseSkill(session, skillIndex);
             }
             character.DirectionX = right;
             Writer use = Session.Ack(SkillCode.SN_UseSkill);
@@ -708,12 +703,7 @@ namespace GameServer.Parts
             KeyValuePair<ushort, int> summon;
             if (null == character || !character.InField || dead.Contains(character.No) || !totemSkillTree.TryGetValue(skillIndex, out summon) || !server.Part<Skill>().Learned(character, skillIndex))
             {
-                Writer fail = new Writer(SkillCode.SN_UseSkill);
-                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
-                fail.Write(World.ErrorUnknown);
-                fail.Write(skillIndex);
-                session.Send(fail);
-                return "refused, no skill " + skillIndex + " to use";
+                return refuseSkill(session, skillIndex);
             }
             character.DirectionX = right;
             Writer use = Session.Ack(SkillCode.SN_UseSkill);
@@ -736,6 +726,19 @@ namespace GameServer.Parts
                 enter(other, totem);
             }
             return string.Format("{0} uses skill {1} at {2}: totem {3} ({4}) stands for {5} ms", character.Name, skillIndex, x, totem.Dummy, totem.Handle, summon.Value);
+        }
+
+        /// <summary>
+        /// The skill's use refused, as SN_UseSkill's failure reads it.
+        /// </summary>
+        private string refuseSkill(Session session, ushort skillIndex)
+        {
+            Writer fail = new Writer(SkillCode.SN_UseSkill);
+            fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
+            fail.Write(World.ErrorUnknown);
+            fail.Write(skillIndex);
+            session.Send(fail);
+            return "refused, no skill " + skillIndex + " to use";
         }
 
         /// <summary>

@@ -182,7 +182,7 @@ namespace GameServer.Parts
             writer.Write(ReviveCount);
             session.Send(writer);
             Dictionary<string, string> wait = places["Expedition01Wait_Start"];
-            moveTo(session, wait);
+            Field.MoveTo(session, wait);
             return string.Format("{0} creates an expedition room of mode {1}, at place {2}", character.Name, mode, wait["Index"]);
         }
 
@@ -203,7 +203,7 @@ namespace GameServer.Parts
             room.Started = true;
             room.DamageAtStart = damageOf(character);
             Dictionary<string, string> start = places["Expedition01_Start"];
-            moveTo(session, start);
+            Field.MoveTo(session, start);
             room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
             Writer limit = new Writer(Code.SN_TimeLimitOpen);
             limit.Write(room.EndTime);
@@ -397,22 +397,6 @@ namespace GameServer.Parts
             writer.Write(false);
             session.Send(writer);
             return "no summed health gauge";
-        }
-
-        /// <summary>
-        /// Stands the character at a place of the Place sheet, which the client opens (SN_WarpPlace).
-        /// </summary>
-        private static void moveTo(Session session, Dictionary<string, string> place)
-        {
-            Character character = session.Character;
-            character.Terrain = ushort.Parse(place["Terrain"]);
-            character.PositionX = int.Parse(place["X"]);
-            character.TerrainOffset = character.PositionX;
-            character.DirectionX = bool.Parse(place["Direction"]);
-            character.Moving = false;
-            Writer writer = new Writer(WorldCode.SN_WarpPlace);
-            writer.Write(ushort.Parse(place["Index"]));
-            session.Send(writer);
         }
     }
 }

@@ -212,6 +212,22 @@ namespace GameServer.Parts
             return string.Format("{0} warps by {1} to place {2} of world {3}", character.Name, warpIndex, to.Index, to.World);
         }
 
+        /// <summary>
+        /// Stands the character at a place of the Place sheet, which the client opens (SN_WarpPlace).
+        /// </summary>
+        public static void MoveTo(Session session, Dictionary<string, string> place)
+        {
+            Character character = session.Character;
+            character.Terrain = ushort.Parse(place["Terrain"]);
+            character.PositionX = int.Parse(place["X"]);
+            character.TerrainOffset = character.PositionX;
+            character.DirectionX = bool.Parse(place["Direction"]);
+            character.Moving = false;
+            Writer writer = new Writer(WorldCode.SN_WarpPlace);
+            writer.Write(ushort.Parse(place["Index"]));
+            session.Send(writer);
+        }
+
         public void Register(Server server)
         {
             this.server = server;

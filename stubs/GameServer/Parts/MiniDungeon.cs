@@ -135,7 +135,7 @@ namespace GameServer.Parts
             entry.Inside = true;
             entry.Boosters.Clear();
             Dictionary<string, string> start = places[monsterSet["StartPlace"]];
-            moveTo(session, start);
+            Field.MoveTo(session, start);
             return string.Format("{0} enters the mini dungeon for {1} min, {2} ticket(s) left, at place {3}", character.Name, playTime["PlayMin"], entry.Ticket, start["Index"]);
         }
 
@@ -152,7 +152,7 @@ namespace GameServer.Parts
             }
             entry.Inside = false;
             Dictionary<string, string> back = places["Field01_East"];
-            moveTo(session, back);
+            Field.MoveTo(session, back);
             return string.Format("{0} leaves the mini dungeon to place {1}", character.Name, back["Index"]);
         }
 
@@ -209,22 +209,6 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} buys booster(s) {1} for {2} cristals, cristals {3}", character.Name, string.Join(", ", chosen), price, account.Cash);
-        }
-
-        /// <summary>
-        /// Stands the character at a place of the Place sheet, which the client opens (SN_WarpPlace).
-        /// </summary>
-        private void moveTo(Session session, Dictionary<string, string> place)
-        {
-            Character character = session.Character;
-            character.Terrain = ushort.Parse(place["Terrain"]);
-            character.PositionX = int.Parse(place["X"]);
-            character.TerrainOffset = character.PositionX;
-            character.DirectionX = bool.Parse(place["Direction"]);
-            character.Moving = false;
-            Writer writer = new Writer(WorldCode.SN_WarpPlace);
-            writer.Write(ushort.Parse(place["Index"]));
-            session.Send(writer);
         }
     }
 }

@@ -58,14 +58,7 @@ namespace GameServer.Parts
                 return session.Refuse(WorldCode.QA_StarForceFieldTeleport, World.ErrorUnknown, string.Format("world {0} is no star force field", worldIndex));
             }
             session.Send(Session.Ack(WorldCode.QA_StarForceFieldTeleport));
-            character.Terrain = ushort.Parse(place["Terrain"]);
-            character.PositionX = int.Parse(place["X"]);
-            character.TerrainOffset = character.PositionX;
-            character.DirectionX = bool.Parse(place["Direction"]);
-            character.Moving = false;
-            Writer writer = new Writer(WorldCode.SN_WarpPlace);
-            writer.Write(ushort.Parse(place["Index"]));
-            session.Send(writer);
+            Field.MoveTo(session, place);
             return string.Format("{0} warps to star force field {1} (star force {2}) at place {3}", character.Name, worldIndex, needTree[worldIndex], place["Index"]);
         }
     }

@@ -72,14 +72,7 @@ namespace GameServer.Parts
                 transaction.Send(session);
             }
             session.Send(Session.Ack(Code.QA_UseTeleport));
-            character.Terrain = ushort.Parse(place["Terrain"]);
-            character.PositionX = int.Parse(place["X"]);
-            character.TerrainOffset = character.PositionX;
-            character.DirectionX = bool.Parse(place["Direction"]);
-            character.Moving = false;
-            Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.SN_WarpPlace);
-            writer.Write(ushort.Parse(place["Index"]));
-            session.Send(writer);
+            Field.MoveTo(session, place);
             return string.Format("{0} teleports by {1} to place {2} of world {3} (dummy {4}), {5} left", character.Name, item.Index, place["Index"], worldIndex, dummyIndex, Items.Total(character, item.Index));
         }
     }

@@ -123,15 +123,8 @@ namespace GameServer.Parts
                 transaction.Send(session);
             }
             session.Send(Session.Ack(WorldCode.SA_Transfer));
-            character.Terrain = ushort.Parse(place["Terrain"]);
-            character.PositionX = int.Parse(place["X"]);
-            character.TerrainOffset = character.PositionX;
-            character.DirectionX = bool.Parse(place["Direction"]);
-            character.Moving = false;
             character.PositionTick = tick;
-            Writer writer = new Writer(WorldCode.SN_WarpPlace);
-            writer.Write(ushort.Parse(place["Index"]));
-            session.Send(writer);
+            Field.MoveTo(session, place);
             return string.Format("{0} transfers by {1} to place {2} of world {3} for {4}, money {5}", character.Name, index, place["Index"], worldIndex, money, character.Money);
         }
     }
