@@ -178,6 +178,10 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            if (index >= m_Children.Count)
+            {
+                m_GameObject.NamedBlankChildren();
+            }
             if (index < 0 || index >= m_Children.Count)
             {
                 throw new UnityException("Transform child out of bounds");

@@ -56,6 +56,12 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("QA_UseWeatherEffect: Hero1 lets weather 30000 fall for 10s with \"let it snow\", seen by 1, 1 left"));
                 Assert.Single(Play.ServerLines, line => line.Contains("QA_UseWeatherEffect"));
                 Assert.Null(field.WeatherEffectInputPopup);
+
+                // Its Client.Effect row's visual falls while the effect lasts and is gone after.
+                GameObject fall = null;
+                Play.Until(() => null != (fall = GameObject.Find("WeatherEffectHelper")), "the falling visual");
+                Play.Until(() => null == field.WeatherEffect, "the effect's end", 30000);
+                Assert.True(null == fall);
             }
             finally
             {
