@@ -8,6 +8,7 @@
 // to the client as the event duty table (QA_ReadEventDuty, reward type 7) with the account's counts
 // (SN_UpdateEvent: days attended, the character's level) once the client has opened the field's world,
 // and a finished task's Reward row pays its money once an account (QA_EventReward).
+// It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,6 +125,57 @@ namespace GameServer.Parts
             server.OnJoinField(session => launchingSet.Add(session));
             server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && launchingSet.Remove(session) ? launching(session) : null);
             server.Game(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, QA_EventReward);
+            server.Game(Code.QA_ReadAttendanceMonth, QA_ReadAttendanceMonth);
+            server.Game(Code.QA_ReadAttendanceComebackUser, QA_ReadAttendanceComebackUser);
+            server.Game(Code.QA_ReadComebackUser, QA_ReadComebackUser);
+            server.Game(Code.QA_ReadAttendanceNewSemester, QA_ReadAttendanceNewSemester);
+        }
+
+        private string QA_ReadAttendanceMonth(Session session, Reader reader)
+        {
+            return readNoEvent(session, reader, Code.QA_ReadAttendanceMonth);
+        }
+
+        private string QA_ReadAttendanceComebackUser(Session session, Reader reader)
+        {
+            return readNoEvent(session, reader, Code.QA_ReadAttendanceComebackUser);
+        }
+
+        private string QA_ReadComebackUser(Session session, Reader reader)
+        {
+            return readNoEvent(session, reader, Code.QA_ReadComebackUser);
+        }
+
+        private string QA_ReadAttendanceNewSemester(Session session, Reader reader)
+        {
+            return readNoEvent(session, reader, Code.QA_ReadAttendanceNewSemester);
+        }
+
+        /// <summary>
+        /// The version of the tables of the events that the stand-in runs none of (month, comeback
+        /// and new semester attendance, comeback user): no rows.
+        /// </summary>
+        public const string NoEventVersion = "none";
+
+        /// <summary>
+        /// Such a table, unless the client holds its version already: no rows.
+        /// </summary>
+        private string readNoEvent(Session session, Reader reader, uint code)
+        {
+            string version;
+            reader.Read(out version);
+            Writer writer = Session.Ack(code);
+            if (NoEventVersion == version)
+            {
+                writer.Write(false);
+                session.Send(writer);
+                return "the client's table is current";
+            }
+            writer.Write(true);
+            writer.Write(NoEventVersion);
+            writer.Write(0u);
+            session.Send(writer);
+            return string.Format("no event, table version {0} (client had \"{1}\")", NoEventVersion, version);
         }
 
         private bool launchingServed()
