@@ -77,8 +77,8 @@ namespace AssemblyCSharp.Tests
                     UnityEngine.Input.Tap(row.ReceiveButton.gameObject, 0);
                     Play.Wait(10);
                 }
-                Play.Until(() => money + 500 == Logic.Static.Entity.User.Bag.Money, "the rewards' money");
-                Assert.True(rows[0].Stamp.gameObject.activeSelf && rows[1].Stamp.gameObject.activeSelf);
+                // The money comes in a transaction before each answer that stamps its row.
+                Play.Until(() => money + 500 == Logic.Static.Entity.User.Bag.Money && rows[0].Stamp.gameObject.activeSelf && rows[1].Stamp.gameObject.activeSelf, "the rewards' money and stamps");
                 Assert.Equal(RewardItem.State.Normal, rows[2].state);
                 Assert.False(rows[2].Stamp.gameObject.activeSelf);
 
