@@ -35,6 +35,7 @@ namespace AssemblyCSharp.Tests
                 Logic.NFeature.NProperty.WeeklyRanking ranking = Logic.NFeature.NProperty.WeeklyRanking.GetRanking();
                 Play.Until(() => null != ranking.MurungRewardInfo && 3 == ranking.MurungRewardInfo.Count, "the dojo's rewards");
                 Play.Wait(10);
+                Assert.True(Play.ServerSaid("QA_SelectMurungRewardInfo"));
                 Assert.Single(Play.ServerLines, line => line.Contains("QA_SelectMurungRewardInfo"));
                 Logic.NFeature.NProperty.WeeklyRanking.MurungRewardInfoData first = ranking.MurungRewardInfo[32000];
                 Assert.Equal(1L, first.Rank);

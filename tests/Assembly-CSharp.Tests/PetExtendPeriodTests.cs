@@ -56,8 +56,8 @@ namespace AssemblyCSharp.Tests
 
                 Play.Tap("PeriodList/ScrollView/Item(Clone)/Button");
                 Play.Tap("petextendperiodpopup(Clone)/OkButton");
-                Assert.True(Play.ServerSaid("Hero1 extends pet 31700 of pet slot 0 by RentalWeek (7 days) for 100"));
                 Play.Until(() => 900 == Logic.Static.Entity.User.Bag.Money && (deck[0].item.Period.EndTime - rented).TotalDays >= 6.9, "the period extended");
+                Assert.True(Play.ServerSaid("Hero1 extends pet 31700 of pet slot 0 by RentalWeek (7 days) for 100"));
                 Assert.Null(field.PetExtendPeriodPopup);
             }
             finally

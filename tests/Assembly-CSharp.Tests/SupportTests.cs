@@ -84,8 +84,8 @@ namespace AssemblyCSharp.Tests
 
                 UnityEngine.Input.Tap(rows[0].ReceiveButton.gameObject, 0);
                 Play.Wait(30);
-                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_EventReward")));
                 Assert.True(Play.ServerSaid("Hero1 took launching event task 31001: 300 money"));
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_EventReward")));
                 Assert.Equal(money + 500, Logic.Static.Entity.User.Bag.Money);
             }
             finally

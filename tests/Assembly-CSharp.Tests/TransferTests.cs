@@ -96,6 +96,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("InfoPopup/ConfirmButton");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Not enough money."), "the not enough money message");
                 Assert.False(field.Transfer.Control.InfoPopup.gameObject.activeSelf);
+                Assert.True(Play.ServerSaid("CQ_Transfer: Hero1 transfers by 31302"));
                 Assert.Single(Play.ServerLines, line => line.Contains("CQ_Transfer"));
                 UnityEngine.Input.Tap(field.Transfer.Control.CloseButton.gameObject);
                 Play.Wait(2);
