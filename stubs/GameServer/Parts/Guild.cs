@@ -9,7 +9,9 @@
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
-// has passed, a few times a day.
+// has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
+// the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
+// after it.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -107,6 +109,11 @@ namespace GameServer.Parts
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
         private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
         private readonly List<Dictionary<string, string>> buffRows;
+        private readonly Dictionary<string, ushort> battleBuffIndex = new Dictionary<string, ushort>();
+        /// <summary>
+        /// The battle buffs cast on members: on whom, its handle, and until when.
+        /// </summary>
+        private readonly List<Tuple<Character, uint, DateTime>> casts = new List<Tuple<Character, uint, DateTime>>();
 
         public Guild()
         {
@@ -117,6 +124,10 @@ namespace GameServer.Parts
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
             }
             buffRows = Sheet.Read("GuildBuff");
+            foreach (Dictionary<string, string> row in Sheet.Read("Buff"))
+            {
+                battleBuffIndex[row["Code"]] = ushort.Parse(row["Index"]);
+            }
             string agitCode;
             if (condition.TryGetValue("AgitPlaceCode", out agitCode))
             {
@@ -152,6 +163,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_LearnBuff, QA_LearnBuff);
             server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.OnJoinField(sendInfo);
+            server.OnAfter((session, code) => endBuffs(session));
         }
 
         /// <summary>
@@ -1075,7 +1087,66 @@ namespace GameServer.Parts
             writer.Write(uses.Count);
             writer.Write(uses[uses.Count - 1]);
             sendMembers(group, writer);
-            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today", session.Character.Name, row["Code"], group.Name, uses.Count);
+            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today{4}", session.Character.Name, row["Code"], group.Name, uses.Count, castBuff(group, row));
+        }
+
+        /// <summary>
+        /// The row's battle buff on each member in the field (NResult.SN_BuffEnter: the member's
+        /// handle, then Logic.NFeature.NResult.Buff: handle, index, start and end tick of the client's
+        /// clock, not unlimited, one stack, no attack counter, no lucky dice, no owner's name).
+        /// </summary>
+        private string castBuff(Group group, Dictionary<string, string> row)
+        {
+            ushort index;
+            if (!battleBuffIndex.TryGetValue(row["GuildBuff.Code"], out index))
+            {
+                return ", no battle buff";
+            }
+            int length = int.Parse(row["TimeLength"]);
+            List<string> names = new List<string>();
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null == memberSession || !member.Character.InField)
+                {
+                    continue;
+                }
+                uint handle = server.World.NewHandle();
+                ulong tick = (ulong)Environment.TickCount64;
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
+                writer.Write(member.Character.Handle);
+                writer.Write(handle);
+                writer.Write(index);
+                writer.Write(tick);
+                writer.Write(tick + (ulong)length);
+                writer.Write(false);
+                writer.Write(1);
+                writer.Write(false);
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(false);
+                memberSession.Send(writer);
+                casts.Add(Tuple.Create(member.Character, handle, DateTime.Now.AddMilliseconds(length)));
+                names.Add(member.Character.Name);
+            }
+            return string.Format(", buff {0} on {1} for {2}s", row["GuildBuff.Code"], string.Join(", ", names), length / 1000);
+        }
+
+        /// <summary>
+        /// The battle buffs of the session's character whose time is over leave it (SN_BuffLeave).
+        /// </summary>
+        private string endBuffs(Session session)
+        {
+            List<Tuple<Character, uint, DateTime>> ended = casts.FindAll(cast => cast.Item1 == session.Character && cast.Item3 <= DateTime.Now);
+            foreach (Tuple<Character, uint, DateTime> cast in ended)
+            {
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffLeave);
+                writer.Write(cast.Item1.Handle);
+                writer.Write(cast.Item2);
+                session.Send(writer);
+                casts.Remove(cast);
+            }
+            return (0 < ended.Count) ? string.Format("{0}'s guild buff {1} ends", session.Character.Name, ended[0].Item2) : null;
         }
 }
 }

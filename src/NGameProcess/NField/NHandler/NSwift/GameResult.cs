@@ -341,6 +341,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 
 			NGameObject.NObject.NField.NAgent.BuffManager.Buff fieldBuff = new NGameObject.NObject.NField.NAgent.BuffManager.Buff();
 			fieldBuff.LogicBuff = buff;
+			buff.Pair = fieldBuff;
 			fieldAgent.BuffManager.Tree.Add(buff.Handle, fieldBuff);
 			NFunction.NStrategy.NBuff.IStrategy sort = fieldBuff.Flyweight.Sort as NFunction.NStrategy.NBuff.IStrategy;
 			if (null != sort)

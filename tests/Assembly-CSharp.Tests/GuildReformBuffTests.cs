@@ -1,0 +1,84 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    // The guild reform's buff cast on the members, and its instant join.
+    public class GuildReformBuffTests
+    {
+        private const string Contents = "--contents GuildReform,GuildSearchReform";
+
+        // Money and cristals from the console, then the guild window's create popup.
+        private static NGameObject.NObject.Field CreateGuild(params string[] commands)
+        {
+            Play.EnterField("Hero1");
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Play.OpenConsole();
+            foreach (string command in commands)
+            {
+                Play.Command(command);
+                Play.Until(() => Play.ServerSaid("QA_Command: Hero1 commands \"" + command + "\""), command);
+            }
+            Play.Key(UnityEngine.KeyCode.Escape);
+            Play.Wait(10);
+            Play.Tap("GuildMenu/Button");
+            Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+            Play.Tap("SearchGroup/CreateButton");
+            Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+            Play.Type("Dragons");
+            Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+            var info = field.GuildMenu.Control.InfoGroup;
+            Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the new guild shown");
+            return field;
+        }
+
+        // The learnt buff's use casts its battle buff (the GuildBuff row's Code) on the member in
+        // the field for the row's time: the main interface's buff button counts it and the buff
+        // panel shows it, with the time left.
+        [Fact]
+        public void AGuildBuffUsedShowsOnTheMember()
+        {
+            Isolated.Run(typeof(GuildReformBuffTests), nameof(UseBuff));
+        }
+
+        private static void UseBuff()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = CreateGuild("Inventory Money 30000", "Inventory Cash 1000");
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                Play.Until(() => info.GuildBuff.activeSelf && info.BuyBuff.gameObject.activeSelf, "the skill tab");
+                Play.Tap("InfoGroup/BuyBuff");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("BuyBuffSkill/BtnConfirm");
+                Play.Until(() => info.UseBuffButton.gameObject.activeSelf, "the buff learnt");
+                var buffs = field.PC.BuffManager.BuffList;
+                Assert.Empty(buffs);
+
+                Play.Tap("InfoGroup/UseBuffButton");
+                Play.Until(() => 1 == buffs.Count, "the buff cast");
+                Assert.True(Play.ServerSaid("QA_UseBuff: Hero1 uses guild buff GuildBuffExp1 of Dragons, 1 use(s) today, buff GuildExp1 on Hero1 for 1800s"));
+                var buff = buffs[0];
+                Assert.Equal("GuildExp1", buff.Flyweight.Code);
+                Assert.Equal(1800000UL, buff.LogicBuff.EndTick - buff.LogicBuff.StartTick);
+                var menu = field.MainInterface.Control.MenuContainer;
+                Assert.True(menu.BuffCountBoxObject.activeSelf);
+                Assert.Equal("1", menu.TextBuffCount.Label.text);
+
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+                Play.Tap("BuffPanel/ToggleButton");
+                var panel = field.MainInterface.Control.BuffPanel;
+                Play.Until(() => panel.Panel.activeSelf, "the buff panel");
+                Assert.Same(buff, panel.SlotList[0].Buff);
+                Assert.Equal("29m", panel.SlotList[0].Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
