@@ -11,7 +11,7 @@
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
-// after it.
+// after it. A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -162,6 +162,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeGrade, QA_ChangeGrade);
             server.Game(Code.QA_LearnBuff, QA_LearnBuff);
             server.Game(Code.QA_UseBuff, QA_UseBuff);
+            server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session));
         }
@@ -610,6 +611,59 @@ namespace GameServer.Parts
                 otherSession.Send(insert);
             }
             return string.Format("{0} takes {1} into {2}, {3} member(s)", session.Character.Name, joiner.Name, group.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// A player joins a guild that takes anyone (the reform's join type 0) at once: the answer;
+        /// the new member gets its guild (SN_Join), the other connected members the new one
+        /// (SN_Insert). One in a guild, below the join level, or for a guild that asks its leader or
+        /// is full, is refused.
+        /// </summary>
+        private string QA_NotRestrictJoin(Session session, Reader reader)
+        {
+            ulong guildNo;
+            int seenMax;
+            reader.Read(out guildNo);
+            reader.Read(out seenMax);
+            Character character = session.Character;
+            Group group = groups.Find(g => g.No == guildNo);
+            if (null == character || null == group || 0 != group.JoinType)
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, "no guild " + guildNo + " that takes anyone");
+            }
+            if (null != groupOf(character) || character.Level < group.JoinLevel)
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, character.Name + " is in a guild or below level " + group.JoinLevel);
+            }
+            if (group.Members.Count >= maxCount(group))
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, group.Name + " is full");
+            }
+            foreach (Group other in groups)
+            {
+                other.Requests.Remove(character);
+            }
+            Member member = new Member { Character = character, Grade = GradeNormal, JoinTime = DateTime.Now };
+            group.Members.Add(member);
+            session.Send(Session.Ack(Code.QA_NotRestrictJoin));
+            session.Send(write(new Writer(Code.SN_Join), group));
+            foreach (Member other in group.Members)
+            {
+                Session otherSession = sessionOf(other.Character);
+                if (null == otherSession || other == member)
+                {
+                    continue;
+                }
+                Writer insert = new Writer(Code.SN_Insert);
+                insert.Write((ulong)character.No);
+                insert.Write(member.Grade);
+                insert.Write(member.Point);
+                insert.Write(member.JoinTime);
+                insert.Write(character.LastLoginTime);
+                insert.Write(member.JoinTime);
+                otherSession.Send(insert);
+            }
+            return string.Format("{0} joins {1} at once, {2} member(s)", character.Name, group.Name, group.Members.Count);
         }
 
         /// <summary>
