@@ -9,7 +9,9 @@
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
-// has passed, a few times a day.
+// has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
+// the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
+// after it. A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -107,6 +109,11 @@ namespace GameServer.Parts
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
         private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
         private readonly List<Dictionary<string, string>> buffRows;
+        private readonly Dictionary<string, ushort> battleBuffIndex = new Dictionary<string, ushort>();
+        /// <summary>
+        /// The battle buffs cast on members: on whom, its handle, and until when.
+        /// </summary>
+        private readonly List<Tuple<Character, uint, DateTime>> casts = new List<Tuple<Character, uint, DateTime>>();
 
         public Guild()
         {
@@ -117,6 +124,10 @@ namespace GameServer.Parts
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
             }
             buffRows = Sheet.Read("GuildBuff");
+            foreach (Dictionary<string, string> row in Sheet.Read("Buff"))
+            {
+                battleBuffIndex[row["Code"]] = ushort.Parse(row["Index"]);
+            }
             string agitCode;
             if (condition.TryGetValue("AgitPlaceCode", out agitCode))
             {
@@ -151,7 +162,9 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChangeGrade, QA_ChangeGrade);
             server.Game(Code.QA_LearnBuff, QA_LearnBuff);
             server.Game(Code.QA_UseBuff, QA_UseBuff);
+            server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
             server.OnJoinField(sendInfo);
+            server.OnAfter((session, code) => endBuffs(session));
         }
 
         /// <summary>
@@ -598,6 +611,59 @@ namespace GameServer.Parts
                 otherSession.Send(insert);
             }
             return string.Format("{0} takes {1} into {2}, {3} member(s)", session.Character.Name, joiner.Name, group.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// A player joins a guild that takes anyone (the reform's join type 0) at once: the answer;
+        /// the new member gets its guild (SN_Join), the other connected members the new one
+        /// (SN_Insert). One in a guild, below the join level, or for a guild that asks its leader or
+        /// is full, is refused.
+        /// </summary>
+        private string QA_NotRestrictJoin(Session session, Reader reader)
+        {
+            ulong guildNo;
+            int seenMax;
+            reader.Read(out guildNo);
+            reader.Read(out seenMax);
+            Character character = session.Character;
+            Group group = groups.Find(g => g.No == guildNo);
+            if (null == character || null == group || 0 != group.JoinType)
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, "no guild " + guildNo + " that takes anyone");
+            }
+            if (null != groupOf(character) || character.Level < group.JoinLevel)
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, character.Name + " is in a guild or below level " + group.JoinLevel);
+            }
+            if (group.Members.Count >= maxCount(group))
+            {
+                return session.Refuse(Code.QA_NotRestrictJoin, World.ErrorUnknown, group.Name + " is full");
+            }
+            foreach (Group other in groups)
+            {
+                other.Requests.Remove(character);
+            }
+            Member member = new Member { Character = character, Grade = GradeNormal, JoinTime = DateTime.Now };
+            group.Members.Add(member);
+            session.Send(Session.Ack(Code.QA_NotRestrictJoin));
+            session.Send(write(new Writer(Code.SN_Join), group));
+            foreach (Member other in group.Members)
+            {
+                Session otherSession = sessionOf(other.Character);
+                if (null == otherSession || other == member)
+                {
+                    continue;
+                }
+                Writer insert = new Writer(Code.SN_Insert);
+                insert.Write((ulong)character.No);
+                insert.Write(member.Grade);
+                insert.Write(member.Point);
+                insert.Write(member.JoinTime);
+                insert.Write(character.LastLoginTime);
+                insert.Write(member.JoinTime);
+                otherSession.Send(insert);
+            }
+            return string.Format("{0} joins {1} at once, {2} member(s)", character.Name, group.Name, group.Members.Count);
         }
 
         /// <summary>
@@ -1075,7 +1141,66 @@ namespace GameServer.Parts
             writer.Write(uses.Count);
             writer.Write(uses[uses.Count - 1]);
             sendMembers(group, writer);
-            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today", session.Character.Name, row["Code"], group.Name, uses.Count);
+            return string.Format("{0} uses guild buff {1} of {2}, {3} use(s) today{4}", session.Character.Name, row["Code"], group.Name, uses.Count, castBuff(group, row));
+        }
+
+        /// <summary>
+        /// The row's battle buff on each member in the field (NResult.SN_BuffEnter: the member's
+        /// handle, then Logic.NFeature.NResult.Buff: handle, index, start and end tick of the client's
+        /// clock, not unlimited, one stack, no attack counter, no lucky dice, no owner's name).
+        /// </summary>
+        private string castBuff(Group group, Dictionary<string, string> row)
+        {
+            ushort index;
+            if (!battleBuffIndex.TryGetValue(row["GuildBuff.Code"], out index))
+            {
+                return ", no battle buff";
+            }
+            int length = int.Parse(row["TimeLength"]);
+            List<string> names = new List<string>();
+            foreach (Member member in group.Members)
+            {
+                Session memberSession = sessionOf(member.Character);
+                if (null == memberSession || !member.Character.InField)
+                {
+                    continue;
+                }
+                uint handle = server.World.NewHandle();
+                ulong tick = (ulong)Environment.TickCount64;
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
+                writer.Write(member.Character.Handle);
+                writer.Write(handle);
+                writer.Write(index);
+                writer.Write(tick);
+                writer.Write(tick + (ulong)length);
+                writer.Write(false);
+                writer.Write(1);
+                writer.Write(false);
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(false);
+                memberSession.Send(writer);
+                casts.Add(Tuple.Create(member.Character, handle, DateTime.Now.AddMilliseconds(length)));
+                names.Add(member.Character.Name);
+            }
+            return string.Format(", buff {0} on {1} for {2}s", row["GuildBuff.Code"], string.Join(", ", names), length / 1000);
+        }
+
+        /// <summary>
+        /// The battle buffs of the session's character whose time is over leave it (SN_BuffLeave).
+        /// </summary>
+        private string endBuffs(Session session)
+        {
+            List<Tuple<Character, uint, DateTime>> ended = casts.FindAll(cast => cast.Item1 == session.Character && cast.Item3 <= DateTime.Now);
+            foreach (Tuple<Character, uint, DateTime> cast in ended)
+            {
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffLeave);
+                writer.Write(cast.Item1.Handle);
+                writer.Write(cast.Item2);
+                session.Send(writer);
+                casts.Remove(cast);
+            }
+            return (0 < ended.Count) ? string.Format("{0}'s guild buff {1} ends", session.Character.Name, ended[0].Item2) : null;
         }
 }
 }
