@@ -61,12 +61,13 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// The guild's buffs changed: the tab is drawn again while it is open.
+        /// The guild's buffs changed: the tab is drawn again while it is open (its first opening
+        /// sets its page, ChangeTab).
         /// </summary>
         public static void RefreshGuildBuff()
         {
             var infoGroup = InfoGroup;
-            if (null == infoGroup || false == infoGroup.GuildBuff.activeSelf)
+            if (null == infoGroup || false == infoGroup.GuildBuff.activeSelf || 0 == infoGroup.BuffPage)
                 return;
             RefreshGuildBuff(infoGroup.BuffPage, infoGroup.FocusBuffIndex);
         }
