@@ -8,30 +8,6 @@ namespace AssemblyCSharp.Tests
     {
         private const string Contents = "--contents GuildReform,GuildSearchReform";
 
-        // Money and cristals from the console, then the guild window's create popup.
-        private static NGameObject.NObject.Field CreateGuild(params string[] commands)
-        {
-            Play.EnterField("Hero1");
-            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            Play.OpenConsole();
-            foreach (string command in commands)
-            {
-                Play.Command(command);
-                Play.Until(() => Play.ServerSaid("QA_Command: Hero1 commands \"" + command + "\""), command);
-            }
-            Play.Key(UnityEngine.KeyCode.Escape);
-            Play.Wait(10);
-            Play.Tap("GuildMenu/Button");
-            Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
-            Play.Tap("SearchGroup/CreateButton");
-            Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
-            Play.Type("Dragons");
-            Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
-            var info = field.GuildMenu.Control.InfoGroup;
-            Play.Until(() => info.gameObject.activeSelf && info.GuildName.Label.text == "Dragons", "the new guild shown");
-            return field;
-        }
-
         // The learnt buff's use casts its battle buff (the GuildBuff row's Code) on the member in
         // the field for the row's time: the main interface's buff button counts it and the buff
         // panel shows it, with the time left.
@@ -46,7 +22,7 @@ namespace AssemblyCSharp.Tests
             Play.Start(true, Contents);
             try
             {
-                NGameObject.NObject.Field field = CreateGuild("Inventory Money 30000", "Inventory Cash 1000");
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild("Inventory Cash 1000");
                 var info = field.GuildMenu.Control.InfoGroup;
                 Play.Tap("InfoGroup/Tab/ReformSkill");
                 Play.Until(() => info.GuildBuff.activeSelf && info.BuyBuff.gameObject.activeSelf, "the skill tab");

@@ -30,13 +30,13 @@ namespace AssemblyCSharp.Tests
             Play.Wait(10);
         }
 
-        // Money from the console, then the guild window's create popup: the reform's guild costs
-        // money, and the window shows it with its reform menu.
-        private static NGameObject.NObject.Field CreateGuild()
+        // Money (and what more commands give) from the console, then the guild window's create
+        // popup: the reform's guild costs money, and the window shows it with its reform menu.
+        internal static NGameObject.NObject.Field CreateGuild(params string[] more)
         {
             Play.EnterField("Hero1");
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            Command("Inventory Money 30000");
+            Command(new[] { "Inventory Money 30000" }.Concat(more).ToArray());
             Play.Tap("GuildMenu/Button");
             Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
             Play.Tap("SearchGroup/CreateButton");
