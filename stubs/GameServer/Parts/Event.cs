@@ -7,7 +7,8 @@
 // refused with its code. While the launching event is served (--contents LaunchingEvent), its tasks go
 // to the client as the event duty table (QA_ReadEventDuty, reward type 7) with the account's counts
 // (SN_UpdateEvent: days attended, the character's level) once the client has opened the field's world,
-// and a finished task's Reward row pays its money once an account (QA_EventReward).
+// and a finished task's Reward row pays its money once an account (QA_EventReward); with them go two
+// tasks of the event popup's event duty tab (event tab, reward type 8).
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -70,16 +71,22 @@ namespace GameServer.Parts
 
         /// <summary>
         /// The launching event's tasks: index, what is counted (days attended or level), the count
-        /// that finishes it, and its Reward row; the client lists the event duties of reward type 7.
+        /// that finishes it, its Reward row, its reward type and whether the event tab shows it;
+        /// the launching event popup lists those of reward type 7, the event popup's event duty tab
+        /// those of the event tab (whose rewards the client asks only of an account linked online).
         /// </summary>
         private const int LaunchingAttend = 0;
         private const int LaunchingLevel = 1;
         private const int LaunchingType = 7;
+        private const int OnlineType = 8;
+        private const int OnlineIcon = 32100;
         private static readonly int[][] launchingTasks = new int[][]
         {
-            new int[] { 31001, LaunchingAttend, 1, 31000 },
-            new int[] { 31002, LaunchingLevel, 1, 31001 },
-            new int[] { 31003, LaunchingAttend, 3, 31002 },
+            new int[] { 31001, LaunchingAttend, 1, 31000, LaunchingType, 0 },
+            new int[] { 31002, LaunchingLevel, 1, 31001, LaunchingType, 0 },
+            new int[] { 31003, LaunchingAttend, 3, 31002, LaunchingType, 0 },
+            new int[] { 32100, LaunchingLevel, 1, 32100, OnlineType, 1 },
+            new int[] { 32101, LaunchingAttend, 5, 32101, OnlineType, 1 },
         };
         private static readonly DateTime launchingStart = DateTime.Now.Date;
         private Dictionary<int, long> launchingMoneyTree = new Dictionary<int, long>();
@@ -231,15 +238,15 @@ namespace GameServer.Parts
                 writer.Write(task[2]);
                 writer.Write(launchingStart.AddDays(30));
                 writer.Write(i + 1);                      // sort
-                writer.Write(LaunchingType);
+                writer.Write(task[4]);                    // reward type
                 writer.Write((long)task[3]);              // reward row
                 writer.Write(0);
-                writer.Write(0);                          // tab order
-                writer.Write(31000);                      // icon (Client.EventDutyIcon)
-                writer.Write(false);                      // event tab
+                writer.Write(1 == task[5] ? -1 : 0);      // tab order (the event tab's tasks are on no event serial tab)
+                writer.Write(1 == task[5] ? OnlineIcon : 31000);  // icon (Client.EventDutyIcon)
+                writer.Write(1 == task[5]);               // event tab
                 writer.Write(string.Empty);
-                writer.Write(string.Empty);
-                writer.Write(string.Empty);
+                writer.Write(1 == task[5] ? "EventDuty_" + task[0] + "_Name" : string.Empty);
+                writer.Write(1 == task[5] ? "EventDuty_" + task[0] + "_Desc" : string.Empty);
             }
             session.Send(writer);
             List<string> counts = new List<string>();
