@@ -44,9 +44,9 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("[FDF077]1[-] / 5", rows[1].progressText.text);
 
                 TapOn(rows[1].BtnReward);
-                Play.Until(() => Message(field) == "This mission is not finished yet.", "the unfinished task's notice");
+                Play.Until(() => Shown(field, "This mission is not finished yet."), "the unfinished task's notice");
                 TapOn(rows[0].BtnReward);
-                Play.Until(() => Message(field) == "Link your Maple Online account to take this reward.", "the link's notice");
+                Play.Until(() => Shown(field, "Link your Maple Online account to take this reward."), "the link's notice");
                 Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_EventReward"));
             }
             finally
@@ -55,9 +55,70 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        private static string Message(NGameObject.NObject.Field field)
+        // An account linked to Maple Online through the launching event popup's association popup
+        // (a wrong password refused) takes a finished event task's reward: the server pays it and
+        // the row shows it taken; an unfinished one still only shows its notice.
+        [Fact]
+        public void ALinkedAccountTakesAFinishedEventTasksReward()
         {
-            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+            Isolated.Run(typeof(EventDutyTests), nameof(TakeAnEventDutysReward));
+        }
+
+        private static void TakeAnEventDutysReward()
+        {
+            Play.Start(true, "--contents LaunchingEvent");
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => 5 == Logic.Static.Entity.Account.EventDuty.TaskTree.Count, "the event tasks");
+                long money = Logic.Static.Entity.User.Bag.Money;
+                Play.Tap("Support/ActiveButton");
+                Play.Tap("LaunchingEvent/Button");
+                Play.Until(() => null != field.LaunchingEventReward && null != field.LaunchingEventReward.Control, "the launching event popup");
+                Play.Tap("ButtonAssociation");
+                Play.Until(() => null != field.AssociationPopup && null != field.AssociationPopup.Control, "the association popup");
+                Play.Tap("MaplePage/IDInputButton");
+                Play.Type("maple1");
+                Play.Tap("MaplePage/PWInputButton");
+                Play.Type("leaf2");
+                Play.Tap("MaplePage/LoginButton");
+                Play.Until(() => Shown(field, "Check the Maple Online ID and password."), "the wrong password's notice");
+                Play.Tap("MaplePage/PWInputButton");
+                Play.Type("leaf1");
+                Play.Tap("MaplePage/LoginButton");
+                Play.Until(() => null == field.AssociationPopup && Shown(field, "Your account is linked to Maple Online."), "the link");
+                Assert.True(Play.ServerSaid("QA_Association: Hero1's account is linked to online account maple1"));
+                Play.Key(KeyCode.Escape);
+
+                Play.Tap("MenuButton");
+                Play.Tap("Event/Button");
+                Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control, "the event popup");
+                var popup = field.CombinedDutyPopup.Control;
+                TapOn((popup.CombinedDutyMajorTabList.ListItem.Last().Item as TabItem).Button);
+                TapOn(Row(popup, 32100).BtnReward);
+                Play.Until(() => Play.ServerSaid("QA_EventReward: Hero1 took event task 32100: 200 money"), "the reward");
+                Play.Until(() => money + 200 == Logic.Static.Entity.User.Bag.Money && Row(popup, 32100).buttonCompleteImage.gameObject.activeSelf, "the task shown taken");
+                Assert.True(Logic.Static.Entity.Account.EventDuty.TaskTree[32100].Received);
+
+                TapOn(Row(popup, 32101).BtnReward);
+                Play.Until(() => Shown(field, "This mission is not finished yet."), "the unfinished task's notice");
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_EventReward"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        private static ListItem Row(NGameObject.NControl.CombinedDutyPopup popup, int index)
+        {
+            return popup.EventUILIst.ListItem.Select(row => row.Item as ListItem).Single(row => index == row.DutyIndex);
+        }
+
+        private static bool Shown(NGameObject.NObject.Field field, string text)
+        {
+            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item.IsShow && text == item._text.Label.text);
         }
 
         private static void TapOn(UIBase.NComponent.CUIButton button)

@@ -8,7 +8,9 @@
 // to the client as the event duty table (QA_ReadEventDuty, reward type 7) with the account's counts
 // (SN_UpdateEvent: days attended, the character's level) once the client has opened the field's world,
 // and a finished task's Reward row pays its money once an account (QA_EventReward); with them go two
-// tasks of the event popup's event duty tab (event tab, reward type 8).
+// tasks of the event popup's event duty tab (event tab, reward type 8), paid only to an account linked
+// to a Maple Online account: the link (QA_Association) to an online account whose ID and password the
+// stand-in's online center knows, once an account (a wrong password refused; the join sends no links).
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -132,6 +134,7 @@ namespace GameServer.Parts
             server.OnJoinField(session => launchingSet.Add(session));
             server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && launchingSet.Remove(session) ? launching(session) : null);
             server.Game(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, QA_EventReward);
+            server.Game(Code.QA_Association, QA_Association);
             server.Game(Code.QA_ReadAttendanceMonth, QA_ReadAttendanceMonth);
             server.Game(Code.QA_ReadAttendanceComebackUser, QA_ReadAttendanceComebackUser);
             server.Game(Code.QA_ReadComebackUser, QA_ReadComebackUser);
@@ -279,6 +282,10 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, "event task " + index + " taken already");
             }
+            if (1 == task[5] && false == linkTree.ContainsKey(session.Account.ID))
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, "event task " + index + " of an account not linked online");
+            }
             if (launchingCount(session, task) < task[2])
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, World.ErrorUnknown, string.Format("event task {0} at {1}/{2}", index, launchingCount(session, task), task[2]));
@@ -292,7 +299,51 @@ namespace GameServer.Parts
             Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Duty.QA_EventReward);
             writer.Write(index);
             session.Send(writer);
-            return string.Format("{0} took launching event task {1}: {2} money, money {3}", character.Name, index, launchingMoneyTree[task[3]], character.Money);
+            return string.Format("{0} took {1} task {2}: {3} money, money {4}", character.Name, LaunchingType == task[4] ? "launching event" : "event", index, launchingMoneyTree[task[3]], character.Money);
+        }
+
+        /// <summary>
+        /// The Maple Online accounts the stand-in's online center knows: ID and password.
+        /// </summary>
+        public const uint ErrorAssociationCheckIDPassword = 0x1003009Eu;
+        public const uint ErrorAssociationAccountLinked = 0x10030102u;
+        private static readonly Dictionary<string, string> onlineAccountTree = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "maple1", "leaf1" },
+        };
+        private Dictionary<string, string> linkTree = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Links the account to a Maple Online account whose ID and password the online center
+        /// knows, once an account: the answer with the link (type, the online ID, when).
+        /// </summary>
+        private string QA_Association(Session session, Reader reader)
+        {
+            int type;
+            byte authType;
+            string id;
+            string pw;
+            reader.Read(out type);
+            reader.Read(out authType);
+            reader.Read(out id);
+            reader.Read(out pw);
+            string known;
+            if (false == onlineAccountTree.TryGetValue(id, out known) || known != pw)
+            {
+                return session.Refuse(Code.QA_Association, ErrorAssociationCheckIDPassword, "no online account " + id + " with that password");
+            }
+            if (linkTree.ContainsKey(session.Account.ID))
+            {
+                return session.Refuse(Code.QA_Association, ErrorAssociationAccountLinked, "account linked already");
+            }
+            linkTree[session.Account.ID] = id;
+            Writer writer = Session.Ack(Code.QA_Association);
+            writer.Write(false);
+            writer.Write((byte)type);
+            writer.Write(id);
+            writer.Write(DateTime.Now);
+            session.Send(writer);
+            return string.Format("{0}'s account is linked to online account {1}", session.Character.Name, id);
         }
 
         private List<int> levelRewardTaken(Session session)

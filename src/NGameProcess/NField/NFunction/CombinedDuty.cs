@@ -210,6 +210,7 @@ namespace NGameProcess.NField.NFunction
             if (null == control)
                 return;
 
+            control.UIList = control.EventUILIst;
             control.EventUILIst.gameObject.SetActive(true);
             control.EventUILIst.RemoveAll();
             EventDuty.BuildList(control.EventUILIst);

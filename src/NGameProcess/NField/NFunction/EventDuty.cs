@@ -346,6 +346,8 @@ namespace NGameProcess.NField.NFunction
 			else {
 				// 보상 전송
 				dutyListItem.BtnReward.SetState (true,true);
+				// One answer is awaited before the reward effect plays.
+				NGameObject.NObject.Static.Instance.Field.CombinedDutyPopup.Control.RewardAllSendCount = 1;
 				// The button stays enabled until the server answer arrives; OnEventReward then
 				// queues the reward effect.
 				Logic.NPerform.NGame.NDuty.QA_EventReward.Send (task.Index);
