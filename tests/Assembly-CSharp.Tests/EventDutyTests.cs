@@ -46,7 +46,7 @@ namespace AssemblyCSharp.Tests
                 TapOn(rows[1].BtnReward);
                 Play.Until(() => Shown(field, "This mission is not finished yet."), "the unfinished task's notice");
                 TapOn(rows[0].BtnReward);
-                Play.Until(() => Shown(field, "Link your Maple Online account to take this reward."), "the link's notice");
+                Play.Until(() => Shown(field, "Link your online account to take this reward."), "the link's notice");
                 Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_EventReward"));
             }
             finally
@@ -55,7 +55,7 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // An account linked to Maple Online through the launching event popup's association popup
+        // An account linked online through the launching event popup's association popup
         // (a wrong password refused) takes a finished event task's reward: the server pays it and
         // the row shows it taken; an unfinished one still only shows its notice.
         [Fact]
@@ -79,16 +79,16 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("ButtonAssociation");
                 Play.Until(() => null != field.AssociationPopup && null != field.AssociationPopup.Control, "the association popup");
                 Play.Tap("MaplePage/IDInputButton");
-                Play.Type("maple1");
+                Play.Type("online1");
                 Play.Tap("MaplePage/PWInputButton");
-                Play.Type("leaf2");
+                Play.Type("pass2");
                 Play.Tap("MaplePage/LoginButton");
-                Play.Until(() => Shown(field, "Check the Maple Online ID and password."), "the wrong password's notice");
+                Play.Until(() => Shown(field, "Check the online ID and password."), "the wrong password's notice");
                 Play.Tap("MaplePage/PWInputButton");
-                Play.Type("leaf1");
+                Play.Type("pass1");
                 Play.Tap("MaplePage/LoginButton");
-                Play.Until(() => null == field.AssociationPopup && Shown(field, "Your account is linked to Maple Online."), "the link");
-                Assert.True(Play.ServerSaid("QA_Association: Hero1's account is linked to online account maple1"));
+                Play.Until(() => null == field.AssociationPopup && Shown(field, "Your online account is linked."), "the link");
+                Assert.True(Play.ServerSaid("QA_Association: Hero1's account is linked to online account online1"));
                 Play.Key(KeyCode.Escape);
 
                 Play.Tap("MenuButton");

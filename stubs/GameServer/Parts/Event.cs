@@ -9,7 +9,7 @@
 // (SN_UpdateEvent: days attended, the character's level) once the client has opened the field's world,
 // and a finished task's Reward row pays its money once an account (QA_EventReward); with them go two
 // tasks of the event popup's event duty tab (event tab, reward type 8), paid only to an account linked
-// to a Maple Online account: the link (QA_Association) to an online account whose ID and password the
+// to an online account: the link (QA_Association) to an online account whose ID and password the
 // stand-in's online center knows, once an account (a wrong password refused; the join sends no links).
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
@@ -303,18 +303,18 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The Maple Online accounts the stand-in's online center knows: ID and password.
+        /// The online accounts the stand-in's online center knows: ID and password.
         /// </summary>
         public const uint ErrorAssociationCheckIDPassword = 0x1003009Eu;
         public const uint ErrorAssociationAccountLinked = 0x10030102u;
         private static readonly Dictionary<string, string> onlineAccountTree = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            { "maple1", "leaf1" },
+            { "online1", "pass1" },
         };
         private Dictionary<string, string> linkTree = new Dictionary<string, string>();
 
         /// <summary>
-        /// Links the account to a Maple Online account whose ID and password the online center
+        /// Links the account to an online account whose ID and password the online center
         /// knows, once an account: the answer with the link (type, the online ID, when).
         /// </summary>
         private string QA_Association(Session session, Reader reader)
