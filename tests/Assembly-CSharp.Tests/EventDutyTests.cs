@@ -57,7 +57,7 @@ namespace AssemblyCSharp.Tests
 
         // An account linked online through the launching event popup's association popup
         // (a wrong password refused) takes a finished event task's reward: the server pays it and
-        // the row shows it taken; an unfinished one still only shows its notice.
+        // the row shows it taken, also after a channel move; an unfinished one still only shows its notice.
         [Fact]
         public void ALinkedAccountTakesAFinishedEventTasksReward()
         {
@@ -90,6 +90,19 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null == field.AssociationPopup && Shown(field, "Your online account is linked."), "the link");
                 Assert.True(Play.ServerSaid("QA_Association: Hero1's account is linked to online account online1"));
                 Play.Key(KeyCode.Escape);
+
+                // The link stands after a channel move's field join.
+                Play.Tap("OptionMenu/Button");
+                Play.Until(() => null != field.NewOption && null != field.NewOption.Control, "the option window");
+                Play.Tap("BtnOldOption");
+                Play.Until(() => null != field.Option && null != field.Option.Control, "the old option window");
+                Play.Tap("selectChannelButton");
+                Play.Until(() => null != field.SelectChannel && null != field.SelectChannel.Control, "the channel window");
+                Play.Tap("item index:1");
+                Play.Tap("MoveButton");
+                Play.Until(() => Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
+                field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => 5 == Logic.Static.Entity.Account.EventDuty.TaskTree.Count, "the event tasks again");
 
                 Play.Tap("MenuButton");
                 Play.Tap("Event/Button");

@@ -10,7 +10,7 @@
 // and a finished task's Reward row pays its money once an account (QA_EventReward); with them go two
 // tasks of the event popup's event duty tab (event tab, reward type 8), paid only to an account linked
 // to an online account: the link (QA_Association) to an online account whose ID and password the
-// stand-in's online center knows, once an account (a wrong password refused; the join sends no links).
+// stand-in's online center knows, once an account (a wrong password refused), and sent again at each field join.
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -311,7 +311,24 @@ namespace GameServer.Parts
         {
             { "online1", "pass1" },
         };
-        private Dictionary<string, string> linkTree = new Dictionary<string, string>();
+        private Dictionary<string, Tuple<byte, string, DateTime>> linkTree = new Dictionary<string, Tuple<byte, string, DateTime>>();
+
+        /// <summary>
+        /// The account's links as the field join's account block carries them: count, then each
+        /// one's type, online ID and time.
+        /// </summary>
+        public void WriteLinks(Writer writer, Account account)
+        {
+            Tuple<byte, string, DateTime> link;
+            bool linked = linkTree.TryGetValue(account.ID, out link);
+            writer.Write((byte)(linked ? 1 : 0));
+            if (linked)
+            {
+                writer.Write(link.Item1);
+                writer.Write(link.Item2);
+                writer.Write(link.Item3);
+            }
+        }
 
         /// <summary>
         /// Links the account to an online account whose ID and password the online center
@@ -336,12 +353,12 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_Association, ErrorAssociationAccountLinked, "account linked already");
             }
-            linkTree[session.Account.ID] = id;
+            linkTree[session.Account.ID] = Tuple.Create((byte)type, id, DateTime.Now);
             Writer writer = Session.Ack(Code.QA_Association);
             writer.Write(false);
-            writer.Write((byte)type);
+            writer.Write(linkTree[session.Account.ID].Item1);
             writer.Write(id);
-            writer.Write(DateTime.Now);
+            writer.Write(linkTree[session.Account.ID].Item3);
             session.Send(writer);
             return string.Format("{0}'s account is linked to online account {1}", session.Character.Name, id);
         }

@@ -640,7 +640,7 @@ namespace GameServer.Parts
             server.Part<RingEvent>().WriteRecords(writer, account, character, server.Part<Gacha>().FreeTimeTree.GetValueOrDefault(account));  // time records, limiters
             writer.Write(0);                  // count limits
             writer.Write((short)0);           // event duties
-            writer.Write((byte)0);            // associations
+            server.Part<Event>().WriteLinks(writer, account);  // associations
             writer.Write(0);                  // event count limits
             writer.Write(0);                  // level rewards
 
