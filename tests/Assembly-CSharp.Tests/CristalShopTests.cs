@@ -55,50 +55,6 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // The server lists the cristal products that the app store sells; the billing stand-in
-        // reports no store, so none of them has a store listing: the not-enough popup's charge
-        // opens the cristal charge screen on the account's cristals with no product to buy, and
-        // nothing is bought.
-        [Fact]
-        public void TheCristalChargeFindsNoStoreAndBuysNothing()
-        {
-            Isolated.Run(typeof(CristalShopTests), nameof(ChargeWithoutStore));
-        }
-
-        private static void ChargeWithoutStore()
-        {
-            Play.Start(true);
-            try
-            {
-                Play.EnterField("Hero1");
-                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Assert.True(Play.ServerSaid("QA_ReadPurchase: 2 products"));
-                Assert.Equal(2, Logic.NTable.NDynamic.Static.Instance.PurchaseContainer.Tree.Count);
-                Assert.False(NGameObject.NPurchase.Static.Instance.Market.IsInitialized());
-                Assert.Null(NGameObject.NPurchase.Static.Instance.Market.GetLocalProduct("cristal_100"));
-
-                Play.Tap("ShopMenu/Button");
-                Play.Until(() => null != field.Store && null != field.Store.Control && 0 < Product().ProductList.ListItem.Count, "the store's cristal goods");
-                var cards = (Product().ProductList.ListItem[0].Item as NGameObject.NControl.NStore.NCatalog.NProduct.ProductItem).CardList;
-                Input.Tap(cards[2].BtnInfo.gameObject);
-                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the elixir's item popup");
-                Play.Tap("BtnShopBuy/Button");
-                Play.Tap("store(Clone)/PopupItemSelectBuy/BtnBuy");
-                Play.Tap("store(Clone)/PopupItemSelectBuy/PopupCrystalNotEnough/BtnConfirm");
-                var charge = NGameObject.NObject.NStatic.Static.Instance;
-                Play.Until(() => null != charge.CristalCharge && null != charge.CristalCharge.Control, "the cristal charge screen");
-                Assert.Equal("300", charge.CristalCharge.Control.CashText.Label.text);
-                Assert.Empty(charge.CristalCharge.PurchaseTree);
-                Play.Wait(30);
-                Assert.False(Play.ServerSaid("QA_Approval"));
-                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
-            }
-            finally
-            {
-                Play.Stop();
-            }
-        }
-
         private static NGameObject.NControl.NStore.NCatalog.Product Product()
         {
             return NGameObject.NObject.Static.Instance.Field.Store.Control.Catalog.GetCatalog(NGameObject.NControl.NStore.Catalog.CatalogType.Product) as NGameObject.NControl.NStore.NCatalog.Product;

@@ -9,7 +9,8 @@ namespace AssemblyCSharp.Tests
 
         // At the lobby join the client names its store and reads the event package and the month,
         // comeback and new semester attendance tables, of which the server stand-in runs none: each
-        // table keeps the stand-in's version and no rows, so no event shows. After a channel move
+        // table keeps the stand-in's version and no rows (the event packages only the cristal
+        // products' charge packages), so no event shows. After a channel move
         // the client reads them again with that version, and the stand-in finds them current.
         [Fact]
         public void LobbyReadsLeaveNoEventTables()
@@ -26,7 +27,7 @@ namespace AssemblyCSharp.Tests
                 var tables = Logic.NTable.NDynamic.Static.Instance;
                 Play.Until(() => Play.ServerSaid("QA_ReadAttendanceNewSemester: "), "the new semester table read");
                 Assert.True(Play.ServerSaid("QA_StoreType: store type 1 (Google)"));
-                Assert.Equal(new[] { "none", "none", "none", "none", "none" }, new[] { tables.EventPackageContainer.Version, tables.AttendanceMonthContainer.Version,
+                Assert.Equal(new[] { "1", "none", "none", "none", "none" }, new[] { tables.EventPackageContainer.Version, tables.AttendanceMonthContainer.Version,
                     tables.AttendanceComebackUserContainer.Version, tables.ComebackUserContainer.Version, tables.AttendanceNewSemesterContainer.Version });
                 Assert.Empty(tables.AttendanceMonthContainer.Tree);
                 Assert.Empty(tables.AttendanceComebackUserContainer.Tree);
