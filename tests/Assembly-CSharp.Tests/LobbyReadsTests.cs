@@ -9,8 +9,8 @@ namespace AssemblyCSharp.Tests
 
         // At the lobby join the client names its store and reads the event package and the month,
         // comeback and new semester attendance tables, of which the server stand-in runs none: each
-        // table keeps the stand-in's version and no rows (the event packages only the cristal
-        // products' charge packages), so no event shows. After a channel move
+        // table keeps the stand-in's version and no rows (the event packages only those of the
+        // store's products), so no event shows. After a channel move
         // the client reads them again with that version, and the stand-in finds them current.
         [Fact]
         public void LobbyReadsLeaveNoEventTables()
@@ -33,7 +33,6 @@ namespace AssemblyCSharp.Tests
                 Assert.Empty(tables.AttendanceComebackUserContainer.Tree);
                 Assert.Empty(tables.ComebackUserContainer.Tree);
                 Assert.Null(tables.AttendanceNewSemesterContainer.RemainFlyweight);
-                Assert.Empty(NGameProcess.NStatic.NFunction.EventPackage.SelectProduct(Logic.NTable.NDynamic.EventPackage.ESort.FirstPackage));
 
                 var field = NGameObject.NObject.Static.Instance.Field;
                 Play.Tap("OptionMenu/Button");

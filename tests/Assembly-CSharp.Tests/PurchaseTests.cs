@@ -60,5 +60,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The package menu's first package tab offers the server's first package at the store's
+        // price; its buy and the purchase popup's confirm, paid, give the package's cristals.
+        [Fact]
+        public void TheFirstPackageIsBoughtWhenPaid()
+        {
+            Isolated.Run(typeof(PurchaseTests), nameof(BuyFirstPackage));
+        }
+
+        private static void BuyFirstPackage()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var statics = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Tap("MenuButton");
+                Play.Tap("Package/Button");
+                Play.Until(() => null != statics.CombinedPackagePopup && null != statics.CombinedPackagePopup.Control, "the package popup");
+                var tabs = statics.CombinedPackagePopup.Control.VerticalTabList;
+                Play.Until(() => 2 == tabs.Count, "the first package's tab");
+                Input.Tap((tabs.ListItem[1].Item as NGameObject.NControl.NCombinedPackagePopup.CombinedPackagePopupVerticalTabItem).Button.gameObject);
+                Play.Until(() => null != statics.FirstPackagePopup && null != statics.FirstPackagePopup.Control, "the first package popup");
+                Assert.Equal("KRW3,630", statics.FirstPackagePopup.Control.PriceText.Label.text);
+
+                AndroidInAppPurchaseManager.Paid = true;
+                Play.Tap("firstpackagepopup(Clone)/BuyButton");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => 600 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 1 for package_first (3630 KRW): 300 cristals, cristals 600"));
+            }
+            finally
+            {
+                AndroidInAppPurchaseManager.Paid = false;
+                Play.Stop();
+            }
+        }
     }
 }
