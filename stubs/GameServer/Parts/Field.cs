@@ -689,7 +689,7 @@ namespace GameServer.Parts
             }
             writer.Write(0UL);                // no removed item to restore
 
-            writer.Write((ushort)0);          // buffs
+            server.Part<Guild>().WriteBuffs(writer, character);  // buffs: the guild's running ones
             writer.Write((short)0);           // character duties, their history
             writer.Write((short)0);
             writer.Write((byte)0);            // skill deck, bonus points

@@ -11,9 +11,11 @@
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
-// after it. A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin).
+// after it, and carried by the field join of a member who enters the field while it runs (Field's
+// writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Guild;
 
@@ -72,6 +74,10 @@ namespace GameServer.Parts
             /// </summary>
             public Dictionary<int, DateTime> Buffs = new Dictionary<int, DateTime>();
             public Dictionary<int, List<DateTime>> BuffUses = new Dictionary<int, List<DateTime>>();
+            /// <summary>
+            /// The battle buffs running, by Buff index: their start and end tick.
+            /// </summary>
+            public Dictionary<ushort, Tuple<ulong, ulong>> Casts = new Dictionary<ushort, Tuple<ulong, ulong>>();
         }
 
         private class Notice
@@ -114,6 +120,10 @@ namespace GameServer.Parts
         /// The battle buffs cast on members: on whom, its handle, and until when.
         /// </summary>
         private readonly List<Tuple<Character, uint, DateTime>> casts = new List<Tuple<Character, uint, DateTime>>();
+        /// <summary>
+        /// The line of the guild buffs that the last field join carried, printed after its request.
+        /// </summary>
+        private string joinNote;
 
         public Guild()
         {
@@ -164,7 +174,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
             server.OnJoinField(sendInfo);
-            server.OnAfter((session, code) => endBuffs(session));
+            server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
 
         /// <summary>
@@ -1157,6 +1167,8 @@ namespace GameServer.Parts
                 return ", no battle buff";
             }
             int length = int.Parse(row["TimeLength"]);
+            ulong tick = (ulong)Environment.TickCount64;
+            group.Casts[index] = Tuple.Create(tick, tick + (ulong)length);
             List<string> names = new List<string>();
             foreach (Member member in group.Members)
             {
@@ -1166,24 +1178,62 @@ namespace GameServer.Parts
                     continue;
                 }
                 uint handle = server.World.NewHandle();
-                ulong tick = (ulong)Environment.TickCount64;
                 Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
                 writer.Write(member.Character.Handle);
-                writer.Write(handle);
-                writer.Write(index);
-                writer.Write(tick);
-                writer.Write(tick + (ulong)length);
-                writer.Write(false);
-                writer.Write(1);
-                writer.Write(false);
-                writer.Write(0);
-                writer.Write(0);
-                writer.Write(false);
+                writeBuff(writer, handle, index, group.Casts[index]);
                 memberSession.Send(writer);
                 casts.Add(Tuple.Create(member.Character, handle, DateTime.Now.AddMilliseconds(length)));
                 names.Add(member.Character.Name);
             }
             return string.Format(", buff {0} on {1} for {2}s", row["GuildBuff.Code"], string.Join(", ", names), length / 1000);
+        }
+
+        private static void writeBuff(Writer writer, uint handle, ushort index, Tuple<ulong, ulong> ticks)
+        {
+            writer.Write(handle);
+            writer.Write(index);
+            writer.Write(ticks.Item1);
+            writer.Write(ticks.Item2);
+            writer.Write(false);
+            writer.Write(1);
+            writer.Write(false);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(false);
+        }
+
+        /// <summary>
+        /// The character's buffs as the field join's BuffManager.Deserialize reads them (a count,
+        /// then each as SN_BuffEnter has it): the battle buffs of its guild's uses still running,
+        /// each with a new handle (the join's buffs replace the client's), ended as a cast one.
+        /// </summary>
+        public void WriteBuffs(Writer writer, Character character)
+        {
+            Group group = groupOf(character);
+            ulong tick = (ulong)Environment.TickCount64;
+            List<KeyValuePair<ushort, Tuple<ulong, ulong>>> running = new List<KeyValuePair<ushort, Tuple<ulong, ulong>>>();
+            if (null != group)
+            {
+                running = group.Casts.Where(cast => tick < cast.Value.Item2).ToList();
+            }
+            casts.RemoveAll(cast => cast.Item1 == character);
+            writer.Write((ushort)running.Count);
+            List<string> names = new List<string>();
+            foreach (KeyValuePair<ushort, Tuple<ulong, ulong>> cast in running)
+            {
+                uint handle = server.World.NewHandle();
+                writeBuff(writer, handle, cast.Key, cast.Value);
+                casts.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(cast.Value.Item2 - tick)));
+                names.Add(string.Format("{0} ({1}s left)", battleBuffIndex.First(pair => pair.Value == cast.Key).Key, (cast.Value.Item2 - tick) / 1000));
+            }
+            joinNote = (0 < names.Count) ? string.Format("{0} joins the field with guild buff {1} of {2}", character.Name, string.Join(", ", names), group.Name) : null;
+        }
+
+        private string takeJoinNote()
+        {
+            string note = joinNote;
+            joinNote = null;
+            return note;
         }
 
         /// <summary>

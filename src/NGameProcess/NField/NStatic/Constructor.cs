@@ -76,6 +76,11 @@ namespace NGameProcess.NField.NStatic
 			// 플레이어: other agents are built as they enter (GameWorld.OnEnter); the user is built
 			// here, then the world is opened where the user last stood.
 			field.PC = NFunction.User.BuildUser(Logic.Static.Entity.User);
+			// The buffs that the field join carried take their places, as an entering agent's do (GameWorld.OnEnter).
+			foreach (KeyValuePair<uint, Logic.NFeature.NResult.Buff> pair in Logic.Static.Entity.User.Property.BuffManager.Tree)
+			{
+				Logic.NEvent.Static.GameResult.OnBuffEnter(pair.Value);
+			}
 			// The field's camera follows the player's own agent.
 			field.Camera.LookTarget = field.PC;
 			field.WarpLoader.Load(lastPosition.WorldFlyweight, lastPosition.TerrainIndex, lastPosition.TerrainOffset, lastPosition.Direction, false, true);
