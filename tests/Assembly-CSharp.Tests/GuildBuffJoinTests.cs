@@ -79,6 +79,64 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The experience buff's question tells its rise, and its use raises the member's
+        // experience gain on the stat window, none before.
+        [Fact]
+        public void AGuildBuffRaisesTheMembersExperienceGain()
+        {
+            Isolated.Run(typeof(GuildBuffJoinTests), nameof(RaiseExperience));
+        }
+
+        private static void RaiseExperience()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild("Inventory Cash 1000");
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                Play.Until(() => info.GuildBuff.activeSelf && info.BuyBuff.gameObject.activeSelf, "the skill tab");
+                Play.Tap("InfoGroup/BuyBuff");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Assert.Equal("[888888]Experience % +10", field.GuildSimplePopup.Control.BuyBuffSkill.TextAbility.Label.text);
+                Play.Tap("BuyBuffSkill/BtnConfirm");
+                Play.Until(() => info.UseBuffButton.gameObject.activeSelf, "the buff learnt");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.GuildMenu, "the guild window closed");
+                Assert.Equal("0%", GainOnTheStatWindow(field));
+
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.InfoGroup.gameObject.activeSelf, "the guild window");
+                info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                Play.Until(() => info.UseBuffButton.gameObject.activeSelf, "the use button");
+                Play.Tap("InfoGroup/UseBuffButton");
+                Play.Until(() => 1 == field.PC.BuffManager.BuffList.Count, "the buff cast");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.GuildMenu, "the guild window closed");
+                Assert.Equal("10%", GainOnTheStatWindow(field));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The bag's stat button, the stat window's experience gain, and the back key twice.
+        private static string GainOnTheStatWindow(NGameObject.NObject.Field field)
+        {
+            Play.OpenBag();
+            Play.Tap("suit/SwapButton");
+            Play.Until(() => null != field.Stat && null != field.Stat.Control, "the stat window");
+            var row = field.Stat.Control.StatList.ListItem[0].Item as NGameObject.NControl.NStat.StatListItem;
+            string gain = row.GainType.Experience.Label.text;
+            Play.Key(UnityEngine.KeyCode.Escape);
+            Play.Until(() => null == field.Stat, "the stat window closed");
+            Play.Key(UnityEngine.KeyCode.Escape);
+            Play.Until(() => null == field.Bag, "the bag closed");
+            return gain;
+        }
+
         // The exit popup's select button back to the lobby, then its start button into the field.
         private static NGameObject.NObject.Field EnterAgain()
         {
