@@ -141,6 +141,7 @@ namespace Logic
             list.Add(Logic.NTable.NFlyweight.NShop.ShopList.Static.Instance);
             list.Add(Logic.NTable.NFlyweight.NShop.GachaShop.Static.Instance);
             list.Add(Logic.NTable.NFlyweight.NStatic.Blessing.Static.Instance);
+            list.Add(Logic.NTable.NFlyweight.NStatic.CharacterSlotAbility.Static.Instance);
             list.Add(Logic.NTable.NFlyweight.NStatic.Disassemble.Static.Instance);
             list.Add(Logic.NTable.NFlyweight.NStatic.Gender.Static.Instance);
             list.Add(Logic.NTable.NFlyweight.NStatic.LevelAbility.Static.Instance);
