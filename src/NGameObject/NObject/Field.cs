@@ -1450,6 +1450,13 @@ namespace NGameObject.NObject
 			control.Support.Recording.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceSupport.Recording();
 			control.Support.GoogleConnected.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterface.GoogleGameCenterConnected();
 			control.Support.GoogleDisconnected.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterface.GoogleGameCenterDisconnected();
+			// The quest alarm's buttons.
+			control.QuestAlarm.EmptyButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.Empty();
+			control.QuestAlarm.ToggleButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.Toggle();
+			control.QuestAlarm.NavigationButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.Navigation();
+			control.QuestAlarm.DetailButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.Detail();
+			control.QuestAlarm.PrevButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.SelectPrev();
+			control.QuestAlarm.NextButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.SelectNext();
 		}
 
 		/// <summary>
