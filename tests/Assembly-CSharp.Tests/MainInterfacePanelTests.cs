@@ -60,5 +60,63 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The menu bar's buff entry opens the buff info popup on the player's buffs (two guild
+        // buffs used), the first one focused and described; a slot focuses its buff, the right
+        // arrow finds no next page and leaves it, and the close button closes it. With no buff the
+        // entry opens nothing.
+        [Fact]
+        public void TheBuffInfoPopupShowsThePlayersBuffs()
+        {
+            Isolated.Run(typeof(MainInterfacePanelTests), nameof(BuffInfo));
+        }
+
+        private static void BuffInfo()
+        {
+            Play.Start(true, "--contents GuildReform,GuildSearchReform");
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild("Inventory Cash 1000");
+                Play.Tap("BuffInfoPopupMenu/Button");
+                Play.Wait(10);
+                Assert.Null(field.BuffInfoPopup);
+
+                var info = field.GuildMenu.Control.InfoGroup;
+                Play.Tap("InfoGroup/Tab/ReformSkill");
+                foreach (string icon in new[] { "Icon1/Button", "Icon2/Button" })
+                {
+                    Play.Tap(icon);
+                    Play.Until(() => info.BuyBuff.gameObject.activeSelf, "the buy button");
+                    Play.Tap("InfoGroup/BuyBuff");
+                    Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                    Play.Tap("BuyBuffSkill/BtnConfirm");
+                    Play.Until(() => info.UseBuffButton.gameObject.activeSelf, "the buff learnt");
+                    Play.Tap("InfoGroup/UseBuffButton");
+                }
+                var buffs = field.PC.BuffManager.BuffList;
+                Play.Until(() => 2 == buffs.Count, "the two buffs cast");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+
+                Play.Tap("BuffInfoPopupMenu/Button");
+                Play.Until(() => null != field.BuffInfoPopup && null != field.BuffInfoPopup.Control && null != field.BuffInfoPopup.FocusBuff, "the buff info popup");
+                var popup = field.BuffInfoPopup.Control;
+                Assert.Same(buffs[0], field.BuffInfoPopup.FocusBuff);
+                Assert.Equal("1 / 1", popup.SlotContainer.TextPage.Label.text);
+                Play.Tap("Slot2/Button");
+                Assert.Same(buffs[1], field.BuffInfoPopup.FocusBuff);
+                Assert.True(popup.SlotContainer.SlotList[1].SelectMark.activeSelf);
+                Assert.Equal("Lv 1", popup.Information.TextLevel.Label.text);
+                Play.Tap("BtnRight");
+                Assert.Equal(0, popup.SlotContainer.CurrentPage);
+                Assert.Same(buffs[1], field.BuffInfoPopup.FocusBuff);
+                Play.Tap("BtnClose");
+                Assert.Null(field.BuffInfoPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

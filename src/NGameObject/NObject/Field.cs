@@ -1457,6 +1457,8 @@ namespace NGameObject.NObject
 			control.QuestAlarm.DetailButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.Detail();
 			control.QuestAlarm.PrevButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.SelectPrev();
 			control.QuestAlarm.NextButton.Handler = new NGameProcess.NField.NHandler.NControl.NQuestAlarm.SelectNext();
+			// The menu bar's buff entry opens the buff info popup.
+			control.MenuContainer.BuffInfoPopupMenu.Button.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet.BuffInfoPopup();
 		}
 
 		/// <summary>
