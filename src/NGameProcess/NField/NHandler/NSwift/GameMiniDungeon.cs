@@ -106,6 +106,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             var control = objectControl.Control;
             var infoPopup = control.InfoPopup;
             infoPopup.Info.BtnClose.Handler = new NControl.NMiniDungeonPopup.NInfoPopup.NInfo.NewClose();
+            infoPopup.Info.BtnBuyCash.Handler = new NControl.NMiniDungeonPopup.NInfoPopup.NInfo.BuyCash();
             infoPopup.Ticket.BtnEnter.Handler = new NControl.NMiniDungeonPopup.NInfoPopup.NInfo.NewEnter();
             infoPopup.BuyConfirmPopup.BtnCancel.Handler = new NControl.NMiniDungeonPopup.NInfoPopup.NBuyConfirmPopup.NewCancel();
             infoPopup.BuyConfirmPopup.BtnConfirm.Handler = new NControl.NMiniDungeonPopup.NInfoPopup.NBuyConfirmPopup.NewConfirm();
