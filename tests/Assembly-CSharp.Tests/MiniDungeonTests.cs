@@ -88,6 +88,12 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("QA_InGameBuyBuff: Hero1 buys booster(s) 1 for 100 cristals, cristals 200"));
                 Assert.Equal(200, Logic.Static.Entity.Account.Cash);
 
+                // The toggle shows and hides the booster list.
+                var buyBuff = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.MiniDungeonInGameBuyBuff;
+                bool listShown = buyBuff.ListSet.activeInHierarchy;
+                Play.Tap("MiniDungeonInGameBuyBuff/ToggleButton");
+                Assert.NotEqual(listShown, buyBuff.ListSet.activeInHierarchy);
+
                 Play.Tap("MiniDungeonInGameBuyBuff/BuyButton");
                 Play.Wait(30);
                 Play.Tap("Buff2");

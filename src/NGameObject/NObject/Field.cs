@@ -1433,6 +1433,7 @@ namespace NGameObject.NObject
 			control.ExpeditionExitButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionExit();
 			control.ExpeditionRankingButton.Handler = new NGameProcess.NField.NHandler.NControl.NMainInterfaceControlSet.ExpeditionRanking();
 			control.MiniDungeonInGameBuyBuff.BuyButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Buy();
+			control.MiniDungeonInGameBuyBuff.ToggleButton.Handler = new NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuff.Toggle();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.ChattingPanel.Initialize(objectControl.Control);
 			NGameProcess.NField.NFunction.NUI.NMainInterface.HotTimePanel.Initialize();
 			NGameProcess.NField.NFunction.NUI.NMainInterface.PartyPanel.Initialize();
