@@ -2,7 +2,8 @@
 // the look at that order of a BeautyShop.csv row (its male list, then its female list) becomes the
 // character's, for the row's common cost (else the look's own cost) in the account's cristals, or for
 // one of the bag's beauty coupons of that row (Item.csv's BeautyCoupon column); the answer gives the
-// character's six looks.
+// character's six looks. The entry (QA_EnterBeautyShop) takes a character in a field to the gate place
+// of a beauty shop warp (Dummy.csv's Npc.BeautyShopGate.Gate) as a portal's warp.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -32,8 +33,29 @@ namespace GameServer.Parts
         /// </summary>
         public Dictionary<ushort, int> CouponTree = new Dictionary<ushort, int>();
 
+        /// <summary>
+        /// The gate places of the beauty shop warps by their index.
+        /// </summary>
+        private readonly Dictionary<ushort, Dictionary<string, string>> gateTree = new Dictionary<ushort, Dictionary<string, string>>();
+
         public void Register(Server server)
         {
+            HashSet<string> gates = new HashSet<string>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                string gate;
+                if (row.TryGetValue("Npc.BeautyShopGate.Gate", out gate) && 0 < gate.Length)
+                {
+                    gates.Add(gate);
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Place"))
+            {
+                if (gates.Contains(row["Code"]))
+                {
+                    gateTree[ushort.Parse(row["Index"])] = row;
+                }
+            }
             Dictionary<string, ushort> hairTree = new Dictionary<string, ushort>();
             Dictionary<string, int> shopCodeTree = new Dictionary<string, int>();
             foreach (Dictionary<string, string> row in Sheet.Read("Hair"))
@@ -65,6 +87,25 @@ namespace GameServer.Parts
                 }
             }
             server.Game(Code.QA_CustomizeShape, QA_CustomizeShape);
+            server.Game(Code.QA_EnterBeautyShop, QA_EnterBeautyShop);
+        }
+
+        /// <summary>
+        /// Reads the place; answers, then NWorld.SN_WarpPlace to that beauty shop gate.
+        /// </summary>
+        private string QA_EnterBeautyShop(Session session, Reader reader)
+        {
+            ushort placeIndex;
+            reader.Read(out placeIndex);
+            Character character = session.Character;
+            Dictionary<string, string> place;
+            if (null == character || !character.InField || !gateTree.TryGetValue(placeIndex, out place))
+            {
+                return session.Refuse(Code.QA_EnterBeautyShop, World.ErrorUnknown, "no beauty shop gate " + placeIndex);
+            }
+            session.Send(Session.Ack(Code.QA_EnterBeautyShop));
+            Field.MoveTo(session, place);
+            return string.Format("{0} enters the beauty shop at place {1} of {2}", character.Name, placeIndex, place["World"]);
         }
 
         /// <summary>
