@@ -59,5 +59,37 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The gold leaf shop entry opens the enter popup of the maple seedling, closed by its cancel;
+        // in the mini dungeon it only tells that the gold leaf shop is out of reach.
+        [Fact]
+        public void TheGoldLeafShopEntryOpensTheEnterPopupOutsideInstanceWorlds()
+        {
+            Isolated.Run(typeof(MenuBarTests), nameof(GoldLeafShop));
+        }
+
+        private static void GoldLeafShop()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GoldleafShopMenu/Button");
+                Play.Until(() => null != field.GoldLeafShopEnterPopup && null != field.GoldLeafShopEnterPopup.Control, "the enter popup");
+                Assert.Equal("Maple Seedling", field.GoldLeafShopEnterPopup.Control.NPCName.Label.text);
+                Play.Tap("goldleafshopenterpopup(Clone)/CancelButton");
+                Assert.Null(field.GoldLeafShopEnterPopup);
+
+                EnterMiniDungeon();
+                Play.Tap("GoldleafShopMenu/Button");
+                Play.Until(() => "The gold leaf shop cannot be reached from here." == Message(), "the unavailable world message");
+                Assert.Null(field.GoldLeafShopEnterPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
