@@ -91,5 +91,35 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The elite dungeon entry opens the elite lobby; a second tap while it is open asks again,
+        // and the answer opens no second lobby.
+        [Fact]
+        public void TheEliteDungeonEntryOpensOneLobby()
+        {
+            Isolated.Run(typeof(MenuBarTests), nameof(EliteDungeon));
+        }
+
+        private static void EliteDungeon()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("EliteDungeonMenu/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                NGameObject.NObject.NField.NControl.EliteDungeon lobby = field.EliteDungeon;
+                Play.Tap("EliteDungeonMenu/Button");
+                Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("CQ_OpenElite: Hero1 opens the elite dungeons with 1 ticket(s)")), "the second answer");
+                Play.Wait(30);
+                Assert.Same(lobby, field.EliteDungeon);
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.EliteDungeon>());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
