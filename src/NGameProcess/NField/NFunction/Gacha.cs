@@ -39,6 +39,7 @@ namespace NGameProcess.NField.NFunction
             control.OneTimeAcc.Handler = new NGachaHandler.OneTimeAcc();
             control.TenTimeAcc.Handler = new NGachaHandler.TenTimeAcc();
             control.OneTimeFreeAcc.Handler = new NGachaHandler.OneTimeAccFree();
+            control.ButtonCristalInfo.Handler = new NGachaHandler.CristalInfo();
 
             control.listLevelGroupButton.Clear();
             control.listLevelGroupButton.AddRange(new[] { control.Button1, control.Button2, control.Button3, control.Button4 });

@@ -1,0 +1,43 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class ItemHandlersTests
+    {
+        // The gacha shop's cristal info button opens the cristal charge screen over the shop, on the
+        // account's cristals; its unpaid purchase is ordered from the server and buys nothing.
+        [Fact]
+        public void TheGachaShopsCristalInfoOpensTheCristalCharge()
+        {
+            Isolated.Run(typeof(ItemHandlersTests), nameof(GachaCristalInfo));
+        }
+
+        private static void GachaCristalInfo()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GachaShopMenu/Button");
+                Play.Until(() => null != field.Gacha && null != field.Gacha.Control, "the gacha shop");
+                Play.Tap("ButtonCristalInfo");
+                var charge = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Until(() => null != charge.CristalCharge && null != charge.CristalCharge.Control, "the cristal charge screen");
+                Assert.Equal("300", charge.CristalCharge.Control.CashText.Label.text);
+                Assert.NotNull(field.Gacha);
+
+                Play.Tap("item index:0");
+                Play.Until(() => null != charge.PurchasePopup && null != charge.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => Play.ServerSaid("QA_Approval: Hero1 orders cristal_100 (100 cristals), order 1"), "the order");
+                Play.Wait(30);
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
