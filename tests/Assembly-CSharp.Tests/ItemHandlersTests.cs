@@ -39,5 +39,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The quick shop's buy dialog: its cancel closes it and buys nothing, and so does the back
+        // key; the dialog opened again still buys the product.
+        [Fact]
+        public void TheQuickShopsBuyDialogCancelsWithoutBuying()
+        {
+            Isolated.Run(typeof(ItemHandlersTests), nameof(CancelTheBuyDialog));
+        }
+
+        private static void CancelTheBuyDialog()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("QuickShopMenu/Button");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/Card1/BtnInfo"), "the quick shop's products");
+                Play.Tap("Item(Clone)/Card1/BtnInfo");
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control, "the red potions' item popup");
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the buy dialog");
+                Play.Tap("Btn_BuyCancel");
+                Assert.Null(field.BuyItemInfo);
+
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the buy dialog again");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.BuyItemInfo, "the dialog closed by the back key");
+                Play.Wait(30);
+                Assert.Equal(1000, Logic.Static.Entity.User.Bag.Money);
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_ProductListItemBuy"));
+
+                Play.Tap("BtnShopBuy/Button");
+                Play.Until(() => null != field.BuyItemInfo && null != field.BuyItemInfo.Control, "the third buy dialog");
+                Play.Tap("Btn_Buy");
+                Play.Until(() => 800 == Logic.Static.Entity.User.Bag.Money, "the red potions bought");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -53,6 +53,7 @@ namespace NGameObject.NControl
         {
             Show(productListFlyweight.ItemCode, cost, true);
             Btn_Buy.Handler = new NGameProcess.NField.NHandler.NControl.NStore.NPopup.NBuyItemInfo.Buy(productListFlyweight.Index.Value, productListFlyweight.ItemCode.Index);
+            Btn_BuyCancel.Handler = new NGameProcess.NField.NHandler.NControl.NStore.NPopup.NBuyItemInfo.Cancel(productListFlyweight, (int)cost);
         }
 
         /// <summary>
@@ -62,6 +63,7 @@ namespace NGameObject.NControl
         {
             Show(productListFlyweight.ItemCode, cost, false);
             Btn_Buy.Handler = new NGameProcess.NField.NHandler.NControl.NStore.NPopup.NBuyItemInfo.Buy(productListFlyweight.Index.Value, productListFlyweight.ItemCode.Index);
+            Btn_BuyCancel.Handler = new NGameProcess.NField.NHandler.NControl.NStore.NPopup.NBuyItemInfo.Cancel(productListFlyweight, cost);
         }
 
         public void Close()
