@@ -1,7 +1,7 @@
 // Stands in for the game server's in-app purchases (Logic.NProtocol.NState.NRun.NPurchase, and
 // NOperate's reads of the purchase list and the event packages): lists the products that the app
 // store sells (the server's own `Purchase` sheet: store code, event package, its sort and cristals),
-// each in an event package of its sort; approves an order for one, and takes the store's receipt
+// each in an event package of its sort (its description the row's, else its title); approves an order for one, and takes the store's receipt
 // (CN_ReceiptOpen/CN_ReceiptData) and its report (QA_Purchase): a receipt whose purchase names the
 // order and its product gives the product's cristals to the account, once. What a store charges and
 // whether it was paid is the store's (the billing plug-in's) answer, not the server's.
@@ -26,6 +26,7 @@ namespace GameServer.Parts
             public int Sort;
             public long Cristal;
             public string Title;
+            public string Description;
         }
 
         /// <summary>
@@ -52,6 +53,8 @@ namespace GameServer.Parts
                     Sort = (int)Enum.Parse(typeof(Logic.NTable.NDynamic.EventPackage.ESort), row["Sort"]),
                     Cristal = long.Parse(row["Cristal"]),
                     Title = row["Title"],
+                    // The package's own text (a layout a popup reads); a row without one gives its title.
+                    Description = row.TryGetValue("Description", out string description) && "" != description ? description : row["Title"],
                 });
             }
             return list;
@@ -123,7 +126,7 @@ namespace GameServer.Parts
                 writer.Write((int)product.Index);
                 writer.Write(DateTime.MinValue);
                 writer.Write(DateTime.MaxValue);
-                writer.Write(product.Title);
+                writer.Write(product.Description);
             }
             session.Send(writer);
             return string.Format("{0} event package(s), version {1} (client had \"{2}\")", ProductList.Count, EventPackageVersion, version);

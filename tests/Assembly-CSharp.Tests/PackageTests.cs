@@ -1,0 +1,56 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PackageTests
+    {
+        // The menu bar's package entry opens the package window; its monthly entry shows the
+        // server's monthly package there at the store's price, whose buy the store cancels (nothing
+        // bought, the client's message); paid (the test's own call), the row's cristals are given.
+        [Fact]
+        public void TheMonthlyPackageIsBoughtOnlyWhenPaid()
+        {
+            Isolated.Run(typeof(PackageTests), nameof(BuyMonthlyPackage));
+        }
+
+        private static void BuyMonthlyPackage()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var statics = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Tap("PackageMenu/Button");
+                Play.Until(() => null != statics.CombinedPackagePopup && null != statics.CombinedPackagePopup.Control, "the package window");
+
+                Play.Tap("MonthlyPopupMenu/Button");
+                Play.Until(() => null != statics.MonthlyPackagePopup && null != statics.MonthlyPackagePopup.Control, "the monthly package popup");
+                Assert.Equal("KRW10,890", statics.MonthlyPackagePopup.Control.LayoutArray[0].Products[0].Price.Label.text);
+
+                Play.Tap("Product1/BuyButton");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
+                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                Assert.True(Play.ServerSaid("QA_Approval: Hero1 orders package_monthly (1000 cristals), order 1"));
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+
+                AndroidInAppPurchaseManager.Paid = true;
+                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
+                Play.Tap("Product1/BuyButton");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => 1300 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_monthly (10890 KRW): 1000 cristals, cristals 1300"));
+            }
+            finally
+            {
+                AndroidInAppPurchaseManager.Paid = false;
+                Play.Stop();
+            }
+        }
+    }
+}
