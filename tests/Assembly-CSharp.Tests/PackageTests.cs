@@ -52,5 +52,34 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The menu bar's level reward entry opens the package window and reads the level rewards:
+        // the answer shows the level 1 reward due, and its button takes it.
+        [Fact]
+        public void TheMenuBarsLevelRewardEntryShowsTheRewardDue()
+        {
+            Isolated.Run(typeof(PackageTests), nameof(ShowLevelRewards));
+        }
+
+        private static void ShowLevelRewards()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("LevelRewardPopupMenu/Button");
+                Play.Until(() => null != field.LevelRewardPopup && null != field.LevelRewardPopup.Control, "the level reward popup");
+                Assert.True(Play.ServerSaid("QA_ReadLevelReward: 0 level rewards taken"));
+                Assert.Equal("1", field.LevelRewardPopup.Control.TextLevelGoal.Label.text);
+
+                Play.Tap("BtnLevelReward");
+                Play.Until(() => 10 == Logic.Static.Entity.User.Bag.GoldLeaf, "the level 1 reward taken");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -54,11 +54,12 @@ namespace NGameProcess.NField.NFunction
         public static void Open()
         {
             var packagePopup = NGameObject.NObject.NStatic.Static.Instance.CombinedPackagePopup;
-            if (null == packagePopup || null == packagePopup.SelectedTab)
+            if (null == packagePopup)
                 return;
 
             Field field = NGameObject.NObject.Static.Instance.Field;
-            switch (packagePopup.SelectedTab.Flyweight.Type.Text)
+            // The menu bar's level reward entry opens the window on no tab: its popup is the normal group's.
+            switch (null == packagePopup.SelectedTab ? "LevelReward" : packagePopup.SelectedTab.Flyweight.Type.Text)
             {
                 case "LevelReward":
                     if (null == field.LevelRewardPopup)
