@@ -81,5 +81,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The menu bar's growth package entry opens the growth package popup on the server's
+        // GrowupPackage row at the store's price; its buy is cancelled by the store, and paid (the
+        // test's own call) gives the row's cristals.
+        [Fact]
+        public void TheGrowthPackageIsBoughtOnlyWhenPaid()
+        {
+            Isolated.Run(typeof(PackageTests), nameof(BuyGrowthPackage));
+        }
+
+        private static void BuyGrowthPackage()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var statics = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Tap("GrowupPopupMenu/Button");
+                Play.Until(() => null != statics.GrowupPackagePopup && null != statics.GrowupPackagePopup.Control, "the growth package popup");
+                Assert.Equal("KRW5,390", statics.GrowupPackagePopup.Control.PriceText[0].Label.text);
+
+                Play.Tap("growuppackagepopup(Clone)/Buy1");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
+                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+
+                AndroidInAppPurchaseManager.Paid = true;
+                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
+                Play.Tap("growuppackagepopup(Clone)/Buy1");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => 800 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_growup (5390 KRW): 500 cristals, cristals 800"));
+            }
+            finally
+            {
+                AndroidInAppPurchaseManager.Paid = false;
+                Play.Stop();
+            }
+        }
     }
 }
