@@ -124,5 +124,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The menu bar's normal package entry lists the server's NormalPackage rows at the store's
+        // price; a row's purchase is cancelled by the store, and paid gives the row's cristals.
+        [Fact]
+        public void ANormalPackageIsBoughtOnlyWhenPaid()
+        {
+            Isolated.Run(typeof(PackageTests), nameof(BuyNormalPackage));
+        }
+
+        private static void BuyNormalPackage()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var statics = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Tap("NormalPopupMenu/Button");
+                Play.Until(() => null != field.NormalPackagePopup && null != field.NormalPackagePopup.Control, "the normal package popup");
+                Assert.Equal("package_normal", field.NormalPackagePopup.PurchaseTree[0].purchase.Code);
+                Assert.Single(field.NormalPackagePopup.PurchaseTree);
+
+                Play.Tap("item index:0");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
+                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
+
+                AndroidInAppPurchaseManager.Paid = true;
+                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
+                Play.Tap("item index:0");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => 500 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_normal (2420 KRW): 200 cristals, cristals 500"));
+            }
+            finally
+            {
+                AndroidInAppPurchaseManager.Paid = false;
+                Play.Stop();
+            }
+        }
     }
 }
