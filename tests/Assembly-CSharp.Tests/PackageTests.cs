@@ -54,7 +54,8 @@ namespace AssemblyCSharp.Tests
         }
 
         // The menu bar's level reward entry opens the package window and reads the level rewards:
-        // the answer shows the level 1 reward due, and its button takes it.
+        // the answer shows the level 1 reward due, and its button takes it; the level reward
+        // package's buy is cancelled by the store, and paid gives the row's cristals.
         [Fact]
         public void TheMenuBarsLevelRewardEntryShowsTheRewardDue()
         {
@@ -75,9 +76,25 @@ namespace AssemblyCSharp.Tests
 
                 Play.Tap("BtnLevelReward");
                 Play.Until(() => 10 == Logic.Static.Entity.User.Bag.GoldLeaf, "the level 1 reward taken");
+
+                // Its package's buy goes to the store, which cancels it; paid, the row's cristals are given.
+                var statics = NGameObject.NObject.NStatic.Static.Instance;
+                Play.Tap("BtnBuy");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
+                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                Assert.True(Play.ServerSaid("QA_Approval: Hero1 orders package_levelreward (500 cristals), order 1"));
+                AndroidInAppPurchaseManager.Paid = true;
+                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
+                Play.Tap("BtnBuy");
+                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
+                Play.Tap("ConfirmButton");
+                Play.Until(() => 800 == Logic.Static.Entity.Account.Cash, "the package's cristals");
             }
             finally
             {
+                AndroidInAppPurchaseManager.Paid = false;
                 Play.Stop();
             }
         }

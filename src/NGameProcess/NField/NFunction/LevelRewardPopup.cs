@@ -107,6 +107,8 @@ namespace NGameProcess.NField.NFunction
                 var products = new List<Logic.NTable.NDynamic.EventPackage.Product>();
                 Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Swift.Infra.Clock.Static.ServerTime.LocalTime(), Logic.NTable.NDynamic.EventPackage.ESort.LevelRewardPackage, products);
                 popup.Product = products.FirstOrDefault();
+                popup.Purchase = null == popup.Product ? null : Logic.NTable.NDynamic.Static.Instance.PurchaseContainer.Search(popup.Product.Package);
+                popup.LocalProduct = null == popup.Purchase ? null : NGameObject.NPurchase.Static.Instance.Market.GetLocalProduct(popup.Purchase.Code);
             }
             control.BtnDetail.Handler = new NHandler.NControl.NLevelRewardPopup.Detail();
 
