@@ -54,11 +54,12 @@ namespace NGameProcess.NField.NFunction
         public static void Open()
         {
             var packagePopup = NGameObject.NObject.NStatic.Static.Instance.CombinedPackagePopup;
-            if (null == packagePopup || null == packagePopup.SelectedTab)
+            if (null == packagePopup)
                 return;
 
             Field field = NGameObject.NObject.Static.Instance.Field;
-            switch (packagePopup.SelectedTab.Flyweight.Type.Text)
+            // The menu bar's level reward entry opens the window on no tab: its popup is the normal group's.
+            switch (null == packagePopup.SelectedTab ? "LevelReward" : packagePopup.SelectedTab.Flyweight.Type.Text)
             {
                 case "LevelReward":
                     if (null == field.LevelRewardPopup)
@@ -106,6 +107,8 @@ namespace NGameProcess.NField.NFunction
                 var products = new List<Logic.NTable.NDynamic.EventPackage.Product>();
                 Logic.NTable.NDynamic.Static.Instance.EventPackageContainer.SelectProduct(Swift.Infra.Clock.Static.ServerTime.LocalTime(), Logic.NTable.NDynamic.EventPackage.ESort.LevelRewardPackage, products);
                 popup.Product = products.FirstOrDefault();
+                popup.Purchase = null == popup.Product ? null : Logic.NTable.NDynamic.Static.Instance.PurchaseContainer.Search(popup.Product.Package);
+                popup.LocalProduct = null == popup.Purchase ? null : NGameObject.NPurchase.Static.Instance.Market.GetLocalProduct(popup.Purchase.Code);
             }
             control.BtnDetail.Handler = new NHandler.NControl.NLevelRewardPopup.Detail();
 
