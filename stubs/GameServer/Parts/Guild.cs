@@ -163,6 +163,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_LearnBuff, QA_LearnBuff);
             server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
+            server.Game(Code.QA_ReWriteNotice, QA_ReWriteNotice);
+            server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session));
         }
@@ -988,6 +990,57 @@ namespace GameServer.Parts
             writer.Write(notice.Text);
             sendMembers(group, writer);
             return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The writer of a notice writes it again: the new text (SN_ReWriteNotice) to the connected members.
+        /// </summary>
+        private string QA_ReWriteNotice(Session session, Reader reader)
+        {
+            long noticeNo;
+            string text;
+            ulong charNo;
+            reader.Read(out noticeNo);
+            reader.Read(out text);
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo) : null;
+            if (null == notice || notice.Writer != session.Character)
+            {
+                return session.Refuse(Code.QA_ReWriteNotice, World.ErrorUnknown, "no notice " + noticeNo + " of its own");
+            }
+            notice.Text = text;
+            Writer writer = new Writer(Code.SN_ReWriteNotice);
+            writer.Write((ulong)notice.Writer.No);
+            writer.Write(notice.No);
+            writer.Write(notice.Time);
+            writer.Write(notice.Text);
+            sendMembers(group, writer);
+            return string.Format("{0} rewrites notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The writer, the leader or a sub leader deletes a notice: its number (SN_DeleteNotice) to the
+        /// connected members.
+        /// </summary>
+        private string QA_DeleteNotice(Session session, Reader reader)
+        {
+            long noticeNo;
+            ulong charNo;
+            reader.Read(out noticeNo);
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo) : null;
+            Member member = (null != group) ? group.Members.Find(one => one.Character == session.Character) : null;
+            if (null == notice || (notice.Writer != session.Character && GradeLeader != member.Grade && GradeSubLeader != member.Grade))
+            {
+                return session.Refuse(Code.QA_DeleteNotice, World.ErrorUnknown, "no notice " + noticeNo + " to delete");
+            }
+            group.Notices.Remove(notice);
+            Writer writer = new Writer(Code.SN_DeleteNotice);
+            writer.Write(notice.No);
+            sendMembers(group, writer);
+            return string.Format("{0} deletes notice {1} of {2}, {3} left", session.Character.Name, notice.No, group.Name, group.Notices.Count);
         }
 
         /// <summary>

@@ -409,6 +409,10 @@ namespace NGameProcess.NField.NFunction
                 if (null == item)
                     continue;
                 item.Notice = notice;
+                item.ReWriteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ReWriteNotice();
+                item.ReWriteButton.SetReturnKey(item);
+                item.DeleteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.DeleteNotice();
+                item.DeleteButton.SetReturnKey(item);
                 SetNoticeItem(item, notice);
             }
             info.NoticeList.Sort();

@@ -1,0 +1,67 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    // The social screens' buttons that take the first commit's handlers joined to them.
+    public class SocialHandlersTests
+    {
+        private static string LastMessage(NGameObject.NObject.Field field)
+        {
+            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        // A notice row's rewrite button opens the write popup for that notice, which refuses a text
+        // over the condition's length as typed and sends the rewrite on its ok; the row's delete
+        // button asks, and its ok deletes the notice from the board.
+        [Fact]
+        public void NoticeRowsRewriteAndDelete()
+        {
+            Isolated.Run(typeof(SocialHandlersTests), nameof(RewriteAndDelete));
+        }
+
+        private static void RewriteAndDelete()
+        {
+            Play.Start(true, "--contents GuildReform,GuildSearchReform");
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild();
+                Play.Tap("InfoGroup/Tab/ReformNoticeBoard");
+                Play.Until(() => Play.ServerSaid("QA_ReadNotice: Hero1 reads 0 notice(s) of Dragons"), "the notices read");
+                foreach (string text in new[] { "Welcome to the Dragons guild", "Banquet tonight" })
+                {
+                    Play.Tap("Notice_WriteButton");
+                    Play.Until(() => null != field.NoticeWritePopup && null != field.NoticeWritePopup.Control, "the write popup");
+                    Play.Type(text);
+                    Play.Tap("noticewritepopup(Clone)/OkButton");
+                    Play.Until(() => null == field.NoticeWritePopup, "the write popup closed");
+                }
+                var list = field.GuildMenu.Control.InfoGroup.NoticeList;
+                Play.Until(() => 2 == list.ListItem.Count, "both notices listed");
+
+                var older = list.ListItem[1].Item as NGameObject.NControl.NGuildMenu.NoticeListItem;
+                UnityEngine.Input.Tap(older.ReWriteButton.gameObject);
+                Play.Wait(2);
+                Play.Until(() => null != field.NoticeWritePopup && null != field.NoticeWritePopup.Control, "the rewrite popup");
+                Play.Type(new string('x', 101));
+                Play.Until(() => LastMessage(field) == "The text is too long.", "the refusal");
+                Assert.Equal(string.Empty, field.NoticeWritePopup.Control.TextData);
+                Play.Tap("noticewritepopup(Clone)/InputButton");
+                Play.Type("Welcome all");
+                Play.Tap("noticewritepopup(Clone)/OkButton");
+                Play.Until(() => Play.ServerSaid("QA_ReWriteNotice: Hero1 rewrites notice 1 of Dragons: \"Welcome all\""), "the rewrite");
+                Play.Until(() => older.ContentText.Label.text == "Welcome all", "the rewritten notice shown");
+
+                Play.Tap("Item(Clone)/DeleteButton");
+                Play.Tap("deletenoticepopup(Clone)/OkButton");
+                Play.Until(() => 1 == list.ListItem.Count, "the deleted notice gone");
+                Assert.True(Play.ServerSaid("QA_DeleteNotice: Hero1 deletes notice 2 of Dragons, 1 left"));
+                var left = list.ListItem[0].Item as NGameObject.NControl.NGuildMenu.NoticeListItem;
+                Assert.Equal("Welcome all", left.ContentText.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
