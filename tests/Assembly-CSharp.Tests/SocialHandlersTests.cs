@@ -63,5 +63,54 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // With two guilds listed, asking one to join shows its row's joining button and the other's
+        // impossible one; the joining button takes the request back (the game's message), and both
+        // rows offer the join again.
+        [Fact]
+        public void TheJoiningButtonTakesTheRequestBack()
+        {
+            Isolated.Run(typeof(SocialHandlersTests), nameof(TakeRequestBack));
+        }
+
+        private static void TakeRequestBack()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                foreach (string[] leader in new[] { new[] { "Hero2", "Dragons" }, new[] { "Hero3", "Tigers" } })
+                {
+                    var create = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
+                    create.Write(leader[1]);
+                    var second = PartyTests.Second.Enter(leader[0]);
+                    second.Send(create);
+                    second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+                }
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && 2 == field.GuildMenu.Control.SearchGroup.SearchList.ListItem.Count, "both guilds recommended");
+                var list = field.GuildMenu.Control.SearchGroup.SearchList;
+                var rows = new[] { list.ListItem[0].Item as NGameObject.NControl.NGuildMenu.SearchListItem, list.ListItem[1].Item as NGameObject.NControl.NGuildMenu.SearchListItem };
+                UnityEngine.Input.Tap(rows[0].JoinButton.gameObject);
+                Play.Wait(2);
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the join popup");
+                Play.Tap("guildsearchpopup(Clone)/JoinGroup/FirstJoinOkButton");
+                Play.Until(() => 0 != Logic.Static.Entity.User.Property.Guilder.JoiningGuildNo, "the request to join");
+                Assert.True(rows[1].ImpossibleButton.gameObject.activeSelf);
+
+                Play.Tap("Item(Clone)/JoiningButton");
+                Play.Until(() => 0 == Logic.Static.Entity.User.Property.Guilder.JoiningGuildNo, "the request taken back");
+                Assert.True(Play.ServerSaid("QA_UnrequestJoin: Hero1 takes back its request to join " + rows[0].NameText.Label.text));
+                Play.Until(() => LastMessage(field) == "You took back your request to join the guild.", "the game's message");
+                Assert.True(rows[0].JoinButton.gameObject.activeSelf && rows[1].JoinButton.gameObject.activeSelf);
+                Assert.False(rows[0].JoiningButton.gameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
     }
 }

@@ -165,6 +165,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
             server.Game(Code.QA_ReWriteNotice, QA_ReWriteNotice);
             server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
+            server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session));
         }
@@ -562,6 +563,28 @@ namespace GameServer.Parts
             writeView(writer, asking);
             session.Send(writer);
             return string.Format("{0} reads the request of {1}", session.Character.Name, asking.Name);
+        }
+
+        /// <summary>
+        /// A player takes back its request to join: the answer; the leader, if connected, the join list
+        /// without it.
+        /// </summary>
+        private string QA_UnrequestJoin(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            Group group = groups.Find(g => g.No == guildNo);
+            if (null == session.Character || null == group || false == group.Requests.Remove(session.Character))
+            {
+                return session.Refuse(Code.QA_UnrequestJoin, World.ErrorUnknown, "no request to guild " + guildNo);
+            }
+            session.Send(Session.Ack(Code.QA_UnrequestJoin));
+            Session leader = sessionOf(group.Members[0].Character);
+            if (null != leader)
+            {
+                sendJoinList(leader, group);
+            }
+            return string.Format("{0} takes back its request to join {1}", session.Character.Name, group.Name);
         }
 
         /// <summary>

@@ -522,6 +522,7 @@ namespace NGameProcess.NField.NFunction
                 item.SearchInfo = info;
                 item.JoinButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup.Join();
                 item.JoinButton.SetReturnKey(item);
+                item.JoiningButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup.Unjoin();
                 item.NameText.SetText(info.guildName, false);
                 item.LevelText.SetText((null != info.guildLevel) ? info.guildLevel.Index.Value.ToString() : string.Empty, false);
                 item.CountText.SetText(string.Format("{0}/{1}", info.guildGuilderCount, info.guildMaxGuilderCount), false);
