@@ -112,5 +112,78 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        private static NGameObject.NControl.NGuildMenu.GuilderListItem Row(NGameObject.NObject.Field field, string name)
+        {
+            foreach (var listItem in field.GuildMenu.Control.InfoGroup.GuilderList.ListItem)
+            {
+                var row = listItem.Item as NGameObject.NControl.NGuildMenu.GuilderListItem;
+                if (null != row && row.NameText.Label.text == name)
+                    return row;
+            }
+            return null;
+        }
+
+        // The leader's join tab lists three requests; a row's delete button turns that one down
+        // (the game's message), the others stay. Once the leader has handed the guild over, the
+        // delete button only says that the master may do that, and sends nothing.
+        [Fact]
+        public void TheLeaderTurnsARequestDown()
+        {
+            Isolated.Run(typeof(SocialHandlersTests), nameof(TurnDown));
+        }
+
+        private static void TurnDown()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                var askers = new System.Collections.Generic.List<PartyTests.Second>();
+                foreach (string name in new[] { "Hero2", "Hero3", "Hero4" })
+                {
+                    var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                    request.Write(1UL);
+                    var asker = PartyTests.Second.Enter(name);
+                    asker.Send(request);
+                    askers.Add(asker);
+                }
+                Play.Until(() => 3 == guild.JoinTree.Count, "the requests listed");
+                Play.Tap("InfoGroup/Tab/Join");
+                Play.Until(() => null != Row(field, "Hero2") && null != Row(field, "Hero3") && null != Row(field, "Hero4"), "the requests shown");
+
+                UnityEngine.Input.Tap(Row(field, "Hero2").DeleteButton.gameObject);
+                Play.Until(() => 2 == guild.JoinTree.Count && null == Row(field, "Hero2"), "Hero2 turned down");
+                Assert.True(Play.ServerSaid("QA_DeleteJoin: Hero1 turns Hero2 down for Dragons, 2 request(s) left"));
+                Play.Until(() => LastMessage(field) == "You turned down the request of Hero2.", "the game's message");
+                askers[0].Expect(Logic.NProtocol.NCode.Game.Guild.SN_ClearGuildJoining);
+
+                UnityEngine.Input.Tap(Row(field, "Hero3").AcceptButton.gameObject);
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero3 taken in");
+                Play.Tap("InfoGroup/Tab/Overall");
+                Play.Until(() => null != Row(field, "Hero3"), "Hero3 listed");
+                UnityEngine.Input.Tap(Row(field, "Hero3").ChangeLeaderButton.gameObject);
+                Play.Wait(30);
+                Play.Tap("ChangeLeaderGroup/OkButton");
+                Play.Until(() => false == NGameProcess.NField.NFunction.Guild.IsGuildLeader(Logic.Static.Entity.User), "the guild handed over");
+                Play.Tap("InfoGroup/Tab/Join");
+                Play.Until(() => null != Row(field, "Hero4"), "Hero4's request shown");
+                UnityEngine.Input.Tap(Row(field, "Hero4").DeleteButton.gameObject);
+                Play.Until(() => LastMessage(field) == "Only the guild's master may do that.", "the refusal");
+                Assert.Equal(1, Play.ServerLines.FindAll(line => line.Contains("QA_DeleteJoin: ")).Count);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

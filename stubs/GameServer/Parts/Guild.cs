@@ -166,6 +166,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReWriteNotice, QA_ReWriteNotice);
             server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
             server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
+            server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session));
         }
@@ -585,6 +586,39 @@ namespace GameServer.Parts
                 sendJoinList(leader, group);
             }
             return string.Format("{0} takes back its request to join {1}", session.Character.Name, group.Name);
+        }
+
+        /// <summary>
+        /// The leader turns one asking down: the answer; the one turned down, if connected, no request
+        /// any more (SN_ClearGuildJoining).
+        /// </summary>
+        private string QA_DeleteJoin(Session session, Reader reader)
+        {
+            ulong charNo;
+            string name;
+            reader.Read(out charNo);
+            reader.Read(out name);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_DeleteJoin, World.ErrorUnknown, "not a guild's leader");
+            }
+            Character joiner = characterOf(group, charNo, true);
+            if (null == joiner)
+            {
+                return session.Refuse(Code.QA_DeleteJoin, World.ErrorUnknown, "no request of " + charNo);
+            }
+            group.Requests.Remove(joiner);
+            Writer writer = Session.Ack(Code.QA_DeleteJoin);
+            writer.Write(charNo);
+            writer.Write(joiner.Name);
+            session.Send(writer);
+            Session joinerSession = sessionOf(joiner);
+            if (null != joinerSession)
+            {
+                joinerSession.Send(new Writer(Code.SN_ClearGuildJoining));
+            }
+            return string.Format("{0} turns {1} down for {2}, {3} request(s) left", session.Character.Name, joiner.Name, group.Name, group.Requests.Count);
         }
 
         /// <summary>

@@ -333,6 +333,8 @@ namespace NGameProcess.NField.NFunction
                 item.Joiner = joiner;
                 item.AcceptButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.AcceptJoin();
                 item.AcceptButton.SetReturnKey(item);
+                item.DeleteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.DeleteJoin();
+                item.DeleteButton.SetReturnKey(item);
                 item.GuilderSet.SetActive(false);
                 item.JoinerSet.SetActive(true);
                 SetJoinerItem(item, joiner);
