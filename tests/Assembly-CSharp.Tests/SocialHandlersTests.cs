@@ -117,7 +117,8 @@ namespace AssemblyCSharp.Tests
             foreach (var listItem in field.GuildMenu.Control.InfoGroup.GuilderList.ListItem)
             {
                 var row = listItem.Item as NGameObject.NControl.NGuildMenu.GuilderListItem;
-                if (null != row && row.NameText.Label.text == name)
+                var view = (null == row) ? null : (null != row.Guilder) ? row.Guilder.viewData : (null != row.Joiner) ? row.Joiner.viewData : null;
+                if (null != view && view.charName == name)
                     return row;
             }
             return null;
@@ -179,6 +180,52 @@ namespace AssemblyCSharp.Tests
                 UnityEngine.Input.Tap(Row(field, "Hero4").DeleteButton.gameObject);
                 Play.Until(() => LastMessage(field) == "Only the guild's master may do that.", "the refusal");
                 Assert.Equal(1, Play.ServerLines.FindAll(line => line.Contains("QA_DeleteJoin: ")).Count);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A member row's whisper button (the reform's layout) closes the guild window and opens the
+        // chat's whisper to that member: an empty input sends nothing, a typed one whispers to it.
+        [Fact]
+        public void AMemberRowWhispers()
+        {
+            Isolated.Run(typeof(SocialHandlersTests), nameof(WhisperToMember));
+        }
+
+        private static void WhisperToMember()
+        {
+            Play.Start(true, "--contents GuildReform,GuildSearchReform");
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild();
+                var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                var second = PartyTests.Second.Enter("Hero2");
+                second.Send(request);
+                Play.Until(() => 1 == Logic.Static.Entity.User.Property.Guilder.Guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/ReformJoin");
+                Play.Until(() => null != Row(field, "Hero2"), "Hero2's request shown");
+                UnityEngine.Input.Tap(Row(field, "Hero2").AcceptButton.gameObject);
+                Play.Until(() => 2 == Logic.Static.Entity.User.Property.Guilder.Guild.GuilderTree.Count, "Hero2 taken in");
+                Play.Tap("InfoGroup/Tab/ReformOverAll");
+                Play.Until(() => null != Row(field, "Hero2"), "Hero2 listed");
+                ulong charNo = Row(field, "Hero2").Guilder.charNo;
+
+                UnityEngine.Input.Tap(Row(field, "Hero2").ReformWhisperButton.gameObject);
+                var chat = field.Chat.Control;
+                Play.Until(() => NGameObject.NControl.NChat.Type.Whisper == chat.TapType && (null == field.GuildMenu || false == field.GuildMenu.Control.IsEnabled()), "the chat's whisper");
+                Assert.Equal(charNo, chat.recvCharNo);
+                Play.Tap("BtnInputBox");
+                Play.Type(string.Empty);
+                Play.Wait(30);
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_ChatWhisper"));
+                Play.Tap("BtnInputBox");
+                Play.Type("see you at the banquet");
+                Play.Until(() => Play.ServerSaid("QA_ChatWhisper: Hero1 whispers \"see you at the banquet\" to Hero2"), "the whisper");
+                second.Expect(Logic.NProtocol.NCode.Game.User.SN_ChatWhisperNew);
             }
             finally
             {

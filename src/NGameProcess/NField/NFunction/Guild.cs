@@ -255,6 +255,8 @@ namespace NGameProcess.NField.NFunction
                 item.ChangeLeaderButton.SetReturnKey(item);
                 item.InfoButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ShowInfo();
                 item.InfoButton.SetReturnKey(item);
+                item.ReformWhisperButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.Whisper();
+                item.ReformWhisperButton.SetReturnKey(item);
                 item.JoinerSet.SetActive(false);
                 item.GuilderSet.SetActive(true);
                 SetGuilderItem(item, guilder);
