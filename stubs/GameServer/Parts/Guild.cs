@@ -173,6 +173,10 @@ namespace GameServer.Parts
             server.Game(Code.QA_LearnBuff, QA_LearnBuff);
             server.Game(Code.QA_UseBuff, QA_UseBuff);
             server.Game(Code.QA_NotRestrictJoin, QA_NotRestrictJoin);
+            server.Game(Code.QA_ReWriteNotice, QA_ReWriteNotice);
+            server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
+            server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
+            server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -570,6 +574,61 @@ namespace GameServer.Parts
             writeView(writer, asking);
             session.Send(writer);
             return string.Format("{0} reads the request of {1}", session.Character.Name, asking.Name);
+        }
+
+        /// <summary>
+        /// A player takes back its request to join: the answer; the leader, if connected, the join list
+        /// without it.
+        /// </summary>
+        private string QA_UnrequestJoin(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            Group group = groups.Find(g => g.No == guildNo);
+            if (null == session.Character || null == group || false == group.Requests.Remove(session.Character))
+            {
+                return session.Refuse(Code.QA_UnrequestJoin, World.ErrorUnknown, "no request to guild " + guildNo);
+            }
+            session.Send(Session.Ack(Code.QA_UnrequestJoin));
+            Session leader = sessionOf(group.Members[0].Character);
+            if (null != leader)
+            {
+                sendJoinList(leader, group);
+            }
+            return string.Format("{0} takes back its request to join {1}", session.Character.Name, group.Name);
+        }
+
+        /// <summary>
+        /// The leader turns one asking down: the answer; the one turned down, if connected, no request
+        /// any more (SN_ClearGuildJoining).
+        /// </summary>
+        private string QA_DeleteJoin(Session session, Reader reader)
+        {
+            ulong charNo;
+            string name;
+            reader.Read(out charNo);
+            reader.Read(out name);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_DeleteJoin, World.ErrorUnknown, "not a guild's leader");
+            }
+            Character joiner = characterOf(group, charNo, true);
+            if (null == joiner)
+            {
+                return session.Refuse(Code.QA_DeleteJoin, World.ErrorUnknown, "no request of " + charNo);
+            }
+            group.Requests.Remove(joiner);
+            Writer writer = Session.Ack(Code.QA_DeleteJoin);
+            writer.Write(charNo);
+            writer.Write(joiner.Name);
+            session.Send(writer);
+            Session joinerSession = sessionOf(joiner);
+            if (null != joinerSession)
+            {
+                joinerSession.Send(new Writer(Code.SN_ClearGuildJoining));
+            }
+            return string.Format("{0} turns {1} down for {2}, {3} request(s) left", session.Character.Name, joiner.Name, group.Name, group.Requests.Count);
         }
 
         /// <summary>
@@ -998,6 +1057,57 @@ namespace GameServer.Parts
             writer.Write(notice.Text);
             sendMembers(group, writer);
             return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The writer of a notice writes it again: the new text (SN_ReWriteNotice) to the connected members.
+        /// </summary>
+        private string QA_ReWriteNotice(Session session, Reader reader)
+        {
+            long noticeNo;
+            string text;
+            ulong charNo;
+            reader.Read(out noticeNo);
+            reader.Read(out text);
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo) : null;
+            if (null == notice || notice.Writer != session.Character)
+            {
+                return session.Refuse(Code.QA_ReWriteNotice, World.ErrorUnknown, "no notice " + noticeNo + " of its own");
+            }
+            notice.Text = text;
+            Writer writer = new Writer(Code.SN_ReWriteNotice);
+            writer.Write((ulong)notice.Writer.No);
+            writer.Write(notice.No);
+            writer.Write(notice.Time);
+            writer.Write(notice.Text);
+            sendMembers(group, writer);
+            return string.Format("{0} rewrites notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// The writer, the leader or a sub leader deletes a notice: its number (SN_DeleteNotice) to the
+        /// connected members.
+        /// </summary>
+        private string QA_DeleteNotice(Session session, Reader reader)
+        {
+            long noticeNo;
+            ulong charNo;
+            reader.Read(out noticeNo);
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo) : null;
+            Member member = (null != group) ? group.Members.Find(one => one.Character == session.Character) : null;
+            if (null == notice || (notice.Writer != session.Character && GradeLeader != member.Grade && GradeSubLeader != member.Grade))
+            {
+                return session.Refuse(Code.QA_DeleteNotice, World.ErrorUnknown, "no notice " + noticeNo + " to delete");
+            }
+            group.Notices.Remove(notice);
+            Writer writer = new Writer(Code.SN_DeleteNotice);
+            writer.Write(notice.No);
+            sendMembers(group, writer);
+            return string.Format("{0} deletes notice {1} of {2}, {3} left", session.Character.Name, notice.No, group.Name, group.Notices.Count);
         }
 
         /// <summary>

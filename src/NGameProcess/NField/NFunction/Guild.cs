@@ -255,6 +255,8 @@ namespace NGameProcess.NField.NFunction
                 item.ChangeLeaderButton.SetReturnKey(item);
                 item.InfoButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ShowInfo();
                 item.InfoButton.SetReturnKey(item);
+                item.ReformWhisperButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.Whisper();
+                item.ReformWhisperButton.SetReturnKey(item);
                 item.JoinerSet.SetActive(false);
                 item.GuilderSet.SetActive(true);
                 SetGuilderItem(item, guilder);
@@ -333,6 +335,8 @@ namespace NGameProcess.NField.NFunction
                 item.Joiner = joiner;
                 item.AcceptButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.AcceptJoin();
                 item.AcceptButton.SetReturnKey(item);
+                item.DeleteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.DeleteJoin();
+                item.DeleteButton.SetReturnKey(item);
                 item.GuilderSet.SetActive(false);
                 item.JoinerSet.SetActive(true);
                 SetJoinerItem(item, joiner);
@@ -409,6 +413,10 @@ namespace NGameProcess.NField.NFunction
                 if (null == item)
                     continue;
                 item.Notice = notice;
+                item.ReWriteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.ReWriteNotice();
+                item.ReWriteButton.SetReturnKey(item);
+                item.DeleteButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup.DeleteNotice();
+                item.DeleteButton.SetReturnKey(item);
                 SetNoticeItem(item, notice);
             }
             info.NoticeList.Sort();
@@ -518,6 +526,7 @@ namespace NGameProcess.NField.NFunction
                 item.SearchInfo = info;
                 item.JoinButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup.Join();
                 item.JoinButton.SetReturnKey(item);
+                item.JoiningButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup.Unjoin();
                 item.NameText.SetText(info.guildName, false);
                 item.LevelText.SetText((null != info.guildLevel) ? info.guildLevel.Index.Value.ToString() : string.Empty, false);
                 item.CountText.SetText(string.Format("{0}/{1}", info.guildGuilderCount, info.guildMaxGuilderCount), false);
