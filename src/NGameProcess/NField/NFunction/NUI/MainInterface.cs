@@ -292,6 +292,8 @@ namespace NGameProcess.NField.NFunction.NUI
             container.DownButton.Handler = new NHandler.NControl.Down();
             container.JumpButton.Handler = new NHandler.NControl.Jump();
             container.AttackButton.Handler = new NHandler.NControl.Attack();
+            container.AutoHuntButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.AutoHunt();
+            container.DisableAutoHuntButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.DisableAutoHunt();
             control.FeverBuff.BtnFerveBuffInfo.Handler = new NHandler.NControl.NMainInterfaceControlSet.FeverBuff();
             control.FeverBuff.BtnFerveBuffUse.Handler = new NHandler.NControl.NFeverBuff.Use();
             control.MapButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.Map();

@@ -1,0 +1,59 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PlayerHandlersTests
+    {
+        private static string Message()
+        {
+            return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        private static int Starts()
+        {
+            return Play.ServerLines.FindAll(line => line.Contains("CN_EnableControl: Hero1 starts auto play, shown to 0")).Count;
+        }
+
+        // The control set's auto hunt button opens the auto play popup; its submit under auto play
+        // tells that it is on already and sends nothing, and once the player's own move has ended
+        // it, the submit asks the server, whose answer lights the button again.
+        [Fact]
+        public void AutoHuntButtonStartsAutoPlay()
+        {
+            Isolated.Run(typeof(PlayerHandlersTests), nameof(AutoHunt));
+        }
+
+        private static void AutoHunt()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var button = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton;
+                Play.Until(() => button.IsActive, "the join's auto play");
+                Play.Wait(30);
+                int starts = Starts();
+                Play.Tap("AutoHuntButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("SubmitButton"), "the auto play popup");
+                Play.Tap("SubmitButton");
+                Play.Until(() => Message() == "Auto hunt is on already.", "the in use message");
+                Play.Wait(30);
+                Assert.Equal(starts, Starts());
+
+                Play.Tap("CloseButton");
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the server's stop");
+                Play.Wait(10);
+                Play.Tap("AutoHuntButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("SubmitButton"), "the auto play popup");
+                Play.Tap("SubmitButton");
+                Play.Until(() => button.IsActive, "auto play started");
+                Play.Until(() => starts + 1 == Starts(), "the server's start");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
