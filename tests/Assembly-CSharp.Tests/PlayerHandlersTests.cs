@@ -55,5 +55,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+        // The main interface's duty alarm shows the day's duties that the server inserted at the
+        // join: its arrows step through them, its reward button opens the duty popup on a finished
+        // one, and its active button hides and shows the alarm.
+        [Fact]
+        public void DutyAlarmStepsThroughTheDuties()
+        {
+            Isolated.Run(typeof(PlayerHandlersTests), nameof(DutyAlarm));
+        }
+
+        private static void DutyAlarm()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                var alarm = field.MainInterface.Control.DutyAlarm;
+                Play.Until(() => alarm.ParentContainer.activeInHierarchy && "1/1" == alarm.TextStatus.Label.text, "the duty alarm");
+                Assert.Equal("Reach a Level", alarm.TextTitle.Label.text);
+                Play.Tap("DutyAlarm/BtnRight");
+                Play.Until(() => "1/10" == alarm.TextStatus.Label.text, "the second duty");
+                Assert.False(alarm.BtnReward.gameObject.activeSelf);
+                Play.Tap("DutyAlarm/BtnLeft");
+                Play.Until(() => "1/1" == alarm.TextStatus.Label.text, "the first duty again");
+                Play.Tap("DutyAlarm/BtnReward");
+                Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control, "the duty popup");
+
+                Play.Tap("DutyAlarm/BtnActive");
+                Play.Tap("DutyAlarm/BtnActive");
+                Assert.False(alarm.Container.activeSelf);
+                Play.Tap("DutyAlarm/BtnActive");
+                Assert.True(alarm.Container.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

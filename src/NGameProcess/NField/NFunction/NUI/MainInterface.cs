@@ -297,6 +297,10 @@ namespace NGameProcess.NField.NFunction.NUI
             control.FeverBuff.BtnFerveBuffInfo.Handler = new NHandler.NControl.NMainInterfaceControlSet.FeverBuff();
             control.FeverBuff.BtnFerveBuffUse.Handler = new NHandler.NControl.NFeverBuff.Use();
             control.MapButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.Map();
+            control.DutyAlarm.BtnActive.Handler = new NHandler.NControl.NMainInterface.DutyAlarmActive();
+            control.DutyAlarm.BtnReward.Handler = new NHandler.NControl.NMainInterface.DutyAlarmReward();
+            control.DutyAlarm.BtnLeft.Handler = new NHandler.NControl.NMainInterface.DutyAlarmLeft();
+            control.DutyAlarm.BtnRight.Handler = new NHandler.NControl.NMainInterface.DutyAlarmRight();
         }
 
         public static void SwapRideSet(bool isRide)
