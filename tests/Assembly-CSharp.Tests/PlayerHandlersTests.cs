@@ -93,5 +93,35 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        private static bool Shown(string text)
+        {
+            return System.Array.Exists(NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>(), item => item.IsShow && item._text.Label.text == text);
+        }
+
+        // The status set's cash and money purchase buttons only tell that the purchase is not ready.
+        [Fact]
+        public void PurchaseButtonsTellTheyAreNotReady()
+        {
+            Isolated.Run(typeof(PlayerHandlersTests), nameof(Purchase));
+        }
+
+        private static void Purchase()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("MethoPurchaseButton");
+                Play.Until(() => Shown("준비중입니다."), "the money notice");
+                Play.Until(() => !Shown("준비중입니다."), "the money notice gone");
+                Play.Tap("CashPurchaseButton");
+                Play.Until(() => Shown("준비중입니다."), "the cash notice");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

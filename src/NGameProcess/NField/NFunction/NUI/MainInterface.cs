@@ -301,6 +301,8 @@ namespace NGameProcess.NField.NFunction.NUI
             control.DutyAlarm.BtnReward.Handler = new NHandler.NControl.NMainInterface.DutyAlarmReward();
             control.DutyAlarm.BtnLeft.Handler = new NHandler.NControl.NMainInterface.DutyAlarmLeft();
             control.DutyAlarm.BtnRight.Handler = new NHandler.NControl.NMainInterface.DutyAlarmRight();
+            control.StatusContainer.CashPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseCash();
+            control.StatusContainer.MethoPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseMetho();
         }
 
         public static void SwapRideSet(bool isRide)
