@@ -123,5 +123,34 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The side panel container's toggle closes the container of the quest and party panels and
+        // opens it again.
+        [Fact]
+        public void SidePanelToggleClosesAndOpensTheContainer()
+        {
+            Isolated.Run(typeof(PlayerHandlersTests), nameof(SidePanel));
+        }
+
+        private static void SidePanel()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var side = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.SidePanelContainer;
+                Assert.True(side.Container.activeSelf);
+                Play.Tap("SidePanelContainer/ToggleButton");
+                Assert.False(side.Container.activeSelf);
+                Assert.False(side.ToggleButton.IsActive);
+                Play.Tap("SidePanelContainer/ToggleButton");
+                Assert.True(side.Container.activeSelf);
+                Assert.True(side.ToggleButton.IsActive);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

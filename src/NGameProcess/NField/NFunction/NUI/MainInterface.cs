@@ -303,6 +303,7 @@ namespace NGameProcess.NField.NFunction.NUI
             control.DutyAlarm.BtnRight.Handler = new NHandler.NControl.NMainInterface.DutyAlarmRight();
             control.StatusContainer.CashPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseCash();
             control.StatusContainer.MethoPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseMetho();
+            control.SidePanelContainer.ToggleButton.Handler = new NHandler.NControl.NMainInterface.NSidePanelContainer.Toggle();
         }
 
         public static void SwapRideSet(bool isRide)
