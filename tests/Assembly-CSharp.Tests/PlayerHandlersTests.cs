@@ -152,5 +152,28 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The main interface's game center button asks the game platform for the achievements;
+        // without a platform account it connects none and tells so.
+        [Fact]
+        public void GameCenterButtonTriesTheGamePlatform()
+        {
+            Isolated.Run(typeof(PlayerHandlersTests), nameof(GameCenter));
+        }
+
+        private static void GameCenter()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.Tap("AppleGameCenter");
+                Play.Until(() => Shown("Google Play Games could not connect."), "the connection failed message");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -304,6 +304,7 @@ namespace NGameProcess.NField.NFunction.NUI
             control.StatusContainer.CashPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseCash();
             control.StatusContainer.MethoPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseMetho();
             control.SidePanelContainer.ToggleButton.Handler = new NHandler.NControl.NMainInterface.NSidePanelContainer.Toggle();
+            control.AppleGameCenter.Handler = new NHandler.NControl.NMainInterface.AppleGameCenter();
         }
 
         public static void SwapRideSet(bool isRide)
