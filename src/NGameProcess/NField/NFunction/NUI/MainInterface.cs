@@ -292,9 +292,19 @@ namespace NGameProcess.NField.NFunction.NUI
             container.DownButton.Handler = new NHandler.NControl.Down();
             container.JumpButton.Handler = new NHandler.NControl.Jump();
             container.AttackButton.Handler = new NHandler.NControl.Attack();
+            container.AutoHuntButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.AutoHunt();
+            container.DisableAutoHuntButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.DisableAutoHunt();
             control.FeverBuff.BtnFerveBuffInfo.Handler = new NHandler.NControl.NMainInterfaceControlSet.FeverBuff();
             control.FeverBuff.BtnFerveBuffUse.Handler = new NHandler.NControl.NFeverBuff.Use();
             control.MapButton.Handler = new NHandler.NControl.NMainInterfaceControlSet.Map();
+            control.DutyAlarm.BtnActive.Handler = new NHandler.NControl.NMainInterface.DutyAlarmActive();
+            control.DutyAlarm.BtnReward.Handler = new NHandler.NControl.NMainInterface.DutyAlarmReward();
+            control.DutyAlarm.BtnLeft.Handler = new NHandler.NControl.NMainInterface.DutyAlarmLeft();
+            control.DutyAlarm.BtnRight.Handler = new NHandler.NControl.NMainInterface.DutyAlarmRight();
+            control.StatusContainer.CashPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseCash();
+            control.StatusContainer.MethoPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseMetho();
+            control.SidePanelContainer.ToggleButton.Handler = new NHandler.NControl.NMainInterface.NSidePanelContainer.Toggle();
+            control.AppleGameCenter.Handler = new NHandler.NControl.NMainInterface.AppleGameCenter();
         }
 
         public static void SwapRideSet(bool isRide)
