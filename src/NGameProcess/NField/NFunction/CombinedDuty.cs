@@ -275,6 +275,8 @@ namespace NGameProcess.NField.NFunction
             row.BtnReward.SetState(finish);
             row.BtnReward.Handler = new NHandler.NControl.NCombinedDuty.Reward();
             row.BtnReward.SetReturnKey(row);
+            row.BtnNavigation.Handler = new NHandler.NControl.NCombinedDuty.Navigation();
+            row.BtnNavigation.SetReturnKey(row);
 
             ClientLogic.Table.NFlyweight.NLanguage.Language.Static language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
             row.sortIcon.SetSprite(flyweight.Passive.IconName.Value);
