@@ -43,15 +43,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(300, Logic.Static.Entity.Account.Cash);
 
                 Play.Key(KeyCode.Escape);
-                Play.Tap("OptionMenu/Button");
-                Play.Until(() => null != field.NewOption && null != field.NewOption.Control, "the option window");
-                Play.Tap("BtnOldOption");
-                Play.Until(() => null != field.Option && null != field.Option.Control, "the old option window");
-                Play.Tap("selectChannelButton");
-                Play.Until(() => null != field.SelectChannel && null != field.SelectChannel.Control, "the channel window");
-                Play.Tap("item index:1");
-                Play.Tap("MoveButton");
-                Play.Until(() => Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
+                Play.MoveChannel();
                 field = NGameObject.NObject.Static.Instance.Field;
                 Play.Until(() => null != GameObject.Find("Npc_Gacha"), "the gacha merchant");
                 Play.Tap("Npc_Gacha");

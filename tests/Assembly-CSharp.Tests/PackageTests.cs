@@ -30,20 +30,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != statics.MonthlyPackagePopup && null != statics.MonthlyPackagePopup.Control, "the monthly package popup");
                 Assert.Equal("KRW10,890", statics.MonthlyPackagePopup.Control.LayoutArray[0].Products[0].Price.Label.text);
 
-                Play.Tap("Product1/BuyButton");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
-                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                BuyCancelledThenPaid("Product1/BuyButton", 1300);
                 Assert.True(Play.ServerSaid("QA_Approval: Hero1 orders package_monthly (1000 cristals), order 1"));
-                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
-
-                AndroidInAppPurchaseManager.Paid = true;
-                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
-                Play.Tap("Product1/BuyButton");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => 1300 == Logic.Static.Entity.Account.Cash, "the package's cristals");
                 Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_monthly (10890 KRW): 1000 cristals, cristals 1300"));
             }
             finally
@@ -78,19 +66,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => 10 == Logic.Static.Entity.User.Bag.GoldLeaf, "the level 1 reward taken");
 
                 // Its package's buy goes to the store, which cancels it; paid, the row's cristals are given.
-                var statics = NGameObject.NObject.NStatic.Static.Instance;
-                Play.Tap("BtnBuy");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
-                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+                BuyCancelledThenPaid("BtnBuy", 800);
                 Assert.True(Play.ServerSaid("QA_Approval: Hero1 orders package_levelreward (500 cristals), order 1"));
-                AndroidInAppPurchaseManager.Paid = true;
-                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
-                Play.Tap("BtnBuy");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => 800 == Logic.Static.Entity.Account.Cash, "the package's cristals");
             }
             finally
             {
@@ -120,19 +97,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != statics.GrowupPackagePopup && null != statics.GrowupPackagePopup.Control, "the growth package popup");
                 Assert.Equal("KRW5,390", statics.GrowupPackagePopup.Control.PriceText[0].Label.text);
 
-                Play.Tap("growuppackagepopup(Clone)/Buy1");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
-                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
-                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
-
-                AndroidInAppPurchaseManager.Paid = true;
-                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
-                Play.Tap("growuppackagepopup(Clone)/Buy1");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => 800 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                BuyCancelledThenPaid("growuppackagepopup(Clone)/Buy1", 800);
                 Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_growup (5390 KRW): 500 cristals, cristals 800"));
             }
             finally
@@ -163,19 +128,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("package_normal", field.NormalPackagePopup.PurchaseTree[0].purchase.Code);
                 Assert.Single(field.NormalPackagePopup.PurchaseTree);
 
-                Play.Tap("item index:0");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
-                    .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
-                Assert.Equal(300, Logic.Static.Entity.Account.Cash);
-
-                AndroidInAppPurchaseManager.Paid = true;
-                Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
-                Play.Tap("item index:0");
-                Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
-                Play.Tap("ConfirmButton");
-                Play.Until(() => 500 == Logic.Static.Entity.Account.Cash, "the package's cristals");
+                BuyCancelledThenPaid("item index:0", 500);
                 Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for package_normal (2420 KRW): 200 cristals, cristals 500"));
             }
             finally
@@ -183,6 +136,28 @@ namespace AssemblyCSharp.Tests
                 AndroidInAppPurchaseManager.Paid = false;
                 Play.Stop();
             }
+        }
+
+        // A package's buy: the store cancels it (nothing bought, the client's message, the cristals
+        // as they were); paid (the test's own call), the server gives the row's cristals.
+        private static void BuyCancelledThenPaid(string buyButton, long cash)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var statics = NGameObject.NObject.NStatic.Static.Instance;
+            long before = Logic.Static.Entity.Account.Cash;
+            Play.Tap(buyButton);
+            Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the purchase popup");
+            Play.Tap("ConfirmButton");
+            Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()
+                .Any(item => item._text.Label.text == "The purchase was cancelled: nothing was bought."), "the cancelled message");
+            Assert.Equal(before, Logic.Static.Entity.Account.Cash);
+
+            AndroidInAppPurchaseManager.Paid = true;
+            Play.Until(() => null == statics.PurchasePopup, "the purchase popup closed");
+            Play.Tap(buyButton);
+            Play.Until(() => null != statics.PurchasePopup && null != statics.PurchasePopup.Control, "the second purchase popup");
+            Play.Tap("ConfirmButton");
+            Play.Until(() => cash == Logic.Static.Entity.Account.Cash, "the package's cristals");
         }
     }
 }

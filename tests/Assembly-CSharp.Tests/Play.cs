@@ -94,6 +94,22 @@ namespace AssemblyCSharp.Tests
             Wait(30);
         }
 
+        // A channel move from the old option window's channel list to channel 2, until the field
+        // there is open.
+        public static void MoveChannel()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Tap("OptionMenu/Button");
+            Until(() => null != field.NewOption && null != field.NewOption.Control, "the option window");
+            Tap("BtnOldOption");
+            Until(() => null != field.Option && null != field.Option.Control, "the old option window");
+            Tap("selectChannelButton");
+            Until(() => null != field.SelectChannel && null != field.SelectChannel.Control, "the channel window");
+            Tap("item index:1");
+            Tap("MoveButton");
+            Until(() => Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
+        }
+
         // A line typed into the open developer console's command input, which sends it.
         public static void Command(string line)
         {
