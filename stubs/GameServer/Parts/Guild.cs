@@ -1050,13 +1050,21 @@ namespace GameServer.Parts
             }
             Notice notice = new Notice { No = ++lastNoticeNo, Writer = session.Character, Time = DateTime.Now, Text = text };
             group.Notices.Add(notice);
-            Writer writer = new Writer(Code.SN_WriteNotice);
+            sendNotice(Code.SN_WriteNotice, group, notice);
+            return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
+        }
+
+        /// <summary>
+        /// A notice as written or written again (writer, number, time, text) to the connected members.
+        /// </summary>
+        private void sendNotice(uint code, Group group, Notice notice)
+        {
+            Writer writer = new Writer(code);
             writer.Write((ulong)notice.Writer.No);
             writer.Write(notice.No);
             writer.Write(notice.Time);
             writer.Write(notice.Text);
             sendMembers(group, writer);
-            return string.Format("{0} writes notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
         }
 
         /// <summary>
@@ -1077,12 +1085,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_ReWriteNotice, World.ErrorUnknown, "no notice " + noticeNo + " of its own");
             }
             notice.Text = text;
-            Writer writer = new Writer(Code.SN_ReWriteNotice);
-            writer.Write((ulong)notice.Writer.No);
-            writer.Write(notice.No);
-            writer.Write(notice.Time);
-            writer.Write(notice.Text);
-            sendMembers(group, writer);
+            sendNotice(Code.SN_ReWriteNotice, group, notice);
             return string.Format("{0} rewrites notice {1} of {2}: \"{3}\"", session.Character.Name, notice.No, group.Name, text);
         }
 
