@@ -71,7 +71,7 @@ namespace NGameObject.NControl
         [HideInInspector]
         public List<CUIButton> PageListItem;
 
-        public BlessingInfo BlessingInfo;
+        public NCharacterSelect.BlessingInfo BlessingInfo;
 
 		#endregion
 

@@ -37,6 +37,7 @@ namespace NGameProcess.NLobby.NFunction
 			control.PageLeft.Handler = new NControl.NCharacterSelect.PageLeft();
 			control.PageRight.Handler = new NControl.NCharacterSelect.PageRight();
 			control.BurningEventButton.Handler = new NControl.NCharacterSelect.BurningEventDesc();
+			control.BlessingInfo.Button.Handler = new NControl.NCharacterSelect.ShowBlessingInfo();
 
 			slotList.Clear();
 			control.SlotItem.gameObject.SetActive(false);

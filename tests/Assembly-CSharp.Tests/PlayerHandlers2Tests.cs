@@ -1,0 +1,54 @@
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PlayerHandlers2Tests
+    {
+        // The character select's blessing button opens the lobby's blessing popup once, however
+        // often it is tapped, and the popup's close button closes it.
+        [Fact]
+        public void TheCharacterSelectsBlessingButtonOpensTheBlessingPopup()
+        {
+            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(OpenBlessing));
+        }
+
+        private static void OpenBlessing()
+        {
+            try
+            {
+                Play.Start(true);
+                Play.Until(() => StartTests.TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
+                Play.Tap("LoginButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("BigSizeItem/FrameButton"), "the group list");
+                Play.Tap("BigSizeItem/FrameButton");
+                Play.Tap("ChannelList/List/ScrollView/Item(Clone)/Button");
+                Play.Tap("JoinPopup/JoinButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("RaceSelect(Clone)/CreateButton"), "the lobby's race choice");
+                Play.Tap("RaceSelect(Clone)/CreateButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("CharacterCreate2(Clone)/Human/CustomizeDialog/ConfirmButton"), "the customize dialog");
+                Play.Tap("CharacterCreate2(Clone)/Human/CustomizeDialog/ConfirmButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("CharacterCreate2(Clone)/Human/NickNameDialog/ConfirmButton"), "the nickname dialog");
+                Play.Tap("CharacterCreate2(Clone)/Human/NickNameDialog/NickNameInputButton");
+                Play.Type("Hero1");
+                Play.Tap("CharacterCreate2(Clone)/Human/NickNameDialog/ConfirmButton");
+                NGameObject.NObject.Lobby lobby = NGameObject.NObject.Static.Instance.Lobby;
+                Play.Until(() => null != lobby.CharacterSelect.Control.SelectedItem, "the new character selected");
+
+                Play.Tap("BlessingInfo/Button");
+                Play.Until(() => null != lobby.Blessing && null != lobby.Blessing.Control, "the blessing popup");
+                var popup = lobby.Blessing;
+                Play.Tap("BlessingInfo/Button");
+                Play.Wait(10);
+                Assert.Same(popup, lobby.Blessing);
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.Blessing>());
+
+                Play.Tap("blessing(Clone)/CloseButton");
+                Play.Until(() => null == lobby.Blessing, "the blessing popup closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
