@@ -50,5 +50,31 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The main interface's buff panel starts closed; its toggle opens it and closes it again.
+        [Fact]
+        public void TheBuffPanelsToggleOpensAndClosesIt()
+        {
+            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(ToggleBuffPanel));
+        }
+
+        private static void ToggleBuffPanel()
+        {
+            try
+            {
+                Play.Start(true);
+                Play.EnterField("Hero1");
+                var panel = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.BuffPanel;
+                Assert.False(panel.Panel.activeSelf);
+                Play.Tap("BuffPanel/ToggleButton");
+                Play.Until(() => panel.Panel.activeSelf, "the buff panel");
+                Play.Tap("BuffPanel/ToggleButton");
+                Play.Until(() => !panel.Panel.activeSelf, "the buff panel closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

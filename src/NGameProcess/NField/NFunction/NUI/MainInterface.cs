@@ -305,6 +305,7 @@ namespace NGameProcess.NField.NFunction.NUI
             control.StatusContainer.MethoPurchaseButton.Handler = new NHandler.NControl.NMainInterfaceStatusSet.PurchaseMetho();
             control.SidePanelContainer.ToggleButton.Handler = new NHandler.NControl.NMainInterface.NSidePanelContainer.Toggle();
             control.AppleGameCenter.Handler = new NHandler.NControl.NMainInterface.AppleGameCenter();
+            control.BuffPanel.ToggleButton.Handler = new NHandler.NControl.NMainInterface.NBuffPanel.Toggle();
         }
 
         public static void SwapRideSet(bool isRide)
