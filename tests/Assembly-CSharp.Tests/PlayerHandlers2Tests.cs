@@ -76,5 +76,40 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The road map's dummy auto move button, shown while no auto move is offered (the map opens
+        // on the player's own region), tells why.
+        [Fact]
+        public void TheRoadMapsDummyAutoMoveButtonTellsWhyItCannotMove()
+        {
+            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(TouchAutoMoveDummy));
+        }
+
+        private static string Message()
+        {
+            var items = NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>();
+            return 0 < items.Length ? items[0]._text.Label.text : null;
+        }
+
+        private static void TouchAutoMoveDummy()
+        {
+            try
+            {
+                Play.Start(true);
+                Play.EnterField("Hero1");
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.Tap("MapButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("AutoMoveButtonDummy"), "the road map's dummy auto move");
+                Play.Wait(30);
+                Play.Tap("AutoMoveButtonDummy");
+                Play.Until(() => Message() == "You are in this region now.", "the current region message");
+                Assert.Null(UnityEngine.GameObject.Find("AutoMoveButton"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

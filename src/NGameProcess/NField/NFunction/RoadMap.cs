@@ -405,6 +405,7 @@ namespace NGameProcess.NField.NFunction
             field.FieldMap.Control.WorldMapButton.Handler = new NHandler.NControl.NMapSetFieldMap.WorldMap();
             field.FieldMap.Control.RoadMapButton.Handler = new NHandler.NControl.NMapSetFieldMap.RoadMap();
             field.FieldMap.Control.AutoMoveButton.Handler = new NHandler.NControl.NMapSetFieldMap.AutoMove();
+            field.FieldMap.Control.AutoMoveButtonDummy.GetComponent<UIBase.NComponent.CUIButton>().Handler = new NHandler.NControl.NMapSetFieldMap.AutoMoveDummy();
             field.FieldMap.Control.TeleportButton.Handler = new NHandler.NControl.NMapSetFieldMap.Teleport();
             field.FieldMap.Control.LeftTab.SetHandler(new NHandler.NControl.NMapSetFieldMap.LeftTab());
             #endregion
