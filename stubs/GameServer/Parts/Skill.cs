@@ -1,8 +1,8 @@
 // Stands in for the game server's skill part (Logic.NProtocol.NState.NRun.NSkill): a character
 // learns the skills of its job's skill set (the shipped Job and SkillSet sheets) that its level
 // allows (CQ_Buy, answered by SA_Buy), and puts learned skills onto its quick slots
-// (CQ_SetQuickSlot, answered by SA_SetQuickSlot). What it learned stays with the character for
-// the server's run.
+// (CQ_SetQuickSlot, answered by SA_SetQuickSlot) or takes them off (CN_ClearQuickSlot, no answer).
+// What it learned stays with the character for the server's run.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Skill;
@@ -45,6 +45,7 @@ namespace GameServer.Parts
             }
             server.Game(Code.CQ_Buy, CQ_Buy);
             server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+            server.Game(Code.CN_ClearQuickSlot, CN_ClearQuickSlot);
         }
 
         private HashSet<ushort> learned(Character character)
@@ -116,6 +117,25 @@ namespace GameServer.Parts
             writer.Write(skillIndex);
             session.Send(writer);
             return string.Format("{0} puts skill {1} on quick slot {2}", character.Name, skillIndex, slot);
+        }
+    
+        /// <summary>
+        /// The skill on the quick slot comes off it (the client has cleared its own already, so
+        /// nothing is answered); a slot that holds no skill is left as it is.
+        /// </summary>
+        private string CN_ClearQuickSlot(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Dictionary<byte, ushort> slots;
+            ushort skillIndex;
+            if (null == character || !slotTree.TryGetValue(character.No, out slots) || !slots.TryGetValue(slot, out skillIndex))
+            {
+                return string.Format("no skill on quick slot {0} to take off", slot);
+            }
+            slots.Remove(slot);
+            return string.Format("{0} takes skill {1} off quick slot {2}, {3} left on slots", character.Name, skillIndex, slot, slots.Count);
         }
     }
 }
