@@ -52,5 +52,48 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+        // The totem skill's state is skipped with the attack button (its SkipWithButton): the
+        // server ends the state it runs and answers; the attack button pressed after the state
+        // uses the basic attack and skips nothing.
+        [Fact]
+        public void AttackButtonSkipsTheRunningSkillState()
+        {
+            Isolated.Run(typeof(SkillRepliesTests), nameof(SkipActivator));
+        }
+
+        private static void SkipActivator()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.OpenConsole();
+                Play.Tap("LevelupButton");
+                Play.Until(() => 2 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "level 2");
+                Play.Tap("selectChannelButton");
+                Play.Wait(30);
+                Play.Tap("item index:1");
+                Play.Tap("MoveButton");
+                Play.Until(() => null != Logic.Static.Entity.User.SkillDeck.SearchRoot(31400), "the totem skill learned");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.Tap("DownButton");
+                Play.Until(() => NGameProcess.NField.NFunction.NActionType.ExtraSkill == field.PC.ActionNew.ExtraType, "the totem skill's state");
+                Play.Tap("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("CN_SkipActivator: Hero1 skips the state of skill 31400"), "the state skipped");
+
+                Play.Until(() => NGameProcess.NField.NFunction.NActionType.ExtraSkill != field.PC.ActionNew.ExtraType, "the state over");
+                Play.Wait(20);
+                Play.Tap("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("CN_UseBase: Hero1 uses skill 22201"), "the basic attack");
+                Assert.Single(Play.ServerLines.FindAll(line => line.Contains("CN_SkipActivator")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -9,7 +9,9 @@
 // (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
 // without health dies, and revives where it lies (NWorld.CQ_ReviveReturn). A skill used from its
 // button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
-// totem dummy (SN_EnterShape type 5, its master the user) for the row's time length.
+// totem dummy (SN_EnterShape type 5, its master the user) for the row's time length; its state runs
+// for its Activator row's time, unless the user skips it (NSkill.CN_SkipActivator, answered by
+// SN_SkipActivator), which ends it at once.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -114,6 +116,10 @@ namespace GameServer.Parts
         // The skills whose result summons a totem: its dummy and time length (ms), by skill index.
         private readonly Dictionary<ushort, KeyValuePair<ushort, int>> totemSkillTree = new Dictionary<ushort, KeyValuePair<ushort, int>>();
         private readonly List<Totem> totems = new List<Totem>();
+        // Each skill's state time (its Activator row's, ms), and the skill each character runs
+        // with the time its state ends.
+        private readonly Dictionary<ushort, int> stateTimeTree = new Dictionary<ushort, int>();
+        private readonly Dictionary<long, KeyValuePair<ushort, DateTime>> runningTree = new Dictionary<long, KeyValuePair<ushort, DateTime>>();
 
         public void Register(Server server)
         {
@@ -151,9 +157,19 @@ namespace GameServer.Parts
                     totemResults[row["Code"]] = new KeyValuePair<ushort, int>(dummyTree[row["Hit[0].Calculate.Totem.Dummy"]], int.Parse(row["Hit[0].Calculate.Totem.TimeLength"]));
                 }
             }
+            Dictionary<string, int> activatorTree = new Dictionary<string, int>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Activator"))
+            {
+                activatorTree[row["Code"]] = int.Parse(row["TotalTimeLength"]);
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("Skill"))
             {
                 skillSet.Add(ushort.Parse(row["Index"]));
+                int stateTime;
+                if (activatorTree.TryGetValue(row["Active.State[0].Activator"], out stateTime))
+                {
+                    stateTimeTree[ushort.Parse(row["Index"])] = stateTime;
+                }
                 KeyValuePair<ushort, int> totem;
                 if (totemResults.TryGetValue(row["Active.State[0].Result"], out totem))
                 {
@@ -176,6 +192,7 @@ namespace GameServer.Parts
             }
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
             server.Game(SkillCode.CN_UseAdvance, CN_UseAdvance);
+            server.Game(SkillCode.CN_SkipActivator, CN_SkipActivator);
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
@@ -720,12 +737,38 @@ namespace GameServer.Parts
             totem.Right = right;
             totem.LeaveTime = DateTime.Now.AddMilliseconds(summon.Value);
             totems.Add(totem);
+            int time;
+            if (stateTimeTree.TryGetValue(skillIndex, out time))
+            {
+                runningTree[character.No] = new KeyValuePair<ushort, DateTime>(skillIndex, DateTime.Now.AddMilliseconds(time));
+            }
             foreach (Session other in here(session.Channel, character.World))
             {
                 other.Send(use);
                 enter(other, totem);
             }
             return string.Format("{0} uses skill {1} at {2}: totem {3} ({4}) stands for {5} ms", character.Name, skillIndex, x, totem.Dummy, totem.Handle, summon.Value);
+        }
+
+        /// <summary>
+        /// The character skips the state of the skill it runs: the state ends now; a skill that it
+        /// does not run (another, or one whose state has ended) is refused.
+        /// </summary>
+        private string CN_SkipActivator(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort skillIndex;
+            reader.Read(out tick);
+            reader.Read(out skillIndex);
+            Character character = session.Character;
+            KeyValuePair<ushort, DateTime> running;
+            if (null == character || !runningTree.TryGetValue(character.No, out running) || running.Key != skillIndex || running.Value <= DateTime.Now)
+            {
+                return session.Refuse(SkillCode.SN_SkipActivator, World.ErrorUnknown, "no running skill " + skillIndex + " to skip");
+            }
+            runningTree.Remove(character.No);
+            session.Send(Session.Ack(SkillCode.SN_SkipActivator));
+            return string.Format("{0} skips the state of skill {1}, {2} ms early", character.Name, skillIndex, (int)(running.Value - DateTime.Now).TotalMilliseconds);
         }
 
         /// <summary>
