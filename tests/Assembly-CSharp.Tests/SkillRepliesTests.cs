@@ -67,20 +67,7 @@ namespace AssemblyCSharp.Tests
             Play.Start(true);
             try
             {
-                Play.EnterField("Hero1");
-                Play.OpenConsole();
-                Play.Tap("LevelupButton");
-                Play.Until(() => 2 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "level 2");
-                Play.Tap("selectChannelButton");
-                Play.Wait(30);
-                Play.Tap("item index:1");
-                Play.Tap("MoveButton");
-                Play.Until(() => null != Logic.Static.Entity.User.SkillDeck.SearchRoot(31400), "the totem skill learned");
-                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                Play.Tap("RightButton", 2);
-                Play.Wait(20);
-                Play.Tap("DownButton");
-                Play.Until(() => NGameProcess.NField.NFunction.NActionType.ExtraSkill == field.PC.ActionNew.ExtraType, "the totem skill's state");
+                NGameObject.NObject.Field field = UseTotemSkill();
                 Play.Tap("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("CN_SkipActivator: Hero1 skips the state of skill 31400"), "the state skipped");
 
@@ -89,6 +76,58 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("CN_UseBase: Hero1 uses skill 22201"), "the basic attack");
                 Assert.Single(Play.ServerLines.FindAll(line => line.Contains("CN_SkipActivator")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A level 2 character (the old option's level up, then a channel move) learns the totem
+        // skill and uses it with the down button, until its state runs.
+        private static NGameObject.NObject.Field UseTotemSkill()
+        {
+            Play.EnterField("Hero1");
+            Play.OpenConsole();
+            Play.Tap("LevelupButton");
+            Play.Until(() => 2 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "level 2");
+            Play.Tap("selectChannelButton");
+            Play.Wait(30);
+            Play.Tap("item index:1");
+            Play.Tap("MoveButton");
+            Play.Until(() => null != Logic.Static.Entity.User.SkillDeck.SearchRoot(31400), "the totem skill learned");
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Play.Tap("RightButton", 2);
+            Play.Wait(20);
+            Play.Tap("DownButton");
+            Play.Until(() => NGameProcess.NField.NFunction.NActionType.ExtraSkill == field.PC.ActionNew.ExtraType, "the totem skill's state");
+            return field;
+        }
+
+        // The jump button pressed while the totem skill's state runs chooses its side (its
+        // ChoiceWithButton) with the direction keys held (none here) instead of jumping; after
+        // the state it jumps and chooses nothing.
+        [Fact]
+        public void JumpButtonChoosesForTheRunningSkillState()
+        {
+            Isolated.Run(typeof(SkillRepliesTests), nameof(ChoiceActivator));
+        }
+
+        private static void ChoiceActivator()
+        {
+            Play.Start(true);
+            try
+            {
+                NGameObject.NObject.Field field = UseTotemSkill();
+                Play.Tap("JumpButton");
+                Play.Until(() => Play.ServerSaid("CN_ChoiceActivator: Hero1 chooses no side for skill 31400"), "the side chosen");
+                Assert.False(field.PC.ActionNew.Stock.Jump.IsJumping);
+
+                Play.Until(() => NGameProcess.NField.NFunction.NActionType.ExtraSkill != field.PC.ActionNew.ExtraType, "the state over");
+                Play.Wait(20);
+                Play.Tap("JumpButton");
+                Play.Until(() => Play.ServerSaid("CN_JumpInLand: Hero1 jumps"), "the jump");
+                Assert.Single(Play.ServerLines.FindAll(line => line.Contains("CN_ChoiceActivator")));
             }
             finally
             {

@@ -11,7 +11,8 @@
 // button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
 // totem dummy (SN_EnterShape type 5, its master the user) for the row's time length; its state runs
 // for its Activator row's time, unless the user skips it (NSkill.CN_SkipActivator, answered by
-// SN_SkipActivator), which ends it at once.
+// SN_SkipActivator), which ends it at once, or chooses the side it goes on with (NSkill.CN_ChoiceActivator,
+// printed, no answer).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -193,6 +194,7 @@ namespace GameServer.Parts
             server.Game(SkillCode.CN_UseBase, CN_UseBase);
             server.Game(SkillCode.CN_UseAdvance, CN_UseAdvance);
             server.Game(SkillCode.CN_SkipActivator, CN_SkipActivator);
+            server.Game(SkillCode.CN_ChoiceActivator, CN_ChoiceActivator);
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
@@ -769,6 +771,29 @@ namespace GameServer.Parts
             runningTree.Remove(character.No);
             session.Send(Session.Ack(SkillCode.SN_SkipActivator));
             return string.Format("{0} skips the state of skill {1}, {2} ms early", character.Name, skillIndex, (int)(running.Value - DateTime.Now).TotalMilliseconds);
+        }
+
+        /// <summary>
+        /// The character chooses, by the direction keys it holds, the side its running skill's
+        /// state goes on with (no answer). A choice for a skill it does not run is dropped.
+        /// </summary>
+        private string CN_ChoiceActivator(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort skillIndex;
+            bool left;
+            bool right;
+            reader.Read(out tick);
+            reader.Read(out skillIndex);
+            reader.Read(out left);
+            reader.Read(out right);
+            Character character = session.Character;
+            KeyValuePair<ushort, DateTime> running;
+            if (null == character || !runningTree.TryGetValue(character.No, out running) || running.Key != skillIndex || running.Value <= DateTime.Now)
+            {
+                return "no running skill " + skillIndex + " to choose for";
+            }
+            return string.Format("{0} chooses {1} for skill {2}", character.Name, left ? "left" : right ? "right" : "no side", skillIndex);
         }
 
         /// <summary>
