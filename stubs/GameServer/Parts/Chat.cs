@@ -1,6 +1,7 @@
 // Stands in for the game server's chat (the chat codes of Logic.NProtocol.NState.NRun.NUser): a
 // character's channel chat is heard by those in its channel and world, a whisper by the character
-// whispered to, wherever it plays on this server.
+// whispered to, wherever it plays on this server; party chat by the speaker's party.
+using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
 
@@ -15,6 +16,7 @@ namespace GameServer.Parts
             this.server = server;
             server.Game(Code.QA_ChatAll, QA_ChatAll);
             server.Game(Code.QA_ChatWhisper, QA_ChatWhisper);
+            server.Game(Code.QA_ChatParty, QA_ChatParty);
         }
 
         /// <summary>
@@ -74,6 +76,33 @@ namespace GameServer.Parts
                 hearer.Send(writer);
             }
             return string.Format("{0} whispers \"{1}\" to {2}", sender.Name, message, receiver.Character.Name);
+        }
+
+        /// <summary>
+        /// The bare answer (the client takes NUser.QA_ChatParty as a simple ack), then
+        /// NUser.SN_ChatParty to the members, the speaker too: the speaker's number, handle, the
+        /// message. One in no party is refused.
+        /// </summary>
+        private string QA_ChatParty(Session session, Reader reader)
+        {
+            string message;
+            reader.Read(out message);
+            Character speaker = session.Character;
+            List<Session> members = (null != speaker) ? server.Part<Party>().Members(session) : null;
+            if (null == members)
+            {
+                return session.Refuse(Code.QA_ChatParty, World.ErrorUnknown, "in no party");
+            }
+            session.Send(Session.Ack(Code.QA_ChatParty));
+            foreach (Session member in members)
+            {
+                Writer writer = Session.Ack(Code.SN_ChatParty);
+                writer.Write((ulong)speaker.No);
+                writer.Write(speaker.Handle);
+                writer.Write(message);
+                member.Send(writer);
+            }
+            return string.Format("{0} says \"{1}\" to its party, heard by {2}", speaker.Name, message, members.Count);
         }
     }
 }

@@ -81,6 +81,15 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The members of the session's party, or null in none (the party chat asks).
+        /// </summary>
+        public List<Session> Members(Session session)
+        {
+            Group group = groupOf(session);
+            return (null != group) ? group.Members : null;
+        }
+
+        /// <summary>
         /// NWorld.SN_PartyJoinPossibleUserList: those around the asker in no party, each its
         /// number, name, job and level (Logic.NFeature.FieldUser).
         /// </summary>
