@@ -76,5 +76,94 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        private static bool Shown(string text)
+        {
+            return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == text);
+        }
+
+        // Hero1 makes a guild and finds Hero2 with the chat's user search, whose guild invitation
+        // goes to Hero2 (the guild's number and name); Hero2 refuses and Hero1 is told, then
+        // accepts the next one and is a member. Found again, Hero2 takes no invitation and the
+        // disabled button tells so.
+        [Fact]
+        public void TheLeaderInvitesIntoItsGuild()
+        {
+            Isolated.Run(typeof(ChatPartyRepliesTests), nameof(GuildInvite));
+        }
+
+        private static ulong Invited(PartyTests.Second second)
+        {
+            Reader invite = second.Expect(Code.Game.Guild.SN_Invite);
+            ulong guildNo, inviterNo;
+            string guildName, inviter;
+            int max;
+            invite.Read(out guildNo);
+            invite.Read(out guildName);
+            invite.Read(out max);
+            invite.Read(out inviterNo);
+            invite.Read(out inviter);
+            Assert.Equal("Dragons", guildName);
+            Assert.Equal("Hero1", inviter);
+            return guildNo;
+        }
+
+        private static void FindHero2()
+        {
+            Play.Tap("BtnFindUser");
+            Play.Tap("UserSearch/BtnInputBox");
+            Play.Type("Hero2");
+            Play.Tap("UserSearch/BtnConfirm");
+            Play.Until(() => Control().UserSearchSuccess.gameObject.activeSelf, "Hero2 found");
+        }
+
+        private static void GuildInvite()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+                Play.Key(UnityEngine.KeyCode.Escape);
+
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Play.Tap("ChatButton");
+                FindHero2();
+                Play.Tap("UserSearchSuccess/BtnInviteGuildEnable");
+                Play.Until(() => Shown("You invited Hero2 to the guild."), "the invitation sent");
+                Writer refuse = new Writer(Code.Game.Guild.CN_InviteRefuse);
+                refuse.Write(Invited(second));
+                second.Send(refuse);
+                Play.Until(() => Shown("Hero2 refused the guild invitation."), "the refusal shown");
+
+                Play.Tap("UserSearchSuccess/BtnInviteGuildEnable");
+                Writer accept = new Writer(Code.Game.Guild.QA_AcceptInvite);
+                accept.Write(Invited(second));
+                accept.Write(10);
+                second.Send(accept);
+                second.Expect(Code.Game.Guild.SN_Join);
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero2 a member");
+                Assert.True(Play.ServerSaid("QA_AcceptInvite: Hero2 accepts, joins Dragons, 2 member(s)"));
+
+                Play.Tap("UserSearchSuccess/BtnClose");
+                FindHero2();
+                Assert.False(Control().UserSearchSuccess.BtnInviteGuildEnable.gameObject.activeSelf);
+                Play.Tap("UserSearchSuccess/BtnInviteGuildDisable");
+                Play.Until(() => Shown("That character cannot be invited to your guild."), "the disabled invitation's message");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_RequestInvite: Hero1 invites")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

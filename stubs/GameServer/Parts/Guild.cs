@@ -12,7 +12,8 @@
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
 // after it, and carried by the field join of a member who enters the field while it runs (Field's
-// writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin).
+// writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin). The leader
+// invites a character in no guild, who accepts (joins) or refuses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,6 +125,10 @@ namespace GameServer.Parts
         /// The line of the guild buffs that the last field join carried, printed after its request.
         /// </summary>
         private string joinNote;
+        /// <summary>
+        /// The invitations: the one invited, the guild, and its inviter.
+        /// </summary>
+        private readonly List<Tuple<Character, Group, Session>> invites = new List<Tuple<Character, Group, Session>>();
 
         public Guild()
         {
@@ -177,6 +182,9 @@ namespace GameServer.Parts
             server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
             server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
             server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
+            server.Game(Code.QA_RequestInvite, QA_RequestInvite);
+            server.Game(Code.QA_AcceptInvite, QA_AcceptInvite);
+            server.Game(Code.CN_InviteRefuse, CN_InviteRefuse);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -1364,6 +1372,113 @@ namespace GameServer.Parts
                 casts.Remove(cast);
             }
             return (0 < ended.Count) ? string.Format("{0}'s guild buff {1} ends", session.Character.Name, ended[0].Item2) : null;
+        }
+
+        /// <summary>
+        /// The leader invites a character who plays and is in no guild: the answer with the name
+        /// invited (GameGuild.OnInvite), SN_Invite to it as GameGuild.OnInvite takes it (the guild's
+        /// number and name, its most members, the inviter's number and name). One who leads no
+        /// guild, a full guild, or one in a guild is refused.
+        /// </summary>
+        private string QA_RequestInvite(Session session, Reader reader)
+        {
+            ulong charNo;
+            reader.Read(out charNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group || group.Members[0].Character != session.Character)
+            {
+                return session.Refuse(Code.QA_RequestInvite, World.ErrorUnknown, "not a guild's leader");
+            }
+            Session invited = server.Sessions(EKind.Game).Find(other => null != other.Character && (ulong)other.Character.No == charNo);
+            if (null == invited || null != groupOf(invited.Character) || group.Members.Count >= maxCount(group))
+            {
+                return session.Refuse(Code.QA_RequestInvite, World.ErrorUnknown, charNo + " plays nowhere, is in a guild, or " + group.Name + " is full");
+            }
+            invites.RemoveAll(invite => invite.Item1 == invited.Character && invite.Item2 == group);
+            invites.Add(Tuple.Create(invited.Character, group, session));
+            Writer answer = Session.Ack(Code.QA_RequestInvite);
+            answer.Write(invited.Character.Name);
+            session.Send(answer);
+            Writer writer = new Writer(Code.SN_Invite);
+            writer.Write(group.No);
+            writer.Write(group.Name);
+            writer.Write(maxCount(group));
+            writer.Write((ulong)session.Character.No);
+            writer.Write(session.Character.Name);
+            invited.Send(writer);
+            return string.Format("{0} invites {1} into {2}", session.Character.Name, invited.Character.Name, group.Name);
+        }
+
+        /// <summary>
+        /// The one invited accepts: the answer; it gets its guild (SN_Join), the other connected
+        /// members it (SN_Insert). Without the invitation, in a guild, or with the guild full, it
+        /// is refused.
+        /// </summary>
+        private string QA_AcceptInvite(Session session, Reader reader)
+        {
+            ulong guildNo;
+            int seenMax;
+            reader.Read(out guildNo);
+            reader.Read(out seenMax);
+            Character character = session.Character;
+            Tuple<Character, Group, Session> invite = invites.Find(each => each.Item1 == character && each.Item2.No == guildNo);
+            if (null == character || null == invite || !groups.Contains(invite.Item2))
+            {
+                return session.Refuse(Code.QA_AcceptInvite, World.ErrorUnknown, "no invitation into guild " + guildNo);
+            }
+            Group group = invite.Item2;
+            if (null != groupOf(character) || group.Members.Count >= maxCount(group))
+            {
+                return session.Refuse(Code.QA_AcceptInvite, World.ErrorUnknown, character.Name + " is in a guild or " + group.Name + " is full");
+            }
+            invites.RemoveAll(each => each.Item1 == character);
+            foreach (Group other in groups)
+            {
+                other.Requests.Remove(character);
+            }
+            Member member = new Member { Character = character, Grade = GradeNormal, JoinTime = DateTime.Now };
+            group.Members.Add(member);
+            session.Send(Session.Ack(Code.QA_AcceptInvite));
+            session.Send(write(new Writer(Code.SN_Join), group));
+            foreach (Member other in group.Members)
+            {
+                Session otherSession = sessionOf(other.Character);
+                if (null == otherSession || other == member)
+                {
+                    continue;
+                }
+                Writer insert = new Writer(Code.SN_Insert);
+                insert.Write((ulong)character.No);
+                insert.Write(member.Grade);
+                insert.Write(member.Point);
+                insert.Write(member.JoinTime);
+                insert.Write(character.LastLoginTime);
+                insert.Write(member.JoinTime);
+                otherSession.Send(insert);
+            }
+            return string.Format("{0} accepts, joins {1}, {2} member(s)", character.Name, group.Name, group.Members.Count);
+        }
+
+        /// <summary>
+        /// The one invited refuses: its inviter, if it plays, reads SN_InviteRefuse with its name.
+        /// </summary>
+        private string CN_InviteRefuse(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            Tuple<Character, Group, Session> invite = invites.Find(each => each.Item1 == session.Character && each.Item2.No == guildNo);
+            if (null == invite)
+            {
+                return "no invitation into guild " + guildNo;
+            }
+            invites.Remove(invite);
+            if (null != invite.Item3.Character)
+            {
+                Writer writer = new Writer(Code.SN_InviteRefuse);
+                writer.Write(session.Character.Name);
+                invite.Item3.Send(writer);
+            }
+            return string.Format("{0} refuses to join {1}", session.Character.Name, invite.Item2.Name);
         }
 }
 }

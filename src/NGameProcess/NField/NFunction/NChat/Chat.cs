@@ -158,9 +158,14 @@ namespace NGameProcess.NField.NFunction.NChat
 			chatData.CharNo = requesterCharNo;
 			chatData.Name = requesterCharName;
 			chatData.Msg = guildName;
+			chatData.FormatType = NGameObject.NControl.NChat.FormatType.Join;
 			chatData.GuildInvite.GuildNo = guildNo;
 			chatData.GuildInvite.GuildMaxCount = guildMaxCount;
 			Add(chatData);
+			// The quick chat pops it up with its accept and refuse buttons.
+			NGameObject.NControl.Chat control = GetControl();
+			if (null != control)
+				control.QuickChat.SetEnable(chatData);
 		}
 
 		public static void GuildInviteRemove(ulong guildNo)
