@@ -165,5 +165,66 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The chat window's guild tab: in no guild its input box takes nothing and nothing goes
+        // out; Hero2's guild invitation pops up in the quick chat, whose accept makes the player a
+        // member, and then what is typed comes back as the player's guild line and reaches Hero2,
+        // and Hero2's line is listed.
+        [Fact]
+        public void GuildChatReachesTheGuild()
+        {
+            Isolated.Run(typeof(ChatPartyRepliesTests), nameof(GuildChat));
+        }
+
+        private static void GuildChat()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Play.Tap("ChatButton");
+                Play.Tap("Tab/Guild");
+                Play.Tap("BtnInputBox");
+                Assert.False(UnityEngine.TouchScreenKeyboard.Type("nobody hears"));
+                Play.Key(UnityEngine.KeyCode.Escape);
+
+                Writer create = new Writer(Code.Game.Guild.QA_Create);
+                create.Write("Dragons");
+                second.Send(create);
+                second.Expect(Code.Game.Guild.SN_Join);
+                Writer invite = new Writer(Code.Game.Guild.QA_RequestInvite);
+                invite.Write(Logic.Static.Entity.User.Property.Player.CharNo);
+                second.Send(invite);
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the guild invitation");
+                Play.Tap("QuickChat/BtnAccept");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild joined");
+
+                Play.Tap("ChatButton");
+                Play.Tap("Tab/Guild");
+                Play.Tap("BtnInputBox");
+                Play.Type("hi guild");
+                Play.Until(() => Rows(NGameObject.NControl.NChat.Type.Guild).Contains("Hero1: hi guild"), "the player's guild line");
+                Reader heard = second.Expect(Code.Game.User.SN_ChatGuild);
+                ulong charNo;
+                string name, text;
+                heard.Read(out charNo);
+                heard.Read(out name);
+                heard.Read(out text);
+                Assert.Equal("Hero1", name);
+                Assert.Equal("hi guild", text);
+
+                Writer said = new Writer(Code.Game.User.QA_ChatGuild);
+                said.Write("hello Hero1");
+                second.Send(said);
+                Play.Until(() => Rows(NGameObject.NControl.NChat.Type.Guild).Contains("Hero2: hello Hero1"), "Hero2's guild line");
+                Assert.True(Play.ServerSaid("QA_ChatGuild: Hero1 says \"hi guild\" to its guild, heard by 2"));
+                Assert.False(Play.ServerSaid("nobody hears"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

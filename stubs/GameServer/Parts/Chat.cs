@@ -1,6 +1,7 @@
 // Stands in for the game server's chat (the chat codes of Logic.NProtocol.NState.NRun.NUser): a
 // character's channel chat is heard by those in its channel and world, a whisper by the character
-// whispered to, wherever it plays on this server; party chat by the speaker's party.
+// whispered to, wherever it plays on this server; party chat by the speaker's party, guild chat by
+// its guild's members who play.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -17,6 +18,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ChatAll, QA_ChatAll);
             server.Game(Code.QA_ChatWhisper, QA_ChatWhisper);
             server.Game(Code.QA_ChatParty, QA_ChatParty);
+            server.Game(Code.QA_ChatGuild, QA_ChatGuild);
         }
 
         /// <summary>
@@ -103,6 +105,33 @@ namespace GameServer.Parts
                 member.Send(writer);
             }
             return string.Format("{0} says \"{1}\" to its party, heard by {2}", speaker.Name, message, members.Count);
+        }
+
+        /// <summary>
+        /// The bare answer (the client takes NUser.QA_ChatGuild as a simple ack), then
+        /// NUser.SN_ChatGuild to the guild's members who play, the speaker too: the speaker's number
+        /// and name, the message. One in no guild is refused.
+        /// </summary>
+        private string QA_ChatGuild(Session session, Reader reader)
+        {
+            string message;
+            reader.Read(out message);
+            Character speaker = session.Character;
+            List<Session> members = (null != speaker) ? server.Part<Guild>().Playing(speaker) : null;
+            if (null == members)
+            {
+                return session.Refuse(Code.QA_ChatGuild, World.ErrorUnknown, "in no guild");
+            }
+            session.Send(Session.Ack(Code.QA_ChatGuild));
+            foreach (Session member in members)
+            {
+                Writer writer = new Writer(Code.SN_ChatGuild);
+                writer.Write((ulong)speaker.No);
+                writer.Write(speaker.Name);
+                writer.Write(message);
+                member.Send(writer);
+            }
+            return string.Format("{0} says \"{1}\" to its guild, heard by {2}", speaker.Name, message, members.Count);
         }
     }
 }

@@ -223,6 +223,16 @@ namespace GameServer.Parts
             return (null != group) ? group.Name : string.Empty;
         }
 
+        /// <summary>
+        /// The sessions of the members of the character's guild who play, null with no guild (the
+        /// guild chat asks).
+        /// </summary>
+        public List<Session> Playing(Character character)
+        {
+            Group group = groupOf(character);
+            return (null != group) ? group.Members.ConvertAll(member => sessionOf(member.Character)).FindAll(each => null != each) : null;
+        }
+
         private int maxCount(Group group)
         {
             int count;
