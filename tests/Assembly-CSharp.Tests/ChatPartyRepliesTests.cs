@@ -226,5 +226,57 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        private static string[] NavigationRows(NGameObject.NObject.Field field)
+        {
+            return field.FieldMap.Control.NavigationList.ListItem.Select(row => row.Item.GetComponent<NGameObject.NControl.NFieldMap.NavigationListItem>().Description.Label.text).ToArray();
+        }
+
+        private static void TapPoint(NGameObject.NObject.Field field, string world)
+        {
+            UnityEngine.Input.Tap(field.FieldMap.PointTree.Single(point => world == point.Key.Code).Value.PointObject.Button.gameObject);
+            Play.Wait(5);
+        }
+
+        // Hero2's friend request is accepted from the quick chat; the road map's friend tab asks
+        // where the friends who play stand and lists Hero2 at its world's point, and at another
+        // world's point lists no friend.
+        [Fact]
+        public void TheRoadMapShowsWhereFriendsPlay()
+        {
+            Isolated.Run(typeof(ChatPartyRepliesTests), nameof(FriendsLocation));
+        }
+
+        private static void FriendsLocation()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                PartyTests.Second second = PartyTests.Second.Enter("Hero2");
+                Writer request = new Writer(Code.Game.User.QA_FriendRequest);
+                request.Write(Logic.Static.Entity.User.Property.Player.CharNo);
+                second.Send(request);
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the friend request");
+                Play.Tap("QuickChat/BtnAccept");
+                Play.Until(() => Play.ServerSaid("QA_FriendAccept: "), "the friends made");
+
+                Play.Tap("MapButton");
+                Play.Until(() => null != field.FieldMap && null != field.FieldMap.Control && 2 == field.FieldMap.PointTree.Count, "the road map open");
+                Play.Tap("LeftTab/Friend");
+                Play.Until(() => NavigationRows(field).Any(row => row.EndsWith("Hero2")), "Hero2 listed");
+                Assert.True(Play.ServerSaid("QA_ReadFriendsLocation: Hero1 finds 1 friend(s) playing, Hero2 in world 1"));
+
+                TapPoint(field, "Field02");
+                Assert.DoesNotContain(NavigationRows(field), row => row.EndsWith("Hero2"));
+                TapPoint(field, "Field01");
+                Assert.Contains(NavigationRows(field), row => row.EndsWith("Hero2"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -2,7 +2,7 @@
 // character asks another that plays on this server to be friends, the one asked accepts or refuses,
 // either may delete the other; friends are kept while the server runs, and each lists the other,
 // online with its channel while it plays; a character follows a friend in its channel to where it
-// stands, once a day.
+// stands, once a day; the road map's friend tab reads where each friend who plays stands.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -43,6 +43,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_FriendDelete, QA_FriendDelete);
             server.Game(Code.QA_OpenFriendFollow, QA_OpenFriendFollow);
             server.Game(Code.QA_FriendFollow, QA_FriendFollow);
+            server.Game(Code.QA_ReadFriendsLocation, QA_ReadFriendsLocation);
         }
 
         private static List<Character> listOf(Dictionary<Character, List<Character>> tree, Character character)
@@ -309,6 +310,32 @@ namespace GameServer.Parts
             writer.Write(false);
             session.Send(writer);
             return string.Format("{0} follows {1} to {2} on terrain {3} of world {4}, {5} follow(s) left", character.Name, to.Name, to.PositionX, to.Terrain, to.World, followsLeft(character));
+        }
+
+        /// <summary>
+        /// The road map's friend tab: the bare answer (a simple ack to the client), then
+        /// SN_ReadLocation with the friends who play, each as
+        /// Logic.NFeature.LocationView reads it (number, name, level, world).
+        /// </summary>
+        private string QA_ReadFriendsLocation(Session session, Reader reader)
+        {
+            if (null == session.Character)
+            {
+                return session.Refuse(Code.QA_ReadFriendsLocation, World.ErrorUnknown, "no character in the field");
+            }
+            List<Character> found = listOf(friends, session.Character).FindAll(friend => null != playing(friend.No));
+            session.Send(Session.Ack(Code.QA_ReadFriendsLocation));
+            Writer writer = Session.Ack(Code.SN_ReadLocation);
+            writer.Write((ushort)found.Count);
+            foreach (Character friend in found)
+            {
+                writer.Write((ulong)friend.No);
+                writer.Write(friend.Name);
+                writer.Write((int)friend.Level);
+                writer.Write(friend.World);
+            }
+            session.Send(writer);
+            return string.Format("{0} finds {1} friend(s) playing{2}", session.Character.Name, found.Count, string.Concat(found.ConvertAll(friend => ", " + friend.Name + " in world " + friend.World)));
         }
     }
 }
