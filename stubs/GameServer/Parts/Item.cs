@@ -1,7 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, and the changes of a character's bag, suit and storage, sent as
+// its bag's expansion for cristals, a warp scroll's warp, and the changes of a character's bag, suit and storage, sent as
 // the steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -97,6 +97,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ExpandStorage, CQ_ExpandStorage);
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
+            server.Game(Code.CQ_UseWarp, CQ_UseWarp);
         }
 
         /// <summary>
@@ -953,6 +954,35 @@ namespace GameServer.Parts
         public static Item Search(List<Item> list, ulong itemNo)
         {
             return list.Find(item => item.No == itemNo);
+        }
+
+        /// <summary>
+        /// A warp scroll of the bag (an Item sheet row with Warp columns) used by a character in a
+        /// field of its level: one is taken off and the character stands at the row's Warp.ToPlace
+        /// (NWorld.SN_WarpPlace). The request has no answer: anything else is only printed.
+        /// </summary>
+        private string CQ_UseWarp(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == item ? null : Sheet.Read("Item").Find(r => r["Index"] == item.Index.ToString());
+            string toPlace;
+            if (null == row || !row.TryGetValue("Warp.ToPlace", out toPlace) || 0 == toPlace.Length)
+            {
+                return "refused: no warp scroll " + itemNo + " in the bag";
+            }
+            if (character.Level < number(row, "Warp.Level"))
+            {
+                return string.Format("refused: {0} is below level {1}", character.Name, row["Warp.Level"]);
+            }
+            Dictionary<string, string> place = Sheet.Read("Place").Find(r => r["Code"] == toPlace);
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+            Field.MoveTo(session, place);
+            return string.Format("{0} warps by {1} to place {2} of {3}, {4} left", character.Name, item.Index, place["Index"], place["World"], Total(character, item.Index));
         }
     }
 }

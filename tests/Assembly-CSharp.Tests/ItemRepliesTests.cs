@@ -1,0 +1,56 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class ItemRepliesTests
+    {
+        private static Logic.NFeature.Item BagItem(ushort index)
+        {
+            return Logic.Static.Entity.User.Bag.ItemTree.Values.FirstOrDefault(item => index == item.Base.Flyweight.Index);
+        }
+
+        // A warp scroll used from the bag takes the player to its place for one scroll; one above
+        // the player's level tells the level it needs and sends nothing.
+        [Fact]
+        public void TheWarpScrollTakesThePlayerToItsPlace()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(WarpScroll));
+        }
+
+        private static void WarpScroll()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33900 2");
+                Play.Command("Inventory Item 33901 1");
+                Play.Until(() => null != BagItem(33901), "the warp scrolls given");
+                Play.CloseOldOption();
+
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Icon_HighWarpScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 30 to use this scroll.", "the level message");
+                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("CQ_UseWarp")));
+
+                Play.TapBagItem("Icon_WarpScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => "Field02" == field.World.Flyweight?.Code && Logic.Static.Entity.User.Sync, "Field02");
+                Assert.True(Play.ServerSaid("CQ_UseWarp: Hero1 warps by 33900 to place 22102 of Field02, 1 left"));
+                Assert.Equal(1, Logic.NFeature.Item.GetStackCount(BagItem(33900)));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
