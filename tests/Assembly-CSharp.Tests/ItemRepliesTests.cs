@@ -52,5 +52,49 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // An auto hunt potion used from the bag charges its time of auto play for one potion, each
+        // use; once the charged time left reaches the charge limit, it tells the limit and sends nothing.
+        [Fact]
+        public void TheAutoHuntPotionChargesAutoPlayUpToTheLimit()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(AutoHuntPotion));
+        }
+
+        private static void AutoHuntPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33902 3");
+                Play.Until(() => null != BagItem(33902), "the potions given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                foreach (int charged in new int[] { 14400, 28800 })
+                {
+                    Play.TapBagItem("Icon_AutoHuntPotion");
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => charged == Logic.Static.Entity.Account.ExpandStamina && null == field.ItemPopup, "the charge to " + charged);
+                }
+                Assert.True(Play.ServerSaid("QA_AutoHuntPotion: Hero1 drinks 33902: auto play 14400s to 28800s, 1 left"));
+
+                Play.TapBagItem("Icon_AutoHuntPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "The auto play time is full: at most 360 minutes can be charged.", "the full charge message");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_AutoHuntPotion")));
+                Assert.Equal(1, Logic.NFeature.Item.GetStackCount(BagItem(33902)));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -72,6 +72,10 @@ namespace GameServer
         /// Its community settings by flag (Setup.EFlag): true blocked (Parts/Setup.cs keeps them).
         /// </summary>
         public SortedDictionary<int, bool> Setup = new SortedDictionary<int, bool>();
+        /// <summary>
+        /// The auto play seconds its auto hunt potions charged (Parts/Item.cs).
+        /// </summary>
+        public int ExpandStamina;
     }
 
     public class Item

@@ -665,7 +665,7 @@ namespace GameServer.Parts
             writer.Write(0);                  // mails
             writer.Write(account.Cash);
             writer.Write(character.Stamina);
-            writer.Write(0);                  // expanded stamina
+            writer.Write(character.ExpandStamina);  // expanded stamina
             writer.Write(0);                  // guild point, tribute
             writer.Write(0);
             writer.Write(world.AutoPotion);

@@ -1,7 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, a warp scroll's warp, and the changes of a character's bag, suit and storage, sent as
+// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, and the changes of a character's bag, suit and storage, sent as
 // the steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -98,6 +98,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.CQ_UseWarp, CQ_UseWarp);
+            server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
         }
 
         /// <summary>
@@ -983,6 +984,50 @@ namespace GameServer.Parts
             transaction.Send(session);
             Field.MoveTo(session, place);
             return string.Format("{0} warps by {1} to place {2} of {3}, {4} left", character.Name, item.Index, place["Index"], place["World"], Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// An auto hunt potion of the bag (an Item sheet row with AutoHuntPotion columns) used by a
+        /// character of its level whose charged auto play left is below the client's charge limit:
+        /// one is taken off, its ChargeTimeLength added to the character's expanded stamina
+        /// (SN_AutoHuntPotion), and the answer carries it before and after.
+        /// </summary>
+        private string QA_AutoHuntPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == item ? null : Sheet.Read("Item").Find(r => r["Index"] == item.Index.ToString());
+            int charge = null == row ? 0 : number(row, "AutoHuntPotion.ChargeTimeLength");
+            if (0 == charge)
+            {
+                return session.Refuse(Code.QA_AutoHuntPotion, World.ErrorUnknown, "no auto hunt potion " + itemNo + " in the bag");
+            }
+            if (character.Level < number(row, "AutoHuntPotion.Level"))
+            {
+                return session.Refuse(Code.QA_AutoHuntPotion, World.ErrorUnknown, string.Format("{0} is below level {1}", character.Name, row["AutoHuntPotion.Level"]));
+            }
+            int limit = Logic.NConfig.Static.NLogic.Account.AutoPlayLimitChargeTimeLength;
+            if (limit <= character.ExpandStamina - character.Stamina)
+            {
+                return session.Refuse(Code.QA_AutoHuntPotion, World.ErrorUnknown, string.Format("auto play full ({0} - {1} >= {2})", character.ExpandStamina, character.Stamina, limit));
+            }
+            int before = character.ExpandStamina;
+            character.ExpandStamina += charge;
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+            Writer notice = new Writer(Code.SN_AutoHuntPotion);
+            notice.Write(false);
+            notice.Write(character.ExpandStamina);
+            notice.Write(character.Stamina);
+            session.Send(notice);
+            Writer writer = Session.Ack(Code.QA_AutoHuntPotion);
+            writer.Write(before);
+            writer.Write(character.ExpandStamina);
+            session.Send(writer);
+            return string.Format("{0} drinks {1}: auto play {2}s to {3}s, {4} left", character.Name, item.Index, before, character.ExpandStamina, Total(character, item.Index));
         }
     }
 }
