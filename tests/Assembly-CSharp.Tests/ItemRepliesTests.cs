@@ -96,5 +96,50 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A buff potion used from the bag puts its buff on the player for one potion; one above the
+        // player's level tells the level it needs and sends nothing.
+        [Fact]
+        public void TheBuffPotionPutsItsBuffOnThePlayer()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(BuffPotion));
+        }
+
+        private static void BuffPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33904 2");
+                Play.Command("Inventory Item 33905 1");
+                Play.Until(() => null != BagItem(33905), "the potions given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+
+                Play.TapBagItem("Icon_HighExpBuffPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 30 to use this.", "the level message");
+                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("CQ_UseBuffPotion")));
+
+                Play.TapBagItem("Icon_ExpBuffPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                var buffs = field.PC.BuffManager.BuffList;
+                Play.Until(() => 1 == buffs.Count, "the potion's buff");
+                Assert.Equal("ExpPotionBuff", buffs[0].Flyweight.Code);
+                Assert.True(Play.ServerSaid("CQ_UseBuffPotion: Hero1 drinks 33904: buff ExpPotionBuff for 60s, shown to 0, 1 left"));
+                Play.Until(() => 1 == Logic.NFeature.Item.GetStackCount(BagItem(33904)), "one potion left");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1301,7 +1301,7 @@ namespace GameServer.Parts
             return string.Format(", buff {0} on {1} for {2}s", row["GuildBuff.Code"], string.Join(", ", names), length / 1000);
         }
 
-        private static void writeBuff(Writer writer, uint handle, ushort index, Tuple<ulong, ulong> ticks)
+        internal static void writeBuff(Writer writer, uint handle, ushort index, Tuple<ulong, ulong> ticks)
         {
             writer.Write(handle);
             writer.Write(index);

@@ -1,7 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, and the changes of a character's bag, suit and storage, sent as
+// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff potion's buff, and the changes of a character's bag, suit and storage, sent as
 // the steps of NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -99,6 +99,8 @@ namespace GameServer.Parts
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.CQ_UseWarp, CQ_UseWarp);
             server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
+            server.Game(Code.CQ_UseBuffPotion, CQ_UseBuffPotion);
+            server.OnAfter((session, code) => endPotionBuffs(session));
         }
 
         /// <summary>
@@ -1028,6 +1030,81 @@ namespace GameServer.Parts
             writer.Write(character.ExpandStamina);
             session.Send(writer);
             return string.Format("{0} drinks {1}: auto play {2}s to {3}s, {4} left", character.Name, item.Index, before, character.ExpandStamina, Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// The buff potions' buffs running: their character, handle and end.
+        /// </summary>
+        private readonly List<Tuple<Character, uint, DateTime>> potionBuffs = new List<Tuple<Character, uint, DateTime>>();
+
+        /// <summary>
+        /// A buff potion of the bag (an Item sheet row with BuffPotion columns, its TimeLength the
+        /// server's own) used by a character of its level: one is taken off, and its BuffCode's
+        /// battle buff (NResult.SN_BuffEnter) is on the character, told to it and those around it,
+        /// for the row's TimeLength, ended at a request after that.
+        /// </summary>
+        private string CQ_UseBuffPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == item ? null : Sheet.Read("Item").Find(r => r["Index"] == item.Index.ToString());
+            string code;
+            Dictionary<string, string> buff = (null == row || !row.TryGetValue("BuffPotion.BuffCode", out code)) ? null : Sheet.Read("Buff").Find(r => r["Code"] == code);
+            if (null == buff)
+            {
+                return session.Refuse(Code.SA_UseBuffPotion, World.ErrorUnknown, "no buff potion " + itemNo + " in the bag");
+            }
+            if (character.Level < number(row, "BuffPotion.Level"))
+            {
+                return session.Refuse(Code.SA_UseBuffPotion, World.ErrorUnknown, string.Format("{0} is below level {1}", character.Name, row["BuffPotion.Level"]));
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+            int length = number(row, "BuffPotion.TimeLength");
+            ulong tick = (ulong)Environment.TickCount64;
+            uint handle = world.NewHandle();
+            List<Session> to = Field.Neighbours(server, session);
+            to.Add(session);
+            foreach (Session other in to)
+            {
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
+                writer.Write(character.Handle);
+                Guild.writeBuff(writer, handle, ushort.Parse(buff["Index"]), Tuple.Create(tick, tick + (ulong)length));
+                other.Send(writer);
+            }
+            potionBuffs.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(length)));
+            session.Send(Session.Ack(Code.SA_UseBuffPotion));
+            return string.Format("{0} drinks {1}: buff {2} for {3}s, shown to {4}, {5} left", character.Name, item.Index, buff["Code"], length / 1000, to.Count - 1, Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// The potion buffs of the session's character whose time is over leave it (SN_BuffLeave),
+        /// told to it and those around it.
+        /// </summary>
+        private string endPotionBuffs(Session session)
+        {
+            List<Tuple<Character, uint, DateTime>> ended = potionBuffs.FindAll(cast => cast.Item1 == session.Character && cast.Item3 <= DateTime.Now);
+            if (0 == ended.Count || !session.Character.InField)
+            {
+                return null;
+            }
+            List<Session> to = Field.Neighbours(server, session);
+            to.Add(session);
+            foreach (Tuple<Character, uint, DateTime> cast in ended)
+            {
+                potionBuffs.Remove(cast);
+                foreach (Session other in to)
+                {
+                    Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffLeave);
+                    writer.Write(cast.Item1.Handle);
+                    writer.Write(cast.Item2);
+                    other.Send(writer);
+                }
+            }
+            return string.Format("{0}'s {1} potion buff(s) end", session.Character.Name, ended.Count);
         }
     }
 }
