@@ -141,5 +141,56 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A four line megaphone's window sent empty opens the fail popup and nothing goes out; typed
+        // lines and the confirm popup's submit use one megaphone up, and the lines come back into
+        // the chat as a megaphone's.
+        [Fact]
+        public void AFourLineMegaphoneShoutsItsLines()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(FourLineMegaphone));
+        }
+
+        private static void FourLineMegaphone()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33906 2");
+                Play.Until(() => null != BagItem(33906), "the megaphones given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Item_FourLineMegaphone");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.Megaphone && null != field.Megaphone.Control && field.Megaphone.Control.gameObject.activeSelf, "the megaphone's window");
+
+                Play.Tap("megaphone(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneFailPopup && null != field.MegaphoneFailPopup.Control, "the empty lines' fail popup");
+                Play.Tap("megaphonefailpopup(Clone)/SubmitButton");
+                Assert.Null(field.MegaphoneFailPopup);
+
+                Play.Tap("FisrtInputBoutton");
+                Play.Type("hi all");
+                Play.Tap("SecondInputBoutton");
+                Play.Type("bye");
+                Play.Tap("megaphone(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneSubmitPopup && null != field.MegaphoneSubmitPopup.Control && field.MegaphoneSubmitPopup.Control.MegaphoneDesc.activeSelf, "the confirm popup");
+                Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => data.Megaphone.Use && data.Msg == "hi all bye" && data.Name == "Hero1"), "the shout in the chat");
+                Assert.Null(field.Megaphone);
+                Assert.True(Play.ServerSaid("QA_UseMegaphone: Hero1 shouts \"hi all / bye\" with 33906, heard by 1, 1 left"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphone:")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

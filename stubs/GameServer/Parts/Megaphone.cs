@@ -1,7 +1,7 @@
 // Stands in for the game server's megaphones (the megaphone packets of Logic.NProtocol.NState.NRun.NItem):
 // a normal megaphone of the bag (an Item sheet row with a Megaphone.Category) is used up by one, and its
 // line goes to every character in the field of the user's channel; an item megaphone's line goes
-// with an item of the user's bag.
+// with an item of the user's bag; a four line megaphone's lines go with the user's view and worn items.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
@@ -29,6 +29,7 @@ namespace GameServer.Parts
             }
             server.Game(Code.QA_UseMegaphoneNormal, QA_UseMegaphoneNormal);
             server.Game(Code.QA_UseMegaphoneItem, QA_UseMegaphoneItem);
+            server.Game(Code.QA_UseMegaphone, QA_UseMegaphone);
         }
 
         /// <summary>
@@ -88,6 +89,53 @@ namespace GameServer.Parts
                 shown.Write(writer, character.No);
             }, Code.QA_UseMegaphoneItem, Code.SN_UseMegaphoneItem);
             return string.Format("{0} shouts \"{1}\" with {2} showing {3}, heard by {4}, {5} left", character.Name, message, item.Index, shown.Index, hearers.Count, Items.Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// The banner's appear, walk-out and play times (milliseconds) that SN_UseMegaphone carries.
+        /// </summary>
+        private const ulong BannerAppear = 500;
+        private const ulong BannerWalkOut = 500;
+        private const ulong BannerPlay = 3000;
+
+        /// <summary>
+        /// A four line megaphone (Megaphone.Category Megaphone): its lines (each ended by a new
+        /// line) go as NItem.SN_UseMegaphone: the row, the banner's times, the lines, the user's
+        /// number and handle, its view (Logic.NFeature.View) and worn items (SuitView).
+        /// </summary>
+        private string QA_UseMegaphone(Session session, Reader reader)
+        {
+            ulong itemNo;
+            string message;
+            reader.Read(out itemNo);
+            reader.Read(out message);
+            Character character = session.Character;
+            Item item = (null != character) ? Items.Search(character.Bag, itemNo) : null;
+            string category;
+            if (null == item || false == categoryTree.TryGetValue(item.Index, out category) || "Megaphone" != category)
+            {
+                return session.Refuse(Code.QA_UseMegaphone, World.ErrorUnknown, "no four line megaphone " + itemNo + " in the bag");
+            }
+            string lines = message.TrimEnd('\n');
+            List<Session> hearers = use(session, item, writer =>
+            {
+                writer.Write((int)item.Index);
+                writer.Write(BannerAppear);
+                writer.Write(BannerWalkOut);
+                writer.Write(BannerPlay);
+                writer.Write(lines);
+                writer.Write((ulong)character.No);
+                writer.Write(character.Handle);
+                Ranking.WriteView(writer, character, server.Part<Guild>().NameOf(character), false, false, false);
+                writer.Write(character.Suit.Count);
+                foreach (Item worn in character.Suit)
+                {
+                    writer.Write((int)worn.Index);
+                }
+                writer.Write(0);                   // pets
+                writer.Write(0);                   // jewel slots
+            }, Code.QA_UseMegaphone, Code.SN_UseMegaphone);
+            return string.Format("{0} shouts \"{1}\" with {2}, heard by {3}, {4} left", character.Name, lines.Replace("\n", " / "), item.Index, hearers.Count, Items.Total(character, item.Index));
         }
 
         /// <summary>
