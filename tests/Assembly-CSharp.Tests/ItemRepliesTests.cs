@@ -192,5 +192,91 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // An unappraised equipment's upgrade popup refuses the toad hammer tab; once appraised, a
+        // chosen target and the confirm hand its stars less one and its potential to the target,
+        // and the source is gone.
+        [Fact]
+        public void TheToadHammerHandsTheStarsToTheChosenEquipment()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(ToadHammer));
+        }
+
+        private static void ToadHammer()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33911 1");
+                Play.Command("Inventory Item 33912 1");
+                Play.Command("Inventory Item 27404 2");
+                Play.Until(() => null != BagItem(27404) && null != BagItem(33911), "the sword and scrolls given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                for (int star = 1; star <= 2; star++)
+                {
+                    Play.TapBagItem("Item_StepUpgradeScroll");
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => null != field.StepUpgradePopup && null != field.StepUpgradePopup.Control, "the step upgrade");
+                    var rows = field.StepUpgradePopup.Control.StepUpgradeSelectItemPopup.List.ListItem.Select(row => (NGameObject.NControl.NStepUpgradePopup.StepUpgradeListItem)row.Item);
+                    UnityEngine.Input.Tap(rows.Single(row => row.TextName.Label.text == "Amber Sword").Select.gameObject);
+                    Play.Wait(2);
+                    Play.Until(() => field.StepUpgradePopup.Control.StepUpgradeConfirmPopup.gameObject.activeSelf, "the confirm");
+                    Play.Tap("StepUpgradeConfirmPopup/BtnConfirm");
+                    Play.Until(() => star == BagItem(33911).Equip.Count, "the star " + star);
+                    Play.Tap("StepUpgradeResultPopup/BtnConfirm");
+                    Play.Until(() => null == field.StepUpgradePopup, "the step upgrade closed");
+                }
+
+                Play.Tap("bag(Clone)/bag/Tab/Equip");
+                Play.TapBagItem("Item_AmberSword");
+                Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
+                Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
+                Play.Tap("ButtonToadhammerTab");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Only an appraised equipment with stars can use the toad hammer.", "the unappraised message");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.ItemPopupUpgradePopup, "the upgrade popup closed");
+
+                foreach (ushort sword in new ushort[] { 33911, 33912 })
+                {
+                    Play.TapBagItem(33911 == sword ? "Item_AmberSword" : "Item_AmberBlade");
+                    Play.Tap("Popup_Base/ButtonSet/BtnValuation/Button");
+                    Play.Until(() => null != field.ItemPopupPotentialValuationPopup && null != field.ItemPopupPotentialValuationPopup.Control, "the appraisal popup");
+                    Play.Tap("Btn_Confirm");
+                    Play.Until(() => BagItem(sword).Equip.GetValued() && null == field.ItemPopupPotentialValuationPopup, "the appraisal");
+                }
+                int grade = System.Math.Min((int)BagItem(33911).Equip.GetPotentialGrade(), 2);
+                Play.TapBagItem("Item_AmberSword");
+                Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
+                Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
+                Play.Tap("ButtonToadhammerTab");
+                var tab = field.ItemPopupUpgradePopup.Control.ToadHammerTab;
+                Play.Until(() => tab.gameObject.activeSelf, "the toad hammer tab");
+                Play.Tap("ToadHammerTab/ButtonItemSelect");
+                Play.Until(() => null != field.UpgradeToadHammerItemSelect && null != field.UpgradeToadHammerItemSelect.Control, "the target list");
+                Assert.Single(field.UpgradeToadHammerItemSelect.Control.List.ListItem);
+                UnityEngine.Input.Tap(((NGameObject.NControl.NItemPopupUpgradePopup.NToadHammer.UpgradeToadHammerListItem)field.UpgradeToadHammerItemSelect.Control.List.ListItem[0].Item).ButtonSelect.gameObject);
+                Play.Wait(2);
+                Play.Until(() => null != tab.DstItem, "the target");
+                Play.Tap("ToadHammerTab/ButtonTransmission");
+                Play.Until(() => null != field.UpgradeToadHammerConfirmPopup && null != field.UpgradeToadHammerConfirmPopup.Control, "the confirm popup");
+                Play.Tap("ButtonConfirm");
+                Play.Until(() => null != field.UpgradeToadHammerResultPopup && null != field.UpgradeToadHammerResultPopup.Control, "the result popup");
+                Assert.True(Play.ServerSaid("QA_ToadHammer: Hero1 hammers 33911 (2 stars) into 33912: 1 stars, potential grade " + grade));
+                Assert.Equal(1, BagItem(33912).Equip.Count);
+                Assert.Equal(grade, BagItem(33912).Equip.GetPotentialGrade());
+                Assert.Null(BagItem(33911));
+                Play.Tap("ButtonConfirm");
+                Play.Until(() => null == field.UpgradeToadHammerResultPopup, "the result closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

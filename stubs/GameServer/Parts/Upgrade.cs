@@ -4,6 +4,7 @@
 // Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv); the disassembly of bag equipment into
 // the materials of its Disassemble.csv row, for that row's money; the step upgrade scroll's stars added
 // to a bag equipment by the permill of its rate row for the equipment's stars.
+// The toad hammer hands an equipment's stars (less one) and potential to another of its parts, and destroys it.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -61,6 +62,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_UpgradeItem, CQ_UpgradeItem);
             server.Game(Code.QA_Disassemble, QA_Disassemble);
             server.Game(Code.QA_UseStepUpgrade, QA_UseStepUpgrade);
+            server.Game(Code.QA_ToadHammer, QA_ToadHammer);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -352,6 +354,63 @@ namespace GameServer.Parts
             writer.Write(item.Upgrade);
             session.Send(writer);
             return string.Format("{0} uses step upgrade {1} on {2}: stars {3} to {4}", character.Name, scroll.Index, item.Index, before, item.Upgrade);
+        }
+
+        /// <summary>
+        /// The toad hammer: a bag or worn equipment with stars hands its stars less one and its
+        /// potential (grade at most 2, its options) to another of the same parts, of its level or
+        /// up to 20 above and whose most stars hold them, and is destroyed (after the answer, which
+        /// carries the target's number, potential grade, options and stars).
+        /// </summary>
+        private string QA_ToadHammer(Session session, Reader reader)
+        {
+            ulong srcNo;
+            ulong dstNo;
+            reader.Read(out srcNo);
+            reader.Read(out dstNo);
+            Character character = session.Character;
+            Item src = null == character ? null : Items.Search(character.Bag, srcNo) ?? Items.Search(character.Suit, srcNo);
+            Item dst = null == character ? null : Items.Search(character.Bag, dstNo) ?? Items.Search(character.Suit, dstNo);
+            if (null == src || null == dst || src == dst || src.Sealed || dst.Sealed || !Items.RowTree[src.Index].Equip || !Items.RowTree[dst.Index].Equip)
+            {
+                return session.Refuse(Code.QA_ToadHammer, World.ErrorUnknown, string.Format("no equipment {0} and {1} to hammer", srcNo, dstNo));
+            }
+            Items.Row from = Items.RowTree[src.Index];
+            Items.Row to = Items.RowTree[dst.Index];
+            int most;
+            maxLevelTree.TryGetValue(dst.Index, out most);
+            if (from.Parts != to.Parts || to.Level < from.Level || to.Level > from.Level + 20 || src.Upgrade < 1 || most < src.Upgrade - 1)
+            {
+                return session.Refuse(Code.QA_ToadHammer, World.ErrorUnknown, string.Format("{0} ({1} stars) cannot hammer {2}", src.Index, src.Upgrade, dst.Index));
+            }
+            dst.Upgrade = src.Upgrade - 1;
+            dst.Valued = true;
+            dst.PotentialGrade = Math.Min(src.PotentialGrade, 2);
+            dst.PotentialOptions = new SortedDictionary<short, int>(src.PotentialOptions);
+            Writer writer = Session.Ack(Code.QA_ToadHammer);
+            writer.Write(dst.No);
+            writer.Write(dst.PotentialGrade);
+            writer.Write(dst.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in dst.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            writer.Write(dst.Upgrade);
+            session.Send(writer);
+            Items.Transaction transaction = new Items.Transaction(character);
+            if (character.Bag.Remove(src))
+            {
+                transaction.RemoveFromBag(src);
+            }
+            else
+            {
+                character.Suit.Remove(src);
+                transaction.RemoveFromSuit(src);
+            }
+            transaction.Destroy();
+            transaction.Send(session);
+            return string.Format("{0} hammers {1} ({2} stars) into {3}: {4} stars, potential grade {5}", character.Name, src.Index, src.Upgrade, dst.Index, dst.Upgrade, dst.PotentialGrade);
         }
     }
 }

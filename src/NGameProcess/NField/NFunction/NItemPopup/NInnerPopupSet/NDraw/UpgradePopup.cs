@@ -349,11 +349,13 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
         public static void OpenToadHammerSuccess(Logic.NFeature.Item item)
         {
             Field field = NGameObject.NObject.Static.Instance.Field;
+            // The source's removal closes its item popup and this window with it, so the icon is read now.
+            string iconFromName = field.ItemPopupUpgradePopup.Control.ToadHammerTab.IconFromName;
             field.UpgradeToadHammerResultPopup = Loader<UpgradeToadHammerResultPopup>.Load(objectControl =>
             {
-                var flyweight = objectControl.Item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+                var flyweight = item.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
                 objectControl.Control.ButtonConfirm.Handler = new Handler.NToadHammer.NResult.Confirm();
-                objectControl.Control.IconFrom.SetSpriteCustomSize(NGameObject.NObject.Static.Instance.Field.ItemPopupUpgradePopup.Control.ToadHammerTab.IconFromName, 2);
+                objectControl.Control.IconFrom.SetSpriteCustomSize(iconFromName, 2);
                 objectControl.Control.IconTo.SetSpriteCustomSize(flyweight.IconName, 2);
                 objectControl.Control.Enable(true);
             });
@@ -366,7 +368,8 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
             Logic.NFeature.Item item = field.UpgradeToadHammerResultPopup.Item;
             Loader<UpgradeToadHammerResultPopup>.Unload(field.UpgradeToadHammerResultPopup);
             field.UpgradeToadHammerResultPopup = null;
-            StarforceUpgrade.ConfirmToadHammerSuccess(item);
+            if (null != field.ItemPopupUpgradePopup)
+                StarforceUpgrade.ConfirmToadHammerSuccess(item);
         }
         #endregion
 
