@@ -278,5 +278,71 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A sealed equipment opens on the transmission tab, whose list offers only the unsealed
+        // equipment of its row; the confirm popup's cancel sends nothing, its confirm hands the
+        // target the sealed one's stars, and the sealed one is gone.
+        [Fact]
+        public void TheTransmissionHandsASealedEquipmentsStarsToAnother()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(Transmission));
+        }
+
+        private static void Transmission()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33913 2");
+                Play.Until(() => null != BagItem(33913), "the swords given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Equip");
+                Play.TapBagItem("Item_FragileSword");
+                Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
+                Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
+                var popup = field.ItemPopupUpgradePopup.Control;
+                foreach (string title in new[] { "Success", "Destroy" })
+                {
+                    Play.Tap("UpgradeTab/UpgradeEnableButton");
+                    Play.Tap("UpgradeAskPopup/ConfirmButton");
+                    Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
+                    Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
+                    Play.Until(() => popup.UpgradeResultPopup.gameObject.activeInHierarchy, "the upgrade's result");
+                    Play.Tap("UpgradeResultPopup/OkButton");
+                }
+                Play.Until(() => popup.TransmissionTab.gameObject.activeSelf, "the transmission tab");
+                Play.Tap("TransmissionTab/ButtonItemSelect");
+                Play.Until(() => null != field.UpgradeTransmissionItemSelect && null != field.UpgradeTransmissionItemSelect.Control, "the target list");
+                var rows = field.UpgradeTransmissionItemSelect.Control.List.ListItem;
+                Assert.Single(rows);
+                UnityEngine.Input.Tap(((NGameObject.NControl.NItemPopupUpgradePopup.NTransmission.UpgradeTransmissionListItem)rows[0].Item).ButtonSelect.gameObject);
+                Play.Wait(2);
+                Play.Until(() => null != popup.TransmissionTab.transmissionItem, "the target");
+                Play.Tap("TransmissionTab/ButtonTransmission");
+                Play.Until(() => null != field.UpgradeTransmissionConfirmPopup && null != field.UpgradeTransmissionConfirmPopup.Control, "the confirm popup");
+                Play.Tap("ButtonCancel");
+                Play.Until(() => null == field.UpgradeTransmissionConfirmPopup, "the confirm cancelled");
+                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("QA_Transmission")));
+                Play.Tap("TransmissionTab/ButtonTransmission");
+                Play.Until(() => null != field.UpgradeTransmissionConfirmPopup && null != field.UpgradeTransmissionConfirmPopup.Control, "the confirm popup");
+                Play.Tap("ButtonConfirm");
+                Play.Until(() => null != field.UpgradeTransmissionResultPopup && null != field.UpgradeTransmissionResultPopup.Control, "the result popup");
+                Assert.True(Play.ServerSaid("QA_Transmission: Hero1 hands sealed 33913 (1 stars) to 33913: 1 stars"));
+                Logic.NFeature.Item sword = BagItem(33913);
+                Assert.Single(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 33913 == item.Base.Flyweight.Index);
+                Assert.Equal(1, sword.Equip.Count);
+                Assert.False(sword.Equip.IsSealed);
+                Play.Tap("ButtonConfirm");
+                Play.Until(() => null == field.UpgradeTransmissionResultPopup, "the result closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

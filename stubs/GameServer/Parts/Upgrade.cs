@@ -4,7 +4,8 @@
 // Equip.Upgrade columns, UpgradeDefault.csv, UpgradeCost.csv); the disassembly of bag equipment into
 // the materials of its Disassemble.csv row, for that row's money; the step upgrade scroll's stars added
 // to a bag equipment by the permill of its rate row for the equipment's stars.
-// The toad hammer hands an equipment's stars (less one) and potential to another of its parts, and destroys it.
+// The toad hammer hands an equipment's stars (less one) and potential to another of its parts, and destroys it;
+// the transmission hands a sealed one's stars, options and potential to another of its row, and destroys it.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -63,6 +64,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_Disassemble, QA_Disassemble);
             server.Game(Code.QA_UseStepUpgrade, QA_UseStepUpgrade);
             server.Game(Code.QA_ToadHammer, QA_ToadHammer);
+            server.Game(Code.QA_Transmission, QA_Transmission);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -411,6 +413,66 @@ namespace GameServer.Parts
             transaction.Destroy();
             transaction.Send(session);
             return string.Format("{0} hammers {1} ({2} stars) into {3}: {4} stars, potential grade {5}", character.Name, src.Index, src.Upgrade, dst.Index, dst.Upgrade, dst.PotentialGrade);
+        }
+
+        /// <summary>
+        /// The transmission: a sealed equipment hands its stars, options, potential, binding and
+        /// unbinds to an unsealed one of its row, and is destroyed (after the answer, which carries
+        /// them as the target has them now).
+        /// </summary>
+        private string QA_Transmission(Session session, Reader reader)
+        {
+            ulong destroyedNo;
+            ulong targetNo;
+            reader.Read(out destroyedNo);
+            reader.Read(out targetNo);
+            Character character = session.Character;
+            Item destroyed = null == character ? null : Items.Search(character.Bag, destroyedNo) ?? Items.Search(character.Suit, destroyedNo);
+            Item target = null == character ? null : Items.Search(character.Bag, targetNo) ?? Items.Search(character.Suit, targetNo);
+            if (null == destroyed || null == target || destroyed == target || !destroyed.Sealed || target.Sealed || destroyed.Index != target.Index)
+            {
+                return session.Refuse(Code.QA_Transmission, World.ErrorUnknown, string.Format("no sealed {0} to hand to {1}", destroyedNo, targetNo));
+            }
+            target.Upgrade = destroyed.Upgrade;
+            target.Bind = destroyed.Bind;
+            target.KarmaScissors = destroyed.KarmaScissors;
+            target.Options = new SortedDictionary<short, int>(destroyed.Options);
+            target.Valued = destroyed.Valued;
+            target.PotentialGrade = destroyed.PotentialGrade;
+            target.PotentialOptions = new SortedDictionary<short, int>(destroyed.PotentialOptions);
+            Writer writer = Session.Ack(Code.QA_Transmission);
+            writer.Write(target.No);
+            writer.Write(target.Bind);
+            writer.Write(target.KarmaScissors);
+            writer.Write(target.Options.Count);
+            foreach (KeyValuePair<short, int> option in target.Options)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            writer.Write(target.Valued);
+            writer.Write(target.PotentialGrade);
+            writer.Write(target.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in target.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            writer.Write(target.Upgrade);
+            session.Send(writer);
+            Items.Transaction transaction = new Items.Transaction(character);
+            if (character.Bag.Remove(destroyed))
+            {
+                transaction.RemoveFromBag(destroyed);
+            }
+            else
+            {
+                character.Suit.Remove(destroyed);
+                transaction.RemoveFromSuit(destroyed);
+            }
+            transaction.Destroy();
+            transaction.Send(session);
+            return string.Format("{0} hands sealed {1} ({2} stars) to {3}: {4} stars", character.Name, destroyed.Index, destroyed.Upgrade, target.Index, target.Upgrade);
         }
     }
 }

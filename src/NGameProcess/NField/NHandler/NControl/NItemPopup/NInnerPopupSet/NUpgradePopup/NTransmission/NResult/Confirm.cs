@@ -33,6 +33,9 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NInnerPopupSet.NUpgra
             Logic.NFeature.Item logicItem = field.UpgradeTransmissionResultPopup.Item;
             NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.NItemPopupUpgradePopup.UpgradeTransmissionResultPopup>.Unload(field.UpgradeTransmissionResultPopup);
             field.UpgradeTransmissionResultPopup = null;
+            // The destroyed item's removal closed its item popup and this window with it.
+            if (null == field.ItemPopupUpgradePopup)
+                return;
 
             // The transfer result becomes the item selected for upgrading.
             NFunction.NItemPopup.NInnerPopupSet.NDraw.UpgradePopup.SelectedItem = logicItem;
