@@ -29,5 +29,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A snail touched strikes the player for its collide attack (World.CQ_CollideInHorizontal)
+        // and leaves it unbeatable for a while (SN_UnbeatableCollide): the player blinks, and walking
+        // on among the snails meanwhile sends no touch; once it ends, the snail still touched
+        // strikes again and kills it.
+        [Fact]
+        public void ASnailTouchedStrikesThePlayer()
+        {
+            Isolated.Run(typeof(FieldRepliesTests), nameof(TouchSnails));
+        }
+
+        private static void TouchSnails()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var user = Logic.Static.Entity.User;
+                Play.Tap("RightButton", 2);
+                for (int i = 0; i < 50 && 100 == user.Property.Actor.Health64; i++)
+                {
+                    Play.Tap("RightButton", 10);
+                }
+                Play.Until(() => 50 == user.Property.Actor.Health64, "the first touch's strike");
+                Play.Until(() => field.PC.Invincible.Active, "the blink");
+                Assert.True(Play.ServerSaid("CQ_CollideInHorizontal: Hero1 touches monster"));
+                Play.Tap("RightButton", 10);
+                Play.Wait(30);
+                Assert.Equal(1, Play.ServerLines.FindAll(line => line.Contains("touches monster")).Count);
+                Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 dies"), "the touch after the unbeatable time");
+                Play.Until(() => field.PC.ActionNew.IsDead, "the player's death");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -59,9 +59,10 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("netpyramidwaitroom(Clone)/PrivateRoom/BtnStart");
                 Play.Until(() => "NetPyramid01" == Field().World.Flyweight?.Code && Play.ServerSaid("Hero1 is in net pyramid 28910 mode 0"), "the pyramid's world");
 
-                WalkTo(250);
+                WalkTo(200);
                 Attack("Hero1 health 50");
                 Attack("net pyramid: Hero1 has 1 of 2 monsters down, 10 points");
+                WalkTo(250);
                 Attack("Hero1 dies");
                 Play.Until(() => null != GameObject.Find("ReviveButton"), "the revive");
                 Play.Tap("ReviveButton");

@@ -9,7 +9,9 @@
 // (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
 // without health dies, and revives where it lies (NWorld.CQ_ReviveReturn). A skill used from its
 // button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
-// totem dummy (SN_EnterShape type 5, its master the user) for the row's time length.
+// totem dummy (SN_EnterShape type 5, its master the user) for the row's time length. A monster
+// touched (NWorld.CQ_CollideInHorizontal, CQ_CollideInVertical) strikes for its collide attack, and
+// the character is unbeatable to touches for a while (NResult.SN_UnbeatableCollide).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -179,6 +181,8 @@ namespace GameServer.Parts
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
+            server.Game(WorldCode.CQ_CollideInHorizontal, CQ_CollideInHorizontal);
+            server.Game(WorldCode.CQ_CollideInVertical, CQ_CollideInVertical);
             server.OnAfter(After);
         }
 
@@ -454,6 +458,79 @@ namespace GameServer.Parts
             extra.Write((byte)0);
             send(monster, extra);
             return string.Format("it strikes back for {0}, {1} dies", damage, character.Name);
+        }
+
+        // How long a character struck by a touch is unbeatable to touches (server ticks), and until
+        // when each character is.
+        public const ulong UnbeatableCollideTick = 2000;
+        private readonly Dictionary<long, ulong> unbeatableTree = new Dictionary<long, ulong>();
+
+        private string CQ_CollideInHorizontal(Session session, Reader reader)
+        {
+            ulong tick;
+            int x;
+            bool right;
+            uint attacker;
+            uint defender;
+            reader.Read(out tick);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out attacker);
+            reader.Read(out defender);
+            return collide(session, WorldCode.CQ_CollideInHorizontal, tick, attacker, defender, "at " + x);
+        }
+
+        private string CQ_CollideInVertical(Session session, Reader reader)
+        {
+            ulong tick;
+            int y;
+            uint attacker;
+            uint defender;
+            reader.Read(out tick);
+            reader.Read(out y);
+            reader.Read(out attacker);
+            reader.Read(out defender);
+            return collide(session, WorldCode.CQ_CollideInVertical, tick, attacker, defender, "at height " + y);
+        }
+
+        /// <summary>
+        /// The character touched a monster (NWorld.CQ_CollideIn...: the monster, then the character):
+        /// the ack, the monster's collide attack strikes it (as its strike back), and, alive, it is
+        /// unbeatable to touches for UnbeatableCollideTick, blinking, as those around are told
+        /// (NResult.SN_UnbeatableCollide). A touch for another character, of no monster of its world,
+        /// by a dead or still unbeatable character is refused.
+        /// </summary>
+        private string collide(Session session, uint code, ulong tick, uint attacker, uint defender, string where)
+        {
+            Character character = session.Character;
+            if (null == character || !character.InField || defender != character.Handle)
+            {
+                return session.Refuse(code, World.ErrorUnknown, "no character of this client touched");
+            }
+            Thing monster = things.Find(t => t.Handle == attacker && 0 == t.ItemIndex && t.Channel == session.Channel && t.World == character.World);
+            if (null == monster)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("no monster {0} in world {1}", attacker, character.World));
+            }
+            ulong until;
+            if (dead.Contains(character.No) || (unbeatableTree.TryGetValue(character.No, out until) && tick < until))
+            {
+                return session.Refuse(code, World.ErrorUnknown, character.Name + " is dead or unbeatable");
+            }
+            session.Send(Session.Ack(code));
+            string struck = strike(session, monster, tick);
+            if (dead.Contains(character.No))
+            {
+                return string.Format("{0} touches monster {1} {2}, {3}", character.Name, attacker, where, struck);
+            }
+            unbeatableTree[character.No] = tick + UnbeatableCollideTick;
+            Writer unbeatable = new Writer(ResultCode.SN_UnbeatableCollide);
+            unbeatable.Write(character.Handle);
+            unbeatable.Write(tick);
+            unbeatable.Write(tick + UnbeatableCollideTick);
+            unbeatable.Write(true);
+            send(monster, unbeatable);
+            return string.Format("{0} touches monster {1} {2}, {3}, unbeatable until {4}", character.Name, attacker, where, struck, tick + UnbeatableCollideTick);
         }
 
         /// <summary>

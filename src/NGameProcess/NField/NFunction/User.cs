@@ -34,6 +34,12 @@ namespace NGameProcess.NField.NFunction
 				fieldAgent.gameObject.AddComponent<NGameObject.NObject.NField.PC>().Agent = fieldAgent;
 				AddRopeTrigger<ClientLogic.NAction.VerticalUpTrigger>(fieldAgent, "VerticalUp");
 				AddRopeTrigger<ClientLogic.NAction.VerticalDownTrigger>(fieldAgent, "VerticalDown");
+				// Its touch box, the job's actor size from its feet up, which a colliding dummy meets.
+				var actor = agent.Property.Player.Job.Actor;
+				UnityEngine.BoxCollider touch = fieldAgent.gameObject.AddComponent<UnityEngine.BoxCollider>();
+				touch.isTrigger = true;
+				touch.size = new UnityEngine.Vector3(actor.Width.Value, actor.Height.Value, 1f);
+				touch.center = new UnityEngine.Vector3(0f, actor.Height.Value / 2f, 0f);
 			}
 			// The select box over its body, named after the character: the player's own tap shows
 			// its buffs (SelectSelf), another user's asks for that one's profile (SelectUser).

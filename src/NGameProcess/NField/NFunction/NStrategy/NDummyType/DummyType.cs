@@ -40,6 +40,18 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDummyType
             agent.Pair = fieldAgent;
             // Its body: the dummy's asset, placed where it stands on its terrain.
             NGameProcess.NCreature.Dummy.AddCreatureComponent(fieldAgent, fieldAgent.Resource.layer, 0);
+            if (Collide)
+            {
+                // Its touch box, the actor's size from its feet up (deep enough to meet the
+                // player's box on another layer), whose trigger hands the touch to the type.
+                var actor = agent.Property.Actor.Flyweight;
+                BoxCollider touch = fieldAgent.gameObject.AddComponent<BoxCollider>();
+                touch.isTrigger = true;
+                touch.size = new Vector3(actor.Width, actor.Height, 1000f);
+                touch.center = new Vector3(0f, actor.Height / 2f, 0f);
+                fieldAgent.gameObject.AddComponent<Rigidbody>();
+                fieldAgent.gameObject.AddComponent<DummyTrigger>().Agent = fieldAgent;
+            }
             return fieldAgent;
         }
 
