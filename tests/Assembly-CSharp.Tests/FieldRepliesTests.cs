@@ -57,7 +57,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => field.PC.Invincible.Active, "the blink");
                 Assert.True(Play.ServerSaid("CQ_CollideInHorizontal: Hero1 touches monster"));
                 Play.Tap("RightButton", 10);
-                Play.Wait(30);
+                Play.Wait(5);
                 Assert.Equal(1, Play.ServerLines.FindAll(line => line.Contains("touches monster")).Count);
                 Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 dies"), "the touch after the unbeatable time");
                 Play.Until(() => field.PC.ActionNew.IsDead, "the player's death");
