@@ -72,6 +72,11 @@ namespace GameServer
         /// Its community settings by flag (Setup.EFlag): true blocked (Parts/Setup.cs keeps them).
         /// </summary>
         public SortedDictionary<int, bool> Setup = new SortedDictionary<int, bool>();
+        /// <summary>
+        /// Its auto potions' AutoPotion rows (Parts/User.cs), 0 for the world's.
+        /// </summary>
+        public ushort HpAutoPotion;
+        public ushort MpAutoPotion;
     }
 
     public class Item

@@ -668,8 +668,8 @@ namespace GameServer.Parts
             writer.Write(0);                  // expanded stamina
             writer.Write(0);                  // guild point, tribute
             writer.Write(0);
-            writer.Write(world.AutoPotion);
-            writer.Write(world.AutoPotion);
+            writer.Write(0 != character.HpAutoPotion ? character.HpAutoPotion : world.AutoPotion);
+            writer.Write(0 != character.MpAutoPotion ? character.MpAutoPotion : world.AutoPotion);
             writer.Write(character.CreateTime);
 
             writer.Write(character.Health);   // Actor
