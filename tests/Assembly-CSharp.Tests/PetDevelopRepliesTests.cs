@@ -69,5 +69,60 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The pet tab's buff potion button: with an empty deck slot shown it opens nothing; with the
+        // slot of a pet that uses buff potions (the kitten) shown, the buff potion listed from the
+        // bag (two given) is registered for the pet's slot, and the list's clear button clears it.
+        [Fact]
+        public void APetBuffPotionIsRegisteredAndClearedAndAnEmptySlotOpensNothing()
+        {
+            Isolated.Run(typeof(PetDevelopRepliesTests), nameof(BuffPotion));
+        }
+
+        private static void BuffPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var deck = Logic.Static.Entity.User.PetDeck.SlotTree;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 29902 1");
+                Play.Command("Inventory Item 34201 2");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 34201 == item.Base.Flyweight.Index), "the kitten and the buff potions given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Equip("item index:5", "Slot1/Button");
+                Play.Until(() => deck.ContainsKey(0), "the kitten in the deck");
+
+                Play.Tap("suit(Clone)/suit/Tab/PetTab");
+                Play.Tap("suit(Clone)/suit/PetGroup/SlotTab/Slot2");
+                Play.Tap("BuffItemButton");
+                Play.Wait(20);
+                Assert.Null(field.ShortcutsRegistPopup);
+
+                Play.Tap("suit(Clone)/suit/PetGroup/SlotTab/Slot1");
+                Play.Tap("BuffItemButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the buff potion list");
+                var row = Assert.Single(field.ShortcutsRegistPopup.Control.SelectList.DraggablePanel.ShownList);
+                Assert.Equal(34201, field.ShortcutsRegistPopup.DicSlot[row.Index].Flyweight.Index);
+                Input.Tap(row.gameObject);
+                Play.Until(() => 34201 == deck[0].buffItemIndex, "the buff potion registered");
+                Assert.True(Play.ServerSaid("Hero1 registers buff potion 34201 for pet 29902 of pet slot 0"));
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_PetBuffItemRegist:") && line.Contains("refused"));
+
+                Play.Until(() => null == field.ShortcutsRegistPopup, "the list closed");
+                Play.Tap("BuffItemButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the list with its clear button");
+                Play.Tap("InitSlotButton");
+                Play.Until(() => 0 == deck[0].buffItemIndex, "the buff potion cleared");
+                Assert.True(Play.ServerSaid("Hero1 clears the buff potion of pet 29902 of pet slot 0"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -155,6 +155,15 @@ namespace GameServer.Parts
             return string.Format("{0}'s pet {1} {2} at {3}", character.Name, called.Value, what, character.PositionX);
         }
 
+        /// <summary>
+        /// The pet in the slot of the character's deck, null for none.
+        /// </summary>
+        public Item DeckPet(Character character, byte offset)
+        {
+            Item pet;
+            return deck(character).TryGetValue(offset, out pet) ? pet : null;
+        }
+
         private SortedDictionary<byte, Item> deck(Character character)
         {
             SortedDictionary<byte, Item> slots;

@@ -1,6 +1,8 @@
 // Stands in for the game server's user part (Logic.NProtocol.NState.NRun.NUser) for the pet tab's
 // settings: the rate of the character's HP and MP auto potions, an AutoPotion row, kept with the
-// character and sent back at its next field join.
+// character and sent back at its next field join; the buff potion of a deck pet whose Dummy row's
+// Pet.Function.BuffPotion is on, a bag item of the Item sheet's BuffPotion.PetSkill, registered and
+// cleared.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -14,8 +16,34 @@ namespace GameServer.Parts
         /// </summary>
         private Dictionary<ushort, string> rateTree = new Dictionary<ushort, string>();
 
+        private Server server;
+        /// <summary>
+        /// The Dummy sheet's pets that use buff potions (by code), the Item sheet's buff potions
+        /// that pets use (by index), and each deck pet's registered buff potion.
+        /// </summary>
+        private HashSet<string> buffPotionPets = new HashSet<string>();
+        private HashSet<ushort> petBuffPotions = new HashSet<ushort>();
+        private Dictionary<Item, ushort> buffItemTree = new Dictionary<Item, ushort>();
+
         public void Register(Server server)
         {
+            this.server = server;
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                if ("true" == row["Pet.Function.BuffPotion"].ToLowerInvariant())
+                {
+                    buffPotionPets.Add(row["Code"]);
+                }
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                if ("true" == row["BuffPotion.PetSkill"].ToLowerInvariant())
+                {
+                    petBuffPotions.Add(ushort.Parse(row["Index"]));
+                }
+            }
+            server.Game(Code.QA_PetBuffItemRegist, QA_PetBuffItemRegist);
+            server.Game(Code.QA_PetBuffItemRegistClear, QA_PetBuffItemRegistClear);
             foreach (Dictionary<string, string> row in Sheet.Read("AutoPotion"))
             {
                 rateTree[ushort.Parse(row["Index"])] = row["Rate"];
@@ -59,6 +87,59 @@ namespace GameServer.Parts
             writer.Write(index);
             session.Send(writer);
             return string.Format("{0} uses its {1} auto potion at {2}% (row {3})", character.Name, kind, rateTree[index], index);
+        }
+    
+        /// <summary>
+        /// The deck pet of the slot if it uses buff potions, else null.
+        /// </summary>
+        private Item buffPotionPet(Character character, byte slot)
+        {
+            Item pet = null == character ? null : server.Part<Pet>().DeckPet(character, slot);
+            return null != pet && buffPotionPets.Contains(Items.RowTree[pet.Index].PetDummy) ? pet : null;
+        }
+
+        /// <summary>
+        /// Registers a buff potion that pets use, which the bag holds, for the slot's pet; a pet
+        /// that uses none, another item or one the bag lacks is refused.
+        /// </summary>
+        private string QA_PetBuffItemRegist(Session session, Reader reader)
+        {
+            byte slot;
+            ushort index;
+            reader.Read(out slot);
+            reader.Read(out index);
+            Character character = session.Character;
+            Item pet = buffPotionPet(character, slot);
+            if (null == pet || false == petBuffPotions.Contains(index) || 0 == Items.Total(character, index))
+            {
+                return session.Refuse(Code.QA_PetBuffItemRegist, World.ErrorUnknown, "no buff potion " + index + " for pet slot " + slot);
+            }
+            buffItemTree[pet] = index;
+            Writer writer = Session.Ack(Code.QA_PetBuffItemRegist);
+            writer.Write(slot);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} registers buff potion {1} for pet {2} of pet slot {3}", character.Name, index, pet.Index, slot);
+        }
+
+        /// <summary>
+        /// Clears the buff potion of the slot's pet; a pet that uses none is refused.
+        /// </summary>
+        private string QA_PetBuffItemRegistClear(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Item pet = buffPotionPet(character, slot);
+            if (null == pet)
+            {
+                return session.Refuse(Code.QA_PetBuffItemRegistClear, World.ErrorUnknown, "no pet using buff potions in pet slot " + slot);
+            }
+            buffItemTree.Remove(pet);
+            Writer writer = Session.Ack(Code.QA_PetBuffItemRegistClear);
+            writer.Write(slot);
+            session.Send(writer);
+            return string.Format("{0} clears the buff potion of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
         }
     }
 }
