@@ -124,5 +124,57 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The pet tab's buff skill button of a pet that uses buff skills (the kitten) lists the
+        // job's buff skills: one not learned yet (PetRage, level 5) sends nothing; the learned one
+        // (PetGuard) is registered for the pet's slot, and the list's clear button clears it.
+        [Fact]
+        public void APetBuffSkillIsRegisteredAndClearedAndOneNotLearnedSendsNothing()
+        {
+            Isolated.Run(typeof(PetDevelopRepliesTests), nameof(BuffSkill));
+        }
+
+        private static void BuffSkill()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var deck = Logic.Static.Entity.User.PetDeck.SlotTree;
+                Play.Until(() => null != Logic.Static.Entity.User.SkillDeck.SearchRoot(34202), "the buff skill learned");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 29902 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 29902 == item.Base.Flyweight.Index), "the kitten given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Equip("item index:5", "Slot1/Button");
+                Play.Until(() => deck.ContainsKey(0), "the kitten in the deck");
+
+                Play.Tap("suit(Clone)/suit/Tab/PetTab");
+                Play.Tap("BuffSkillButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the buff skill list");
+                var rows = field.ShortcutsRegistPopup.Control.SelectList.DraggablePanel.ShownList.ToList();
+                Assert.Equal(new[] { 34202, 34203 }, rows.Select(row => field.ShortcutsRegistPopup.DicSlot[row.Index].slotNum));
+                Input.Tap(rows[1].gameObject);
+                Play.Wait(20);
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_PetBuffSkillRegist"));
+                Assert.NotNull(field.ShortcutsRegistPopup);
+
+                Input.Tap(rows[0].gameObject);
+                Play.Until(() => 34202 == deck[0].buffSkillIndex, "the buff skill registered");
+                Assert.True(Play.ServerSaid("Hero1 registers buff skill 34202 for pet 29902 of pet slot 0"));
+                Play.Until(() => null == field.ShortcutsRegistPopup, "the list closed");
+                Play.Tap("BuffSkillButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the list with its clear button");
+                Play.Tap("InitSlotButton");
+                Play.Until(() => 0 == deck[0].buffSkillIndex, "the buff skill cleared");
+                Assert.True(Play.ServerSaid("Hero1 clears the buff skill of pet 29902 of pet slot 0"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -2,7 +2,8 @@
 // settings: the rate of the character's HP and MP auto potions, an AutoPotion row, kept with the
 // character and sent back at its next field join; the buff potion of a deck pet whose Dummy row's
 // Pet.Function.BuffPotion is on, a bag item of the Item sheet's BuffPotion.PetSkill, registered and
-// cleared.
+// cleared; likewise the buff skill of a deck pet whose Pet.Function.Buff is on, a BuffSkill row of
+// the Skill sheet that the character learned.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -24,6 +25,13 @@ namespace GameServer.Parts
         private HashSet<string> buffPotionPets = new HashSet<string>();
         private HashSet<ushort> petBuffPotions = new HashSet<ushort>();
         private Dictionary<Item, ushort> buffItemTree = new Dictionary<Item, ushort>();
+        /// <summary>
+        /// The Dummy sheet's pets that use buff skills (by code), the Skill sheet's buff skills,
+        /// and each deck pet's registered buff skill.
+        /// </summary>
+        private HashSet<string> buffSkillPets = new HashSet<string>();
+        private HashSet<ushort> buffSkills = new HashSet<ushort>();
+        private Dictionary<Item, ushort> buffSkillTree = new Dictionary<Item, ushort>();
 
         public void Register(Server server)
         {
@@ -34,6 +42,10 @@ namespace GameServer.Parts
                 {
                     buffPotionPets.Add(row["Code"]);
                 }
+                if ("true" == row["Pet.Function.Buff"].ToLowerInvariant())
+                {
+                    buffSkillPets.Add(row["Code"]);
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
@@ -42,6 +54,15 @@ namespace GameServer.Parts
                     petBuffPotions.Add(ushort.Parse(row["Index"]));
                 }
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("Skill"))
+            {
+                if ("true" == row["BuffSkill"].ToLowerInvariant())
+                {
+                    buffSkills.Add(ushort.Parse(row["Index"]));
+                }
+            }
+            server.Game(Code.QA_PetBuffSkillRegist, QA_PetBuffSkillRegist);
+            server.Game(Code.QA_PetBuffSkillRegistClear, QA_PetBuffSkillRegistClear);
             server.Game(Code.QA_PetBuffItemRegist, QA_PetBuffItemRegist);
             server.Game(Code.QA_PetBuffItemRegistClear, QA_PetBuffItemRegistClear);
             foreach (Dictionary<string, string> row in Sheet.Read("AutoPotion"))
@@ -140,6 +161,59 @@ namespace GameServer.Parts
             writer.Write(slot);
             session.Send(writer);
             return string.Format("{0} clears the buff potion of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
+        }
+    
+        /// <summary>
+        /// The deck pet of the slot if it uses buff skills, else null.
+        /// </summary>
+        private Item buffSkillPet(Character character, byte slot)
+        {
+            Item pet = null == character ? null : server.Part<Pet>().DeckPet(character, slot);
+            return null != pet && buffSkillPets.Contains(Items.RowTree[pet.Index].PetDummy) ? pet : null;
+        }
+
+        /// <summary>
+        /// Registers a buff skill that the character learned for the slot's pet; a pet that uses
+        /// none, another skill or one not learned is refused.
+        /// </summary>
+        private string QA_PetBuffSkillRegist(Session session, Reader reader)
+        {
+            byte slot;
+            ushort index;
+            reader.Read(out slot);
+            reader.Read(out index);
+            Character character = session.Character;
+            Item pet = buffSkillPet(character, slot);
+            if (null == pet || false == buffSkills.Contains(index) || false == server.Part<Skill>().Learned(character, index))
+            {
+                return session.Refuse(Code.QA_PetBuffSkillRegist, World.ErrorUnknown, "no buff skill " + index + " for pet slot " + slot);
+            }
+            buffSkillTree[pet] = index;
+            Writer writer = Session.Ack(Code.QA_PetBuffSkillRegist);
+            writer.Write(slot);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} registers buff skill {1} for pet {2} of pet slot {3}", character.Name, index, pet.Index, slot);
+        }
+
+        /// <summary>
+        /// Clears the buff skill of the slot's pet; a pet that uses none is refused.
+        /// </summary>
+        private string QA_PetBuffSkillRegistClear(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Item pet = buffSkillPet(character, slot);
+            if (null == pet)
+            {
+                return session.Refuse(Code.QA_PetBuffSkillRegistClear, World.ErrorUnknown, "no pet using buff skills in pet slot " + slot);
+            }
+            buffSkillTree.Remove(pet);
+            Writer writer = Session.Ack(Code.QA_PetBuffSkillRegistClear);
+            writer.Write(slot);
+            session.Send(writer);
+            return string.Format("{0} clears the buff skill of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
         }
     }
 }
