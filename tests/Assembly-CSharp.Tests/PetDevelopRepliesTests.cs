@@ -134,7 +134,25 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(PetDevelopRepliesTests), nameof(BuffSkill));
         }
 
+        // Likewise the set buff skill button of a pet whose set (PetSetOption PetFriends, its tier of
+        // one deck pet) uses a set buff skill.
+        [Fact]
+        public void APetSetBuffSkillIsRegisteredAndClearedAndOneNotLearnedSendsNothing()
+        {
+            Isolated.Run(typeof(PetDevelopRepliesTests), nameof(SetBuffSkill));
+        }
+
         private static void BuffSkill()
+        {
+            RegisterSkill("BuffSkillButton", "buff skill", () => Logic.Static.Entity.User.PetDeck.SlotTree[0].buffSkillIndex);
+        }
+
+        private static void SetBuffSkill()
+        {
+            RegisterSkill("SetSkillButton", "set buff skill", () => Logic.Static.Entity.User.PetDeck.SlotTree[0].buffSetSkillIndex);
+        }
+
+        private static void RegisterSkill(string button, string what, System.Func<ushort> registered)
         {
             Play.Start(true);
             try
@@ -152,24 +170,24 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => deck.ContainsKey(0), "the kitten in the deck");
 
                 Play.Tap("suit(Clone)/suit/Tab/PetTab");
-                Play.Tap("BuffSkillButton");
+                Play.Tap(button);
                 Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the buff skill list");
                 var rows = field.ShortcutsRegistPopup.Control.SelectList.DraggablePanel.ShownList.ToList();
                 Assert.Equal(new[] { 34202, 34203 }, rows.Select(row => field.ShortcutsRegistPopup.DicSlot[row.Index].slotNum));
                 Input.Tap(rows[1].gameObject);
                 Play.Wait(20);
-                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_PetBuffSkillRegist"));
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("SkillRegist"));
                 Assert.NotNull(field.ShortcutsRegistPopup);
 
                 Input.Tap(rows[0].gameObject);
-                Play.Until(() => 34202 == deck[0].buffSkillIndex, "the buff skill registered");
-                Assert.True(Play.ServerSaid("Hero1 registers buff skill 34202 for pet 29902 of pet slot 0"));
+                Play.Until(() => 34202 == registered(), "the skill registered");
+                Assert.True(Play.ServerSaid("Hero1 registers " + what + " 34202 for pet 29902 of pet slot 0"));
                 Play.Until(() => null == field.ShortcutsRegistPopup, "the list closed");
-                Play.Tap("BuffSkillButton");
+                Play.Tap(button);
                 Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the list with its clear button");
                 Play.Tap("InitSlotButton");
-                Play.Until(() => 0 == deck[0].buffSkillIndex, "the buff skill cleared");
-                Assert.True(Play.ServerSaid("Hero1 clears the buff skill of pet 29902 of pet slot 0"));
+                Play.Until(() => 0 == registered(), "the skill cleared");
+                Assert.True(Play.ServerSaid("Hero1 clears the " + what + " of pet 29902 of pet slot 0"));
             }
             finally
             {

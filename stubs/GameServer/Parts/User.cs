@@ -3,7 +3,8 @@
 // character and sent back at its next field join; the buff potion of a deck pet whose Dummy row's
 // Pet.Function.BuffPotion is on, a bag item of the Item sheet's BuffPotion.PetSkill, registered and
 // cleared; likewise the buff skill of a deck pet whose Pet.Function.Buff is on, a BuffSkill row of
-// the Skill sheet that the character learned.
+// the Skill sheet that the character learned; the set buff skill of a deck pet whose PetSetOption
+// row's tier for the deck's pets of its set has UseSetBuff.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -32,6 +33,13 @@ namespace GameServer.Parts
         private HashSet<string> buffSkillPets = new HashSet<string>();
         private HashSet<ushort> buffSkills = new HashSet<ushort>();
         private Dictionary<Item, ushort> buffSkillTree = new Dictionary<Item, ushort>();
+        /// <summary>
+        /// The Dummy sheet's pets' sets (by code), the PetSetOption sheet's rows (by code), each
+        /// deck pet's registered set buff skill.
+        /// </summary>
+        private Dictionary<string, string> petSetTree = new Dictionary<string, string>();
+        private Dictionary<string, Dictionary<string, string>> setOptionTree = new Dictionary<string, Dictionary<string, string>>();
+        private Dictionary<Item, ushort> buffSetSkillTree = new Dictionary<Item, ushort>();
 
         public void Register(Server server)
         {
@@ -45,6 +53,10 @@ namespace GameServer.Parts
                 if ("true" == row["Pet.Function.Buff"].ToLowerInvariant())
                 {
                     buffSkillPets.Add(row["Code"]);
+                }
+                if (0 < row["Pet.PetSetOption"].Length)
+                {
+                    petSetTree[row["Code"]] = row["Pet.PetSetOption"];
                 }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
@@ -61,6 +73,12 @@ namespace GameServer.Parts
                     buffSkills.Add(ushort.Parse(row["Index"]));
                 }
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("PetSetOption"))
+            {
+                setOptionTree[row["Code"]] = row;
+            }
+            server.Game(Code.QA_PetBuffSetSkillRegist, QA_PetBuffSetSkillRegist);
+            server.Game(Code.QA_PetBuffSetSkillRegistClear, QA_PetBuffSetSkillRegistClear);
             server.Game(Code.QA_PetBuffSkillRegist, QA_PetBuffSkillRegist);
             server.Game(Code.QA_PetBuffSkillRegistClear, QA_PetBuffSkillRegistClear);
             server.Game(Code.QA_PetBuffItemRegist, QA_PetBuffItemRegist);
@@ -214,6 +232,82 @@ namespace GameServer.Parts
             writer.Write(slot);
             session.Send(writer);
             return string.Format("{0} clears the buff skill of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
+        }
+    
+        /// <summary>
+        /// Whether the pet's set, at the tier of the deck's pets of that set, has the use
+        /// (UseSetBuff or UseFeverBuff) on.
+        /// </summary>
+        private bool setUses(Character character, Item pet, string use)
+        {
+            string set;
+            Dictionary<string, string> row;
+            if (null == pet || false == petSetTree.TryGetValue(Items.RowTree[pet.Index].PetDummy, out set) || false == setOptionTree.TryGetValue(set, out row))
+            {
+                return false;
+            }
+            int count = 0;
+            for (byte slot = 0; slot < Pet.SlotCount; slot++)
+            {
+                Item each = server.Part<Pet>().DeckPet(character, slot);
+                string eachSet;
+                if (null != each && petSetTree.TryGetValue(Items.RowTree[each.Index].PetDummy, out eachSet) && eachSet == set)
+                {
+                    count++;
+                }
+            }
+            for (int i = 0; row.ContainsKey("Set[" + i + "].Count"); i++)
+            {
+                if (count.ToString() == row["Set[" + i + "].Count"])
+                {
+                    return "true" == row["Set[" + i + "]." + use].ToLowerInvariant();
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Registers a learned buff skill as the set buff skill of the slot's pet whose set uses
+        /// one; another pet, skill or one not learned is refused.
+        /// </summary>
+        private string QA_PetBuffSetSkillRegist(Session session, Reader reader)
+        {
+            byte slot;
+            ushort index;
+            reader.Read(out slot);
+            reader.Read(out index);
+            Character character = session.Character;
+            Item pet = null == character ? null : server.Part<Pet>().DeckPet(character, slot);
+            if (false == setUses(character, pet, "UseSetBuff") || false == buffSkills.Contains(index) || false == server.Part<Skill>().Learned(character, index))
+            {
+                return session.Refuse(Code.QA_PetBuffSetSkillRegist, World.ErrorUnknown, "no set buff skill " + index + " for pet slot " + slot);
+            }
+            buffSetSkillTree[pet] = index;
+            Writer writer = Session.Ack(Code.QA_PetBuffSetSkillRegist);
+            writer.Write(slot);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} registers set buff skill {1} for pet {2} of pet slot {3}", character.Name, index, pet.Index, slot);
+        }
+
+        /// <summary>
+        /// Clears the set buff skill of the slot's pet; a pet whose set uses none is refused.
+        /// </summary>
+        private string QA_PetBuffSetSkillRegistClear(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Item pet = null == character ? null : server.Part<Pet>().DeckPet(character, slot);
+            if (false == setUses(character, pet, "UseSetBuff"))
+            {
+                return session.Refuse(Code.QA_PetBuffSetSkillRegistClear, World.ErrorUnknown, "no pet using a set buff skill in pet slot " + slot);
+            }
+            buffSetSkillTree.Remove(pet);
+            Writer writer = Session.Ack(Code.QA_PetBuffSetSkillRegistClear);
+            writer.Write(slot);
+            session.Send(writer);
+            return string.Format("{0} clears the set buff skill of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
         }
     }
 }
