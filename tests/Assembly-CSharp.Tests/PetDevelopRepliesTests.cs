@@ -194,5 +194,61 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The pet tab's fever buff button of a pet whose set uses the fever buff (the kitten) lists
+        // the player's fever buffs (the basic and the free one, held once the fever buff window
+        // opened): a row turns the deck's fever buff on and the clear button off; with an empty
+        // slot shown the button opens nothing.
+        [Fact]
+        public void ThePetFeverBuffIsTurnedOnAndOffAndAnEmptySlotOpensNothing()
+        {
+            Isolated.Run(typeof(PetDevelopRepliesTests), nameof(FeverBuff));
+        }
+
+        private static void FeverBuff()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var deck = Logic.Static.Entity.User.PetDeck;
+                Play.Tap("BtnFerveBuffInfo");
+                Play.Until(() => null != field.FeverBuff && null != field.FeverBuff.Control && 0 < Logic.Static.Entity.User.FeverBuff.Tree.Count, "the free fever buff");
+                Play.Tap("BtnClose");
+                Play.Wait(10);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 29902 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 29902 == item.Base.Flyweight.Index), "the kitten given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Equip("item index:5", "Slot1/Button");
+                Play.Until(() => deck.SlotTree.ContainsKey(0), "the kitten in the deck");
+
+                Play.Tap("suit(Clone)/suit/Tab/PetTab");
+                Play.Tap("suit(Clone)/suit/PetGroup/SlotTab/Slot2");
+                Play.Tap("FeverButton");
+                Play.Wait(20);
+                Assert.Null(field.ShortcutsRegistPopup);
+
+                Play.Tap("suit(Clone)/suit/PetGroup/SlotTab/Slot1");
+                Play.Tap("FeverButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the fever buff list");
+                Assert.Equal(Logic.Static.Entity.User.FeverBuff.Tree.Count, field.ShortcutsRegistPopup.DicSlot.Count);
+                Input.Tap(field.ShortcutsRegistPopup.Control.SelectList.DraggablePanel.ShownList.First().gameObject);
+                Play.Until(() => deck.EnableFeverBuff, "the fever buff on");
+                Assert.True(Play.ServerSaid("Hero1 turns the pets' fever buff on"));
+                Play.Until(() => null == field.ShortcutsRegistPopup, "the list closed");
+                Play.Tap("FeverButton");
+                Play.Until(() => null != field.ShortcutsRegistPopup && null != field.ShortcutsRegistPopup.Control, "the list with its clear button");
+                Play.Tap("InitSlotButton");
+                Play.Until(() => false == deck.EnableFeverBuff, "the fever buff off");
+                Assert.True(Play.ServerSaid("Hero1 turns the pets' fever buff off"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -4,7 +4,8 @@
 // Pet.Function.BuffPotion is on, a bag item of the Item sheet's BuffPotion.PetSkill, registered and
 // cleared; likewise the buff skill of a deck pet whose Pet.Function.Buff is on, a BuffSkill row of
 // the Skill sheet that the character learned; the set buff skill of a deck pet whose PetSetOption
-// row's tier for the deck's pets of its set has UseSetBuff.
+// row's tier for the deck's pets of its set has UseSetBuff; the deck's fever buff turned on or off
+// where such a tier has UseFeverBuff.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -35,11 +36,12 @@ namespace GameServer.Parts
         private Dictionary<Item, ushort> buffSkillTree = new Dictionary<Item, ushort>();
         /// <summary>
         /// The Dummy sheet's pets' sets (by code), the PetSetOption sheet's rows (by code), each
-        /// deck pet's registered set buff skill.
+        /// deck pet's registered set buff skill and each character's fever buff switch.
         /// </summary>
         private Dictionary<string, string> petSetTree = new Dictionary<string, string>();
         private Dictionary<string, Dictionary<string, string>> setOptionTree = new Dictionary<string, Dictionary<string, string>>();
         private Dictionary<Item, ushort> buffSetSkillTree = new Dictionary<Item, ushort>();
+        private Dictionary<long, bool> feverTree = new Dictionary<long, bool>();
 
         public void Register(Server server)
         {
@@ -79,6 +81,7 @@ namespace GameServer.Parts
             }
             server.Game(Code.QA_PetBuffSetSkillRegist, QA_PetBuffSetSkillRegist);
             server.Game(Code.QA_PetBuffSetSkillRegistClear, QA_PetBuffSetSkillRegistClear);
+            server.Game(Code.QA_PetFeverRegist, QA_PetFeverRegist);
             server.Game(Code.QA_PetBuffSkillRegist, QA_PetBuffSkillRegist);
             server.Game(Code.QA_PetBuffSkillRegistClear, QA_PetBuffSkillRegistClear);
             server.Game(Code.QA_PetBuffItemRegist, QA_PetBuffItemRegist);
@@ -308,6 +311,31 @@ namespace GameServer.Parts
             writer.Write(slot);
             session.Send(writer);
             return string.Format("{0} clears the set buff skill of pet {1} of pet slot {2}", character.Name, pet.Index, slot);
+        }
+
+        /// <summary>
+        /// Turns the deck's fever buff on or off; turning it on without a deck pet whose set uses
+        /// the fever buff is refused.
+        /// </summary>
+        private string QA_PetFeverRegist(Session session, Reader reader)
+        {
+            bool enable;
+            reader.Read(out enable);
+            Character character = session.Character;
+            bool unlocked = false;
+            for (byte slot = 0; null != character && slot < Pet.SlotCount; slot++)
+            {
+                unlocked |= setUses(character, server.Part<Pet>().DeckPet(character, slot), "UseFeverBuff");
+            }
+            if (null == character || (enable && false == unlocked))
+            {
+                return session.Refuse(Code.QA_PetFeverRegist, World.ErrorUnknown, "no pet set using the fever buff");
+            }
+            feverTree[character.No] = enable;
+            Writer writer = Session.Ack(Code.QA_PetFeverRegist);
+            writer.Write(enable);
+            session.Send(writer);
+            return string.Format("{0} turns the pets' fever buff {1}", character.Name, enable ? "on" : "off");
         }
     }
 }
