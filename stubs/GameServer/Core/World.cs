@@ -76,6 +76,11 @@ namespace GameServer
         /// The auto play seconds its auto hunt potions charged (Parts/Item.cs).
         /// </summary>
         public int ExpandStamina;
+        /// <summary>
+        /// Its auto potions' AutoPotion rows (Parts/User.cs), 0 for the world's.
+        /// </summary>
+        public ushort HpAutoPotion;
+        public ushort MpAutoPotion;
     }
 
     public class Item
