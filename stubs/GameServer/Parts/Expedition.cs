@@ -7,7 +7,8 @@
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
 // popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
 // its time is over. A level outside the mode's range or no
-// entry left is refused.
+// entry left is refused. The master's private room opened to all (its start countdown, extended
+// by the master) is told to those in it.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -22,6 +23,7 @@ namespace GameServer.Parts
         public const int Index = 27801;
         public const int EntriesADay = 2;
         public const int ReviveCount = 3;
+        public const int StartCountdown = 60;       // the client's Expedition.StartCountdown
         public const uint ErrorLevel = 0x10031090u;
         public const uint ErrorNoEntry = 0x10031091u;
 
@@ -47,6 +49,9 @@ namespace GameServer.Parts
             public int RevivesLeft = ReviveCount;
             public DateTime EndTime;
             public bool TimeOver;
+            public long Master;
+            public bool Public;
+            public DateTime StartBy;
         }
 
         private Server server;
@@ -80,6 +85,65 @@ namespace GameServer.Parts
             server.OnAfter((session, code) => potion(session, code));
             server.OnAfter((session, code) => timeOver(session));
             server.Game(Code.CN_TimeLimitRefresh, CN_TimeLimitRefresh);
+            server.Game(Code.CN_RoomChange, CN_RoomChange);
+            server.Game(Code.CN_TimeExtend, CN_TimeExtend);
+        }
+
+        /// <summary>
+        /// Those in the room of the master.
+        /// </summary>
+        private List<Session> members(long master)
+        {
+            return server.Sessions(EKind.Game).FindAll(other => null != other.Character && rooms.ContainsKey(other.Character.No) && master == rooms[other.Character.No].Master);
+        }
+
+        /// <summary>
+        /// The master's private room waiting for its start, else null.
+        /// </summary>
+        private Room waitingRoom(Character character)
+        {
+            Room room;
+            return rooms.TryGetValue(character.No, out room) && character.No == room.Master && !room.Started ? room : null;
+        }
+
+        /// <summary>
+        /// The master opens its private room to all: its start is counted down, and those in it
+        /// see the public room.
+        /// </summary>
+        private string CN_RoomChange(Session session, Reader reader)
+        {
+            Room room = waitingRoom(session.Character);
+            if (null == room || room.Public)
+            {
+                return session.Character.Name + " has no private expedition room of its own to open";
+            }
+            room.Public = true;
+            room.StartBy = DateTime.Now.AddSeconds(StartCountdown);
+            List<Session> inRoom = members(room.Master);
+            inRoom.ForEach(member => member.Send(new Writer(Code.SN_RoomChange)));
+            return string.Format("{0} opens its expedition room to all ({1} in it), start in {2} s", session.Character.Name, inRoom.Count, StartCountdown);
+        }
+
+        /// <summary>
+        /// The master puts the public room's start off by the countdown: those in it count down the
+        /// seconds left.
+        /// </summary>
+        private string CN_TimeExtend(Session session, Reader reader)
+        {
+            Room room = waitingRoom(session.Character);
+            if (null == room || !room.Public)
+            {
+                return session.Character.Name + " has no public expedition room of its own to extend";
+            }
+            room.StartBy = room.StartBy.AddSeconds(StartCountdown);
+            uint left = (uint)Math.Max(0, (room.StartBy - DateTime.Now).TotalSeconds);
+            foreach (Session member in members(room.Master))
+            {
+                Writer writer = new Writer(Code.SN_TimeExtend);
+                writer.Write(left);
+                member.Send(writer);
+            }
+            return string.Format("{0} puts its expedition's start off by {1} s: {2} s left", session.Character.Name, StartCountdown, left);
         }
 
         private int entriesLeft(Character character)
@@ -172,7 +236,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_Create, ErrorNoEntry, character.Name + " has no expedition entry left today");
             }
-            Room room = new Room { Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Room room = new Room { Master = character.No, Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
             rooms[character.No] = room;
             Writer writer = Session.Ack(Code.QA_Create);
             writer.Write(index);
