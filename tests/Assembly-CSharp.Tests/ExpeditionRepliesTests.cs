@@ -1,5 +1,7 @@
 using System.Linq;
+using Swift.Infra.Network.Packet;
 using Xunit;
+using Code = Logic.NProtocol.NCode;
 
 namespace AssemblyCSharp.Tests
 {
@@ -52,6 +54,66 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("BtnRoomChangeConfirm");
                 Play.Until(() => Play.ServerSaid("CN_RoomChange: Hero1 has no private expedition room of its own to open"), "the second change ignored");
                 Assert.True(control.PublicRoomGameObject.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The info popup's quick entry joins another's public room of the shown mode as one of it,
+        // in the wait room's world, the master told; it starts with the master's start. With no room
+        // open to all, or on a mode above the level, it is refused with the game's message.
+        [Fact]
+        public void QuickEnterJoinsAPublicRoom()
+        {
+            Isolated.Run(typeof(ExpeditionRepliesTests), nameof(QuickEnter));
+        }
+
+        private static void QuickEnter()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenQuickContents();
+                Play.Tap("ExpeditionSlot/Button");
+                Play.Until(() => null != field.Expedition?.Control, "the info popup");
+                Play.Tap("BtnQuickEnter");
+                Play.Until(() => Shown(field, "No expedition room is open to join."), "no room to join");
+                Play.Tap("BtnModeRight");
+                Play.Tap("BtnQuickEnter");
+                Play.Until(() => Shown(field, "Your level is not in this mode's level range."), "the level message");
+                Play.Tap("BtnModeLeft");
+
+                Writer create = new Writer(Code.Game.Expedition.QA_Create);
+                create.Write(27801);
+                create.Write(0);
+                second.Send(create);
+                second.Expect(Code.Game.Expedition.QA_Create);
+                second.Send(new Writer(Code.Game.Expedition.CN_RoomChange));
+                second.Expect(Code.Game.Expedition.SN_RoomChange);
+
+                Play.Tap("BtnQuickEnter");
+                Play.Until(() => "Expedition01Wait" == Logic.Static.Entity.User.Property.World.Flyweight.Code && null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                Assert.True(Play.ServerSaid("QA_QuickEnter: Hero1 joins Hero2's public expedition room of mode 0 (2 in it), at place 27801"));
+                var control = field.ExpeditionWaitRoom.Control;
+                Play.Until(() => control.PublicRoom.EntryObject.activeSelf && !control.PublicRoom.MasterObject.activeSelf, "the public room's entry view");
+                Assert.True(control.PublicRoomGameObject.activeSelf && !control.PrivateRoomGameObject.activeSelf);
+                Assert.Equal("2", control.TextUserCounting.Label.text);
+                Reader enter = second.Expect(Code.Game.Expedition.SN_EnterMessage);
+                string name;
+                int count;
+                enter.Read(out name);
+                enter.Read(out count);
+                Assert.Equal("Hero1", name);
+                Assert.Equal(2, count);
+
+                second.Send(new Writer(Code.Game.Expedition.QA_Start));
+                Play.Until(() => "Expedition01" == Logic.Static.Entity.User.Property.World.Flyweight.Code && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world and timer");
+                Assert.True(Play.ServerSaid("Hero1 starts the expedition at place 27802 for 1 min, 1 entries left"));
             }
             finally
             {

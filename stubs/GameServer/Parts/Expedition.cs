@@ -8,7 +8,9 @@
 // popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
 // its time is over. A level outside the mode's range or no
 // entry left is refused. The master's private room opened to all (its start countdown, extended
-// by the master) is told to those in it.
+// by the master) is told to those in it; another character's quick entry joins such a room of its
+// mode on its channel, those in it told of each entry and leave, all of it starting together at the
+// master's start or at the countdown's end.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -24,6 +26,8 @@ namespace GameServer.Parts
         public const int EntriesADay = 2;
         public const int ReviveCount = 3;
         public const int StartCountdown = 60;       // the client's Expedition.StartCountdown
+        public const int MaxUser = 4;
+        public const uint ErrorNoRoom = 0x10031092u;
         public const uint ErrorLevel = 0x10031090u;
         public const uint ErrorNoEntry = 0x10031091u;
 
@@ -87,6 +91,8 @@ namespace GameServer.Parts
             server.Game(Code.CN_TimeLimitRefresh, CN_TimeLimitRefresh);
             server.Game(Code.CN_RoomChange, CN_RoomChange);
             server.Game(Code.CN_TimeExtend, CN_TimeExtend);
+            server.Game(Code.QA_QuickEnter, QA_QuickEnter);
+            server.OnAfter((session, code) => publicStart(session));
         }
 
         /// <summary>
@@ -194,7 +200,7 @@ namespace GameServer.Parts
                     writer.Write(modes[mode][2]);
                     writer.Write(modes[mode][0]);
                     writer.Write(modes[mode][1]);
-                    writer.Write(4);
+                    writer.Write(MaxUser);
                     writer.Write("ExpeditionMode" + mode);
                     writer.Write(modeNames[mode]);
                     writer.Write("Expedition_Boss01_Desc");
@@ -251,28 +257,108 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The master starts the run: an entry is spent and the character moves to the start place,
+        /// The master starts the run: each in its room spends an entry and moves to the start place,
         /// the time limit shown.
         /// </summary>
         private string QA_Start(Session session, Reader reader)
         {
-            Character character = session.Character;
-            Room room;
-            if (!rooms.TryGetValue(character.No, out room) || room.Started)
+            Room room = waitingRoom(session.Character);
+            if (null == room)
             {
-                return character.Name + " has no expedition room to start";
+                return session.Character.Name + " has no expedition room to start";
             }
-            int left = entriesLeft(character) - 1;
-            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
-            room.Started = true;
-            room.DamageAtStart = damageOf(character);
-            Dictionary<string, string> start = places["Expedition01_Start"];
-            Field.MoveTo(session, start);
-            room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
-            Writer limit = new Writer(Code.SN_TimeLimitOpen);
-            limit.Write(room.EndTime);
-            session.Send(limit);
-            return string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, start["Index"], modes[room.Mode][2], left);
+            return start(room);
+        }
+
+        private string start(Room master)
+        {
+            List<string> lines = new List<string>();
+            Dictionary<string, string> place = places["Expedition01_Start"];
+            foreach (Session member in members(master.Master))
+            {
+                Character character = member.Character;
+                Room room = rooms[character.No];
+                int left = entriesLeft(character) - 1;
+                usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
+                room.Started = true;
+                room.DamageAtStart = damageOf(character);
+                Field.MoveTo(member, place);
+                room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
+                Writer limit = new Writer(Code.SN_TimeLimitOpen);
+                limit.Write(room.EndTime);
+                member.Send(limit);
+                lines.Add(string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, place["Index"], modes[room.Mode][2], left));
+            }
+            return string.Join("; ", lines);
+        }
+
+        /// <summary>
+        /// A public room's countdown is over (seen at the next request of one in it): the run starts.
+        /// </summary>
+        private string publicStart(Session session)
+        {
+            Room room, master;
+            if (null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !rooms.TryGetValue(room.Master, out master)
+                || !master.Public || master.Started || DateTime.Now < master.StartBy)
+            {
+                return null;
+            }
+            return "the public room's countdown is over: " + start(master);
+        }
+
+        /// <summary>
+        /// Joins a public room of the expedition's mode on the character's channel that waits for its
+        /// start with a place free, as one of it, in the wait room's world; those in it are told. A
+        /// level outside the mode's range, no entry left or no such room is refused.
+        /// </summary>
+        private string QA_QuickEnter(Session session, Reader reader)
+        {
+            int index, mode;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out mode);
+            reader.Read(out useAway);
+            Character character = session.Character;
+            if (Index != index || mode < 0 || modes.Length <= mode)
+            {
+                return session.Refuse(Code.QA_QuickEnter, World.ErrorUnknown, "no expedition " + index + " mode " + mode);
+            }
+            if (character.Level < modes[mode][0] || modes[mode][1] < character.Level)
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorLevel, string.Format("{0} of level {1} is not of mode {2}'s levels {3}~{4}", character.Name, character.Level, mode, modes[mode][0], modes[mode][1]));
+            }
+            if (0 >= entriesLeft(character))
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorNoEntry, character.Name + " has no expedition entry left today");
+            }
+            Session found = server.Sessions(EKind.Game).Find(other => null != other.Character && other.Channel == session.Channel && null != waitingRoom(other.Character)
+                && rooms[other.Character.No].Public && mode == rooms[other.Character.No].Mode && members(other.Character.No).Count < MaxUser && !rooms.ContainsKey(character.No));
+            if (null == found)
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorNoRoom, "no public expedition room of mode " + mode + " for " + character.Name + " to join");
+            }
+            long master = found.Character.No;
+            List<Session> others = members(master);
+            rooms[character.No] = new Room { Master = master, Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Writer writer = Session.Ack(Code.QA_QuickEnter);
+            writer.Write(false);
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write(master);
+            writer.Write(others.Count + 1);
+            writer.Write(false);
+            writer.Write(ReviveCount);
+            session.Send(writer);
+            foreach (Session other in others)
+            {
+                Writer enter = new Writer(Code.SN_EnterMessage);
+                enter.Write(character.Name);
+                enter.Write(others.Count + 1);
+                other.Send(enter);
+            }
+            Dictionary<string, string> wait = places["Expedition01Wait_Start"];
+            Field.MoveTo(session, wait);
+            return string.Format("{0} joins {1}'s public expedition room of mode {2} ({3} in it), at place {4}", character.Name, found.Character.Name, mode, others.Count + 1, wait["Index"]);
         }
 
         /// <summary>
@@ -288,6 +374,11 @@ namespace GameServer.Parts
                 return character.Name + " is in no expedition";
             }
             rooms.Remove(character.No);
+            List<Session> rest = members(room.Master);
+            if (!room.Started && 0 < rest.Count)
+            {
+                leave(character, room, rest);
+            }
             character.Terrain = room.Terrain;
             character.PositionX = room.X;
             character.TerrainOffset = room.X;
@@ -300,6 +391,29 @@ namespace GameServer.Parts
             writer.Write(room.World);
             session.Send(writer);
             return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        /// <summary>
+        /// One leaves a wait room: the rest are told, and the first of them is master after a master.
+        /// </summary>
+        private void leave(Character character, Room room, List<Session> rest)
+        {
+            long master = room.Master;
+            if (character.No == master)
+            {
+                master = rest[0].Character.No;
+                rooms[master].Public = room.Public;
+                rooms[master].StartBy = room.StartBy;
+                rest.ForEach(member => rooms[member.Character.No].Master = master);
+            }
+            foreach (Session member in rest)
+            {
+                Writer writer = new Writer(Code.SN_LeaveMessage);
+                writer.Write(master);
+                writer.Write(character.Name);
+                writer.Write(rest.Count);
+                member.Send(writer);
+            }
         }
 
         /// <summary>
