@@ -10,7 +10,11 @@ namespace AssemblyCSharp.Tests
         private static NGameObject.NObject.Field OpenRoom()
         {
             Play.EnterField("Hero1");
-            var field = NGameObject.NObject.Static.Instance.Field;
+            return OpenRoomOfField(NGameObject.NObject.Static.Instance.Field);
+        }
+
+        private static NGameObject.NObject.Field OpenRoomOfField(NGameObject.NObject.Field field)
+        {
             Play.OpenQuickContents();
             Play.Tap("ExpeditionSlot/Button");
             Play.Until(() => null != field.Expedition?.Control, "the info popup");
@@ -114,6 +118,142 @@ namespace AssemblyCSharp.Tests
                 second.Send(new Writer(Code.Game.Expedition.QA_Start));
                 Play.Until(() => "Expedition01" == Logic.Static.Entity.User.Property.World.Flyweight.Code && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world and timer");
                 Assert.True(Play.ServerSaid("Hero1 starts the expedition at place 27802 for 1 min, 1 entries left"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The wait room's invite popup lists the friend playing, whose invite button invites it
+        // with the room; a refusal is told, and the invitation accepted takes the friend into the
+        // room, which is told of its entry; one in the room already is not invited again.
+        [Fact]
+        public void AFriendIsInvitedIntoTheRoom()
+        {
+            Isolated.Run(typeof(ExpeditionRepliesTests), nameof(InviteFriend));
+        }
+
+        private static void InviteFriend()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("FriendMenu/Button");
+                Play.Until(() => null != field.UserList.Control && 1 == field.UserList.Control.UserListSet.UserListGroup.ListItem.Count, "Hero2 in the user list");
+                Play.Tap("Item(Clone)/BtnSelect");
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+                Reader request = second.Expect(Code.Game.User.SN_FriendRequest);
+                ulong askerNo;
+                request.Read(out askerNo);
+                Writer befriend = new Writer(Code.Game.User.QA_FriendAccept);
+                befriend.Write(askerNo);
+                second.Send(befriend);
+                Play.Until(() => Logic.Static.Entity.User.Friend.Tree.Values.Any(friend => null != friend.FriendData && friend.FriendData.Online), "Hero2 a friend, online");
+                Play.Key(UnityEngine.KeyCode.Escape);
+
+                field = OpenRoomOfField(field);
+                var popup = field.ExpeditionWaitRoom.Control.InvitePopup;
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Until(() => 1 == popup.ListInvite.ListItem.Count, "Hero2 in the invite list");
+                Assert.Equal("1 / 30", popup.TextCounting.Label.text);
+                Play.Tap("ListInvite/ScrollView/Item(Clone)/BtnInviteEnable");
+                Play.Until(() => Shown(field, "Hero2 is invited."), "the invitation sent");
+                Reader invited = second.Expect(Code.Game.Expedition.SN_Invite);
+                Logic.NTable.NDynamic.Expedition.Deserialize(invited);
+                ulong inviterNo;
+                string inviter;
+                long room;
+                int index, mode;
+                ushort infraIndex;
+                invited.Read(out inviterNo);
+                invited.Read(out inviter);
+                invited.Read(out room);
+                invited.Read(out index);
+                invited.Read(out mode);
+                invited.Read(out infraIndex);
+                Assert.Equal("Hero1", inviter);
+                Assert.Equal((long)inviterNo, room);
+
+                Writer refuse = new Writer(Code.Game.Expedition.CN_Refuse);
+                refuse.Write(infraIndex);
+                refuse.Write(room);
+                second.Send(refuse);
+                Play.Until(() => Shown(field, "Hero2 turned the invitation down."), "the refusal");
+
+                Writer accept = new Writer(Code.Game.Expedition.QA_Accept);
+                accept.Write(infraIndex);
+                accept.Write(room);
+                second.Send(accept);
+                second.Expect(Code.Game.Expedition.QA_Accept);
+                Play.Until(() => Shown(field, "Hero2 entered the room.") && "2" == field.ExpeditionWaitRoom.Control.TextUserCounting.Label.text, "Hero2 in the room");
+                Assert.True(Play.ServerSaid("QA_Accept: Hero2 accepts, joins Hero1's expedition room of mode 0 (2 in it), at place 27801"));
+
+                // Invited again, the one in the room already is not.
+                Play.Tap("InvitePopup/BtnClose");
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Until(() => 1 == popup.ListInvite.ListItem.Count, "Hero2 listed again");
+                Play.Tap("ListInvite/ScrollView/Item(Clone)/BtnInviteEnable");
+                Play.Until(() => Shown(field, "The one invited is in an expedition already."), "the invitation refused");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // Invited into another's room, the quick chat's refuse turns it down (the room told), and
+        // its accept takes the player into the room's wait room as one of it.
+        [Fact]
+        public void AnInvitationIsAnsweredFromTheQuickChat()
+        {
+            Isolated.Run(typeof(ExpeditionRepliesTests), nameof(AnswerInvitation));
+        }
+
+        private static void AnswerInvitation()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Writer create = new Writer(Code.Game.Expedition.QA_Create);
+                create.Write(27801);
+                create.Write(0);
+                second.Send(create);
+                second.Expect(Code.Game.Expedition.QA_Create);
+                System.Action invite = () =>
+                {
+                    Writer writer = new Writer(Code.Game.Expedition.QA_InviteFriend);
+                    writer.Write(Logic.Static.Entity.User.Property.Player.CharNo);
+                    writer.Write("Hero1");
+                    second.Send(writer);
+                    second.Expect(Code.Game.Expedition.QA_InviteFriend);
+                };
+
+                invite();
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnRefuse"), "the quick chat's invitation");
+                Play.Tap("QuickChat/BtnRefuse");
+                string name;
+                second.Expect(Code.Game.Expedition.SN_Refuse).Read(out name);
+                Assert.Equal("Hero1", name);
+                Assert.Null(field.ExpeditionWaitRoom);
+
+                invite();
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the quick chat's second invitation");
+                Play.Tap("QuickChat/BtnAccept");
+                Play.Until(() => "Expedition01Wait" == Logic.Static.Entity.User.Property.World.Flyweight.Code && null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                var control = field.ExpeditionWaitRoom.Control;
+                Play.Until(() => control.PrivateRoom.EntryObject.activeSelf && !control.PrivateRoom.MasterObject.activeSelf, "the private room's entry view");
+                Assert.Equal("2", control.TextUserCounting.Label.text);
+                Assert.True(Play.ServerSaid("QA_Accept: Hero1 accepts, joins Hero2's expedition room of mode 0 (2 in it), at place 27801"));
             }
             finally
             {

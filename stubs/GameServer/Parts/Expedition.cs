@@ -10,7 +10,8 @@
 // entry left is refused. The master's private room opened to all (its start countdown, extended
 // by the master) is told to those in it; another character's quick entry joins such a room of its
 // mode on its channel, those in it told of each entry and leave, all of it starting together at the
-// master's start or at the countdown's end.
+// master's start or at the countdown's end. One in a room invites a friend or guild member of its
+// channel, who accepts into the room or turns it down (the room told).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -28,6 +29,7 @@ namespace GameServer.Parts
         public const int StartCountdown = 60;       // the client's Expedition.StartCountdown
         public const int MaxUser = 4;
         public const uint ErrorNoRoom = 0x10031092u;
+        public const uint ErrorInRoom = 0x10031093u;
         public const uint ErrorLevel = 0x10031090u;
         public const uint ErrorNoEntry = 0x10031091u;
 
@@ -92,6 +94,10 @@ namespace GameServer.Parts
             server.Game(Code.CN_RoomChange, CN_RoomChange);
             server.Game(Code.CN_TimeExtend, CN_TimeExtend);
             server.Game(Code.QA_QuickEnter, QA_QuickEnter);
+            server.Game(Code.QA_InviteFriend, QA_InviteFriend);
+            server.Game(Code.QA_InviteGuilder, QA_InviteGuilder);
+            server.Game(Code.QA_Accept, QA_Accept);
+            server.Game(Code.CN_Refuse, CN_Refuse);
             server.OnAfter((session, code) => publicStart(session));
         }
 
@@ -163,6 +169,50 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The expedition table, as NTable.NDynamic.Expedition.Deserialize reads it after its flag.
+        /// </summary>
+        private void writeTable(Writer writer)
+        {
+            writer.Write(Version);
+            writer.Write(1u);
+            writer.Write(Index);
+            writer.Write(true);
+            writer.Write(new DateTime(2020, 1, 1));
+            writer.Write("ExpeditionBoss01Big");
+            writer.Write("ExpeditionBoss01Small");
+            writer.Write("Expedition_Boss01");
+            writer.Write(7);
+            for (int day = 0; day < 7; day++)
+            {
+                writer.Write(day);
+                writer.Write(1);
+                writer.Write(0);        // hour, minute, packed start and end, minutes
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(235900);
+                writer.Write(1439);
+            }
+            writer.Write(modes.Length);
+            for (int mode = 0; mode < modes.Length; mode++)
+            {
+                writer.Write(mode);
+                writer.Write(modes[mode][2]);
+                writer.Write(modes[mode][0]);
+                writer.Write(modes[mode][1]);
+                writer.Write(MaxUser);
+                writer.Write("ExpeditionMode" + mode);
+                writer.Write(modeNames[mode]);
+                writer.Write("Expedition_Boss01_Desc");
+                writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
+                writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
+                writer.Write(27801);
+                writer.Write(1);
+                writer.Write("Expedition_Boss01_Drop");
+                writer.Write(0);
+            }
+        }
+
+        /// <summary>
         /// The table (only when the client's cached version differs) and the entries left.
         /// </summary>
         private string QA_Info(Session session, Reader reader)
@@ -174,43 +224,7 @@ namespace GameServer.Parts
             writer.Write(send);
             if (send)
             {
-                writer.Write(Version);
-                writer.Write(1u);
-                writer.Write(Index);
-                writer.Write(true);
-                writer.Write(new DateTime(2020, 1, 1));
-                writer.Write("ExpeditionBoss01Big");
-                writer.Write("ExpeditionBoss01Small");
-                writer.Write("Expedition_Boss01");
-                writer.Write(7);
-                for (int day = 0; day < 7; day++)
-                {
-                    writer.Write(day);
-                    writer.Write(1);
-                    writer.Write(0);        // hour, minute, packed start and end, minutes
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(235900);
-                    writer.Write(1439);
-                }
-                writer.Write(modes.Length);
-                for (int mode = 0; mode < modes.Length; mode++)
-                {
-                    writer.Write(mode);
-                    writer.Write(modes[mode][2]);
-                    writer.Write(modes[mode][0]);
-                    writer.Write(modes[mode][1]);
-                    writer.Write(MaxUser);
-                    writer.Write("ExpeditionMode" + mode);
-                    writer.Write(modeNames[mode]);
-                    writer.Write("Expedition_Boss01_Desc");
-                    writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
-                    writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
-                    writer.Write(27801);
-                    writer.Write(1);
-                    writer.Write("Expedition_Boss01_Drop");
-                    writer.Write(0);
-                }
+                writeTable(writer);
             }
             int left = entriesLeft(session.Character);
             writer.Write(1u);
@@ -391,6 +405,135 @@ namespace GameServer.Parts
             writer.Write(room.World);
             session.Send(writer);
             return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        /// <summary>
+        /// One in a waiting room invites a friend (or a guild member) of the channel: unless the one
+        /// invited is away or in a room already (its error, with its name), it is sent the
+        /// invitation with the table, the room (its master's number) and the channel.
+        /// </summary>
+        private string QA_InviteFriend(Session session, Reader reader)
+        {
+            ulong charNo;
+            string charName;
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            return invite(session, Code.QA_InviteFriend, charNo, charName);
+        }
+
+        private string QA_InviteGuilder(Session session, Reader reader)
+        {
+            ulong guildNo, charNo;
+            string charName;
+            reader.Read(out guildNo);
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            return invite(session, Code.QA_InviteGuilder, charNo, charName);
+        }
+
+        private string invite(Session session, uint code, ulong charNo, string charName)
+        {
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room) || room.Started)
+            {
+                return session.Refuse(code, World.ErrorUnknown, character.Name + " is in no expedition room to invite to");
+            }
+            Session invited = server.Sessions(EKind.Game).Find(other => null != other.Character && (ulong)other.Character.No == charNo && other.Channel == session.Channel);
+            uint error = null == invited ? World.ErrorUnknown : rooms.ContainsKey(invited.Character.No) ? ErrorInRoom : 0u;
+            Writer writer = Session.Ack(code);
+            writer.Write(error);
+            writer.Write(charName);
+            session.Send(writer);
+            if (0 != error)
+            {
+                return string.Format("{0} cannot invite {1}: {2}", character.Name, charName, null == invited ? "not playing here" : "in an expedition room");
+            }
+            Writer notice = new Writer(Code.SN_Invite);
+            notice.Write(true);
+            writeTable(notice);
+            notice.Write((ulong)character.No);
+            notice.Write(character.Name);
+            notice.Write(room.Master);
+            notice.Write(Index);
+            notice.Write(room.Mode);
+            notice.Write(session.Channel.InfraIndex);
+            invited.Send(notice);
+            return string.Format("{0} invites {1} into {2}'s expedition room of mode {3}", character.Name, charName, nameOf(room.Master), room.Mode);
+        }
+
+        private string nameOf(long charNo)
+        {
+            Session found = server.Sessions(EKind.Game).Find(other => null != other.Character && charNo == other.Character.No);
+            return null == found ? charNo.ToString() : found.Character.Name;
+        }
+
+        /// <summary>
+        /// An invitation accepted: the room of that master, waiting for its start with a place free,
+        /// takes the character in as one of it, in the wait room's world, those in it told; a room
+        /// gone or started, or a level outside its mode's range or no entry left, is refused.
+        /// </summary>
+        private string QA_Accept(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            long master;
+            reader.Read(out infraIndex);
+            reader.Read(out master);
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(master, out room) || master != room.Master || room.Started || rooms.ContainsKey(character.No) || members(master).Count >= MaxUser)
+            {
+                return session.Refuse(Code.QA_Accept, ErrorNoRoom, "no expedition room of " + master + " for " + character.Name + " to join");
+            }
+            if (character.Level < modes[room.Mode][0] || modes[room.Mode][1] < character.Level)
+            {
+                return session.Refuse(Code.QA_Accept, ErrorLevel, string.Format("{0} of level {1} is not of mode {2}'s levels", character.Name, character.Level, room.Mode));
+            }
+            if (0 >= entriesLeft(character))
+            {
+                return session.Refuse(Code.QA_Accept, ErrorNoEntry, character.Name + " has no expedition entry left today");
+            }
+            List<Session> others = members(master);
+            rooms[character.No] = new Room { Master = master, Mode = room.Mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Writer writer = Session.Ack(Code.QA_Accept);
+            writer.Write(false);
+            writer.Write(false);
+            writer.Write((ulong)master);
+            writer.Write(Index);
+            writer.Write(room.Mode);
+            writer.Write(others.Count + 1);
+            writer.Write(false);
+            writer.Write(ReviveCount);
+            session.Send(writer);
+            foreach (Session other in others)
+            {
+                Writer enter = new Writer(Code.SN_EnterMessage);
+                enter.Write(character.Name);
+                enter.Write(others.Count + 1);
+                other.Send(enter);
+            }
+            Dictionary<string, string> wait = places["Expedition01Wait_Start"];
+            Field.MoveTo(session, wait);
+            return string.Format("{0} accepts, joins {1}'s expedition room of mode {2} ({3} in it), at place {4}", character.Name, nameOf(master), room.Mode, others.Count + 1, wait["Index"]);
+        }
+
+        /// <summary>
+        /// An invitation turned down: those in the room are told who.
+        /// </summary>
+        private string CN_Refuse(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            long master;
+            reader.Read(out infraIndex);
+            reader.Read(out master);
+            List<Session> inRoom = members(master);
+            foreach (Session member in inRoom)
+            {
+                Writer writer = new Writer(Code.SN_Refuse);
+                writer.Write(session.Character.Name);
+                member.Send(writer);
+            }
+            return string.Format("{0} turns down the invitation into {1}'s expedition room, {2} told", session.Character.Name, nameOf(master), inRoom.Count);
         }
 
         /// <summary>

@@ -233,7 +233,7 @@ namespace NGameProcess.NField.NHandler.NSwift
         }
 
         /// <summary>
-        /// Kept in the chat; accepting sends QA_Accept, refusing CN_Refuse.
+        /// Kept in the chat and offered by the quick chat; accepting sends QA_Accept, refusing CN_Refuse.
         /// </summary>
         public void OnInvited(ulong charNo, string charName, long expeditionNo, int expeditionIndex, int modeIndex, ushort localInfraIndex)
         {
@@ -246,6 +246,8 @@ namespace NGameProcess.NField.NHandler.NSwift
             chatData.ExpeditionInvite.ExpeditionNo = expeditionNo;
             chatData.ExpeditionInvite.InfraIndex = localInfraIndex;
             Chat.Add(chatData);
+            // The quick chat offers its accept and refuse.
+            NObject.Static.Instance.Field.Chat.Control.QuickChat.SetEnable(chatData);
         }
 
         /// <summary>
