@@ -260,5 +260,54 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The invite popup's guild tab lists the guild member playing, whose invite button invites
+        // it with the room.
+        [Fact]
+        public void AGuildMemberIsInvitedIntoTheRoom()
+        {
+            Isolated.Run(typeof(ExpeditionRepliesTests), nameof(InviteGuilder));
+        }
+
+        private static void InviteGuilder()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                Writer guild = new Writer(Code.Game.Guild.QA_Create);
+                guild.Write("Dragons");
+                second.Send(guild);
+                second.Expect(Code.Game.Guild.SN_Join);
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu?.Control && 1 == field.GuildMenu.Control.SearchGroup.SearchList.ListItem.Count, "the guild recommended");
+                Play.Tap("Item(Clone)/JoinButton");
+                Play.Until(() => null != field.GuildSearchPopup?.Control, "the join popup");
+                Play.Tap("guildsearchpopup(Clone)/JoinGroup/FirstJoinOkButton");
+                second.Expect(Code.Game.Guild.SN_JoinList);
+                Writer take = new Writer(Code.Game.Guild.QA_AcceptJoin);
+                take.Write(Logic.Static.Entity.User.Property.Player.CharNo);
+                take.Write("Hero1");
+                second.Send(take);
+                Play.Until(() => 2 == Logic.Static.Entity.User.Property.Guilder.Guild?.GuilderTree.Count, "the guild joined");
+                Play.Key(UnityEngine.KeyCode.Escape);
+
+                field = OpenRoomOfField(field);
+                var popup = field.ExpeditionWaitRoom.Control.InvitePopup;
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Tap("InvitePopup/Tab/Guild");
+                Play.Until(() => 1 == popup.ListInvite.ListItem.Count, "Hero2 in the guild's invite list");
+                Play.Tap("ListInvite/ScrollView/Item(Clone)/BtnInviteEnable");
+                Play.Until(() => Shown(field, "Hero2 is invited."), "the invitation sent");
+                Assert.True(Play.ServerSaid("QA_InviteGuilder: Hero1 invites Hero2 into Hero1's expedition room of mode 0"));
+                second.Expect(Code.Game.Expedition.SN_Invite);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
