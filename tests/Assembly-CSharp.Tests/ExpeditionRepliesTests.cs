@@ -207,7 +207,8 @@ namespace AssemblyCSharp.Tests
         }
 
         // Invited into another's room, the quick chat's refuse turns it down (the room told), and
-        // its accept takes the player into the room's wait room as one of it.
+        // its accept takes the player into the room's wait room as one of it; the master gone, the
+        // room is its.
         [Fact]
         public void AnInvitationIsAnsweredFromTheQuickChat()
         {
@@ -254,6 +255,11 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => control.PrivateRoom.EntryObject.activeSelf && !control.PrivateRoom.MasterObject.activeSelf, "the private room's entry view");
                 Assert.Equal("2", control.TextUserCounting.Label.text);
                 Assert.True(Play.ServerSaid("QA_Accept: Hero1 accepts, joins Hero2's expedition room of mode 0 (2 in it), at place 27801"));
+
+                // The master leaves: the one left is told and becomes the room's master.
+                second.Send(new Writer(Code.Game.World.CQ_Respawn));
+                Play.Until(() => Shown(field, "Hero2 left the room.") && control.PrivateRoom.MasterObject.activeSelf, "the room handed over");
+                Assert.Equal("1", control.TextUserCounting.Label.text);
             }
             finally
             {
