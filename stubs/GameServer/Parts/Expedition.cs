@@ -7,7 +7,11 @@
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
 // popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
 // its time is over. A level outside the mode's range or no
-// entry left is refused.
+// entry left is refused. The master's private room opened to all (its start countdown, extended
+// by the master) is told to those in it; another character's quick entry joins such a room of its
+// mode on its channel, those in it told of each entry and leave, all of it starting together at the
+// master's start or at the countdown's end. One in a room invites a friend or guild member of its
+// channel, who accepts into the room or turns it down (the room told).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -22,6 +26,10 @@ namespace GameServer.Parts
         public const int Index = 27801;
         public const int EntriesADay = 2;
         public const int ReviveCount = 3;
+        public const int StartCountdown = 60;       // the client's Expedition.StartCountdown
+        public const int MaxUser = 4;
+        public const uint ErrorNoRoom = 0x10031092u;
+        public const uint ErrorInRoom = 0x10031093u;
         public const uint ErrorLevel = 0x10031090u;
         public const uint ErrorNoEntry = 0x10031091u;
 
@@ -47,6 +55,9 @@ namespace GameServer.Parts
             public int RevivesLeft = ReviveCount;
             public DateTime EndTime;
             public bool TimeOver;
+            public long Master;
+            public bool Public;
+            public DateTime StartBy;
         }
 
         private Server server;
@@ -80,6 +91,71 @@ namespace GameServer.Parts
             server.OnAfter((session, code) => potion(session, code));
             server.OnAfter((session, code) => timeOver(session));
             server.Game(Code.CN_TimeLimitRefresh, CN_TimeLimitRefresh);
+            server.Game(Code.CN_RoomChange, CN_RoomChange);
+            server.Game(Code.CN_TimeExtend, CN_TimeExtend);
+            server.Game(Code.QA_QuickEnter, QA_QuickEnter);
+            server.Game(Code.QA_InviteFriend, QA_InviteFriend);
+            server.Game(Code.QA_InviteGuilder, QA_InviteGuilder);
+            server.Game(Code.QA_Accept, QA_Accept);
+            server.Game(Code.CN_Refuse, CN_Refuse);
+            server.OnAfter((session, code) => publicStart(session));
+        }
+
+        /// <summary>
+        /// Those in the room of the master.
+        /// </summary>
+        private List<Session> members(long master)
+        {
+            return server.Sessions(EKind.Game).FindAll(other => null != other.Character && rooms.ContainsKey(other.Character.No) && master == rooms[other.Character.No].Master);
+        }
+
+        /// <summary>
+        /// The master's private room waiting for its start, else null.
+        /// </summary>
+        private Room waitingRoom(Character character)
+        {
+            Room room;
+            return rooms.TryGetValue(character.No, out room) && character.No == room.Master && !room.Started ? room : null;
+        }
+
+        /// <summary>
+        /// The master opens its private room to all: its start is counted down, and those in it
+        /// see the public room.
+        /// </summary>
+        private string CN_RoomChange(Session session, Reader reader)
+        {
+            Room room = waitingRoom(session.Character);
+            if (null == room || room.Public)
+            {
+                return session.Character.Name + " has no private expedition room of its own to open";
+            }
+            room.Public = true;
+            room.StartBy = DateTime.Now.AddSeconds(StartCountdown);
+            List<Session> inRoom = members(room.Master);
+            inRoom.ForEach(member => member.Send(new Writer(Code.SN_RoomChange)));
+            return string.Format("{0} opens its expedition room to all ({1} in it), start in {2} s", session.Character.Name, inRoom.Count, StartCountdown);
+        }
+
+        /// <summary>
+        /// The master puts the public room's start off by the countdown: those in it count down the
+        /// seconds left.
+        /// </summary>
+        private string CN_TimeExtend(Session session, Reader reader)
+        {
+            Room room = waitingRoom(session.Character);
+            if (null == room || !room.Public)
+            {
+                return session.Character.Name + " has no public expedition room of its own to extend";
+            }
+            room.StartBy = room.StartBy.AddSeconds(StartCountdown);
+            uint left = (uint)Math.Max(0, (room.StartBy - DateTime.Now).TotalSeconds);
+            foreach (Session member in members(room.Master))
+            {
+                Writer writer = new Writer(Code.SN_TimeExtend);
+                writer.Write(left);
+                member.Send(writer);
+            }
+            return string.Format("{0} puts its expedition's start off by {1} s: {2} s left", session.Character.Name, StartCountdown, left);
         }
 
         private int entriesLeft(Character character)
@@ -90,6 +166,50 @@ namespace GameServer.Parts
                 return EntriesADay - used.Value;
             }
             return EntriesADay;
+        }
+
+        /// <summary>
+        /// The expedition table, as NTable.NDynamic.Expedition.Deserialize reads it after its flag.
+        /// </summary>
+        private void writeTable(Writer writer)
+        {
+            writer.Write(Version);
+            writer.Write(1u);
+            writer.Write(Index);
+            writer.Write(true);
+            writer.Write(new DateTime(2020, 1, 1));
+            writer.Write("ExpeditionBoss01Big");
+            writer.Write("ExpeditionBoss01Small");
+            writer.Write("Expedition_Boss01");
+            writer.Write(7);
+            for (int day = 0; day < 7; day++)
+            {
+                writer.Write(day);
+                writer.Write(1);
+                writer.Write(0);        // hour, minute, packed start and end, minutes
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(235900);
+                writer.Write(1439);
+            }
+            writer.Write(modes.Length);
+            for (int mode = 0; mode < modes.Length; mode++)
+            {
+                writer.Write(mode);
+                writer.Write(modes[mode][2]);
+                writer.Write(modes[mode][0]);
+                writer.Write(modes[mode][1]);
+                writer.Write(MaxUser);
+                writer.Write("ExpeditionMode" + mode);
+                writer.Write(modeNames[mode]);
+                writer.Write("Expedition_Boss01_Desc");
+                writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
+                writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
+                writer.Write(27801);
+                writer.Write(1);
+                writer.Write("Expedition_Boss01_Drop");
+                writer.Write(0);
+            }
         }
 
         /// <summary>
@@ -104,43 +224,7 @@ namespace GameServer.Parts
             writer.Write(send);
             if (send)
             {
-                writer.Write(Version);
-                writer.Write(1u);
-                writer.Write(Index);
-                writer.Write(true);
-                writer.Write(new DateTime(2020, 1, 1));
-                writer.Write("ExpeditionBoss01Big");
-                writer.Write("ExpeditionBoss01Small");
-                writer.Write("Expedition_Boss01");
-                writer.Write(7);
-                for (int day = 0; day < 7; day++)
-                {
-                    writer.Write(day);
-                    writer.Write(1);
-                    writer.Write(0);        // hour, minute, packed start and end, minutes
-                    writer.Write(0);
-                    writer.Write(0);
-                    writer.Write(235900);
-                    writer.Write(1439);
-                }
-                writer.Write(modes.Length);
-                for (int mode = 0; mode < modes.Length; mode++)
-                {
-                    writer.Write(mode);
-                    writer.Write(modes[mode][2]);
-                    writer.Write(modes[mode][0]);
-                    writer.Write(modes[mode][1]);
-                    writer.Write(4);
-                    writer.Write("ExpeditionMode" + mode);
-                    writer.Write(modeNames[mode]);
-                    writer.Write("Expedition_Boss01_Desc");
-                    writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
-                    writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
-                    writer.Write(27801);
-                    writer.Write(1);
-                    writer.Write("Expedition_Boss01_Drop");
-                    writer.Write(0);
-                }
+                writeTable(writer);
             }
             int left = entriesLeft(session.Character);
             writer.Write(1u);
@@ -172,7 +256,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_Create, ErrorNoEntry, character.Name + " has no expedition entry left today");
             }
-            Room room = new Room { Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Room room = new Room { Master = character.No, Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
             rooms[character.No] = room;
             Writer writer = Session.Ack(Code.QA_Create);
             writer.Write(index);
@@ -187,28 +271,108 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// The master starts the run: an entry is spent and the character moves to the start place,
+        /// The master starts the run: each in its room spends an entry and moves to the start place,
         /// the time limit shown.
         /// </summary>
         private string QA_Start(Session session, Reader reader)
         {
-            Character character = session.Character;
-            Room room;
-            if (!rooms.TryGetValue(character.No, out room) || room.Started)
+            Room room = waitingRoom(session.Character);
+            if (null == room)
             {
-                return character.Name + " has no expedition room to start";
+                return session.Character.Name + " has no expedition room to start";
             }
-            int left = entriesLeft(character) - 1;
-            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
-            room.Started = true;
-            room.DamageAtStart = damageOf(character);
-            Dictionary<string, string> start = places["Expedition01_Start"];
-            Field.MoveTo(session, start);
-            room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
-            Writer limit = new Writer(Code.SN_TimeLimitOpen);
-            limit.Write(room.EndTime);
-            session.Send(limit);
-            return string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, start["Index"], modes[room.Mode][2], left);
+            return start(room);
+        }
+
+        private string start(Room master)
+        {
+            List<string> lines = new List<string>();
+            Dictionary<string, string> place = places["Expedition01_Start"];
+            foreach (Session member in members(master.Master))
+            {
+                Character character = member.Character;
+                Room room = rooms[character.No];
+                int left = entriesLeft(character) - 1;
+                usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, EntriesADay - left);
+                room.Started = true;
+                room.DamageAtStart = damageOf(character);
+                Field.MoveTo(member, place);
+                room.EndTime = DateTime.Now.AddMinutes(modes[room.Mode][2]);
+                Writer limit = new Writer(Code.SN_TimeLimitOpen);
+                limit.Write(room.EndTime);
+                member.Send(limit);
+                lines.Add(string.Format("{0} starts the expedition at place {1} for {2} min, {3} entries left", character.Name, place["Index"], modes[room.Mode][2], left));
+            }
+            return string.Join("; ", lines);
+        }
+
+        /// <summary>
+        /// A public room's countdown is over (seen at the next request of one in it): the run starts.
+        /// </summary>
+        private string publicStart(Session session)
+        {
+            Room room, master;
+            if (null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !rooms.TryGetValue(room.Master, out master)
+                || !master.Public || master.Started || DateTime.Now < master.StartBy)
+            {
+                return null;
+            }
+            return "the public room's countdown is over: " + start(master);
+        }
+
+        /// <summary>
+        /// Joins a public room of the expedition's mode on the character's channel that waits for its
+        /// start with a place free, as one of it, in the wait room's world; those in it are told. A
+        /// level outside the mode's range, no entry left or no such room is refused.
+        /// </summary>
+        private string QA_QuickEnter(Session session, Reader reader)
+        {
+            int index, mode;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out mode);
+            reader.Read(out useAway);
+            Character character = session.Character;
+            if (Index != index || mode < 0 || modes.Length <= mode)
+            {
+                return session.Refuse(Code.QA_QuickEnter, World.ErrorUnknown, "no expedition " + index + " mode " + mode);
+            }
+            if (character.Level < modes[mode][0] || modes[mode][1] < character.Level)
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorLevel, string.Format("{0} of level {1} is not of mode {2}'s levels {3}~{4}", character.Name, character.Level, mode, modes[mode][0], modes[mode][1]));
+            }
+            if (0 >= entriesLeft(character))
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorNoEntry, character.Name + " has no expedition entry left today");
+            }
+            Session found = server.Sessions(EKind.Game).Find(other => null != other.Character && other.Channel == session.Channel && null != waitingRoom(other.Character)
+                && rooms[other.Character.No].Public && mode == rooms[other.Character.No].Mode && members(other.Character.No).Count < MaxUser && !rooms.ContainsKey(character.No));
+            if (null == found)
+            {
+                return session.Refuse(Code.QA_QuickEnter, ErrorNoRoom, "no public expedition room of mode " + mode + " for " + character.Name + " to join");
+            }
+            long master = found.Character.No;
+            List<Session> others = members(master);
+            rooms[character.No] = new Room { Master = master, Mode = mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Writer writer = Session.Ack(Code.QA_QuickEnter);
+            writer.Write(false);
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write(master);
+            writer.Write(others.Count + 1);
+            writer.Write(false);
+            writer.Write(ReviveCount);
+            session.Send(writer);
+            foreach (Session other in others)
+            {
+                Writer enter = new Writer(Code.SN_EnterMessage);
+                enter.Write(character.Name);
+                enter.Write(others.Count + 1);
+                other.Send(enter);
+            }
+            Dictionary<string, string> wait = places["Expedition01Wait_Start"];
+            Field.MoveTo(session, wait);
+            return string.Format("{0} joins {1}'s public expedition room of mode {2} ({3} in it), at place {4}", character.Name, found.Character.Name, mode, others.Count + 1, wait["Index"]);
         }
 
         /// <summary>
@@ -224,6 +388,11 @@ namespace GameServer.Parts
                 return character.Name + " is in no expedition";
             }
             rooms.Remove(character.No);
+            List<Session> rest = members(room.Master);
+            if (!room.Started && 0 < rest.Count)
+            {
+                leave(character, room, rest);
+            }
             character.Terrain = room.Terrain;
             character.PositionX = room.X;
             character.TerrainOffset = room.X;
@@ -236,6 +405,158 @@ namespace GameServer.Parts
             writer.Write(room.World);
             session.Send(writer);
             return string.Format("{0} leaves the expedition to world {1} at {2}", character.Name, room.World, room.X);
+        }
+
+        /// <summary>
+        /// One in a waiting room invites a friend (or a guild member) of the channel: unless the one
+        /// invited is away or in a room already (its error, with its name), it is sent the
+        /// invitation with the table, the room (its master's number) and the channel.
+        /// </summary>
+        private string QA_InviteFriend(Session session, Reader reader)
+        {
+            ulong charNo;
+            string charName;
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            return invite(session, Code.QA_InviteFriend, charNo, charName);
+        }
+
+        private string QA_InviteGuilder(Session session, Reader reader)
+        {
+            ulong guildNo, charNo;
+            string charName;
+            reader.Read(out guildNo);
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            return invite(session, Code.QA_InviteGuilder, charNo, charName);
+        }
+
+        private string invite(Session session, uint code, ulong charNo, string charName)
+        {
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(character.No, out room) || room.Started)
+            {
+                return session.Refuse(code, World.ErrorUnknown, character.Name + " is in no expedition room to invite to");
+            }
+            Session invited = server.Sessions(EKind.Game).Find(other => null != other.Character && (ulong)other.Character.No == charNo && other.Channel == session.Channel);
+            uint error = null == invited ? World.ErrorUnknown : rooms.ContainsKey(invited.Character.No) ? ErrorInRoom : 0u;
+            Writer writer = Session.Ack(code);
+            writer.Write(error);
+            writer.Write(charName);
+            session.Send(writer);
+            if (0 != error)
+            {
+                return string.Format("{0} cannot invite {1}: {2}", character.Name, charName, null == invited ? "not playing here" : "in an expedition room");
+            }
+            Writer notice = new Writer(Code.SN_Invite);
+            notice.Write(true);
+            writeTable(notice);
+            notice.Write((ulong)character.No);
+            notice.Write(character.Name);
+            notice.Write(room.Master);
+            notice.Write(Index);
+            notice.Write(room.Mode);
+            notice.Write(session.Channel.InfraIndex);
+            invited.Send(notice);
+            return string.Format("{0} invites {1} into {2}'s expedition room of mode {3}", character.Name, charName, nameOf(room.Master), room.Mode);
+        }
+
+        private string nameOf(long charNo)
+        {
+            Session found = server.Sessions(EKind.Game).Find(other => null != other.Character && charNo == other.Character.No);
+            return null == found ? charNo.ToString() : found.Character.Name;
+        }
+
+        /// <summary>
+        /// An invitation accepted: the room of that master, waiting for its start with a place free,
+        /// takes the character in as one of it, in the wait room's world, those in it told; a room
+        /// gone or started, or a level outside its mode's range or no entry left, is refused.
+        /// </summary>
+        private string QA_Accept(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            long master;
+            reader.Read(out infraIndex);
+            reader.Read(out master);
+            Character character = session.Character;
+            Room room;
+            if (!rooms.TryGetValue(master, out room) || master != room.Master || room.Started || rooms.ContainsKey(character.No) || members(master).Count >= MaxUser)
+            {
+                return session.Refuse(Code.QA_Accept, ErrorNoRoom, "no expedition room of " + master + " for " + character.Name + " to join");
+            }
+            if (character.Level < modes[room.Mode][0] || modes[room.Mode][1] < character.Level)
+            {
+                return session.Refuse(Code.QA_Accept, ErrorLevel, string.Format("{0} of level {1} is not of mode {2}'s levels", character.Name, character.Level, room.Mode));
+            }
+            if (0 >= entriesLeft(character))
+            {
+                return session.Refuse(Code.QA_Accept, ErrorNoEntry, character.Name + " has no expedition entry left today");
+            }
+            List<Session> others = members(master);
+            rooms[character.No] = new Room { Master = master, Mode = room.Mode, World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX };
+            Writer writer = Session.Ack(Code.QA_Accept);
+            writer.Write(false);
+            writer.Write(false);
+            writer.Write((ulong)master);
+            writer.Write(Index);
+            writer.Write(room.Mode);
+            writer.Write(others.Count + 1);
+            writer.Write(false);
+            writer.Write(ReviveCount);
+            session.Send(writer);
+            foreach (Session other in others)
+            {
+                Writer enter = new Writer(Code.SN_EnterMessage);
+                enter.Write(character.Name);
+                enter.Write(others.Count + 1);
+                other.Send(enter);
+            }
+            Dictionary<string, string> wait = places["Expedition01Wait_Start"];
+            Field.MoveTo(session, wait);
+            return string.Format("{0} accepts, joins {1}'s expedition room of mode {2} ({3} in it), at place {4}", character.Name, nameOf(master), room.Mode, others.Count + 1, wait["Index"]);
+        }
+
+        /// <summary>
+        /// An invitation turned down: those in the room are told who.
+        /// </summary>
+        private string CN_Refuse(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            long master;
+            reader.Read(out infraIndex);
+            reader.Read(out master);
+            List<Session> inRoom = members(master);
+            foreach (Session member in inRoom)
+            {
+                Writer writer = new Writer(Code.SN_Refuse);
+                writer.Write(session.Character.Name);
+                member.Send(writer);
+            }
+            return string.Format("{0} turns down the invitation into {1}'s expedition room, {2} told", session.Character.Name, nameOf(master), inRoom.Count);
+        }
+
+        /// <summary>
+        /// One leaves a wait room: the rest are told, and the first of them is master after a master.
+        /// </summary>
+        private void leave(Character character, Room room, List<Session> rest)
+        {
+            long master = room.Master;
+            if (character.No == master)
+            {
+                master = rest[0].Character.No;
+                rooms[master].Public = room.Public;
+                rooms[master].StartBy = room.StartBy;
+                rest.ForEach(member => rooms[member.Character.No].Master = master);
+            }
+            foreach (Session member in rest)
+            {
+                Writer writer = new Writer(Code.SN_LeaveMessage);
+                writer.Write(master);
+                writer.Write(character.Name);
+                writer.Write(rest.Count);
+                member.Send(writer);
+            }
         }
 
         /// <summary>
