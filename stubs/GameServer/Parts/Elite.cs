@@ -6,7 +6,10 @@
 // room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
 // the room's start (CQ_Start, answered by SA_Start) for a ticket of the day into the dungeon's world,
 // refused without one, and the leave from the dungeon (NWorld.CQ_Respawn there) back to where the
-// character stood (another respawn goes on to the expedition part).
+// character stood (another respawn goes on to the expedition part). The quick enter (CQ_QuickEnter:
+// SA_QuickEnter) takes the character into the wait room's world with a public room of the dungeon,
+// its master the first who waits there, counting down its wait, which the master extends once
+// (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -47,7 +50,19 @@ namespace GameServer.Parts
             public int X;
             public bool Direction;
             public int Dungeon;
+            // A public room's: whether the character is its master, the end of its wait, and
+            // whether the entry's extension is used.
+            public bool Public;
+            public bool Master;
+            public DateTime WaitEnd;
+            public bool Extended;
         }
+
+        /// <summary>
+        /// A public room's wait, and what its extension adds, in seconds.
+        /// </summary>
+        public const int PublicWait = 30;
+        public const int ExtendWait = 30;
 
         private readonly Dictionary<int, Dungeon> dungeonTree = new Dictionary<int, Dungeon>();
         private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
@@ -86,6 +101,8 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ReturnPosition, CQ_ReturnPosition);
             server.Game(Code.CQ_Start, CQ_Start);
             server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
+            server.Game(Code.CQ_QuickEnter, CQ_QuickEnter);
+            server.Game(Code.CQ_TimeExtend, CQ_TimeExtend);
         }
 
         private int TicketsLeft(Character character)
@@ -227,6 +244,84 @@ namespace GameServer.Parts
             returnTree.Remove(character.No);
             Warp(session, back);
             return string.Format("{0} leaves elite dungeon {1} for world {2} at {3}", character.Name, back.Dungeon, back.World, back.X);
+        }
+
+        /// <summary>
+        /// The quick enter into a public room of a dungeon the character's level reaches, with a
+        /// ticket of the day left: the first to wait in the dungeon's public room is its master.
+        /// </summary>
+        private string CQ_QuickEnter(Session session, Reader reader)
+        {
+            int index;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out useAway);
+            Character character = session.Character;
+            Dungeon dungeon;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, "no character in the field");
+            }
+            if (!dungeonTree.TryGetValue(index, out dungeon))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, "no elite dungeon " + index);
+            }
+            if (character.Level < dungeon.MinLevel)
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, string.Format("{0} at level {1} is below elite dungeon {2}'s level {3}", character.Name, character.Level, index, dungeon.MinLevel));
+            }
+            if (0 >= TicketsLeft(character))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, string.Format("{0} has no elite ticket left", character.Name));
+            }
+            Return master = null;
+            foreach (KeyValuePair<long, Return> waiting in returnTree)
+            {
+                if (waiting.Value.Public && waiting.Value.Master && index == waiting.Value.Dungeon && !runSet.Contains(waiting.Key))
+                {
+                    master = waiting.Value;
+                }
+            }
+            Return back = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX, Dungeon = index, Public = true, Master = null == master };
+            back.WaitEnd = null == master ? DateTime.Now.AddSeconds(PublicWait) : master.WaitEnd;
+            returnTree[character.No] = back;
+            int wait = WaitLeft(back);
+            Writer writer = Session.Ack(Code.SA_QuickEnter);
+            writer.Write(false);
+            writer.Write(dungeon.WaitPlace);
+            writer.Write((uint)wait);
+            writer.Write(back.Master);
+            session.Send(writer);
+            return string.Format("{0} quick enters elite dungeon {1}: public room at place {2}, {3}, {4} s to wait", character.Name, index, dungeon.WaitPlace, back.Master ? "its master" : "a member", wait);
+        }
+
+        private static int WaitLeft(Return room)
+        {
+            return Math.Max(0, (int)Math.Ceiling((room.WaitEnd - DateTime.Now).TotalSeconds));
+        }
+
+        /// <summary>
+        /// The public room's master extends its wait once, by the entry's extension.
+        /// </summary>
+        private string CQ_TimeExtend(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || !returnTree.TryGetValue(character.No, out room) || !room.Public || !room.Master || runSet.Contains(character.No))
+            {
+                return session.Refuse(Code.SA_TimeExtend, World.ErrorUnknown, "not the master of a public elite room");
+            }
+            if (room.Extended)
+            {
+                return session.Refuse(Code.SA_TimeExtend, World.ErrorUnknown, string.Format("{0} has used the room's extension", character.Name));
+            }
+            room.Extended = true;
+            room.WaitEnd = DateTime.Now.AddSeconds(WaitLeft(room) + ExtendWait);
+            int wait = WaitLeft(room);
+            Writer writer = Session.Ack(Code.SA_TimeExtend);
+            writer.Write((uint)wait);
+            session.Send(writer);
+            return string.Format("{0} extends the public room of elite dungeon {1} to {2} s", character.Name, room.Dungeon, wait);
         }
     }
 }
