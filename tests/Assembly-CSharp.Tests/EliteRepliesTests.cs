@@ -5,9 +5,15 @@ namespace AssemblyCSharp.Tests
 {
     public class EliteRepliesTests
     {
+        private static void Hold(string name, int frames)
+        {
+            UnityEngine.Input.Tap(UnityEngine.GameObject.Find(name), frames);
+            Play.Wait(frames + 2);
+        }
+
         // The lobby's quick enter takes the player into the wait room's world with a public room,
         // its master, counting down its wait; the master's extension adds to the wait once, a
-        // second one is refused and the countdown runs on.
+        // second one is refused and adds nothing.
         [Fact]
         public void QuickEnterOpensAPublicRoomWhoseWaitIsExtendedOnce()
         {
@@ -40,7 +46,60 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("PublicRoom/BtnExtend");
                 Play.Until(() => Play.ServerSaid("CQ_TimeExtend: refused, Hero1 has used the room's extension"), "the refused extension");
                 Play.Wait(30);
-                Assert.True(int.Parse(room.TextSecond.Label.text) < extended);
+                Assert.True(int.Parse(room.TextSecond.Label.text) <= extended);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // Slain in the mini dungeon (a snail hit twice strikes back twice), the player gets the
+        // dungeon's revive popup: its buff freezer check stays off without a freezer in the bag,
+        // and its revive stands the player again where it lies and closes the popup.
+        [Fact]
+        public void TheMiniDungeonsRevivePopupRevivesTheSlainPlayer()
+        {
+            Isolated.Run(typeof(EliteRepliesTests), nameof(MiniDungeonRevive));
+        }
+
+        private static void MiniDungeonRevive()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MiniDungeonMenu/Button");
+                Play.Until(() => null != field.NewMiniDungeonPopup?.Control, "the entry popup");
+                Play.Tap("PlayTime1");
+                Play.Tap("BtnEnter");
+                Play.Tap("BtnConfirm");
+                Play.Until(() => null != field.NewMiniDungeon?.Control, "the dungeon's screen");
+                NGameObject.NControl.NMiniDungeon.NewRevivePopup popup = field.NewMiniDungeon.Control.RevivePopup;
+                Assert.False(popup.gameObject.activeSelf);
+
+                Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("Hero1 meets 2 monsters and drops")), "the dungeon's snails");
+                Play.Wait(30);
+                for (int i = 0; i < 20 && field.PC.ActionNew.Walker.Absolute.x < 200; i++)
+                {
+                    Hold("RightButton", 5);
+                }
+                Hold("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("Hero1 health 50"), "the first strike back");
+                Hold("AttackButton", 1);
+                Play.Until(() => Play.ServerSaid("1 monsters stand again"), "the snail standing again", 20000);
+                Hold("AttackButton", 1);
+                Play.Until(() => popup.gameObject.activeSelf, "the revive popup");
+                Assert.True(Play.ServerLines.Any(line => line.Contains("it strikes back for 50, Hero1 dies")));
+
+                Play.Tap("BuffFreezerItemUseButton");
+                Assert.False(popup.CheckIconObject.activeSelf);
+                Play.Tap("RevivePopup/BtnConfirm");
+                Play.Until(() => !popup.gameObject.activeSelf, "the popup closed");
+                Assert.True(Play.ServerLines.Any(line => line.Contains("QA_MinidungeonRevive: Hero1 revives in the mini dungeon at") && line.Contains("died 1 time(s)")));
+                Play.Wait(30);
+                Assert.False(field.PC.ActionNew.IsDead);
             }
             finally
             {

@@ -2,7 +2,8 @@
 // character's daily entry tickets, the entry popup's opening, the entry that spends the PlayTime
 // sheet's ticket cost and moves the character to its MonsterSet's start place, and the give-up that
 // moves it back to Field01; in the dungeon, the buff shop's boosters bought for the account's cristals
-// (the BuffBooster sheet's Cost).
+// (the BuffBooster sheet's Cost); the revive popup's revive (QA_MinidungeonRevive) of a character
+// slain there, where it lies, counted, with the run's time left.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -23,9 +24,12 @@ namespace GameServer.Parts
             public DateTime Day;
             public int Ticket;
             public bool Inside;
+            public DateTime End;
+            public int DeadCount;
             public List<ushort> Boosters = new List<ushort>();
         }
 
+        private Server server;
         private readonly Dictionary<Character, Entry> entries = new Dictionary<Character, Entry>();
         private readonly Dictionary<int, Dictionary<string, string>> playTimes = new Dictionary<int, Dictionary<string, string>>();
         private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
@@ -55,6 +59,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_Enter, QA_Enter);
             server.Game(Code.CN_Giveup, CN_Giveup);
             server.Game(Code.QA_InGameBuyBuff, QA_InGameBuyBuff);
+            server.Game(Code.QA_MinidungeonRevive, QA_MinidungeonRevive);
+            this.server = server;
         }
 
         /// <summary>
@@ -133,6 +139,8 @@ namespace GameServer.Parts
             session.Send(writer);
 
             entry.Inside = true;
+            entry.End = DateTime.Now.AddMinutes(int.Parse(playTime["PlayMin"]));
+            entry.DeadCount = 0;
             entry.Boosters.Clear();
             Dictionary<string, string> start = places[monsterSet["StartPlace"]];
             Field.MoveTo(session, start);
@@ -209,6 +217,39 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} buys booster(s) {1} for {2} cristals, cristals {3}", character.Name, string.Join(", ", chosen), price, account.Cash);
+        }
+
+        /// <summary>
+        /// The revive popup's revive: the character slain in the dungeon stands again where it
+        /// lies, its death counted, told the run's seconds left; one not dead there is refused.
+        /// </summary>
+        private string QA_MinidungeonRevive(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right, buffFreezer;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            if (!entry.Inside)
+            {
+                return session.Refuse(Code.QA_MinidungeonRevive, World.ErrorUnknown, character.Name + " is in no mini dungeon");
+            }
+            if (!server.Part<Combat>().Revive(session))
+            {
+                return session.Refuse(Code.QA_MinidungeonRevive, World.ErrorUnknown, character.Name + " is not dead");
+            }
+            entry.DeadCount++;
+            int remainSec = Math.Max(0, (int)(entry.End - DateTime.Now).TotalSeconds);
+            Writer writer = Session.Ack(Code.QA_MinidungeonRevive);
+            writer.Write(remainSec);
+            session.Send(writer);
+            return string.Format("{0} revives in the mini dungeon at {1}, died {2} time(s), {3} s left", character.Name, x, entry.DeadCount, remainSec);
         }
     }
 }
