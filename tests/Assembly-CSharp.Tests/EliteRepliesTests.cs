@@ -54,6 +54,49 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The private room's master opens it to all: the change prompt's cancel sends nothing, its
+        // confirm turns the room into the public room with the master's buttons and its wait.
+        [Fact]
+        public void APrivateRoomIsOpenedToAllByItsRoomChange()
+        {
+            Isolated.Run(typeof(EliteRepliesTests), nameof(RoomChange));
+        }
+
+        private static void RoomChange()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenQuickContents();
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => "EliteWait01" == field.World.Flyweight?.Code && null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control
+                    && field.EliteWaitRoom.Control.PrivateRoom.MasterObject.activeSelf && !field.EliteWaitRoom.Control.PublicRoomGameObject.activeSelf, "the private room");
+                NGameObject.NControl.EliteWaitRoom room = field.EliteWaitRoom.Control;
+
+                Play.Tap("PrivateRoom/BtnRoomChange");
+                Assert.True(room.PrivateRoom.RoomChangeObject.activeSelf);
+                Play.Tap("PrivateRoom/BtnRoomChangeCancel");
+                Assert.False(room.PrivateRoom.RoomChangeObject.activeSelf);
+                Play.Wait(10);
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("CQ_RoomChange"));
+
+                Play.Tap("PrivateRoom/BtnRoomChange");
+                Play.Tap("PrivateRoom/BtnRoomChangeConfirm");
+                Play.Until(() => room.PublicRoomGameObject.activeSelf && !room.PrivateRoomGameObject.activeSelf, "the public room");
+                Assert.True(Play.ServerSaid("CQ_RoomChange: Hero1 opens the room of elite dungeon 27701 to all, 30 s to wait"));
+                Assert.True(room.PublicRoom.MasterObject.activeSelf);
+                Assert.Equal("30", room.PublicRoom.TextBtnSecond.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // Slain in the mini dungeon (a snail hit twice strikes back twice), the player gets the
         // dungeon's revive popup: its buff freezer check stays off without a freezer in the bag,
         // and its revive stands the player again where it lies and closes the popup.

@@ -9,7 +9,8 @@
 // character stood (another respawn goes on to the expedition part). The quick enter (CQ_QuickEnter:
 // SA_QuickEnter) takes the character into the wait room's world with a public room of the dungeon,
 // its master the first who waits there, counting down its wait, which the master extends once
-// (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added).
+// (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added); a private room's
+// master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -103,6 +104,7 @@ namespace GameServer.Parts
             server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
             server.Game(Code.CQ_QuickEnter, CQ_QuickEnter);
             server.Game(Code.CQ_TimeExtend, CQ_TimeExtend);
+            server.Game(Code.CQ_RoomChange, CQ_RoomChange);
         }
 
         private int TicketsLeft(Character character)
@@ -322,6 +324,27 @@ namespace GameServer.Parts
             writer.Write((uint)wait);
             session.Send(writer);
             return string.Format("{0} extends the public room of elite dungeon {1} to {2} s", character.Name, room.Dungeon, wait);
+        }
+
+        /// <summary>
+        /// The private room's master opens it to all: it becomes the dungeon's public room, its
+        /// wait counting down from now; a public room or a started run is refused.
+        /// </summary>
+        private string CQ_RoomChange(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || !returnTree.TryGetValue(character.No, out room) || room.Public || runSet.Contains(character.No))
+            {
+                return session.Refuse(Code.SA_RoomChange, World.ErrorUnknown, "not the master of a private elite room");
+            }
+            room.Public = true;
+            room.Master = true;
+            room.WaitEnd = DateTime.Now.AddSeconds(PublicWait);
+            Writer writer = Session.Ack(Code.SA_RoomChange);
+            writer.Write((uint)PublicWait);
+            session.Send(writer);
+            return string.Format("{0} opens the room of elite dungeon {1} to all, {2} s to wait", character.Name, room.Dungeon, PublicWait);
         }
     }
 }
