@@ -1,5 +1,7 @@
 using System.Linq;
+using Swift.Infra.Network.Packet;
 using Xunit;
+using Code = Logic.NProtocol.NCode;
 
 namespace AssemblyCSharp.Tests
 {
@@ -90,6 +92,92 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerSaid("CQ_RoomChange: Hero1 opens the room of elite dungeon 27701 to all, 30 s to wait"));
                 Assert.True(room.PublicRoom.MasterObject.activeSelf);
                 Assert.Equal("30", room.PublicRoom.TextBtnSecond.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The room's master invites a friend who plays from the invite popup (the friends with an
+        // elite ticket left): the chat tells it, the friend is told the room; the friend's refusal
+        // is told to the master, and a friend's accept takes it into the room.
+        [Fact]
+        public void AFriendInvitedToTheRoomRefusesOrAccepts()
+        {
+            Isolated.Run(typeof(EliteRepliesTests), nameof(InviteFriend));
+        }
+
+        private static void InviteFriend()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("FriendMenu/Button");
+                Play.Until(() => null != field.UserList.Control && 1 == field.UserList.Control.UserListSet.UserListGroup.ListItem.Count, "Hero2 in the user list");
+                Play.Tap("Item(Clone)/BtnSelect");
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+                Reader request = second.Expect(Code.Game.User.SN_FriendRequest);
+                ulong askerNo;
+                request.Read(out askerNo);
+                Writer accept = new Writer(Code.Game.User.QA_FriendAccept);
+                accept.Write(askerNo);
+                second.Send(accept);
+                Play.Until(() => Logic.Static.Entity.User.Friend.Tree.Values.Any(friend => null != friend.FriendData && friend.FriendData.Online), "Hero2 a friend, online");
+                Assert.Equal(1, Logic.Static.Entity.User.Friend.Tree.Values.Single(friend => null != friend.FriendData).FriendData.EliteTicketCount);
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(30);
+
+                Play.OpenQuickContents();
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control && field.EliteWaitRoom.Control.PrivateRoom.MasterObject.activeSelf
+                    && !field.EliteWaitRoom.Control.PublicRoomGameObject.activeSelf, "the private room");
+                NGameObject.NControl.NEliteWaitRoom.InvitePopup popup = field.EliteWaitRoom.Control.InvitePopup;
+                Assert.False(popup.gameObject.activeSelf);
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Until(() => popup.gameObject.activeSelf && 1 == popup.ListInvite.ListItem.Count, "Hero2 in the invite popup");
+                var row = (NGameObject.NControl.NEliteWaitRoom.EliteInviteItem)popup.ListInvite.ListItem[0].Item;
+                Assert.Equal("Hero2", row.TextName.Label.text);
+                UnityEngine.Input.Tap(row.BtnInviteEnable.gameObject);
+                Play.Wait(2);
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => "You invited Hero2." == data.Msg), "the invitation in the chat");
+                Assert.False(row.BtnInviteEnable.gameObject.activeSelf);
+                Assert.True(Play.ServerSaid("CQ_InviteFriend: Hero1 invites Hero2 to the room of elite dungeon 27701"));
+
+                Reader invite = second.Expect(Code.Game.Elite.SN_Invite);
+                ulong masterNo;
+                string masterName;
+                int dungeon;
+                uint handle, frame;
+                ushort infra;
+                invite.Read(out masterNo);
+                invite.Read(out masterName);
+                invite.Read(out dungeon);
+                invite.Read(out handle);
+                invite.Read(out frame);
+                invite.Read(out infra);
+                Assert.Equal("Hero1", masterName);
+                Assert.Equal(27701, dungeon);
+                Writer refuse = new Writer(Code.Game.Elite.CN_Refuse);
+                refuse.Write(infra);
+                refuse.Write(handle);
+                second.Send(refuse);
+                Play.Until(() => chat.Any(data => "Hero2 refused the invitation." == data.Msg), "the refusal in the chat");
+
+                Writer take = new Writer(Code.Game.Elite.CQ_Accept);
+                take.Write(infra);
+                take.Write(handle);
+                take.Write(frame);
+                second.Send(take);
+                second.Expect(Code.Game.Elite.SA_Accept);
+                Play.Until(() => Play.ServerSaid("CQ_Accept: Hero2 accepts Hero1's invitation into the room of elite dungeon 27701"), "the accept");
             }
             finally
             {

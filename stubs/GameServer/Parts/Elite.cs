@@ -10,7 +10,10 @@
 // SA_QuickEnter) takes the character into the wait room's world with a public room of the dungeon,
 // its master the first who waits there, counting down its wait, which the master extends once
 // (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added); a private room's
-// master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait).
+// master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait). A room's master
+// invites a friend who plays (CQ_InviteFriend: SA_InviteFriend, the friend told by SN_Invite of the
+// room, its master's handle), who refuses (CN_Refuse: SN_Refuse to the master) or accepts (CQ_Accept:
+// SA_Accept, into the room's wait room as a member).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -105,9 +108,12 @@ namespace GameServer.Parts
             server.Game(Code.CQ_QuickEnter, CQ_QuickEnter);
             server.Game(Code.CQ_TimeExtend, CQ_TimeExtend);
             server.Game(Code.CQ_RoomChange, CQ_RoomChange);
+            server.Game(Code.CQ_InviteFriend, CQ_InviteFriend);
+            server.Game(Code.CN_Refuse, CN_Refuse);
+            server.Game(Code.CQ_Accept, CQ_Accept);
         }
 
-        private int TicketsLeft(Character character)
+        public int TicketsLeft(Character character)
         {
             KeyValuePair<DateTime, int> used;
             if (!usedTree.TryGetValue(character.No, out used) || used.Key != DateTime.Today)
@@ -345,6 +351,114 @@ namespace GameServer.Parts
             writer.Write((uint)PublicWait);
             session.Send(writer);
             return string.Format("{0} opens the room of elite dungeon {1} to all, {2} s to wait", character.Name, room.Dungeon, PublicWait);
+        }
+
+        private Session playing(long charNo)
+        {
+            return server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.No == charNo);
+        }
+
+        /// <summary>
+        /// The master of the room (its master's handle) waiting in its wait room, else null.
+        /// </summary>
+        private Session masterOf(uint worldHandle)
+        {
+            Session master = server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.Handle == worldHandle);
+            Return room;
+            if (null == master || !returnTree.TryGetValue(master.Character.No, out room) || (room.Public && !room.Master) || runSet.Contains(master.Character.No))
+            {
+                return null;
+            }
+            return master;
+        }
+
+        /// <summary>
+        /// The master of a waiting room invites a friend who plays: the master is told the name, the
+        /// friend (SN_Invite) the master, the dungeon and the room (its master's handle, the wait
+        /// room's world, the master's channel).
+        /// </summary>
+        private string CQ_InviteFriend(Session session, Reader reader)
+        {
+            ulong charNo;
+            string charName;
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            Character character = session.Character;
+            Session friend = playing((long)charNo);
+            Return room;
+            if (null == character || null == masterOf(character.Handle) || !returnTree.TryGetValue(character.No, out room))
+            {
+                return session.Refuse(Code.SA_InviteFriend, World.ErrorUnknown, "not the master of a waiting elite room");
+            }
+            if (null == friend || !server.Part<Friend>().AreFriends(character, friend.Character))
+            {
+                return session.Refuse(Code.SA_InviteFriend, World.ErrorUnknown, string.Format("{0} is no friend of {1} who plays", charName, character.Name));
+            }
+            Writer writer = Session.Ack(Code.SA_InviteFriend);
+            writer.Write(friend.Character.Name);
+            session.Send(writer);
+            Writer invite = new Writer(Code.SN_Invite);
+            invite.Write((ulong)character.No);
+            invite.Write(character.Name);
+            invite.Write(room.Dungeon);
+            invite.Write(character.Handle);
+            invite.Write((uint)dungeonTree[room.Dungeon].WaitWorld);
+            invite.Write(session.Channel.InfraIndex);
+            friend.Send(invite);
+            return string.Format("{0} invites {1} to the room of elite dungeon {2}", character.Name, friend.Character.Name, room.Dungeon);
+        }
+
+        /// <summary>
+        /// The one invited refuses: the room's master is told its name.
+        /// </summary>
+        private string CN_Refuse(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            uint worldHandle;
+            reader.Read(out infraIndex);
+            reader.Read(out worldHandle);
+            Session master = masterOf(worldHandle);
+            if (null == master)
+            {
+                return session.Character.Name + " refuses an elite room that waits no more";
+            }
+            Writer writer = new Writer(Code.SN_Refuse);
+            writer.Write(session.Character.Name);
+            master.Send(writer);
+            return string.Format("{0} refuses {1}'s elite room", session.Character.Name, master.Character.Name);
+        }
+
+        /// <summary>
+        /// The one invited accepts: it leaves its place for the room's wait room as a member (the
+        /// private room's entry view, or the public room's with its wait left); a room that waits no
+        /// more, or one invited while in a room, is refused.
+        /// </summary>
+        private string CQ_Accept(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            uint worldHandle, worldFrame;
+            reader.Read(out infraIndex);
+            reader.Read(out worldHandle);
+            reader.Read(out worldFrame);
+            Character character = session.Character;
+            Session master = masterOf(worldHandle);
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.SA_Accept, World.ErrorUnknown, "no character in the field");
+            }
+            if (null == master)
+            {
+                return session.Refuse(Code.SA_Accept, World.ErrorUnknown, string.Format("{0}'s elite room waits no more", character.Name));
+            }
+            Return room = returnTree[master.Character.No];
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX, Dungeon = room.Dungeon, Public = room.Public, WaitEnd = room.WaitEnd };
+            Writer writer = Session.Ack(Code.SA_Accept);
+            writer.Write(false);
+            writer.Write(dungeonTree[room.Dungeon].WaitPlace);
+            writer.Write(room.Public);
+            writer.Write((uint)(room.Public ? WaitLeft(room) : 0));
+            session.Send(writer);
+            return string.Format("{0} accepts {1}'s invitation into the room of elite dungeon {2}", character.Name, master.Character.Name, room.Dungeon);
         }
     }
 }

@@ -219,7 +219,7 @@ namespace GameServer.Parts
 
         /// <summary>
         /// A friend that plays as SN_FriendOnline reads it (its channel's infra index, then its
-        /// number, channel, name, job, level, world, its account's logout time and a count of 0),
+        /// number, channel, name, job, level, world, its account's logout time and its elite tickets left),
         /// one that does not as SN_FriendMiniView (an Ack, then the same without the infra index).
         /// </summary>
         private void show(Session to, Character friend)
@@ -244,7 +244,7 @@ namespace GameServer.Parts
             writer.Write((int)friend.World);
             Account account = new List<Account>(server.World.AccountTree.Values).Find(each => each.CharacterList.Contains(friend));
             writer.Write(null == account ? System.DateTime.MinValue : account.LastLogoutTime);
-            writer.Write(0);
+            writer.Write(server.Part<Elite>().TicketsLeft(friend));
             to.Send(writer);
         }
 

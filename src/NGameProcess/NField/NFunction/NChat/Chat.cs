@@ -141,6 +141,10 @@ namespace NGameProcess.NField.NFunction.NChat
 			chatData.EliteInvite.WorldHandle = worldHandle;
 			chatData.EliteInvite.WorldFrame = worldFrame;
 			Add(chatData);
+			// The chat's quick chat pops it up with its accept and refuse buttons.
+			NGameObject.NControl.Chat control = GetControl();
+			if (null != control)
+				control.QuickChat.SetEnable(chatData);
 		}
 
 		public static void EliteInviteRemove(uint worldHandle)
