@@ -185,6 +185,73 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The invite popup's guild tab lists the guild's members who play with an elite ticket
+        // left; a row invites one, which the chat tells and the member is told the room.
+        [Fact]
+        public void AGuildMemberIsInvitedFromTheGuildTab()
+        {
+            Isolated.Run(typeof(EliteRepliesTests), nameof(InviteGuilder));
+        }
+
+        private static void InviteGuilder()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+                var second = PartyTests.Second.Enter("Hero2");
+                var request = new Writer(Code.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/Join");
+                Play.Until(() => 1 == field.GuildMenu.Control.InfoGroup.GuilderList.ListItem.Count, "Hero2's request shown");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero2 taken in");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(30);
+
+                Play.OpenQuickContents();
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control && field.EliteWaitRoom.Control.PrivateRoom.MasterObject.activeSelf
+                    && !field.EliteWaitRoom.Control.PublicRoomGameObject.activeSelf, "the private room");
+                NGameObject.NControl.NEliteWaitRoom.InvitePopup popup = field.EliteWaitRoom.Control.InvitePopup;
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Until(() => popup.gameObject.activeSelf, "the invite popup");
+                Assert.Empty(popup.ListInvite.ListItem);
+                Play.Tap("InvitePopup/Tab/Guild");
+                Play.Until(() => 1 == popup.ListInvite.ListItem.Count, "Hero2 in the guild tab");
+                var row = (NGameObject.NControl.NEliteWaitRoom.EliteInviteItem)popup.ListInvite.ListItem[0].Item;
+                Assert.Equal("Hero2", row.TextName.Label.text);
+                UnityEngine.Input.Tap(row.BtnInviteEnable.gameObject);
+                Play.Wait(2);
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => "You invited Hero2." == data.Msg), "the invitation in the chat");
+                Assert.True(Play.ServerSaid("CQ_InviteGuilder: Hero1 invites Hero2 to the room of elite dungeon 27701"));
+                Reader invite = second.Expect(Code.Game.Elite.SN_Invite);
+                ulong masterNo;
+                string masterName;
+                invite.Read(out masterNo);
+                invite.Read(out masterName);
+                Assert.Equal("Hero1", masterName);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // Slain in the mini dungeon (a snail hit twice strikes back twice), the player gets the
         // dungeon's revive popup: its buff freezer check stays off without a freezer in the bag,
         // and its revive stands the player again where it lies and closes the popup.

@@ -11,8 +11,8 @@
 // its master the first who waits there, counting down its wait, which the master extends once
 // (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added); a private room's
 // master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait). A room's master
-// invites a friend who plays (CQ_InviteFriend: SA_InviteFriend, the friend told by SN_Invite of the
-// room, its master's handle), who refuses (CN_Refuse: SN_Refuse to the master) or accepts (CQ_Accept:
+// invites a friend or a guild member who plays (CQ_InviteFriend: SA_InviteFriend, CQ_InviteGuilder:
+// SA_InviteGuilder; the one invited told by SN_Invite of the room, its master's handle), who refuses (CN_Refuse: SN_Refuse to the master) or accepts (CQ_Accept:
 // SA_Accept, into the room's wait room as a member).
 using System;
 using System.Collections.Generic;
@@ -109,6 +109,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_TimeExtend, CQ_TimeExtend);
             server.Game(Code.CQ_RoomChange, CQ_RoomChange);
             server.Game(Code.CQ_InviteFriend, CQ_InviteFriend);
+            server.Game(Code.CQ_InviteGuilder, CQ_InviteGuilder);
             server.Game(Code.CN_Refuse, CN_Refuse);
             server.Game(Code.CQ_Accept, CQ_Accept);
         }
@@ -385,16 +386,42 @@ namespace GameServer.Parts
             reader.Read(out charName);
             Character character = session.Character;
             Session friend = playing((long)charNo);
-            Return room;
-            if (null == character || null == masterOf(character.Handle) || !returnTree.TryGetValue(character.No, out room))
-            {
-                return session.Refuse(Code.SA_InviteFriend, World.ErrorUnknown, "not the master of a waiting elite room");
-            }
             if (null == friend || !server.Part<Friend>().AreFriends(character, friend.Character))
             {
                 return session.Refuse(Code.SA_InviteFriend, World.ErrorUnknown, string.Format("{0} is no friend of {1} who plays", charName, character.Name));
             }
-            Writer writer = Session.Ack(Code.SA_InviteFriend);
+            return invite(session, friend, Code.SA_InviteFriend);
+        }
+
+        /// <summary>
+        /// The master of a waiting room invites a member of its guild who plays, as a friend.
+        /// </summary>
+        private string CQ_InviteGuilder(Session session, Reader reader)
+        {
+            ulong guildNo, charNo;
+            string charName;
+            reader.Read(out guildNo);
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            Character character = session.Character;
+            Session guilder = playing((long)charNo);
+            Guild guild = server.Part<Guild>();
+            if (null == guilder || string.Empty == guild.NameOf(character) || guild.NameOf(character) != guild.NameOf(guilder.Character))
+            {
+                return session.Refuse(Code.SA_InviteGuilder, World.ErrorUnknown, string.Format("{0} is no member of {1}'s guild who plays", charName, character.Name));
+            }
+            return invite(session, guilder, Code.SA_InviteGuilder);
+        }
+
+        private string invite(Session session, Session friend, uint code)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || null == masterOf(character.Handle) || !returnTree.TryGetValue(character.No, out room))
+            {
+                return session.Refuse(code, World.ErrorUnknown, "not the master of a waiting elite room");
+            }
+            Writer writer = Session.Ack(code);
             writer.Write(friend.Character.Name);
             session.Send(writer);
             Writer invite = new Writer(Code.SN_Invite);

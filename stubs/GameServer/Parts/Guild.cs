@@ -338,14 +338,14 @@ namespace GameServer.Parts
         /// <summary>
         /// Logic.NFeature.Guild.CharacterView: name, job, job level, logout, world, elite tickets.
         /// </summary>
-        private static void writeView(Writer writer, Character character)
+        private void writeView(Writer writer, Character character)
         {
             writer.Write(character.Name);
             writer.Write(character.Job);
             writer.Write(character.Level);
             writer.Write(new DateTime());
             writer.Write((int)character.World);
-            writer.Write(0);
+            writer.Write(server.Part<Elite>().TicketsLeft(character));
         }
 
         /// <summary>
@@ -633,7 +633,7 @@ namespace GameServer.Parts
 
         /// <summary>
         /// The leader takes one asking in: the answer; the new member gets its guild (SN_Join), the
-        /// other connected members the new one (SN_Insert).
+        /// other connected members the new one (SN_Insert), online if it plays (SN_Online).
         /// </summary>
         private string QA_AcceptJoin(Session session, Reader reader)
         {
@@ -678,6 +678,14 @@ namespace GameServer.Parts
                 insert.Write(joiner.LastLoginTime);
                 insert.Write(member.JoinTime);
                 otherSession.Send(insert);
+                // The new member plays: the others see it online (SN_Online with its view).
+                if (online(joiner))
+                {
+                    Writer notice = new Writer(Code.SN_Online);
+                    notice.Write(charNo);
+                    writeView(notice, joiner);
+                    otherSession.Send(notice);
+                }
             }
             return string.Format("{0} takes {1} into {2}, {3} member(s)", session.Character.Name, joiner.Name, group.Name, group.Members.Count);
         }
