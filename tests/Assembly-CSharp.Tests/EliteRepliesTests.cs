@@ -287,6 +287,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Play.ServerSaid("Hero1 health 50"), "the first strike back");
                 Hold("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("1 monsters stand again"), "the snail standing again", 20000);
+                Play.Wait(30);
                 Hold("AttackButton", 1);
                 Play.Until(() => popup.gameObject.activeSelf, "the revive popup");
                 Assert.True(Play.ServerLines.Any(line => line.Contains("it strikes back for 50, Hero1 dies")));
