@@ -6,7 +6,14 @@
 // room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
 // the room's start (CQ_Start, answered by SA_Start) for a ticket of the day into the dungeon's world,
 // refused without one, and the leave from the dungeon (NWorld.CQ_Respawn there) back to where the
-// character stood (another respawn goes on to the expedition part).
+// character stood (another respawn goes on to the expedition part). The quick enter (CQ_QuickEnter:
+// SA_QuickEnter) takes the character into the wait room's world with a public room of the dungeon,
+// its master the first who waits there, counting down its wait, which the master extends once
+// (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added); a private room's
+// master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait). A room's master
+// invites a friend or a guild member who plays (CQ_InviteFriend: SA_InviteFriend, CQ_InviteGuilder:
+// SA_InviteGuilder; the one invited told by SN_Invite of the room, its master's handle), who refuses (CN_Refuse: SN_Refuse to the master) or accepts (CQ_Accept:
+// SA_Accept, into the room's wait room as a member).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -47,7 +54,19 @@ namespace GameServer.Parts
             public int X;
             public bool Direction;
             public int Dungeon;
+            // A public room's: whether the character is its master, the end of its wait, and
+            // whether the entry's extension is used.
+            public bool Public;
+            public bool Master;
+            public DateTime WaitEnd;
+            public bool Extended;
         }
+
+        /// <summary>
+        /// A public room's wait, and what its extension adds, in seconds.
+        /// </summary>
+        public const int PublicWait = 30;
+        public const int ExtendWait = 30;
 
         private readonly Dictionary<int, Dungeon> dungeonTree = new Dictionary<int, Dungeon>();
         private readonly Dictionary<long, Return> returnTree = new Dictionary<long, Return>();
@@ -86,9 +105,16 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ReturnPosition, CQ_ReturnPosition);
             server.Game(Code.CQ_Start, CQ_Start);
             server.Game(WorldCode.CQ_Respawn, CQ_Respawn);
+            server.Game(Code.CQ_QuickEnter, CQ_QuickEnter);
+            server.Game(Code.CQ_TimeExtend, CQ_TimeExtend);
+            server.Game(Code.CQ_RoomChange, CQ_RoomChange);
+            server.Game(Code.CQ_InviteFriend, CQ_InviteFriend);
+            server.Game(Code.CQ_InviteGuilder, CQ_InviteGuilder);
+            server.Game(Code.CN_Refuse, CN_Refuse);
+            server.Game(Code.CQ_Accept, CQ_Accept);
         }
 
-        private int TicketsLeft(Character character)
+        public int TicketsLeft(Character character)
         {
             KeyValuePair<DateTime, int> used;
             if (!usedTree.TryGetValue(character.No, out used) || used.Key != DateTime.Today)
@@ -227,6 +253,239 @@ namespace GameServer.Parts
             returnTree.Remove(character.No);
             Warp(session, back);
             return string.Format("{0} leaves elite dungeon {1} for world {2} at {3}", character.Name, back.Dungeon, back.World, back.X);
+        }
+
+        /// <summary>
+        /// The quick enter into a public room of a dungeon the character's level reaches, with a
+        /// ticket of the day left: the first to wait in the dungeon's public room is its master.
+        /// </summary>
+        private string CQ_QuickEnter(Session session, Reader reader)
+        {
+            int index;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out useAway);
+            Character character = session.Character;
+            Dungeon dungeon;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, "no character in the field");
+            }
+            if (!dungeonTree.TryGetValue(index, out dungeon))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, "no elite dungeon " + index);
+            }
+            if (character.Level < dungeon.MinLevel)
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, string.Format("{0} at level {1} is below elite dungeon {2}'s level {3}", character.Name, character.Level, index, dungeon.MinLevel));
+            }
+            if (0 >= TicketsLeft(character))
+            {
+                return session.Refuse(Code.SA_QuickEnter, World.ErrorUnknown, string.Format("{0} has no elite ticket left", character.Name));
+            }
+            Return master = null;
+            foreach (KeyValuePair<long, Return> waiting in returnTree)
+            {
+                if (waiting.Value.Public && waiting.Value.Master && index == waiting.Value.Dungeon && !runSet.Contains(waiting.Key))
+                {
+                    master = waiting.Value;
+                }
+            }
+            Return back = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX, Dungeon = index, Public = true, Master = null == master };
+            back.WaitEnd = null == master ? DateTime.Now.AddSeconds(PublicWait) : master.WaitEnd;
+            returnTree[character.No] = back;
+            int wait = WaitLeft(back);
+            Writer writer = Session.Ack(Code.SA_QuickEnter);
+            writer.Write(false);
+            writer.Write(dungeon.WaitPlace);
+            writer.Write((uint)wait);
+            writer.Write(back.Master);
+            session.Send(writer);
+            return string.Format("{0} quick enters elite dungeon {1}: public room at place {2}, {3}, {4} s to wait", character.Name, index, dungeon.WaitPlace, back.Master ? "its master" : "a member", wait);
+        }
+
+        private static int WaitLeft(Return room)
+        {
+            return Math.Max(0, (int)Math.Ceiling((room.WaitEnd - DateTime.Now).TotalSeconds));
+        }
+
+        /// <summary>
+        /// The public room's master extends its wait once, by the entry's extension.
+        /// </summary>
+        private string CQ_TimeExtend(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || !returnTree.TryGetValue(character.No, out room) || !room.Public || !room.Master || runSet.Contains(character.No))
+            {
+                return session.Refuse(Code.SA_TimeExtend, World.ErrorUnknown, "not the master of a public elite room");
+            }
+            if (room.Extended)
+            {
+                return session.Refuse(Code.SA_TimeExtend, World.ErrorUnknown, string.Format("{0} has used the room's extension", character.Name));
+            }
+            room.Extended = true;
+            room.WaitEnd = DateTime.Now.AddSeconds(WaitLeft(room) + ExtendWait);
+            int wait = WaitLeft(room);
+            Writer writer = Session.Ack(Code.SA_TimeExtend);
+            writer.Write((uint)wait);
+            session.Send(writer);
+            return string.Format("{0} extends the public room of elite dungeon {1} to {2} s", character.Name, room.Dungeon, wait);
+        }
+
+        /// <summary>
+        /// The private room's master opens it to all: it becomes the dungeon's public room, its
+        /// wait counting down from now; a public room or a started run is refused.
+        /// </summary>
+        private string CQ_RoomChange(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || !returnTree.TryGetValue(character.No, out room) || room.Public || runSet.Contains(character.No))
+            {
+                return session.Refuse(Code.SA_RoomChange, World.ErrorUnknown, "not the master of a private elite room");
+            }
+            room.Public = true;
+            room.Master = true;
+            room.WaitEnd = DateTime.Now.AddSeconds(PublicWait);
+            Writer writer = Session.Ack(Code.SA_RoomChange);
+            writer.Write((uint)PublicWait);
+            session.Send(writer);
+            return string.Format("{0} opens the room of elite dungeon {1} to all, {2} s to wait", character.Name, room.Dungeon, PublicWait);
+        }
+
+        private Session playing(long charNo)
+        {
+            return server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.No == charNo);
+        }
+
+        /// <summary>
+        /// The master of the room (its master's handle) waiting in its wait room, else null.
+        /// </summary>
+        private Session masterOf(uint worldHandle)
+        {
+            Session master = server.Sessions(EKind.Game).Find(other => null != other.Character && other.Character.Handle == worldHandle);
+            Return room;
+            if (null == master || !returnTree.TryGetValue(master.Character.No, out room) || (room.Public && !room.Master) || runSet.Contains(master.Character.No))
+            {
+                return null;
+            }
+            return master;
+        }
+
+        /// <summary>
+        /// The master of a waiting room invites a friend who plays: the master is told the name, the
+        /// friend (SN_Invite) the master, the dungeon and the room (its master's handle, the wait
+        /// room's world, the master's channel).
+        /// </summary>
+        private string CQ_InviteFriend(Session session, Reader reader)
+        {
+            ulong charNo;
+            string charName;
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            Character character = session.Character;
+            Session friend = playing((long)charNo);
+            if (null == friend || !server.Part<Friend>().AreFriends(character, friend.Character))
+            {
+                return session.Refuse(Code.SA_InviteFriend, World.ErrorUnknown, string.Format("{0} is no friend of {1} who plays", charName, character.Name));
+            }
+            return invite(session, friend, Code.SA_InviteFriend);
+        }
+
+        /// <summary>
+        /// The master of a waiting room invites a member of its guild who plays, as a friend.
+        /// </summary>
+        private string CQ_InviteGuilder(Session session, Reader reader)
+        {
+            ulong guildNo, charNo;
+            string charName;
+            reader.Read(out guildNo);
+            reader.Read(out charNo);
+            reader.Read(out charName);
+            Character character = session.Character;
+            Session guilder = playing((long)charNo);
+            Guild guild = server.Part<Guild>();
+            if (null == guilder || string.Empty == guild.NameOf(character) || guild.NameOf(character) != guild.NameOf(guilder.Character))
+            {
+                return session.Refuse(Code.SA_InviteGuilder, World.ErrorUnknown, string.Format("{0} is no member of {1}'s guild who plays", charName, character.Name));
+            }
+            return invite(session, guilder, Code.SA_InviteGuilder);
+        }
+
+        private string invite(Session session, Session friend, uint code)
+        {
+            Character character = session.Character;
+            Return room;
+            if (null == character || null == masterOf(character.Handle) || !returnTree.TryGetValue(character.No, out room))
+            {
+                return session.Refuse(code, World.ErrorUnknown, "not the master of a waiting elite room");
+            }
+            Writer writer = Session.Ack(code);
+            writer.Write(friend.Character.Name);
+            session.Send(writer);
+            Writer invite = new Writer(Code.SN_Invite);
+            invite.Write((ulong)character.No);
+            invite.Write(character.Name);
+            invite.Write(room.Dungeon);
+            invite.Write(character.Handle);
+            invite.Write((uint)dungeonTree[room.Dungeon].WaitWorld);
+            invite.Write(session.Channel.InfraIndex);
+            friend.Send(invite);
+            return string.Format("{0} invites {1} to the room of elite dungeon {2}", character.Name, friend.Character.Name, room.Dungeon);
+        }
+
+        /// <summary>
+        /// The one invited refuses: the room's master is told its name.
+        /// </summary>
+        private string CN_Refuse(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            uint worldHandle;
+            reader.Read(out infraIndex);
+            reader.Read(out worldHandle);
+            Session master = masterOf(worldHandle);
+            if (null == master)
+            {
+                return session.Character.Name + " refuses an elite room that waits no more";
+            }
+            Writer writer = new Writer(Code.SN_Refuse);
+            writer.Write(session.Character.Name);
+            master.Send(writer);
+            return string.Format("{0} refuses {1}'s elite room", session.Character.Name, master.Character.Name);
+        }
+
+        /// <summary>
+        /// The one invited accepts: it leaves its place for the room's wait room as a member (the
+        /// private room's entry view, or the public room's with its wait left); a room that waits no
+        /// more, or one invited while in a room, is refused.
+        /// </summary>
+        private string CQ_Accept(Session session, Reader reader)
+        {
+            ushort infraIndex;
+            uint worldHandle, worldFrame;
+            reader.Read(out infraIndex);
+            reader.Read(out worldHandle);
+            reader.Read(out worldFrame);
+            Character character = session.Character;
+            Session master = masterOf(worldHandle);
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.SA_Accept, World.ErrorUnknown, "no character in the field");
+            }
+            if (null == master)
+            {
+                return session.Refuse(Code.SA_Accept, World.ErrorUnknown, string.Format("{0}'s elite room waits no more", character.Name));
+            }
+            Return room = returnTree[master.Character.No];
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX, Dungeon = room.Dungeon, Public = room.Public, WaitEnd = room.WaitEnd };
+            Writer writer = Session.Ack(Code.SA_Accept);
+            writer.Write(false);
+            writer.Write(dungeonTree[room.Dungeon].WaitPlace);
+            writer.Write(room.Public);
+            writer.Write((uint)(room.Public ? WaitLeft(room) : 0));
+            session.Send(writer);
+            return string.Format("{0} accepts {1}'s invitation into the room of elite dungeon {2}", character.Name, master.Character.Name, room.Dungeon);
         }
     }
 }
