@@ -1,5 +1,5 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
-// world, a character's guild (or none) sent as it joins the field, the recommended and named guild
+// world, a character's guild (or none) sent as it joins the field, the recommended, named and numbered guild
 // searches with each guild's leader, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
@@ -177,6 +177,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_DeleteNotice, QA_DeleteNotice);
             server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
             server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
+            server.Game(Code.QA_SearchNo, QA_SearchNo);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -402,6 +403,16 @@ namespace GameServer.Parts
             reader.Read(out name);
             List<Group> found = groups.FindAll(group => 0 <= group.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase));
             return answerSearch(session, Code.QA_SearchName, found, "named like \"" + name + "\"");
+        }
+
+        /// <summary>
+        /// The guild of the number typed, or none.
+        /// </summary>
+        private string QA_SearchNo(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            return answerSearch(session, Code.QA_SearchNo, groups.FindAll(group => group.No == guildNo), "numbered " + guildNo);
         }
 
         /// <summary>
