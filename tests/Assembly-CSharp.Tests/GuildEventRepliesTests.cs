@@ -5,6 +5,22 @@ namespace AssemblyCSharp.Tests
 {
     public class GuildEventRepliesTests
     {
+        private static void TapPoint(NGameObject.NObject.Field field, string world)
+        {
+            UnityEngine.Input.Tap(field.FieldMap.PointTree.First(point => world == point.Key.Code).Value.PointObject.Button.gameObject);
+            Play.Wait(5);
+        }
+
+        /// <summary>
+        /// The road map's navigation rows of characters (beside the world's monsters and NPCs).
+        /// </summary>
+        private static System.Collections.Generic.List<string> Members(NGameObject.NObject.Field field)
+        {
+            return field.FieldMap.Control.NavigationList.ListItem
+                .Select(row => row.Item.GetComponent<NGameObject.NControl.NFieldMap.NavigationListItem>())
+                .Where(item => null != item && item.Description.Label.text.Contains("Hero")).Select(item => item.Description.Label.text).ToList();
+        }
+
         private static string LastMessage(NGameObject.NObject.Field field)
         {
             return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
@@ -60,6 +76,65 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Play.ServerSaid("QA_SearchNo: Hero1 finds 1 guild(s) numbered 1") && 1 == search.SearchList.ListItem.Count, "the guild numbered 1");
                 var row = search.SearchList.ListItem[0].Item as NGameObject.NControl.NGuildMenu.SearchListItem;
                 Assert.Equal("Dragons", row.NameText.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The road map's guild tab asks where the guild's members are: a player in no guild is
+        // refused and the focused point lists no one; once it has joined a second player's guild,
+        // the point of the world they stand in lists the other member (not the player itself).
+        [Fact]
+        public void TheRoadMapsGuildTabListsTheMembersInAWorld()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(GuilderLocation));
+        }
+
+        private static void GuilderLocation()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                var create = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
+                create.Write("Dragons");
+                second.Send(create);
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+
+                Play.Tap("MapButton");
+                Play.Until(() => null != field.FieldMap && null != field.FieldMap.Control && 2 == field.FieldMap.PointTree.Count, "the road map");
+                Play.Tap("fieldmap(Clone)/LeftTab/Guild");
+                Play.Until(() => Play.ServerSaid("QA_ReadGuilderLocation: refused, no guild"), "the refusal");
+                TapPoint(field, "Field01");
+                Assert.Null(field.FieldMap.ListLocation);
+                Assert.Empty(Members(field));
+                Play.Tap("fieldmap(Clone)/CloseButton");
+
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && 1 == field.GuildMenu.Control.SearchGroup.SearchList.ListItem.Count, "the guild recommended");
+                Play.Tap("Item(Clone)/JoinButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the join popup");
+                Play.Tap("guildsearchpopup(Clone)/JoinGroup/FirstJoinOkButton");
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_JoinList);
+                var accept = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptJoin);
+                accept.Write((ulong)Logic.Static.Entity.User.Property.Player.CharNo);
+                accept.Write("Hero1");
+                second.Send(accept);
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild joined");
+                Play.Key(UnityEngine.KeyCode.Escape);
+
+                Play.Tap("MapButton");
+                Play.Until(() => null != field.FieldMap && null != field.FieldMap.Control && 2 == field.FieldMap.PointTree.Count, "the road map again");
+                Play.Tap("fieldmap(Clone)/LeftTab/Guild");
+                Play.Until(() => null != field.FieldMap.ListLocation, "the members' places");
+                Assert.True(Play.ServerSaid("QA_ReadGuilderLocation: Hero1 finds 2 member(s) of Dragons: Hero2 in world 1, Hero1 in world 1"));
+                TapPoint(field, "Field01");
+                Play.Until(() => 1 == Members(field).Count, "the other member listed");
+                Assert.EndsWith("Hero2", Members(field)[0]);
             }
             finally
             {

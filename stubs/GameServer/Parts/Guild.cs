@@ -1,6 +1,6 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
 // world, a character's guild (or none) sent as it joins the field, the recommended, named and numbered guild
-// searches with each guild's leader, the creation of a guild for the account's cristals (the
+// searches with each guild's leader, the members' worlds for the road map, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
@@ -178,6 +178,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_UnrequestJoin, QA_UnrequestJoin);
             server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
             server.Game(Code.QA_SearchNo, QA_SearchNo);
+            server.Game(Code.QA_ReadGuilderLocation, QA_ReadGuilderLocation);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -413,6 +414,33 @@ namespace GameServer.Parts
             ulong guildNo;
             reader.Read(out guildNo);
             return answerSearch(session, Code.QA_SearchNo, groups.FindAll(group => group.No == guildNo), "numbered " + guildNo);
+        }
+
+        /// <summary>
+        /// Where the members of the asker's guild in the field are, for the road map's guild tab
+        /// (answered by NUser's SN_ReadLocation: number, name, level and world of each).
+        /// </summary>
+        private string QA_ReadGuilderLocation(Session session, Reader reader)
+        {
+            uint answer = Logic.NProtocol.NCode.Game.User.SN_ReadLocation;
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(answer, World.ErrorUnknown, "no guild");
+            }
+            List<Member> inField = group.Members.FindAll(member => online(member.Character));
+            Writer writer = Session.Ack(answer);
+            writer.Write((ushort)inField.Count);
+            foreach (Member member in inField)
+            {
+                writer.Write((ulong)member.Character.No);
+                writer.Write(member.Character.Name);
+                writer.Write((int)member.Character.Level);
+                writer.Write(member.Character.World);
+            }
+            session.Send(writer);
+            return string.Format("{0} finds {1} member(s) of {2}: {3}", session.Character.Name, inField.Count, group.Name,
+                string.Join(", ", inField.Select(member => member.Character.Name + " in world " + member.Character.World)));
         }
 
         /// <summary>
