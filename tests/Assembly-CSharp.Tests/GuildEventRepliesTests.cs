@@ -141,5 +141,52 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The reform's notice board names the writer of each notice: the notices of a member who
+        // has left the guild (whose view the guild's list no longer holds) are named by the view
+        // that the board asks the server for.
+        [Fact]
+        public void TheNoticeBoardAsksForAFormerMembersName()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(NoticeWriterView));
+        }
+
+        private static void NoticeWriterView()
+        {
+            Play.Start(true, "--contents GuildReform");
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild();
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                var second = PartyTests.Second.Enter("Hero2");
+                var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/ReformJoin");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/AcceptButton"), "the request's row");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero2 taken in");
+                foreach (string text in new[] { "Welcome", "Banquet tonight" })
+                {
+                    var write = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_WriteNotice);
+                    write.Write(text);
+                    second.Send(write);
+                    second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_WriteNotice);
+                }
+                second.Send(new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Exit));
+                Play.Until(() => 1 == guild.GuilderTree.Count, "Hero2 gone");
+
+                Play.Tap("InfoGroup/Tab/ReformNoticeBoard");
+                var list = field.GuildMenu.Control.InfoGroup.NoticeList;
+                Play.Until(() => 2 == list.ListItem.Count && list.ListItem.All(row => "Hero2" == (row.Item as NGameObject.NControl.NGuildMenu.NoticeListItem).NameText.Label.text), "both notices named");
+                Assert.True(Play.ServerSaid("QA_ReadNoticeView: Hero1 views the writer Hero2 of notice 1 of Dragons"));
+                Assert.True(Play.ServerSaid("QA_ReadNoticeView: Hero1 views the writer Hero2 of notice 2 of Dragons"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

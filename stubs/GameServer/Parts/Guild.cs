@@ -6,7 +6,7 @@
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
 // one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
-// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
+// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
@@ -179,6 +179,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_DeleteJoin, QA_DeleteJoin);
             server.Game(Code.QA_SearchNo, QA_SearchNo);
             server.Game(Code.QA_ReadGuilderLocation, QA_ReadGuilderLocation);
+            server.Game(Code.QA_ReadNoticeView, QA_ReadNoticeView);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -1179,6 +1180,29 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} reads {1} notice(s) of {2}", session.Character.Name, page.Count, group.Name);
+        }
+
+        /// <summary>
+        /// The view of a notice's writer (one whose view the guild's list lacks, not in the field).
+        /// </summary>
+        private string QA_ReadNoticeView(Session session, Reader reader)
+        {
+            ulong charNo;
+            long noticeNo;
+            reader.Read(out charNo);
+            reader.Read(out noticeNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo && (ulong)one.Writer.No == charNo) : null;
+            if (null == notice)
+            {
+                return session.Refuse(Code.QA_ReadNoticeView, World.ErrorUnknown, "no such notice");
+            }
+            Writer writer = Session.Ack(Code.QA_ReadNoticeView);
+            writer.Write(charNo);
+            writer.Write(noticeNo);
+            writeView(writer, notice.Writer);
+            session.Send(writer);
+            return string.Format("{0} views the writer {1} of notice {2} of {3}", session.Character.Name, notice.Writer.Name, noticeNo, group.Name);
         }
 
         /// <summary>
