@@ -188,5 +188,40 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The developer option's online ID choice (the old option's TJStageFailed button) links
+        // the account to that online ID of the stand-in's online center, as the ID list's choice
+        // does; a second choice is refused with the game's message, the link as it was.
+        [Fact]
+        public void TheDeveloperOptionChoosesTheOnlineID()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(ChoiceOnlineID));
+        }
+
+        private static void ChoiceOnlineID()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var association = Logic.Static.Entity.Account.Association;
+                Play.OpenConsole();
+                Play.Until(() => null != field.Option && null != field.Option.Control, "the old option");
+                Play.Tap("TJStageFailed");
+                Play.Until(() => null != association.GetStock(Logic.NFeature.NProperty.Association.Type.MapleOnline), "the link");
+                Assert.Equal("testuser01", association.GetStock(Logic.NFeature.NProperty.Association.Type.MapleOnline).ForeignID);
+                Play.Until(() => LastMessage(field) == "Your online account is linked.", "the link's notice");
+
+                Play.Tap("TJStageFailed");
+                Play.Until(() => LastMessage(field) == "This account is linked to an online account already.", "the refusal");
+                Assert.True(Play.ServerSaid("QA_ChoiceOnlineID: refused, account linked already"));
+                Assert.Equal("testuser01", association.GetStock(Logic.NFeature.NProperty.Association.Type.MapleOnline).ForeignID);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

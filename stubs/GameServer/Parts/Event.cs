@@ -10,7 +10,7 @@
 // and a finished task's Reward row pays its money once an account (QA_EventReward); with them go two
 // tasks of the event popup's event duty tab (event tab, reward type 8), paid only to an account linked
 // to an online account: the link (QA_Association) to an online account whose ID and password the
-// stand-in's online center knows, once an account (a wrong password refused), and sent again at each field join.
+// stand-in's online center knows, once an account (a wrong password refused), or to an online ID chosen (QA_ChoiceOnlineID), and sent again at each field join.
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -135,6 +135,7 @@ namespace GameServer.Parts
             server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && launchingSet.Remove(session) ? launching(session) : null);
             server.Game(Logic.NProtocol.NCode.Game.Duty.QA_EventReward, QA_EventReward);
             server.Game(Code.QA_Association, QA_Association);
+            server.Game(Code.QA_ChoiceOnlineID, QA_ChoiceOnlineID);
             server.Game(Code.QA_ReadAttendanceMonth, QA_ReadAttendanceMonth);
             server.Game(Code.QA_ReadAttendanceComebackUser, QA_ReadAttendanceComebackUser);
             server.Game(Code.QA_ReadComebackUser, QA_ReadComebackUser);
@@ -307,9 +308,11 @@ namespace GameServer.Parts
         /// </summary>
         public const uint ErrorAssociationCheckIDPassword = 0x1003009Eu;
         public const uint ErrorAssociationAccountLinked = 0x10030102u;
+        public const uint ErrorAssociationUnRegistered = 0x10030100u;
         private static readonly Dictionary<string, string> onlineAccountTree = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "online1", "pass1" },
+            { "testuser01", "pass01" },
         };
         private Dictionary<string, Tuple<byte, string, DateTime>> linkTree = new Dictionary<string, Tuple<byte, string, DateTime>>();
 
@@ -361,6 +364,31 @@ namespace GameServer.Parts
             writer.Write(linkTree[session.Account.ID].Item3);
             session.Send(writer);
             return string.Format("{0}'s account is linked to online account {1}", session.Character.Name, id);
+        }
+
+        /// <summary>
+        /// Links the account to the online ID chosen (the choice of an online ID list), if the
+        /// online center knows it, once an account: the link (type, the online ID, when).
+        /// </summary>
+        private string QA_ChoiceOnlineID(Session session, Reader reader)
+        {
+            string id;
+            reader.Read(out id);
+            if (false == onlineAccountTree.ContainsKey(id))
+            {
+                return session.Refuse(Code.QA_ChoiceOnlineID, ErrorAssociationUnRegistered, "no online account " + id);
+            }
+            if (linkTree.ContainsKey(session.Account.ID))
+            {
+                return session.Refuse(Code.QA_ChoiceOnlineID, ErrorAssociationAccountLinked, "account linked already");
+            }
+            linkTree[session.Account.ID] = Tuple.Create((byte)Logic.NFeature.NProperty.Association.Type.MapleOnline, id, DateTime.Now);
+            Writer writer = Session.Ack(Code.QA_ChoiceOnlineID);
+            writer.Write(linkTree[session.Account.ID].Item1);
+            writer.Write(id);
+            writer.Write(linkTree[session.Account.ID].Item3);
+            session.Send(writer);
+            return string.Format("{0}'s account is linked to the chosen online account {1}", session.Character.Name, id);
         }
 
         private List<int> levelRewardTaken(Session session)
