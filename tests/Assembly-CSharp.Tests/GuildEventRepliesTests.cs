@@ -223,5 +223,34 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The developer option's rank button submits its score to the ranking part, which keeps
+        // the character's last one (the client reads no answer); a second submit updates it.
+        [Fact]
+        public void TheDeveloperOptionSubmitsARankingScore()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(ScoreInsertUpdate));
+        }
+
+        private static void ScoreInsertUpdate()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Until(() => null != field.Option && null != field.Option.Control, "the old option");
+                Play.Tap("RankButton");
+                Play.Until(() => Play.ServerSaid("QA_ScoreInsertUpdate: Hero1 submits score 33, record 816"), "the score submitted");
+                Play.Tap("RankButton");
+                Play.Until(() => Play.ServerSaid("QA_ScoreInsertUpdate: Hero1 updates its score 33, record 816"), "the score updated");
+                Assert.Null(field.RankingPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

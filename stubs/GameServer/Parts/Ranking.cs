@@ -2,7 +2,7 @@
 // the characters of the world (every account's), by level, then experience, then age, as a whole or
 // of one job; the open of the ranking window, a page from a rank, and the page around a character,
 // each sent as its rows (SN_RankList) and the end of the page (SN_StartRendering); the open also
-// sends the first places' characters and worn items for the window's detail.
+// sends the first places' characters and worn items for the window's detail; a submitted score kept.
 using System.Collections.Generic;
 using System.Linq;
 using Swift.Infra.Network.Packet;
@@ -26,6 +26,11 @@ namespace GameServer.Parts
         private const ushort ScrollPrevious = 2;
 
         private Server server;
+        /// <summary>
+        /// The last score and record each character submitted (QA_ScoreInsertUpdate, which the
+        /// client expects no answer to); the ranking itself goes by level and experience.
+        /// </summary>
+        private readonly Dictionary<long, KeyValuePair<long, int>> scoreTree = new Dictionary<long, KeyValuePair<long, int>>();
 
         public void Register(Server server)
         {
@@ -33,6 +38,22 @@ namespace GameServer.Parts
             server.Game(Code.QA_Open, QA_Open);
             server.Game(Code.QA_SelectRangeFromIndex, QA_SelectRangeFromIndex);
             server.Game(Code.QA_SelectRangeFromCharNo, QA_SelectRangeFromCharNo);
+            server.Game(Code.QA_ScoreInsertUpdate, QA_ScoreInsertUpdate);
+        }
+
+        private string QA_ScoreInsertUpdate(Session session, Reader reader)
+        {
+            long score;
+            int record;
+            reader.Read(out score);
+            reader.Read(out record);
+            if (null == session.Character)
+            {
+                return "no character in the field, nothing kept";
+            }
+            bool update = scoreTree.ContainsKey(session.Character.No);
+            scoreTree[session.Character.No] = new KeyValuePair<long, int>(score, record);
+            return string.Format("{0} {1} score {2}, record {3}", session.Character.Name, update ? "updates its" : "submits", score, record);
         }
 
         /// <summary>
