@@ -252,5 +252,57 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The guild agit's banquet NPC lets a member feast at its guild's banquet held now: while
+        // the client's guild knows of no banquet held (its info from before the banquet) the touch
+        // sends nothing; after a field join it feasts for the config's stamina, once a banquet.
+        [Fact]
+        public void AMemberFeastsAtTheBanquetOnce()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(BanquetEnter));
+        }
+
+        private static void BanquetEnter()
+        {
+            Play.Start(true, "--contents GuildReform");
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild("Inventory Cash 1000");
+                Play.Tap("Reform_PartyButton");
+                Play.Until(() => null != field.GuildBanquetPopup && null != field.GuildBanquetPopup.Control, "the banquet popup");
+                Play.Tap("OpenBanquet");
+                Play.Wait(30);
+                Play.Tap("BanquetStart/BtnConfirm");
+                Play.Until(() => Play.ServerSaid("QA_BanquetCreate: Hero1 opens a banquet of Dragons until"), "the banquet opened");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.GuildBanquetPopup, "the banquet popup closed");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Until(() => null == field.GuildMenu, "the guild window closed");
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Reform_StrongHoldButton"), "the guild window again");
+                Play.Tap("Reform_StrongHoldButton");
+                Play.Until(() => null != field.GuildSimplePopup && null != field.GuildSimplePopup.Control, "the question");
+                Play.Tap("MoveAgit/BtnConfirm");
+                Play.Until(() => field.PC.ActionNew.IsEnter && 31100 == field.World.Flyweight.Logic.Index && null != UnityEngine.GameObject.Find("Npc_Banquet"), "the agit entered");
+                Play.Tap("Npc_Banquet");
+                Play.Wait(30);
+                Assert.False(Play.ServerSaid("QA_BanquetEnter"));
+
+                Play.MoveChannel();
+                field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => field.PC.ActionNew.IsEnter && null != UnityEngine.GameObject.Find("Npc_Banquet"), "the agit again");
+                Play.Tap("Npc_Banquet");
+                Play.Until(() => LastMessage(field) == "You feast at the guild's banquet: stamina +50.", "the feast");
+                Assert.True(Play.ServerSaid("QA_BanquetEnter: Hero1 feasts at the banquet of Dragons until"));
+                Assert.Equal(150, Logic.Static.Entity.Account.GetStamina());
+                Play.Tap("Npc_Banquet");
+                Play.Until(() => Play.ServerSaid("QA_BanquetEnter: refused, Hero1 has feasted at this banquet"), "the second feast refused");
+                Assert.Equal(150, Logic.Static.Entity.Account.GetStamina());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

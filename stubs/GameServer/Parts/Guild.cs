@@ -5,7 +5,7 @@
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
-// one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
+// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once; a member is taken into the guild's agit (the condition's
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
@@ -95,6 +95,10 @@ namespace GameServer.Parts
             public DateTime Regist;
             public DateTime End;
             public DateTime Reset;
+            /// <summary>
+            /// The members who have feasted at it (its stamina once each).
+            /// </summary>
+            public List<Character> Guests = new List<Character>();
         }
 
         private class Attendance
@@ -180,6 +184,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_SearchNo, QA_SearchNo);
             server.Game(Code.QA_ReadGuilderLocation, QA_ReadGuilderLocation);
             server.Game(Code.QA_ReadNoticeView, QA_ReadNoticeView);
+            server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -1203,6 +1208,38 @@ namespace GameServer.Parts
             writeView(writer, notice.Writer);
             session.Send(writer);
             return string.Format("{0} views the writer {1} of notice {2} of {3}", session.Character.Name, notice.Writer.Name, noticeNo, group.Name);
+        }
+
+        /// <summary>
+        /// A member at the banquet NPC feasts at its guild's banquet held now, once a banquet: the
+        /// config's BanquetRewardStamina, the answer with the banquet's end and the new stamina
+        /// (NUser.SN_UpdateStamina).
+        /// </summary>
+        private string QA_BanquetEnter(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Group group = (null != character) ? groupOf(character) : null;
+            Banquet held = (null != group) ? group.Banquets.Find(banquet => DateTime.Now < banquet.End) : null;
+            if (null == held)
+            {
+                return session.Refuse(Code.QA_BanquetEnter, World.ErrorUnknown, "no banquet held");
+            }
+            if (held.Guests.Contains(character))
+            {
+                return session.Refuse(Code.QA_BanquetEnter, World.ErrorUnknown, character.Name + " has feasted at this banquet");
+            }
+            held.Guests.Add(character);
+            character.Stamina += Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina;
+            Writer writer = Session.Ack(Code.QA_BanquetEnter);
+            writer.Write(held.End);
+            session.Send(writer);
+            Writer stamina = new Writer(Logic.NProtocol.NCode.Game.User.SN_UpdateStamina);
+            stamina.Write(false);
+            stamina.Write(character.Stamina);
+            stamina.Write(0);
+            session.Send(stamina);
+            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}", character.Name, group.Name, held.End,
+                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina);
         }
 
         /// <summary>
