@@ -304,5 +304,59 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The reform's banquet popup names each banquet's host: a banquet whose host has left the
+        // guild (and whose view the guild's info, read at the field join, lacks) is named by the
+        // view that the popup asks the server for.
+        [Fact]
+        public void TheBanquetPopupAsksForAFormerMembersName()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(BanquetHostView));
+        }
+
+        private static void BanquetHostView()
+        {
+            Play.Start(true, "--contents GuildReform");
+            try
+            {
+                GuildReformTests.CreateGuild();
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                var second = PartyTests.Second.Enter("Hero2");
+                var command = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Develop.QA_Command);
+                command.Write("Inventory Cash 1000");
+                second.Send(command);
+                second.Expect(Logic.NProtocol.NCode.Game.Develop.QA_Command);
+                var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/ReformJoin");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/AcceptButton"), "the request's row");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero2 taken in");
+                second.Send(new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_BanquetCreate));
+                second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_BanquetCreate);
+                second.Send(new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Exit));
+                Play.Until(() => 1 == guild.GuilderTree.Count, "Hero2 gone");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+
+                Play.MoveChannel();
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                Play.Until(() => null != guild && 1 == guild.BanquetTree.Count, "the banquet in the guild's info");
+                Assert.Null(guild.BanquetTree.Values.First().viewData);
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Reform_PartyButton"), "the guild window");
+                Play.Tap("Reform_PartyButton");
+                Play.Until(() => null != guild.BanquetTree.Values.First().viewData, "the host's view");
+                Assert.Equal("Hero2", guild.BanquetTree.Values.First().viewData.charName);
+                Assert.True(Play.ServerSaid("QA_BanqueView: Hero1 views the host Hero2 of banquet 1 of Dragons"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -5,7 +5,7 @@
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
-// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once; a member is taken into the guild's agit (the condition's
+// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once, its host's view; a member is taken into the guild's agit (the condition's
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
@@ -185,6 +185,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadGuilderLocation, QA_ReadGuilderLocation);
             server.Game(Code.QA_ReadNoticeView, QA_ReadNoticeView);
             server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
+            server.Game(Code.QA_BanqueView, QA_BanqueView);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
         }
@@ -1240,6 +1241,29 @@ namespace GameServer.Parts
             session.Send(stamina);
             return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}", character.Name, group.Name, held.End,
                 Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina);
+        }
+
+        /// <summary>
+        /// The view of a banquet's host (one whose view the guild's list lacks, as one who has left).
+        /// </summary>
+        private string QA_BanqueView(Session session, Reader reader)
+        {
+            ulong charNo;
+            ulong banqueNo;
+            reader.Read(out charNo);
+            reader.Read(out banqueNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Banquet banquet = (null != group) ? group.Banquets.Find(one => (ulong)one.No == banqueNo && (ulong)one.Host.No == charNo) : null;
+            if (null == banquet)
+            {
+                return session.Refuse(Code.QA_BanqueView, World.ErrorUnknown, "no such banquet");
+            }
+            Writer writer = Session.Ack(Code.QA_BanqueView);
+            writer.Write((long)charNo);
+            writer.Write(banquet.No);
+            writeView(writer, banquet.Host);
+            session.Send(writer);
+            return string.Format("{0} views the host {1} of banquet {2} of {3}", session.Character.Name, banquet.Host.Name, banquet.No, group.Name);
         }
 
         /// <summary>
