@@ -358,5 +358,44 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A member's level up (here the console's) is told to the guild's members in the field:
+        // the leader's guild holds the member's new level.
+        [Fact]
+        public void AMembersLevelUpIsToldToTheGuild()
+        {
+            Isolated.Run(typeof(GuildEventRepliesTests), nameof(GuilderLevel));
+        }
+
+        private static void GuilderLevel()
+        {
+            Play.Start(true, "--contents GuildReform");
+            try
+            {
+                GuildReformTests.CreateGuild();
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                var second = PartyTests.Second.Enter("Hero2");
+                var request = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/ReformJoin");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/AcceptButton"), "the request's row");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count && guild.GuilderTree.Values.All(guilder => null != guilder.viewData), "Hero2 taken in");
+                var hero2 = guild.GuilderTree.Values.First(guilder => "Hero2" == guilder.viewData.charName);
+                Assert.Same(hero2.viewData.job.LevelTree[1], hero2.viewData.level);
+
+                var command = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Develop.QA_Command);
+                command.Write("Inventory Level 5");
+                second.Send(command);
+                Play.Until(() => hero2.viewData.job.LevelTree[5] == hero2.viewData.level, "Hero2's new level");
+                Assert.True(Play.ServerSaid("Hero2's level 5 told to the members of Dragons"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
 // world, a character's guild (or none) sent as it joins the field, the recommended, named and numbered guild
-// searches with each guild's leader, the members' worlds for the road map, the creation of a guild for the account's cristals (the
+// searches with each guild's leader, the members' worlds for the road map and their level ups, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
@@ -128,6 +128,10 @@ namespace GameServer.Parts
         /// The line of the guild buffs that the last field join carried, printed after its request.
         /// </summary>
         private string joinNote;
+        /// <summary>
+        /// The level each member's guild was last told of, by character number.
+        /// </summary>
+        private readonly Dictionary<long, ushort> toldLevel = new Dictionary<long, ushort>();
 
         public Guild()
         {
@@ -187,7 +191,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
             server.Game(Code.QA_BanqueView, QA_BanqueView);
             server.OnJoinField(sendInfo);
-            server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
+            server.OnAfter((session, code) => { string told = tellLevel(session); return endBuffs(session) ?? takeJoinNote() ?? told; });
         }
 
         /// <summary>
@@ -255,6 +259,35 @@ namespace GameServer.Parts
             }
             Member member = group.Members.Find(m => (ulong)m.Character.No == charNo);
             return (null != member) ? member.Character : null;
+        }
+
+        /// <summary>
+        /// The members whose level has changed since their guild was last told (a fight's or the
+        /// console's level up): each one's new level (SN_ChangeGuilderLevel) to the connected members;
+        /// a new member's level is only noted.
+        /// </summary>
+        private string tellLevel(Session session)
+        {
+            List<string> told = new List<string>();
+            foreach (Group group in groups)
+            {
+                foreach (Member member in group.Members)
+                {
+                    Character character = member.Character;
+                    ushort level;
+                    bool known = toldLevel.TryGetValue(character.No, out level);
+                    toldLevel[character.No] = character.Level;
+                    if (known && level != character.Level)
+                    {
+                        Writer writer = new Writer(Code.SN_ChangeGuilderLevel);
+                        writer.Write((ulong)character.No);
+                        writer.Write((int)character.Level);
+                        sendMembers(group, writer);
+                        told.Add(string.Format("{0}'s level {1} told to the members of {2}", character.Name, character.Level, group.Name));
+                    }
+                }
+            }
+            return 0 == told.Count ? null : string.Join("; ", told);
         }
 
         /// <summary>
