@@ -1,12 +1,12 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
-// world, a character's guild (or none) sent as it joins the field, the recommended and named guild
-// searches with each guild's leader, the creation of a guild for the account's cristals (the
+// world, a character's guild (or none) sent as it joins the field, the recommended, named and numbered guild
+// searches with each guild's leader, the members' worlds for the road map and their level ups, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
-// one a day, each held for BanquetHourLength hours; a member is taken into the guild's agit (the condition's
-// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time; the
+// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once, its host's view; a member is taken into the guild's agit (the condition's
+// AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
@@ -96,6 +96,10 @@ namespace GameServer.Parts
             public DateTime Regist;
             public DateTime End;
             public DateTime Reset;
+            /// <summary>
+            /// The members who have feasted at it (its stamina once each).
+            /// </summary>
+            public List<Character> Guests = new List<Character>();
         }
 
         private class Attendance
@@ -129,6 +133,10 @@ namespace GameServer.Parts
         /// The invitations: the one invited, the guild, and its inviter.
         /// </summary>
         private readonly List<Tuple<Character, Group, Session>> invites = new List<Tuple<Character, Group, Session>>();
+        /// <summary>
+        /// The level each member's guild was last told of, by character number.
+        /// </summary>
+        private readonly Dictionary<long, ushort> toldLevel = new Dictionary<long, ushort>();
 
         public Guild()
         {
@@ -185,8 +193,13 @@ namespace GameServer.Parts
             server.Game(Code.QA_RequestInvite, QA_RequestInvite);
             server.Game(Code.QA_AcceptInvite, QA_AcceptInvite);
             server.Game(Code.CN_InviteRefuse, CN_InviteRefuse);
+            server.Game(Code.QA_SearchNo, QA_SearchNo);
+            server.Game(Code.QA_ReadGuilderLocation, QA_ReadGuilderLocation);
+            server.Game(Code.QA_ReadNoticeView, QA_ReadNoticeView);
+            server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
+            server.Game(Code.QA_BanqueView, QA_BanqueView);
             server.OnJoinField(sendInfo);
-            server.OnAfter((session, code) => endBuffs(session) ?? takeJoinNote());
+            server.OnAfter((session, code) => { string told = tellLevel(session); return endBuffs(session) ?? takeJoinNote() ?? told; });
         }
 
         /// <summary>
@@ -264,6 +277,35 @@ namespace GameServer.Parts
             }
             Member member = group.Members.Find(m => (ulong)m.Character.No == charNo);
             return (null != member) ? member.Character : null;
+        }
+
+        /// <summary>
+        /// The members whose level has changed since their guild was last told (a fight's or the
+        /// console's level up): each one's new level (SN_ChangeGuilderLevel) to the connected members;
+        /// a new member's level is only noted.
+        /// </summary>
+        private string tellLevel(Session session)
+        {
+            List<string> told = new List<string>();
+            foreach (Group group in groups)
+            {
+                foreach (Member member in group.Members)
+                {
+                    Character character = member.Character;
+                    ushort level;
+                    bool known = toldLevel.TryGetValue(character.No, out level);
+                    toldLevel[character.No] = character.Level;
+                    if (known && level != character.Level)
+                    {
+                        Writer writer = new Writer(Code.SN_ChangeGuilderLevel);
+                        writer.Write((ulong)character.No);
+                        writer.Write((int)character.Level);
+                        sendMembers(group, writer);
+                        told.Add(string.Format("{0}'s level {1} told to the members of {2}", character.Name, character.Level, group.Name));
+                    }
+                }
+            }
+            return 0 == told.Count ? null : string.Join("; ", told);
         }
 
         /// <summary>
@@ -420,6 +462,43 @@ namespace GameServer.Parts
             reader.Read(out name);
             List<Group> found = groups.FindAll(group => 0 <= group.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase));
             return answerSearch(session, Code.QA_SearchName, found, "named like \"" + name + "\"");
+        }
+
+        /// <summary>
+        /// The guild of the number typed, or none.
+        /// </summary>
+        private string QA_SearchNo(Session session, Reader reader)
+        {
+            ulong guildNo;
+            reader.Read(out guildNo);
+            return answerSearch(session, Code.QA_SearchNo, groups.FindAll(group => group.No == guildNo), "numbered " + guildNo);
+        }
+
+        /// <summary>
+        /// Where the members of the asker's guild in the field are, for the road map's guild tab
+        /// (answered by NUser's SN_ReadLocation: number, name, level and world of each).
+        /// </summary>
+        private string QA_ReadGuilderLocation(Session session, Reader reader)
+        {
+            uint answer = Logic.NProtocol.NCode.Game.User.SN_ReadLocation;
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            if (null == group)
+            {
+                return session.Refuse(answer, World.ErrorUnknown, "no guild");
+            }
+            List<Member> inField = group.Members.FindAll(member => online(member.Character));
+            Writer writer = Session.Ack(answer);
+            writer.Write((ushort)inField.Count);
+            foreach (Member member in inField)
+            {
+                writer.Write((ulong)member.Character.No);
+                writer.Write(member.Character.Name);
+                writer.Write((int)member.Character.Level);
+                writer.Write(member.Character.World);
+            }
+            session.Send(writer);
+            return string.Format("{0} finds {1} member(s) of {2}: {3}", session.Character.Name, inField.Count, group.Name,
+                string.Join(", ", inField.Select(member => member.Character.Name + " in world " + member.Character.World)));
         }
 
         /// <summary>
@@ -1166,6 +1245,84 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return string.Format("{0} reads {1} notice(s) of {2}", session.Character.Name, page.Count, group.Name);
+        }
+
+        /// <summary>
+        /// The view of a notice's writer (one whose view the guild's list lacks, not in the field).
+        /// </summary>
+        private string QA_ReadNoticeView(Session session, Reader reader)
+        {
+            ulong charNo;
+            long noticeNo;
+            reader.Read(out charNo);
+            reader.Read(out noticeNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Notice notice = (null != group) ? group.Notices.Find(one => one.No == noticeNo && (ulong)one.Writer.No == charNo) : null;
+            if (null == notice)
+            {
+                return session.Refuse(Code.QA_ReadNoticeView, World.ErrorUnknown, "no such notice");
+            }
+            Writer writer = Session.Ack(Code.QA_ReadNoticeView);
+            writer.Write(charNo);
+            writer.Write(noticeNo);
+            writeView(writer, notice.Writer);
+            session.Send(writer);
+            return string.Format("{0} views the writer {1} of notice {2} of {3}", session.Character.Name, notice.Writer.Name, noticeNo, group.Name);
+        }
+
+        /// <summary>
+        /// A member at the banquet NPC feasts at its guild's banquet held now, once a banquet: the
+        /// config's BanquetRewardStamina, the answer with the banquet's end and the new stamina
+        /// (NUser.SN_UpdateStamina).
+        /// </summary>
+        private string QA_BanquetEnter(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Group group = (null != character) ? groupOf(character) : null;
+            Banquet held = (null != group) ? group.Banquets.Find(banquet => DateTime.Now < banquet.End) : null;
+            if (null == held)
+            {
+                return session.Refuse(Code.QA_BanquetEnter, World.ErrorUnknown, "no banquet held");
+            }
+            if (held.Guests.Contains(character))
+            {
+                return session.Refuse(Code.QA_BanquetEnter, World.ErrorUnknown, character.Name + " has feasted at this banquet");
+            }
+            held.Guests.Add(character);
+            character.Stamina += Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina;
+            Writer writer = Session.Ack(Code.QA_BanquetEnter);
+            writer.Write(held.End);
+            session.Send(writer);
+            Writer stamina = new Writer(Logic.NProtocol.NCode.Game.User.SN_UpdateStamina);
+            stamina.Write(false);
+            stamina.Write(character.Stamina);
+            stamina.Write(0);
+            session.Send(stamina);
+            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}", character.Name, group.Name, held.End,
+                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina);
+        }
+
+        /// <summary>
+        /// The view of a banquet's host (one whose view the guild's list lacks, as one who has left).
+        /// </summary>
+        private string QA_BanqueView(Session session, Reader reader)
+        {
+            ulong charNo;
+            ulong banqueNo;
+            reader.Read(out charNo);
+            reader.Read(out banqueNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Banquet banquet = (null != group) ? group.Banquets.Find(one => (ulong)one.No == banqueNo && (ulong)one.Host.No == charNo) : null;
+            if (null == banquet)
+            {
+                return session.Refuse(Code.QA_BanqueView, World.ErrorUnknown, "no such banquet");
+            }
+            Writer writer = Session.Ack(Code.QA_BanqueView);
+            writer.Write((long)charNo);
+            writer.Write(banquet.No);
+            writeView(writer, banquet.Host);
+            session.Send(writer);
+            return string.Format("{0} views the host {1} of banquet {2} of {3}", session.Character.Name, banquet.Host.Name, banquet.No, group.Name);
         }
 
         /// <summary>
