@@ -97,6 +97,40 @@ namespace GameServer.Parts
             server.Game(Code.CQ_ExpandStorage, CQ_ExpandStorage);
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
+            server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
+        }
+
+        /// <summary>
+        /// Expands the bag to the bag table's next row for one bag ticket (an Item row of
+        /// AddBagSlot) instead of cristals.
+        /// </summary>
+        private string QA_UseExpandBagTicket(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddBagSlot"]))
+            {
+                return session.Refuse(Code.QA_UseExpandBagTicket, World.ErrorUnknown, "no bag ticket " + itemNo + " in the bag");
+            }
+            List<Dictionary<string, string>> rows = sheet("Bag.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == character.BagIndex);
+            if (at < 0 || at + 1 >= rows.Count)
+            {
+                return session.Refuse(Code.QA_UseExpandBagTicket, World.ErrorUnknown, "no bag row after " + character.BagIndex);
+            }
+            Dictionary<string, string> next = rows[at + 1];
+            character.BagSize += number(next, "ExpandedSlot") - number(rows[at], "ExpandedSlot");
+            character.BagIndex = (ushort)number(next, "Index");
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseExpandBagTicket);
+            writer.Write(character.BagIndex);
+            writer.Write(character.BagSize);
+            session.Send(writer);
+            return string.Format("{0} expands the bag to {1} slots with ticket {2}, {3} left", character.Name, character.BagSize, ticket.Index, Total(character, ticket.Index));
         }
 
         /// <summary>
