@@ -98,6 +98,39 @@ namespace GameServer.Parts
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
+            server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
+        }
+
+        /// <summary>
+        /// Expands the storage to the storage table's next row, at its level, for one storage
+        /// ticket (an Item row of AddStorageSlot) instead of cristals.
+        /// </summary>
+        private string QA_UseExpandStorageTicket(Session session, Reader reader)
+        {
+            ushort index;
+            long itemNo;
+            reader.Read(out index);
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddStorageSlot"]))
+            {
+                return session.Refuse(Code.QA_UseExpandStorageTicket, World.ErrorUnknown, "no storage ticket " + itemNo + " in the bag");
+            }
+            List<Dictionary<string, string>> rows = sheet("Storage.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == storageIndex(character));
+            if (at + 1 >= rows.Count || number(rows[at + 1], "Index") != index || character.Level < number(rows[at + 1], "Condition.Level"))
+            {
+                return session.Refuse(Code.QA_UseExpandStorageTicket, World.ErrorUnknown, "no storage row " + index + " for level " + character.Level + " after " + storageIndex(character));
+            }
+            StorageIndexTree[character.No] = index;
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseExpandStorageTicket);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} expands the storage to {1} slots with ticket {2}, {3} left", character.Name, storageSlots(character), ticket.Index, Total(character, ticket.Index));
         }
 
         /// <summary>
