@@ -96,5 +96,58 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A money pouch's use button opens it: the server draws one of its row's sets (100 or
+        // 500) into the bag's money, one pouch each; with money that no set fits under the bag's
+        // limit the pouch stays and the game's message shows.
+        [Fact]
+        public void MoneyPouchesGiveMoneyUnderTheBagsLimit()
+        {
+            Isolated.Run(typeof(ItemReplies2Tests), nameof(MoneyPouch));
+        }
+
+        private static void MoneyPouch()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var pouch = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(34302);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34302 3");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                foreach (int left in new[] { 2, 1 })
+                {
+                    long money = Logic.Static.Entity.User.Bag.Money;
+                    Play.TapBagItem("Icon_MoneyPouch");
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => left == Logic.Static.Entity.User.Bag.SortTree[pouch].StackCount, "a pouch opened");
+                    Play.Until(() => Logic.Static.Entity.User.Bag.Money - money == 100 || Logic.Static.Entity.User.Bag.Money - money == 500, "the pouch's money");
+                    Assert.True(Play.ServerSaid("Hero1 opens 34302: money " + (Logic.Static.Entity.User.Bag.Money - money) + ", money " + Logic.Static.Entity.User.Bag.Money));
+                }
+
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == field.Bag, "the bag closed");
+                Play.OpenConsole();
+                Play.Command("Inventory Money " + (99999950 - Logic.Static.Entity.User.Bag.Money));
+                Play.CloseConsole();
+                Play.Until(() => 99999950 == Logic.Static.Entity.User.Bag.Money, "the money given");
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_MoneyPouch");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "The bag cannot hold that much money."), "the money limit message");
+                Assert.True(Play.ServerSaid("pass the bag's limit 100000000"));
+                Assert.Equal(1, Logic.Static.Entity.User.Bag.SortTree[pouch].StackCount);
+                Assert.Equal(99999950, Logic.Static.Entity.User.Bag.Money);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
 
@@ -99,6 +100,58 @@ namespace GameServer.Parts
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
             server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
+            server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
+        }
+
+        private Random moneyRandom = new Random();
+
+        /// <summary>
+        /// Opens a money pouch (an Item row of RandomMoney.Use): one of its row's sets is drawn by
+        /// its percent and its money goes into the bag; money that would pass the bag's limit of
+        /// the character's level (Level.csv's AssetLimit.Bag.Metho) is refused with the row's
+        /// smallest and largest amounts and the limit.
+        /// </summary>
+        private string QA_UseRandomMoney(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item pouch = Search(character.Bag, (ulong)itemNo);
+            Dictionary<string, string> row = null == pouch ? null : sheet("Item.csv").Find(each => number(each, "Index") == pouch.Index && "true" == each["RandomMoney.Use"]);
+            if (null == row)
+            {
+                return session.Refuse(Code.QA_UseRandomMoney, World.ErrorUnknown, "no money pouch " + itemNo + " in the bag");
+            }
+            List<KeyValuePair<int, long>> sets = new List<KeyValuePair<int, long>>();
+            for (int i = 0; row.ContainsKey("RandomMoney.Sets[" + i + "].Percent"); i++)
+            {
+                if (0 < number(row, "RandomMoney.Sets[" + i + "].Percent"))
+                    sets.Add(new KeyValuePair<int, long>(number(row, "RandomMoney.Sets[" + i + "].Percent"), long.Parse(row["RandomMoney.Sets[" + i + "].Money"])));
+            }
+            int draw = moneyRandom.Next(sets.Sum(set => set.Key));
+            KeyValuePair<int, long> drawn = sets.First(set => (draw -= set.Key) < 0);
+            long limit = long.Parse(sheet("Level.csv").Find(each => number(each, "Index") == character.Level)["AssetLimit.Bag.Metho"]);
+            if (character.Money + drawn.Value > limit)
+            {
+                Writer fail = new Writer(Code.QA_UseRandomMoney);
+                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
+                fail.Write(World.ErrorUnknown);
+                fail.Write(sets.Min(set => set.Value));
+                fail.Write(sets.Max(set => set.Value));
+                fail.Write(limit);
+                session.Send(fail);
+                return string.Format("refused, {0}'s money {1} and {2} pass the bag's limit {3}", character.Name, character.Money, drawn.Value, limit);
+            }
+            character.Money += drawn.Value;
+            Transaction transaction = new Transaction(character);
+            Take(character, pouch, 1, transaction);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseRandomMoney);
+            writer.Write((int)pouch.Index);
+            writer.Write(drawn.Value);
+            session.Send(writer);
+            return string.Format("{0} opens {1}: money {2}, money {3}", character.Name, pouch.Index, drawn.Value, character.Money);
         }
 
         /// <summary>
