@@ -149,5 +149,56 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A package box's use button asks to open it (the PackageItems row's items need three
+        // free slots); its confirm puts the red and blue potions into the bag; with two free
+        // slots left the fail popup shows and nothing is sent.
+        [Fact]
+        public void PackageBoxesOpenIntoTheBagWhenItHasTheSlots()
+        {
+            Isolated.Run(typeof(ItemReplies2Tests), nameof(PackageBox));
+        }
+
+        private static void PackageBox()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var red = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23110);
+                var blue = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23111);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34303 2");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_PotionPackage");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != GameObject.Find("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm"), "the box's question");
+                Play.Tap("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm");
+                Play.Until(() => 40 == Logic.Static.Entity.User.Bag.SortTree[red].StackCount && 155 == Logic.Static.Entity.User.Bag.SortTree[blue].StackCount, "the box's potions");
+                Assert.True(Play.ServerSaid("Hero1 opens 34303: 23110 x30, 23111 x150"));
+
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == field.Bag, "the bag closed");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 23103 11");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_PotionPackage");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != GameObject.Find("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm"), "the box's question again");
+                Play.Tap("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm");
+                Play.Until(() => null != field.ItemPopupBoxInfoFailPopup && null != field.ItemPopupBoxInfoFailPopup.Control, "the fail popup");
+                Play.Wait(30);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_OpenBoxPackage")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -101,6 +101,50 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
             server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
             server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
+            server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
+        }
+
+        /// <summary>
+        /// Opens a package box (an Item row of Box.PackageItems without Box.UseChoice, at its
+        /// Box.Level): every item of its PackageItems row goes into the bag, if the bag has the
+        /// slots for them once the box is spent.
+        /// </summary>
+        private string QA_OpenBoxPackage(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item box = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == box ? null : sheet("Item.csv").Find(each => number(each, "Index") == box.Index && 0 < each["Box.PackageItems"].Length && "true" != each["Box.UseChoice"]);
+            if (null == row || character.Level < number(row, "Box.Level"))
+            {
+                return session.Refuse(Code.QA_OpenBoxPackage, World.ErrorUnknown, "no package box " + itemNo + " of level " + character.Level + " in the bag");
+            }
+            Dictionary<string, string> package = sheet("PackageItems.csv").Find(each => each["Code"] == row["Box.PackageItems"]);
+            List<KeyValuePair<ushort, int>> items = new List<KeyValuePair<ushort, int>>();
+            int slots = 1 == box.Count ? -1 : 0;
+            for (int i = 0; package.ContainsKey("Items[" + i + "].ItemCode"); i++)
+            {
+                string code = package["Items[" + i + "].ItemCode"];
+                Row item = new List<Row>(RowTree.Values).Find(each => each.Code == code);
+                int count = number(package, "Items[" + i + "].StackCount");
+                int room = character.Bag.FindAll(each => each.Index == item.Index && Item.EKind.Normal == each.Kind).Sum(each => item.StackCount - each.Count);
+                slots += (Math.Max(0, count - room) + item.StackCount - 1) / item.StackCount;
+                items.Add(new KeyValuePair<ushort, int>(item.Index, count));
+            }
+            if (character.Bag.Count + slots > character.BagSize)
+            {
+                return session.Refuse(Code.QA_OpenBoxPackage, World.ErrorUnknown, "the bag lacks " + (character.Bag.Count + slots - character.BagSize) + " slots");
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, box, 1, transaction);
+            foreach (KeyValuePair<ushort, int> item in items)
+            {
+                Put(world, character, item.Key, item.Value, transaction);
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_OpenBoxPackage));
+            return string.Format("{0} opens {1}: {2}", character.Name, box.Index, string.Join(", ", items.Select(item => item.Key + " x" + item.Value)));
         }
 
         private Random moneyRandom = new Random();
