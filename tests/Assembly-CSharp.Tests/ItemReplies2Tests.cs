@@ -200,5 +200,44 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A growth potion's use button raises a character of level 1 to 3 by two levels (1 to 3,
+        // then 3 to 5), one potion each; at level 5 the game's message shows and nothing is sent.
+        [Fact]
+        public void GrowthPotionsRaiseTheLevelWithinTheirRange()
+        {
+            Isolated.Run(typeof(ItemReplies2Tests), nameof(GrowthPotion));
+        }
+
+        private static void GrowthPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34304 3");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                foreach (int level in new[] { 3, 5 })
+                {
+                    Play.TapBagItem("Icon_GrowthPotion");
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => level == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "level " + level);
+                    Assert.True(Play.ServerSaid("Hero1 drinks 34304: level " + (level - 2) + " to " + level + ", " + (3 == level ? 2 : 1) + " left"));
+                }
+
+                Play.TapBagItem("Icon_GrowthPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Your level does not fit this potion."), "the level message");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_UseGrowthPotion")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -102,6 +102,38 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
             server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
             server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
+            server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
+        }
+
+        /// <summary>
+        /// Drinks a growth potion (an Item row of GrowthPotion levels) at a level between its
+        /// MinLevel and MaxLevel: the character rises by its AddLevel, up to the Level sheet's
+        /// last level, and is told its new level (Result.SN_Level).
+        /// </summary>
+        private string QA_UseGrowthPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item potion = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == potion ? null : sheet("Item.csv").Find(each => number(each, "Index") == potion.Index && 0 < each["GrowthPotion.AddLevel"].Length);
+            if (null == row || character.Level < number(row, "GrowthPotion.MinLevel") || character.Level > number(row, "GrowthPotion.MaxLevel"))
+            {
+                return session.Refuse(Code.QA_UseGrowthPotion, World.ErrorUnknown, "no growth potion " + itemNo + " for level " + character.Level);
+            }
+            int from = character.Level;
+            character.Level = (ushort)Math.Min(character.Level + number(row, "GrowthPotion.AddLevel"), sheet("Level.csv").Max(each => number(each, "Index")));
+            character.Experience = 0;
+            Transaction transaction = new Transaction(character);
+            Take(character, potion, 1, transaction);
+            transaction.Send(session);
+            Writer level = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Level);
+            level.Write(character.Level);
+            level.Write(0);
+            level.Write(character.Experience);
+            session.Send(level);
+            session.Send(Session.Ack(Code.QA_UseGrowthPotion));
+            return string.Format("{0} drinks {1}: level {2} to {3}, {4} left", character.Name, potion.Index, from, character.Level, Total(character, potion.Index));
         }
 
         /// <summary>
