@@ -239,5 +239,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A character slot ticket's use button adds a slot to the account (3 become 4 to 7, one
+        // ticket each); at the lobby's maximum the server refuses it and the ticket stays.
+        [Fact]
+        public void CharacterSlotTicketsAddSlotsUpToTheMaximum()
+        {
+            Isolated.Run(typeof(ItemReplies2Tests), nameof(CharacterSlotTicket));
+        }
+
+        private static void CharacterSlotTicket()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var ticket = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(34305);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34305 5");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Assert.Equal(3, Logic.Static.Entity.Account.CharacterSlotCount);
+                for (int slots = 4; slots <= 7; slots++)
+                {
+                    int count = slots;
+                    Play.TapBagItem("Icon_AddCharSlot_Coupon");
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => count == Logic.Static.Entity.Account.CharacterSlotCount, count + " slots");
+                    Assert.True(Play.ServerSaid("Hero1 adds a character slot with ticket 34305: " + count + " slots, " + (8 - count) + " left"));
+                }
+
+                Play.TapBagItem("Icon_AddCharSlot_Coupon");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => Play.ServerSaid("QA_UseAddCharSlot: refused, already 7 slots"), "the refusal");
+                Assert.Equal(7, Logic.Static.Entity.Account.CharacterSlotCount);
+                Assert.Equal(1, Logic.Static.Entity.User.Bag.SortTree[ticket].StackCount);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -103,6 +103,38 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
             server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
             server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
+            server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
+        }
+
+        /// <summary>
+        /// Spends a character slot ticket (an Item row of AddCharSlot) for one more character slot
+        /// of the account, up to the lobby's maximum; the new count follows the ack
+        /// (NUser.SN_ChangeCharSlot).
+        /// </summary>
+        private string QA_UseAddCharSlot(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Account account = session.Account;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddCharSlot"]))
+            {
+                return session.Refuse(Code.QA_UseAddCharSlot, World.ErrorUnknown, "no character slot ticket " + itemNo + " in the bag");
+            }
+            if (account.SlotCount >= Logic.NConfig.Static.NLogic.Lobby.MaxCharacterSlotCount)
+            {
+                return session.Refuse(Code.QA_UseAddCharSlot, World.ErrorUnknown, "already " + account.SlotCount + " slots");
+            }
+            account.SlotCount++;
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_UseAddCharSlot));
+            Writer slot = new Writer(Logic.NProtocol.NCode.Game.User.SN_ChangeCharSlot);
+            slot.Write(account.SlotCount);
+            session.Send(slot);
+            return string.Format("{0} adds a character slot with ticket {1}: {2} slots, {3} left", character.Name, ticket.Index, account.SlotCount, Total(character, ticket.Index));
         }
 
         /// <summary>
