@@ -281,5 +281,51 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A choice box's use button lists its PackageItems row's items; its use without a pick
+        // shows the game's message and sends nothing; with the blue potions picked, the
+        // question's confirm and the choice's confirm put them into the bag.
+        [Fact]
+        public void ChoiceBoxesGiveThePickedItems()
+        {
+            Isolated.Run(typeof(ItemReplies2Tests), nameof(ChoiceBox));
+        }
+
+        private static void ChoiceBox()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var blue = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(23111);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34306 2");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_ChoiceBox");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.ItemPopupBoxInfoChoicePopup && null != field.ItemPopupBoxInfoChoicePopup.Control, "the choice list");
+                Play.Tap("itempopupboxinfochoicepopup(Clone)/BtnUse");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "Pick the items first."), "the pick message");
+
+                var rows = field.ItemPopupBoxInfoChoicePopup.Control.GetComponentsInChildren<NGameObject.NControl.NItemPopupBoxInfoChoicePopup.ChoiceListItem>().Where(row => row.gameObject.activeInHierarchy && null != row.BtnCheck.Handler).ToArray();
+                Input.Tap(rows.Last().BtnCheck.gameObject);
+                Play.Wait(3);
+                Play.Tap("itempopupboxinfochoicepopup(Clone)/BtnUse");
+                Play.Until(() => null != GameObject.Find("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm"), "the box's question");
+                Play.Tap("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm");
+                Play.Until(() => null != GameObject.Find("itempopupboxinfochoiceconfirmpopup(Clone)/BtnConfirm"), "the choice's confirm");
+                Play.Tap("itempopupboxinfochoiceconfirmpopup(Clone)/BtnConfirm");
+                Play.Until(() => 155 == Logic.Static.Entity.User.Bag.SortTree[blue].StackCount, "the blue potions");
+                Assert.True(Play.ServerSaid("Hero1 opens 34306, picking 23111 x150"));
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_OpenBoxChoice")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -104,6 +104,65 @@ namespace GameServer.Parts
             server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
             server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
             server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
+            server.Game(Code.QA_OpenBoxChoice, QA_OpenBoxChoice);
+        }
+
+        /// <summary>
+        /// Opens a choice box (an Item row of Box.UseChoice, at its Box.Level): the items picked
+        /// (by their order in its PackageItems row, exactly Box.ChoiceCount of them) go into the
+        /// bag, if it has the slots for them once the box is spent.
+        /// </summary>
+        private string QA_OpenBoxChoice(Session session, Reader reader)
+        {
+            ulong itemNo;
+            byte count;
+            reader.Read(out itemNo);
+            reader.Read(out count);
+            Dictionary<byte, ushort> picks = new Dictionary<byte, ushort>();
+            for (int i = 0; i < count; i++)
+            {
+                byte order;
+                ushort index;
+                reader.Read(out order);
+                reader.Read(out index);
+                picks[order] = index;
+            }
+            Character character = session.Character;
+            Item box = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == box ? null : sheet("Item.csv").Find(each => number(each, "Index") == box.Index && "true" == each["Box.UseChoice"]);
+            if (null == row || character.Level < number(row, "Box.Level") || picks.Count != number(row, "Box.ChoiceCount"))
+            {
+                return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "no choice box " + itemNo + " of level " + character.Level + " for " + picks.Count + " picks");
+            }
+            Dictionary<string, string> package = sheet("PackageItems.csv").Find(each => each["Code"] == row["Box.PackageItems"]);
+            List<KeyValuePair<ushort, int>> items = new List<KeyValuePair<ushort, int>>();
+            int slots = 1 == box.Count ? -1 : 0;
+            foreach (KeyValuePair<byte, ushort> pick in picks)
+            {
+                string code;
+                Row item = package.TryGetValue("Items[" + pick.Key + "].ItemCode", out code) ? new List<Row>(RowTree.Values).Find(each => each.Code == code) : null;
+                if (null == item || item.Index != pick.Value)
+                {
+                    return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "no item " + pick.Value + " at " + pick.Key + " of " + row["Box.PackageItems"]);
+                }
+                int stack = number(package, "Items[" + pick.Key + "].StackCount");
+                int room = character.Bag.FindAll(each => each.Index == item.Index && Item.EKind.Normal == each.Kind).Sum(each => item.StackCount - each.Count);
+                slots += (Math.Max(0, stack - room) + item.StackCount - 1) / item.StackCount;
+                items.Add(new KeyValuePair<ushort, int>(item.Index, stack));
+            }
+            if (character.Bag.Count + slots > character.BagSize)
+            {
+                return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "the bag lacks " + (character.Bag.Count + slots - character.BagSize) + " slots");
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, box, 1, transaction);
+            foreach (KeyValuePair<ushort, int> item in items)
+            {
+                Put(world, character, item.Key, item.Value, transaction);
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_OpenBoxChoice));
+            return string.Format("{0} opens {1}, picking {2}", character.Name, box.Index, string.Join(", ", items.Select(item => item.Key + " x" + item.Value)));
         }
 
         /// <summary>
