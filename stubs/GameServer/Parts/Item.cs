@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
 
@@ -101,6 +102,292 @@ namespace GameServer.Parts
             server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
             server.Game(Code.CQ_UseBuffPotion, CQ_UseBuffPotion);
             server.OnAfter((session, code) => endPotionBuffs(session));
+            server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
+            server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
+            server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
+            server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
+            server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
+            server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
+            server.Game(Code.QA_OpenBoxChoice, QA_OpenBoxChoice);
+        }
+
+        /// <summary>
+        /// Opens a choice box (an Item row of Box.UseChoice, at its Box.Level): the items picked
+        /// (by their order in its PackageItems row, exactly Box.ChoiceCount of them) go into the
+        /// bag, if it has the slots for them once the box is spent.
+        /// </summary>
+        private string QA_OpenBoxChoice(Session session, Reader reader)
+        {
+            ulong itemNo;
+            byte count;
+            reader.Read(out itemNo);
+            reader.Read(out count);
+            Dictionary<byte, ushort> picks = new Dictionary<byte, ushort>();
+            for (int i = 0; i < count; i++)
+            {
+                byte order;
+                ushort index;
+                reader.Read(out order);
+                reader.Read(out index);
+                picks[order] = index;
+            }
+            Character character = session.Character;
+            Item box = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == box ? null : sheet("Item.csv").Find(each => number(each, "Index") == box.Index && "true" == each["Box.UseChoice"]);
+            if (null == row || character.Level < number(row, "Box.Level") || picks.Count != number(row, "Box.ChoiceCount"))
+            {
+                return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "no choice box " + itemNo + " of level " + character.Level + " for " + picks.Count + " picks");
+            }
+            Dictionary<string, string> package = sheet("PackageItems.csv").Find(each => each["Code"] == row["Box.PackageItems"]);
+            List<KeyValuePair<ushort, int>> items = new List<KeyValuePair<ushort, int>>();
+            int slots = 1 == box.Count ? -1 : 0;
+            foreach (KeyValuePair<byte, ushort> pick in picks)
+            {
+                string code;
+                Row item = package.TryGetValue("Items[" + pick.Key + "].ItemCode", out code) ? new List<Row>(RowTree.Values).Find(each => each.Code == code) : null;
+                if (null == item || item.Index != pick.Value)
+                {
+                    return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "no item " + pick.Value + " at " + pick.Key + " of " + row["Box.PackageItems"]);
+                }
+                int stack = number(package, "Items[" + pick.Key + "].StackCount");
+                int room = character.Bag.FindAll(each => each.Index == item.Index && Item.EKind.Normal == each.Kind).Sum(each => item.StackCount - each.Count);
+                slots += (Math.Max(0, stack - room) + item.StackCount - 1) / item.StackCount;
+                items.Add(new KeyValuePair<ushort, int>(item.Index, stack));
+            }
+            if (character.Bag.Count + slots > character.BagSize)
+            {
+                return session.Refuse(Code.QA_OpenBoxChoice, World.ErrorUnknown, "the bag lacks " + (character.Bag.Count + slots - character.BagSize) + " slots");
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, box, 1, transaction);
+            foreach (KeyValuePair<ushort, int> item in items)
+            {
+                Put(world, character, item.Key, item.Value, transaction);
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_OpenBoxChoice));
+            return string.Format("{0} opens {1}, picking {2}", character.Name, box.Index, string.Join(", ", items.Select(item => item.Key + " x" + item.Value)));
+        }
+
+        /// <summary>
+        /// Spends a character slot ticket (an Item row of AddCharSlot) for one more character slot
+        /// of the account, up to the lobby's maximum; the new count follows the ack
+        /// (NUser.SN_ChangeCharSlot).
+        /// </summary>
+        private string QA_UseAddCharSlot(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Account account = session.Account;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddCharSlot"]))
+            {
+                return session.Refuse(Code.QA_UseAddCharSlot, World.ErrorUnknown, "no character slot ticket " + itemNo + " in the bag");
+            }
+            if (account.SlotCount >= Logic.NConfig.Static.NLogic.Lobby.MaxCharacterSlotCount)
+            {
+                return session.Refuse(Code.QA_UseAddCharSlot, World.ErrorUnknown, "already " + account.SlotCount + " slots");
+            }
+            account.SlotCount++;
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_UseAddCharSlot));
+            Writer slot = new Writer(Logic.NProtocol.NCode.Game.User.SN_ChangeCharSlot);
+            slot.Write(account.SlotCount);
+            session.Send(slot);
+            return string.Format("{0} adds a character slot with ticket {1}: {2} slots, {3} left", character.Name, ticket.Index, account.SlotCount, Total(character, ticket.Index));
+        }
+
+        /// <summary>
+        /// Drinks a growth potion (an Item row of GrowthPotion levels) at a level between its
+        /// MinLevel and MaxLevel: the character rises by its AddLevel, up to the Level sheet's
+        /// last level, and is told its new level (Result.SN_Level).
+        /// </summary>
+        private string QA_UseGrowthPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item potion = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == potion ? null : sheet("Item.csv").Find(each => number(each, "Index") == potion.Index && 0 < each["GrowthPotion.AddLevel"].Length);
+            if (null == row || character.Level < number(row, "GrowthPotion.MinLevel") || character.Level > number(row, "GrowthPotion.MaxLevel"))
+            {
+                return session.Refuse(Code.QA_UseGrowthPotion, World.ErrorUnknown, "no growth potion " + itemNo + " for level " + character.Level);
+            }
+            int from = character.Level;
+            character.Level = (ushort)Math.Min(character.Level + number(row, "GrowthPotion.AddLevel"), sheet("Level.csv").Max(each => number(each, "Index")));
+            character.Experience = 0;
+            Transaction transaction = new Transaction(character);
+            Take(character, potion, 1, transaction);
+            transaction.Send(session);
+            Writer level = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Level);
+            level.Write(character.Level);
+            level.Write(0);
+            level.Write(character.Experience);
+            session.Send(level);
+            session.Send(Session.Ack(Code.QA_UseGrowthPotion));
+            return string.Format("{0} drinks {1}: level {2} to {3}, {4} left", character.Name, potion.Index, from, character.Level, Total(character, potion.Index));
+        }
+
+        /// <summary>
+        /// Opens a package box (an Item row of Box.PackageItems without Box.UseChoice, at its
+        /// Box.Level): every item of its PackageItems row goes into the bag, if the bag has the
+        /// slots for them once the box is spent.
+        /// </summary>
+        private string QA_OpenBoxPackage(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item box = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == box ? null : sheet("Item.csv").Find(each => number(each, "Index") == box.Index && 0 < each["Box.PackageItems"].Length && "true" != each["Box.UseChoice"]);
+            if (null == row || character.Level < number(row, "Box.Level"))
+            {
+                return session.Refuse(Code.QA_OpenBoxPackage, World.ErrorUnknown, "no package box " + itemNo + " of level " + character.Level + " in the bag");
+            }
+            Dictionary<string, string> package = sheet("PackageItems.csv").Find(each => each["Code"] == row["Box.PackageItems"]);
+            List<KeyValuePair<ushort, int>> items = new List<KeyValuePair<ushort, int>>();
+            int slots = 1 == box.Count ? -1 : 0;
+            for (int i = 0; package.ContainsKey("Items[" + i + "].ItemCode"); i++)
+            {
+                string code = package["Items[" + i + "].ItemCode"];
+                Row item = new List<Row>(RowTree.Values).Find(each => each.Code == code);
+                int count = number(package, "Items[" + i + "].StackCount");
+                int room = character.Bag.FindAll(each => each.Index == item.Index && Item.EKind.Normal == each.Kind).Sum(each => item.StackCount - each.Count);
+                slots += (Math.Max(0, count - room) + item.StackCount - 1) / item.StackCount;
+                items.Add(new KeyValuePair<ushort, int>(item.Index, count));
+            }
+            if (character.Bag.Count + slots > character.BagSize)
+            {
+                return session.Refuse(Code.QA_OpenBoxPackage, World.ErrorUnknown, "the bag lacks " + (character.Bag.Count + slots - character.BagSize) + " slots");
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, box, 1, transaction);
+            foreach (KeyValuePair<ushort, int> item in items)
+            {
+                Put(world, character, item.Key, item.Value, transaction);
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.QA_OpenBoxPackage));
+            return string.Format("{0} opens {1}: {2}", character.Name, box.Index, string.Join(", ", items.Select(item => item.Key + " x" + item.Value)));
+        }
+
+        private Random moneyRandom = new Random();
+
+        /// <summary>
+        /// Opens a money pouch (an Item row of RandomMoney.Use): one of its row's sets is drawn by
+        /// its percent and its money goes into the bag; money that would pass the bag's limit of
+        /// the character's level (Level.csv's AssetLimit.Bag.Metho) is refused with the row's
+        /// smallest and largest amounts and the limit.
+        /// </summary>
+        private string QA_UseRandomMoney(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item pouch = Search(character.Bag, (ulong)itemNo);
+            Dictionary<string, string> row = null == pouch ? null : sheet("Item.csv").Find(each => number(each, "Index") == pouch.Index && "true" == each["RandomMoney.Use"]);
+            if (null == row)
+            {
+                return session.Refuse(Code.QA_UseRandomMoney, World.ErrorUnknown, "no money pouch " + itemNo + " in the bag");
+            }
+            List<KeyValuePair<int, long>> sets = new List<KeyValuePair<int, long>>();
+            for (int i = 0; row.ContainsKey("RandomMoney.Sets[" + i + "].Percent"); i++)
+            {
+                if (0 < number(row, "RandomMoney.Sets[" + i + "].Percent"))
+                    sets.Add(new KeyValuePair<int, long>(number(row, "RandomMoney.Sets[" + i + "].Percent"), long.Parse(row["RandomMoney.Sets[" + i + "].Money"])));
+            }
+            int draw = moneyRandom.Next(sets.Sum(set => set.Key));
+            KeyValuePair<int, long> drawn = sets.First(set => (draw -= set.Key) < 0);
+            long limit = long.Parse(sheet("Level.csv").Find(each => number(each, "Index") == character.Level)["AssetLimit.Bag.Metho"]);
+            if (character.Money + drawn.Value > limit)
+            {
+                Writer fail = new Writer(Code.QA_UseRandomMoney);
+                fail.Write((byte)Logic.NProtocol.Code.Ack.EResult.ServerError);
+                fail.Write(World.ErrorUnknown);
+                fail.Write(sets.Min(set => set.Value));
+                fail.Write(sets.Max(set => set.Value));
+                fail.Write(limit);
+                session.Send(fail);
+                return string.Format("refused, {0}'s money {1} and {2} pass the bag's limit {3}", character.Name, character.Money, drawn.Value, limit);
+            }
+            character.Money += drawn.Value;
+            Transaction transaction = new Transaction(character);
+            Take(character, pouch, 1, transaction);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseRandomMoney);
+            writer.Write((int)pouch.Index);
+            writer.Write(drawn.Value);
+            session.Send(writer);
+            return string.Format("{0} opens {1}: money {2}, money {3}", character.Name, pouch.Index, drawn.Value, character.Money);
+        }
+
+        /// <summary>
+        /// Expands the storage to the storage table's next row, at its level, for one storage
+        /// ticket (an Item row of AddStorageSlot) instead of cristals.
+        /// </summary>
+        private string QA_UseExpandStorageTicket(Session session, Reader reader)
+        {
+            ushort index;
+            long itemNo;
+            reader.Read(out index);
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddStorageSlot"]))
+            {
+                return session.Refuse(Code.QA_UseExpandStorageTicket, World.ErrorUnknown, "no storage ticket " + itemNo + " in the bag");
+            }
+            List<Dictionary<string, string>> rows = sheet("Storage.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == storageIndex(character));
+            if (at + 1 >= rows.Count || number(rows[at + 1], "Index") != index || character.Level < number(rows[at + 1], "Condition.Level"))
+            {
+                return session.Refuse(Code.QA_UseExpandStorageTicket, World.ErrorUnknown, "no storage row " + index + " for level " + character.Level + " after " + storageIndex(character));
+            }
+            StorageIndexTree[character.No] = index;
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseExpandStorageTicket);
+            writer.Write(index);
+            session.Send(writer);
+            return string.Format("{0} expands the storage to {1} slots with ticket {2}, {3} left", character.Name, storageSlots(character), ticket.Index, Total(character, ticket.Index));
+        }
+
+        /// <summary>
+        /// Expands the bag to the bag table's next row for one bag ticket (an Item row of
+        /// AddBagSlot) instead of cristals.
+        /// </summary>
+        private string QA_UseExpandBagTicket(Session session, Reader reader)
+        {
+            long itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Search(character.Bag, (ulong)itemNo);
+            if (null == ticket || false == sheet("Item.csv").Exists(row => number(row, "Index") == ticket.Index && "true" == row["AddBagSlot"]))
+            {
+                return session.Refuse(Code.QA_UseExpandBagTicket, World.ErrorUnknown, "no bag ticket " + itemNo + " in the bag");
+            }
+            List<Dictionary<string, string>> rows = sheet("Bag.csv");
+            int at = rows.FindIndex(row => number(row, "Index") == character.BagIndex);
+            if (at < 0 || at + 1 >= rows.Count)
+            {
+                return session.Refuse(Code.QA_UseExpandBagTicket, World.ErrorUnknown, "no bag row after " + character.BagIndex);
+            }
+            Dictionary<string, string> next = rows[at + 1];
+            character.BagSize += number(next, "ExpandedSlot") - number(rows[at], "ExpandedSlot");
+            character.BagIndex = (ushort)number(next, "Index");
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseExpandBagTicket);
+            writer.Write(character.BagIndex);
+            writer.Write(character.BagSize);
+            session.Send(writer);
+            return string.Format("{0} expands the bag to {1} slots with ticket {2}, {3} left", character.Name, character.BagSize, ticket.Index, Total(character, ticket.Index));
         }
 
         /// <summary>
