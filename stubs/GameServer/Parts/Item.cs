@@ -1,8 +1,10 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff potion's buff, and the changes of a character's bag, suit and storage, sent as
-// the steps of NJoin.SN_Transaction in the order its handler reads them.
+// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff
+// potion's buff, the bag, storage and character slot tickets, money pouches, growth potions, package
+// and choice boxes, and the changes of a character's bag, suit and storage, sent as the steps of
+// NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
 using System.IO;
