@@ -4,7 +4,8 @@
 // grade's PotentialCost money, and a potential scroll raises an appraised equipment to the scroll's
 // grade by its rate, with new options that want appraising again; a potential stamp adds options of the
 // equipment's potential code that it lacks, valued as its grade's; a cube named by the grade's cost
-// rolls an appraised equipment's grade and options anew for the grade's reset money.
+// rolls an appraised equipment's grade and options anew for the grade's reset money; a Choosable
+// cube's roll is kept beside the item's own potential until the player chooses one of the two.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -26,6 +27,12 @@ namespace GameServer.Parts
         private static Dictionary<ushort, int> stampTree = new Dictionary<ushort, int>();
         // By cost code and grade index: the re-roll's money and its cube's item row and count.
         private static Dictionary<string, int[]> resetTree = new Dictionary<string, int[]>();
+        // By cost code and grade index: every cube its cost names, item row to count.
+        private static Dictionary<string, Dictionary<int, int>> cubeTree = new Dictionary<string, Dictionary<int, int>>();
+        // The cube item rows whose Cube row is Choosable.
+        private static HashSet<ushort> choosableTree = new HashSet<ushort>();
+        // By equipment: a Choosable cube's roll (grade, options) waiting for the player's choice.
+        private static Dictionary<Item, KeyValuePair<int, SortedDictionary<short, int>>> choiceTree = new Dictionary<Item, KeyValuePair<int, SortedDictionary<short, int>>>();
         private static Dictionary<string, int> gradeTree = new Dictionary<string, int>();
         private static Dictionary<string, short> optionTree = new Dictionary<string, short>();
 
@@ -36,6 +43,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_PotentialScroll, QA_PotentialScroll);
             server.Game(Code.QA_PotentialStamp, QA_PotentialStamp);
             server.Game(Code.QA_ValuationRetry, QA_ValuationRetry);
+            server.Game(Code.QA_ChooseRevaluation, QA_ChooseRevaluation);
         }
 
         private static int number(Dictionary<string, string> row, string column)
@@ -78,6 +86,20 @@ namespace GameServer.Parts
                 {
                     resetTree[row["Code"] + "/" + gradeTree[row["Info.Grade"]]] = new int[] { number(row, "Info.ResetCost"), indexTree[cube], number(row, "Info.Cube[0].Count") };
                 }
+                Dictionary<int, int> cubes = new Dictionary<int, int>();
+                for (int i = 0; row.TryGetValue("Info.Cube[" + i + "].Code", out cube) && 0 < cube.Length; i++)
+                {
+                    cubes[indexTree[cube]] = number(row, "Info.Cube[" + i + "].Count");
+                }
+                cubeTree[row["Code"] + "/" + gradeTree[row["Info.Grade"]]] = cubes;
+            }
+            HashSet<string> choosableCubes = new HashSet<string>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Cube"))
+            {
+                if ("True" == row["Choosable"])
+                {
+                    choosableCubes.Add(row["Code"]);
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Item"))
             {
@@ -91,6 +113,10 @@ namespace GameServer.Parts
                 if (0 < number(row, "PotentialStamp.AddCount"))
                 {
                     stampTree[index] = number(row, "PotentialStamp.AddCount");
+                }
+                if (row.TryGetValue("Cube.Code", out code) && choosableCubes.Contains(code))
+                {
+                    choosableTree.Add(index);
                 }
                 if (row.TryGetValue("PotentialScroll.Grade", out code) && 0 < code.Length)
                 {
@@ -280,10 +306,11 @@ namespace GameServer.Parts
         }
 
         /// <summary>
-        /// Rolls an appraised equipment's potential anew with the cube its grade's cost names, for
+        /// Rolls an appraised equipment's potential anew with a cube its grade's cost names, for
         /// the grade's reset money: its grade by the rates of its potential code's grades, and
-        /// that grade's options; the cube's count is spent and the client told the result, not
-        /// left to choose.
+        /// that grade's options; the cube's count is spent. A Choosable cube's roll is only kept
+        /// beside the item's own potential and sent as such, for the player to choose
+        /// (QA_ChooseRevaluation); another's replaces it.
         /// </summary>
         private string QA_ValuationRetry(Session session, Reader reader)
         {
@@ -299,15 +326,20 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_ValuationRetry, World.ErrorUnknown, "no appraised equipment " + itemNo + " to roll anew");
             }
-            if (null == cube || cube.Index != reset[1] || Items.Total(character, cube.Index) < reset[2] || character.Money < reset[0])
+            Dictionary<int, int> cubes = cubeTree[costCodeTree[item.Index] + "/" + item.PotentialGrade];
+            int count;
+            if (null == cube || false == cubes.TryGetValue(cube.Index, out count) || Items.Total(character, cube.Index) < count || character.Money < reset[0])
             {
-                return session.Refuse(Code.QA_ValuationRetry, World.ErrorUnknown, string.Format("the roll takes {0} of cube {1} and {2} money, money {3}", reset[2], reset[1], reset[0], character.Money));
+                return session.Refuse(Code.QA_ValuationRetry, World.ErrorUnknown, string.Format("the roll takes a cube of {0} and {1} money, money {2}", string.Join(" or ", cubes.Keys), reset[0], character.Money));
             }
             Items.Transaction transaction = new Items.Transaction(character);
-            Items.Take(character, cube, reset[2], transaction);
+            Items.Take(character, cube, count, transaction);
             character.Money -= reset[0];
             transaction.SetMoney(character.Money);
             transaction.Send(session);
+            bool choosable = choosableTree.Contains(cube.Index);
+            int grade = item.PotentialGrade;
+            SortedDictionary<short, int> options = new SortedDictionary<short, int>(item.PotentialOptions);
             Give(item);
             item.Valued = true;
             Writer writer = Session.Ack(Code.QA_ValuationRetry);
@@ -319,9 +351,56 @@ namespace GameServer.Parts
                 writer.Write(option.Key);
                 writer.Write(option.Value);
             }
-            writer.Write(false);
+            writer.Write(choosable);
             session.Send(writer);
-            return string.Format("{0} rolls {1} anew with {2} for {3}: grade {4}, options {5}, money {6}", character.Name, item.Index, cube.Index, reset[0], item.PotentialGrade, options(item), character.Money);
+            string line = string.Format("{0} rolls {1} anew with {2} for {3}: grade {4}, options {5}, money {6}", character.Name, item.Index, cube.Index, reset[0], item.PotentialGrade, Potential.options(item), character.Money);
+            choiceTree.Remove(item);
+            if (choosable)
+            {
+                choiceTree[item] = new KeyValuePair<int, SortedDictionary<short, int>>(item.PotentialGrade, item.PotentialOptions);
+                item.PotentialGrade = grade;
+                item.PotentialOptions = options;
+                line += ", to choose";
+            }
+            return line;
+        }
+
+        /// <summary>
+        /// The player's choice after a Choosable cube's roll: the new potential replaces the
+        /// item's own, or the item keeps its own; either way the roll is dropped, and the client
+        /// is told the potential the item has now.
+        /// </summary>
+        private string QA_ChooseRevaluation(Session session, Reader reader)
+        {
+            ulong itemNo;
+            bool choose, cubeBackup;
+            reader.Read(out itemNo);
+            reader.Read(out choose);
+            reader.Read(out cubeBackup);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo) ?? Items.Search(character.Suit, itemNo);
+            KeyValuePair<int, SortedDictionary<short, int>> roll;
+            if (null == item || false == choiceTree.TryGetValue(item, out roll))
+            {
+                return session.Refuse(Code.QA_ChooseRevaluation, World.ErrorUnknown, "no roll of " + itemNo + " to choose");
+            }
+            choiceTree.Remove(item);
+            if (choose)
+            {
+                item.PotentialGrade = roll.Key;
+                item.PotentialOptions = roll.Value;
+            }
+            Writer writer = Session.Ack(Code.QA_ChooseRevaluation);
+            writer.Write(item.No);
+            writer.Write(item.PotentialGrade);
+            writer.Write(item.PotentialOptions.Count);
+            foreach (KeyValuePair<short, int> option in item.PotentialOptions)
+            {
+                writer.Write(option.Key);
+                writer.Write(option.Value);
+            }
+            session.Send(writer);
+            return string.Format("{0} keeps the {1} potential of {2}: grade {3}, options {4}", character.Name, choose ? "new" : "old", item.Index, item.PotentialGrade, options(item));
         }
     }
 }
