@@ -114,5 +114,57 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The names of the direct upgrade's rows, the equipment its scroll can raise.
+        private static string[] Rows(NGameObject.NControl.DirectUpgradePopup control)
+        {
+            return control.DirectUpgradeSelectItem.List.ListItem.Select(row => ((NGameObject.NControl.NDirectUpgradePopup.DirectUpgradeListItem)row.Item).TextName.Label.text).ToArray();
+        }
+
+        // A direct upgrade scroll lists the equipment below its two stars, and the chosen one's
+        // confirm spends the scroll and raises it to two stars at the server, which the item and
+        // the confirm's effect show; an equipment without stars (the pony) is not offered.
+        [Fact]
+        public void ADirectUpgradeScrollRaisesTheChosenEquipmentToItsLevel()
+        {
+            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(DirectUpgrade));
+        }
+
+        private static void DirectUpgrade()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27700 1");
+                Play.Command("Inventory Item 34901 2");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 34901 == item.Base.Flyweight.Index), "the scroll given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                Play.TapBagItem("Item_DirectUpgradeScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.DirectUpgradePopup && null != field.DirectUpgradePopup.Control, "the direct upgrade");
+                var control = field.DirectUpgradePopup.Control;
+                // The pony, an equipment without stars, is not offered.
+                Assert.Equal(new[] { "Wooden Sword", "Iron Sword", "Leather Cap", "Silver Ring", "Silver Ring" }, Rows(control));
+                Play.Tap("DirectUpgradeSelectItem/List/ScrollView/Item(Clone)/Select");
+                Play.Until(() => control.DirectUpgradeConfirm.gameObject.activeSelf, "the confirm");
+                Assert.Equal("Raise this equipment to 2 stars? (chance 1000 in 1000)", control.DirectUpgradeConfirm.TextUpgradeLevel.Label.text);
+                Play.Tap("DirectUpgradeConfirm/BtnConfirm");
+                Play.Until(() => Play.ServerLines.Any(line => line.Contains("QA_UseDirectUpgrade")), "the upgrade sent");
+                Play.Until(() => control.DirectUpgradeConfirm.Effect.gameObject.activeSelf, "the confirm's effect");
+                Assert.True(Play.ServerSaid("Hero1 uses direct upgrade 34901 on 23101: stars 0 to 2"));
+                Assert.Equal(2, Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 23101 == item.Base.Flyweight.Index).Equip.Count);
+                Assert.Equal(1, Logic.NFeature.Item.GetStackCount(Logic.Static.Entity.User.Bag.ItemTree.Values.Single(item => 34901 == item.Base.Flyweight.Index)));
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_UseDirectUpgrade"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

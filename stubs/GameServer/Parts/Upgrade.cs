@@ -6,6 +6,7 @@
 // to a bag equipment by the permill of its rate row for the equipment's stars.
 // The toad hammer hands an equipment's stars (less one) and potential to another of its parts, and destroys it;
 // the transmission hands a sealed one's stars, options and potential to another of its row, and destroys it.
+// The direct upgrade scroll raises a worn or bag equipment below its level to that level, by its permill.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -55,6 +56,8 @@ namespace GameServer.Parts
         private Dictionary<string, Dictionary<string, string>> disassembleTree = new Dictionary<string, Dictionary<string, string>>();
         // By step upgrade scroll row its row.
         private Dictionary<ushort, Dictionary<string, string>> stepUpgradeTree = new Dictionary<ushort, Dictionary<string, string>>();
+        // By direct upgrade scroll row its level and permill.
+        private Dictionary<ushort, int[]> directUpgradeTree = new Dictionary<ushort, int[]>();
 
         public void Register(Server server)
         {
@@ -63,6 +66,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_UpgradeItem, CQ_UpgradeItem);
             server.Game(Code.QA_Disassemble, QA_Disassemble);
             server.Game(Code.QA_UseStepUpgrade, QA_UseStepUpgrade);
+            server.Game(Code.QA_UseDirectUpgrade, QA_UseDirectUpgrade);
             server.Game(Code.QA_ToadHammer, QA_ToadHammer);
             server.Game(Code.QA_Transmission, QA_Transmission);
         }
@@ -88,6 +92,10 @@ namespace GameServer.Parts
                 if (0 < number(row, "StepUpgrade.AddLevel"))
                 {
                     stepUpgradeTree[index] = row;
+                }
+                if (0 < number(row, "DirectUpgrade.DirectUpgradeLevel"))
+                {
+                    directUpgradeTree[index] = new int[] { number(row, "DirectUpgrade.DirectUpgradeLevel"), number(row, "DirectUpgrade.Permill") };
                 }
                 if (row.TryGetValue("Equip.Upgrade.Code", out code) && 0 < code.Length)
                 {
@@ -356,6 +364,56 @@ namespace GameServer.Parts
             writer.Write(item.Upgrade);
             session.Send(writer);
             return string.Format("{0} uses step upgrade {1} on {2}: stars {3} to {4}", character.Name, scroll.Index, item.Index, before, item.Upgrade);
+        }
+
+        /// <summary>
+        /// Uses a bag direct upgrade scroll on a worn or bag equipment below the scroll's level
+        /// whose most stars reach it: the scroll is spent, and by its permill the equipment takes
+        /// the scroll's level in stars. The client gets the equipment anew, then its stars.
+        /// </summary>
+        private string QA_UseDirectUpgrade(Session session, Reader reader)
+        {
+            ulong useNo, targetNo;
+            reader.Read(out useNo);
+            reader.Read(out targetNo);
+            Character character = session.Character;
+            Item scroll = Items.Search(character.Bag, useNo);
+            Item item = Items.Search(character.Bag, targetNo) ?? Items.Search(character.Suit, targetNo);
+            int[] direct;
+            if (null == scroll || false == directUpgradeTree.TryGetValue(scroll.Index, out direct))
+            {
+                return session.Refuse(Code.QA_UseDirectUpgrade, World.ErrorUnknown, "no direct upgrade scroll " + useNo);
+            }
+            if (null == item || item.Sealed || false == upgradeTree.ContainsKey(item.Index) || item.Upgrade >= direct[0] || maxLevelTree[item.Index] < direct[0])
+            {
+                return session.Refuse(Code.QA_UseDirectUpgrade, World.ErrorUnknown, "no equipment " + targetNo + " below " + direct[0] + " stars that can hold them");
+            }
+            int before = item.Upgrade;
+            if (random.Next(1000) < direct[1])
+            {
+                item.Upgrade = direct[0];
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, scroll, 1, transaction);
+            if (character.Bag.Contains(item))
+            {
+                transaction.RemoveFromBag(item);
+                transaction.Destroy();
+                transaction.Create(item);
+                transaction.InsertIntoBag(item);
+            }
+            else
+            {
+                transaction.RemoveFromSuit(item);
+                transaction.Destroy();
+                transaction.Create(item);
+                transaction.InsertIntoSuit(item.Offset);
+            }
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseDirectUpgrade);
+            writer.Write(item.Upgrade);
+            session.Send(writer);
+            return string.Format("{0} uses direct upgrade {1} on {2}: stars {3} to {4}", character.Name, scroll.Index, item.Index, before, item.Upgrade);
         }
 
         /// <summary>
