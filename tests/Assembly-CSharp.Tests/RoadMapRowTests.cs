@@ -2,14 +2,14 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class SkillReplies2Tests
+    public class RoadMapRowTests
     {
         // The road map's route list of the player's world: a tap on a row of a dummy (an NPC)
         // selects that row alone and focuses its dummy; a monster's row (no dummy) deselects all.
         [Fact]
         public void ARoadMapRowTapSelectsItsDummy()
         {
-            Isolated.Run(typeof(SkillReplies2Tests), nameof(SelectRouteRow));
+            Isolated.Run(typeof(RoadMapRowTests), nameof(SelectRouteRow));
         }
 
         private static void SelectRouteRow()
