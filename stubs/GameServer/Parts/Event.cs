@@ -11,6 +11,14 @@
 // tasks of the event popup's event duty tab (event tab, reward type 8), paid only to an account linked
 // to an online account: the link (QA_Association) to an online account whose ID and password the
 // stand-in's online center knows, once an account (a wrong password refused), or to an online ID chosen (QA_ChoiceOnlineID), and sent again at each field join.
+// While the shipped EventWelcomeReward sheet's event is on, the account's welcome reward count goes to the
+// client as its limiter (SN_UpdateAccountLimiter, welcomeReward: the next reward's offset) once the client
+// has opened the field's world, and the reward of that offset is taken (QA_WelcomeReward) one a day, in
+// order, into the bag; a second one the same day, another offset, or a bag without room is refused.
+// While the shipped EventDice sheet's event is on, its rewards go to the client (QA_DiceRewardInfo: each
+// board slot's and cycle's reward code and items, with the table's frame), and a roll (QA_DiceRun) moves the
+// account's piece on by a die of 1 to 6 over the board's slots and puts the landing slot's reward into
+// the bag, two rolls a day (a third, or one the bag has no room for, is refused).
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -114,9 +122,92 @@ namespace GameServer.Parts
         /// </summary>
         private Dictionary<string, HashSet<string>> usedTree = new Dictionary<string, HashSet<string>>();
 
+        /// <summary>
+        /// The welcome reward: the event of the EventWelcomeReward sheet (index, start, end) and what
+        /// each of its rewards gives, by offset (item row and count, as the sheet's descriptions say).
+        /// </summary>
+        public const uint ErrorWelcomeRewardToday = 0x10036021u;
+        public const uint ErrorWelcomeRewardBagFull = 0x10036022u;
+        private static readonly int[][] welcomeRewards = new int[][]
+        {
+            new int[] { 23112, 3 },
+            new int[] { 23111, 2 },
+        };
+        private List<Tuple<int, DateTime, DateTime>> welcomeEvents = new List<Tuple<int, DateTime, DateTime>>();
+        private Dictionary<string, List<DateTime>> welcomeTakenTree = new Dictionary<string, List<DateTime>>();
+        private HashSet<Session> welcomeSet = new HashSet<Session>();
+
+        /// <summary>
+        /// The dice event: the EventDice sheet's event (index, start, end, board slots, cycle counts),
+        /// what each board slot gives (item row and count, by slot) and each finished cycle, the rolls
+        /// a day, and each account's piece: its slot and the times of its rolls.
+        /// </summary>
+        public const uint ErrorDiceNoRun = 0x10036031u;
+        public const uint ErrorDiceBagFull = 0x10036032u;
+        public const uint DiceRewardFrame = 1u;
+        public const int DiceRunsADay = 2;
+        private static readonly int[][] diceBoardRewards = new int[][]
+        {
+            new int[] { 23112, 1 },
+            new int[] { 23111, 1 },
+            new int[] { 23112, 2 },
+            new int[] { 23111, 2 },
+            new int[] { 23112, 3 },
+            new int[] { 23111, 3 },
+        };
+        private static readonly int[] diceCycleReward = new int[] { 23112, 5 };
+        private class Dice
+        {
+            public int Index;
+            public DateTime Start;
+            public DateTime End;
+            public List<int> Slots = new List<int>();
+            public List<int> Cycles = new List<int>();
+        }
+        private class DicePiece
+        {
+            public int Slot;
+            public List<DateTime> Runs = new List<DateTime>();
+        }
+        private Dictionary<int, Dice> diceTree = new Dictionary<int, Dice>();
+        private Dictionary<string, DicePiece> dicePieceTree = new Dictionary<string, DicePiece>();
+        private Random diceRandom = new Random();
+
         public void Register(Server server)
         {
             this.server = server;
+            foreach (Dictionary<string, string> row in Sheet.Read("EventDice"))
+            {
+                Dice dice;
+                int index = int.Parse(row["Index"]);
+                if (false == diceTree.TryGetValue(index, out dice))
+                {
+                    dice = new Dice { Index = index };
+                    diceTree[index] = dice;
+                }
+                if (string.Empty != row["Schedule.StartTime"])
+                {
+                    dice.Start = DateTime.Parse(row["Schedule.StartTime"]);
+                    dice.End = DateTime.Parse(row["Schedule.EndTime"]);
+                }
+                if (string.Empty != row["Board.Slot"])
+                {
+                    dice.Slots.Add(int.Parse(row["Board.Slot"]));
+                }
+                if (string.Empty != row["CycleReward.Count"])
+                {
+                    dice.Cycles.Add(int.Parse(row["CycleReward.Count"]));
+                }
+            }
+            server.Game(Logic.NProtocol.NCode.Game.Event.QA_DiceRewardInfo, QA_DiceRewardInfo);
+            server.Game(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, QA_DiceRun);
+            foreach (Dictionary<string, string> row in Sheet.Read("EventWelcomeReward"))
+            {
+                welcomeEvents.Add(Tuple.Create(int.Parse(row["Index"]), DateTime.Parse(row["StartTime"]), DateTime.Parse(row["EndTime"])));
+            }
+            server.OnJoinField(session => welcomeSet.Add(session));
+            server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.World.CN_Sync == code && welcomeSet.Remove(session) ? welcomeLimiter(session) : null);
+            server.Game(Code.QA_WelcomeReward, QA_WelcomeReward);
             server.Game(Code.QA_Coupon, QA_Coupon);
             server.Game(Code.QA_ReadAttendanceDayAfterDay, QA_ReadAttendanceDayAfterDay);
             server.OnJoinField(session => joiningSet.Add(session));
@@ -140,6 +231,193 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadAttendanceComebackUser, QA_ReadAttendanceComebackUser);
             server.Game(Code.QA_ReadComebackUser, QA_ReadComebackUser);
             server.Game(Code.QA_ReadAttendanceNewSemester, QA_ReadAttendanceNewSemester);
+        }
+
+        private Dice diceEvent(int index)
+        {
+            Dice dice;
+            return diceTree.TryGetValue(index, out dice) && dice.Start <= DateTime.Now && DateTime.Now <= dice.End ? dice : null;
+        }
+
+        private static string diceBoardCode(Dice dice, int slot)
+        {
+            return string.Format("DiceBoard_{0}_{1}", dice.Index, slot);
+        }
+
+        private static void writeDiceItem(Writer writer, string code, int[] item)
+        {
+            writer.Write(code);
+            writer.Write(1);
+            writer.Write(item[0]);
+            writer.Write(item[1]);
+        }
+
+        /// <summary>
+        /// The dice event's rewards, unless the client holds the table's frame already: the event's
+        /// index and the frame, then each board slot (its number, reward code, items) and each cycle
+        /// (the cycles it takes, reward code, items).
+        /// </summary>
+        private string QA_DiceRewardInfo(Session session, Reader reader)
+        {
+            int index;
+            uint frame;
+            reader.Read(out index);
+            reader.Read(out frame);
+            Dice dice = diceEvent(index);
+            if (null == dice)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRewardInfo, World.ErrorUnknown, "no dice event " + index);
+            }
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_DiceRewardInfo);
+            writer.Write(index);
+            writer.Write(DiceRewardFrame);
+            if (DiceRewardFrame != frame)
+            {
+                writer.Write(dice.Slots.Count);
+                foreach (int slot in dice.Slots)
+                {
+                    writer.Write(slot);
+                    writeDiceItem(writer, diceBoardCode(dice, slot), diceBoardRewards[slot % diceBoardRewards.Length]);
+                }
+                writer.Write(dice.Cycles.Count);
+                foreach (int cycle in dice.Cycles)
+                {
+                    writer.Write(cycle);
+                    writeDiceItem(writer, string.Format("DiceCycle_{0}_{1}", dice.Index, cycle), diceCycleReward);
+                }
+            }
+            session.Send(writer);
+            return string.Format("dice event {0}: {1} board slots, {2} cycle rewards, frame {3} (client had {4})", index, dice.Slots.Count, dice.Cycles.Count, DiceRewardFrame, frame);
+        }
+
+        /// <summary>
+        /// Rolls the die for the account's piece, two rolls a day: the piece moves on by it over the
+        /// board, the landing slot's reward goes into the bag, then the answer: the event's index,
+        /// the die, the slot and its reward code.
+        /// </summary>
+        private string QA_DiceRun(Session session, Reader reader)
+        {
+            int index;
+            reader.Read(out index);
+            Character character = session.Character;
+            Dice dice = diceEvent(index);
+            if (null == character || null == dice || 0 == dice.Slots.Count)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, World.ErrorUnknown, "no dice event " + index);
+            }
+            DicePiece piece;
+            if (false == dicePieceTree.TryGetValue(session.Account.ID, out piece))
+            {
+                piece = new DicePiece();
+                dicePieceTree[session.Account.ID] = piece;
+            }
+            int today = piece.Runs.Count(run => run.Date == DateTime.Now.Date);
+            if (DiceRunsADay <= today)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, ErrorDiceNoRun, string.Format("{0} rolled {1} times today already", character.Name, today));
+            }
+            int die = diceRandom.Next(1, 7);
+            int[] reward = diceBoardRewards[dice.Slots[(piece.Slot + die) % dice.Slots.Count] % diceBoardRewards.Length];
+            if (false == Items.Fits(character, (ushort)reward[0], reward[1]))
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, ErrorDiceBagFull, string.Format("{0}'s bag has no room for the dice's reward", character.Name));
+            }
+            piece.Runs.Add(DateTime.Now);
+            piece.Slot = (piece.Slot + die) % dice.Slots.Count;
+            int slot = dice.Slots[piece.Slot];
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Put(server.World, character, (ushort)reward[0], reward[1], transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_DiceRun);
+            writer.Write(index);
+            writer.Write(die);
+            writer.Write(slot);
+            writer.Write(diceBoardCode(dice, slot));
+            session.Send(writer);
+            return string.Format("{0} rolls {1} on dice event {2}: slot {3}, item {4} x{5}, roll {6} of {7} today", character.Name, die, index, slot, reward[0], reward[1], today + 1, DiceRunsADay);
+        }
+
+        private Tuple<int, DateTime, DateTime> welcomeEvent()
+        {
+            return welcomeEvents.FirstOrDefault(e => e.Item2 <= DateTime.Now && DateTime.Now <= e.Item3);
+        }
+
+        private List<DateTime> welcomeTaken(Session session)
+        {
+            List<DateTime> taken;
+            if (false == welcomeTakenTree.TryGetValue(session.Account.ID, out taken))
+            {
+                taken = new List<DateTime>();
+                welcomeTakenTree[session.Account.ID] = taken;
+            }
+            return taken;
+        }
+
+        /// <summary>
+        /// While a welcome reward event is on: the account's limiter of it as SN_UpdateAccountLimiter
+        /// reads it (limiter number, type, event index, key, the next reward's offset, the last take).
+        /// </summary>
+        private string welcomeLimiter(Session session)
+        {
+            Tuple<int, DateTime, DateTime> welcome = welcomeEvent();
+            if (null == welcome)
+            {
+                return null;
+            }
+            List<DateTime> taken = welcomeTaken(session);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.User.SN_UpdateAccountLimiter);
+            writer.Write((long)welcome.Item1);
+            writer.Write((int)Logic.NFeature.NProperty.AccountLimiter.EType.welcomeReward);
+            writer.Write(welcome.Item1);
+            writer.Write(0L);
+            writer.Write(taken.Count);
+            writer.Write(0 == taken.Count ? welcome.Item2 : taken[taken.Count - 1]);
+            session.Send(writer);
+            return string.Format("Welcome reward: {0} has taken {1} of {2} of event {3}", session.Character.Name, taken.Count, welcomeRewards.Length, welcome.Item1);
+        }
+
+        /// <summary>
+        /// Takes the welcome reward of the offset, the account's next one, once a day: its item into
+        /// the bag, then the answer with the limiter (event index, rewards taken, time, key, number).
+        /// </summary>
+        private string QA_WelcomeReward(Session session, Reader reader)
+        {
+            int eventIndex;
+            int offset;
+            reader.Read(out eventIndex);
+            reader.Read(out offset);
+            Character character = session.Character;
+            Tuple<int, DateTime, DateTime> welcome = welcomeEvent();
+            if (null == character || null == welcome || welcome.Item1 != eventIndex)
+            {
+                return session.Refuse(Code.QA_WelcomeReward, World.ErrorUnknown, "no welcome reward event " + eventIndex);
+            }
+            List<DateTime> taken = welcomeTaken(session);
+            if (offset != taken.Count || offset >= welcomeRewards.Length)
+            {
+                return session.Refuse(Code.QA_WelcomeReward, World.ErrorUnknown, string.Format("welcome reward {0} is not the next, {1} taken", offset, taken.Count));
+            }
+            if (0 < taken.Count && taken[taken.Count - 1].Date == DateTime.Now.Date)
+            {
+                return session.Refuse(Code.QA_WelcomeReward, ErrorWelcomeRewardToday, string.Format("{0} took a welcome reward today already", character.Name));
+            }
+            int[] reward = welcomeRewards[offset];
+            if (false == Items.Fits(character, (ushort)reward[0], reward[1]))
+            {
+                return session.Refuse(Code.QA_WelcomeReward, ErrorWelcomeRewardBagFull, string.Format("{0}'s bag has no room for welcome reward {1}", character.Name, offset));
+            }
+            taken.Add(DateTime.Now);
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Put(server.World, character, (ushort)reward[0], reward[1], transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_WelcomeReward);
+            writer.Write(eventIndex);
+            writer.Write(taken.Count);
+            writer.Write(taken[taken.Count - 1]);
+            writer.Write(0L);
+            writer.Write((long)eventIndex);
+            session.Send(writer);
+            return string.Format("{0} takes welcome reward {1} of event {2}: item {3} x{4}", character.Name, offset, eventIndex, reward[0], reward[1]);
         }
 
         private string QA_ReadAttendanceMonth(Session session, Reader reader)

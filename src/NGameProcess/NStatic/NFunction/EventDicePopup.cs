@@ -67,6 +67,7 @@ namespace NGameProcess.NStatic.NFunction
             Model popup = NGameObject.NObject.NStatic.Static.Instance.EventDicePopup;
             if (null == popup || null == popup.Control) { return; }
             popup.Control.CloseButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.Close();
+            popup.Control.RunButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.Run();
             popup.Reward = null;
             popup.Control.Enable(true);
         }

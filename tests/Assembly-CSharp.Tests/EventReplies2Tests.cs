@@ -1,0 +1,135 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class EventReplies2Tests
+    {
+        private const int WelcomeEvent = 35700;
+
+        // The menu's event popup opens on its attendance tab; the attendance view's tab of the type.
+        private static NGameObject.NControl.NCombinedDuty.NEvent.Attendance OpenAttendance(NGameObject.NControl.NCombinedDuty.NEvent.Attendance.EType type)
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            Play.Tap("MenuButton");
+            Play.Wait(30);
+            Play.Tap("Event/Button");
+            Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control && field.CombinedDutyPopup.Control.Event.Attendance.gameObject.activeSelf, "the event popup's attendance tab");
+            var attendance = field.CombinedDutyPopup.Control.Event.Attendance;
+            var tab = attendance.List.ListItem.Select(item => item.Item as NGameObject.NControl.NCombinedDuty.NEvent.NAttendance.TabListItem).First(item => type == item.Type);
+            UnityEngine.Input.Tap(tab.Button.gameObject);
+            Play.Wait(2);
+            return attendance;
+        }
+
+        private static int Count(int index)
+        {
+            return Logic.Static.Entity.User.Bag.ItemTree.Values.Where(item => index == item.Base.Flyweight.Index).Sum(item => Logic.NFeature.Item.GetStackCount(item));
+        }
+
+        // While the EventWelcomeReward row is on, the attendance tab of the menu's event popup has the
+        // welcome reward's tab: its claim button takes the account's next reward into the bag at the
+        // server, and the board shows it taken. Reopened, the board offers the next reward, which the
+        // server refuses on the same day with its message; the bag and the board stay as they were.
+        [Fact]
+        public void TheWelcomeRewardTabTakesOneRewardADay()
+        {
+            Isolated.Run(typeof(EventReplies2Tests), nameof(TakeWelcomeReward));
+        }
+
+        private static void TakeWelcomeReward()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != Logic.Static.Entity.Account.AccountLimiter.Search(Logic.NFeature.NProperty.AccountLimiter.EType.welcomeReward, WelcomeEvent), "the welcome reward's limiter");
+                Play.Until(() => Play.ServerSaid("Attendance: Hero1 attends day 1"), "the attendance's day");
+                var board = OpenAttendance(NGameObject.NControl.NCombinedDuty.NEvent.Attendance.EType.WelcomeReward).WelcomeRewardPopup;
+                Assert.True(board.gameObject.activeSelf);
+                Assert.False(board.Complete_Left.activeSelf);
+                int potions = Count(23112);
+                Play.Tap("WelcomeRewardPopup/ConfirmLeftButton");
+                Play.Until(() => board.Complete_Left.activeSelf, "the reward shown taken");
+                Assert.False(board.ConfirmLeftButton.gameObject.activeSelf);
+                Assert.True(Play.ServerSaid("QA_WelcomeReward: Hero1 takes welcome reward 0 of event 35700: item 23112 x3"));
+                Play.Until(() => potions + 3 == Count(23112), "the reward in the bag");
+                Assert.Equal(1, Logic.Static.Entity.Account.AccountLimiter.Search(Logic.NFeature.NProperty.AccountLimiter.EType.welcomeReward, WelcomeEvent).value);
+
+                Play.Tap("combineddutypopup(Clone)/CloseButton");
+                Play.Until(() => null == field.CombinedDutyPopup, "the event popup closed");
+                board = OpenAttendance(NGameObject.NControl.NCombinedDuty.NEvent.Attendance.EType.WelcomeReward).WelcomeRewardPopup;
+                Assert.True(board.ConfirmLeftButton.gameObject.activeSelf);
+                int blue = Count(23111);
+                Play.Tap("WelcomeRewardPopup/ConfirmLeftButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "The welcome reward of today has been taken already."), "the refusal's message");
+                Assert.True(Play.ServerSaid("QA_WelcomeReward: refused, Hero1 took a welcome reward today already"));
+                Assert.Equal(blue, Count(23111));
+                Assert.False(board.Complete_Left.activeSelf);
+                Assert.Equal(1, Logic.Static.Entity.Account.AccountLimiter.Search(Logic.NFeature.NProperty.AccountLimiter.EType.welcomeReward, WelcomeEvent).value);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // While the EventDice row is on, the menu's event popup has the dice tab: it asks the event's
+        // rewards and opens the dice board, whose roll button rolls the die at the server, which moves
+        // the account's piece on and puts the landing slot's reward into the bag; the board keeps the
+        // die and the reward. A third roll of the day is refused with its message, and the bag stays.
+        [Fact]
+        public void TheDiceBoardRollsTwiceADay()
+        {
+            Isolated.Run(typeof(EventReplies2Tests), nameof(RollDice));
+        }
+
+        private static void RollDice()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("MenuButton");
+                Play.Wait(30);
+                Play.Tap("Event/Button");
+                Play.Until(() => null != field.CombinedDutyPopup && null != field.CombinedDutyPopup.Control && 0 < field.CombinedDutyPopup.Control.CombinedDutyMajorTabList.ListItem.Count, "the event popup's tabs");
+                var tab = field.CombinedDutyPopup.Control.CombinedDutyMajorTabList.ListItem.Select(item => item.Item as NGameObject.NControl.NCombinedDuty.CombinedDutyMajorTabListItem).First(item => "행운의 주사위" == item.ActiveTabTitle.Label.text);
+                UnityEngine.Input.Tap(tab.Button.gameObject);
+                Play.Until(() => null != NGameObject.NObject.NStatic.Static.Instance.EventDicePopup && null != NGameObject.NObject.NStatic.Static.Instance.EventDicePopup.Control, "the dice board");
+                Assert.True(Play.ServerSaid("QA_DiceRewardInfo: dice event 35710: 6 board slots, 1 cycle rewards, frame 1 (client had 0)"));
+                var board = NGameObject.NObject.NStatic.Static.Instance.EventDicePopup.Control;
+
+                int slot = 0;
+                for (int roll = 1; roll <= 2; roll++)
+                {
+                    int before = Count(23111) + Count(23112);
+                    board.RunDice = 0;
+                    Play.Tap("eventdicepopup(Clone)/RunButton");
+                    Play.Until(() => 0 != board.RunDice, "the die");
+                    Assert.InRange(board.RunDice, 1, 6);
+                    slot = (slot + board.RunDice) % 6;
+                    Assert.Equal("DiceBoard_35710_" + slot, board.RunReward);
+                    Assert.True(Play.ServerSaid(string.Format("QA_DiceRun: Hero1 rolls {0} on dice event 35710: slot {1}", board.RunDice, slot)));
+                    int gained = slot / 2 + 1;
+                    Play.Until(() => before + gained == Count(23111) + Count(23112), "the slot's reward in the bag");
+                    Assert.Equal(gained, Logic.Static.Entity.User.EventDiceReward.RewardTree[board.RunReward].stock.itemCount);
+                }
+
+                int items = Count(23111) + Count(23112);
+                board.RunDice = 0;
+                Play.Tap("eventdicepopup(Clone)/RunButton");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "No dice rolls are left today."), "the refusal's message");
+                Assert.True(Play.ServerSaid("QA_DiceRun: refused, Hero1 rolled 2 times today already"));
+                Assert.Equal(0, board.RunDice);
+                Assert.Equal(items, Count(23111) + Count(23112));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
