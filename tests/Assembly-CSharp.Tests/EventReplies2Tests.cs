@@ -131,5 +131,73 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // While the EventPlayTime row is on, the field's entry after a reconnect (the console's Session
+        // Drop) asks the play time event's rewards, and the server answers each reward's minutes with the
+        // items of its EventReward row, which the client keeps as the event's reward table.
+        [Fact]
+        public void TheFieldEntryReadsThePlayTimeEventsRewards()
+        {
+            Isolated.Run(typeof(EventReplies2Tests), nameof(ReadPlayTimeRewards));
+        }
+
+        private static void ReadPlayTimeRewards()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var rewards = Logic.Static.Entity.User.PlayTimeEventReward;
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Assert.Equal(0u, rewards.RewardFrame);
+                Play.OpenConsole();
+                Play.Command("Session Drop");
+                Play.Until(() => 1u == rewards.RewardFrame, "the play time event's rewards", 30000);
+                Assert.True(Play.ServerSaid("QA_PlayTimeEventInfo: Hero1 reads play time event 35720, frame 1 (client had 0): 10 min item 23112 x2, 20 min item 23111 x2, 30 min item 23112 x5"));
+                Assert.Equal(new[] { 10, 20, 30 }, rewards.RewardTree.Keys.OrderBy(minutes => minutes));
+                Assert.Equal(23111, rewards.RewardTree[20].stock.itemIndex);
+                Assert.Equal(5, rewards.RewardTree[30].stock.itemCount);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // While the EventRockPaperScissors row is on, the field's entry after a reconnect asks the
+        // rock-paper-scissors event's rewards: the client keeps each game's reward and the event's
+        // ticket, and starts at the first game with none won.
+        [Fact]
+        public void TheFieldEntryReadsTheRockPaperScissorsRewards()
+        {
+            Isolated.Run(typeof(EventReplies2Tests), nameof(ReadRockPaperScissorsRewards));
+        }
+
+        private static void ReadRockPaperScissorsRewards()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var game = Logic.Static.Entity.User.EventRockPaperScissors;
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Assert.Equal(string.Empty, game.TicketCode ?? string.Empty);
+                Play.OpenConsole();
+                Play.Command("Session Drop");
+                Play.Until(() => 1u == game.RewardFrame, "the rock-paper-scissors rewards", 30000);
+                Assert.True(Play.ServerSaid("QA_RockPaperScissorsInfo: Hero1 reads rock-paper-scissors event 35730, frame 1 (client had 0): 1 game item 23112 x1, 2 game item 23111 x2, 3 game item 23112 x4"));
+                Assert.Equal(new[] { 1, 2, 3 }, game.RewardTree.Keys.OrderBy(count => count));
+                Assert.Equal(4, game.RewardTree[3].stock.itemCount);
+                Assert.Equal("RockPaperScissorsTicket", game.TicketCode);
+                Assert.Equal(0, game.PlayGameIndex);
+                Assert.Equal(-1, game.WinGameIndex);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -19,6 +19,11 @@
 // board slot's and cycle's reward code and items, with the table's frame), and a roll (QA_DiceRun) moves the
 // account's piece on by a die of 1 to 6 over the board's slots and puts the landing slot's reward into
 // the bag, two rolls a day (a third, or one the bag has no room for, is refused).
+// While the shipped EventPlayTime sheet's event is on, the play time event's rewards go to the client that
+// asks at its field join (QA_PlayTimeEventInfo: each reward's minutes and the items of its EventReward row).
+// While the shipped EventRockPaperScissors sheet's event is on, its rewards go to the client that asks at its
+// field entry (QA_RockPaperScissorsInfo: each game's play count and the items of its EventReward row
+// RockPaperScissors_<event>_<play count>, with the account's games won: none, as the stand-in plays none).
 // It runs no month, comeback or new semester attendance: their tables go to the client with no rows.
 using System;
 using System.Collections.Generic;
@@ -173,9 +178,70 @@ namespace GameServer.Parts
         private Dictionary<string, DicePiece> dicePieceTree = new Dictionary<string, DicePiece>();
         private Random diceRandom = new Random();
 
+        /// <summary>
+        /// The play time event: the EventPlayTime sheet's event (index, start, end) and its rewards
+        /// (minutes played and the EventReward row, the server's own sheet, of its items); the
+        /// rock-paper-scissors event's alike (its games' play counts and their EventReward rows).
+        /// </summary>
+        public const uint PlayTimeRewardFrame = 1u;
+        private class RewardEvent
+        {
+            public int Index;
+            public DateTime Start;
+            public DateTime End;
+            public SortedDictionary<int, string> Rewards = new SortedDictionary<int, string>();
+        }
+        private Dictionary<int, RewardEvent> playTimeTree = new Dictionary<int, RewardEvent>();
+        /// <summary>
+        /// The rock-paper-scissors event: the EventRockPaperScissors sheet's event (index, start, end)
+        /// and its games' play counts.
+        /// </summary>
+        public const uint RockPaperScissorsRewardFrame = 1u;
+        private Dictionary<int, RewardEvent> rockPaperScissorsTree = new Dictionary<int, RewardEvent>();
+
         public void Register(Server server)
         {
             this.server = server;
+            foreach (Dictionary<string, string> row in Sheet.Read("EventPlayTime"))
+            {
+                RewardEvent playTime;
+                int index = int.Parse(row["Index"]);
+                if (false == playTimeTree.TryGetValue(index, out playTime))
+                {
+                    playTime = new RewardEvent { Index = index };
+                    playTimeTree[index] = playTime;
+                }
+                if (string.Empty != row["Schedule.StartTime"])
+                {
+                    playTime.Start = DateTime.Parse(row["Schedule.StartTime"]);
+                    playTime.End = DateTime.Parse(row["Schedule.EndTime"]);
+                }
+                if (string.Empty != row["Reward.Minutes"])
+                {
+                    playTime.Rewards[int.Parse(row["Reward.Minutes"])] = row["Reward.EventReward"];
+                }
+            }
+            server.Game(Logic.NProtocol.NCode.Game.Event.QA_PlayTimeEventInfo, QA_PlayTimeEventInfo);
+            foreach (Dictionary<string, string> row in Sheet.Read("EventRockPaperScissors"))
+            {
+                RewardEvent game;
+                int index = int.Parse(row["Index"]);
+                if (false == rockPaperScissorsTree.TryGetValue(index, out game))
+                {
+                    game = new RewardEvent { Index = index };
+                    rockPaperScissorsTree[index] = game;
+                }
+                if (string.Empty != row["Schedule.StartTime"])
+                {
+                    game.Start = DateTime.Parse(row["Schedule.StartTime"]);
+                    game.End = DateTime.Parse(row["Schedule.EndTime"]);
+                }
+                if (string.Empty != row["PlayGame.PlayCount"])
+                {
+                    game.Rewards[int.Parse(row["PlayGame.PlayCount"])] = string.Format("RockPaperScissors_{0}_{1}", index, row["PlayGame.PlayCount"]);
+                }
+            }
+            server.Game(Logic.NProtocol.NCode.Game.Event.QA_RockPaperScissorsInfo, QA_RockPaperScissorsInfo);
             foreach (Dictionary<string, string> row in Sheet.Read("EventDice"))
             {
                 Dice dice;
@@ -231,6 +297,74 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadAttendanceComebackUser, QA_ReadAttendanceComebackUser);
             server.Game(Code.QA_ReadComebackUser, QA_ReadComebackUser);
             server.Game(Code.QA_ReadAttendanceNewSemester, QA_ReadAttendanceNewSemester);
+        }
+
+        /// <summary>
+        /// The play time event's rewards, unless the client holds the table's frame already: the
+        /// event's index and the frame, then each reward's minutes and the items of its EventReward row.
+        /// </summary>
+        private string QA_PlayTimeEventInfo(Session session, Reader reader)
+        {
+            int index;
+            uint frame;
+            reader.Read(out index);
+            reader.Read(out frame);
+            RewardEvent playTime;
+            if (false == playTimeTree.TryGetValue(index, out playTime) || DateTime.Now < playTime.Start || playTime.End < DateTime.Now)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_PlayTimeEventInfo, World.ErrorUnknown, "no play time event " + index);
+            }
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_PlayTimeEventInfo);
+            writer.Write(index);
+            writer.Write(PlayTimeRewardFrame);
+            string rewards = PlayTimeRewardFrame == frame ? "rewards kept" : writeEventRewards(writer, playTime, "min");
+            session.Send(writer);
+            return string.Format("{0} reads play time event {1}, frame {2} (client had {3}): {4}", session.Character.Name, index, PlayTimeRewardFrame, frame, rewards);
+        }
+
+        /// <summary>
+        /// The rock-paper-scissors event's rewards: the event's index, the account's games won (none:
+        /// the stand-in plays no game), the frame, then unless the client holds the frame already each
+        /// game's play count and the items of its EventReward row.
+        /// </summary>
+        private string QA_RockPaperScissorsInfo(Session session, Reader reader)
+        {
+            int index;
+            uint frame;
+            reader.Read(out index);
+            reader.Read(out frame);
+            RewardEvent game;
+            if (false == rockPaperScissorsTree.TryGetValue(index, out game) || DateTime.Now < game.Start || game.End < DateTime.Now)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_RockPaperScissorsInfo, World.ErrorUnknown, "no rock-paper-scissors event " + index);
+            }
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_RockPaperScissorsInfo);
+            writer.Write(index);
+            writer.Write(0);
+            writer.Write(RockPaperScissorsRewardFrame);
+            string rewards = RockPaperScissorsRewardFrame == frame ? "rewards kept" : writeEventRewards(writer, game, "game");
+            session.Send(writer);
+            return string.Format("{0} reads rock-paper-scissors event {1}, frame {2} (client had {3}): {4}", session.Character.Name, index, RockPaperScissorsRewardFrame, frame, rewards);
+        }
+
+        /// <summary>
+        /// An event's rewards by their key (minutes, play count): the count, then each key, one stock
+        /// and the item and count of its EventReward row.
+        /// </summary>
+        private static string writeEventRewards(Writer writer, RewardEvent playTime, string unit)
+        {
+            List<string> rewards = new List<string>();
+            writer.Write(playTime.Rewards.Count);
+            foreach (KeyValuePair<int, string> reward in playTime.Rewards)
+            {
+                Dictionary<string, string> row = Operate.EventRewards.First(r => r["Code"] == reward.Value);
+                writer.Write(reward.Key);
+                writer.Write(1);
+                writer.Write(int.Parse(row["Item"]));
+                writer.Write(int.Parse(row["Count"]));
+                rewards.Add(string.Format("{0} {1} item {2} x{3}", reward.Key, unit, row["Item"], row["Count"]));
+            }
+            return string.Join(", ", rewards);
         }
 
         private Dice diceEvent(int index)
