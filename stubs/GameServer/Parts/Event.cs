@@ -20,7 +20,8 @@
 // account's piece on by a die of 1 to 6 over the board's slots and puts the landing slot's reward into
 // the bag, two rolls a day (a third, or one the bag has no room for, is refused).
 // While the shipped EventPlayTime sheet's event is on, the play time event's rewards go to the client that
-// asks at its field join (QA_PlayTimeEventInfo: each reward's minutes and the items of its EventReward row).
+// asks at its field entry after a reconnect or channel move (QA_PlayTimeEventInfo: each reward's minutes and
+// the items of its EventReward row).
 // While the shipped EventRockPaperScissors sheet's event is on, its rewards go to the client that asks at its
 // field entry (QA_RockPaperScissorsInfo: each game's play count and the items of its EventReward row
 // RockPaperScissors_<event>_<play count>, with the account's games won: none, as the stand-in plays none).
