@@ -78,11 +78,18 @@ namespace AssemblyCSharp.Tests
         // While the EventDice row is on, the menu's event popup has the dice tab: it asks the event's
         // rewards and opens the dice board, whose roll button rolls the die at the server, which moves
         // the account's piece on and puts the landing slot's reward into the bag; the board keeps the
-        // die and the reward. A third roll of the day is refused with its message, and the bag stays.
+        // die and the reward. The cycle reward's button, refused before the piece has gone round the
+        // board, takes the reward once it has (the result view shows it, its OK closes it, the slot shows
+        // it taken and its button sends nothing more). A roll past the day's six is refused.
         [Fact]
-        public void TheDiceBoardRollsTwiceADay()
+        public void TheDiceBoardRollsAndTakesTheCycleReward()
         {
             Isolated.Run(typeof(EventReplies2Tests), nameof(RollDice));
+        }
+
+        private static bool Said(string message)
+        {
+            return NGameObject.NObject.Static.Instance.Field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == message);
         }
 
         private static void RollDice()
@@ -101,16 +108,26 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != NGameObject.NObject.NStatic.Static.Instance.EventDicePopup && null != NGameObject.NObject.NStatic.Static.Instance.EventDicePopup.Control, "the dice board");
                 Assert.True(Play.ServerSaid("QA_DiceRewardInfo: dice event 35710: 6 board slots, 1 cycle rewards, frame 1 (client had 0)"));
                 var board = NGameObject.NObject.NStatic.Static.Instance.EventDicePopup.Control;
+                var cycle = board.CycleRewardSlots[0];
+                Assert.True(cycle.gameObject.activeSelf);
+                Assert.False(cycle.RewardComplete.activeSelf);
 
-                int slot = 0;
-                for (int roll = 1; roll <= 2; roll++)
+                Play.Tap("CycleReward1/RewardButton");
+                Play.Until(() => Said("This cycle reward can not be taken."), "the early cycle reward's refusal");
+                Assert.True(Play.ServerSaid("QA_DiceCycleReward: refused, Hero1 has gone round 0 of 1 time(s) for cycle reward 0"));
+
+                int steps = 0;
+                int rolls = 0;
+                while (steps < 6)
                 {
                     int before = Count(23111) + Count(23112);
                     board.RunDice = 0;
                     Play.Tap("eventdicepopup(Clone)/RunButton");
                     Play.Until(() => 0 != board.RunDice, "the die");
+                    rolls++;
                     Assert.InRange(board.RunDice, 1, 6);
-                    slot = (slot + board.RunDice) % 6;
+                    steps += board.RunDice;
+                    int slot = steps % 6;
                     Assert.Equal("DiceBoard_35710_" + slot, board.RunReward);
                     Assert.True(Play.ServerSaid(string.Format("QA_DiceRun: Hero1 rolls {0} on dice event 35710: slot {1}", board.RunDice, slot)));
                     int gained = slot / 2 + 1;
@@ -118,11 +135,31 @@ namespace AssemblyCSharp.Tests
                     Assert.Equal(gained, Logic.Static.Entity.User.EventDiceReward.RewardTree[board.RunReward].stock.itemCount);
                 }
 
+                int potions = Count(23112);
+                Play.Tap("CycleReward1/RewardButton");
+                Play.Until(() => board.ResultPopup.gameObject.activeSelf, "the cycle reward's result");
+                Assert.True(Play.ServerSaid("QA_DiceCycleReward: Hero1 takes cycle reward 0 of dice event 35710 after 1 round(s): item 23112 x5"));
+                Assert.Equal("DiceCycle_35710_1", NGameObject.NObject.NStatic.Static.Instance.EventDicePopup.Reward.code);
+                Play.Until(() => potions + 5 == Count(23112), "the cycle reward in the bag");
+                Assert.True(cycle.RewardComplete.activeSelf);
+                Play.Tap("ResultPopup/OKButton");
+                Assert.False(board.ResultPopup.gameObject.activeSelf);
+                Play.Tap("CycleReward1/RewardButton");
+                Play.Wait(30);
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_DiceCycleReward: Hero1 takes"));
+                Assert.Equal(2, Play.ServerLines.FindAll(line => line.Contains("QA_DiceCycleReward")).Count);
+
+                for (; rolls < 6; rolls++)
+                {
+                    board.RunDice = 0;
+                    Play.Tap("eventdicepopup(Clone)/RunButton");
+                    Play.Until(() => 0 != board.RunDice, "the die");
+                }
                 int items = Count(23111) + Count(23112);
                 board.RunDice = 0;
                 Play.Tap("eventdicepopup(Clone)/RunButton");
-                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "No dice rolls are left today."), "the refusal's message");
-                Assert.True(Play.ServerSaid("QA_DiceRun: refused, Hero1 rolled 2 times today already"));
+                Play.Until(() => Said("No dice rolls are left today."), "the refusal's message");
+                Assert.True(Play.ServerSaid("QA_DiceRun: refused, Hero1 rolled 6 times today already"));
                 Assert.Equal(0, board.RunDice);
                 Assert.Equal(items, Count(23111) + Count(23112));
             }

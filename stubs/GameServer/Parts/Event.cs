@@ -18,7 +18,9 @@
 // While the shipped EventDice sheet's event is on, its rewards go to the client (QA_DiceRewardInfo: each
 // board slot's and cycle's reward code and items, with the table's frame), and a roll (QA_DiceRun) moves the
 // account's piece on by a die of 1 to 6 over the board's slots and puts the landing slot's reward into
-// the bag, two rolls a day (a third, or one the bag has no room for, is refused).
+// the bag, six rolls a day (one more, or one the bag has no room for, is refused); a cycle reward
+// (QA_DiceCycleReward) is taken once the piece has gone round the board its count of times, once an
+// account, its items into the bag and its taking told as the account's limiter (eventDiceCycleReward).
 // While the shipped EventPlayTime sheet's event is on, the play time event's rewards go to the client that
 // asks at its field entry after a reconnect or channel move (QA_PlayTimeEventInfo: each reward's minutes and
 // the items of its EventReward row).
@@ -146,12 +148,14 @@ namespace GameServer.Parts
         /// <summary>
         /// The dice event: the EventDice sheet's event (index, start, end, board slots, cycle counts),
         /// what each board slot gives (item row and count, by slot) and each finished cycle, the rolls
-        /// a day, and each account's piece: its slot and the times of its rolls.
+        /// a day, and each account's piece: its slot, the times of its rolls, its rounds of the board and
+        /// the cycle rewards it took.
         /// </summary>
         public const uint ErrorDiceNoRun = 0x10036031u;
         public const uint ErrorDiceBagFull = 0x10036032u;
         public const uint DiceRewardFrame = 1u;
-        public const int DiceRunsADay = 2;
+        public const int DiceRunsADay = 6;
+        public const uint ErrorDiceCycle = 0x10036033u;
         private static readonly int[][] diceBoardRewards = new int[][]
         {
             new int[] { 23112, 1 },
@@ -173,6 +177,8 @@ namespace GameServer.Parts
         private class DicePiece
         {
             public int Slot;
+            public int Cycles;
+            public HashSet<int> CycleRewards = new HashSet<int>();
             public List<DateTime> Runs = new List<DateTime>();
         }
         private Dictionary<int, Dice> diceTree = new Dictionary<int, Dice>();
@@ -268,6 +274,7 @@ namespace GameServer.Parts
             }
             server.Game(Logic.NProtocol.NCode.Game.Event.QA_DiceRewardInfo, QA_DiceRewardInfo);
             server.Game(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, QA_DiceRun);
+            server.Game(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, QA_DiceCycleReward);
             foreach (Dictionary<string, string> row in Sheet.Read("EventWelcomeReward"))
             {
                 welcomeEvents.Add(Tuple.Create(int.Parse(row["Index"]), DateTime.Parse(row["StartTime"]), DateTime.Parse(row["EndTime"])));
@@ -440,12 +447,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, World.ErrorUnknown, "no dice event " + index);
             }
-            DicePiece piece;
-            if (false == dicePieceTree.TryGetValue(session.Account.ID, out piece))
-            {
-                piece = new DicePiece();
-                dicePieceTree[session.Account.ID] = piece;
-            }
+            DicePiece piece = dicePiece(session);
             int today = piece.Runs.Count(run => run.Date == DateTime.Now.Date);
             if (DiceRunsADay <= today)
             {
@@ -458,6 +460,7 @@ namespace GameServer.Parts
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, ErrorDiceBagFull, string.Format("{0}'s bag has no room for the dice's reward", character.Name));
             }
             piece.Runs.Add(DateTime.Now);
+            piece.Cycles += (piece.Slot + die) / dice.Slots.Count;
             piece.Slot = (piece.Slot + die) % dice.Slots.Count;
             int slot = dice.Slots[piece.Slot];
             Items.Transaction transaction = new Items.Transaction(character);
@@ -470,6 +473,64 @@ namespace GameServer.Parts
             writer.Write(diceBoardCode(dice, slot));
             session.Send(writer);
             return string.Format("{0} rolls {1} on dice event {2}: slot {3}, item {4} x{5}, roll {6} of {7} today", character.Name, die, index, slot, reward[0], reward[1], today + 1, DiceRunsADay);
+        }
+
+        private DicePiece dicePiece(Session session)
+        {
+            DicePiece piece;
+            if (false == dicePieceTree.TryGetValue(session.Account.ID, out piece))
+            {
+                piece = new DicePiece();
+                dicePieceTree[session.Account.ID] = piece;
+            }
+            return piece;
+        }
+
+        /// <summary>
+        /// Takes the cycle reward of the number (its place among the sheet's cycle rewards) once the
+        /// piece has gone round the board its count of times, once an account: its items into the bag,
+        /// its taking as the account's limiter (the event, the reward's number, taken once), then the
+        /// answer: the event's index, the reward's number and its code.
+        /// </summary>
+        private string QA_DiceCycleReward(Session session, Reader reader)
+        {
+            int index;
+            int number;
+            reader.Read(out index);
+            reader.Read(out number);
+            Character character = session.Character;
+            Dice dice = diceEvent(index);
+            if (null == character || null == dice || number < 0 || number >= dice.Cycles.Count)
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, World.ErrorUnknown, string.Format("no cycle reward {0} of dice event {1}", number, index));
+            }
+            DicePiece piece = dicePiece(session);
+            if (piece.CycleRewards.Contains(number) || piece.Cycles < dice.Cycles[number])
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, ErrorDiceCycle, string.Format("{0} has gone round {1} of {2} time(s) for cycle reward {3}{4}", character.Name, piece.Cycles, dice.Cycles[number], number, piece.CycleRewards.Contains(number) ? ", taken already" : string.Empty));
+            }
+            if (false == Items.Fits(character, (ushort)diceCycleReward[0], diceCycleReward[1]))
+            {
+                return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, ErrorDiceBagFull, string.Format("{0}'s bag has no room for the dice's reward", character.Name));
+            }
+            piece.CycleRewards.Add(number);
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Put(server.World, character, (ushort)diceCycleReward[0], diceCycleReward[1], transaction);
+            transaction.Send(session);
+            Writer limiter = new Writer(Logic.NProtocol.NCode.Game.User.SN_UpdateAccountLimiter);
+            limiter.Write((long)index);
+            limiter.Write((int)Logic.NFeature.NProperty.AccountLimiter.EType.eventDiceCycleReward);
+            limiter.Write(index);
+            limiter.Write((long)number);
+            limiter.Write(1);
+            limiter.Write(DateTime.Now);
+            session.Send(limiter);
+            Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward);
+            writer.Write(index);
+            writer.Write(number);
+            writer.Write(string.Format("DiceCycle_{0}_{1}", dice.Index, dice.Cycles[number]));
+            session.Send(writer);
+            return string.Format("{0} takes cycle reward {1} of dice event {2} after {3} round(s): item {4} x{5}", character.Name, number, index, piece.Cycles, diceCycleReward[0], diceCycleReward[1]);
         }
 
         private Tuple<int, DateTime, DateTime> welcomeEvent()

@@ -68,8 +68,42 @@ namespace NGameProcess.NStatic.NFunction
             if (null == popup || null == popup.Control) { return; }
             popup.Control.CloseButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.Close();
             popup.Control.RunButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.Run();
+            popup.Control.ResultPopup.OKButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.CloseResult();
+            popup.Control.ResultPopup.CloseButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.CloseResult();
+            // Each cycle reward of the event on a slot of its own, its button claiming it by its number.
+            NGameObject.NControl.NEventDicePopup.EventDiceRewardSlot[] slots = popup.Control.CycleRewardSlots;
+            for (int i = 0; i < slots.Length; ++i)
+            {
+                slots[i].gameObject.SetActive(evt.CycleRewardTree.ContainsKey(i));
+                if (false == evt.CycleRewardTree.ContainsKey(i)) { continue; }
+                slots[i].Offset = i;
+                slots[i].Flyweight = evt.CycleRewardTree[i];
+                slots[i].RewardButton.Handler = new NGameProcess.NStatic.NHandler.NControl.NEventDicePopup.Reward();
+                slots[i].RewardButton.SetReturnKey(i);
+            }
             popup.Reward = null;
+            popup.Control.ResultPopup.gameObject.SetActive(false);
+            UpdateRewardSlots(evt);
             popup.Control.Enable(true);
+        }
+
+        /// <summary>
+        /// A cycle reward the account has taken (its limiter's count of the reward's number) shows
+        /// as complete.
+        /// </summary>
+        private static void UpdateRewardSlots(Dice.Flyweight evt)
+        {
+            Model popup = NGameObject.NObject.NStatic.Static.Instance.EventDicePopup;
+            if (null == popup || null == popup.Control) { return; }
+            foreach (NGameObject.NControl.NEventDicePopup.EventDiceRewardSlot slot in popup.Control.CycleRewardSlots)
+            {
+                bool taken = false;
+                for (Logic.NFeature.NProperty.AccountLimiter.Stock node = Logic.Static.Entity.Account.AccountLimiter.Search(Logic.NFeature.NProperty.AccountLimiter.EType.eventDiceCycleReward, evt.Index.Value); null != node; node = node.next)
+                {
+                    taken |= node.key == slot.Offset && 0 < node.value;
+                }
+                slot.RewardComplete.SetActive(taken);
+            }
         }
 
         public static void Close()
@@ -96,6 +130,8 @@ namespace NGameProcess.NStatic.NFunction
         /// </summary>
         public static void UpdateCycleReward()
         {
+            Dice.Flyweight usable = GetUsableEvent();
+            if (null != usable) { UpdateRewardSlots(usable); }
             NGameProcess.NField.NFunction.CombinedDuty.UpdateRewardMark();
         }
 
@@ -110,6 +146,7 @@ namespace NGameProcess.NStatic.NFunction
             if (false == Logic.Static.Entity.User.EventDiceReward.RewardTree.TryGetValue(rewardCode, out reward)) { return; }
             popup.Reward = reward;
             popup.RewardShowTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
+            if (null != popup.Control) { popup.Control.ResultPopup.gameObject.SetActive(true); }
         }
 
         public static void CloseResult()
@@ -117,6 +154,7 @@ namespace NGameProcess.NStatic.NFunction
             Model popup = NGameObject.NObject.NStatic.Static.Instance.EventDicePopup;
             if (null == popup) { return; }
             popup.Reward = null;
+            if (null != popup.Control) { popup.Control.ResultPopup.gameObject.SetActive(false); }
         }
     }
 }
