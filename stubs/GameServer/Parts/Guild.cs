@@ -1,5 +1,5 @@
 // Stands in for the game server's guild part (Logic.NProtocol.NState.NRun.NGuild): the guilds of the
-// world, a character's guild (or none) sent as it joins the field, the recommended, named and numbered guild
+// world, a character's guild (or none) sent as it joins the field, the recommended, newest, named and numbered guild
 // searches with each guild's leader, the members' worlds for the road map and their level ups, the creation of a guild for the account's cristals (the
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
@@ -198,6 +198,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReadNoticeView, QA_ReadNoticeView);
             server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
             server.Game(Code.QA_BanqueView, QA_BanqueView);
+            server.Game(Code.QA_SearchNew, QA_SearchNew);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => { string told = tellLevel(session); return endBuffs(session) ?? takeJoinNote() ?? told; });
         }
@@ -454,6 +455,18 @@ namespace GameServer.Parts
             List<Group> ranked = new List<Group>(groups);
             ranked.Sort((a, b) => (a.Level != b.Level) ? b.Level.CompareTo(a.Level) : b.Members.Count.CompareTo(a.Members.Count));
             return answerSearch(session, Code.QA_SearchRanking, ranked, "by rank");
+        }
+
+        /// <summary>
+        /// The newest guilds first (the reform search's new tab), as many as the recommended ones.
+        /// </summary>
+        private string QA_SearchNew(Session session, Reader reader)
+        {
+            int count = int.Parse(condition["MaxSearchRecommendCount"]);
+            List<Group> newest = new List<Group>(groups);
+            newest.Sort((a, b) => b.No.CompareTo(a.No));
+            newest = newest.GetRange(0, Math.Min(count, newest.Count));
+            return answerSearch(session, Code.QA_SearchNew, newest, "newest first: " + string.Join(", ", newest.Select(group => group.Name)));
         }
 
         private string QA_SearchName(Session session, Reader reader)

@@ -42,6 +42,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NSearchGroup
             {
                 // None falls back to New and asks for the newest guilds; a sort type with no case
                 // here sends no request.
+                case NGameObject.NControl.NGuildMenu.SearchGroup.EReformSortType.New :
                 case NGameObject.NControl.NGuildMenu.SearchGroup.EReformSortType.None :
                 guild.SearchGroup.ChangeSort(NGameObject.NControl.NGuildMenu.SearchGroup.EReformSortType.New);
                 Logic.NPerform.NGame.NGuild.QA_SearchNew.Send();

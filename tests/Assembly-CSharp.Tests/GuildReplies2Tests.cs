@@ -1,0 +1,70 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    // The guild's requests of issue 24 part 3 that the server stand-in answers: the reform
+    // search's new tab.
+    public class GuildReplies2Tests
+    {
+        private const string Contents = "--contents GuildReform,GuildSearchReform";
+
+        private static string LastMessage(NGameObject.NObject.Field field)
+        {
+            return field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text;
+        }
+
+        // A second player who makes a guild of that name for the reform's money.
+        private static void MakeGuild(string player, string name)
+        {
+            var leader = PartyTests.Second.Enter(player);
+            var command = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Develop.QA_Command);
+            command.Write("Inventory Money 30000");
+            leader.Send(command);
+            leader.Expect(Logic.NProtocol.NCode.Game.Develop.QA_Command);
+            var create = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
+            create.Write(name);
+            leader.Send(create);
+            leader.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+        }
+
+        // The search's new tab, tapped within a second of the window's search, only asks the
+        // player to wait and sends nothing; tapped later it lists the newest guilds first.
+        [Fact]
+        public void TheNewTabListsTheNewestGuildsFirst()
+        {
+            Isolated.Run(typeof(GuildReplies2Tests), nameof(SearchNew));
+        }
+
+        private static void SearchNew()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                Play.EnterField("Hero1");
+                MakeGuild("Hero2", "Wolves");
+                MakeGuild("Hero3", "Bears");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                var search = field.GuildMenu.Control.SearchGroup;
+
+                Play.Tap("SearchGroup/Reform_SortTab/New");
+                Play.Until(() => LastMessage(field) == "Wait a moment before searching again.", "the wait message");
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_SearchNew: "));
+
+                Play.Wait(40);
+                Play.Tap("SearchGroup/Reform_SortTab/New");
+                Play.Until(() => Play.ServerSaid("QA_SearchNew: Hero1 finds 2 guild(s) newest first: Bears, Wolves"), "the newest guilds");
+                Play.Until(() => 2 == search.SearchList.ListItem.Count
+                    && "Bears" == (search.SearchList.ListItem[0].Item as NGameObject.NControl.NGuildMenu.SearchListItem).NameText.Label.text, "the newest listed first");
+                Assert.Equal("Wolves", (search.SearchList.ListItem[1].Item as NGameObject.NControl.NGuildMenu.SearchListItem).NameText.Label.text);
+                Assert.Equal(NGameObject.NControl.NGuildMenu.SearchGroup.EReformSortType.New, search.ReformsortType);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
