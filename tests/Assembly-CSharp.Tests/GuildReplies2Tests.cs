@@ -4,7 +4,7 @@ using Xunit;
 namespace AssemblyCSharp.Tests
 {
     // The guild's requests of issue 24 part 3 that the server stand-in answers: the reform
-    // search's new tab.
+    // search's new tab, the attendance reward.
     public class GuildReplies2Tests
     {
         private const string Contents = "--contents GuildReform,GuildSearchReform";
@@ -26,6 +26,36 @@ namespace AssemblyCSharp.Tests
             create.Write(name);
             leader.Send(create);
             leader.Expect(Logic.NProtocol.NCode.Game.Guild.SN_Join);
+        }
+
+        // The attendance window's reward button after today's attendance: the reward is for the
+        // day before's, so the window tells that the player did not attend then and nothing is sent.
+        [Fact]
+        public void TheRewardWaitsForTheDayAfterTheAttendance()
+        {
+            Isolated.Run(typeof(GuildReplies2Tests), nameof(RewardToday));
+        }
+
+        private static void RewardToday()
+        {
+            Play.Start(true, Contents);
+            try
+            {
+                NGameObject.NObject.Field field = GuildReformTests.CreateGuild();
+                Play.Tap("Reform_AttdanceButton");
+                Play.Until(() => null != field.GuildAttendance && null != field.GuildAttendance.Control, "the attendance window");
+                Play.Tap("AttendanceButton");
+                Play.Until(() => Play.ServerSaid("QA_GuildAttendance: Hero1 attends Dragons (1 today)") && "1" == field.GuildAttendance.Control.TodayAttendanceCount.Label.text, "the attendance counted");
+
+                Play.Tap("GetRewardButton");
+                Play.Until(() => LastMessage(field) == "You did not attend the guild yesterday.", "the no attendance message");
+                Play.Wait(30);
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_GetAttendanceReward: "));
+            }
+            finally
+            {
+                Play.Stop();
+            }
         }
 
         // The search's new tab, tapped within a second of the window's search, only asks the

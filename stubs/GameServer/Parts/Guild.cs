@@ -4,7 +4,7 @@
 // GuildCondition sheet's Create.Cash), its creator its leader; a request to join, the leader's list of
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
-// members' daily attendance kept, and its banquets created for the config's cristals (BanquetRequiredCash),
+// members' daily attendance kept (the reward of the day before's for the GuildAttendanceRewardItem sheet's money), and its banquets created for the config's cristals (BanquetRequiredCash),
 // one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once, its host's view; a member is taken into the guild's agit (the condition's
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
@@ -120,6 +120,10 @@ namespace GameServer.Parts
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
         private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
         private readonly List<Dictionary<string, string>> buffRows;
+        /// <summary>
+        /// The attendance rewards (GuildAttendanceRewardItem sheet): the money for a day's attendance of at least so many.
+        /// </summary>
+        private readonly SortedDictionary<int, long> attendanceRewards = new SortedDictionary<int, long>();
         private readonly Dictionary<string, ushort> battleBuffIndex = new Dictionary<string, ushort>();
         /// <summary>
         /// The battle buffs cast on members: on whom, its handle, and until when.
@@ -147,6 +151,10 @@ namespace GameServer.Parts
                 maxGuilderCount[short.Parse(row["Index"])] = int.Parse(row["MaxGuilderCount"]);
             }
             buffRows = Sheet.Read("GuildBuff");
+            foreach (Dictionary<string, string> row in Sheet.Read("GuildAttendanceRewardItem"))
+            {
+                attendanceRewards[int.Parse(row["Attendance"])] = long.Parse(row["Reward.Money"]);
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("Buff"))
             {
                 battleBuffIndex[row["Code"]] = ushort.Parse(row["Index"]);
@@ -199,6 +207,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_BanquetEnter, QA_BanquetEnter);
             server.Game(Code.QA_BanqueView, QA_BanqueView);
             server.Game(Code.QA_SearchNew, QA_SearchNew);
+            server.Game(Code.QA_GetAttendanceReward, QA_GetAttendanceReward);
             server.OnJoinField(sendInfo);
             server.OnAfter((session, code) => { string told = tellLevel(session); return endBuffs(session) ?? takeJoinNote() ?? told; });
         }
@@ -1075,6 +1084,56 @@ namespace GameServer.Parts
             return string.Format("{0} attends {1} ({2} today)", session.Character.Name, group.Name, today);
         }
     
+        /// <summary>
+        /// A member takes the reward of its attendance of the day before (GetReward's window): the
+        /// money of the reward row for that day's attendance count, and the attendance rewarded
+        /// (SN_GetAttendanceReward, which the client reads for both answers) to the connected
+        /// members; one not its own, of another day or rewarded already gets it unrewarded.
+        /// </summary>
+        private string QA_GetAttendanceReward(Session session, Reader reader)
+        {
+            ulong attendanceNo;
+            reader.Read(out attendanceNo);
+            Group group = (null != session.Character) ? groupOf(session.Character) : null;
+            Attendance attendance = (null != group) ? group.Attendances.Find(one => one.No == attendanceNo && one.Character == session.Character) : null;
+            DateTime day = DateTime.Now.Date.AddDays(-1);
+            string why = null;
+            if (null == attendance)
+            {
+                why = "no attendance " + attendanceNo + " of its own";
+            }
+            else if (attendance.Time.Date != day)
+            {
+                why = "attendance " + attendanceNo + " is not of the day before";
+            }
+            else if (attendance.Rewarded)
+            {
+                why = "attendance " + attendanceNo + " is rewarded already";
+            }
+            if (null != why)
+            {
+                Writer refused = new Writer(Code.SN_GetAttendanceReward);
+                refused.Write(attendanceNo);
+                refused.Write(false);
+                session.Send(refused);
+                return "refused, " + why;
+            }
+            int count = group.Attendances.FindAll(one => one.Time.Date == day).Count;
+            long money = attendanceRewards.Where(row => row.Key <= count).Select(row => row.Value).LastOrDefault();
+            Character character = session.Character;
+            character.Money += money;
+            Items.Transaction transaction = new Items.Transaction(character);
+            transaction.SetMoney(character.Money);
+            transaction.Send(session);
+            attendance.Rewarded = true;
+            Writer writer = new Writer(Code.SN_GetAttendanceReward);
+            writer.Write(attendanceNo);
+            writer.Write(true);
+            sendMembers(group, writer);
+            return string.Format("{0} takes the reward of attendance {1} of {2} ({3} attended {4:yyyy-MM-dd}): money +{5}, {6}",
+                character.Name, attendanceNo, group.Name, count, day, money, character.Money);
+        }
+
         /// <summary>
         /// A member opens a banquet for the config's cristals, refused while one is held or once
         /// today's are made: the answer, and the banquet (SN_BanquetCreate) to the connected members.
