@@ -29,7 +29,8 @@ namespace AssemblyCSharp.Tests
         }
 
         // The attendance window's reward button after today's attendance: the reward is for the
-        // day before's, so the window tells that the player did not attend then and nothing is sent.
+        // day before's, so the button is not offered, and its tap tells that the player did not
+        // attend then and sends nothing.
         [Fact]
         public void TheRewardWaitsForTheDayAfterTheAttendance()
         {
@@ -46,6 +47,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.GuildAttendance && null != field.GuildAttendance.Control, "the attendance window");
                 Play.Tap("AttendanceButton");
                 Play.Until(() => Play.ServerSaid("QA_GuildAttendance: Hero1 attends Dragons (1 today)") && "1" == field.GuildAttendance.Control.TodayAttendanceCount.Label.text, "the attendance counted");
+
+                Assert.False(field.GuildAttendance.Control.GetRewardButton.IsActive);
 
                 Play.Tap("GetRewardButton");
                 Play.Until(() => LastMessage(field) == "You did not attend the guild yesterday.", "the no attendance message");

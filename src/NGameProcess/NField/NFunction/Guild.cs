@@ -602,8 +602,8 @@ namespace NGameProcess.NField.NFunction
 
         #region 출석
         /// <summary>
-        /// Yesterday's and today's attendance counts, and the reward button, usable once the
-        /// player attended today and has not taken the reward.
+        /// Yesterday's and today's attendance counts, and the reward button, usable while the
+        /// player's attendance of yesterday (the one GetReward asks for) is not rewarded.
         /// </summary>
         public static void RefreshAttendanceList()
         {
@@ -624,12 +624,12 @@ namespace NGameProcess.NField.NFunction
                 if (from <= attendance.attendanceTime && attendance.attendanceTime < to)
                 {
                     today++;
-                    if (attendance.charNo == myCharNo && false == attendance.isGetReward)
-                        canReward = true;
                 }
                 else if (from.AddDays(-1) <= attendance.attendanceTime && attendance.attendanceTime < from)
                 {
                     yesterday++;
+                    if (attendance.charNo == myCharNo && false == attendance.isGetReward)
+                        canReward = true;
                 }
             }
 
