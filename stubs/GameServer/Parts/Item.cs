@@ -3,7 +3,7 @@
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
 // its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff
 // potion's buff, the bag, storage and character slot tickets, money pouches, growth potions, package
-// and choice boxes, and the changes of a character's bag, suit and storage, sent as the steps of
+// and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -93,6 +93,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_DropItem, QA_DropItem);
             server.Game(Code.CQ_UsePotion, CQ_UsePotion);
             server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+            server.Game(Code.CQ_ClearQuickSlot, CQ_ClearQuickSlot);
             server.Game(Code.QA_ReadStorage, QA_ReadStorage);
             server.Game(Code.CQ_MoveFromBagToStorage, CQ_MoveFromBagToStorage);
             server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
@@ -702,6 +703,26 @@ namespace GameServer.Parts
             writer.Write(index);
             session.Send(writer);
             return string.Format("{0} puts {1} in quick slot {2}", character.Name, index, slot);
+        }
+
+        /// <summary>
+        /// Takes the item off a quick slot (the client clears its own and reads only the ack); a
+        /// slot that holds no item is refused.
+        /// </summary>
+        private string CQ_ClearQuickSlot(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Dictionary<byte, ushort> slots;
+            ushort index;
+            if (false == QuickSlotTree.TryGetValue(character.No, out slots) || false == slots.TryGetValue(slot, out index))
+            {
+                return session.Refuse(Code.SA_ClearQuickSlot, World.ErrorUnknown, "no item on quick slot " + slot);
+            }
+            slots.Remove(slot);
+            session.Send(Session.Ack(Code.SA_ClearQuickSlot));
+            return string.Format("{0} takes {1} off quick slot {2}, {3} left on slots", character.Name, index, slot, slots.Count);
         }
 
         /// <summary>

@@ -34,6 +34,9 @@ namespace NGameProcess.NField.NHandler.NControl.NShortcutRegistPopup
 			if (slot == null || slot.IsClearSlot)
 			{
 				Logic.NPerform.NGame.NItem.CQ_ClearQuickSlot.Send((byte)slotIndex);
+				// Its answer is a bare ack, so the client's own slot is cleared here.
+				Logic.Static.Entity.User.QuickSlot.ItemTree.Remove((byte)slotIndex);
+				NGameProcess.NField.NFunction.Character.RefreshPotionSlot();
 			}
 			else
 			{
