@@ -53,5 +53,49 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A jewel page ticket's use button opens the page expansion popup (2 to 4 pages), whose
+        // confirm spends it at the server for two more jewel deck pages; a second ticket would
+        // pass the deck's maximum of 5, so its use button shows the game's message and the
+        // server is asked nothing.
+        [Fact]
+        public void JewelPageTicketsAddPagesUpToTheDecksMaximum()
+        {
+            Isolated.Run(typeof(ItemReplies3Tests), nameof(JewelPageTicket));
+        }
+
+        private static void JewelPageTicket()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Assert.Equal(2, Logic.Static.Entity.User.JewelDeck.TotalPage);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34700 2");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_JewelPageTicket");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != GameObject.Find("jewelpageexpand(Clone)/Btn_Confirm"), "the page expansion popup");
+                Assert.Equal("The jewel deck grows from 2 to 4 pages.", field.JewelPageExpand.Control.PageDesc.text);
+                Play.Tap("jewelpageexpand(Clone)/Btn_Confirm");
+                Play.Until(() => 4 == Logic.Static.Entity.User.JewelDeck.TotalPage && null == field.JewelPageExpand, "the deck of 4 pages");
+                Assert.True(Play.ServerSaid("Hero1 expands the jewel deck to 4 pages with ticket 34700, 1 left"));
+
+                Play.TapBagItem("Icon_JewelPageTicket");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "The jewel deck cannot have more pages."), "the maximum's message");
+                Assert.Null(field.JewelPageExpand);
+                Assert.Equal(4, Logic.Static.Entity.User.JewelDeck.TotalPage);
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_JewelDeckExpansionPageCount")));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -2,7 +2,8 @@
 // each character's deck of pages of three slots, a bag jewel (an item row with a jewel color) put
 // into an empty slot of an open page, and taken back into the bag for its row's detach money; three bag jewels of a row with a combine combined for its money,
 // by its rate (of 100) into the row it names, else the two materials are lost; three bag jewels of one
-// grade transformed for the grade's money into a jewel of its sets, each by its rate.
+// grade transformed for the grade's money into a jewel of its sets, each by its rate; a page ticket
+// (an item row of JewelPageExpansion) adds its pages to the deck, up to the client's maximum.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Item;
@@ -17,6 +18,8 @@ namespace GameServer.Parts
 
         // By character its deck's jewels by page and slot.
         public static Dictionary<long, Dictionary<int, Item>> DeckTree = new Dictionary<long, Dictionary<int, Item>>();
+        // By character the pages its tickets added to the deck's first ones.
+        public static Dictionary<long, int> ExpansionTree = new Dictionary<long, int>();
         // The item rows that are jewels.
         private HashSet<ushort> jewelSet = new HashSet<ushort>();
         // By jewel row the money its detach costs.
@@ -57,6 +60,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseJewelCombine, QA_UseJewelCombine);
             server.Game(Code.QA_UseJewelTransform, QA_UseJewelTransform);
             server.Game(Code.QA_MoveFromJewelDeckToBag, QA_MoveFromJewelDeckToBag);
+            server.Game(Code.QA_JewelDeckExpansionPageCount, QA_JewelDeckExpansionPageCount);
             foreach (Dictionary<string, string> row in Sheet.Read("JewelGrade"))
             {
                 string cost;
@@ -71,6 +75,44 @@ namespace GameServer.Parts
                     transformSetTree[row["Code"]].Add(new int[] { int.Parse(row["JewelTransform.Sets[" + i + "].Rate"]), indexTree[row["JewelTransform.Sets[" + i + "].TransformCode"]] });
                 }
             }
+        }
+
+        private static int expansion(Character character)
+        {
+            int pages;
+            return ExpansionTree.TryGetValue(character.No, out pages) ? pages : 0;
+        }
+
+        /// <summary>
+        /// Spends a page ticket of the bag (an item row of JewelPageExpansion.ExpansionCount) for
+        /// that many more deck pages, refused past the client's maximum (Jewel.MaxPageCount); the
+        /// answer carries all the pages added to the first ones.
+        /// </summary>
+        private string QA_JewelDeckExpansionPageCount(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Items.Search(character.Bag, itemNo);
+            string count = null;
+            Dictionary<string, string> row = null == ticket ? null : Sheet.Read("Item").Find(each => each["Index"] == ticket.Index.ToString());
+            if (null == row || false == row.TryGetValue("JewelPageExpansion.ExpansionCount", out count) || 0 == count.Length)
+            {
+                return session.Refuse(Code.QA_JewelDeckExpansionPageCount, World.ErrorUnknown, "no jewel page ticket " + itemNo + " in the bag");
+            }
+            int pages = expansion(character) + int.Parse(count);
+            if (pageCount + pages > Logic.NConfig.Static.NLogic.Jewel.MaxPageCount)
+            {
+                return session.Refuse(Code.QA_JewelDeckExpansionPageCount, World.ErrorUnknown, string.Format("{0} pages would pass the maximum {1}", pageCount + pages, Logic.NConfig.Static.NLogic.Jewel.MaxPageCount));
+            }
+            ExpansionTree[character.No] = pages;
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_JewelDeckExpansionPageCount);
+            writer.Write(pages);
+            session.Send(writer);
+            return string.Format("{0} expands the jewel deck to {1} pages with ticket {2}, {3} left", character.Name, pageCount + pages, ticket.Index, Items.Total(character, ticket.Index));
         }
 
         /// <summary>
@@ -200,7 +242,7 @@ namespace GameServer.Parts
             }
             Dictionary<int, Item> deck = DeckTree[character.No];
             int key = page * slotCount + slot;
-            if (page >= pageCount || slot >= slotCount || deck.ContainsKey(key))
+            if (page >= pageCount + expansion(character) || slot >= slotCount || deck.ContainsKey(key))
             {
                 return session.Refuse(Code.QA_MoveFromBagToJewelDeck, World.ErrorUnknown, string.Format("no empty slot {0} on page {1}", slot, page));
             }
