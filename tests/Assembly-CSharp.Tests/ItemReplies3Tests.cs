@@ -97,5 +97,65 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // Two potion buffs on the player (the experience potion's, which its Buff row does not let
+        // be cancelled, and the money potion's, which it does): the buff info popup's cancel on
+        // the first sends nothing, on the second the server ends that buff, which leaves the
+        // player.
+        [Fact]
+        public void TheBuffInfoPopupsCancelEndsACancellableBuff()
+        {
+            Isolated.Run(typeof(ItemReplies3Tests), nameof(BuffCancel));
+        }
+
+        private static void BuffCancel()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                var money = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(34703);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33904 2");
+                Play.Command("Inventory Item 34703 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.SortTree.ContainsKey(money), "the potions given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                var buffs = field.PC.BuffManager.BuffList;
+                foreach (string icon in new[] { "Icon_ExpBuffPotion", "Icon_MoneyBuffPotion" })
+                {
+                    int count = buffs.Count;
+                    Play.TapBagItem(icon);
+                    Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                    Play.Until(() => count + 1 == buffs.Count, "the buff of " + icon);
+                }
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == field.Bag, "the bag closed");
+
+                Play.Tap("BuffInfoPopupMenu/Button");
+                Play.Until(() => null != field.BuffInfoPopup && null != field.BuffInfoPopup.Control && null != field.BuffInfoPopup.FocusBuff, "the buff info popup");
+                Assert.Equal("ExpPotionBuff", field.BuffInfoPopup.FocusBuff.LogicBuff.Flyweight.Code);
+                Play.Tap("BtnCancel");
+                Play.Wait(30);
+                Assert.Equal(2, buffs.Count);
+                Assert.False(Play.ServerLines.Exists(line => line.Contains("CQ_BuffCancel")));
+
+                Play.Tap("Slot2/Button");
+                Assert.Equal("MoneyPotionBuff", field.BuffInfoPopup.FocusBuff.LogicBuff.Flyweight.Code);
+                Play.Tap("BtnCancel");
+                Play.Until(() => 1 == buffs.Count, "the money buff gone");
+                Assert.Equal("ExpPotionBuff", buffs[0].Flyweight.Code);
+                Assert.True(Play.ServerSaid("(MoneyPotionBuff), 1 potion buff(s) left"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

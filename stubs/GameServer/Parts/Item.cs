@@ -2,7 +2,7 @@
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
 // its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff
-// potion's buff, the bag, storage and character slot tickets, money pouches, growth potions, package
+// potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
 // and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
@@ -105,6 +105,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
             server.Game(Code.CQ_UseBuffPotion, CQ_UseBuffPotion);
             server.OnAfter((session, code) => endPotionBuffs(session));
+            server.Game(Code.CQ_BuffCancel, CQ_BuffCancel);
             server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
             server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
             server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
@@ -1346,6 +1347,8 @@ namespace GameServer.Parts
         /// The buff potions' buffs running: their character, handle and end.
         /// </summary>
         private readonly List<Tuple<Character, uint, DateTime>> potionBuffs = new List<Tuple<Character, uint, DateTime>>();
+        // By handle the Buff row's code of each potion buff.
+        private readonly Dictionary<uint, string> potionBuffCodeTree = new Dictionary<uint, string>();
 
         /// <summary>
         /// A buff potion of the bag (an Item sheet row with BuffPotion columns, its TimeLength the
@@ -1386,6 +1389,7 @@ namespace GameServer.Parts
                 other.Send(writer);
             }
             potionBuffs.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(length)));
+            potionBuffCodeTree[handle] = buff["Code"];
             session.Send(Session.Ack(Code.SA_UseBuffPotion));
             return string.Format("{0} drinks {1}: buff {2} for {3}s, shown to {4}, {5} left", character.Name, item.Index, buff["Code"], length / 1000, to.Count - 1, Total(character, item.Index));
         }
@@ -1401,6 +1405,12 @@ namespace GameServer.Parts
             {
                 return null;
             }
+            leavePotionBuffs(session, ended);
+            return string.Format("{0}'s {1} potion buff(s) end", session.Character.Name, ended.Count);
+        }
+
+        private void leavePotionBuffs(Session session, List<Tuple<Character, uint, DateTime>> ended)
+        {
             List<Session> to = Field.Neighbours(server, session);
             to.Add(session);
             foreach (Tuple<Character, uint, DateTime> cast in ended)
@@ -1414,7 +1424,30 @@ namespace GameServer.Parts
                     other.Send(writer);
                 }
             }
-            return string.Format("{0}'s {1} potion buff(s) end", session.Character.Name, ended.Count);
+        }
+
+        /// <summary>
+        /// The character's own potion buff of that handle, its Buff row one of UseCancel, leaves
+        /// it at once (SN_BuffLeave, told to it and those around it); the request has no answer,
+        /// so anything else is only printed.
+        /// </summary>
+        private string CQ_BuffCancel(Session session, Reader reader)
+        {
+            uint handle;
+            reader.Read(out handle);
+            Character character = session.Character;
+            Tuple<Character, uint, DateTime> cast = potionBuffs.Find(each => each.Item1 == character && each.Item2 == handle);
+            Dictionary<string, string> buff = null;
+            if (null != cast)
+            {
+                buff = Sheet.Read("Buff").Find(each => each["Code"] == potionBuffCodeTree[handle]);
+            }
+            if (null == buff || "true" != buff["UseCancel"])
+            {
+                return string.Format("refused: {0} has no buff {1} to cancel", character.Name, handle);
+            }
+            leavePotionBuffs(session, new List<Tuple<Character, uint, DateTime>> { cast });
+            return string.Format("{0} cancels buff {1} ({2}), {3} potion buff(s) left", character.Name, handle, buff["Code"], potionBuffs.Count(each => each.Item1 == character));
         }
     }
 }
