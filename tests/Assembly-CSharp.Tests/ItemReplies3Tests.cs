@@ -157,5 +157,57 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // In Field02 (reached by a warp scroll) a return scroll's use button takes the player
+        // back to the start world Field01 for one scroll; one above the player's level tells the
+        // level it needs and asks the server nothing.
+        [Fact]
+        public void AReturnScrollTakesThePlayerBackToTheStartWorld()
+        {
+            Isolated.Run(typeof(ItemReplies3Tests), nameof(ReturnScroll));
+        }
+
+        private static void ReturnScroll()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                var scroll = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(34704);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33900 1");
+                Play.Command("Inventory Item 34705 1");
+                Play.Command("Inventory Item 34704 2");
+                Play.Until(() => Logic.Static.Entity.User.Bag.SortTree.ContainsKey(scroll), "the scrolls given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Icon_WarpScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => "Field02" == field.World.Flyweight?.Code && Logic.Static.Entity.User.Sync, "Field02");
+
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Icon_HighReturnScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "You need level 30 to use this scroll."), "the level message");
+                Assert.False(Play.ServerLines.Exists(line => line.Contains("CQ_UseReturn")));
+
+                Play.TapBagItem("Icon_ReturnScroll");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => "Field01" == field.World.Flyweight?.Code && Logic.Static.Entity.User.Sync, "Field01");
+                Assert.True(Play.ServerSaid("CQ_UseReturn: Hero1 returns by 34704 to place 22101 of Field01, 1 left"));
+                Assert.Equal(1, Logic.Static.Entity.User.Bag.SortTree[scroll].StackCount);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff
+// its bag's expansion for cristals, a warp scroll's warp, a return scroll's return, an auto hunt potion's charge, a buff
 // potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
 // and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
@@ -102,6 +102,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.CQ_UseWarp, CQ_UseWarp);
+            server.Game(Code.CQ_UseReturn, CQ_UseReturn);
             server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
             server.Game(Code.CQ_UseBuffPotion, CQ_UseBuffPotion);
             server.OnAfter((session, code) => endPotionBuffs(session));
@@ -1297,6 +1298,36 @@ namespace GameServer.Parts
             transaction.Send(session);
             Field.MoveTo(session, place);
             return string.Format("{0} warps by {1} to place {2} of {3}, {4} left", character.Name, item.Index, place["Index"], place["World"], Total(character, item.Index));
+        }
+
+        /// <summary>
+        /// A return scroll of the bag (an Item sheet row with Return.Level) used by a character in
+        /// a field of its level: one is taken off, the answer is a bare ack, and the character
+        /// stands at the first place of the world that new characters start in (NWorld.SN_WarpPlace).
+        /// </summary>
+        private string CQ_UseReturn(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == item ? null : Sheet.Read("Item").Find(r => r["Index"] == item.Index.ToString());
+            if (null == row || 0 == row["Return.Level"].Length)
+            {
+                return session.Refuse(Code.SA_UseReturn, World.ErrorUnknown, "no return scroll " + itemNo + " in the bag");
+            }
+            if (character.Level < number(row, "Return.Level"))
+            {
+                return session.Refuse(Code.SA_UseReturn, World.ErrorUnknown, string.Format("{0} is below level {1}", character.Name, row["Return.Level"]));
+            }
+            string start = Sheet.Read("World").Find(r => r["Index"] == world.StartWorld.ToString())["Code"];
+            Dictionary<string, string> place = Sheet.Read("Place").Find(r => r["World"] == start);
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_UseReturn));
+            Field.MoveTo(session, place);
+            return string.Format("{0} returns by {1} to place {2} of {3}, {4} left", character.Name, item.Index, place["Index"], start, Total(character, item.Index));
         }
 
         /// <summary>
