@@ -209,5 +209,52 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The pages a ticket added take jewels at the server: after the ticket, the jewel tab's
+        // right arrow reaches page 2 (one of the new ones), and a jewel attached there stays in
+        // its slot.
+        [Fact]
+        public void AJewelGoesOnAPageTheTicketAdded()
+        {
+            Isolated.Run(typeof(ItemReplies3Tests), nameof(JewelOnAddedPage));
+        }
+
+        private static void JewelOnAddedPage()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34700 1");
+                Play.Command("Inventory Item 27402 1");
+                Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27402 == item.Base.Flyweight.Index), "the jewel given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_JewelPageTicket");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != GameObject.Find("jewelpageexpand(Clone)/Btn_Confirm"), "the page expansion popup");
+                Play.Tap("jewelpageexpand(Clone)/Btn_Confirm");
+                Play.Until(() => 4 == Logic.Static.Entity.User.JewelDeck.TotalPage, "the deck of 4 pages");
+
+                Play.Tap("suit(Clone)/suit/Tab/JewelTab");
+                Play.Tap("suit(Clone)/suit/JewelGroup/MovePage_Right");
+                Play.Tap("suit(Clone)/suit/JewelGroup/MovePage_Right");
+                Assert.Equal(2, field.Suit.Control.suit.JewelGroup.FocusPage);
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                Play.TapBagItem("Item_RedJewel");
+                Play.Tap("Popup_Base/ButtonSet/BtnJewelAttach");
+                Play.Until(() => null != field.JewelAttach && null != field.JewelAttach.Control, "the jewel attach");
+                Play.Tap("JewelInfo/Slot1/btn_Off");
+                Play.Until(() => null != Logic.Static.Entity.User.JewelDeck.GetSlot(2, 0).item, "the jewel on page 2");
+                Assert.True(Play.ServerSaid("Hero1 puts jewel 27402 in slot 0 of jewel page 2"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
