@@ -256,5 +256,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The bag potion popup's register button opens the quick slot popup: its unregist in edit
+        // mode takes the registered potion off at the server and empties the main interface's
+        // slot; on the empty slot a second unregist is refused by the server.
+        [Fact]
+        public void TheBagsQuickSlotPopupUnregistersThePotion()
+        {
+            Isolated.Run(typeof(ItemReplies3Tests), nameof(UnregistQuickSlot));
+        }
+
+        private static void UnregistQuickSlot()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var slot = field.MainInterface.Control.ControlContainer.HPPotionSlot;
+                Play.Tap("HPPotionSlot/InActiveButton");
+                Play.Until(() => null != GameObject.Find("shortcutsregistpopup(Clone)/SelectList/DraggablePanel/item index:0"), "the potion list");
+                Play.Tap("shortcutsregistpopup(Clone)/SelectList/DraggablePanel/item index:0");
+                Play.Until(() => Logic.Static.Entity.User.QuickSlot.ItemTree.ContainsKey(0) && slot.ActiveSet.activeInHierarchy, "the potion on slot 0");
+
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Item_RedPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnRegist");
+                Play.Until(() => null != field.ItemQuickSlotRegistPopup && null != field.ItemQuickSlotRegistPopup.Control, "the quick slot popup");
+                Play.Tap("BtnEdit");
+                Play.Tap("Slot1/BtnUnregist");
+                Play.Until(() => Play.ServerSaid("Hero1 takes 23110 off quick slot 0, 0 left on slots"), "the server's clear");
+                Assert.True(slot.InActiveSet.activeInHierarchy);
+                Assert.False(slot.ActiveSet.activeInHierarchy);
+
+                Play.Tap("Slot1/BtnUnregist");
+                Play.Until(() => Play.ServerSaid("CQ_ClearQuickSlot: refused, no item on quick slot 0"), "the refused clear");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
