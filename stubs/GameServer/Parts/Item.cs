@@ -1,9 +1,9 @@
 // Stands in for the game server's item part (Logic.NProtocol.NState.NRun.NItem): the item rows it
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
-// its bag's expansion for cristals, a warp scroll's warp, an auto hunt potion's charge, a buff
-// potion's buff, the bag, storage and character slot tickets, money pouches, growth potions, package
-// and choice boxes, and the changes of a character's bag, suit and storage, sent as the steps of
+// its bag's expansion for cristals, a warp scroll's warp, a return scroll's return, an auto hunt potion's charge, a buff
+// potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
+// and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -93,6 +93,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_DropItem, QA_DropItem);
             server.Game(Code.CQ_UsePotion, CQ_UsePotion);
             server.Game(Code.CQ_SetQuickSlot, CQ_SetQuickSlot);
+            server.Game(Code.CQ_ClearQuickSlot, CQ_ClearQuickSlot);
             server.Game(Code.QA_ReadStorage, QA_ReadStorage);
             server.Game(Code.CQ_MoveFromBagToStorage, CQ_MoveFromBagToStorage);
             server.Game(Code.CQ_MoveFromStorageToBag, CQ_MoveFromStorageToBag);
@@ -101,9 +102,11 @@ namespace GameServer.Parts
             server.Game(Code.CQ_DepositMoney, CQ_DepositMoney);
             server.Game(Code.CQ_WithdrawalMoney, CQ_WithdrawalMoney);
             server.Game(Code.CQ_UseWarp, CQ_UseWarp);
+            server.Game(Code.CQ_UseReturn, CQ_UseReturn);
             server.Game(Code.QA_AutoHuntPotion, QA_AutoHuntPotion);
             server.Game(Code.CQ_UseBuffPotion, CQ_UseBuffPotion);
             server.OnAfter((session, code) => endPotionBuffs(session));
+            server.Game(Code.CQ_BuffCancel, CQ_BuffCancel);
             server.Game(Code.QA_UseExpandBagTicket, QA_UseExpandBagTicket);
             server.Game(Code.QA_UseExpandStorageTicket, QA_UseExpandStorageTicket);
             server.Game(Code.QA_UseRandomMoney, QA_UseRandomMoney);
@@ -705,6 +708,26 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// Takes the item off a quick slot (the client clears its own and reads only the ack); a
+        /// slot that holds no item is refused.
+        /// </summary>
+        private string CQ_ClearQuickSlot(Session session, Reader reader)
+        {
+            byte slot;
+            reader.Read(out slot);
+            Character character = session.Character;
+            Dictionary<byte, ushort> slots;
+            ushort index;
+            if (false == QuickSlotTree.TryGetValue(character.No, out slots) || false == slots.TryGetValue(slot, out index))
+            {
+                return session.Refuse(Code.SA_ClearQuickSlot, World.ErrorUnknown, "no item on quick slot " + slot);
+            }
+            slots.Remove(slot);
+            session.Send(Session.Ack(Code.SA_ClearQuickSlot));
+            return string.Format("{0} takes {1} off quick slot {2}, {3} left on slots", character.Name, index, slot, slots.Count);
+        }
+
+        /// <summary>
         /// Drinks one of a bag potion of the character's level: health and mana rise by the row's
         /// amounts, up to the world's maximum, and the client is told its new health and mana.
         /// </summary>
@@ -1278,6 +1301,36 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// A return scroll of the bag (an Item sheet row with Return.Level) used by a character in
+        /// a field of its level: one is taken off, the answer is a bare ack, and the character
+        /// stands at the first place of the world that new characters start in (NWorld.SN_WarpPlace).
+        /// </summary>
+        private string CQ_UseReturn(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item item = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == item ? null : Sheet.Read("Item").Find(r => r["Index"] == item.Index.ToString());
+            if (null == row || 0 == row["Return.Level"].Length)
+            {
+                return session.Refuse(Code.SA_UseReturn, World.ErrorUnknown, "no return scroll " + itemNo + " in the bag");
+            }
+            if (character.Level < number(row, "Return.Level"))
+            {
+                return session.Refuse(Code.SA_UseReturn, World.ErrorUnknown, string.Format("{0} is below level {1}", character.Name, row["Return.Level"]));
+            }
+            string start = Sheet.Read("World").Find(r => r["Index"] == world.StartWorld.ToString())["Code"];
+            Dictionary<string, string> place = Sheet.Read("Place").Find(r => r["World"] == start);
+            Transaction transaction = new Transaction(character);
+            Take(character, item, 1, transaction);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_UseReturn));
+            Field.MoveTo(session, place);
+            return string.Format("{0} returns by {1} to place {2} of {3}, {4} left", character.Name, item.Index, place["Index"], start, Total(character, item.Index));
+        }
+
+        /// <summary>
         /// An auto hunt potion of the bag (an Item sheet row with AutoHuntPotion columns) used by a
         /// character of its level whose charged auto play left is below the client's charge limit:
         /// one is taken off, its ChargeTimeLength added to the character's expanded stamina
@@ -1325,6 +1378,8 @@ namespace GameServer.Parts
         /// The buff potions' buffs running: their character, handle and end.
         /// </summary>
         private readonly List<Tuple<Character, uint, DateTime>> potionBuffs = new List<Tuple<Character, uint, DateTime>>();
+        // By handle the Buff row's code of each potion buff.
+        private readonly Dictionary<uint, string> potionBuffCodeTree = new Dictionary<uint, string>();
 
         /// <summary>
         /// A buff potion of the bag (an Item sheet row with BuffPotion columns, its TimeLength the
@@ -1365,6 +1420,7 @@ namespace GameServer.Parts
                 other.Send(writer);
             }
             potionBuffs.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(length)));
+            potionBuffCodeTree[handle] = buff["Code"];
             session.Send(Session.Ack(Code.SA_UseBuffPotion));
             return string.Format("{0} drinks {1}: buff {2} for {3}s, shown to {4}, {5} left", character.Name, item.Index, buff["Code"], length / 1000, to.Count - 1, Total(character, item.Index));
         }
@@ -1380,6 +1436,12 @@ namespace GameServer.Parts
             {
                 return null;
             }
+            leavePotionBuffs(session, ended);
+            return string.Format("{0}'s {1} potion buff(s) end", session.Character.Name, ended.Count);
+        }
+
+        private void leavePotionBuffs(Session session, List<Tuple<Character, uint, DateTime>> ended)
+        {
             List<Session> to = Field.Neighbours(server, session);
             to.Add(session);
             foreach (Tuple<Character, uint, DateTime> cast in ended)
@@ -1393,7 +1455,30 @@ namespace GameServer.Parts
                     other.Send(writer);
                 }
             }
-            return string.Format("{0}'s {1} potion buff(s) end", session.Character.Name, ended.Count);
+        }
+
+        /// <summary>
+        /// The character's own potion buff of that handle, its Buff row one of UseCancel, leaves
+        /// it at once (SN_BuffLeave, told to it and those around it); the request has no answer,
+        /// so anything else is only printed.
+        /// </summary>
+        private string CQ_BuffCancel(Session session, Reader reader)
+        {
+            uint handle;
+            reader.Read(out handle);
+            Character character = session.Character;
+            Tuple<Character, uint, DateTime> cast = potionBuffs.Find(each => each.Item1 == character && each.Item2 == handle);
+            Dictionary<string, string> buff = null;
+            if (null != cast)
+            {
+                buff = Sheet.Read("Buff").Find(each => each["Code"] == potionBuffCodeTree[handle]);
+            }
+            if (null == buff || "true" != buff["UseCancel"])
+            {
+                return string.Format("refused: {0} has no buff {1} to cancel", character.Name, handle);
+            }
+            leavePotionBuffs(session, new List<Tuple<Character, uint, DateTime>> { cast });
+            return string.Format("{0} cancels buff {1} ({2}), {3} potion buff(s) left", character.Name, handle, buff["Code"], potionBuffs.Count(each => each.Item1 == character));
         }
     }
 }
