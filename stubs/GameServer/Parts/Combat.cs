@@ -7,7 +7,8 @@
 // the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
 // (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
 // (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
-// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn). A skill used from its
+// without health dies, and revives where it lies (NWorld.CQ_ReviveReturn), or there at once for the
+// revive items of its world's CashRevive row of the Item type (NWorld.CQ_ReviveItem). A skill used from its
 // button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
 // totem dummy (SN_EnterShape type 5, its master the user) for the row's time length; its state runs
 // for its Activator row's time, unless the user skips it (NSkill.CN_SkipActivator, answered by
@@ -80,6 +81,17 @@ namespace GameServer.Parts
         private readonly Dictionary<ushort, int> attackRateTree = new Dictionary<ushort, int>();
         private readonly HashSet<ushort> skillSet = new HashSet<ushort>();
         private readonly Dictionary<int, long> levelExperienceTree = new Dictionary<int, long>();
+        // Each CashRevive row of the Item type (by its code), and each world's (its World row's
+        // CashRevive): the item, the hyper item (0 for none) and how many of them a revive takes.
+        public class ItemRevive
+        {
+            public ushort Item;
+            public ushort Hyper;
+            public int Cost;
+        }
+
+        public readonly Dictionary<string, ItemRevive> ItemReviveTree = new Dictionary<string, ItemRevive>();
+        private readonly Dictionary<ushort, ItemRevive> itemReviveTree = new Dictionary<ushort, ItemRevive>();
 
         /// <summary>
         /// A fever buff row: its price, the level it needs, the point that fills it and the chance
@@ -140,9 +152,34 @@ namespace GameServer.Parts
                     strikeTree[index] = row.TryGetValue("Monster.CollideAttack.DamageMinimum", out strike) && 0 < strike.Length ? int.Parse(strike) : 0;
                 }
             }
+            Dictionary<string, ushort> itemIndexTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                itemIndexTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("CashRevive"))
+            {
+                string item;
+                if ("Item" != row["Type"] || !row.TryGetValue("ReviveItem", out item) || !itemIndexTree.ContainsKey(item))
+                {
+                    continue;
+                }
+                string hyper;
+                ItemReviveTree[row["Code"]] = new ItemRevive()
+                {
+                    Item = itemIndexTree[item],
+                    Hyper = row.TryGetValue("HyperReviveItem", out hyper) && itemIndexTree.ContainsKey(hyper) ? itemIndexTree[hyper] : (ushort)0,
+                    Cost = int.Parse(row["ItemReviveInfo[0].ItemCost"]),
+                };
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
             {
                 worldTree[row["Code"]] = ushort.Parse(row["Index"]);
+                string cashRevive;
+                if (row.TryGetValue("CashRevive", out cashRevive) && ItemReviveTree.ContainsKey(cashRevive))
+                {
+                    itemReviveTree[ushort.Parse(row["Index"])] = ItemReviveTree[cashRevive];
+                }
             }
             foreach (Dictionary<string, string> row in Sheet.Read("Job"))
             {
@@ -200,6 +237,7 @@ namespace GameServer.Parts
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
+            server.Game(WorldCode.CQ_ReviveItem, CQ_ReviveItem);
             server.Game(WorldCode.CQ_CollideInHorizontal, CQ_CollideInHorizontal);
             server.Game(WorldCode.CQ_CollideInVertical, CQ_CollideInVertical);
             server.OnAfter(After);
@@ -577,6 +615,64 @@ namespace GameServer.Parts
             session.Send(Session.Ack(WorldCode.CQ_ReviveReturn));
             Revive(session);
             return string.Format("{0} revives at {1} with health {2}", character.Name, x, character.Health);
+        }
+
+        /// <summary>
+        /// A dead character revives where it lies for its world's revive items (the hyper item
+        /// when asked), answered by SA_ReviveItem; a world without a revive by items is refused.
+        /// </summary>
+        private string CQ_ReviveItem(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right;
+            bool buffFreezer;
+            bool useHyper;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            reader.Read(out useHyper);
+            Character character = session.Character;
+            ItemRevive revive;
+            if (null == character || !itemReviveTree.TryGetValue(character.World, out revive) || (useHyper && 0 == revive.Hyper))
+            {
+                return session.Refuse(WorldCode.SA_ReviveItem, World.ErrorUnknown, "no revive by items in this world");
+            }
+            return ReviveByItems(session, WorldCode.SA_ReviveItem, useHyper ? revive.Hyper : revive.Item, revive.Cost, "at " + x);
+        }
+
+        /// <summary>
+        /// A dead character's revive for cost of that item row (the world's, an elite dungeon's, …):
+        /// the items off the bag (an item transaction), the answer's ack, then the revive as below.
+        /// One not dead, or a bag with fewer of them, is refused.
+        /// </summary>
+        public string ReviveByItems(Session session, uint answer, ushort index, int cost, string where)
+        {
+            Character character = session.Character;
+            if (!dead.Contains(character.No))
+            {
+                return session.Refuse(answer, World.ErrorUnknown, character.Name + " is not dead");
+            }
+            int held = Items.Total(character, index);
+            if (held < cost)
+            {
+                return session.Refuse(answer, World.ErrorUnknown, string.Format("{0} holds {1} of item {2}, a revive takes {3}", character.Name, held, index, cost));
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            for (int left = cost; 0 < left; )
+            {
+                Item item = character.Bag.Find(each => each.Index == index);
+                int take = Math.Min(left, item.Count);
+                Items.Take(character, item, take, transaction);
+                left -= take;
+            }
+            transaction.Send(session);
+            session.Send(Session.Ack(answer));
+            Revive(session);
+            return string.Format("{0} revives {1} for {2} of item {3}, {4} left, health {5}", character.Name, where, cost, index, Items.Total(character, index), character.Health);
         }
 
         /// <summary>

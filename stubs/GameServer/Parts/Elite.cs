@@ -13,7 +13,8 @@
 // master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait). A room's master
 // invites a friend or a guild member who plays (CQ_InviteFriend: SA_InviteFriend, CQ_InviteGuilder:
 // SA_InviteGuilder; the one invited told by SN_Invite of the room, its master's handle), who refuses (CN_Refuse: SN_Refuse to the master) or accepts (CQ_Accept:
-// SA_Accept, into the room's wait room as a member).
+// SA_Accept, into the room's wait room as a member). One slain in the dungeon's world revives where it
+// lies for the revive items of the dungeon's CashRevive row (CQ_ItemRevive: SA_ItemRevive).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -42,6 +43,7 @@ namespace GameServer.Parts
             public ushort WaitPlace;
             public ushort WaitWorld;
             public ushort World;
+            public string CashRevive;
         }
 
         /// <summary>
@@ -97,7 +99,7 @@ namespace GameServer.Parts
                 Dictionary<string, string> place;
                 if (places.TryGetValue(row["WaitRoom"], out place))
                 {
-                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]], World = worlds[row["World"]] };
+                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]], World = worlds[row["World"]], CashRevive = row["CashReviveCode"] };
                 }
             }
             server.Game(Code.CQ_OpenElite, CQ_OpenElite);
@@ -112,6 +114,41 @@ namespace GameServer.Parts
             server.Game(Code.CQ_InviteGuilder, CQ_InviteGuilder);
             server.Game(Code.CN_Refuse, CN_Refuse);
             server.Game(Code.CQ_Accept, CQ_Accept);
+            server.Game(Code.CQ_ItemRevive, CQ_ItemRevive);
+        }
+
+        /// <summary>
+        /// The revive limit popup's revive of one slain in the dungeon's world: for the revive items
+        /// (the hyper ones when asked) of the dungeon's CashRevive row, as the combat part takes
+        /// them; one not in a dungeon's world, or a dungeon without a revive by items, is refused.
+        /// </summary>
+        private string CQ_ItemRevive(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right;
+            bool buffFreezer;
+            bool useHyper;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            reader.Read(out useHyper);
+            Character character = session.Character;
+            Return back;
+            if (null == character || !runSet.Contains(character.No) || !returnTree.TryGetValue(character.No, out back))
+            {
+                return session.Refuse(Code.SA_ItemRevive, World.ErrorUnknown, "not in an elite dungeon");
+            }
+            Combat combat = server.Part<Combat>();
+            Combat.ItemRevive revive;
+            if (!combat.ItemReviveTree.TryGetValue(dungeonTree[back.Dungeon].CashRevive, out revive) || (useHyper && 0 == revive.Hyper))
+            {
+                return session.Refuse(Code.SA_ItemRevive, World.ErrorUnknown, string.Format("elite dungeon {0} has no revive by items", back.Dungeon));
+            }
+            return combat.ReviveByItems(session, Code.SA_ItemRevive, useHyper ? revive.Hyper : revive.Item, revive.Cost, string.Format("in elite dungeon {0} at {1}", back.Dungeon, x));
         }
 
         public int TicketsLeft(Character character)

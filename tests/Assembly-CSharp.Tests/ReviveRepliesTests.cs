@@ -1,0 +1,182 @@
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class ReviveRepliesTests
+    {
+        private static void Tap(string name, int frames)
+        {
+            UnityEngine.Input.Tap(UnityEngine.GameObject.Find(name), frames);
+            Play.Wait(frames + 2);
+        }
+
+        // Into the field with the revive scrolls of Field01's CashRevive row (FieldRevive: two a
+        // revive) given by the console, then killed by the second snail as in ReviveTests, until
+        // the revive popup is open over the tomb.
+        private static void DieWithScrolls(int scrolls)
+        {
+            Play.EnterField("Hero1");
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            var user = Logic.Static.Entity.User;
+            Tap("RightButton", 2);
+            Play.Wait(20);
+            Play.OpenConsole();
+            Play.Command("Inventory Item 35500 " + scrolls);
+            Play.Until(() => scrolls == Scrolls(), "the scrolls in the bag");
+            Play.CloseConsole();
+            for (int i = 0; i < 50 && field.PC.transform.position.x > 30; i++)
+            {
+                Tap("LeftButton", 10);
+            }
+            Tap("AttackButton", 1);
+            Play.Until(() => 50 == user.Property.Actor.Health64, "the first strike");
+            Play.Wait(30);
+            Tap("AttackButton", 1);
+            Play.Until(() => Play.ServerSaid("dies and drops"), "the first snail's death");
+            for (int i = 0; i < 50 && field.PC.transform.position.x < 80; i++)
+            {
+                Tap("RightButton", 10);
+            }
+            Tap("AttackButton", 1);
+            Play.Until(() => field.PC.ActionNew.IsDead && null != field.RevivePopup && null != field.RevivePopup.Control, "the tomb and the revive popup");
+        }
+
+        private static int Scrolls()
+        {
+            var row = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(35500);
+            return NGameProcess.NField.NFunction.Common.GetPeriodItemStackCount(row);
+        }
+
+        // The revive popup's cash revive button in Field01 (a CashRevive row of the Item type)
+        // shows the scrolls held; with three, it revives the player where it lies for two at the
+        // server stand-in (CQ_ReviveItem), which takes them off the bag.
+        [Fact]
+        public void TheScrollReviveSpendsTwoScrolls()
+        {
+            Isolated.Run(typeof(ReviveRepliesTests), nameof(ScrollRevive));
+        }
+
+        private static void ScrollRevive()
+        {
+            Play.Start(true);
+            try
+            {
+                DieWithScrolls(3);
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var user = Logic.Static.Entity.User;
+                Play.Until(() => "3" == field.RevivePopup.Control.RequiredCash.Label.text, "the scrolls shown");
+
+                UnityEngine.Input.Tap(field.RevivePopup.Control.CashReviveButton.gameObject);
+                Play.Until(() => !field.PC.ActionNew.IsDead && 100 == user.Property.Actor.Health64, "the revived player");
+                Assert.True(Play.ServerSaid("CQ_ReviveItem: Hero1 revives at"));
+                Assert.True(Play.ServerSaid("for 2 of item 35500, 1 left"));
+                Play.Until(() => 1 == Scrolls(), "the scrolls spent");
+                Assert.Null(field.RevivePopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // With one scroll, fewer than a revive takes, the button says so and sends nothing: the
+        // player stays in its tomb with its scroll, and the plain revive still brings it back.
+        [Fact]
+        public void OneScrollIsNotEnoughToRevive()
+        {
+            Isolated.Run(typeof(ReviveRepliesTests), nameof(TooFewScrolls));
+        }
+
+        private static void TooFewScrolls()
+        {
+            Play.Start(true);
+            try
+            {
+                DieWithScrolls(1);
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => "1" == field.RevivePopup.Control.RequiredCash.Label.text, "the scroll shown");
+
+                UnityEngine.Input.Tap(field.RevivePopup.Control.CashReviveButton.gameObject);
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "You do not have enough revive scrolls."), "the lack message");
+                Play.Wait(30);
+                Assert.True(field.PC.ActionNew.IsDead);
+                Assert.False(Play.ServerSaid("CQ_ReviveItem"));
+                Assert.Equal(1, Scrolls());
+
+                UnityEngine.Input.Tap(field.RevivePopup.Control.ReviveButton.gameObject);
+                Play.Until(() => !field.PC.ActionNew.IsDead, "the plain revive");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+            // In the elite dungeon's world (EliteSnail01, a ReviveCount of 1) the slain player gets the
+        // revive limit popup, whose revive takes two of the three scrolls of the dungeon's
+        // CashRevive row (EliteRevive) at the server stand-in (NElite.CQ_ItemRevive); slain again
+        // with the one left, the same revive opens the store's prompt instead and sends nothing.
+        [Fact]
+        public void TheEliteDungeonsReviveSpendsItsScrolls()
+        {
+            Isolated.Run(typeof(ReviveRepliesTests), nameof(EliteRevive));
+        }
+
+        private static void EliteRevive()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var user = Logic.Static.Entity.User;
+                Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 35500 3");
+                Play.Until(() => 3 == Scrolls(), "the scrolls in the bag");
+                Play.CloseConsole();
+                Play.OpenQuickContents();
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => "EliteWait01" == field.World.Flyweight?.Code && null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control, "the wait room");
+                Play.Tap("PrivateRoom/BtnStart");
+                Play.Until(() => "EliteSnail01" == field.World.Flyweight?.Code && null == field.EliteBossWarning, "the dungeon");
+
+                SlainBySnails(field);
+                Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup");
+                UnityEngine.Input.Tap(field.ReviveLimitPopup.Control.BtnRevive.btnRevive.gameObject);
+                Play.Until(() => !field.PC.ActionNew.IsDead && 100 == user.Property.Actor.Health64, "the revived player");
+                Assert.True(Play.ServerSaid("CQ_ItemRevive: Hero1 revives in elite dungeon 27701 at"));
+                Play.Until(() => 1 == Scrolls(), "the scrolls spent");
+                Assert.Equal(2, user.Property.Elite.GetCashReviveCount());
+                Assert.Null(field.ReviveLimitPopup);
+
+                SlainBySnails(field);
+                Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup again");
+                UnityEngine.Input.Tap(field.ReviveLimitPopup.Control.BtnRevive.btnRevive.gameObject);
+                Play.Until(() => null != field.ReviveNotifyPopup && null != field.ReviveNotifyPopup.Control, "the store's prompt");
+                Play.Wait(30);
+                Assert.True(field.PC.ActionNew.IsDead);
+                Assert.Single(Play.ServerLines, line => line.Contains("CQ_ItemRevive"));
+                Assert.Equal(1, Scrolls());
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // Walks to and fro through the dungeon's snails until their touches have slain the player.
+        private static void SlainBySnails(NGameObject.NObject.Field field)
+        {
+            for (int i = 0; i < 40 && !field.PC.ActionNew.IsDead; i++)
+            {
+                Tap(0 == i / 4 % 2 ? "RightButton" : "LeftButton", 20);
+                Play.Wait(40);
+            }
+            Play.Until(() => field.PC.ActionNew.IsDead, "the player slain");
+        }
+    }
+}
