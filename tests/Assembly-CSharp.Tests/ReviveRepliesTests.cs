@@ -168,6 +168,52 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // In the quest dungeon's world (SnailQuestDungeon, a ReviveCount of 1) the revive limit
+        // popup's revive takes two scrolls of its QuestDungeon row's CashRevive row (QuestRevive) at
+        // the server stand-in (NThemaDungeon.QA_ItemRevive), and the run goes on.
+        [Fact]
+        public void TheQuestDungeonsReviveSpendsItsScrolls()
+        {
+            Isolated.Run(typeof(ReviveRepliesTests), nameof(QuestDungeonRevive));
+        }
+
+        private static void QuestDungeonRevive()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var user = Logic.Static.Entity.User;
+                Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.OpenConsole();
+                Play.Command("Inventory Item 35500 2");
+                Play.Until(() => 2 == Scrolls(), "the scrolls in the bag");
+                Play.CloseConsole();
+                Play.OpenQuickContents();
+                Play.Tap("QuestDungeonSlot/Button");
+                Play.Until(() => null != field.QuestDungeon && null != field.QuestDungeon.Control, "the quest dungeon's entry");
+                Play.Tap("questdungeon(Clone)/CreateButton");
+                Play.Until(() => null != field.QuestDungeonWaitRoom && null != field.QuestDungeonWaitRoom.Control, "the wait room");
+                Play.Tap("PrivateRoom/BtnStart");
+                Play.Until(() => "SnailQuestDungeon" == field.World.Flyweight?.Code && null != field.QuestDungeonPanel && null != field.QuestDungeonPanel.Control, "the quest dungeon's panel");
+
+                SlainBySnails(field);
+                Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup");
+                UnityEngine.Input.Tap(field.ReviveLimitPopup.Control.BtnRevive.btnRevive.gameObject);
+                Play.Until(() => !field.PC.ActionNew.IsDead && 100 == user.Property.Actor.Health64, "the revived player");
+                Assert.True(Play.ServerSaid("QA_ItemRevive: Hero1 revives in quest dungeon 27730 at"));
+                Play.Until(() => 0 == Scrolls(), "the scrolls spent");
+                Assert.Null(field.ReviveLimitPopup);
+                Assert.Equal("SnailQuestDungeon", field.World.Flyweight.Code);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // Walks to and fro through the dungeon's snails until their touches have slain the player.
         private static void SlainBySnails(NGameObject.NObject.Field field)
         {

@@ -8,7 +8,8 @@
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
 // (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
 // return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
-// takes, or of a dungeon of another kind is refused.
+// takes, or of a dungeon of another kind is refused. One slain in a quest dungeon's run revives where it
+// lies for the revive items of its QuestDungeon row's CashRevive row (QA_ThemaDungeonItemRevive).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -130,6 +131,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
             server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
             server.Game(Code.QA_QuestDungeonStart, QA_QuestDungeonStart);
+            server.Game(Code.QA_ThemaDungeonItemRevive, QA_ItemRevive);
             server.OnAfter(After);
             foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
             {
@@ -149,6 +151,7 @@ namespace GameServer.Parts
                     levels.Add(int.Parse(row["Mode[" + i + "].MinLevel"]));
                 }
                 questModes[row["Code"]] = levels;
+                questCashRevives[row["Code"]] = row["CashReviveCode"];
             }
             foreach (Dictionary<string, string> row in Sheet.Read("ThemaDungeon"))
             {
@@ -157,6 +160,7 @@ namespace GameServer.Parts
                     questDungeons[int.Parse(row["Index"])] = questModes[row["QuestDungeon"]];
                     worlds.TryGetValue(row["QuestDungeon"], out ushort world);
                     questWorlds[int.Parse(row["Index"])] = world;
+                    questCashRevives[row["Index"]] = questCashRevives[row["QuestDungeon"]];
                 }
             }
         }
@@ -166,6 +170,42 @@ namespace GameServer.Parts
         private readonly Dictionary<int, List<int>> questDungeons = new Dictionary<int, List<int>>();
         // Each quest dungeon's world, and the monsters the Arrange sheet stands in each world.
         private readonly Dictionary<int, ushort> questWorlds = new Dictionary<int, ushort>();
+        // Each quest dungeon's CashRevive row (by its QuestDungeon code, and by its index).
+        private readonly Dictionary<string, string> questCashRevives = new Dictionary<string, string>();
+
+        /// <summary>
+        /// The revive limit popup's revive of one slain in a quest dungeon's run: for the revive
+        /// items (the hyper ones when asked) of its QuestDungeon row's CashRevive row, as the combat
+        /// part takes them; one not in a run, or a dungeon without a revive by items, is refused.
+        /// </summary>
+        private string QA_ItemRevive(Session session, Reader reader)
+        {
+            ulong tick;
+            ushort terrain;
+            int x;
+            bool right;
+            bool buffFreezer;
+            bool useHyper;
+            reader.Read(out tick);
+            reader.Read(out terrain);
+            reader.Read(out x);
+            reader.Read(out right);
+            reader.Read(out buffFreezer);
+            reader.Read(out useHyper);
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back) || "QuestDungeon" != back.Type || !back.Run)
+            {
+                return session.Refuse(Code.QA_ThemaDungeonItemRevive, World.ErrorUnknown, "not in a quest dungeon's run");
+            }
+            Combat combat = server.Part<Combat>();
+            Combat.ItemRevive revive;
+            if (!combat.ItemReviveTree.TryGetValue(questCashRevives[back.Dungeon.ToString()], out revive) || (useHyper && 0 == revive.Hyper))
+            {
+                return session.Refuse(Code.QA_ThemaDungeonItemRevive, World.ErrorUnknown, string.Format("quest dungeon {0} has no revive by items", back.Dungeon));
+            }
+            return combat.ReviveByItems(session, Code.QA_ThemaDungeonItemRevive, useHyper ? revive.Hyper : revive.Item, revive.Cost, string.Format("in quest dungeon {0} at {1}", back.Dungeon, x));
+        }
         private readonly Dictionary<ushort, int> arranged = new Dictionary<ushort, int>();
 
         /// <summary>
