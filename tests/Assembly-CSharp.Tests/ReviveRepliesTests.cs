@@ -214,6 +214,53 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The mini dungeon's exit popup's go out leaves for Field01 with the run kept: the mini
+        // dungeon menu then opens the continue popup, whose confirm takes the player back into the
+        // dungeon with the run's time left at the server stand-in (QA_ContinueChallenge).
+        [Fact]
+        public void AMiniDungeonRunLeftByGoingOutIsContinued()
+        {
+            Isolated.Run(typeof(ReviveRepliesTests), nameof(ContinueTheRun));
+        }
+
+        private static void ContinueTheRun()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var miniDungeon = Logic.Static.Entity.User.Property.MiniDungeon;
+                Play.Tap("MiniDungeonMenu/Button");
+                Play.Until(() => null != field.NewMiniDungeonPopup?.Control, "the entry popup");
+                Play.Tap("PlayTime1");
+                Play.Tap("BtnEnter");
+                Play.Tap("BtnConfirm");
+                Play.Until(() => "MiniDungeon01" == field.World.Flyweight?.Code && null != field.NewMiniDungeon?.Control, "the dungeon's world and screen");
+
+                Play.Tap("MiniDungeonExitButton");
+                Play.Wait(30);
+                Play.Tap("BtnGoOut");
+                Play.Until(() => "Field01" == field.World.Flyweight?.Code && null == field.NewMiniDungeon, "back in Field01");
+                Assert.True(Play.ServerSaid("CQ_Respawn: Hero1 goes out of the mini dungeon to place"));
+                Play.Wait(60);
+
+                Play.Tap("MiniDungeonMenu/Button");
+                Play.Until(() => null != field.NewMiniDungeonPopup?.Control && field.NewMiniDungeonPopup.Control.ContinuePopup.gameObject.activeInHierarchy, "the continue popup");
+                Assert.False(field.NewMiniDungeonPopup.Control.InfoPopup.gameObject.activeInHierarchy);
+                UnityEngine.Input.Tap(field.NewMiniDungeonPopup.Control.ContinuePopup.BtnConfirm.gameObject);
+                Play.Until(() => "MiniDungeon01" == field.World.Flyweight?.Code && null != field.NewMiniDungeon?.Control, "the dungeon again");
+                Assert.True(Play.ServerSaid("QA_ContinueChallenge: Hero1 continues the mini dungeon"));
+                Assert.InRange(miniDungeon.RemainSec, 1, 599);
+                Assert.Equal(0, miniDungeon.RemainTicket);
+                Assert.Null(field.NewMiniDungeonPopup);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // Walks to and fro through the dungeon's snails until their touches have slain the player.
         private static void SlainBySnails(NGameObject.NObject.Field field)
         {

@@ -3,7 +3,7 @@
 // ranges, the wait room and start places of the Place sheet) sent with a character's entries left
 // today; the creation of a room that moves the character into the wait room's world, the start that
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
-// (NWorld.CQ_Respawn from there) back to where it stood; the run's ranking by the damage dealt since
+// (NWorld.CQ_Respawn from there; another respawn goes on to the mini dungeon part) back to where it stood; the run's ranking by the damage dealt since
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
 // popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
 // its time is over. A level outside the mode's range or no
@@ -385,7 +385,7 @@ namespace GameServer.Parts
             Room room;
             if (!rooms.TryGetValue(character.No, out room))
             {
-                return character.Name + " is in no expedition";
+                return server.Part<MiniDungeon>().GoOut(session) ?? character.Name + " is in no expedition";
             }
             rooms.Remove(character.No);
             List<Session> rest = members(room.Master);

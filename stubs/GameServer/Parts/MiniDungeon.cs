@@ -3,7 +3,10 @@
 // sheet's ticket cost and moves the character to its MonsterSet's start place, and the give-up that
 // moves it back to Field01; in the dungeon, the buff shop's boosters bought for the account's cristals
 // (the BuffBooster sheet's Cost); the revive popup's revive (QA_MinidungeonRevive) of a character
-// slain there, where it lies, counted, with the run's time left.
+// slain there, where it lies, counted, with the run's time left. The exit popup's go out (NWorld.CQ_Respawn,
+// handed on by the expedition part) leaves for Field01 keeping the run, whose time runs on: the entry
+// popup's opening then offers to continue it (QA_Open's start false), and the continue
+// (QA_ContinueChallenge) takes the character back into the dungeon with the run's time left.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -24,6 +27,8 @@ namespace GameServer.Parts
             public DateTime Day;
             public int Ticket;
             public bool Inside;
+            // Gone out of the dungeon with the run kept.
+            public bool Out;
             public DateTime End;
             public int DeadCount;
             public List<ushort> Boosters = new List<ushort>();
@@ -60,6 +65,7 @@ namespace GameServer.Parts
             server.Game(Code.CN_Giveup, CN_Giveup);
             server.Game(Code.QA_InGameBuyBuff, QA_InGameBuyBuff);
             server.Game(Code.QA_MinidungeonRevive, QA_MinidungeonRevive);
+            server.Game(Code.QA_ContinueChallenge, QA_ContinueChallenge);
             this.server = server;
         }
 
@@ -90,13 +96,18 @@ namespace GameServer.Parts
         {
             Entry entry = entryOf(session.Character);
             int untilRefill = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMinutes;
+            int remainSec = entry.Out ? Math.Max(0, (int)(entry.End - DateTime.Now).TotalSeconds) : 0;
             Writer writer = Session.Ack(Code.QA_Open);
-            writer.Write(true);
+            writer.Write(0 == remainSec);
             writer.Write(untilRefill);
             writer.Write(entry.Ticket);
-            writer.Write(0);
+            writer.Write(remainSec);
             writer.Write(int.Parse(monsterSets[0]["Index"]));
             session.Send(writer);
+            if (0 < remainSec)
+            {
+                return string.Format("{0} opens the mini dungeon to continue its run, {1} s left", session.Character.Name, remainSec);
+            }
             return string.Format("{0} opens the mini dungeon with {1} ticket(s)", session.Character.Name, entry.Ticket);
         }
 
@@ -139,6 +150,7 @@ namespace GameServer.Parts
             session.Send(writer);
 
             entry.Inside = true;
+            entry.Out = false;
             entry.End = DateTime.Now.AddMinutes(int.Parse(playTime["PlayMin"]));
             entry.DeadCount = 0;
             entry.Boosters.Clear();
@@ -162,6 +174,53 @@ namespace GameServer.Parts
             Dictionary<string, string> back = places["Field01_East"];
             Field.MoveTo(session, back);
             return string.Format("{0} leaves the mini dungeon to place {1}", character.Name, back["Index"]);
+        }
+
+        /// <summary>
+        /// The exit popup's go out (the respawn of one in the dungeon): back to Field01's east place
+        /// with the run kept; null for one not in a mini dungeon.
+        /// </summary>
+        public string GoOut(Session session)
+        {
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            if (!entry.Inside)
+            {
+                return null;
+            }
+            entry.Inside = false;
+            entry.Out = true;
+            Dictionary<string, string> back = places["Field01_East"];
+            Field.MoveTo(session, back);
+            return string.Format("{0} goes out of the mini dungeon to place {1}, its run kept, {2} s left", character.Name, back["Index"], Math.Max(0, (int)(entry.End - DateTime.Now).TotalSeconds));
+        }
+
+        /// <summary>
+        /// The continue popup's confirm: the run kept goes on, the character back at the monster
+        /// set's start place with the tickets, the run's seconds left, the set and the deaths so far;
+        /// no run kept, or one whose time is over, is refused.
+        /// </summary>
+        private string QA_ContinueChallenge(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            int remainSec = Math.Max(0, (int)(entry.End - DateTime.Now).TotalSeconds);
+            if (!entry.Out || 0 == remainSec)
+            {
+                return session.Refuse(Code.QA_ContinueChallenge, World.ErrorUnknown, character.Name + " has no mini dungeon run to continue");
+            }
+            entry.Out = false;
+            entry.Inside = true;
+            Dictionary<string, string> monsterSet = monsterSets[0];
+            Writer writer = Session.Ack(Code.QA_ContinueChallenge);
+            writer.Write(entry.Ticket);
+            writer.Write(remainSec);
+            writer.Write(int.Parse(monsterSet["Index"]));
+            writer.Write(entry.DeadCount);
+            session.Send(writer);
+            Dictionary<string, string> start = places[monsterSet["StartPlace"]];
+            Field.MoveTo(session, start);
+            return string.Format("{0} continues the mini dungeon, {1} s left, died {2} time(s), at place {3}", character.Name, remainSec, entry.DeadCount, start["Index"]);
         }
 
         /// <summary>
