@@ -614,7 +614,7 @@ namespace GameServer.Parts
         /// <summary>
         /// The user as Run.DeserializeUser reads it, block by block: the account's (attendance,
         /// points, blessing, duties, records, limits), then the character's. The stand-in keeps no
-        /// duties, records, buffs, skills, quests, pets or dungeon results, so those blocks are
+        /// duties, records, quests, pets or dungeon results, so those blocks are
         /// empty.
         /// </summary>
         private void writeUser(Writer writer, Account account, Character character)
@@ -692,12 +692,19 @@ namespace GameServer.Parts
             server.Part<Guild>().WriteBuffs(writer, character);  // buffs: the guild's running ones
             writer.Write((short)0);           // character duties, their history
             writer.Write((short)0);
-            writer.Write((byte)0);            // skill deck, bonus points
+            HashSet<ushort> skills = server.Part<Skill>().Skills(character);
+            writer.Write((byte)skills.Count); // skill deck: skills, bonus points
+            foreach (ushort skill in skills)
+            {
+                writer.Write(skill);
+            }
             writer.Write((byte)0);
             writeSuit(writer, character);
-            writer.Write((byte)0);            // quick slot: items, active skill set, skills
+            Dictionary<byte, ushort> itemSlots;
+            Items.QuickSlotTree.TryGetValue(character.No, out itemSlots);
+            writeSlots(writer, itemSlots);    // quick slot: items, active skill set, skills
             writer.Write(0);
-            writer.Write((byte)0);
+            writeSlots(writer, server.Part<Skill>().QuickSlots(character));
             writer.Write((ushort)0);          // quests, their history
             writer.Write((ushort)0);
             writer.Write(world.Speed);        // Battler: speed, jump height, rise, fall
@@ -730,8 +737,10 @@ namespace GameServer.Parts
                 writer.Write(flag.Value);
             }
             writer.Write((byte)0);            // thema dungeons
+            int extraPages;
+            Jewel.ExpansionTree.TryGetValue(character.No, out extraPages);
             writer.Write(-1);                 // jewel deck: active page, extra pages, pages (number, slots: offset, jewel)
-            writer.Write((byte)0);
+            writer.Write((byte)extraPages);
             Dictionary<int, Item> deck;
             Jewel.DeckTree.TryGetValue(character.No, out deck);
             List<IGrouping<int, KeyValuePair<int, Item>>> pages = (deck ?? new Dictionary<int, Item>()).GroupBy(pair => pair.Key / 3).ToList();
@@ -747,6 +756,19 @@ namespace GameServer.Parts
                 }
             }
             writer.Write(0);                  // character coins
+        }
+
+        /// <summary>
+        /// Quick slots as QuickSlot.Deserialize reads them: a byte count, then slot and index.
+        /// </summary>
+        private static void writeSlots(Writer writer, Dictionary<byte, ushort> slots)
+        {
+            writer.Write((byte)(null == slots ? 0 : slots.Count));
+            foreach (KeyValuePair<byte, ushort> slot in slots ?? new Dictionary<byte, ushort>())
+            {
+                writer.Write(slot.Key);
+                writer.Write(slot.Value);
+            }
         }
 
         /// <summary>

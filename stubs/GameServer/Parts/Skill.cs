@@ -59,6 +59,21 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The skills the character learned, and its skill quick slots (none yet: null).
+        /// </summary>
+        public HashSet<ushort> Skills(Character character)
+        {
+            return learned(character);
+        }
+
+        public Dictionary<byte, ushort> QuickSlots(Character character)
+        {
+            Dictionary<byte, ushort> slots;
+            slotTree.TryGetValue(character.No, out slots);
+            return slots;
+        }
+
+        /// <summary>
         /// Whether the character has learned the skill.
         /// </summary>
         public bool Learned(Character character, ushort skillIndex)
