@@ -131,23 +131,19 @@ namespace GameServer.Parts
         private Dictionary<string, HashSet<string>> usedTree = new Dictionary<string, HashSet<string>>();
 
         /// <summary>
-        /// The welcome reward: the event of the EventWelcomeReward sheet (index, start, end) and what
-        /// each of its rewards gives, by offset (item row and count, as the sheet's descriptions say).
+        /// The welcome reward: the event of the EventWelcomeReward sheet (index, start, end); what each
+        /// of its rewards gives is the EventReward row WelcomeReward_<event>_<offset>.
         /// </summary>
         public const uint ErrorWelcomeRewardToday = 0x10036021u;
         public const uint ErrorWelcomeRewardBagFull = 0x10036022u;
-        private static readonly int[][] welcomeRewards = new int[][]
-        {
-            new int[] { 23112, 3 },
-            new int[] { 23111, 2 },
-        };
         private List<Tuple<int, DateTime, DateTime>> welcomeEvents = new List<Tuple<int, DateTime, DateTime>>();
         private Dictionary<string, List<DateTime>> welcomeTakenTree = new Dictionary<string, List<DateTime>>();
         private HashSet<Session> welcomeSet = new HashSet<Session>();
 
         /// <summary>
         /// The dice event: the EventDice sheet's event (index, start, end, board slots, cycle counts),
-        /// what each board slot gives (item row and count, by slot) and each finished cycle, the rolls
+        /// what each board slot and finished cycle gives (the EventReward rows DiceBoard_<event>_<slot> and
+        /// DiceCycle_<event>_<count>), the rolls
         /// a day, and each account's piece: its slot, the times of its rolls, its rounds of the board and
         /// the cycle rewards it took.
         /// </summary>
@@ -156,16 +152,6 @@ namespace GameServer.Parts
         public const uint DiceRewardFrame = 1u;
         public const int DiceRunsADay = 6;
         public const uint ErrorDiceCycle = 0x10036033u;
-        private static readonly int[][] diceBoardRewards = new int[][]
-        {
-            new int[] { 23112, 1 },
-            new int[] { 23111, 1 },
-            new int[] { 23112, 2 },
-            new int[] { 23111, 2 },
-            new int[] { 23112, 3 },
-            new int[] { 23111, 3 },
-        };
-        private static readonly int[] diceCycleReward = new int[] { 23112, 5 };
         private class Dice
         {
             public int Index;
@@ -386,8 +372,28 @@ namespace GameServer.Parts
             return string.Format("DiceBoard_{0}_{1}", dice.Index, slot);
         }
 
-        private static void writeDiceItem(Writer writer, string code, int[] item)
+        /// <summary>
+        /// The item and count of the EventReward row (the server's own sheet) of the code.
+        /// </summary>
+        private static int[] eventReward(string code)
         {
+            Dictionary<string, string> row = Operate.EventRewards.First(r => r["Code"] == code);
+            return new int[] { int.Parse(row["Item"]), int.Parse(row["Count"]) };
+        }
+
+        private static string diceCycleCode(Dice dice, int cycle)
+        {
+            return string.Format("DiceCycle_{0}_{1}", dice.Index, cycle);
+        }
+
+        private static string welcomeRewardCode(int index, int offset)
+        {
+            return string.Format("WelcomeReward_{0}_{1}", index, offset);
+        }
+
+        private static void writeDiceItem(Writer writer, string code)
+        {
+            int[] item = eventReward(code);
             writer.Write(code);
             writer.Write(1);
             writer.Write(item[0]);
@@ -419,13 +425,13 @@ namespace GameServer.Parts
                 foreach (int slot in dice.Slots)
                 {
                     writer.Write(slot);
-                    writeDiceItem(writer, diceBoardCode(dice, slot), diceBoardRewards[slot % diceBoardRewards.Length]);
+                    writeDiceItem(writer, diceBoardCode(dice, slot));
                 }
                 writer.Write(dice.Cycles.Count);
                 foreach (int cycle in dice.Cycles)
                 {
                     writer.Write(cycle);
-                    writeDiceItem(writer, string.Format("DiceCycle_{0}_{1}", dice.Index, cycle), diceCycleReward);
+                    writeDiceItem(writer, diceCycleCode(dice, cycle));
                 }
             }
             session.Send(writer);
@@ -454,7 +460,7 @@ namespace GameServer.Parts
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, ErrorDiceNoRun, string.Format("{0} rolled {1} times today already", character.Name, today));
             }
             int die = diceRandom.Next(1, 7);
-            int[] reward = diceBoardRewards[dice.Slots[(piece.Slot + die) % dice.Slots.Count] % diceBoardRewards.Length];
+            int[] reward = eventReward(diceBoardCode(dice, dice.Slots[(piece.Slot + die) % dice.Slots.Count]));
             if (false == Items.Fits(character, (ushort)reward[0], reward[1]))
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceRun, ErrorDiceBagFull, string.Format("{0}'s bag has no room for the dice's reward", character.Name));
@@ -509,13 +515,14 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, ErrorDiceCycle, string.Format("{0} has gone round {1} of {2} time(s) for cycle reward {3}{4}", character.Name, piece.Cycles, dice.Cycles[number], number, piece.CycleRewards.Contains(number) ? ", taken already" : string.Empty));
             }
-            if (false == Items.Fits(character, (ushort)diceCycleReward[0], diceCycleReward[1]))
+            int[] reward = eventReward(diceCycleCode(dice, dice.Cycles[number]));
+            if (false == Items.Fits(character, (ushort)reward[0], reward[1]))
             {
                 return session.Refuse(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward, ErrorDiceBagFull, string.Format("{0}'s bag has no room for the dice's reward", character.Name));
             }
             piece.CycleRewards.Add(number);
             Items.Transaction transaction = new Items.Transaction(character);
-            Items.Put(server.World, character, (ushort)diceCycleReward[0], diceCycleReward[1], transaction);
+            Items.Put(server.World, character, (ushort)reward[0], reward[1], transaction);
             transaction.Send(session);
             Writer limiter = new Writer(Logic.NProtocol.NCode.Game.User.SN_UpdateAccountLimiter);
             limiter.Write((long)index);
@@ -528,14 +535,27 @@ namespace GameServer.Parts
             Writer writer = Session.Ack(Logic.NProtocol.NCode.Game.Event.QA_DiceCycleReward);
             writer.Write(index);
             writer.Write(number);
-            writer.Write(string.Format("DiceCycle_{0}_{1}", dice.Index, dice.Cycles[number]));
+            writer.Write(diceCycleCode(dice, dice.Cycles[number]));
             session.Send(writer);
-            return string.Format("{0} takes cycle reward {1} of dice event {2} after {3} round(s): item {4} x{5}", character.Name, number, index, piece.Cycles, diceCycleReward[0], diceCycleReward[1]);
+            return string.Format("{0} takes cycle reward {1} of dice event {2} after {3} round(s): item {4} x{5}", character.Name, number, index, piece.Cycles, reward[0], reward[1]);
         }
 
         private Tuple<int, DateTime, DateTime> welcomeEvent()
         {
             return welcomeEvents.FirstOrDefault(e => e.Item2 <= DateTime.Now && DateTime.Now <= e.Item3);
+        }
+
+        /// <summary>
+        /// The welcome reward event's rewards: its EventReward rows, by offset.
+        /// </summary>
+        private static int welcomeRewardCount(int index)
+        {
+            int count = 0;
+            while (Operate.EventRewards.Exists(r => r["Code"] == welcomeRewardCode(index, count)))
+            {
+                count++;
+            }
+            return count;
         }
 
         private List<DateTime> welcomeTaken(Session session)
@@ -569,7 +589,7 @@ namespace GameServer.Parts
             writer.Write(taken.Count);
             writer.Write(0 == taken.Count ? welcome.Item2 : taken[taken.Count - 1]);
             session.Send(writer);
-            return string.Format("Welcome reward: {0} has taken {1} of {2} of event {3}", session.Character.Name, taken.Count, welcomeRewards.Length, welcome.Item1);
+            return string.Format("Welcome reward: {0} has taken {1} of {2} of event {3}", session.Character.Name, taken.Count, welcomeRewardCount(welcome.Item1), welcome.Item1);
         }
 
         /// <summary>
@@ -589,7 +609,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.QA_WelcomeReward, World.ErrorUnknown, "no welcome reward event " + eventIndex);
             }
             List<DateTime> taken = welcomeTaken(session);
-            if (offset != taken.Count || offset >= welcomeRewards.Length)
+            if (offset != taken.Count || offset >= welcomeRewardCount(eventIndex))
             {
                 return session.Refuse(Code.QA_WelcomeReward, World.ErrorUnknown, string.Format("welcome reward {0} is not the next, {1} taken", offset, taken.Count));
             }
@@ -597,7 +617,7 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_WelcomeReward, ErrorWelcomeRewardToday, string.Format("{0} took a welcome reward today already", character.Name));
             }
-            int[] reward = welcomeRewards[offset];
+            int[] reward = eventReward(welcomeRewardCode(eventIndex, offset));
             if (false == Items.Fits(character, (ushort)reward[0], reward[1]))
             {
                 return session.Refuse(Code.QA_WelcomeReward, ErrorWelcomeRewardBagFull, string.Format("{0}'s bag has no room for welcome reward {1}", character.Name, offset));
