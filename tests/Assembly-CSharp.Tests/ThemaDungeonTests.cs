@@ -19,7 +19,8 @@ namespace AssemblyCSharp.Tests
 
         // The menu's quick contents open the mulung dojo's lobby with the day's ticket; its start
         // takes the player into the dojo's world with the run's panel, whose exit brings it back to
-        // the field. The day's ticket spent, the start opens the ticket lack popup and asks nothing.
+        // the field. The day's ticket spent, the start opens the ticket lack popup and asks nothing;
+        // its confirm opens the crystal charge popup.
         [Fact]
         public void DojoIsEnteredForATicketAndLeft()
         {
@@ -48,6 +49,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != Field().MulungDojoTicketLackPopup, "the ticket lack popup");
                 Play.Wait(30);
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_MulungDojoStart")));
+                Play.Tap("mulungdojoticketlackpopup(Clone)/BtnConfirm");
+                Play.Until(() => null != NGameObject.NObject.NStatic.Static.Instance.CristalCharge && null == Field().MulungDojoTicketLackPopup, "the crystal charge popup");
             }
             finally
             {

@@ -95,12 +95,12 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NMulungDojo
         }
 
         /// <summary>
-        /// Tickets are bought with crystals, so the crystal shop takes over from the lack popup.
+        /// Tickets are bought with crystals, so the crystal charge popup takes over from the lack popup.
         /// </summary>
         public static void ShowCristalPopup()
         {
             CloseTicketLackPopup();
-            NCristalShop.CristalShop.Open();
+            NGameProcess.NStatic.NFunction.CristalCharge.Open();
         }
 
         /// <summary>
