@@ -1,7 +1,8 @@
 // Stands in for the game server's world part (Logic.NProtocol.NState.NRun.NWorld) and the way into
 // it: the character that the lobby selects joins the field (NJoin.SN_JoinField, read by
 // Run.DeserializeUser), and the field's movements are answered and shown to the others there; a
-// navigation (CQ_NavigateWorldGroup) takes the character where it leads.
+// navigation (CQ_NavigateWorldGroup) takes the character where it leads; a new look is shown to
+// the others (SN_ChangeShape).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -251,6 +252,7 @@ namespace GameServer.Parts
             server.Game(WorldCode.CN_VerticalMove, CN_VerticalMove);
             server.Game(WorldCode.CN_VerticalStand, CN_VerticalStand);
             server.OnClose(session => Leave(server, session));
+            server.OnAfter((session, code) => changeShape(session));
         }
 
         /// <summary>
@@ -261,23 +263,7 @@ namespace GameServer.Parts
         private void enter(Session to, Character character)
         {
             Writer shape = new Writer(WorldCode.SN_EnterShape);
-            shape.Write(character.Handle);
-            shape.Write((byte)0);
-            shape.Write(character.Name);
-            shape.Write((ulong)character.No);
-            shape.Write(character.Job);
-            shape.Write(character.Gender);
-            shape.Write(character.Level);
-            shape.Write(character.Body);
-            shape.Write(character.Ear);
-            shape.Write(character.Face);
-            shape.Write(character.Hair);
-            shape.Write(character.HairColor);
-            shape.Write(character.LensColor);
-            shape.Write((ushort)0);           // name tag
-            shape.Write(string.Empty);        // guild name, mark
-            shape.Write(0);
-            writeSuit(shape, character);
+            writeShape(shape, character);
             to.Send(shape);
 
             Writer status = new Writer(WorldCode.SN_EnterStatus);
@@ -293,6 +279,73 @@ namespace GameServer.Parts
             action.Write(character.Health);
             action.Write(character.Mana);
             to.Send(action);
+        }
+
+        /// <summary>
+        /// The character's shape as another client's NWorld.SN_EnterShape and SN_ChangeShape read
+        /// it: its handle and type, then User.DeserializeShape (Player.DeserializeEnter and Suit).
+        /// </summary>
+        private static void writeShape(Writer writer, Character character)
+        {
+            writer.Write(character.Handle);
+            writer.Write((byte)0);
+            writer.Write(character.Name);
+            writer.Write((ulong)character.No);
+            writer.Write(character.Job);
+            writer.Write(character.Gender);
+            writer.Write(character.Level);
+            writer.Write(character.Body);
+            writer.Write(character.Ear);
+            writer.Write(character.Face);
+            writer.Write(character.Hair);
+            writer.Write(character.HairColor);
+            writer.Write(character.LensColor);
+            writer.Write((ushort)0);           // name tag
+            writer.Write(string.Empty);        // guild name, mark
+            writer.Write(0);
+            writeSuit(writer, character);
+        }
+
+        // The look each character was last shown with (face, hair, the worn equipment), by
+        // character number.
+        private readonly Dictionary<long, string> looks = new Dictionary<long, string>();
+
+        /// <summary>
+        /// After a request that changed the look of the session's character in the field (an
+        /// equipment put on or taken off, another hair), the others in its world see its new shape
+        /// (NWorld.SN_ChangeShape, its body as at its entry).
+        /// </summary>
+        private string changeShape(Session session)
+        {
+            Character character = session.Character;
+            if (null == character || !character.InField)
+            {
+                return null;
+            }
+            Writer look = new Writer(WorldCode.SN_ChangeShape);
+            look.Write(character.Body);
+            look.Write(character.Ear);
+            look.Write(character.Face);
+            look.Write(character.Hair);
+            look.Write(character.HairColor);
+            look.Write(character.LensColor);
+            writeSuit(look, character);
+            string now = Convert.ToBase64String(look.ToArray());
+            string before;
+            bool changed = looks.TryGetValue(character.No, out before) && before != now;
+            looks[character.No] = now;
+            if (!changed)
+            {
+                return null;
+            }
+            List<Session> neighbours = Neighbours(server, session);
+            foreach (Session other in neighbours)
+            {
+                Writer writer = new Writer(WorldCode.SN_ChangeShape);
+                writeShape(writer, character);
+                other.Send(writer);
+            }
+            return string.Format("SN_ChangeShape: {0}'s new look ({1} worn, hair {2}) shown to {3}", character.Name, character.Suit.Count, character.Hair, neighbours.Count);
         }
 
         /// <summary>
