@@ -9,11 +9,19 @@ namespace AssemblyCSharp.Tests
     {
         // The wooden sword put on from the bag's item popup changes the player's look, which the
         // server shows to the other character in its world (SN_ChangeShape, read as at the
-        // entry); an equipment above the player's level is refused and shows nothing.
+        // entry); an equipment above the player's level is refused and shows nothing. The other's
+        // new hair from the beauty shop comes to the player's screen the same way.
         [Fact]
         public void ANewLookIsShownToTheOthersInTheWorld()
         {
             Isolated.Run(typeof(MovingRepliesTests), nameof(NewLook));
+        }
+
+        // Hero2's agent on the player's screen, from the select box over its body.
+        private static Logic.NFeature.IAgent Hero2()
+        {
+            var button = GameObject.Find("Hero2").GetComponent<UIBase.NComponent.CUIButton>();
+            return ((NGameObject.NObject.NField.Agent)button.Key).LogicAgent;
         }
 
         private static void NewLook()
@@ -44,6 +52,17 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
                 Play.Wait(30);
                 Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("SN_ChangeShape")));
+
+                ushort hair = Hero2().Property.Player.Hair.Index;
+                Writer customize = new Writer(Logic.NProtocol.NCode.Game.User.QA_CustomizeShape);
+                customize.Write((ushort)27502);   // the hair shop, its second look
+                customize.Write((ushort)1);
+                customize.Write(true);
+                customize.Write(false);
+                customize.Write((ulong)0);
+                second.Send(customize);
+                Play.Until(() => hair != Hero2().Property.Player.Hair.Index, "Hero2's new hair on the player's screen");
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("SN_ChangeShape")));
             }
             finally
             {
