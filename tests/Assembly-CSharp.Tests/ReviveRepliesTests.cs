@@ -261,13 +261,19 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // Walks to and fro through the dungeon's snails until their touches have slain the player.
+        // Walks out of the first snail's touch box (x 150 up, the snail at 200) and back into it,
+        // by where the player stands: the walker moves by the server's clock, so a tap of so many
+        // frames walks no set length. Standing in it, the touch and, at each end of the unbeatable
+        // time, the touch still held strike until the player is slain.
         private static void SlainBySnails(NGameObject.NObject.Field field)
         {
-            for (int i = 0; i < 40 && !field.PC.ActionNew.IsDead; i++)
+            for (int i = 0; i < 50 && field.PC.ActionNew.Walker.Absolute.x > 130; i++)
             {
-                Tap(0 == i / 4 % 2 ? "RightButton" : "LeftButton", 20);
-                Play.Wait(40);
+                Tap("LeftButton", 5);
+            }
+            for (int i = 0; i < 50 && field.PC.ActionNew.Walker.Absolute.x < 170 && !field.PC.ActionNew.IsDead; i++)
+            {
+                Tap("RightButton", 5);
             }
             Play.Until(() => field.PC.ActionNew.IsDead, "the player slain");
         }
