@@ -1,7 +1,7 @@
 // Stands in for the game server's quests (Logic.NProtocol.NState.NRun.NQuest) and the NPCs that give
 // them: the NPCs of the Arrange sheet are shown to a character in their world, a character takes a
 // quest of the QuestTask sheet by talking to the NPC that gives it, hands a step whose goal the bag
-// holds in with the talk of the next step (to its NPC, or by itself), the last ending the quest with
+// holds in with the talk of the next step (to its NPC, by itself, or from afar), the last ending the quest with
 // its QuestReward money, and gives a running quest up.
 using System;
 using System.Collections.Generic;
@@ -109,6 +109,7 @@ namespace GameServer.Parts
             server.OnAfter((session, code) => WorldCode.CN_Sync == code ? show(session) : null);
             server.Game(Code.CQ_Talk, CQ_Talk);
             server.Game(Code.CQ_Self, CQ_Self);
+            server.Game(Code.CQ_Remote, CQ_Remote);
             server.Game(Code.CQ_Giveup, CQ_Giveup);
         }
 
@@ -237,6 +238,29 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Self, World.ErrorUnknown, string.Format("no self task {0}/{1}", questIndex, subIndex));
             }
             return handIn(session, Code.SA_Self, questIndex, step, "itself");
+        }
+
+        /// <summary>
+        /// A remote handled task of a quest hands the running one in from afar (see handIn); a task
+        /// that is not remote handled is refused.
+        /// </summary>
+        private string CQ_Remote(Session session, Reader reader)
+        {
+            ushort questIndex;
+            byte subIndex;
+            reader.Read(out questIndex);
+            reader.Read(out subIndex);
+            List<Task> steps;
+            int step = -1;
+            if (null != session.Character && session.Character.InField && quests.TryGetValue(questIndex, out steps))
+            {
+                step = steps.FindIndex(t => t.SubIndex == subIndex && "Remote" == t.Active);
+            }
+            if (step < 1)
+            {
+                return session.Refuse(Code.SA_Remote, World.ErrorUnknown, string.Format("no remote task {0}/{1}", questIndex, subIndex));
+            }
+            return handIn(session, Code.SA_Remote, questIndex, step, "afar");
         }
 
         /// <summary>
