@@ -1,8 +1,8 @@
 // Stands in for the game server's pet part (the pet packets of Logic.NProtocol.NState.NRun.NItem):
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
-// follows its master's moves and stands, jumps, ropes and warps; a bag pet equipment installed on a
-// deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money;
+// follows its master's moves and stands, jumps, ropes and warps, and is sent back from its slot;
+// a bag pet equipment installed on a deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money;
 // a rental pet (its row's Pet.PeriodType not Endless) rented for a day as it enters the deck, its
 // period extended from the pet tab by a LabelPeriod row of its period type for the row's money.
 using System;
@@ -86,6 +86,7 @@ namespace GameServer.Parts
             }
             server.Game(Code.CQ_MoveFromBagToPetDeck, CQ_MoveFromBagToPetDeck);
             server.Game(Code.CQ_CallPet, CQ_CallPet);
+            server.Game(Code.CQ_RescissionPet, CQ_RescissionPet);
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
             server.Game(Code.CQ_InstallPetEquipItem, CQ_InstallPetEquipItem);
             server.Game(Code.CQ_UpgradePetEquipItem, CQ_UpgradePetEquipItem);
@@ -265,6 +266,31 @@ namespace GameServer.Parts
             writer.Write(handle);
             session.Send(writer);
             return string.Format("{0} calls pet {1} of pet slot {2} as agent {3} at {4}", character.Name, item.Index, offset, handle, character.PositionX);
+        }
+
+        /// <summary>
+        /// Sends the called pet of the slot back: the slot is told it has none (SN_RescissionPet),
+        /// then the pet leaves its master's world (NWorld.SN_Leave). A slot whose pet is not out
+        /// is answered nothing.
+        /// </summary>
+        private string CQ_RescissionPet(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            KeyValuePair<byte, uint> called;
+            if (false == calledTree.TryGetValue(character.No, out called) || called.Key != offset)
+            {
+                return string.Format("{0} has no pet out of pet slot {1}", character.Name, offset);
+            }
+            calledTree.Remove(character.No);
+            Writer writer = new Writer(Code.SN_RescissionPet);
+            writer.Write(offset);
+            session.Send(writer);
+            Writer leave = new Writer(WorldCode.SN_Leave);
+            leave.Write(called.Value);
+            session.Send(leave);
+            return string.Format("{0} sends pet {1} of pet slot {2} back, agent {3} leaves", character.Name, deck(character)[offset].Index, offset, called.Value);
         }
 
         /// <summary>
