@@ -59,7 +59,12 @@ namespace AssemblyCSharp.Tests
                     Play.Tap("RightButton", 2);
                 }
                 Play.Wait(10);
-                Play.Tap("UpButton", 30);
+                // The climb goes by the clock's ticks, not by frames: short holds until the master is
+                // up the rope, so a slow run's hold does not take it to the rope's top and off it.
+                for (int step = 0; step < 500 && !(field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f); step++)
+                {
+                    Play.Tap("UpButton", 2);
+                }
                 Play.Until(() => Play.ServerLines.Any(line => line.Contains("Hero1's pet") && line.Contains("holds the rope with it")), "the pet on the rope");
                 Play.Wait(10);
                 Assert.True(petBody.ActionNew.Walker.Terrain.IsVertical);
