@@ -44,7 +44,12 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
                 Play.Tap("DownButton", 10);
                 Assert.False(Play.ServerSaid("CN_Rope"));
-                Play.Tap("UpButton", 30);
+                // The climb goes by the clock's ticks, not by frames: short holds until the player is
+                // up the rope, so a slow run's hold does not take it to the rope's top and off it.
+                for (int step = 0; step < 500 && !(field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f); step++)
+                {
+                    Play.Tap("UpButton", 2);
+                }
                 Play.Until(() => Play.ServerSaid("CN_VerticalStand: Hero1 holds still at height"), "the climb's end");
                 Assert.True(Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 64"));
                 Assert.True(Play.ServerSaid("CN_VerticalMove: Hero1 climbs up at height 64"));
