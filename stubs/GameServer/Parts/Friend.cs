@@ -2,7 +2,8 @@
 // character asks another that plays on this server to be friends, the one asked accepts or refuses,
 // either may delete the other; friends are kept while the server runs, and each lists the other,
 // online with its channel while it plays; a character follows a friend in its channel to where it
-// stands, once a day; the road map's friend tab reads where each friend who plays stands.
+// stands, once a day; the road map's friend tab reads where each friend who plays stands; the
+// friends who play are told when a character moves to another world or channel, and when it leaves.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -32,6 +33,10 @@ namespace GameServer.Parts
         private readonly Dictionary<Character, List<Character>> requests = new Dictionary<Character, List<Character>>();
         // The friend follows each character used, and on which day.
         private readonly Dictionary<Character, KeyValuePair<System.DateTime, int>> follows = new Dictionary<Character, KeyValuePair<System.DateTime, int>>();
+        // The character each session plays in the field, and the world its friends last heard of.
+        private readonly Dictionary<Session, KeyValuePair<Character, ushort>> present = new Dictionary<Session, KeyValuePair<Character, ushort>>();
+        // The characters that left their session for another channel (a ticket), not the game.
+        private readonly HashSet<Character> moving = new HashSet<Character>();
 
         public void Register(Server server)
         {
@@ -44,6 +49,95 @@ namespace GameServer.Parts
             server.Game(Code.QA_OpenFriendFollow, QA_OpenFriendFollow);
             server.Game(Code.QA_FriendFollow, QA_FriendFollow);
             server.Game(Code.QA_ReadFriendsLocation, QA_ReadFriendsLocation);
+            server.OnAfter(after);
+            server.OnClose(session =>
+            {
+                string text = gone(session);
+                if (null != text)
+                {
+                    System.Console.WriteLine(string.Format("{0} {1} {2}", session.Kind, session.Peer, text));
+                }
+            });
+        }
+
+        /// <summary>
+        /// A world's sync after a warp or a channel move tells the friends who play
+        /// SN_FriendChangeWorld (number, channel, name, job, level, world, logout time, elite tickets
+        /// left); back in the lobby the character has left the game.
+        /// </summary>
+        private string after(Session session, uint code)
+        {
+            if (Logic.NProtocol.NCode.Game.Join.QA_ReturnLobby == code)
+            {
+                return gone(session);
+            }
+            Character character = session.Character;
+            if (Logic.NProtocol.NCode.Game.World.CN_Sync != code || null == character)
+            {
+                return null;
+            }
+            KeyValuePair<Character, ushort> was;
+            bool changed = present.TryGetValue(session, out was) ? was.Key == character && was.Value != character.World : moving.Remove(character);
+            present[session] = new KeyValuePair<Character, ushort>(character, character.World);
+            if (!changed)
+            {
+                return null;
+            }
+            List<Session> told = tell(character);
+            if (0 == listOf(friends, character).Count)
+            {
+                return null;
+            }
+            foreach (Session to in told)
+            {
+                Writer writer = new Writer(Code.SN_FriendChangeWorld);
+                writer.Write((ulong)character.No);
+                writer.Write(session.Channel.ChannelIndex);
+                writer.Write(character.Name);
+                writer.Write(character.Job);
+                writer.Write(character.Level);
+                writer.Write((int)character.World);
+                writer.Write(session.Account.LastLogoutTime);
+                writer.Write(server.Part<Elite>().TicketsLeft(character));
+                to.Send(writer);
+            }
+            return string.Format("SN_FriendChangeWorld: {0} is in world {1} of channel {2}, told {3} friend(s)", character.Name, character.World, session.Channel.ChannelIndex, told.Count);
+        }
+
+        /// <summary>
+        /// The friends who play are told SN_FriendOffline (the number) when the character leaves the
+        /// game; a move to another channel is no leave.
+        /// </summary>
+        private string gone(Session session)
+        {
+            KeyValuePair<Character, ushort> was;
+            if (!present.TryGetValue(session, out was))
+            {
+                return null;
+            }
+            present.Remove(session);
+            if (new List<World.Ticket>(server.World.TicketTree.Values).Exists(ticket => ticket.Character == was.Key))
+            {
+                moving.Add(was.Key);
+                return null;
+            }
+            List<Session> told = tell(was.Key);
+            if (0 == listOf(friends, was.Key).Count)
+            {
+                return null;
+            }
+            foreach (Session to in told)
+            {
+                Writer writer = new Writer(Code.SN_FriendOffline);
+                writer.Write((ulong)was.Key.No);
+                to.Send(writer);
+            }
+            return string.Format("SN_FriendOffline: {0} leaves the game, told {1} friend(s)", was.Key.Name, told.Count);
+        }
+
+        private List<Session> tell(Character character)
+        {
+            return listOf(friends, character).ConvertAll(friend => playing(friend.No)).FindAll(to => null != to);
         }
 
         private static List<Character> listOf(Dictionary<Character, List<Character>> tree, Character character)

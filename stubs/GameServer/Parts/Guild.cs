@@ -13,7 +13,8 @@
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
 // after it, and carried by the field join of a member who enters the field while it runs (Field's
 // writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin). The leader
-// invites a character in no guild, who accepts (joins) or refuses.
+// invites a character in no guild, who accepts (joins) or refuses. A member who leaves the game is
+// offline to the members who play.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,6 +117,8 @@ namespace GameServer.Parts
         private long lastBanquetNo;
         private long lastNoticeNo;
         private readonly List<Group> groups = new List<Group>();
+        // The character each session brought into the field, kept for its leaving.
+        private readonly Dictionary<Session, Character> present = new Dictionary<Session, Character>();
         private readonly Dictionary<string, string> condition;
         private readonly Dictionary<short, int> maxGuilderCount = new Dictionary<short, int>();
         private readonly Dictionary<string, string> agitPlace = new Dictionary<string, string>();
@@ -209,6 +212,16 @@ namespace GameServer.Parts
             server.Game(Code.QA_SearchNew, QA_SearchNew);
             server.Game(Code.QA_GetAttendanceReward, QA_GetAttendanceReward);
             server.OnJoinField(sendInfo);
+            server.OnJoinField(session => present[session] = session.Character);
+            server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.Join.QA_ReturnLobby == code ? offline(session) : null);
+            server.OnClose(session =>
+            {
+                string text = offline(session);
+                if (null != text)
+                {
+                    Console.WriteLine(string.Format("{0} {1} {2}", session.Kind, session.Peer, text));
+                }
+            });
             server.OnAfter((session, code) => { string told = tellLevel(session); return endBuffs(session) ?? takeJoinNote() ?? told; });
         }
 
@@ -270,6 +283,33 @@ namespace GameServer.Parts
         private bool online(Character character)
         {
             return null != sessionOf(character);
+        }
+
+        /// <summary>
+        /// A member who leaves the game (back to the lobby, or its connection closed; a move to
+        /// another channel is none) is offline to the members who play: SN_Offline with its number.
+        /// </summary>
+        private string offline(Session session)
+        {
+            Character character;
+            if (!present.TryGetValue(session, out character))
+            {
+                return null;
+            }
+            present.Remove(session);
+            Group group = groupOf(character);
+            if (null == group || server.World.TicketTree.Values.Any(ticket => ticket.Character == character))
+            {
+                return null;
+            }
+            List<Session> told = group.Members.Select(member => sessionOf(member.Character)).Where(other => null != other && other != session).ToList();
+            foreach (Session other in told)
+            {
+                Writer writer = new Writer(Code.SN_Offline);
+                writer.Write((ulong)character.No);
+                other.Send(writer);
+            }
+            return string.Format("SN_Offline: {0} of {1} leaves the game, told {2} member(s)", character.Name, group.Name, told.Count);
         }
 
         private Character characterOf(Group group, ulong charNo, bool asking)

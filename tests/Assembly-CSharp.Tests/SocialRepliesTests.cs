@@ -1,0 +1,112 @@
+using System.Linq;
+using Swift.Infra.Network.Packet;
+using Xunit;
+using Code = Logic.NProtocol.NCode;
+
+namespace AssemblyCSharp.Tests
+{
+    public class SocialRepliesTests
+    {
+        // Hero1's friend Hero2 moves to world 2: Hero1's friends tab shows it there; Hero2 goes back
+        // to the lobby: the row shows it offline.
+        [Fact]
+        public void AFriendWhoMovesOrLeavesIsShownSo()
+        {
+            Isolated.Run(typeof(SocialRepliesTests), nameof(FriendMovesAndLeaves));
+        }
+
+        private static NGameObject.NControl.NUserList.UserListItemSet Row()
+        {
+            var control = NGameObject.NObject.Static.Instance.Field.UserList.Control;
+            return null == control ? null : control.UserListSet.UserListGroup.ListItem.Select(row => row.Item as NGameObject.NControl.NUserList.UserListItemSet).FirstOrDefault(row => null != row && "Hero2" == row.SelectUserData.CharName);
+        }
+
+        private static void FriendMovesAndLeaves()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                Play.Tap("FriendMenu/Button");
+                Play.Until(() => null != Row(), "Hero2 in the user list");
+                Play.Tap("Item(Clone)/BtnSelect");
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+                Reader request = second.Expect(Code.Game.User.SN_FriendRequest);
+                ulong askerNo;
+                request.Read(out askerNo);
+                Writer accept = new Writer(Code.Game.User.QA_FriendAccept);
+                accept.Write(askerNo);
+                second.Send(accept);
+                Play.Until(() => Logic.Static.Entity.User.Friend.Tree.Values.Any(friend => null != friend.FriendData && friend.FriendData.Online), "Hero2 a friend, online");
+                Play.Tap("UserListSet/Tab/Friend");
+                Play.Until(() => null != Row() && Row().BtnWhisper.gameObject.activeSelf, "Hero2 online in the friends tab");
+                var tab = Row().TabList[(int)NGameObject.NControl.NUserList.UserListSet.ETab.Friend] as NGameObject.NControl.NUserList.NUserListItemSet.TabFriend;
+                string field01 = tab.TextPosition.Label.text;
+
+                Writer sync = new Writer(Code.Game.World.CN_Sync);
+                sync.Write((ushort)2);
+                second.Send(sync);
+                Play.Until(() => Play.ServerSaid("SN_FriendChangeWorld: Hero2 is in world 2 of channel 1, told 1 friend(s)"), "the move told");
+                Play.Until(() => field01 != tab.TextPosition.Label.text, "Hero2 shown in world 2");
+                Assert.Equal(2, Logic.Static.Entity.User.Friend.Tree.Values.First(friend => null != friend.FriendData).FriendData.WorldIndex);
+
+                second.Send(new Writer(Code.Game.Join.QA_ReturnLobby));
+                Play.Until(() => Play.ServerSaid("SN_FriendOffline: Hero2 leaves the game, told 1 friend(s)"), "the leave told");
+                Play.Until(() => !Row().BtnWhisper.gameObject.activeSelf && Row().OfflineUserInfoObject.activeSelf, "Hero2 offline in the friends tab");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // Hero2, taken into Hero1's guild, goes back to the lobby: Hero1's member list shows it
+        // offline.
+        [Fact]
+        public void AGuildMemberWhoLeavesIsShownOffline()
+        {
+            Isolated.Run(typeof(SocialRepliesTests), nameof(GuildMemberLeaves));
+        }
+
+        private static void GuildMemberLeaves()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("GuildMenu/Button");
+                Play.Until(() => null != field.GuildMenu && null != field.GuildMenu.Control && field.GuildMenu.Control.SearchGroup.gameObject.activeSelf, "the guild window's search");
+                Play.Tap("SearchGroup/CreateButton");
+                Play.Until(() => null != field.GuildSearchPopup && null != field.GuildSearchPopup.Control, "the create popup");
+                Play.Type("Dragons");
+                Play.Tap("guildsearchpopup(Clone)/CreateGroup/CreateButton");
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild created");
+                var second = PartyTests.Second.Enter("Hero2");
+                var request = new Writer(Code.Game.Guild.QA_RequestJoin);
+                request.Write(1UL);
+                second.Send(request);
+                var guild = Logic.Static.Entity.User.Property.Guilder.Guild;
+                Play.Until(() => 1 == guild.JoinTree.Count, "the request listed");
+                Play.Tap("InfoGroup/Tab/Join");
+                Play.Until(() => null != UnityEngine.GameObject.Find("Item(Clone)/AcceptButton"), "the request's row");
+                Play.Tap("Item(Clone)/AcceptButton");
+                Play.Until(() => 2 == guild.GuilderTree.Count, "Hero2 taken in");
+                Play.Tap("InfoGroup/Tab/Overall");
+                var list = field.GuildMenu.Control.InfoGroup.GuilderList;
+                System.Func<NGameObject.NControl.NGuildMenu.GuilderListItem> hero2 = () => list.ListItem.Select(row => row.Item as NGameObject.NControl.NGuildMenu.GuilderListItem).FirstOrDefault(row => "Hero2" == row.NameText.Label.text);
+                Play.Until(() => null != hero2() && hero2().OnlineObject.activeSelf, "Hero2 listed online");
+
+                second.Send(new Writer(Code.Game.Join.QA_ReturnLobby));
+                Play.Until(() => Play.ServerSaid("SN_Offline: Hero2 of Dragons leaves the game, told 1 member(s)"), "the leave told");
+                Play.Until(() => null != hero2() && !hero2().OnlineObject.activeSelf, "Hero2 listed offline");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
