@@ -8,7 +8,7 @@ namespace AssemblyCSharp.Tests
     public class SocialRepliesTests
     {
         // Hero1's friend Hero2 moves to world 2: Hero1's friends tab shows it there; Hero2 goes back
-        // to the lobby: the row shows it offline.
+        // to the lobby: the row shows it offline; Hero2 enters the field again: online.
         [Fact]
         public void AFriendWhoMovesOrLeavesIsShownSo()
         {
@@ -55,6 +55,12 @@ namespace AssemblyCSharp.Tests
                 second.Send(new Writer(Code.Game.Join.QA_ReturnLobby));
                 Play.Until(() => Play.ServerSaid("SN_FriendOffline: Hero2 leaves the game, told 1 friend(s)"), "the leave told");
                 Play.Until(() => !Row().BtnWhisper.gameObject.activeSelf && Row().OfflineUserInfoObject.activeSelf, "Hero2 offline in the friends tab");
+
+                Writer select = new Writer(Code.Game.Join.QA_SelectCharacter);
+                select.Write((long)Row().SelectUserData.CharNo);
+                second.Send(select);
+                Play.Until(() => Play.ServerSaid("SN_FriendOnline: Hero2 enters the game, told 1 friend(s)"), "the return told");
+                Play.Until(() => Row().BtnWhisper.gameObject.activeSelf, "Hero2 online again");
             }
             finally
             {
@@ -63,7 +69,7 @@ namespace AssemblyCSharp.Tests
         }
 
         // Hero2, taken into Hero1's guild, goes back to the lobby: Hero1's member list shows it
-        // offline.
+        // offline; Hero2 enters the field again: online.
         [Fact]
         public void AGuildMemberWhoLeavesIsShownOffline()
         {
@@ -102,6 +108,12 @@ namespace AssemblyCSharp.Tests
                 second.Send(new Writer(Code.Game.Join.QA_ReturnLobby));
                 Play.Until(() => Play.ServerSaid("SN_Offline: Hero2 of Dragons leaves the game, told 1 member(s)"), "the leave told");
                 Play.Until(() => null != hero2() && !hero2().OnlineObject.activeSelf, "Hero2 listed offline");
+
+                Writer select = new Writer(Code.Game.Join.QA_SelectCharacter);
+                select.Write((long)guild.GuilderTree.Keys.First(no => no != Logic.Static.Entity.User.Property.Player.CharNo));
+                second.Send(select);
+                Play.Until(() => Play.ServerSaid("SN_Online: Hero2 of Dragons enters the game, told 1 member(s)"), "the return told");
+                Play.Until(() => null != hero2() && hero2().OnlineObject.activeSelf, "Hero2 listed online again");
             }
             finally
             {

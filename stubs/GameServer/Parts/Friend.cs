@@ -3,7 +3,8 @@
 // either may delete the other; friends are kept while the server runs, and each lists the other,
 // online with its channel while it plays; a character follows a friend in its channel to where it
 // stands, once a day; the road map's friend tab reads where each friend who plays stands; the
-// friends who play are told when a character moves to another world or channel, and when it leaves.
+// friends who play are told when a character enters the game, moves to another world or channel, and
+// when it leaves.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -50,6 +51,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_FriendFollow, QA_FriendFollow);
             server.Game(Code.QA_ReadFriendsLocation, QA_ReadFriendsLocation);
             server.OnAfter(after);
+            server.OnJoinField(enter);
             server.OnClose(session =>
             {
                 string text = gone(session);
@@ -58,6 +60,25 @@ namespace GameServer.Parts
                     System.Console.WriteLine(string.Format("{0} {1} {2}", session.Kind, session.Peer, text));
                 }
             });
+        }
+
+        /// <summary>
+        /// A character who enters the field is online to its friends who play, each told as show
+        /// writes it (SN_FriendOnline); one back from another channel is told by its world's sync.
+        /// </summary>
+        private void enter(Session session)
+        {
+            Character character = session.Character;
+            List<Session> told = tell(character);
+            if (moving.Contains(character) || 0 == listOf(friends, character).Count)
+            {
+                return;
+            }
+            foreach (Session to in told)
+            {
+                show(to, character);
+            }
+            System.Console.WriteLine(string.Format("{0} {1} SN_FriendOnline: {2} enters the game, told {3} friend(s)", session.Kind, session.Peer, character.Name, told.Count));
         }
 
         /// <summary>

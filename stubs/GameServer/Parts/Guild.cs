@@ -13,8 +13,8 @@
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
 // after it, and carried by the field join of a member who enters the field while it runs (Field's
 // writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin). The leader
-// invites a character in no guild, who accepts (joins) or refuses. A member who leaves the game is
-// offline to the members who play.
+// invites a character in no guild, who accepts (joins) or refuses. A member who enters or leaves the
+// game is online or offline to the members who play.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -212,7 +212,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_SearchNew, QA_SearchNew);
             server.Game(Code.QA_GetAttendanceReward, QA_GetAttendanceReward);
             server.OnJoinField(sendInfo);
-            server.OnJoinField(session => present[session] = session.Character);
+            server.OnJoinField(enter);
             server.OnAfter((session, code) => Logic.NProtocol.NCode.Game.Join.QA_ReturnLobby == code ? offline(session) : null);
             server.OnClose(session =>
             {
@@ -283,6 +283,28 @@ namespace GameServer.Parts
         private bool online(Character character)
         {
             return null != sessionOf(character);
+        }
+
+        /// <summary>
+        /// A member who enters the field is online to the members who play (SN_Online with its view).
+        /// </summary>
+        private void enter(Session session)
+        {
+            present[session] = session.Character;
+            Group group = groupOf(session.Character);
+            if (null == group)
+            {
+                return;
+            }
+            List<Session> told = group.Members.Select(member => sessionOf(member.Character)).Where(other => null != other && other != session).ToList();
+            foreach (Session other in told)
+            {
+                Writer notice = new Writer(Code.SN_Online);
+                notice.Write((ulong)session.Character.No);
+                writeView(notice, session.Character);
+                other.Send(notice);
+            }
+            Console.WriteLine(string.Format("{0} {1} SN_Online: {2} of {3} enters the game, told {4} member(s)", session.Kind, session.Peer, session.Character.Name, group.Name, told.Count));
         }
 
         /// <summary>
