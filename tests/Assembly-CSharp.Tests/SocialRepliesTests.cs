@@ -120,5 +120,64 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // Hero1 joins Hero2's recruiting party and walks off; the party tab's leader follow lists the
+        // leader, no friend of Hero1's, whose follow takes Hero1 back to where Hero2 stands.
+        [Fact]
+        public void APartyMemberFollowsItsLeader()
+        {
+            Isolated.Run(typeof(SocialRepliesTests), nameof(LeaderFollow));
+        }
+
+        private static void LeaderFollow()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var second = PartyTests.Second.Enter("Hero2");
+                Writer create = new Writer(Code.Game.Party.QA_Create);
+                create.Write(false);
+                create.Write(false);
+                second.Send(create);
+                Writer recruit = new Writer(Code.Game.Party.QA_AutomaticRecruit);
+                recruit.Write(true);
+                second.Send(recruit);
+                second.Expect(Code.Game.Party.QA_AutomaticRecruit);
+                Play.Tap("PartyPanel/ToggleButton");
+                Play.Tap("PartyPanel/Single/JoinButton");
+                Play.Until(() => null != field.PartyPopup && null != field.PartyPopup.Control, "the party popup");
+                Play.Tap("partypopup(Clone)/AutoJoinButton");
+                Play.Until(() => null != UnityEngine.GameObject.Find("QuickChat/BtnAccept"), "the quick chat's question");
+                Play.Tap("QuickChat/BtnAccept");
+                var player = Logic.Static.Entity.User.Property.Player;
+                Play.Until(() => null != player.Party && null != player.Party.Leader, "Hero1 in Hero2's party");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(10);
+
+                float start = field.PC.transform.position.x;
+                UnityEngine.Input.Tap(UnityEngine.GameObject.Find("RightButton"), 20);
+                Play.Wait(40);
+                Assert.True(field.PC.transform.position.x > start + 10);
+                Play.Tap("FriendMenu/Button");
+                Play.Until(() => null != field.UserList.Control, "the user list");
+                Play.Tap("UserListSet/Tab/Party");
+                Play.Tap("PartySet/BtnLeaderFollow");
+                var popup = field.UserList.Control.UserListSet.UserListPopup.FriendFollow;
+                Play.Until(() => popup.gameObject.activeSelf && 1 == popup.FriendList.Count, "the follow popup listing Hero2");
+                var row = popup.FriendList.ListItem[0].Item as NGameObject.NControl.NUserList.NPopup.NFriendFollow.FriendListItem;
+                Assert.Equal("Hero2", row.TextName.Label.text);
+                UnityEngine.Input.Tap(row.BtnFollow.gameObject);
+                Play.Wait(2);
+                Play.Tap("FriendFollowConfirm/BtnConfirm");
+                Play.Until(() => Play.ServerSaid("QA_FriendFollow: Hero1 follows Hero2"), "the follow");
+                Play.Until(() => System.Math.Abs(field.PC.transform.position.x - start) < 1, "Hero1 beside Hero2");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -1,8 +1,8 @@
 // Stands in for the game server's friends (the friend codes of Logic.NProtocol.NState.NRun.NUser): a
 // character asks another that plays on this server to be friends, the one asked accepts or refuses,
 // either may delete the other; friends are kept while the server runs, and each lists the other,
-// online with its channel while it plays; a character follows a friend in its channel to where it
-// stands, once a day; the road map's friend tab reads where each friend who plays stands; the
+// online with its channel while it plays; a character follows a friend (or its party's leader) in its
+// channel to where it stands, once a day; the road map's friend tab reads where each friend who plays stands; the
 // friends who play are told when a character enters the game, moves to another world or channel, and
 // when it leaves.
 using System.Collections.Generic;
@@ -23,6 +23,10 @@ namespace GameServer.Parts
         /// The friend follows a character has a day.
         /// </summary>
         public const int FollowsADay = 1;
+        /// <summary>
+        /// The follow's type for the party leader follow (NUserListPopup.ConfirmFriendFollow).
+        /// </summary>
+        public const uint PartyLeaderFollow = 1u;
         /// <summary>
         /// The client's own code for deleting one that is no friend (Friend_NotExist).
         /// </summary>
@@ -400,9 +404,11 @@ namespace GameServer.Parts
             reader.Read(out type);
             Character character = session.Character;
             Session friend = playing((long)friendNo);
-            if (null == character || null == friend || !friend.Character.InField || !listOf(friends, character).Contains(friend.Character) || friend.Channel != session.Channel)
+            // The party leader follow (type 1) follows the leader of the follower's party, a friend or not.
+            bool followable = null != friend && (PartyLeaderFollow == type ? server.Part<Party>().LeaderOf(session) == friend : listOf(friends, character).Contains(friend.Character));
+            if (null == character || null == friend || !friend.Character.InField || !followable || friend.Channel != session.Channel)
             {
-                return session.Refuse(Code.QA_FriendFollow, World.ErrorUnknown, "no friend " + friendNo + " in the channel");
+                return session.Refuse(Code.QA_FriendFollow, World.ErrorUnknown, (PartyLeaderFollow == type ? "no party leader " : "no friend ") + friendNo + " in the channel");
             }
             if (followsLeft(character) <= 0)
             {

@@ -73,6 +73,15 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The leader of the session's party, null in none (the party leader follow asks).
+        /// </summary>
+        public Session LeaderOf(Session session)
+        {
+            Group group = groupOf(session);
+            return null == group ? null : group.Leader;
+        }
+
+        /// <summary>
         /// Whether the session's character is in a party (the user search asks).
         /// </summary>
         public bool InParty(Session session)
