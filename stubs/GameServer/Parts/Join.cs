@@ -382,6 +382,7 @@ namespace GameServer.Parts
             Writer cash = new Writer(Code.SN_AdjustCash);
             cash.Write(account.Cash);
             session.Send(cash);
+            server.Part<User>().ChangeCrystal(session);
             return string.Format("{0} slots, cash {1}", account.SlotCount, account.Cash);
         }
     }

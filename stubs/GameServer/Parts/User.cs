@@ -7,6 +7,7 @@
 // row's tier for the deck's pets of its set has UseSetBuff; the deck's fever buff turned on or off
 // where such a tier has UseFeverBuff. It also takes the direction keys a character holds (CN_KeyDown),
 // kept so that the server knows which ones the player still presses (the tutorial lets go of all of them).
+// The account's cristals after a lobby slot buy go to the lobby's screen (SN_ChangeCrystal).
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -377,6 +378,17 @@ namespace GameServer.Parts
                 held.Remove((EKey)key);
             }
             return string.Format("{0} {1} {2}, holds {3}", character.Name, down ? "presses" : "lets go of", (EKey)key, 0 == held.Count ? "none" : string.Join(",", held));
+        }
+
+        /// <summary>
+        /// NUser.SN_ChangeCrystal: the account's cristals after a change, as the lobby's character
+        /// select shows them (its OnChangeCrystal; the lobby's OnAdjustCash shows nothing).
+        /// </summary>
+        public void ChangeCrystal(Session session)
+        {
+            Writer writer = new Writer(Code.SN_ChangeCrystal);
+            writer.Write(session.Account.Cash);
+            session.Send(writer);
         }
     }
 }
