@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace AssemblyCSharp.Tests
@@ -40,6 +41,68 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("LobbyPopup(Clone)/BuySlotButton");
                 Play.Until(() => Play.ServerSaid("QA_BuyCharacterSlot: 4 slots, cash 300"), "the slot bought");
                 Play.Until(() => "300" == select.CashText.Label.text, "the cristals left shown");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A three line megaphone (36601) sent empty opens the fail popup and nothing goes out; its
+        // lines go out for one megaphone and come back (SN_UseMegaphoneThreeLine) into the chat; a
+        // high megaphone's (36600) line comes back with the user's channel (SN_UseMegaphoneHight).
+        [Fact]
+        public void TheThreeLineAndHighMegaphonesShout()
+        {
+            Isolated.Run(typeof(UserPushesTests), nameof(ThreeLineAndHigh));
+        }
+
+        private static void ThreeLineAndHigh()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 36600 2");
+                Play.Wait(20);
+                Play.Command("Inventory Item 36601 2");
+                Play.Until(() => Play.ServerSaid("Item : 36601 x2"), "the megaphones given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Item_ThreeLineMegaphone");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MegaphoneThreeLine && null != field.MegaphoneThreeLine.Control, "the three line input");
+                Play.Tap("megaphonethreeline(Clone)/SubmitButton");
+                Play.Until(() => null != field.MegaphoneFailPopup && null != field.MegaphoneFailPopup.Control, "the empty lines' fail popup");
+                Play.Tap("megaphonefailpopup(Clone)/SubmitButton");
+                Play.Tap("FisrtInputBoutton");
+                Play.Type("one");
+                Play.Tap("SecondInputBoutton");
+                Play.Type("two");
+                Play.Tap("megaphonethreeline(Clone)/SubmitButton");
+                Play.Wait(30);
+                Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
+                var chat = field.Chat.Control.ChatDataTree.DataDictionary.Values;
+                Play.Until(() => chat.Any(data => data.Megaphone.Use && data.Msg == "one\ntwo" && data.Name == "Hero1"), "the lines in the chat");
+                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_UseMegaphoneThreeLine: Hero1 shouts \"one / two\" with 36601, heard by 1, 1 left")));
+
+                Play.OpenBag();
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Item_HighMegaphone");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MegaphoneNH && null != field.MegaphoneNH.Control && field.MegaphoneNH.Control.HightTextGroup.activeSelf, "the high megaphone's input");
+                Play.Tap("InputBoutton");
+                Play.Type("hello all");
+                Play.Tap("megaphonenh(Clone)/SubmitButton");
+                Play.Wait(30);
+                Play.Tap("megaphonesubmitpopup(Clone)/SubmitButton");
+                Play.Until(() => chat.Any(data => data.Megaphone.Use && data.Msg == "hello all" && data.Name == "Hero1"), "the high shout in the chat");
+                Assert.True(Play.ServerSaid("QA_UseMegaphoneHight: Hero1 shouts \"hello all\" from channel 1 with 36600, heard by 1, 1 left"));
             }
             finally
             {
