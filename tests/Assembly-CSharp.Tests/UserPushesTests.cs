@@ -109,5 +109,37 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The first slot's character reaching the CharacterSlotAbility row's level 10 (the console's
+        // level, 5 first, which reaches none) gives the account that row's blessing (BlessingAttack1)
+        // from the server stand-in's SN_UpdateBlessing.
+        [Fact]
+        public void ALevelOfTheSlotAbilityGivesItsBlessing()
+        {
+            Isolated.Run(typeof(UserPushesTests), nameof(LevelBlessing));
+        }
+
+        private static void LevelBlessing()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var blessing = Logic.Static.Entity.Account.Blessing;
+                Play.OpenConsole();
+                Play.Command("Inventory Level 5");
+                Play.Until(() => 5 == Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value, "level 5");
+                Play.Wait(30);
+                Assert.False(blessing.IsEnable());
+                Play.Command("Inventory Level 10");
+                Play.Until(() => blessing.IsEnable(), "the blessing");
+                Assert.Equal("BlessingAttack1", Assert.Single(blessing.List).Code.Value);
+                Assert.True(blessing.Change);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

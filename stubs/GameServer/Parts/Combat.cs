@@ -793,7 +793,8 @@ namespace GameServer.Parts
                 change.Write(character.Level);
                 other.Send(change);
             }
-            return string.Format("{0} gains {1} experience and reaches level {2}, {3}", character.Name, experience, character.Level, character.Experience);
+            string blessing = server.Part<User>().UpdateBlessing(session);
+            return string.Format("{0} gains {1} experience and reaches level {2}, {3}", character.Name, experience, character.Level, character.Experience) + (null != blessing ? ", blessing " + blessing : "");
         }
 
         /// <summary>

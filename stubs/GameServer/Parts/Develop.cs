@@ -114,6 +114,7 @@ namespace GameServer.Parts
                     level.Write(0);
                     level.Write(character.Experience);
                     session.Send(level);
+                    server.Part<User>().UpdateBlessing(session);
                     return "Level : " + character.Level;
                 case "Event HotTime":
                     if (values[1] <= 0)

@@ -632,9 +632,7 @@ namespace GameServer.Parts
             {
                 writer.Write(0);
             }
-            writer.Write((byte)0);
-            writer.Write((byte)0);
-            writer.Write((ushort)0);
+            server.Part<User>().WriteBlessing(writer, account);
             writer.Write((short)0);           // account duties, their history
             writer.Write((short)0);
             server.Part<RingEvent>().WriteRecords(writer, account, character, server.Part<Gacha>().FreeTimeTree.GetValueOrDefault(account));  // time records, limiters

@@ -7,7 +7,10 @@
 // row's tier for the deck's pets of its set has UseSetBuff; the deck's fever buff turned on or off
 // where such a tier has UseFeverBuff. It also takes the direction keys a character holds (CN_KeyDown),
 // kept so that the server knows which ones the player still presses (the tutorial lets go of all of them).
-// The account's cristals after a lobby slot buy go to the lobby's screen (SN_ChangeCrystal).
+// The account's cristals after a lobby slot buy go to the lobby's screen (SN_ChangeCrystal). The account's
+// blessing: for each character's slot, the CharacterSlotAbility row of that slot's highest tier whose level
+// the character has reached, its Blessing row; written at the field's join and sent again when a level
+// changes it (SN_UpdateBlessing).
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -49,9 +52,29 @@ namespace GameServer.Parts
         private Dictionary<Item, ushort> buffSetSkillTree = new Dictionary<Item, ushort>();
         private Dictionary<long, bool> feverTree = new Dictionary<long, bool>();
 
+        // By slot, each CharacterSlotAbility tier: the level it needs and its Blessing row's index;
+        // and the blessing last written for each account.
+        private readonly Dictionary<int, List<KeyValuePair<int, ushort>>> slotAbilityTree = new Dictionary<int, List<KeyValuePair<int, ushort>>>();
+        private readonly Dictionary<Account, string> blessingTree = new Dictionary<Account, string>();
+
         public void Register(Server server)
         {
             this.server = server;
+            Dictionary<string, ushort> blessingIndexTree = new Dictionary<string, ushort>();
+            foreach (Dictionary<string, string> row in Sheet.Read("Blessing"))
+            {
+                blessingIndexTree[row["Code"]] = ushort.Parse(row["Index"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("CharacterSlotAbility"))
+            {
+                List<KeyValuePair<int, ushort>> tiers = new List<KeyValuePair<int, ushort>>();
+                string level;
+                for (int i = 0; row.TryGetValue("Character[" + i + "].RequiredLevel", out level) && 0 < level.Length; i++)
+                {
+                    tiers.Add(new KeyValuePair<int, ushort>(int.Parse(level), blessingIndexTree[row["Character[" + i + "].Blessing"]]));
+                }
+                slotAbilityTree[int.Parse(row["SlotIndex"])] = tiers;
+            }
             server.Game(Code.CN_KeyDown, CN_KeyDown);
             foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
             {
@@ -378,6 +401,53 @@ namespace GameServer.Parts
                 held.Remove((EKey)key);
             }
             return string.Format("{0} {1} {2}, holds {3}", character.Name, down ? "presses" : "lets go of", (EKey)key, 0 == held.Count ? "none" : string.Join(",", held));
+        }
+
+        /// <summary>
+        /// The account's blessing as NProperty.Blessing reads it: its nodes (a byte count and each
+        /// Blessing row's index), no bonus nodes, no grade.
+        /// </summary>
+        public void WriteBlessing(Writer writer, Account account)
+        {
+            List<ushort> nodes = new List<ushort>();
+            for (int i = 0; i < account.CharacterList.Count; i++)
+            {
+                List<KeyValuePair<int, ushort>> tiers;
+                if (slotAbilityTree.TryGetValue(i + 1, out tiers))
+                {
+                    List<KeyValuePair<int, ushort>> reached = tiers.FindAll(tier => account.CharacterList[i].Level >= tier.Key);
+                    if (0 < reached.Count)
+                    {
+                        nodes.Add(reached[reached.Count - 1].Value);
+                    }
+                }
+            }
+            blessingTree[account] = string.Join(",", nodes);
+            writer.Write((byte)nodes.Count);
+            foreach (ushort node in nodes)
+            {
+                writer.Write(node);
+            }
+            writer.Write((byte)0);
+            writer.Write((ushort)0);
+        }
+
+        /// <summary>
+        /// After a character's level changed: NUser.SN_UpdateBlessing with the account's blessing
+        /// when that changed it. Returns its nodes, or null.
+        /// </summary>
+        public string UpdateBlessing(Session session)
+        {
+            string old;
+            blessingTree.TryGetValue(session.Account, out old);
+            Writer writer = Session.Ack(Code.SN_UpdateBlessing);
+            WriteBlessing(writer, session.Account);
+            if (old == blessingTree[session.Account])
+            {
+                return null;
+            }
+            session.Send(writer);
+            return blessingTree[session.Account];
         }
 
         /// <summary>
