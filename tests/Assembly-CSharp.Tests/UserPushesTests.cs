@@ -141,5 +141,62 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A friend (Hero2) spending its elite ticket on a run's start tells Hero1 (the server
+        // stand-in's SN_FriendChangeTicket), whose elite room's invite then lists no friend.
+        [Fact]
+        public void AFriendsSpentEliteTicketLeavesTheInviteList()
+        {
+            Isolated.Run(typeof(UserPushesTests), nameof(FriendTicket));
+        }
+
+        private static void FriendTicket()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var second = PartyTests.Second.Enter("Hero2");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("FriendMenu/Button");
+                Play.Until(() => null != field.UserList.Control && 1 == field.UserList.Control.UserListSet.UserListGroup.ListItem.Count, "Hero2 in the user list");
+                Play.Tap("Item(Clone)/BtnSelect");
+                Play.Tap("InfoSet/BtnFriendInvite");
+                Play.Tap("FriendInvite/BtnConfirm");
+                Swift.Infra.Network.Packet.Reader request = second.Expect(Logic.NProtocol.NCode.Game.User.SN_FriendRequest);
+                ulong askerNo;
+                request.Read(out askerNo);
+                var accept = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendAccept);
+                accept.Write(askerNo);
+                second.Send(accept);
+                var friends = Logic.Static.Entity.User.Friend.Tree.Values;
+                Play.Until(() => friends.Any(friend => null != friend.FriendData && friend.FriendData.Online && 1 == friend.FriendData.EliteTicketCount), "Hero2 a friend with a ticket");
+                Play.Key(UnityEngine.KeyCode.Escape);
+                Play.Wait(30);
+
+                var create = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Elite.CQ_Create);
+                create.Write(27701);
+                second.Send(create);
+                second.Expect(Logic.NProtocol.NCode.Game.Elite.SA_Create);
+                second.Send(new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Elite.CQ_Start));
+                Play.Until(() => Play.ServerSaid("CQ_Start: Hero2 starts elite dungeon 27701 (world 27722), 0 ticket(s) left, told to 1 friend(s)"), "Hero2's run");
+                Play.Until(() => friends.Any(friend => null != friend.FriendData && 0 == friend.FriendData.EliteTicketCount), "Hero2's ticket spent");
+
+                Play.OpenQuickContents();
+                Play.Tap("EliteDungeonSlot/Button");
+                Play.Until(() => null != field.EliteDungeon && null != field.EliteDungeon.Control && 2 == field.EliteDungeon.Control.DungeonList.ListItem.Count, "the elite lobby");
+                Play.Tap("elitedungeon(Clone)/BtnCreate");
+                Play.Until(() => null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control && field.EliteWaitRoom.Control.PrivateRoom.MasterObject.activeSelf, "the private room");
+                NGameObject.NControl.NEliteWaitRoom.InvitePopup popup = field.EliteWaitRoom.Control.InvitePopup;
+                Play.Tap("PrivateRoom/BtnInvite");
+                Play.Until(() => popup.gameObject.activeSelf, "the invite popup");
+                Play.Wait(10);
+                Assert.Empty(popup.ListInvite.ListItem);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -269,9 +269,10 @@ namespace GameServer.Parts
             runSet.Add(character.No);
             session.Send(Session.Ack(Code.SA_Start));
             SendTickets(session, tickets - 1);
+            int told = server.Part<User>().FriendChangeTicket(session);
             ushort world = dungeonTree[back.Dungeon].World;
             Warp(session, new Return { World = world, Terrain = 1, X = 100, Direction = true });
-            return string.Format("{0} starts elite dungeon {1} (world {2}), {3} ticket(s) left", character.Name, back.Dungeon, world, tickets - 1);
+            return string.Format("{0} starts elite dungeon {1} (world {2}), {3} ticket(s) left, told to {4} friend(s)", character.Name, back.Dungeon, world, tickets - 1, told);
         }
 
         /// <summary>

@@ -10,7 +10,8 @@
 // The account's cristals after a lobby slot buy go to the lobby's screen (SN_ChangeCrystal). The account's
 // blessing: for each character's slot, the CharacterSlotAbility row of that slot's highest tier whose level
 // the character has reached, its Blessing row; written at the field's join and sent again when a level
-// changes it (SN_UpdateBlessing).
+// changes it (SN_UpdateBlessing). A character's elite ticket spent goes to each friend who plays
+// (SN_FriendChangeTicket), whose elite room's invite then lists only friends with a ticket left.
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.User;
@@ -448,6 +449,31 @@ namespace GameServer.Parts
             }
             session.Send(writer);
             return blessingTree[session.Account];
+        }
+
+        /// <summary>
+        /// NUser.SN_FriendChangeTicket to each friend of the session's character who plays: the
+        /// character's number, channel, name, job, level, world, its account's logout time and its
+        /// elite tickets left (as the friend list's SN_FriendOnline). Returns how many were told.
+        /// </summary>
+        public int FriendChangeTicket(Session session)
+        {
+            Character character = session.Character;
+            List<Session> friends = server.Sessions(EKind.Game).FindAll(other => other != session && null != other.Character && server.Part<Friend>().AreFriends(other.Character, character));
+            foreach (Session friend in friends)
+            {
+                Writer writer = new Writer(Code.SN_FriendChangeTicket);
+                writer.Write((ulong)character.No);
+                writer.Write(session.Channel.ChannelIndex);
+                writer.Write(character.Name);
+                writer.Write(character.Job);
+                writer.Write(character.Level);
+                writer.Write((int)character.World);
+                writer.Write(session.Account.LastLogoutTime);
+                writer.Write(server.Part<Elite>().TicketsLeft(character));
+                friend.Send(writer);
+            }
+            return friends.Count;
         }
 
         /// <summary>
