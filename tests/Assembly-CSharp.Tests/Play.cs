@@ -83,6 +83,8 @@ namespace AssemblyCSharp.Tests
             Tap("StartGameButton");
 
             Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field's world open");
+            // On a slow run the world's sync can come before the main interface's buttons have their handlers.
+            Until(() => null != NGameObject.NObject.Static.Instance.Field.MainInterface?.Control?.ControlContainer?.RightButton?.Handler, "the main interface's buttons");
         }
 
         // The developer console: the option menu's window, then its old option (a developer build's).
