@@ -729,6 +729,7 @@ namespace GameServer.Parts
             send(monster, leave);
             things.Remove(monster);
             KillTree[killer.No] = (KillTree.TryGetValue(killer.No, out int kills) ? kills : 0) + 1;
+            string counted = server.Part<Quest>().Kill(killer, monster.Dummy);
             if (0 < regenTree[monster.Dummy])
             {
                 monster.RegenTime = DateTime.Now.AddMilliseconds(regenTree[monster.Dummy]);
@@ -739,7 +740,7 @@ namespace GameServer.Parts
             Items.Row row = null;
             if (!dropTree.TryGetValue(monster.Dummy, out drop) || null == (row = findItem(drop.Value)))
             {
-                return "dies";
+                return "dies" + counted;
             }
             Thing stuff = new Thing();
             stuff.Handle = server.World.NewHandle();
@@ -755,7 +756,7 @@ namespace GameServer.Parts
             {
                 enter(session, stuff);
             }
-            return string.Format("dies and drops {0} ({1}) at {2}", row.Code, stuff.Handle, stuff.X);
+            return string.Format("dies and drops {0} ({1}) at {2}", row.Code, stuff.Handle, stuff.X) + counted;
         }
 
         /// <summary>

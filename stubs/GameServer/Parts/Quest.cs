@@ -2,7 +2,9 @@
 // them: the NPCs of the Arrange sheet are shown to a character in their world, a character takes a
 // quest of the QuestTask sheet by talking to the NPC that gives it, hands a step whose goal the bag
 // holds in with the talk of the next step (to its NPC, by itself, or from afar), the last ending the quest with
-// its QuestReward money, and gives a running quest up.
+// its QuestReward money, and gives a running quest up. A step whose goal is a monster counts the
+// character's kills of it (the combat part's kill, SN_Update), and the quest's navigation hunting
+// that monster (CN_EnableAutoHunt, CN_DisableAutoHunt) is printed.
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -40,6 +42,7 @@ namespace GameServer.Parts
             public int MinLevel;
             public bool DisableGiveup;
             public ushort GoalItem;
+            public ushort GoalMonster;
             public int GoalCount;
             public long RewardMoney;
         }
@@ -49,17 +52,26 @@ namespace GameServer.Parts
         private readonly Dictionary<ushort, List<Task>> quests = new Dictionary<ushort, List<Task>>();
         // The running quests of each character (by its number): quest index to task.
         private readonly Dictionary<long, Dictionary<ushort, byte>> running = new Dictionary<long, Dictionary<ushort, byte>>();
+        // The kills each character has counted for its running quests: quest index to kills.
+        private readonly Dictionary<long, Dictionary<ushort, int>> kills = new Dictionary<long, Dictionary<ushort, int>>();
+        private Server server;
 
         public void Register(Server server)
         {
+            this.server = server;
             Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
             {
                 worlds[row["Code"]] = ushort.Parse(row["Index"]);
             }
             Dictionary<string, ushort> dummies = new Dictionary<string, ushort>();
+            Dictionary<string, ushort> monsters = new Dictionary<string, ushort>();
             foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
             {
+                if ("Monster" == row["Type"])
+                {
+                    monsters[row["Code"]] = ushort.Parse(row["Index"]);
+                }
                 if ("NPC" == row["Type"])
                 {
                     dummies[row["Code"]] = ushort.Parse(row["Index"]);
@@ -92,6 +104,11 @@ namespace GameServer.Parts
                     task.GoalItem = items[row["Passive[0].Code"]];
                     task.GoalCount = int.Parse(row["Passive[0].Count"]);
                 }
+                if ("Monster" == row["Passive[0].Sort"])
+                {
+                    task.GoalMonster = monsters[row["Passive[0].Code"]];
+                    task.GoalCount = int.Parse(row["Passive[0].Count"]);
+                }
                 quests[index].Add(task);
                 quests[index].Sort((a, b) => a.SubIndex.CompareTo(b.SubIndex));
             }
@@ -111,6 +128,8 @@ namespace GameServer.Parts
             server.Game(Code.CQ_Self, CQ_Self);
             server.Game(Code.CQ_Remote, CQ_Remote);
             server.Game(Code.CQ_Giveup, CQ_Giveup);
+            server.Game(Code.CN_EnableAutoHunt, CN_EnableAutoHunt);
+            server.Game(Code.CN_DisableAutoHunt, CN_DisableAutoHunt);
         }
 
         /// <summary>
@@ -280,7 +299,11 @@ namespace GameServer.Parts
             {
                 return session.Refuse(ackCode, World.ErrorUnknown, string.Format("{0} does not run {1} at step {2}", character.Name, task.Code, before.SubIndex));
             }
-            if (0 < before.GoalCount && Items.Total(character, before.GoalItem) < before.GoalCount)
+            if (0 < before.GoalMonster && killsOf(character, questIndex) < before.GoalCount)
+            {
+                return session.Refuse(ackCode, World.ErrorUnknown, string.Format("{0} has slain {1} of {2} monsters {3}", character.Name, killsOf(character, questIndex), before.GoalCount, before.GoalMonster));
+            }
+            if (0 < before.GoalItem && Items.Total(character, before.GoalItem) < before.GoalCount)
             {
                 return session.Refuse(ackCode, World.ErrorUnknown, string.Format("{0} holds {1} of {2} items {3}", character.Name, Items.Total(character, before.GoalItem), before.GoalCount, before.GoalItem));
             }
@@ -290,10 +313,11 @@ namespace GameServer.Parts
             session.Send(remove);
             if (step + 1 < steps.Count)
             {
-                tasks[questIndex] = steps[step + 1].SubIndex;
-                return string.Format("{0} hands step {1} of {2} in to {3}, goal {4}", character.Name, before.SubIndex, task.Code, to, insert(session, character, questIndex, steps[step + 1]));
+                tasks[questIndex] = task.SubIndex;
+                return string.Format("{0} hands step {1} of {2} in to {3}, goal {4}", character.Name, before.SubIndex, task.Code, to, insert(session, character, questIndex, task));
             }
             tasks.Remove(questIndex);
+            killTree(character).Remove(questIndex);
             Writer history = new Writer(Code.SN_InsertHistory);
             history.Write(questIndex);
             history.Write(DateTime.Now);
@@ -311,11 +335,13 @@ namespace GameServer.Parts
 
         /// <summary>
         /// SN_Insert of the task: the quest, the task and four goal counts (the first: the goal's
-        /// items that the bag holds). Returns the goal's count and size.
+        /// items that the bag holds, or none of the goal's monsters slain yet). Returns the goal's
+        /// count and size.
         /// </summary>
         private string insert(Session session, Character character, ushort questIndex, Task task)
         {
-            int held = 0 < task.GoalCount ? Math.Min(Items.Total(character, task.GoalItem), task.GoalCount) : 0;
+            killTree(character).Remove(questIndex);
+            int held = 0 < task.GoalItem ? Math.Min(Items.Total(character, task.GoalItem), task.GoalCount) : 0;
             Writer insert = new Writer(Code.SN_Insert);
             insert.Write(questIndex);
             insert.Write(task.SubIndex);
@@ -353,6 +379,7 @@ namespace GameServer.Parts
                 return session.Refuse(Code.SA_Giveup, World.ErrorUnknown, string.Format("{0} may not be given up", quest.Code));
             }
             tasks.Remove(questIndex);
+            killTree(character).Remove(questIndex);
             Writer giveup = Session.Ack(Code.SA_Giveup);
             giveup.Write(questIndex);
             session.Send(giveup);
@@ -360,6 +387,86 @@ namespace GameServer.Parts
             remove.Write(questIndex);
             session.Send(remove);
             return string.Format("{0} gives {1} up, {2} running", character.Name, quest.Code, tasks.Count);
+        }
+    
+        private Dictionary<ushort, int> killTree(Character character)
+        {
+            Dictionary<ushort, int> tree;
+            if (!kills.TryGetValue(character.No, out tree))
+            {
+                tree = new Dictionary<ushort, int>();
+                kills[character.No] = tree;
+            }
+            return tree;
+        }
+
+        private int killsOf(Character character, ushort questIndex)
+        {
+            int count;
+            return killTree(character).TryGetValue(questIndex, out count) ? count : 0;
+        }
+
+        /// <summary>
+        /// The combat part's kill: each running step of the killer whose goal is the slain
+        /// monster's dummy, and not met yet, counts it and tells the client its goal's count
+        /// (SN_Update: the quest, the goal's index and the count). Returns what was counted.
+        /// </summary>
+        internal string Kill(Character killer, ushort dummy)
+        {
+            Session session = server.Sessions(EKind.Game).Find(s => s.Character == killer);
+            List<string> counted = new List<string>();
+            foreach (KeyValuePair<ushort, byte> pair in runningOf(killer))
+            {
+                Task task = quests[pair.Key].Find(t => t.SubIndex == pair.Value);
+                int count = killsOf(killer, pair.Key);
+                if (dummy != task.GoalMonster || task.GoalCount <= count || null == session)
+                {
+                    continue;
+                }
+                killTree(killer)[pair.Key] = ++count;
+                Writer update = new Writer(Code.SN_Update);
+                update.Write(pair.Key);
+                update.Write((byte)0);
+                update.Write(count);
+                session.Send(update);
+                counted.Add(string.Format("{0} {1}/{2}", task.Code, count, task.GoalCount));
+            }
+            return 0 == counted.Count ? "" : ", counted for " + string.Join(", ", counted);
+        }
+
+        /// <summary>
+        /// The quest's navigation hunts the monster of a running step's goal (the quest, the step
+        /// and the monster's dummy), sent again while it hunts; the stand-in moves no character
+        /// itself. A step that does not run, or whose goal is not that monster, is not hunted.
+        /// </summary>
+        private string CN_EnableAutoHunt(Session session, Reader reader)
+        {
+            ushort questIndex;
+            byte subIndex;
+            ushort dummy;
+            reader.Read(out questIndex);
+            reader.Read(out subIndex);
+            reader.Read(out dummy);
+            Character character = session.Character;
+            byte runningSub;
+            if (null == character || !character.InField || !runningOf(character).TryGetValue(questIndex, out runningSub) || runningSub != subIndex)
+            {
+                return string.Format("no running step {0}/{1} to hunt for", questIndex, subIndex);
+            }
+            Task task = quests[questIndex].Find(t => t.SubIndex == subIndex);
+            if (dummy != task.GoalMonster)
+            {
+                return string.Format("{0} step {1} hunts no monster {2}", task.Code, subIndex, dummy);
+            }
+            return string.Format("{0} auto hunts monster {1} for {2} step {3}, {4}/{5}", character.Name, dummy, task.Code, subIndex, killsOf(character, questIndex), task.GoalCount);
+        }
+
+        /// <summary>
+        /// The quest's navigation stops hunting (its goal met, its target changed, or stopped).
+        /// </summary>
+        private string CN_DisableAutoHunt(Session session, Reader reader)
+        {
+            return null == session.Character ? "no character" : string.Format("{0} stops auto hunting", session.Character.Name);
         }
     }
 }
