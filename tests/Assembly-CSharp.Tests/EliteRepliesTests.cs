@@ -299,6 +299,7 @@ namespace AssemblyCSharp.Tests
                 Assert.True(Play.ServerLines.Any(line => line.Contains("QA_MinidungeonRevive: Hero1 revives in the mini dungeon at") && line.Contains("died 1 time(s)")));
                 Play.Wait(30);
                 Assert.False(field.PC.ActionNew.IsDead);
+                Play.Until(() => null == field.EliteEffect, "the revive's effect played and closed");
             }
             finally
             {
