@@ -48,5 +48,109 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+
+        // The main interface chat panel's macro button opens the macro popup from its Client.UI row
+        // (ChatMacroPopup), showing the lines of the chat window's macro bar.
+        [Fact]
+        public void TheChatPanelsMacroButtonShowsTheMacroLines()
+        {
+            Isolated.Run(typeof(UiRowsTests), nameof(MacroPopup));
+        }
+
+        private static void MacroPopup()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("ChatButton");
+                Play.Tap("BtnMacro");
+                Play.Tap("Macro1/ButtonIndex");
+                Play.Type("good game all");
+                Play.Tap("Macro2/ButtonIndex");
+                Play.Type("see you");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Tap("OneLine/MacroButton");
+                Play.Until(() => null != field.ChatMacroPopup && null != field.ChatMacroPopup.Control, "the macro popup");
+                Assert.Equal("good game all", field.ChatMacroPopup.Control.Macro1.Label.text);
+                Assert.Equal("see you", field.ChatMacroPopup.Control.Macro2.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The old option's setup button opens the settings window from its Client.UI row (Setup), its
+        // push tab on "on"; its coupon button opens the coupon popup, whose known serial the server
+        // takes, and its close button closes it.
+        [Fact]
+        public void TheOldOptionsSetupWindowTakesACouponAndCloses()
+        {
+            Isolated.Run(typeof(UiRowsTests), nameof(SetupWindow));
+        }
+
+        private static void SetupWindow()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Tap("SetupButton");
+                Play.Until(() => null != field.Setup && null != field.Setup.Control, "the settings window");
+                Assert.Equal(0, field.Setup.Control.PushTab.SelectIndex);
+                Play.Tap("CouponButton");
+                Play.Wait(30);
+                Play.Tap("InputButton");
+                Play.Type("WELCOME2024");
+                Play.Tap("SubmitButton");
+                Play.Until(() => Play.ServerSaid("QA_Coupon: Hero1 used coupon WELCOME2024: money 2000, item 23111 x5"), "the coupon taken");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Tap("setup(Clone)/CloseButton");
+                Play.Until(() => null == field.Setup, "the settings window closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // The option window's damage effect button opens the damage effect popup from its Client.UI
+        // row (DamageEffectPopup); its OK keeps the pick (the service default) in the option file.
+        [Fact]
+        public void TheDamageEffectPopupKeepsThePickOnOk()
+        {
+            Isolated.Run(typeof(UiRowsTests), nameof(DamageEffect));
+        }
+
+        private static void DamageEffect()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("OptionMenu/Button");
+                Play.Wait(30);
+                Play.Tap("SettingTab");
+                Play.Wait(10);
+                Play.Tap("DamageEffectBtn");
+                Play.Until(() => null != field.DamageEffectPopup && null != field.DamageEffectPopup.Control, "the damage effect popup");
+                Play.Tap("BtnOk");
+                Play.Until(() => null == field.DamageEffectPopup, "the popup closed");
+                var table = NBase.NFileCache.NFunction.Config.SearchAndCreateTable("Option", "Root");
+                Assert.Equal("0", NBase.NFileCache.NFunction.Config.GetCell(table, "DamageEffectFont"));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
