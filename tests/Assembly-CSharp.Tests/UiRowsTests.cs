@@ -152,5 +152,47 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+
+        // On the item shop's sell tab a stack of potions opens the quantity calculator from its
+        // Client.UI row (ItemShopCalc), at the whole stack; a typed 2 is picked and sold.
+        [Fact]
+        public void TheSellTabsCalculatorPicksTheTypedCountOfAStack()
+        {
+            Isolated.Run(typeof(UiRowsTests), nameof(SellCalculator));
+        }
+
+        private static void SellCalculator()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 23110 5");
+                Play.Until(() => Play.ServerSaid("Item : 23110 x15"), "the potions given");
+                Play.CloseConsole();
+                Play.Tap("EtcShopMenu/Button");
+                Play.Until(() => null != field.Shop && null != field.Bag && null != field.Bag.Control, "the item shop and its bag");
+                Play.Tap("shop(Clone)/ItemShop/Tab/Sell");
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Tap("item index:0");
+                Play.Until(() => null != field.ItemShopCalc && null != field.ItemShopCalc.Control, "the calculator");
+                Assert.Equal("15", field.ItemShopCalc.Control.Text_StackCount.Label.text);
+                Play.Tap("Btn_Del");
+                Play.Tap("Number2");
+                Play.Tap("Btn_Confirm");
+                Play.Until(() => null == field.ItemShopCalc && 1 == field.Shop.ItemShop.PageSell.SelectList.Count, "the two picked");
+                Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
+                Play.Until(() => null != GameObject.Find("selliteminfo(Clone)/Btn_Confirm"), "the sell popup");
+                Play.Tap("selliteminfo(Clone)/Btn_Confirm");
+                Play.Until(() => Play.ServerSaid("CQ_SellItems: Hero1 sold 1 items for 10, money 1010"), "the two sold");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
