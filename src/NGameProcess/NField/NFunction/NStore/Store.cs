@@ -154,6 +154,7 @@ namespace NGameProcess.NField.NFunction.NStore
             card.CatalogType = type;
             card.CristalShopFly = cristalShop;
             card.ProductListFly = productList;
+            card.SellEndTime = (null != cristalShop) ? cristalShop.SellEndTime : productList.SellEndTime.Value;
             card.ItemIcon.SetSpriteCustomSize(clientFlyweight.IconName, 2);
             card.TextItemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(clientFlyweight.Language), false);
             card.TextStackCount.SetText(1 < stackCount ? stackCount.ToString() : string.Empty, false);
