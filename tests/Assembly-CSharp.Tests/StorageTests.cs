@@ -51,7 +51,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Popup_Base/ButtonSet/BtnStoragePutItem/Button");
                 Play.Until(() => 1 == storage.ItemTree.Count, "the wooden sword stored");
                 Assert.True(Play.ServerSaid("Hero1 stores 23101 x1, storage 1 of 20"));
-                Assert.Equal("1 / 20", field.Storage.Control.storage.SlotInfoDouble.Label.text);
+                Assert.Equal("1 / 20", field.Storage.Control.storage.SlotInfoDouble.Base.Label.text);
 
                 Play.Tap("bag(Clone)/bag/Tab/Consume");
                 OpenPopup(bagSlots.First(slot => slot.ItemIcon.Sprite.spriteName == "Item_RedPotion").SlotButton.gameObject);
