@@ -95,9 +95,9 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // The old option's channel button lists the channels of the player's server group; the
-        // move button with no channel chosen only says so; with the second channel chosen the
-        // player moves there and plays on in the field.
+        // The old option's nation button lists the settings' nations; its channel button lists the
+        // channels of the player's server group; the move button with no channel chosen only says
+        // so; with the second channel chosen the player moves there and plays on in the field.
         [Fact]
         public void ChannelChangeMovesToAnotherChannel()
         {
@@ -114,6 +114,9 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != Field().NewOption && null != Field().NewOption.Control, "the option window");
                 Play.Tap("BtnOldOption");
                 Play.Until(() => null != Field().Option && null != Field().Option.Control, "the old option window");
+                Play.Tap("openNationButton");
+                var nation = Field().Option.Control.nationPopupMenu.scroll.ListItem[0].Item as NGameObject.NControl.NOption.PopupItem;
+                Assert.Equal("Develop", nation.label.text);
                 Play.Tap("selectChannelButton");
                 Play.Until(() => null != Field().SelectChannel && null != Field().SelectChannel.Control, "the channel window");
                 var channel = Field().SelectChannel;
