@@ -56,5 +56,59 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A unique equipment (the golden sword) picked for disassembly asks once more: the disassemble
+        // window's confirm opens the warning popup from its Client.UI row (DisassembleWarningPopup),
+        // whose cancel closes it and the confirm, sending nothing, and whose confirm disassembles the
+        // picked equipment.
+        [Fact]
+        public void AUniqueEquipmentsDisassemblyAsksTheWarningPopupFirst()
+        {
+            Isolated.Run(typeof(UiRows2Tests), nameof(UniqueDisassembly));
+        }
+
+        private static void UniqueDisassembly()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                var bagItems = Logic.Static.Entity.User.Bag.ItemTree.Values;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 37601 1");
+                Play.Until(() => bagItems.Any(item => 37601 == item.Base.Flyweight.Index), "the golden sword given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag/DisassembleButton");
+                Play.Until(() => null != field.DisassembleNew && null != field.DisassembleNew.Control, "the disassemble window");
+                Play.Wait(30);
+                Play.Tap("item index:0");
+                var slot = field.Bag.Control.bag.ItemList.DraggablePanel.ShownList.Select(row => row.GetComponent<NGameObject.NControl.NTransactionSet.BagSlot>())
+                    .First(each => each.gameObject.activeInHierarchy && each.ItemIcon.Sprite.spriteName == "Item_GoldenSword");
+                Input.Tap(slot.SlotButton.gameObject);
+                Play.Wait(2);
+                Play.Tap("disassemblenew(Clone)/DisassembleButton");
+                Play.Until(() => null != field.DisassembleNewConfirmPopup && null != field.DisassembleNewConfirmPopup.Control, "the confirm popup");
+                Play.Tap("disassemblenewconfirmpopup(Clone)/ConfirmButton");
+                Play.Until(() => null != field.DisassembleWarningPopup && null != field.DisassembleWarningPopup.Control, "the warning popup");
+                Play.Tap("disassemblewarningpopup(Clone)/CancelButton");
+                Play.Until(() => null == field.DisassembleWarningPopup && null == field.DisassembleNewConfirmPopup, "the warning and the confirm closed");
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_Disassemble"));
+                Play.Tap("disassemblenew(Clone)/DisassembleButton");
+                Play.Until(() => null != field.DisassembleNewConfirmPopup && null != field.DisassembleNewConfirmPopup.Control, "the confirm popup again");
+                Play.Tap("disassemblenewconfirmpopup(Clone)/ConfirmButton");
+                Play.Until(() => null != field.DisassembleWarningPopup && null != field.DisassembleWarningPopup.Control, "the warning popup again");
+                Play.Tap("disassemblewarningpopup(Clone)/ConfirmButton");
+                Play.Until(() => null != field.DisassembleItemResult && null != field.DisassembleItemResult.Control, "the result popup");
+                Assert.True(Play.ServerSaid("Hero1 disassembles 2 items for 200: 23205 x"));
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_Disassemble"));
+                Assert.DoesNotContain(bagItems, item => 37601 == item.Base.Flyweight.Index);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
