@@ -115,6 +115,45 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // A roll left to choose when the player goes back to the lobby is offered again at the
+        // next field entry (the join's bag carries it), and the new potential chosen there is kept.
+        [Fact]
+        public void AChoiceLeftOpenIsOfferedAgainAtTheNextEntry()
+        {
+            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(ChoiceAgain));
+        }
+
+        private static void ChoiceAgain()
+        {
+            Play.Start(true);
+            try
+            {
+                NGameObject.NObject.Field field;
+                var ring = RollToChoose(out field);
+                int rolled = Printed("rolls 27400 anew");
+                Play.Key(KeyCode.Escape);
+                Play.Key(KeyCode.Escape);
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null != field.ExitPopup && null != field.ExitPopup.Control, "the exit popup");
+                Play.Tap("exitpopup(Clone)/SelectButton");
+                Play.Until(() => null != GameObject.Find("StartGameButton"), "the lobby's start button");
+                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_ChooseRevaluation"));
+                Play.Tap("StartGameButton");
+                Play.Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field again");
+                field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != field.PotentialRevaluationChoosePopup && null != field.PotentialRevaluationChoosePopup.Control, "the choice again");
+                Play.Tap("potentialrevaluationchoosepopup(Clone)/Btn_ConfirmNew");
+                Play.Tap("potentialrevaluationchoosepopup(Clone)/Btn_Confirm");
+                Play.Until(() => Play.ServerLines.Any(line => line.Contains("QA_ChooseRevaluation")), "the choice sent");
+                Play.Wait(30);
+                Assert.True(Play.ServerSaid("Hero1 keeps the new potential of 27400: grade 1, options 27400=" + rolled));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // The names of the direct upgrade's rows, the equipment its scroll can raise.
         private static string[] Rows(NGameObject.NControl.DirectUpgradePopup control)
         {

@@ -738,7 +738,7 @@ namespace GameServer.Parts
             {
                 item.Write(writer, character.No);
             }
-            writer.Write(0UL);                // no removed item to restore
+            server.Part<Potential>().WriteChoice(writer, character);  // a cube's roll still to choose
 
             server.Part<Guild>().WriteBuffs(writer, character);  // buffs: the guild's running ones
             writer.Write((short)0);           // character duties, their history

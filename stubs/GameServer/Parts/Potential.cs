@@ -370,6 +370,31 @@ namespace GameServer.Parts
         /// item's own, or the item keeps its own; either way the roll is dropped, and the client
         /// is told the potential the item has now.
         /// </summary>
+        /// <summary>
+        /// As Bag.Deserialize reads its end at the join: a roll of the character's equipment still
+        /// to choose (its item number, the roll's options and grade), for the choice to open
+        /// again; 0 for none.
+        /// </summary>
+        public void WriteChoice(Writer writer, Character character)
+        {
+            foreach (KeyValuePair<Item, KeyValuePair<int, SortedDictionary<short, int>>> choice in choiceTree)
+            {
+                if (character.Bag.Contains(choice.Key) || character.Suit.Contains(choice.Key))
+                {
+                    writer.Write(choice.Key.No);
+                    writer.Write((short)choice.Value.Value.Count);
+                    foreach (KeyValuePair<short, int> option in choice.Value.Value)
+                    {
+                        writer.Write(option.Key);
+                        writer.Write(option.Value);
+                    }
+                    writer.Write((short)choice.Value.Key);
+                    return;
+                }
+            }
+            writer.Write(0UL);
+        }
+
         private string QA_ChooseRevaluation(Session session, Reader reader)
         {
             ulong itemNo;
