@@ -85,6 +85,9 @@ namespace AssemblyCSharp.Tests
             Until(() => null != NGameObject.NObject.Static.Instance.Field && Logic.Static.Entity.User.Sync, "the field's world open");
             // On a slow run the world's sync can come before the main interface's buttons have their handlers.
             Until(() => null != NGameObject.NObject.Static.Instance.Field.MainInterface?.Control?.ControlContainer?.RightButton?.Handler, "the main interface's buttons");
+            // The join's auto play is taken again once the player stands in the world (the world's
+            // restore): a tap that ends it before that is undone.
+            Until(() => { lock (serverLines) return serverLines.Exists(line => line.Contains(nickname + " starts auto play")); }, "the auto play taken again");
         }
 
         // The developer console: the option menu's window, then its old option (a developer build's).

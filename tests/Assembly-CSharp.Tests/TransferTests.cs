@@ -40,8 +40,6 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                // The join's auto play is taken again once the player stands in the world: a step before that is undone by it.
-                Play.Until(() => Play.ServerSaid("Hero1 starts auto play"), "the auto play taken again");
                 Play.Tap("RightButton", 2);
                 Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
                 Play.Tap("Npc_Transfer");
@@ -82,8 +80,6 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                // The join's auto play is taken again once the player stands in the world: a step before that is undone by it.
-                Play.Until(() => Play.ServerSaid("Hero1 starts auto play"), "the auto play taken again");
                 Play.Tap("RightButton", 2);
                 Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
                 Play.Tap("Npc_Transfer");
