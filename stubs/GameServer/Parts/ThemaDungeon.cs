@@ -6,7 +6,7 @@
 // run of QuestRunSeconds, its state there (SN_DungeonSerialize), the kill count of the run
 // (SN_KillNotify, after each attack that slays one of the world's Arrange monsters) and the return; the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
-// (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize) and the
+// (NWorld.SN_WarpPosition), the run as the client asks for it there (SN_DungeonSerialize; a daily dungeon's timer then issued by SN_DailyDungeonStart) and the
 // return to where the character stood (a dojo run's end is kept by the weekly ranking). A start without a ticket, at a level no mode of the dungeon
 // takes, or of a dungeon of another kind is refused. One slain in a quest dungeon's run revives where it
 // lies for the revive items of its QuestDungeon row's CashRevive row (QA_ThemaDungeonItemRevive).
@@ -65,6 +65,8 @@ namespace GameServer.Parts
             public bool Run;
             public int Kills;
             public int Shown;
+            // A daily dungeon run's timer, issued by SN_DailyDungeonStart once the client is in its world.
+            public bool Timer;
         }
 
         private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
@@ -538,11 +540,22 @@ namespace GameServer.Parts
             }
             if ("DailyDungeon" == run.Type)
             {
-                writer.Write(true);           // the run's timer
+                // The client's SN_DailyDungeonStart says the server turns the run's timer on with that
+                // push only: the run's state comes without it the first time, then the push issues it.
+                bool issue = !run.Timer;
+                writer.Write(run.Timer);
                 writer.Write(run.StartTime);
                 writer.Write(run.EndTime);
                 session.Send(writer);
-                return string.Format("{0} is in daily dungeon {1} mode {2} until {3:HH:mm:ss}", character.Name, run.Dungeon, run.Mode, run.EndTime);
+                if (issue)
+                {
+                    run.Timer = true;
+                    Writer start = new Writer(Code.SN_DailyDungeonStart);
+                    start.Write(run.StartTime);
+                    start.Write(run.EndTime);
+                    session.Send(start);
+                }
+                return string.Format("{0} is in daily dungeon {1} mode {2} until {3:HH:mm:ss}{4}", character.Name, run.Dungeon, run.Mode, run.EndTime, issue ? ", its timer issued (SN_DailyDungeonStart)" : "");
             }
             writer.Write(0);                  // dojo coin, clear time and seconds, floors, ranking
             writer.Write(false);
