@@ -65,6 +65,9 @@ namespace GameServer.Parts
             public bool Run;
             public int Kills;
             public int Shown;
+            // A dojo run's bag count at the last request, and its time over told.
+            public int BagCount;
+            public bool Over;
         }
 
         private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
@@ -90,7 +93,7 @@ namespace GameServer.Parts
                 for (int i = 0; row.ContainsKey("Mode[" + i + "].MinLevel"); i++)
                 {
                     string mode = "Mode[" + i + "].";
-                    dojo.Modes.Add(new int[] { int.Parse(row[mode + "MinLevel"]), int.Parse(row[mode + "MaxLevel"]), int.Parse(row[mode + "TimeLimit"]) });
+                    dojo.Modes.Add(new int[] { int.Parse(row[mode + "MinLevel"]), int.Parse(row[mode + "MaxLevel"]), int.Parse(row[mode + "TimeLimit"]), int.Parse(row[mode + "PotionCoolTimeSecond"]) });
                 }
                 worlds.TryGetValue(row["Code"], out dojo.World);
                 modes["MulungDojo" + row["Code"]] = dojo;
@@ -143,6 +146,7 @@ namespace GameServer.Parts
             }
             RegisterQuiz(server, worlds);
             RegisterPyramid(server, worlds);
+            RegisterDojo(server);
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
@@ -448,6 +452,7 @@ namespace GameServer.Parts
             back.Type = type;
             back.StartTime = DateTime.Now;
             back.EndTime = back.StartTime.AddSeconds(dojo.Modes[mode][2]);
+            back.BagCount = BagCount(character);
             returnTree[character.No] = back;
             Warp(session, dojo.World, 1, 100, true);
             return string.Format("{0} enters {1} {2} (world {3}), {4} ticket(s) left", character.Name, type, index, dojo.World, tickets - 1);
@@ -483,7 +488,7 @@ namespace GameServer.Parts
             returnTree.Remove(character.No);
             quizTree.Remove(character.No);
             pyramidTree.Remove(character.No);
-            if ("MulungDojo" == back.Type)
+            if ("MulungDojo" == back.Type && !back.Over)
             {
                 // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
                 server.Part<WeeklyRanking>().Add(new WeeklyRanking.Record { CharNo = character.No, Name = character.Name, Job = character.Job, Level = character.Level,

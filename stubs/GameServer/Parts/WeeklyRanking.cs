@@ -85,6 +85,14 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// A record's rank (1 the first) among its week's and rank type's records of every job.
+        /// </summary>
+        public int Order(Record record)
+        {
+            return Rank(record.Week, record.RankType, 0).FindIndex(r => r.CharNo == record.CharNo) + 1;
+        }
+
+        /// <summary>
         /// A record's time as the client packs it: minutes × 100 + seconds.
         /// </summary>
         private static int Packed(Record record)
