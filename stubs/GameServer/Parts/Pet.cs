@@ -2,7 +2,7 @@
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
 // follows its master's moves and stands, jumps, ropes and warps, and is sent back from its slot;
-// a bag pet equipment installed on a deck pet of its equip code and upgraded through the PetEquipLevel sheet's levels for their money;
+// a bag pet equipment installed on a deck pet of its equip code, upgraded through the PetEquipLevel sheet's levels for their money and dropped from it;
 // a rental pet (its row's Pet.PeriodType not Endless) rented for a day as it enters the deck, its
 // period extended from the pet tab by a LabelPeriod row of its period type for the row's money.
 using System;
@@ -90,6 +90,7 @@ namespace GameServer.Parts
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
             server.Game(Code.CQ_InstallPetEquipItem, CQ_InstallPetEquipItem);
             server.Game(Code.CQ_UpgradePetEquipItem, CQ_UpgradePetEquipItem);
+            server.Game(Code.QA_UninstallPetEquipItem, QA_UninstallPetEquipItem);
             foreach (Dictionary<string, string> row in Sheet.Read("LabelPeriod"))
             {
                 labelPeriodTree[ushort.Parse(row["Index"])] = row;
@@ -369,6 +370,29 @@ namespace GameServer.Parts
             writer.Write(pet.PetEquipLevel);
             session.Send(writer);
             return string.Format("{0} puts {1} on pet {2} of pet slot {3}: level {4}", character.Name, item.Index, pet.Index, offset, pet.PetEquipLevel);
+        }
+
+        /// <summary>
+        /// Takes the equipment off the slot's deck pet (its drop popup's confirm): the equipment is
+        /// dropped, not put back into the bag, as an installed one's place is taken.
+        /// </summary>
+        private string QA_UninstallPetEquipItem(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            Item pet;
+            if (false == deck(character).TryGetValue(offset, out pet) || 0 == pet.PetEquip)
+            {
+                return session.Refuse(Code.QA_UninstallPetEquipItem, World.ErrorUnknown, "no pet equipment on pet slot " + offset);
+            }
+            ushort equip = pet.PetEquip;
+            pet.PetEquip = 0;
+            pet.PetEquipLevel = 0;
+            Writer writer = Session.Ack(Code.QA_UninstallPetEquipItem);
+            writer.Write(offset);
+            session.Send(writer);
+            return string.Format("{0} drops {1} of pet {2} of pet slot {3}", character.Name, equip, pet.Index, offset);
         }
 
         /// <summary>
