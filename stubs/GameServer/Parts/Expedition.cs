@@ -5,8 +5,8 @@
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
 // (NWorld.CQ_Respawn from there; another respawn goes on to the mini dungeon part) back to where it stood; the run's ranking by the damage dealt since
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
-// popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run failed when
-// its time is over. A level outside the mode's range or no
+// popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run cleared
+// once the monsters of its world are all slain (its notice and clear), else failed when its time is over. A level outside the mode's range or no
 // entry left is refused. The master's private room opened to all (its start countdown, extended
 // by the master) is told to those in it; another character's quick entry joins such a room of its
 // mode on its channel, those in it told of each entry and leave, all of it starting together at the
@@ -28,6 +28,7 @@ namespace GameServer.Parts
         public const int ReviveCount = 3;
         public const int StartCountdown = 60;       // the client's Expedition.StartCountdown
         public const int MaxUser = 4;
+        public const int ClearNoticeSeconds = 5;
         public const uint ErrorNoRoom = 0x10031092u;
         public const uint ErrorInRoom = 0x10031093u;
         public const uint ErrorLevel = 0x10031090u;
@@ -58,6 +59,8 @@ namespace GameServer.Parts
             public long Master;
             public bool Public;
             public DateTime StartBy;
+            public List<uint> Monsters;
+            public bool Cleared;
         }
 
         private Server server;
@@ -67,6 +70,7 @@ namespace GameServer.Parts
         private readonly Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
 
         private readonly long reviveCost;
+        private readonly ushort runWorld;
 
         public Expedition()
         {
@@ -75,6 +79,7 @@ namespace GameServer.Parts
             {
                 places[row["Code"]] = row;
             }
+            runWorld = ushort.Parse(Sheet.Read("World").Find(row => places["Expedition01_Start"]["World"] == row["Code"])["Index"]);
         }
 
         public void Register(Server server)
@@ -90,6 +95,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_ReviveCash, QA_ReviveCash);
             server.OnAfter((session, code) => potion(session, code));
             server.OnAfter((session, code) => timeOver(session));
+            server.OnAfter((session, code) => clear(session));
             server.Game(Code.CN_TimeLimitRefresh, CN_TimeLimitRefresh);
             server.Game(Code.CN_RoomChange, CN_RoomChange);
             server.Game(Code.CN_TimeExtend, CN_TimeExtend);
@@ -566,13 +572,52 @@ namespace GameServer.Parts
         private string timeOver(Session session)
         {
             Room room;
-            if (null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !room.Started || room.TimeOver || DateTime.Now < room.EndTime)
+            if (null == session.Character || !rooms.TryGetValue(session.Character.No, out room) || !room.Started || room.TimeOver || room.Cleared || DateTime.Now < room.EndTime)
             {
                 return null;
             }
             room.TimeOver = true;
             session.Send(new Writer(Code.SN_TimeOver));
             return session.Character.Name + "'s expedition time is over";
+        }
+
+        /// <summary>
+        /// The run's monsters (those standing in its world when the character is first seen there)
+        /// all slain before its time is over, the run is cleared: the client is told so (the
+        /// notice's Expedition_AllMonster_Killed, shown for ClearNoticeSeconds) and of the clear,
+        /// with no mailbox unlocked (no reward is mailed here).
+        /// </summary>
+        private string clear(Session session)
+        {
+            Room room;
+            Character character = session.Character;
+            if (null == character || !rooms.TryGetValue(character.No, out room) || !room.Started || room.TimeOver || room.Cleared
+                || character.World != runWorld)
+            {
+                return null;
+            }
+            List<uint> standing = server.Part<Combat>().Handles(session.Channel, character.World);
+            if (null == room.Monsters)
+            {
+                room.Monsters = 0 < standing.Count ? standing : null;
+                return null;
+            }
+            if (room.Monsters.Exists(handle => standing.Contains(handle)))
+            {
+                return null;
+            }
+            room.Cleared = true;
+            Writer notify = new Writer(Code.SN_ExpeditionNotify);
+            notify.Write(ClearNoticeSeconds);
+            notify.Write("Expedition_AllMonster_Killed");
+            notify.Write(0);
+            notify.Write(0);
+            notify.Write(modeNames[room.Mode]);
+            session.Send(notify);
+            Writer cleared = new Writer(Code.SN_ExpeditionClear);
+            cleared.Write(0);
+            session.Send(cleared);
+            return string.Format("{0} has slain the expedition's {1} monster(s): cleared", character.Name, room.Monsters.Count);
         }
 
         /// <summary>
