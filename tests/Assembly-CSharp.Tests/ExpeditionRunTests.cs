@@ -46,5 +46,51 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // At level 10 the hard mode's run revives by revive scrolls: slain by the snails' touches,
+        // the revive popup's revive spends two of the bag's three scrolls.
+        [Fact]
+        public void HardModeRevivesForScrolls()
+        {
+            Isolated.Run(typeof(ExpeditionRunTests), nameof(ReviveForScrolls));
+        }
+
+        private static void ReviveForScrolls()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Level 10");
+                Play.Wait(30);
+                Play.Command("Inventory Item 35500 3");
+                Play.Wait(30);
+                Play.CloseConsole();
+                Play.OpenQuickContents();
+                Play.Tap("ExpeditionSlot/Button");
+                Play.Until(() => null != field.Expedition?.Control, "the info popup");
+                Play.Tap("BtnModeRight");
+                Play.Tap("BtnCreate");
+                Play.Until(() => null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                Play.Wait(60);
+                Play.Tap("PrivateRoom/BtnStart");
+                Play.Until(() => "Expedition01" == Logic.Static.Entity.User.Property.World.Flyweight.Code && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world");
+                Play.Wait(60);
+                Play.Tap("RightButton", 60);
+                Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 health 50, unbeatable"), "the first touch");
+                System.Threading.Thread.Sleep(2100);
+                Play.Tap("LeftButton", 80);
+                Play.Until(() => null != field.ExpeditionRevivePopup?.Control, "the revive popup");
+                Play.Tap("BtnRevive");
+                Play.Until(() => Play.ServerSaid("QA_ReviveItem: Hero1 revives in the expedition for 2 of item 35500, 1 left"), "the revive for scrolls");
+                Play.Until(() => null == field.ExpeditionRevivePopup, "the popup closed");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

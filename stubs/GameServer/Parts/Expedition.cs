@@ -5,7 +5,8 @@
 // spends an entry and moves it into the expedition's world with its time limit, and the leaving
 // (NWorld.CQ_Respawn from there; another respawn goes on to the mini dungeon part) back to where it stood; the run's ranking by the damage dealt since
 // its start (the combat part's tally) and the potions drunk; a dead character's revive, free after the
-// popup's countdown (the room's few) or at once for cristals (the CashRevive row); the run cleared
+// popup's countdown (the room's few) or at once for cristals (the normal mode's CashRevive row) or
+// revive scrolls (the hard mode's row, its items off the bag); the run cleared
 // once the monsters of its world are all slain (its notice and clear), else failed when its time is over. A level outside the mode's range or no
 // entry left is refused. The master's private room opened to all (its start countdown, extended
 // by the master) is told to those in it; another character's quick entry joins such a room of its
@@ -37,8 +38,11 @@ namespace GameServer.Parts
         /// <summary>
         /// A mode: its level range, time limit in minutes and boss name.
         /// </summary>
-        private static readonly int[][] modes = { new[] { 1, 99, 1 }, new[] { 30, 99, 10 } };
+        private static readonly int[][] modes = { new[] { 1, 99, 1 }, new[] { 10, 99, 10 } };
         private static readonly string[] modeNames = { "Expedition_Boss01_Normal", "Expedition_Boss01_Hard" };
+        // A mode's revive: the CashRevive row (cristals for the normal mode, revive scrolls for the hard one).
+        private static readonly string[] reviveRows = { "Expedition01Revive", "Expedition01ItemRevive" };
+        private readonly int[] reviveIndexes = new int[2];
 
         /// <summary>
         /// A character's room: the mode, where it stood before, whether the run has started.
@@ -75,6 +79,10 @@ namespace GameServer.Parts
         public Expedition()
         {
             reviveCost = long.Parse(Sheet.Read("CashRevive").Find(row => "27801" == row["Index"])["CashReviveInfo[0].CristalCost"]);
+            for (int mode = 0; mode < reviveRows.Length; mode++)
+            {
+                reviveIndexes[mode] = int.Parse(Sheet.Read("CashRevive").Find(row => reviveRows[mode] == row["Code"])["Index"]);
+            }
             foreach (Dictionary<string, string> row in Sheet.Read("Place"))
             {
                 places[row["Code"]] = row;
@@ -93,6 +101,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_RankingOpen, QA_RankingOpen);
             server.Game(Code.QA_Revive, QA_Revive);
             server.Game(Code.QA_ReviveCash, QA_ReviveCash);
+            server.Game(Code.QA_ReviveItem, QA_ReviveItem);
             server.OnAfter((session, code) => potion(session, code));
             server.OnAfter((session, code) => timeOver(session));
             server.OnAfter((session, code) => clear(session));
@@ -211,7 +220,7 @@ namespace GameServer.Parts
                 writer.Write("Expedition_Boss01_Desc");
                 writer.Write(int.Parse(places["Expedition01Wait_Start"]["Index"]));
                 writer.Write(int.Parse(places["Expedition01_Start"]["Index"]));
-                writer.Write(27801);
+                writer.Write(reviveIndexes[mode]);
                 writer.Write(1);
                 writer.Write("Expedition_Boss01_Drop");
                 writer.Write(0);
@@ -744,6 +753,27 @@ namespace GameServer.Parts
             session.Send(cash);
             session.Send(Session.Ack(Code.QA_ReviveCash));
             return string.Format("{0} revives in the expedition for {1} cristals, cristals {2}", character.Name, reviveCost, account.Cash);
+        }
+
+        /// <summary>
+        /// The revive popup's revive in a mode whose revive takes items: the character dead in a
+        /// started run stands again at once for the row's revive scrolls (or its hyper item), off
+        /// the bag; fewer of them are refused.
+        /// </summary>
+        private string QA_ReviveItem(Session session, Reader reader)
+        {
+            bool buffFreezer, useHyper;
+            reader.Read(out buffFreezer);
+            reader.Read(out useHyper);
+            Character character = session.Character;
+            Room room;
+            Combat.ItemRevive revive;
+            if (!rooms.TryGetValue(character.No, out room) || !room.Started || !server.Part<Combat>().ItemReviveTree.TryGetValue(reviveRows[room.Mode], out revive)
+                || (useHyper && 0 == revive.Hyper))
+            {
+                return session.Refuse(Code.QA_ReviveItem, World.ErrorUnknown, character.Name + " has no revive by items in an expedition run");
+            }
+            return server.Part<Combat>().ReviveByItems(session, Code.QA_ReviveItem, useHyper ? revive.Hyper : revive.Item, revive.Cost, "in the expedition");
         }
 
         /// <summary>
