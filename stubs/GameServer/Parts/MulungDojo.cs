@@ -26,6 +26,17 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The dojo's weekly ranking keeps the run (the stand-in's runs clear no floor).
+        /// </summary>
+        private WeeklyRanking.Record keepDojoRun(Character character, Return run, int seconds)
+        {
+            WeeklyRanking.Record record = new WeeklyRanking.Record { CharNo = character.No, Name = character.Name, Job = character.Job, Level = character.Level,
+                RankType = run.Mode, Week = WeeklyRanking.Week(run.StartTime), Floor = 0, Seconds = seconds };
+            server.Part<WeeklyRanking>().Add(record);
+            return record;
+        }
+
+        /// <summary>
         /// A potion drunk (one fewer in the bag) in a dojo run: the mode's potion cool time from now.
         /// </summary>
         private string DojoPotion(Session session, uint code)
@@ -66,11 +77,7 @@ namespace GameServer.Parts
             }
             run.Over = true;
             int seconds = (int)(run.EndTime - run.StartTime).TotalSeconds;
-            WeeklyRanking ranking = server.Part<WeeklyRanking>();
-            WeeklyRanking.Record record = new WeeklyRanking.Record { CharNo = character.No, Name = character.Name, Job = character.Job, Level = character.Level,
-                RankType = run.Mode, Week = WeeklyRanking.Week(run.StartTime), Floor = 0, Seconds = seconds };
-            ranking.Add(record);
-            int order = ranking.Order(record);
+            int order = server.Part<WeeklyRanking>().Order(keepDojoRun(character, run, seconds));
             Writer writer = new Writer(Code.SN_TimeOver);
             writer.Write(0);                  // dojo coin
             writer.Write(false);              // clear time

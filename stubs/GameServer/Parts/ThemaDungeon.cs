@@ -493,8 +493,7 @@ namespace GameServer.Parts
             if ("MulungDojo" == back.Type && !back.Over)
             {
                 // The dojo's weekly ranking keeps the run: the stand-in's runs clear no floor.
-                server.Part<WeeklyRanking>().Add(new WeeklyRanking.Record { CharNo = character.No, Name = character.Name, Job = character.Job, Level = character.Level,
-                    RankType = back.Mode, Week = WeeklyRanking.Week(back.StartTime), Floor = 0, Seconds = (int)(DateTime.Now - back.StartTime).TotalSeconds });
+                keepDojoRun(character, back, (int)(DateTime.Now - back.StartTime).TotalSeconds);
             }
             session.Send(Session.Ack(Code.QA_ReturnPosition));
             if (("QuestDungeon" == back.Type && !back.Run) || ("NetPyramid" == back.Type && pyramidWorld != character.World))
