@@ -1,7 +1,7 @@
 namespace NGameProcess.NField.NFunction
 {
     /// <summary>
-    /// The chat macro popup: its five slots show the messages of the chat's macro bar.
+    /// The chat macro popup: its five slots show the messages of the chat's macro bar and send them.
     /// </summary>
     public static class ChatMacro
     {
@@ -18,6 +18,13 @@ namespace NGameProcess.NField.NFunction
         {
             NGameObject.NControl.ChatMacroPopup control = objectControl.Control;
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            control.ButtonClose.Handler = new NHandler.NControl.NChatMacroPopup.Close();
+            // A slot's button sends its message as the chat window's macro bar does.
+            control.ButtonMacro1.Handler = new NHandler.NControl.NChat.Macro1();
+            control.ButtonMacro2.Handler = new NHandler.NControl.NChat.Macro2();
+            control.ButtonMacro3.Handler = new NHandler.NControl.NChat.Macro3();
+            control.ButtonMacro4.Handler = new NHandler.NControl.NChat.Macro4();
+            control.ButtonMacro5.Handler = new NHandler.NControl.NChat.Macro5();
             if (null != field.Chat && null != field.Chat.Control)
             {
                 NGameObject.NControl.Chat chat = field.Chat.Control;
@@ -28,6 +35,16 @@ namespace NGameProcess.NField.NFunction
                 control.Macro5.SetText(chat.Macro5.Message.Label.text);
             }
             control.Enable(true);
+        }
+
+        public static void Close()
+        {
+            NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (null == field.ChatMacroPopup)
+                return;
+
+            NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ChatMacroPopup>.Unload(field.ChatMacroPopup);
+            field.ChatMacroPopup = null;
         }
     }
 }
