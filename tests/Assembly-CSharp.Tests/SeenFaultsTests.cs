@@ -44,5 +44,41 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+            // The net pyramid's eye item popup lists the panel's mode's eye items (the NetPyramid
+        // sheet's Eye codes, EyeItem rows) with their names.
+        [Fact]
+        public void EyeItemPopupListsTheModesEyeItems()
+        {
+            Isolated.Run(typeof(SeenFaultsTests), nameof(EyeItemPopup));
+        }
+
+        private static void EyeItemPopup()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Wait(20);
+                Play.OpenQuickContents();
+                Play.Tap("NetPyramidSlot/Button");
+                Play.Until(() => null != GameObject.Find("netpyramid(Clone)/CreateButton"), "the pyramid's entry screen");
+                Play.Tap("netpyramid(Clone)/CreateButton");
+                Play.Until(() => null != GameObject.Find("netpyramidwaitroom(Clone)/PrivateRoom/BtnStart"), "the wait room");
+                Play.Tap("netpyramidwaitroom(Clone)/PrivateRoom/BtnStart");
+                Play.Until(() => null != field.NetPyramidPanel && null != field.NetPyramidPanel.Control, "the pyramid's panel");
+                Play.Tap("EyeItemButton");
+                Play.Until(() => null != field.EyeItemPopup && null != field.EyeItemPopup.Control, "the eye item popup");
+                var list = field.EyeItemPopup.Control.InfoList;
+                Assert.Equal(2, list.Count);
+                var first = list.Search(0).Item as NGameObject.NControl.NThemaDungeon.NNetPyramid.NEyeItemPopup.ListItem;
+                Assert.Equal("Snail eye", first.Name.Label.text);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
