@@ -101,13 +101,10 @@ namespace NGameProcess.NField.NHandler.NSwift
         }
 
         /// <summary>
-        /// The expedition is cleared: the play timer and a revive popup still open are closed.
+        /// The expedition is cleared: a revive popup still open is closed (the play timer closes as the run is left).
         /// </summary>
         public void OnClear(int expeditionFlyweightIndex)
         {
-            var field = NObject.Static.Instance.Field;
-            if (null != field.MainInterface && null != field.MainInterface.Control)
-                field.MainInterface.Control.ExpeditionTimer.Close();
             OnCloseExpeditionRevivePopup();
         }
 
