@@ -855,7 +855,7 @@ namespace GameServer.Parts
             transaction.RemoveFromBag(item);
             item.Offset = offset;
             character.Suit.Add(item);
-            transaction.InsertIntoSuit(offset);
+            transaction.InsertIntoSuit(offset, item);
             if (null != worn)
             {
                 transaction.RemoveFromClipboard();
@@ -1085,10 +1085,10 @@ namespace GameServer.Parts
                 step(EType.RemoveFromBag).Write(item.No);
             }
 
-            public void InsertIntoSuit(byte offset)
+            public void InsertIntoSuit(byte offset, Item item = null)
             {
                 step(EType.InsertIntoSuit).Write(offset);
-                writer.Write(0);
+                writer.Write(null == item ? 0 : item.Bind);
                 writer.Write(ownerNo);
             }
 

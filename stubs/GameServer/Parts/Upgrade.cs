@@ -407,7 +407,7 @@ namespace GameServer.Parts
                 transaction.RemoveFromSuit(item);
                 transaction.Destroy();
                 transaction.Create(item);
-                transaction.InsertIntoSuit(item.Offset);
+                transaction.InsertIntoSuit(item.Offset, item);
             }
             transaction.Send(session);
             Writer writer = Session.Ack(Code.QA_UseDirectUpgrade);
