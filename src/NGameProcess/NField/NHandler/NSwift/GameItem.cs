@@ -354,6 +354,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             if (null != field.ItemPopupPotentialReValuationPopup && null != field.ItemPopup)
             {
+                NFunction.NItemPopup.NInnerPopupSet.Static.Instance.Close(InnerPopupType.ItemPopupPotentialReValuationConfirmPopup);
                 NFunction.NItemPopup.NInnerPopupSet.NDraw.PotentialReValuationPopup.PotentialReValuationEffect(item, newGradeFlyweight, choosable);
                 return;
             }
