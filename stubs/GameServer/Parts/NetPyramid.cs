@@ -4,6 +4,8 @@
 // (NetPyramid01) with one wave, the run as the client asks for it there (SN_DungeonSerialize), points for
 // each of the world's monsters killed, and the clear once all are down (the mode's NetPyramidRewardItem
 // row's item put into the bag) or the fail when the wave's time is up; the result's return goes back.
+// Also the quick enter into a public wait room of a mode, the wait room's auto hunt switch, a life lost
+// at each fall in the run, and the mode's eye items bought with the run's points (EyeItem sheet).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -16,6 +18,7 @@ namespace GameServer.Parts
         private const string PyramidWorld = "NetPyramid01";
         private const int PyramidWaveSeconds = 120;
         private const int PyramidKillPoint = 10;
+        private const int PyramidEyeSeconds = 30;
 
         private class PyramidMode
         {
@@ -24,6 +27,7 @@ namespace GameServer.Parts
             public int Life;
             public int Point;
             public string Reward;
+            public List<int> Eyes = new List<int>();
         }
 
         private class Pyramid
@@ -34,11 +38,16 @@ namespace GameServer.Parts
             public int Kills;
             public List<uint> Monsters;     // the world's monsters as the run began
             public HashSet<uint> Down = new HashSet<uint>();    // those of them killed (and not counted again as they stand again)
+            public bool Fallen;
+            public Dictionary<int, DateTime[]> Eyes = new Dictionary<int, DateTime[]>();    // eye item: its use's start and end
         }
 
         private readonly Dictionary<int, List<PyramidMode>> pyramids = new Dictionary<int, List<PyramidMode>>();
         private readonly Dictionary<string, int[]> pyramidRewards = new Dictionary<string, int[]>();
         private readonly Dictionary<long, Pyramid> pyramidTree = new Dictionary<long, Pyramid>();
+        private readonly Dictionary<string, int> eyeIndexes = new Dictionary<string, int>();
+        private readonly Dictionary<int, int> eyePoints = new Dictionary<int, int>();
+        private readonly HashSet<long> autoHuntOff = new HashSet<long>();    // wait rooms whose auto hunt is switched off
         private ushort pyramidWorld;
         private int pyramidMonsterLevel;
 
@@ -53,6 +62,11 @@ namespace GameServer.Parts
             {
                 pyramidRewards[row["Code"]] = new int[] { items[row["Reward[0].ItemCode"]], int.Parse(row["Reward[0].RatePermill"]) };
             }
+            foreach (Dictionary<string, string> row in Sheet.Read("EyeItem"))
+            {
+                eyeIndexes[row["Code"]] = int.Parse(row["Index"]);
+                eyePoints[int.Parse(row["Index"])] = int.Parse(row["Point"]);
+            }
             Dictionary<string, List<PyramidMode>> modes = new Dictionary<string, List<PyramidMode>>();
             foreach (Dictionary<string, string> row in Sheet.Read("NetPyramid"))
             {
@@ -62,6 +76,10 @@ namespace GameServer.Parts
                     string mode = "Mode[" + i + "].";
                     list.Add(new PyramidMode { MinLevel = int.Parse(row[mode + "MinLevel"]), MaxLevel = int.Parse(row[mode + "MaxLevel"]),
                         Life = int.Parse(row[mode + "MaxLife"]), Point = int.Parse(row[mode + "InitPoint"]), Reward = row[mode + "RewardItem"] });
+                    for (int j = 0; row.ContainsKey(mode + "Eye[" + j + "].Code"); j++)
+                    {
+                        list[i].Eyes.Add(eyeIndexes[row[mode + "Eye[" + j + "].Code"]]);
+                    }
                 }
                 modes[row["Code"]] = list;
             }
@@ -91,6 +109,9 @@ namespace GameServer.Parts
             server.Game(Code.QA_NetPyramidOpen, QA_NetPyramidOpen);
             server.Game(Code.QA_NetPyramidCreate, QA_NetPyramidCreate);
             server.Game(Code.QA_NetPyramidStart, QA_NetPyramidStart);
+            server.Game(Code.QA_NetPyramidQuickEnter, QA_NetPyramidQuickEnter);
+            server.Game(Code.CN_ChangeAutoHunt, CN_ChangeAutoHunt);
+            server.Game(Code.QA_UseEyeItem, QA_UseEyeItem);
             server.OnAfter((session, code) => StepPyramid(session));
         }
 
@@ -115,29 +136,145 @@ namespace GameServer.Parts
             int mode;
             reader.Read(out index);
             reader.Read(out mode);
-            Character character = session.Character;
-            List<PyramidMode> modes;
-            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            string refused = OpenPyramidRoom(session, Code.QA_NetPyramidCreate, index, mode);
+            if (null != refused)
             {
-                return session.Refuse(Code.QA_NetPyramidCreate, World.ErrorUnknown, "no character in the field");
+                return refused;
             }
-            if (!pyramids.TryGetValue(index, out modes) || mode < 0 || mode >= modes.Count)
-            {
-                return session.Refuse(Code.QA_NetPyramidCreate, World.ErrorUnknown, string.Format("no net pyramid {0} mode {1}", index, mode));
-            }
-            if (character.Level < modes[mode].MinLevel || character.Level > modes[mode].MaxLevel)
-            {
-                return session.Refuse(Code.QA_NetPyramidCreate, World.ErrorUnknown, string.Format("{0} at level {1} is not of net pyramid {2} mode {3}'s levels {4}~{5}",
-                    character.Name, character.Level, index, mode, modes[mode].MinLevel, modes[mode].MaxLevel));
-            }
-            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX,
-                Dungeon = index, Mode = mode, Type = "NetPyramid", StartTime = DateTime.Now };
             Writer writer = Session.Ack(Code.QA_NetPyramidCreate);
             writer.Write(index);
             writer.Write(mode);
             writer.Write(1);                  // those in the room
             session.Send(writer);
-            return string.Format("{0} creates a wait room of net pyramid {1} mode {2}", character.Name, index, mode);
+            return string.Format("{0} creates a wait room of net pyramid {1} mode {2}", session.Character.Name, index, mode);
+        }
+
+        /// <summary>
+        /// The quick enter: no other's public room of the mode waits, so the character opens one of
+        /// its own (the same level check as the create), its auto hunt on.
+        /// </summary>
+        private string QA_NetPyramidQuickEnter(Session session, Reader reader)
+        {
+            int index;
+            int mode;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out mode);
+            reader.Read(out useAway);
+            string refused = OpenPyramidRoom(session, Code.QA_NetPyramidQuickEnter, index, mode);
+            if (null != refused)
+            {
+                return refused;
+            }
+            Character character = session.Character;
+            Writer writer = Session.Ack(Code.QA_NetPyramidQuickEnter);
+            writer.Write(false);              // not away: the wait room follows
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write((ulong)character.No);    // its master
+            writer.Write(1);                  // those in the room
+            writer.Write(true);               // auto hunt
+            session.Send(writer);
+            return string.Format("{0} quick enters a public wait room of net pyramid {1} mode {2}", character.Name, index, mode);
+        }
+
+        // The wait room of a mode that the character's level enters, or the refusal.
+        private string OpenPyramidRoom(Session session, uint code, int index, int mode)
+        {
+            Character character = session.Character;
+            List<PyramidMode> modes;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(code, World.ErrorUnknown, "no character in the field");
+            }
+            if (!pyramids.TryGetValue(index, out modes) || mode < 0 || mode >= modes.Count)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("no net pyramid {0} mode {1}", index, mode));
+            }
+            if (character.Level < modes[mode].MinLevel || character.Level > modes[mode].MaxLevel)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("{0} at level {1} is not of net pyramid {2} mode {3}'s levels {4}~{5}",
+                    character.Name, character.Level, index, mode, modes[mode].MinLevel, modes[mode].MaxLevel));
+            }
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX,
+                Dungeon = index, Mode = mode, Type = "NetPyramid", StartTime = DateTime.Now };
+            autoHuntOff.Remove(character.No);
+            return null;
+        }
+
+        /// <summary>
+        /// The wait room master's auto hunt button switches the room's auto hunt; the room hears its
+        /// new state.
+        /// </summary>
+        private string CN_ChangeAutoHunt(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Return back;
+            if (null == character || !returnTree.TryGetValue(character.No, out back) || back.Run || pyramidTree.ContainsKey(character.No))
+            {
+                return "no wait room";
+            }
+            bool on = !autoHuntOff.Remove(character.No);
+            if (on)
+            {
+                autoHuntOff.Add(character.No);
+            }
+            Writer writer = new Writer(Code.SN_ChangeAutoHunt);
+            writer.Write(!on);
+            session.Send(writer);
+            return string.Format("{0} switches its {1} wait room's auto hunt {2}", character.Name, back.Type, on ? "off" : "on");
+        }
+
+        /// <summary>
+        /// An eye item of the run's mode, paid with the run's points and not in use: the points left,
+        /// then the use to the run with its time (the character's eye items as they stand).
+        /// </summary>
+        private string QA_UseEyeItem(Session session, Reader reader)
+        {
+            int mode;
+            int eye;
+            reader.Read(out mode);
+            reader.Read(out eye);
+            Character character = session.Character;
+            Pyramid pyramid;
+            Return run;
+            if (null == character || !pyramidTree.TryGetValue(character.No, out pyramid) || !returnTree.TryGetValue(character.No, out run))
+            {
+                return session.Refuse(Code.QA_UseEyeItem, World.ErrorUnknown, "no net pyramid run");
+            }
+            if (mode != run.Mode || !pyramids[run.Dungeon][mode].Eyes.Contains(eye))
+            {
+                return session.Refuse(Code.QA_UseEyeItem, World.ErrorUnknown, string.Format("no eye item {0} in net pyramid {1} mode {2}", eye, run.Dungeon, mode));
+            }
+            DateTime now = DateTime.Now;
+            DateTime[] use;
+            if (pyramid.Eyes.TryGetValue(eye, out use) && now < use[1])
+            {
+                return session.Refuse(Code.QA_UseEyeItem, World.ErrorUnknown, string.Format("eye item {0} is in use until {1:HH:mm:ss}", eye, use[1]));
+            }
+            if (pyramid.Point < eyePoints[eye])
+            {
+                return session.Refuse(Code.QA_UseEyeItem, World.ErrorUnknown, string.Format("{0} has {1} points, eye item {2} costs {3}", character.Name, pyramid.Point, eye, eyePoints[eye]));
+            }
+            pyramid.Point -= eyePoints[eye];
+            pyramid.Eyes[eye] = new DateTime[] { now, now.AddSeconds(PyramidEyeSeconds) };
+            Writer writer = Session.Ack(Code.QA_UseEyeItem);
+            writer.Write(pyramid.Point);
+            session.Send(writer);
+            Writer used = new Writer(Code.SN_UseEyeItem);
+            used.Write((int)character.No);
+            used.Write(0);                    // option
+            used.Write(eye);
+            used.Write(character.Handle);     // its user, whose name the use message shows
+            used.Write(pyramid.Eyes.Count);
+            foreach (KeyValuePair<int, DateTime[]> item in pyramid.Eyes)
+            {
+                used.Write(item.Key);
+                used.Write(item.Value[0]);
+                used.Write(item.Value[1]);
+            }
+            session.Send(used);
+            return string.Format("{0} uses eye item {1} for {2} points, {3} left, for {4}s", character.Name, eye, eyePoints[eye], pyramid.Point, PyramidEyeSeconds);
         }
 
         /// <summary>
@@ -207,13 +344,27 @@ namespace GameServer.Parts
             {
                 return null;
             }
+            string fall = null;
+            if (pyramid.Fallen != (0 >= character.Health))
+            {
+                pyramid.Fallen = !pyramid.Fallen;
+                if (pyramid.Fallen && 0 < pyramid.Life)
+                {
+                    Writer life = new Writer(Code.SN_NetPyramidDecrementLife);
+                    life.Write(pyramid.Life);
+                    life.Write(1);
+                    life.Write(--pyramid.Life);
+                    session.Send(life);
+                    fall = string.Format("net pyramid: {0} falls, {1} lives left", character.Name, pyramid.Life);
+                }
+            }
             List<uint> standing = server.Part<Combat>().Handles(session.Channel, pyramidWorld);
             if (null == pyramid.Monsters)
             {
                 pyramid.Monsters = standing;
-                return null;
+                return fall;
             }
-            string note = null;
+            string note = fall;
             pyramid.Monsters.FindAll(handle => !standing.Contains(handle)).ForEach(handle => pyramid.Down.Add(handle));
             int killed = pyramid.Down.Count;
             if (killed > pyramid.Kills)
@@ -227,7 +378,7 @@ namespace GameServer.Parts
                 point.Write(add);
                 point.Write(pyramid.Point);
                 session.Send(point);
-                note = string.Format("net pyramid: {0} has {1} of {2} monsters down, {3} points", character.Name, killed, pyramid.Monsters.Count, pyramid.Point);
+                note = (null == fall ? "" : fall + "; ") + string.Format("net pyramid: {0} has {1} of {2} monsters down, {3} points", character.Name, killed, pyramid.Monsters.Count, pyramid.Point);
             }
             bool clear = killed == pyramid.Monsters.Count;
             if (!clear && DateTime.Now < pyramid.End)
