@@ -2,7 +2,7 @@
 // it: the character that the lobby selects joins the field (NJoin.SN_JoinField, read by
 // Run.DeserializeUser), and the field's movements are answered and shown to the others there; a
 // navigation (CQ_NavigateWorldGroup) takes the character where it leads; a new look is shown to
-// the others (SN_ChangeShape).
+// the others (SN_ChangeShape); a rune touched (QA_RuneTouch) puts its buff on the character.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -253,6 +253,16 @@ namespace GameServer.Parts
             server.Game(WorldCode.CN_VerticalStand, CN_VerticalStand);
             server.OnClose(session => Leave(server, session));
             server.OnAfter((session, code) => changeShape(session));
+            foreach (Dictionary<string, string> row in Sheet.Read("Dummy"))
+            {
+                string rune;
+                if (row.TryGetValue("Npc.Rune.IsRune", out rune) && "true" == rune)
+                {
+                    runeTree[ushort.Parse(row["Index"])] = Tuple.Create(Sheet.Read("Buff").Find(buff => buff["Code"] == row["Npc.Rune.BuffCode"]), int.Parse(row["Npc.Rune.TimeLength"]));
+                }
+            }
+            server.Game(WorldCode.QA_RuneTouch, QA_RuneTouch);
+            server.OnAfter((session, code) => endRuneBuffs(session));
         }
 
         /// <summary>
@@ -925,6 +935,66 @@ namespace GameServer.Parts
             ulong charNo;
             reader.Read(out charNo);
             return joinField(session, (long)charNo, JoinCode.QA_SelectCharacterNo);
+        }
+
+        // Each rune's Buff row and time length (ms), by its dummy index; the rune buffs running:
+        // their character, handle and end.
+        private readonly Dictionary<ushort, Tuple<Dictionary<string, string>, int>> runeTree = new Dictionary<ushort, Tuple<Dictionary<string, string>, int>>();
+        private readonly List<Tuple<Character, uint, DateTime>> runeBuffs = new List<Tuple<Character, uint, DateTime>>();
+
+        /// <summary>
+        /// A rune touched, an NPC of the character's world whose Dummy row is a rune (Npc.Rune): its
+        /// BuffCode's battle buff is on the character (NResult.SN_BuffEnter, told to it and those
+        /// around it) for its TimeLength, ended at a request after that (SN_BuffLeave). The request
+        /// has no answer, so a handle that is no rune there is only printed.
+        /// </summary>
+        private string QA_RuneTouch(Session session, Reader reader)
+        {
+            uint handle;
+            reader.Read(out handle);
+            Character character = session.Character;
+            ushort dummy = (null == character || !character.InField) ? (ushort)0 : server.Part<Quest>().DummyOf(handle, character.World);
+            Tuple<Dictionary<string, string>, int> rune;
+            if (!runeTree.TryGetValue(dummy, out rune) || null == rune.Item1)
+            {
+                return string.Format("no rune {0} here", handle);
+            }
+            ulong tick = (ulong)Environment.TickCount64;
+            uint buffHandle = world.NewHandle();
+            List<Session> to = Neighbours(server, session);
+            to.Add(session);
+            foreach (Session other in to)
+            {
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
+                writer.Write(character.Handle);
+                Guild.writeBuff(writer, buffHandle, ushort.Parse(rune.Item1["Index"]), Tuple.Create(tick, tick + (ulong)rune.Item2));
+                other.Send(writer);
+            }
+            runeBuffs.Add(Tuple.Create(character, buffHandle, DateTime.Now.AddMilliseconds(rune.Item2)));
+            return string.Format("{0} touches rune {1}: buff {2} for {3}s, shown to {4}", character.Name, handle, rune.Item1["Code"], rune.Item2 / 1000, to.Count - 1);
+        }
+
+        private string endRuneBuffs(Session session)
+        {
+            List<Tuple<Character, uint, DateTime>> ended = runeBuffs.FindAll(cast => cast.Item1 == session.Character && cast.Item3 <= DateTime.Now);
+            if (0 == ended.Count || !session.Character.InField)
+            {
+                return null;
+            }
+            List<Session> to = Neighbours(server, session);
+            to.Add(session);
+            foreach (Tuple<Character, uint, DateTime> cast in ended)
+            {
+                runeBuffs.Remove(cast);
+                foreach (Session other in to)
+                {
+                    Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffLeave);
+                    writer.Write(cast.Item1.Handle);
+                    writer.Write(cast.Item2);
+                    other.Send(writer);
+                }
+            }
+            return string.Format("{0}'s {1} rune buff(s) end", session.Character.Name, ended.Count);
         }
     }
 }

@@ -141,6 +141,15 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// The dummy index of the NPC of that handle in a world (0: none there).
+        /// </summary>
+        internal ushort DummyOf(uint handle, ushort world)
+        {
+            Npc npc = npcs.Find(n => n.Handle == handle && n.World == world);
+            return null == npc ? (ushort)0 : npc.DummyIndex;
+        }
+
+        /// <summary>
         /// The NPCs of the character's world, as NWorld.SN_EnterShape (an NPC agent: its dummy
         /// index), SN_EnterStatus (nothing) and SN_EnterAction (standing on its terrain) read them,
         /// once the character has opened its world.
