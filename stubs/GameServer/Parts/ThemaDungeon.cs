@@ -1,7 +1,8 @@
 // Stands in for the game server's thema dungeon part (Logic.NProtocol.NState.NRun.NThemaDungeon) and
 // the mulung dojo's weekly reward question of the root Logic packets: the quick contents' reward check
 // (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen) and its private wait
-// room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition), its start
+// room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition) or the quick enter into
+// a public one of that mode (QA_QuestDungeonQuickEnter, the first to wait its master, those in it told), its start
 // (QA_QuestDungeonStart) into the dungeon's world (the World row of its QuestDungeon row's code) for a
 // run of QuestRunSeconds, its state there (SN_DungeonSerialize), the kill count of the run
 // (SN_KillNotify, after each attack that slays one of the world's Arrange monsters) and the return; the daily dungeon's and the mulung dojo's opening with the character's
@@ -70,6 +71,9 @@ namespace GameServer.Parts
             // A dojo run's bag count at the last request, and its time over told.
             public int BagCount;
             public bool Over;
+            // A quest dungeon's public wait room (the quick enter's) and the character number of its master.
+            public bool Public;
+            public long Master;
         }
 
         private readonly Dictionary<int, Dojo> dojos = new Dictionary<int, Dojo>();
@@ -136,6 +140,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_QuestDungeonOpen, QA_QuestDungeonOpen);
             server.Game(Code.QA_QuestDungeonCreate, QA_QuestDungeonCreate);
             server.Game(Code.QA_QuestDungeonStart, QA_QuestDungeonStart);
+            server.Game(Code.QA_QuestDungeonQuickEnter, QA_QuestDungeonQuickEnter);
             server.Game(Code.QA_ThemaDungeonItemRevive, QA_ItemRevive);
             server.OnAfter(After);
             foreach (Dictionary<string, string> row in Sheet.Read("Arrange"))
@@ -152,11 +157,14 @@ namespace GameServer.Parts
             foreach (Dictionary<string, string> row in Sheet.Read("QuestDungeon"))
             {
                 List<int> levels = new List<int>();
+                List<int> maxUsers = new List<int>();
                 for (int i = 0; row.ContainsKey("Mode[" + i + "].MinLevel"); i++)
                 {
                     levels.Add(int.Parse(row["Mode[" + i + "].MinLevel"]));
+                    maxUsers.Add(int.Parse(row["Mode[" + i + "].MaxUser"]));
                 }
                 questModes[row["Code"]] = levels;
+                questMaxUsers[row["Code"]] = maxUsers;
                 questCashRevives[row["Code"]] = row["CashReviveCode"];
             }
             foreach (Dictionary<string, string> row in Sheet.Read("ThemaDungeon"))
@@ -164,6 +172,7 @@ namespace GameServer.Parts
                 if ("QuestDungeon" == row["DungeonType"] && questModes.ContainsKey(row["QuestDungeon"]))
                 {
                     questDungeons[int.Parse(row["Index"])] = questModes[row["QuestDungeon"]];
+                    questMaxUsers[row["Index"]] = questMaxUsers[row["QuestDungeon"]];
                     worlds.TryGetValue(row["QuestDungeon"], out ushort world);
                     questWorlds[int.Parse(row["Index"])] = world;
                     questCashRevives[row["Index"]] = questCashRevives[row["QuestDungeon"]];
@@ -174,6 +183,8 @@ namespace GameServer.Parts
         // The quest dungeons of the ThemaDungeon sheet: each mode's entry level (QuestDungeon sheet).
         private readonly Dictionary<string, List<int>> questModes = new Dictionary<string, List<int>>();
         private readonly Dictionary<int, List<int>> questDungeons = new Dictionary<int, List<int>>();
+        // Each mode's most characters in a wait room (by its QuestDungeon code, and by its index).
+        private readonly Dictionary<string, List<int>> questMaxUsers = new Dictionary<string, List<int>>();
         // Each quest dungeon's world, and the monsters the Arrange sheet stands in each world.
         private readonly Dictionary<int, ushort> questWorlds = new Dictionary<int, ushort>();
         // Each quest dungeon's CashRevive row (by its QuestDungeon code, and by its index).
@@ -312,6 +323,74 @@ namespace GameServer.Parts
             writer.Write(0);                  // difficulty
             session.Send(writer);
             return string.Format("{0} creates a wait room of quest dungeon {1} mode {2}", character.Name, index, mode);
+        }
+
+        /// <summary>
+        /// The quick enter into a public wait room of a quest dungeon's mode that the character's
+        /// level enters: it joins the room of that mode whose master waits there with a place free
+        /// (those in it are told), or the first to wait is the master of a new one; it stays where it
+        /// stands until the run.
+        /// </summary>
+        private string QA_QuestDungeonQuickEnter(Session session, Reader reader)
+        {
+            int index;
+            int mode;
+            bool useAway;
+            reader.Read(out index);
+            reader.Read(out mode);
+            reader.Read(out useAway);
+            Character character = session.Character;
+            List<int> levels;
+            if (null == character || !character.InField || returnTree.ContainsKey(character.No))
+            {
+                return session.Refuse(Code.QA_QuestDungeonQuickEnter, World.ErrorUnknown, "no character in the field");
+            }
+            if (!questDungeons.TryGetValue(index, out levels) || mode < 0 || mode >= levels.Count)
+            {
+                return session.Refuse(Code.QA_QuestDungeonQuickEnter, World.ErrorUnknown, string.Format("no quest dungeon {0} mode {1}", index, mode));
+            }
+            if (character.Level < levels[mode])
+            {
+                return session.Refuse(Code.QA_QuestDungeonQuickEnter, World.ErrorUnknown, string.Format("{0} at level {1} is below quest dungeon {2} mode {3}'s level {4}", character.Name, character.Level, index, mode, levels[mode]));
+            }
+            List<Session> others = null;
+            long master = character.No;
+            foreach (KeyValuePair<long, Return> waiting in returnTree)
+            {
+                Return room = waiting.Value;
+                if ("QuestDungeon" != room.Type || !room.Public || room.Run || waiting.Key != room.Master || index != room.Dungeon || mode != room.Mode)
+                {
+                    continue;
+                }
+                List<Session> members = server.Sessions(EKind.Game).FindAll(other => null != other.Character && returnTree.TryGetValue(other.Character.No, out Return each)
+                    && "QuestDungeon" == each.Type && each.Public && !each.Run && waiting.Key == each.Master);
+                if (members.Count < questMaxUsers[index.ToString()][mode])
+                {
+                    master = waiting.Key;
+                    others = members;
+                    break;
+                }
+            }
+            others = others ?? new List<Session>();
+            returnTree[character.No] = new Return { World = character.World, Terrain = character.Terrain, X = character.PositionX, Direction = character.DirectionX,
+                Dungeon = index, Mode = mode, Type = "QuestDungeon", StartTime = DateTime.Now, Public = true, Master = master };
+            Writer writer = Session.Ack(Code.QA_QuestDungeonQuickEnter);
+            writer.Write(false);              // not away
+            writer.Write(index);
+            writer.Write(mode);
+            writer.Write(master);
+            writer.Write(others.Count + 1);
+            writer.Write(false);              // auto hunt
+            session.Send(writer);
+            foreach (Session other in others)
+            {
+                Writer enter = new Writer(Code.SN_EnterMessage);
+                enter.Write(character.Name);
+                enter.Write(others.Count + 1);
+                other.Send(enter);
+            }
+            return string.Format("{0} quick enters quest dungeon {1} mode {2}: public room, {3}, {4} in it", character.Name, index, mode,
+                0 == others.Count ? "its master" : "joining " + (others.Find(other => master == other.Character.No)?.Character.Name ?? "another") + "'s", others.Count + 1);
         }
 
         /// <summary>
