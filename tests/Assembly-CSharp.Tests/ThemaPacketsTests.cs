@@ -7,8 +7,8 @@ namespace AssemblyCSharp.Tests
     public class ThemaPacketsTests
     {
         // The quest dungeon entry screen's quick join opens a public wait room of the mode, the
-        // first to wait its master; a second player's quick enter joins that room, and the master's
-        // room counts two.
+        // first to wait its master; a second player's quick enter joins that room, the master's room
+        // counts two, and the master's start takes both into the dungeon's world.
         [Fact]
         public void TheQuickJoinOpensAPublicRoomThatASecondPlayerJoins()
         {
@@ -39,6 +39,11 @@ namespace AssemblyCSharp.Tests
                 second.Expect(Code.QA_QuestDungeonQuickEnter);
                 Play.Until(() => "2" == field.QuestDungeonWaitRoom.Control.TextUserCounting.Label.text, "Hero2 in the room");
                 Assert.True(Play.ServerSaid("QA_QuestDungeonQuickEnter: Hero2 quick enters quest dungeon 27730 mode 0: public room, joining Hero1's, 2 in it"));
+
+                Play.Tap("PublicRoom/BtnStart");
+                second.Expect(Logic.NProtocol.NCode.Game.World.SN_WarpPosition);
+                Play.Until(() => "SnailQuestDungeon" == field.World.Flyweight?.Code, "the dungeon's world");
+                Assert.True(Play.ServerSaid("QA_QuestDungeonStart: Hero1 starts quest dungeon 27730 mode 0 (world 29000) for 600 s, 2 in its room along"));
             }
             finally
             {

@@ -3,7 +3,7 @@
 // (QA_MurungRewardConfirm); the quest dungeon's entry screen (QA_QuestDungeonOpen) and its private wait
 // room (QA_QuestDungeonCreate, for a mode the level enters, left by QA_ReturnPosition) or the quick enter into
 // a public one of that mode (QA_QuestDungeonQuickEnter, the first to wait its master, those in it told), its start
-// (QA_QuestDungeonStart) into the dungeon's world (the World row of its QuestDungeon row's code) for a
+// (QA_QuestDungeonStart, a public room's master taking those in it along) into the dungeon's world (the World row of its QuestDungeon row's code) for a
 // run of QuestRunSeconds, its state there (SN_DungeonSerialize), the kill count of the run
 // (SN_KillNotify, after each attack that slays one of the world's Arrange monsters) and the return; the daily dungeon's and the mulung dojo's opening with the character's
 // tickets of the day (NUser.SN_UpdateTicket), their start for a ticket into the dungeon's world
@@ -242,13 +242,21 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.QA_QuestDungeonStart, World.ErrorUnknown, string.Format("quest dungeon {0} has no world", back.Dungeon));
             }
-            back.Run = true;
-            back.Kills = Kills(character);
-            back.StartTime = DateTime.Now;
-            back.EndTime = back.StartTime.AddSeconds(QuestRunSeconds);
             session.Send(Session.Ack(Code.QA_QuestDungeonStart));
-            Warp(session, world, 1, 100, true);
-            return string.Format("{0} starts quest dungeon {1} mode {2} (world {3}) for {4} s", character.Name, back.Dungeon, back.Mode, world, QuestRunSeconds);
+            // A public room's master takes those who wait in its room along.
+            List<Session> members = server.Sessions(EKind.Game).FindAll(other => other == session || (back.Public && null != other.Character && returnTree.TryGetValue(other.Character.No, out Return each)
+                && "QuestDungeon" == each.Type && each.Public && !each.Run && character.No == each.Master));
+            foreach (Session member in members)
+            {
+                Return run = returnTree[member.Character.No];
+                run.Run = true;
+                run.Kills = Kills(member.Character);
+                run.StartTime = DateTime.Now;
+                run.EndTime = run.StartTime.AddSeconds(QuestRunSeconds);
+                Warp(member, world, 1, 100, true);
+            }
+            return string.Format("{0} starts quest dungeon {1} mode {2} (world {3}) for {4} s{5}", character.Name, back.Dungeon, back.Mode, world, QuestRunSeconds,
+                1 < members.Count ? string.Format(", {0} in its room along", members.Count) : "");
         }
 
         private int Kills(Character character)
