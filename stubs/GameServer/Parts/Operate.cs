@@ -1,6 +1,8 @@
 // Stands in for the game server's operation part (Logic.NProtocol.NState.NRun.NOperate): the field's
 // keep-alive ping, echoed with the client's tick so that the client can measure the round trip; the
-// event reward table (QA_ReadEventReward: the stand-in's EventReward rows, each one item stock).
+// event reward table (QA_ReadEventReward: the stand-in's EventReward rows, each one item stock); the
+// account's event count limits (SN_EventCountLimit: a limited event good's count bought today, after each buy).
+using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Operate;
@@ -17,6 +19,12 @@ namespace GameServer.Parts
         public const uint EventRewardFrame = 1;
         public static readonly List<Dictionary<string, string>> EventRewards = Sheet.Read("EventReward");
         private const int StockTypeItem = 6;
+
+        /// <summary>
+        /// Each account's event count limits: a limit's index, how many it bought and the day of the first
+        /// (the stand-in's limit rows are daily, so another day starts again from none).
+        /// </summary>
+        private static readonly Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>> eventCountTree = new Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>>();
 
         public void Register(Server server)
         {
@@ -52,6 +60,42 @@ namespace GameServer.Parts
             session.Send(writer);
             return string.Format("{0} reads event rewards version {1} frame {2} (client had \"{3}\" {4}): {5} reward(s)",
                 session.Character.Name, EventRewardVersion, EventRewardFrame, version, frame, EventRewards.Count);
+        }
+
+        /// <summary>
+        /// How many goods under that event count limit the session's account bought today.
+        /// </summary>
+        public static int EventCount(Session session, int index)
+        {
+            Dictionary<int, KeyValuePair<int, DateTime>> counts;
+            KeyValuePair<int, DateTime> count;
+            if (!eventCountTree.TryGetValue(session.Account, out counts) || !counts.TryGetValue(index, out count) || count.Value.Date != DateTime.Now.Date)
+            {
+                return 0;
+            }
+            return count.Key;
+        }
+
+        /// <summary>
+        /// Counts one more buy under that event count limit and tells the client as SN_EventCountLimit
+        /// reads it (the limit's index, the count, the day's first buy); returns the count.
+        /// </summary>
+        public static int CountEvent(Session session, int index)
+        {
+            Dictionary<int, KeyValuePair<int, DateTime>> counts;
+            if (!eventCountTree.TryGetValue(session.Account, out counts))
+            {
+                counts = eventCountTree[session.Account] = new Dictionary<int, KeyValuePair<int, DateTime>>();
+            }
+            int count = EventCount(session, index) + 1;
+            DateTime initialTime = 1 == count ? DateTime.Now : counts[index].Value;
+            counts[index] = new KeyValuePair<int, DateTime>(count, initialTime);
+            Writer writer = new Writer(Code.SN_EventCountLimit);
+            writer.Write(index);
+            writer.Write(count);
+            writer.Write(initialTime);
+            session.Send(writer);
+            return count;
         }
 
         private string QA_Ping(Session session, Reader reader)

@@ -3,7 +3,8 @@
 // their expiration index and their items in order; ProductList.csv, the store's product lists by
 // their index; Item.csv, each item's stack limit) for the
 // character's money (the gold leaf shop's for its gold leaf, the event coin shop's for its coin
-// items), and hands what it bought into its bag in one item transaction.
+// items, under a good's EventCountLimit row's limit a day, counted by Operate.cs), and hands what it
+// bought into its bag in one item transaction.
 using System.Collections.Generic;
 using System.IO;
 using Swift.Infra.Network.Packet;
@@ -27,6 +28,11 @@ namespace GameServer.Parts
             /// </summary>
             public ushort CoinIndex;
             public int CoinCount;
+            /// <summary>
+            /// The event count limit's index and how many a day it allows (0: no limit).
+            /// </summary>
+            public int LimitIndex;
+            public int LimitCount;
         }
 
         /// <summary>
@@ -76,6 +82,11 @@ namespace GameServer.Parts
                 string stack;
                 StackTree[index] = row.TryGetValue("StackCount", out stack) && 0 < stack.Length ? int.Parse(stack) : 1;
             }
+            Dictionary<string, int> limitTree = new Dictionary<string, int>();
+            foreach (Dictionary<string, string> row in Read(Path.Combine(tablePath, "EventCountLimit.csv")))
+            {
+                limitTree[row["Code"]] = int.Parse(row["Index"]);
+            }
             foreach (Dictionary<string, string> row in Read(Path.Combine(tablePath, "ShopList.csv")))
             {
                 List<Goods> goodsList = new List<Goods>();
@@ -95,6 +106,11 @@ namespace GameServer.Parts
                     {
                         goods.CoinIndex = itemCodeTree[row[prefix + "CoinItems[0].Code"]];
                         goods.CoinCount = Number(row, prefix + "CoinItems[0].Count", 0);
+                    }
+                    goods.LimitCount = Number(row, prefix + "EventCountLimit.Count", 0);
+                    if (0 < goods.LimitCount)
+                    {
+                        goods.LimitIndex = limitTree[row[prefix + "EventCountLimit.Code"]];
                     }
                     goodsList.Add(goods);
                 }
@@ -300,6 +316,10 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "not enough coins (" + coins + " < " + goods.CoinCount + ")");
             }
+            if (0 < goods.LimitCount && Operate.EventCount(session, goods.LimitIndex) >= goods.LimitCount)
+            {
+                return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "event count limit " + goods.LimitIndex + " reached");
+            }
             if (!Items.Fits(character, goods.ItemIndex, goods.StackCount))
             {
                 return session.Refuse(Code.Item.SA_BuyItem, World.ErrorUnknown, "bag full");
@@ -318,7 +338,8 @@ namespace GameServer.Parts
             Writer writer = Session.Ack(Code.Item.SA_BuyItem);
             writer.Write(goods.ItemIndex);
             session.Send(writer);
-            return string.Format("{0} bought {1} x{2} for {3} of {4}, {5} left", character.Name, goods.ItemIndex, goods.StackCount, goods.CoinCount, goods.CoinIndex, coins - goods.CoinCount);
+            string limit = 0 < goods.LimitCount ? string.Format(", event count {0} of limit {1} today", Operate.CountEvent(session, goods.LimitIndex), goods.LimitIndex) : "";
+            return string.Format("{0} bought {1} x{2} for {3} of {4}, {5} left{6}", character.Name, goods.ItemIndex, goods.StackCount, goods.CoinCount, goods.CoinIndex, coins - goods.CoinCount, limit);
         }
 
         /// <summary>
