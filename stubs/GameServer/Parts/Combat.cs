@@ -730,6 +730,7 @@ namespace GameServer.Parts
             things.Remove(monster);
             KillTree[killer.No] = (KillTree.TryGetValue(killer.No, out int kills) ? kills : 0) + 1;
             string counted = server.Part<Quest>().Kill(killer, monster.Dummy);
+            counted += server.Part<MiniDungeon>().Kill(killer, ExperiencePerLevel * levelTree[monster.Dummy]);
             if (0 < regenTree[monster.Dummy])
             {
                 monster.RegenTime = DateTime.Now.AddMilliseconds(regenTree[monster.Dummy]);

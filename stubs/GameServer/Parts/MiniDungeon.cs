@@ -7,6 +7,8 @@
 // handed on by the expedition part) leaves for Field01 keeping the run, whose time runs on: the entry
 // popup's opening then offers to continue it (QA_Open's start false), and the continue
 // (QA_ContinueChallenge) takes the character back into the dungeon with the run's time left.
+// Each kill in the run (handed on by the fights' part) tells the run's kills (SN_KillMonsterCount)
+// and the experience they gave (SN_GainExp).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -31,6 +33,9 @@ namespace GameServer.Parts
             public bool Out;
             public DateTime End;
             public int DeadCount;
+            // The run's kills and the experience they gave.
+            public int Kills;
+            public int Experience;
             public List<ushort> Boosters = new List<ushort>();
         }
 
@@ -153,6 +158,8 @@ namespace GameServer.Parts
             entry.Out = false;
             entry.End = DateTime.Now.AddMinutes(int.Parse(playTime["PlayMin"]));
             entry.DeadCount = 0;
+            entry.Kills = 0;
+            entry.Experience = 0;
             entry.Boosters.Clear();
             Dictionary<string, string> start = places[monsterSet["StartPlace"]];
             Field.MoveTo(session, start);
@@ -309,6 +316,37 @@ namespace GameServer.Parts
             writer.Write(remainSec);
             session.Send(writer);
             return string.Format("{0} revives in the mini dungeon at {1}, died {2} time(s), {3} s left", character.Name, x, entry.DeadCount, remainSec);
+        }
+
+        /// <summary>
+        /// A kill in the dungeon's run: its kills so far, all of the set's first monster (slot 0,
+        /// none of the graded slot 1; SN_KillMonsterCount), and the experience they gave (SN_GainExp),
+        /// each with the run's seconds left; "" for a killer in no run.
+        /// </summary>
+        internal string Kill(Character killer, int experience)
+        {
+            Entry entry;
+            Session session = server.Sessions(EKind.Game).Find(s => s.Character == killer);
+            if (!entries.TryGetValue(killer, out entry) || !entry.Inside || null == session)
+            {
+                return "";
+            }
+            entry.Kills++;
+            entry.Experience += experience;
+            int remainSec = Math.Max(0, (int)(entry.End - DateTime.Now).TotalSeconds);
+            Writer count = new Writer(Code.SN_KillMonsterCount);
+            count.Write(remainSec);
+            count.Write(0);
+            count.Write(entry.Kills);
+            count.Write(1);
+            count.Write(0);
+            session.Send(count);
+            Writer gain = new Writer(Code.SN_GainExp);
+            gain.Write(remainSec);
+            gain.Write(entry.Experience);
+            gain.Write(0);
+            session.Send(gain);
+            return string.Format(", mini dungeon run {0} kill(s), {1} experience, {2} s left", entry.Kills, entry.Experience, remainSec);
         }
     }
 }
