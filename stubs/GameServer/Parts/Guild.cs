@@ -55,6 +55,7 @@ namespace GameServer.Parts
             public ulong No;
             public string Name;
             public short Level = 1;
+            public int Point;
             public int Mark;
             public string Description = string.Empty;
             public bool Joinable = true;
@@ -408,7 +409,7 @@ namespace GameServer.Parts
             writer.Write(group.Name);
             writer.Write(group.Level);
             writer.Write(0);                  // exp
-            writer.Write(0);                  // point
+            writer.Write(group.Point);
             writer.Write(group.Mark);
             writer.Write(group.Description);
             if (reform)
@@ -1407,7 +1408,7 @@ namespace GameServer.Parts
         /// <summary>
         /// A member at the banquet NPC feasts at its guild's banquet held now, once a banquet: the
         /// config's BanquetRewardStamina, the answer with the banquet's end and the new stamina
-        /// (NUser.SN_UpdateStamina).
+        /// (NUser.SN_UpdateStamina); the guild gains the config's BanquetRewardGuildPoint (SN_GuildPointAdd to the playing members).
         /// </summary>
         private string QA_BanquetEnter(Session session, Reader reader)
         {
@@ -1432,8 +1433,18 @@ namespace GameServer.Parts
             stamina.Write(character.Stamina);
             stamina.Write(0);
             session.Send(stamina);
-            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}", character.Name, group.Name, held.End,
-                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina);
+            group.Point += Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildPoint;
+            foreach (Session member in Playing(character))
+            {
+                Writer point = new Writer(Code.SN_GuildPointAdd);
+                point.Write((int)group.Level);
+                point.Write(group.Point);
+                point.Write((int)group.Level);
+                point.Write(maxCount(group));
+                member.Send(point);
+            }
+            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}; guild point +{5}, {6}", character.Name, group.Name, held.End,
+                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina, Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildPoint, group.Point);
         }
 
         /// <summary>
