@@ -214,15 +214,15 @@ namespace GameServer.Parts
             {
                 return "no wait room";
             }
-            bool on = !autoHuntOff.Remove(character.No);
-            if (on)
+            bool on = autoHuntOff.Remove(character.No);     // off before: now on
+            if (!on)
             {
                 autoHuntOff.Add(character.No);
             }
             Writer writer = new Writer(Code.SN_ChangeAutoHunt);
-            writer.Write(!on);
+            writer.Write(on);
             session.Send(writer);
-            return string.Format("{0} switches its {1} wait room's auto hunt {2}", character.Name, back.Type, on ? "off" : "on");
+            return string.Format("{0} switches its {1} wait room's auto hunt {2}", character.Name, back.Type, on ? "on" : "off");
         }
 
         /// <summary>
