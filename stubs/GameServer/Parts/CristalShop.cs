@@ -1,6 +1,7 @@
 // Stands in for the game server's cristal shop (the store's cristal goods: Logic.NProtocol.NState.NRun
 // NStore's open and cristal buy, and NOperate's reads of the cristal shop and its tabs): sells its
-// goods for the cristals that the account holds, into the character's bag in one item transaction.
+// goods for the cristals that the account holds, into the character's bag in one item transaction; a good
+// under a count limit sells that many times a month to an account until its time limit (Operate's SN_CountLimit).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -12,7 +13,8 @@ namespace GameServer.Parts
     {
         /// <summary>
         /// One good of the shop: its index, the catalog group that lists it, the item, how many
-        /// come, and the price in cristals.
+        /// come, and the price in cristals; a limited one its count limit's index and count and the
+        /// end of its sale.
         /// </summary>
         public class Goods
         {
@@ -22,6 +24,9 @@ namespace GameServer.Parts
             public int StackCount;
             public int Price;
             public int GoldAppleCoupons;
+            public int CountLimitIndex;
+            public int CountLimit;
+            public DateTime TimeLimitEnd;
         }
 
         /// <summary>
@@ -34,7 +39,12 @@ namespace GameServer.Parts
             new Goods { Index = 23402, Group = "CristalGoods", ItemIndex = 23302, StackCount = 1, Price = 500 },
             new Goods { Index = 29300, Group = "CristalGoods", ItemIndex = 29300, StackCount = 10, Price = 200, GoldAppleCoupons = 1 },
             new Goods { Index = 29301, Group = "CristalGoods", ItemIndex = 29300, StackCount = 1, Price = 30, GoldAppleCoupons = 1 },
+            new Goods { Index = 39650, Group = "CristalGoods", ItemIndex = 23111, StackCount = 3, Price = 20, CountLimitIndex = 39650, CountLimit = 2, TimeLimitEnd = DateTime.Today.AddDays(7) },
         };
+
+        private const int BuyerAccount = 0;
+        private const int InitDurationMonth = 1;
+        private const int EnableDurationForever = 0;
 
         public const string Version = "1";
 
@@ -90,8 +100,20 @@ namespace GameServer.Parts
                 goods.Write(true);            // direct buy
                 goods.Write(false);           // period before name
                 goods.Write(0);               // label type
-                goods.Write(false);           // count limit
-                goods.Write(false);           // time limit
+                goods.Write(0 != each.CountLimitIndex);   // count limit: index, count, buyer, init and enable duration
+                if (0 != each.CountLimitIndex)
+                {
+                    goods.Write(each.CountLimitIndex);
+                    goods.Write(each.CountLimit);
+                    goods.Write(BuyerAccount);
+                    goods.Write(InitDurationMonth);
+                    goods.Write(EnableDurationForever);
+                }
+                goods.Write(0 != each.CountLimitIndex);   // time limit: its end
+                if (0 != each.CountLimitIndex)
+                {
+                    goods.Write(each.TimeLimitEnd);
+                }
                 goods.Write(each.Price);      // the price paid now (no hot time discount)
                 goods.Write(each.GoldAppleCoupons); // gold apple coupons
                 goods.Write(0);               // package items
@@ -153,6 +175,18 @@ namespace GameServer.Parts
             {
                 return session.Refuse(Code.Store.QA_CrystalItemBuy, World.ErrorUnknown, "not enough cristals (" + account.Cash + " < " + price + ")");
             }
+            foreach (Goods goods in bought)
+            {
+                int limited = bought.FindAll(g => g == goods).Count;
+                if (0 != goods.CountLimitIndex && Operate.LimitCount(session, goods.CountLimitIndex) + limited > goods.CountLimit)
+                {
+                    return session.Refuse(Code.Store.QA_CrystalItemBuy, World.ErrorUnknown, string.Format("goods {0} bought {1} of its limit {2} this month", goods.Index, Operate.LimitCount(session, goods.CountLimitIndex), goods.CountLimit));
+                }
+                if (0 != goods.CountLimitIndex && DateTime.Now >= goods.TimeLimitEnd)
+                {
+                    return session.Refuse(Code.Store.QA_CrystalItemBuy, World.ErrorUnknown, "goods " + goods.Index + " no longer sold");
+                }
+            }
             if (character.Bag.Count + bought.Count > character.BagSize)
             {
                 return session.Refuse(Code.Store.QA_CrystalItemBuy, World.ErrorUnknown, "bag full");
@@ -180,8 +214,13 @@ namespace GameServer.Parts
             }
             transaction.SetCash(account.Cash);
             transaction.Send(session);
+            string limits = string.Empty;
+            foreach (Goods goods in bought.FindAll(g => 0 != g.CountLimitIndex))
+            {
+                limits += string.Format(", count {0} of limit {1} this month", Operate.CountLimit(session, goods.CountLimitIndex), goods.CountLimitIndex);
+            }
             session.Send(Session.Ack(Code.Store.QA_CrystalItemBuy));
-            return string.Format("{0} bought {1} for {2} cristals, cristals {3}", character.Name, string.Join(", ", names), price, account.Cash);
+            return string.Format("{0} bought {1} for {2} cristals, cristals {3}{4}", character.Name, string.Join(", ", names), price, account.Cash, limits);
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the game server's operation part (Logic.NProtocol.NState.NRun.NOperate): the field's
 // keep-alive ping, echoed with the client's tick so that the client can measure the round trip; the
 // event reward table (QA_ReadEventReward: the stand-in's EventReward rows, each one item stock); the
-// account's event count limits (SN_EventCountLimit: a limited event good's count bought today, after each buy).
+// account's event count limits (SN_EventCountLimit: a limited event good's count bought today, after each buy);
+// the account's count limits (SN_CountLimit: a limited cristal shop good's count bought this month, after each buy).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -25,6 +26,12 @@ namespace GameServer.Parts
         /// (the stand-in's limit rows are daily, so another day starts again from none).
         /// </summary>
         private static readonly Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>> eventCountTree = new Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>>();
+
+        /// <summary>
+        /// Each account's count limits: a limit's index, how many it bought and the time of the first
+        /// (the stand-in's limited goods count by the month, as the client's CountLimit reads them).
+        /// </summary>
+        private static readonly Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>> countTree = new Dictionary<Account, Dictionary<int, KeyValuePair<int, DateTime>>>();
 
         public void Register(Server server)
         {
@@ -94,6 +101,43 @@ namespace GameServer.Parts
             writer.Write(index);
             writer.Write(count);
             writer.Write(initialTime);
+            session.Send(writer);
+            return count;
+        }
+
+        /// <summary>
+        /// How many goods under that count limit the session's account bought in the month since its first.
+        /// </summary>
+        public static int LimitCount(Session session, int index)
+        {
+            Dictionary<int, KeyValuePair<int, DateTime>> counts;
+            KeyValuePair<int, DateTime> count;
+            if (!countTree.TryGetValue(session.Account, out counts) || !counts.TryGetValue(index, out count) || count.Value.AddMonths(1) <= DateTime.Now)
+            {
+                return 0;
+            }
+            return count.Key;
+        }
+
+        /// <summary>
+        /// Counts one more buy under that count limit and tells the client as SN_CountLimit reads it
+        /// (the limit's index, the count, the month's first buy, the time it is enabled from); returns the count.
+        /// </summary>
+        public static int CountLimit(Session session, int index)
+        {
+            Dictionary<int, KeyValuePair<int, DateTime>> counts;
+            if (!countTree.TryGetValue(session.Account, out counts))
+            {
+                counts = countTree[session.Account] = new Dictionary<int, KeyValuePair<int, DateTime>>();
+            }
+            int count = LimitCount(session, index) + 1;
+            DateTime initialTime = 1 == count ? DateTime.Now : counts[index].Value;
+            counts[index] = new KeyValuePair<int, DateTime>(count, initialTime);
+            Writer writer = new Writer(Code.SN_CountLimit);
+            writer.Write(index);
+            writer.Write(count);
+            writer.Write(initialTime);
+            writer.Write(initialTime);            // enabled since the first buy (the limit is enabled forever)
             session.Send(writer);
             return count;
         }
