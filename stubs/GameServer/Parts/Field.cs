@@ -699,10 +699,10 @@ namespace GameServer.Parts
             writer.Write((short)0);           // account duties, their history
             writer.Write((short)0);
             server.Part<RingEvent>().WriteRecords(writer, account, character, server.Part<Gacha>().FreeTimeTree.GetValueOrDefault(account));  // time records, limiters
-            writer.Write(0);                  // count limits
+            Operate.WriteCounts(writer, account, false);  // count limits
             writer.Write((short)0);           // event duties
             server.Part<Event>().WriteLinks(writer, account);  // associations
-            writer.Write(0);                  // event count limits
+            Operate.WriteCounts(writer, account, true);   // event count limits
             writer.Write(0);                  // level rewards
 
             // Player.Deserialize

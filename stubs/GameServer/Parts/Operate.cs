@@ -5,6 +5,7 @@
 // the account's count limits (SN_CountLimit: a limited cristal shop good's count bought this month, after each buy).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Swift.Infra.Network.Packet;
 using Code = Logic.NProtocol.NCode.Game.Operate;
 
@@ -140,6 +141,31 @@ namespace GameServer.Parts
             writer.Write(initialTime);            // enabled since the first buy (the limit is enabled forever)
             session.Send(writer);
             return count;
+        }
+
+        /// <summary>
+        /// The account's running count limits (this month's) or event count limits (today's) for the
+        /// field entry, as CountLimit and EventCountLimit read them; a count limit adds the time it is enabled from.
+        /// </summary>
+        public static void WriteCounts(Writer writer, Account account, bool events)
+        {
+            Dictionary<int, KeyValuePair<int, DateTime>> counts;
+            List<KeyValuePair<int, KeyValuePair<int, DateTime>>> running = new List<KeyValuePair<int, KeyValuePair<int, DateTime>>>();
+            if ((events ? eventCountTree : countTree).TryGetValue(account, out counts))
+            {
+                running = counts.Where(c => events ? c.Value.Value.Date == DateTime.Now.Date : DateTime.Now < c.Value.Value.AddMonths(1)).ToList();
+            }
+            writer.Write(running.Count);
+            foreach (KeyValuePair<int, KeyValuePair<int, DateTime>> each in running)
+            {
+                writer.Write(each.Key);
+                writer.Write(each.Value.Key);
+                writer.Write(each.Value.Value);
+                if (!events)
+                {
+                    writer.Write(each.Value.Value);
+                }
+            }
         }
 
         private string QA_Ping(Session session, Reader reader)
