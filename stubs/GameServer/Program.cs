@@ -3,8 +3,10 @@
 // it is stopped.
 //   dotnet run --project stubs/GameServer [-- --login-port N] [--game-port N] [--http-port N]
 //                                         [--contents NAME,NAME]
+//                                         [--mini-dungeon-seconds N]
 // A port of 0 takes a free one; the lines printed at the start say which. The contents are names of
 // Logic.NConfig.NContents.Container.EType that the game server serves (none unless named).
+// The mini dungeon's seconds give every run that time instead of its PlayTime row's minutes.
 using System;
 using System.IO;
 using System.Linq;
@@ -30,6 +32,7 @@ namespace GameServer
                 case "--game-port": gamePort = int.Parse(value); break;
                 case "--http-port": httpPort = int.Parse(value); break;
                 case "--contents": contents = value; break;
+                case "--mini-dungeon-seconds": Parts.MiniDungeon.PlaySeconds = int.Parse(value); break;
                 default:
                     Console.Error.WriteLine("Unknown argument " + args[i]);
                     return 1;

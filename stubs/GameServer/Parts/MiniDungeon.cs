@@ -8,7 +8,12 @@
 // popup's opening then offers to continue it (QA_Open's start false), and the continue
 // (QA_ContinueChallenge) takes the character back into the dungeon with the run's time left.
 // Each kill in the run (handed on by the fights' part) tells the run's kills (SN_KillMonsterCount)
-// and the experience they gave (SN_GainExp).
+// and the experience they gave (SN_GainExp). A run in the dungeon past its play time (seen at the
+// character's next request, its keep-alive ping at the latest) is over: the client gets its result
+// (SN_Result: the run's deaths, damage dealt and experience, which of the character's best records of
+// that play time it renews, and those records), and the result's confirm (CN_ResultConfirm) ends the
+// run, the respawn that follows taking the character back to Field01. The server's --mini-dungeon-seconds N
+// gives every run N seconds instead of its PlayTime row's minutes (a setting of this stand-in).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -24,6 +29,21 @@ namespace GameServer.Parts
         /// </summary>
         private const int DailyTicket = 1;
 
+        /// <summary>
+        /// The seconds of every run (--mini-dungeon-seconds), or 0 for its PlayTime row's minutes.
+        /// </summary>
+        public static int PlaySeconds;
+
+        /// <summary>
+        /// A best record of a play time, and a run's values in the same form.
+        /// </summary>
+        private class Score
+        {
+            public int Kills;
+            public int Experience;
+            public int Damage;
+        }
+
         private class Entry
         {
             public DateTime Day;
@@ -37,6 +57,14 @@ namespace GameServer.Parts
             public int Kills;
             public int Experience;
             public List<ushort> Boosters = new List<ushort>();
+            // The run's play time (its PlayTime row's minutes in seconds), the damage dealt before it.
+            public int PlayTotalSec;
+            public long DamageAtStart;
+            // The run's result sent and not confirmed yet; confirmed, waiting for the respawn out.
+            public bool Result;
+            public bool Confirmed;
+            // The character's best records, by play time in seconds.
+            public Dictionary<int, Score> Best = new Dictionary<int, Score>();
         }
 
         private Server server;
@@ -71,6 +99,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_InGameBuyBuff, QA_InGameBuyBuff);
             server.Game(Code.QA_MinidungeonRevive, QA_MinidungeonRevive);
             server.Game(Code.QA_ContinueChallenge, QA_ContinueChallenge);
+            server.Game(Code.CN_ResultConfirm, CN_ResultConfirm);
+            server.OnAfter(RunOver);
             this.server = server;
         }
 
@@ -148,22 +178,28 @@ namespace GameServer.Parts
             }
             entry.Ticket -= cost;
             Dictionary<string, string> monsterSet = monsterSets[0];
+            int playSec = 0 < PlaySeconds ? PlaySeconds : int.Parse(playTime["PlayMin"]) * 60;
             Writer writer = Session.Ack(Code.QA_Enter);
             writer.Write(entry.Ticket);
-            writer.Write(int.Parse(playTime["PlayMin"]) * 60);
+            writer.Write(playSec);
             writer.Write(int.Parse(monsterSet["Index"]));
             session.Send(writer);
 
             entry.Inside = true;
             entry.Out = false;
-            entry.End = DateTime.Now.AddMinutes(int.Parse(playTime["PlayMin"]));
+            entry.End = DateTime.Now.AddSeconds(playSec);
+            entry.PlayTotalSec = int.Parse(playTime["PlayMin"]) * 60;
+            entry.DamageAtStart = damageOf(character);
+            entry.Result = false;
+            entry.Confirmed = false;
             entry.DeadCount = 0;
             entry.Kills = 0;
             entry.Experience = 0;
             entry.Boosters.Clear();
             Dictionary<string, string> start = places[monsterSet["StartPlace"]];
             Field.MoveTo(session, start);
-            return string.Format("{0} enters the mini dungeon for {1} min, {2} ticket(s) left, at place {3}", character.Name, playTime["PlayMin"], entry.Ticket, start["Index"]);
+            return string.Format("{0} enters the mini dungeon for {1} min, {2} ticket(s) left, at place {3}{4}", character.Name, playTime["PlayMin"], entry.Ticket, start["Index"],
+                0 < PlaySeconds ? string.Format(", its time cut to {0} s", playSec) : "");
         }
 
         /// <summary>
@@ -185,12 +221,20 @@ namespace GameServer.Parts
 
         /// <summary>
         /// The exit popup's go out (the respawn of one in the dungeon): back to Field01's east place
-        /// with the run kept; null for one not in a mini dungeon.
+        /// with the run kept; after a result's confirm, back there with the run over; null for one
+        /// not in a mini dungeon.
         /// </summary>
         public string GoOut(Session session)
         {
             Character character = session.Character;
             Entry entry = entryOf(character);
+            if (entry.Confirmed)
+            {
+                entry.Confirmed = false;
+                Dictionary<string, string> home = places["Field01_East"];
+                Field.MoveTo(session, home);
+                return string.Format("{0} leaves the mini dungeon after its result to place {1}", character.Name, home["Index"]);
+            }
             if (!entry.Inside)
             {
                 return null;
@@ -316,6 +360,89 @@ namespace GameServer.Parts
             writer.Write(remainSec);
             session.Send(writer);
             return string.Format("{0} revives in the mini dungeon at {1}, died {2} time(s), {3} s left", character.Name, x, entry.DeadCount, remainSec);
+        }
+
+        private long damageOf(Character character)
+        {
+            long dealt;
+            return server.Part<Combat>().DamageTree.TryGetValue(character.No, out dealt) ? dealt : 0;
+        }
+
+        /// <summary>
+        /// A run in the dungeon past its time is over, once: its values renew the character's best
+        /// records of its play time where they are higher, and the client gets the result in the
+        /// order MiniDungeon.Deserialize reads it (the stand-in's runs give no money, no buff bonus
+        /// and no gear sets).
+        /// </summary>
+        private string RunOver(Session session, uint code)
+        {
+            Entry entry;
+            Character character = session.Character;
+            if (null == character || !entries.TryGetValue(character, out entry) || !entry.Inside || entry.Result || DateTime.Now < entry.End)
+            {
+                return null;
+            }
+            entry.Result = true;
+            Score run = new Score { Kills = entry.Kills, Experience = entry.Experience, Damage = (int)(damageOf(character) - entry.DamageAtStart) };
+            Score best;
+            if (!entry.Best.TryGetValue(entry.PlayTotalSec, out best))
+            {
+                best = new Score();
+                entry.Best[entry.PlayTotalSec] = best;
+            }
+            bool newKills = run.Kills > best.Kills, newExperience = run.Experience > best.Experience, newDamage = run.Damage > best.Damage;
+            best.Kills = Math.Max(best.Kills, run.Kills);
+            best.Experience = Math.Max(best.Experience, run.Experience);
+            best.Damage = Math.Max(best.Damage, run.Damage);
+
+            Writer writer = new Writer(Code.SN_Result);
+            writer.Write(entry.PlayTotalSec);
+            writer.Write(entry.DeadCount);
+            writer.Write(run.Damage);
+            writer.Write(run.Experience);
+            writer.Write(0);                  // buff experience
+            writer.Write(0);                  // money
+            writer.Write(0);                  // buff money
+            writer.Write(newKills);
+            writer.Write(newExperience);
+            writer.Write(false);              // buff experience
+            writer.Write(false);              // money
+            writer.Write(false);              // buff money
+            writer.Write(newDamage);
+            writer.Write((byte)0);            // gear sets
+            writer.Write((byte)entry.Best.Count);
+            foreach (KeyValuePair<int, Score> pair in entry.Best)
+            {
+                writer.Write(pair.Key);
+                writer.Write(pair.Value.Kills);
+                writer.Write(pair.Value.Experience);
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(0);
+                writer.Write(pair.Value.Damage);
+            }
+            session.Send(writer);
+            return string.Format("{0}'s mini dungeon run of {1} min is over: {2} kill(s), {3} experience, {4} damage, died {5} time(s){6}",
+                character.Name, entry.PlayTotalSec / 60, run.Kills, run.Experience, run.Damage, entry.DeadCount, newKills || newExperience || newDamage ? ", a new best" : "");
+        }
+
+        /// <summary>
+        /// The result popup's confirm: the run is over (the respawn that follows takes the character
+        /// out); one with no result is told nothing.
+        /// </summary>
+        private string CN_ResultConfirm(Session session, Reader reader)
+        {
+            Character character = session.Character;
+            Entry entry = entryOf(character);
+            if (!entry.Result)
+            {
+                return character.Name + " has no mini dungeon result to confirm";
+            }
+            entry.Result = false;
+            entry.Inside = false;
+            entry.Out = false;
+            entry.Confirmed = true;
+            return string.Format("{0} confirms the mini dungeon's result", character.Name);
         }
 
         /// <summary>
