@@ -5,10 +5,11 @@
 // the client takes the character), refused below the dungeon's level; and the return from the wait
 // room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
 // the room's start (CQ_Start, answered by SA_Start) for a ticket of the day into the dungeon's world,
-// refused without one, and the leave from the dungeon (NWorld.CQ_Respawn there) back to where the
-// character stood (another respawn goes on to the expedition part). The quick enter (CQ_QuickEnter:
-// SA_QuickEnter) takes the character into the wait room's world with a public room of the dungeon,
-// its master the first who waits there, counting down its wait, which the master extends once
+// refused without one, with the dungeon's map state on entry (SN_MapInfo), and the leave from the
+// dungeon (NWorld.CQ_Respawn there) back to where the character stood (another respawn goes on to
+// the expedition part). The quick enter (CQ_QuickEnter: SA_QuickEnter) takes the character into the
+// wait room's world with a public room of the dungeon, its master the first who waits there, those
+// waiting told who entered (SN_QuickEnter), counting down its wait, which the master extends once
 // (CQ_TimeExtend: SA_TimeExtend, the wait left with the entry's extension added); a private room's
 // master opens it to all (CQ_RoomChange: SA_RoomChange with the public room's wait). A room's master
 // invites a friend or a guild member who plays (CQ_InviteFriend: SA_InviteFriend, CQ_InviteGuilder:
@@ -44,6 +45,9 @@ namespace GameServer.Parts
             public ushort WaitWorld;
             public ushort World;
             public string CashRevive;
+            // The dungeon world's free revives (the World sheet's ReviveCount) and its warps' indexes.
+            public int ReviveCount;
+            public List<int> Warps = new List<int>();
         }
 
         /// <summary>
@@ -81,25 +85,40 @@ namespace GameServer.Parts
         {
             this.server = server;
             Dictionary<string, ushort> worlds = new Dictionary<string, ushort>();
+            Dictionary<string, int> revives = new Dictionary<string, int>();
             foreach (Dictionary<string, string> row in Sheet.Read("World"))
             {
                 worlds[row["Code"]] = ushort.Parse(row["Index"]);
+                int revive;
+                revives[row["Code"]] = int.TryParse(row["ReviveCount"], out revive) ? revive : 0;
             }
             // The first place of each world.
             Dictionary<string, Dictionary<string, string>> places = new Dictionary<string, Dictionary<string, string>>();
+            Dictionary<string, string> placeWorlds = new Dictionary<string, string>();
             foreach (Dictionary<string, string> row in Sheet.Read("Place"))
             {
+                placeWorlds[row["Code"]] = row["World"];
                 if (!places.ContainsKey(row["World"]))
                 {
                     places[row["World"]] = row;
                 }
             }
+            List<Dictionary<string, string>> warps = Sheet.Read("Warp");
             foreach (Dictionary<string, string> row in Sheet.Read("Elite"))
             {
                 Dictionary<string, string> place;
                 if (places.TryGetValue(row["WaitRoom"], out place))
                 {
-                    dungeonTree[int.Parse(row["Index"])] = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]], World = worlds[row["World"]], CashRevive = row["CashReviveCode"] };
+                    Dungeon dungeon = new Dungeon { MinLevel = int.Parse(row["MinLevel"]), WaitPlace = ushort.Parse(place["Index"]), WaitWorld = worlds[row["WaitRoom"]], World = worlds[row["World"]], CashRevive = row["CashReviveCode"], ReviveCount = revives[row["World"]] };
+                    foreach (Dictionary<string, string> warp in warps)
+                    {
+                        string from;
+                        if (placeWorlds.TryGetValue(warp["FromPlace"], out from) && row["World"] == from)
+                        {
+                            dungeon.Warps.Add(int.Parse(warp["Index"]));
+                        }
+                    }
+                    dungeonTree[int.Parse(row["Index"])] = dungeon;
                 }
             }
             server.Game(Code.CQ_OpenElite, CQ_OpenElite);
@@ -270,9 +289,32 @@ namespace GameServer.Parts
             session.Send(Session.Ack(Code.SA_Start));
             SendTickets(session, tickets - 1);
             int told = server.Part<User>().FriendChangeTicket(session);
-            ushort world = dungeonTree[back.Dungeon].World;
-            Warp(session, new Return { World = world, Terrain = 1, X = 100, Direction = true });
-            return string.Format("{0} starts elite dungeon {1} (world {2}), {3} ticket(s) left, told to {4} friend(s)", character.Name, back.Dungeon, world, tickets - 1, told);
+            Dungeon dungeon = dungeonTree[back.Dungeon];
+            Warp(session, new Return { World = dungeon.World, Terrain = 1, X = 100, Direction = true });
+            MapInfo(session, back.Dungeon, dungeon);
+            return string.Format("{0} starts elite dungeon {1} (world {2}), {3} ticket(s) left, told to {4} friend(s); map info: {5} free revive(s), {6} warp(s)", character.Name, back.Dungeon, dungeon.World, tickets - 1, told, dungeon.ReviveCount, dungeon.Warps.Count);
+        }
+
+        /// <summary>
+        /// The dungeon's map state on entry (SN_MapInfo): the dungeon, the item revives counted so far
+        /// (1, the client's count before any), the world's free revives, no expedition, and each warp
+        /// of its world, open.
+        /// </summary>
+        private static void MapInfo(Session session, int index, Dungeon dungeon)
+        {
+            Writer writer = new Writer(Code.SN_MapInfo);
+            writer.Write(index);
+            writer.Write(1);
+            writer.Write(dungeon.ReviveCount);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write((uint)dungeon.Warps.Count);
+            foreach (int warp in dungeon.Warps)
+            {
+                writer.Write(warp);
+                writer.Write(true);
+            }
+            session.Send(writer);
         }
 
         /// <summary>
@@ -339,7 +381,22 @@ namespace GameServer.Parts
             writer.Write((uint)wait);
             writer.Write(back.Master);
             session.Send(writer);
-            return string.Format("{0} quick enters elite dungeon {1}: public room at place {2}, {3}, {4} s to wait", character.Name, index, dungeon.WaitPlace, back.Master ? "its master" : "a member", wait);
+            // Those already waiting in the public room are told who entered and the wait left.
+            int told = 0;
+            foreach (KeyValuePair<long, Return> waiting in returnTree)
+            {
+                Session other = playing(waiting.Key);
+                if (waiting.Key == character.No || !waiting.Value.Public || index != waiting.Value.Dungeon || runSet.Contains(waiting.Key) || null == other)
+                {
+                    continue;
+                }
+                Writer enter = new Writer(Code.SN_QuickEnter);
+                enter.Write((uint)wait);
+                enter.Write(character.Name);
+                other.Send(enter);
+                told++;
+            }
+            return string.Format("{0} quick enters elite dungeon {1}: public room at place {2}, {3}, {4} s to wait, told to {5} waiting", character.Name, index, dungeon.WaitPlace, back.Master ? "its master" : "a member", wait, told);
         }
 
         private static int WaitLeft(Return room)
