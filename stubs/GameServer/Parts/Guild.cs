@@ -5,7 +5,7 @@
 // requests and acceptance, and a member's leaving. With the GuildReform content served (World.Contents)
 // the guild is written in the reform's order (the join type as an int), created for money, and its
 // members' daily attendance kept (the reward of the day before's for the GuildAttendanceRewardItem sheet's money), and its banquets created for the config's cristals (BanquetRequiredCash),
-// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once, its host's view; a member is taken into the guild's agit (the condition's
+// one a day, each held for BanquetHourLength hours, a member's feast at it (the banquet NPC) for stamina once (the banquet's guild exp told), its host's view; a member is taken into the guild's agit (the condition's
 // AgitPlaceCode place of a GuildAgit world); the members' notices written and read a page at a time (a writer's view too); the
 // leader's appointment of a member as a sub leader (up to the condition's SubLeaderCount) or back; the
 // guild buffs (GuildBuff sheet) learnt a level at a time for their cristals and used once their cool time
@@ -102,6 +102,10 @@ namespace GameServer.Parts
             /// The members who have feasted at it (its stamina once each).
             /// </summary>
             public List<Character> Guests = new List<Character>();
+            /// <summary>
+            /// The guild experience its feasts gave (the config's BanquetRewardGuildExp each).
+            /// </summary>
+            public int Exp;
         }
 
         private class Attendance
@@ -1408,7 +1412,8 @@ namespace GameServer.Parts
         /// <summary>
         /// A member at the banquet NPC feasts at its guild's banquet held now, once a banquet: the
         /// config's BanquetRewardStamina, the answer with the banquet's end and the new stamina
-        /// (NUser.SN_UpdateStamina); the guild gains the config's BanquetRewardGuildPoint (SN_GuildPointAdd to the playing members).
+        /// (NUser.SN_UpdateStamina); the guild gains the config's BanquetRewardGuildPoint (SN_GuildPointAdd to the playing members)
+        /// and the banquet its BanquetRewardGuildExp, whose total SN_GuildBanquetExp tells the playing members (the agit's banquet timer).
         /// </summary>
         private string QA_BanquetEnter(Session session, Reader reader)
         {
@@ -1443,8 +1448,16 @@ namespace GameServer.Parts
                 point.Write(maxCount(group));
                 member.Send(point);
             }
-            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}; guild point +{5}, {6}", character.Name, group.Name, held.End,
-                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina, Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildPoint, group.Point);
+            held.Exp += Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildExp;
+            foreach (Session member in Playing(character))
+            {
+                Writer exp = Session.Ack(Code.SN_GuildBanquetExp);
+                exp.Write(held.Exp);
+                member.Send(exp);
+            }
+            return string.Format("{0} feasts at the banquet of {1} until {2:HH:mm}: stamina +{3}, {4}; guild point +{5}, {6}; banquet exp +{7}, {8}", character.Name, group.Name, held.End,
+                Logic.NConfig.Static.NLogic.Guild.BanquetRewardStamina, character.Stamina, Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildPoint, group.Point,
+                Logic.NConfig.Static.NLogic.Guild.BanquetRewardGuildExp, held.Exp);
         }
 
         /// <summary>

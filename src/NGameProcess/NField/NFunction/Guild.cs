@@ -758,15 +758,15 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// The experience the banquets gave, shown in the banquet popup.
+        /// The experience the banquet gave, the running total of the main interface's banquet timer.
         /// </summary>
         public static void SetTimerTotalExp(int exp)
         {
             Field field = Static.Instance.Field;
-            if (null == field.GuildBanquetPopup || null == field.GuildBanquetPopup.Control)
+            if (null == field.MainInterface || null == field.MainInterface.Control)
                 return;
 
-            field.GuildBanquetPopup.Control.LeftTime.SetText(exp.ToString(), false);
+            field.MainInterface.Control.GuildBanquetTimer.SetExp(exp);
         }
         #endregion
 
