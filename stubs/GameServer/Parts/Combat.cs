@@ -554,8 +554,9 @@ namespace GameServer.Parts
         /// The character touched a monster (NWorld.CQ_CollideIn...: the monster, then the character):
         /// the ack, the monster's collide attack strikes it (as its strike back), and, alive, it is
         /// unbeatable to touches for UnbeatableCollideTick, blinking, as those around are told
-        /// (NResult.SN_UnbeatableCollide). A touch for another character, of no monster of its world,
-        /// by a dead or still unbeatable character is refused.
+        /// (NResult.SN_UnbeatableCollide). A touch for another character, by a dead or still unbeatable
+        /// character is refused; one of no monster of its world (the client's touch of the world it has
+        /// just left, kept until its unbeatable time ends) is left unanswered.
         /// </summary>
         private string collide(Session session, uint code, ulong tick, uint attacker, uint defender, string where)
         {
@@ -567,7 +568,7 @@ namespace GameServer.Parts
             Thing monster = things.Find(t => t.Handle == attacker && 0 == t.ItemIndex && t.Channel == session.Channel && t.World == character.World);
             if (null == monster)
             {
-                return session.Refuse(code, World.ErrorUnknown, string.Format("no monster {0} in world {1}", attacker, character.World));
+                return string.Format("{0} touches no monster {1} of world {2}: left unanswered (one of a world it left)", character.Name, attacker, character.World);
             }
             ulong until;
             if (dead.Contains(character.No) || (unbeatableTree.TryGetValue(character.No, out until) && tick < until))
