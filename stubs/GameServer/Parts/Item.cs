@@ -2,7 +2,7 @@
 // reads from the client's own tables (Resources/Table/Item.csv, Parts.csv, Bag.csv), a new
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
 // its bag's expansion for cristals, a warp scroll's warp, a return scroll's return, an auto hunt potion's charge, a buff
-// potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
+// potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, panaceas (their debuffs cleared), package
 // and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
@@ -113,6 +113,7 @@ namespace GameServer.Parts
             server.Game(Code.QA_OpenBoxPackage, QA_OpenBoxPackage);
             server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
             server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
+            server.Game(Code.QA_UseClearDebuff, QA_UseClearDebuff);
             server.Game(Code.QA_OpenBoxChoice, QA_OpenBoxChoice);
         }
 
@@ -1455,6 +1456,32 @@ namespace GameServer.Parts
                     other.Send(writer);
                 }
             }
+        }
+
+        /// <summary>
+        /// A panacea (an Item row of ClearDebuff) of the bag is drunk: one is taken off, and the
+        /// character's running buffs whose Buff row is one of UsePanacea (its debuffs) leave it
+        /// (SN_BuffLeave, told to it and those around it), then the bare ack.
+        /// </summary>
+        private string QA_UseClearDebuff(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item potion = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            if (null == potion || false == sheet("Item.csv").Exists(row => number(row, "Index") == potion.Index && "true" == row["ClearDebuff"]))
+            {
+                return session.Refuse(Code.QA_UseClearDebuff, World.ErrorUnknown, "no panacea " + itemNo + " in the bag");
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, potion, 1, transaction);
+            transaction.Send(session);
+            string panacea;
+            List<Tuple<Character, uint, DateTime>> debuffs = potionBuffs.FindAll(cast => cast.Item1 == character
+                && Sheet.Read("Buff").Exists(buff => buff["Code"] == potionBuffCodeTree[cast.Item2] && buff.TryGetValue("UsePanacea", out panacea) && "true" == panacea));
+            leavePotionBuffs(session, debuffs);
+            session.Send(Session.Ack(Code.QA_UseClearDebuff));
+            return string.Format("{0} drinks panacea {1}: {2} debuff(s) cleared, {3} left", character.Name, potion.Index, debuffs.Count, Total(character, potion.Index));
         }
 
         /// <summary>
