@@ -180,6 +180,19 @@ namespace GameServer.Parts
             return TicketsADay - used.Value;
         }
 
+        /// <summary>
+        /// An elite ticket item's tickets join those of the day (its used count going below zero),
+        /// told to the client; returns the tickets held.
+        /// </summary>
+        public int AddTickets(Session session, int count)
+        {
+            Character character = session.Character;
+            int tickets = TicketsLeft(character) + count;
+            usedTree[character.No] = new KeyValuePair<DateTime, int>(DateTime.Today, TicketsADay - tickets);
+            SendTickets(session, tickets);
+            return tickets;
+        }
+
         private static void SendTickets(Session session, int tickets)
         {
             Writer ticket = new Writer(UserCode.SN_UpdateTicket);

@@ -3,7 +3,7 @@
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
 // its bag's expansion for cristals, a warp scroll's warp, a return scroll's return, an auto hunt potion's charge, a buff
 // potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
-// and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
+// and choice boxes, name plates (the name tag shown) and elite dungeon tickets, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -114,6 +114,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
             server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
             server.Game(Code.QA_OpenBoxChoice, QA_OpenBoxChoice);
+            server.Game(Code.QA_UseNamePlate, QA_UseNamePlate);
+            server.Game(Code.QA_UseTicket, QA_UseTicket);
         }
 
         /// <summary>
@@ -1479,6 +1481,72 @@ namespace GameServer.Parts
             }
             leavePotionBuffs(session, new List<Tuple<Character, uint, DateTime>> { cast });
             return string.Format("{0} cancels buff {1} ({2}), {3} potion buff(s) left", character.Name, handle, buff["Code"], potionBuffs.Count(each => each.Item1 == character));
+        }
+
+        // The name tag each character shows (a NameTag sheet row), the plain NamePlate until a name
+        // plate is used.
+        private readonly Dictionary<long, string> nameTagTree = new Dictionary<long, string>();
+
+        /// <summary>
+        /// Uses a name plate (an Item row of NamePlate.NameTag): the character shows its NameTag
+        /// row from now on, told by that row's index; the plate already shown is refused.
+        /// </summary>
+        private string QA_UseNamePlate(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item plate = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == plate ? null : sheet("Item.csv").Find(each => number(each, "Index") == plate.Index && 0 < each["NamePlate.NameTag"].Length);
+            if (null == row)
+            {
+                return session.Refuse(Code.QA_UseNamePlate, World.ErrorUnknown, "no name plate " + itemNo + " in the bag");
+            }
+            string shown;
+            if (false == nameTagTree.TryGetValue(character.No, out shown))
+            {
+                shown = "NamePlate";
+            }
+            if (shown == row["NamePlate.NameTag"])
+            {
+                return session.Refuse(Code.QA_UseNamePlate, World.ErrorUnknown, character.Name + " already shows name tag " + shown);
+            }
+            Dictionary<string, string> tag = sheet("NameTag.csv").Find(each => each["Code"] == row["NamePlate.NameTag"]);
+            nameTagTree[character.No] = tag["Code"];
+            Transaction transaction = new Transaction(character);
+            Take(character, plate, 1, transaction);
+            transaction.Send(session);
+            Writer writer = Session.Ack(Code.QA_UseNamePlate);
+            writer.Write((ushort)number(tag, "Index"));
+            session.Send(writer);
+            return string.Format("{0} uses name plate {1}: name tag {2}, {3} left", character.Name, plate.Index, tag["Code"], Total(character, plate.Index));
+        }
+
+        /// <summary>
+        /// Uses an elite dungeon ticket (an Item row of Ticket.TicketTypeCode EliteDungeon): its
+        /// Ticket.Count tickets join the character's elite tickets (NUser.SN_UpdateTicket), the
+        /// answer names the ticket type and the tickets held.
+        /// </summary>
+        private string QA_UseTicket(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item ticket = Search(character.Bag, itemNo);
+            Dictionary<string, string> row = null == ticket ? null : sheet("Item.csv").Find(each => number(each, "Index") == ticket.Index && "EliteDungeon" == each["Ticket.TicketTypeCode"]);
+            if (null == row || character.Level < number(row, "Ticket.Level"))
+            {
+                return session.Refuse(Code.QA_UseTicket, World.ErrorUnknown, "no elite ticket " + itemNo + " for level " + character.Level);
+            }
+            Transaction transaction = new Transaction(character);
+            Take(character, ticket, 1, transaction);
+            transaction.Send(session);
+            int tickets = server.Part<Elite>().AddTickets(session, number(row, "Ticket.Count"));
+            Writer writer = Session.Ack(Code.QA_UseTicket);
+            writer.Write((int)Logic.NTable.NFlyweight.NItem.Item.BinaryTicket.ETicketType.EliteDungeon);
+            writer.Write(tickets);
+            session.Send(writer);
+            return string.Format("{0} uses ticket {1}: {2} elite ticket(s), {3} left", character.Name, ticket.Index, tickets, Total(character, ticket.Index));
         }
     }
 }
