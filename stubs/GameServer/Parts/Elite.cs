@@ -1,6 +1,6 @@
 // Stands in for the game server's elite dungeon part (Logic.NProtocol.NState.NRun.NElite): the
 // lobby's opening (CQ_OpenElite, answered by SA_OpenElite) with the character's elite tickets of the
-// day (NUser.SN_UpdateTicket, the ticket of type 1 that the lobby reads); a private room created for
+// day and those its elite ticket items added (NUser.SN_UpdateTicket, the ticket of type 1 that the lobby reads); a private room created for
 // a dungeon of the Elite sheet (CQ_Create: SA_Create names the place of its wait room's world, where
 // the client takes the character), refused below the dungeon's level; and the return from the wait
 // room to where the character stood (CQ_ReturnPosition: SA_ReturnPosition, NWorld.SN_WarpPosition);
