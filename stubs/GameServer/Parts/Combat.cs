@@ -6,7 +6,8 @@
 // stands (NWorld.SN_PickStuff, and the item into the bag in one item transaction). Each kill adds to
 // the killer's fever point (NWorld.SN_ChangeFeverBuffPoint); its fever buff of the FeverBuff sheet
 // (the free one, or one it bought for money, QA_BuyFeverBuff) is used once the point is full
-// (QA_UseFeverBuff, then SN_UseFeverBuff). A monster hit and left alive strikes back; a character
+// (QA_UseFeverBuff, then SN_UseFeverBuff); a fever potion adds its gauge to the point (NItem.QA_UseFeverBuffPotion),
+// and the field entry tells the point and the fever buffs. A monster hit and left alive strikes back; a character
 // without health dies, and revives where it lies (NWorld.CQ_ReviveReturn), or there at once for the
 // revive items of its world's CashRevive row of the Item type (NWorld.CQ_ReviveItem). A skill used from its
 // button (NSkill.CN_UseAdvance) whose state's Result row has a Totem calculate summons that row's
@@ -236,6 +237,7 @@ namespace GameServer.Parts
             server.Game(SkillCode.CN_ChoiceActivator, CN_ChoiceActivator);
             server.Game(WorldCode.QA_BuyFeverBuff, QA_BuyFeverBuff);
             server.Game(WorldCode.QA_UseFeverBuff, QA_UseFeverBuff);
+            server.Game(Logic.NProtocol.NCode.Game.Item.QA_UseFeverBuffPotion, QA_UseFeverBuffPotion);
             server.Game(WorldCode.CQ_ReviveReturn, CQ_ReviveReturn);
             server.Game(WorldCode.CQ_ReviveItem, CQ_ReviveItem);
             server.Game(WorldCode.CQ_CollideInHorizontal, CQ_CollideInHorizontal);
@@ -874,6 +876,55 @@ namespace GameServer.Parts
             writer.Write(character.PositionTick);
             session.Send(writer);
             return string.Format("{0} uses fever buff {1}{2}, {3}", character.Name, activeFever(character), max ? " in max mode" : string.Empty, feverPoint(session, -point));
+        }
+
+        /// <summary>
+        /// The character's fever point and fever buffs, as its field entry tells them: the free
+        /// one, then the one it bought (the last is its active one).
+        /// </summary>
+        public void WriteFever(Writer writer, Character character)
+        {
+            int point;
+            feverPointTree.TryGetValue(character.No, out point);
+            writer.Write(point);
+            ushort active = activeFever(character);
+            writer.Write((byte)(active == freeFever ? 1 : 2));
+            writer.Write(freeFever);
+            if (active != freeFever)
+            {
+                writer.Write(active);
+            }
+        }
+
+        /// <summary>
+        /// A fever potion of the bag (an Item sheet row with FeverBuffPotion columns) drunk at its
+        /// level adds its Gauge to the fever point (SN_ChangeFeverBuffPoint); a full point is refused.
+        /// </summary>
+        private string QA_UseFeverBuffPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            uint code = Logic.NProtocol.NCode.Game.Item.QA_UseFeverBuffPotion;
+            Character character = session.Character;
+            Item potion = (null != character && character.InField) ? Items.Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == potion ? null : Sheet.Read("Item").Find(each => each["Index"] == potion.Index.ToString() && each.ContainsKey("FeverBuffPotion.Gauge") && 0 < each["FeverBuffPotion.Gauge"].Length);
+            if (null == row || character.Level < int.Parse(row["FeverBuffPotion.Level"]))
+            {
+                return session.Refuse(code, World.ErrorUnknown, "no fever potion " + itemNo + " for level " + (null == character ? 0 : character.Level));
+            }
+            Fever fever;
+            int point;
+            feverPointTree.TryGetValue(character.No, out point);
+            if (!feverTree.TryGetValue(activeFever(character), out fever) || point >= fever.MaxPoint)
+            {
+                return session.Refuse(code, World.ErrorUnknown, string.Format("fever point {0} full already", point));
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, potion, 1, transaction);
+            transaction.Send(session);
+            string gauge = feverPoint(session, int.Parse(row["FeverBuffPotion.Gauge"]));
+            session.Send(Session.Ack(code));
+            return string.Format("{0} drinks {1}: {2}, {3} left", character.Name, potion.Index, gauge, Items.Total(character, potion.Index));
         }
 
         /// <summary>

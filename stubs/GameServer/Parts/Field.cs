@@ -759,7 +759,7 @@ namespace GameServer.Parts
             {
                 writer.Write(skill);
             }
-            writer.Write((byte)0);
+            Items.WriteSkillBonus(writer, character);
             writeSuit(writer, character);
             Dictionary<byte, ushort> itemSlots;
             Items.QuickSlotTree.TryGetValue(character.No, out itemSlots);
@@ -787,8 +787,7 @@ namespace GameServer.Parts
             }
             writer.Write((byte)0);            // mini dungeon: item sets, best scores
             writer.Write((byte)0);
-            writer.Write(0);                  // fever buff: point, buffs
-            writer.Write((byte)0);
+            server.Part<Combat>().WriteFever(writer, character);  // fever buff: point, buffs
             writer.Write((byte)0);            // elite dungeons
             writer.Write((byte)0);            // tickets
             writer.Write(character.Setup.Count);  // setup flags: flag, value

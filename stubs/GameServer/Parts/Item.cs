@@ -3,7 +3,7 @@
 // character's starting items, a character's storage (read, stored into, taken out of, its money),
 // its bag's expansion for cristals, a warp scroll's warp, a return scroll's return, an auto hunt potion's charge, a buff
 // potion's buff (and its cancel), the bag, storage and character slot tickets, money pouches, growth potions, package
-// and choice boxes, the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
+// and choice boxes, an elixir's health and mana, a skill potion's bonus skill points (kept for the field entry), the item quick slots set and cleared, and the changes of a character's bag, suit and storage, sent as the steps of
 // NJoin.SN_Transaction in the order its handler reads them.
 using System;
 using System.Collections.Generic;
@@ -114,6 +114,8 @@ namespace GameServer.Parts
             server.Game(Code.QA_UseGrowthPotion, QA_UseGrowthPotion);
             server.Game(Code.QA_UseAddCharSlot, QA_UseAddCharSlot);
             server.Game(Code.QA_OpenBoxChoice, QA_OpenBoxChoice);
+            server.Game(Code.QA_UseElixir, QA_UseElixir);
+            server.Game(Code.QA_UseSkillPotion, QA_UseSkillPotion);
         }
 
         /// <summary>
@@ -1479,6 +1481,106 @@ namespace GameServer.Parts
             }
             leavePotionBuffs(session, new List<Tuple<Character, uint, DateTime>> { cast });
             return string.Format("{0} cancels buff {1} ({2}), {3} potion buff(s) left", character.Name, handle, buff["Code"], potionBuffs.Count(each => each.Item1 == character));
+        }
+
+        /// <summary>
+        /// Drinks an elixir (an Item row of Elixir percents) at its Elixir.Level: health and mana
+        /// rise by its HealthPercent and ManaPercent of the world's full ones, told to the
+        /// character (NResult.SN_Resource).
+        /// </summary>
+        private string QA_UseElixir(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item elixir = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == elixir ? null : sheet("Item.csv").Find(each => number(each, "Index") == elixir.Index && 0 < number(each, "Elixir.HealthPercent") + number(each, "Elixir.ManaPercent"));
+            if (null == row || character.Level < number(row, "Elixir.Level"))
+            {
+                return session.Refuse(Code.QA_UseElixir, World.ErrorUnknown, "no elixir " + itemNo + " for level " + (null == character ? 0 : character.Level));
+            }
+            long health = character.Health;
+            int mana = character.Mana;
+            character.Health = Math.Min(world.StartHealth, health + world.StartHealth * number(row, "Elixir.HealthPercent") / 100);
+            character.Mana = Math.Min(world.StartMana, mana + world.StartMana * number(row, "Elixir.ManaPercent") / 100);
+            Transaction transaction = new Transaction(character);
+            Take(character, elixir, 1, transaction);
+            transaction.Send(session);
+            Writer resource = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Resource);
+            resource.Write(character.Handle);
+            resource.Write(character.Health);
+            resource.Write(character.Mana);       // mana, mana spent
+            resource.Write(0);
+            resource.Write((ushort)0);            // skill point, chakra, experience, gold, timers
+            resource.Write((byte)0);
+            resource.Write(0L);
+            resource.Write(0);
+            resource.Write(0UL);
+            resource.Write(0UL);
+            session.Send(resource);
+            session.Send(Session.Ack(Code.QA_UseElixir));
+            return string.Format("{0} drinks {1}: health {2} to {3}, mana {4} to {5}, {6} left", character.Name, elixir.Index, health, character.Health, mana, character.Mana, Total(character, elixir.Index));
+        }
+
+        /// <summary>
+        /// Each character's bonus skill points by skill layer index (a skill potion's).
+        /// </summary>
+        public static Dictionary<long, Dictionary<ushort, int>> SkillBonusTree = new Dictionary<long, Dictionary<ushort, int>>();
+
+        /// <summary>
+        /// The character's bonus skill points for its field entry: their count, then each layer
+        /// index and its points.
+        /// </summary>
+        public static void WriteSkillBonus(Writer writer, Character character)
+        {
+            Dictionary<ushort, int> bonus;
+            SkillBonusTree.TryGetValue(character.No, out bonus);
+            writer.Write((byte)(null == bonus ? 0 : bonus.Count));
+            foreach (KeyValuePair<ushort, int> layer in bonus ?? new Dictionary<ushort, int>())
+            {
+                writer.Write(layer.Key);
+                writer.Write(layer.Value);
+            }
+        }
+
+        /// <summary>
+        /// Drinks a skill potion (an Item row of a SkillPotion.SkillLayer) at its SkillPotion.Level:
+        /// the layer's bonus points rise by its Point, told to the character
+        /// (NUser.SN_UpdateSkillPoint, the layer and its bonus), and the answer names them again.
+        /// </summary>
+        private string QA_UseSkillPotion(Session session, Reader reader)
+        {
+            ulong itemNo;
+            reader.Read(out itemNo);
+            Character character = session.Character;
+            Item potion = (null != character && character.InField) ? Search(character.Bag, itemNo) : null;
+            Dictionary<string, string> row = null == potion ? null : sheet("Item.csv").Find(each => number(each, "Index") == potion.Index && each.ContainsKey("SkillPotion.SkillLayer") && 0 < each["SkillPotion.SkillLayer"].Length);
+            Dictionary<string, string> layer = null == row ? null : sheet("SkillLayer.csv").Find(each => each["Code"] == row["SkillPotion.SkillLayer"]);
+            if (null == layer || character.Level < number(row, "SkillPotion.Level"))
+            {
+                return session.Refuse(Code.QA_UseSkillPotion, World.ErrorUnknown, "no skill potion " + itemNo + " for level " + (null == character ? 0 : character.Level));
+            }
+            Dictionary<ushort, int> bonus;
+            if (!SkillBonusTree.TryGetValue(character.No, out bonus))
+            {
+                SkillBonusTree[character.No] = bonus = new Dictionary<ushort, int>();
+            }
+            ushort index = (ushort)number(layer, "Index");
+            int point;
+            bonus.TryGetValue(index, out point);
+            bonus[index] = point += number(row, "SkillPotion.Point");
+            Transaction transaction = new Transaction(character);
+            Take(character, potion, 1, transaction);
+            transaction.Send(session);
+            Writer update = Session.Ack(Logic.NProtocol.NCode.Game.User.SN_UpdateSkillPoint);
+            update.Write((int)index);
+            update.Write(point);
+            session.Send(update);
+            Writer writer = Session.Ack(Code.QA_UseSkillPotion);
+            writer.Write(index);
+            writer.Write(point);
+            session.Send(writer);
+            return string.Format("{0} drinks {1}: layer {2} ({3}) bonus points {4}, {5} left", character.Name, potion.Index, layer["Code"], index, point, Total(character, potion.Index));
         }
     }
 }
