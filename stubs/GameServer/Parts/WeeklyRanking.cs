@@ -93,6 +93,19 @@ namespace GameServer.Parts
         }
 
         /// <summary>
+        /// A character's best record of a week, its rank there (0 the first) among that week's and
+        /// rank type's records of every job, and their count; null where it has none.
+        /// </summary>
+        public Record Best(long charNo, int week, out int rankNum, out int count)
+        {
+            Record best = recordList.Where(r => r.CharNo == charNo && r.Week == week).OrderByDescending(r => r.Floor).ThenBy(r => r.Seconds).FirstOrDefault();
+            List<Record> ranked = null == best ? new List<Record>() : Rank(week, best.RankType, 0);
+            rankNum = ranked.IndexOf(best);
+            count = ranked.Count;
+            return best;
+        }
+
+        /// <summary>
         /// A record's time as the client packs it: minutes × 100 + seconds.
         /// </summary>
         private static int Packed(Record record)
@@ -260,24 +273,32 @@ namespace GameServer.Parts
                 writer.Write(int.Parse(row["RankType"]));
                 writer.Write(int.Parse(row["JobIndex"]));
                 writer.Write(long.Parse(row["Rank"]));
-                List<string> itemList = new List<string>();
-                for (int i = 0; i < 2; i++)
-                {
-                    string item = "Item[" + i + "].";
-                    writer.Write(i);
-                    writer.Write((int)Enum.Parse<Logic.NFeature.NProperty.ThemaDungeon.Reward.RewardType>(row[item + "Type"]));
-                    writer.Write(int.Parse(row[item + "Key"]));
-                    writer.Write(long.Parse(row[item + "Period"]));
-                    writer.Write(int.Parse(row[item + "Value"]));
-                    if ("None" != row[item + "Type"])
-                    {
-                        itemList.Add(row[item + "Key"] + " x" + row[item + "Value"]);
-                    }
-                }
-                rewardList.Add(string.Format("rank type {0} rank {1}: {2}", row["RankType"], row["Rank"], string.Join(" + ", itemList)));
+                rewardList.Add(string.Format("rank type {0} rank {1}: {2}", row["RankType"], row["Rank"], WriteRewardItems(writer, row)));
             }
             session.Send(writer);
             return string.Format("{0} reads the dojo rewards: {1} ({2})", session.Character.Name, rows.Count, string.Join(", ", rewardList));
+        }
+
+        /// <summary>
+        /// A reward row's two items (position, type, item, period, count); returns them as text.
+        /// </summary>
+        public static string WriteRewardItems(Writer writer, Dictionary<string, string> row)
+        {
+            List<string> itemList = new List<string>();
+            for (int i = 0; i < 2; i++)
+            {
+                string item = "Item[" + i + "].";
+                writer.Write(i);
+                writer.Write((int)Enum.Parse<Logic.NFeature.NProperty.ThemaDungeon.Reward.RewardType>(row[item + "Type"]));
+                writer.Write(int.Parse(row[item + "Key"]));
+                writer.Write(long.Parse(row[item + "Period"]));
+                writer.Write(int.Parse(row[item + "Value"]));
+                if ("None" != row[item + "Type"])
+                {
+                    itemList.Add(row[item + "Key"] + " x" + row[item + "Value"]);
+                }
+            }
+            return string.Join(" + ", itemList);
         }
     }
 }

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class DojoWeeklyRewardTests
+    {
+        private static NGameObject.NObject.Field Field()
+        {
+            return NGameObject.NObject.Static.Instance.Field;
+        }
+
+        private static int Count(ushort index)
+        {
+            var sort = Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)];
+            return sort.StackCount;
+        }
+
+        private static readonly string clock = Path.Combine(Path.GetTempPath(), "DojoWeeklyRewardTests.clock");
+
+        // A dojo run, then a week later (the server stand-in's clock moved on by the machine's
+        // libfaketime, of the faketime package): the quick contents tell of the reward, the dojo's
+        // slot opens the reward popup with last week's rank and reward row (rank 3 of 3: 23112 x3),
+        // and its accept takes the items and closes it. A second accept tapped before the answer is
+        // refused: the reward is taken once.
+        [Fact]
+        public void AnEndedWeeksRewardIsTakenOnce()
+        {
+            string lib = Directory.GetDirectories("/usr/lib").Select(dir => Path.Combine(dir, "faketime", "libfaketime.so.1")).FirstOrDefault(File.Exists);
+            Assert.True(null != lib, "libfaketime (the faketime package) is not installed");
+            File.WriteAllText(clock, "+0\n");
+            Environment.SetEnvironmentVariable("LD_PRELOAD", lib);
+            Environment.SetEnvironmentVariable("FAKETIME_TIMESTAMP_FILE", clock);
+            Environment.SetEnvironmentVariable("FAKETIME_NO_CACHE", "1");
+            Environment.SetEnvironmentVariable("FAKETIME_DONT_FAKE_MONOTONIC", "1");
+            try
+            {
+                Isolated.Run(typeof(DojoWeeklyRewardTests), nameof(WeeklyReward));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LD_PRELOAD", null);
+                Environment.SetEnvironmentVariable("FAKETIME_TIMESTAMP_FILE", null);
+                Environment.SetEnvironmentVariable("FAKETIME_NO_CACHE", null);
+                Environment.SetEnvironmentVariable("FAKETIME_DONT_FAKE_MONOTONIC", null);
+                File.Delete(clock);
+            }
+        }
+
+        private static void WeeklyReward()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.OpenQuickContents();
+                Play.Tap("MulungDojoSlot/Button");
+                Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
+                Play.Tap("mulungdojo(Clone)/StartButton");
+                Play.Until(() => "MulungDojo01" == Field().World.Flyweight?.Code && null != Field().MulungDojoPanel, "the dojo's world");
+                Play.Tap("mulungdojopanel(Clone)/ExitButton");
+                Play.Tap("mulungdojoexitpopup(Clone)/BtnConfirm");
+                Play.Until(() => "Field01" == Field().World.Flyweight?.Code && null == Field().MulungDojoPanel, "the field again");
+                int held = Count(23112);
+                int week = DateTime.Now.Year * 100 + System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Now);
+
+                File.WriteAllText(clock, "+7d\n");
+                Play.OpenQuickContents();
+                Play.Until(() => Play.ServerSaid("QA_MurungRewardConfirm: Hero1 has a dojo reward to take"), "the reward's question");
+                Play.Tap("MulungDojoSlot/Button");
+                Logic.NFeature.NProperty.WeeklyRanking ranking = Logic.NFeature.NProperty.WeeklyRanking.GetRanking();
+                Play.Until(() => null != Field().MurungRewardPopup?.Control && null != ranking.myMurungReward, "the reward popup");
+                Assert.True(Play.ServerSaid("QA_SelectMurungReward: Hero1's dojo reward of week " + week + ": rank type 0, rank 3 of 3, 0F"));
+                var reward = ranking.myMurungReward;
+                Assert.Equal(3L, reward.Rank);
+                Assert.Equal(23112, reward.item.RewardKey);
+
+                Play.Tap("murungrewardpopup(Clone)/Accept");
+                Play.Tap("murungrewardpopup(Clone)/Accept");
+                Play.Until(() => null == Field().MurungRewardPopup && Play.ServerSaid("QA_AcceptMurungReward: refused"), "the reward taken");
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_AcceptMurungReward: Hero1 takes the dojo reward of week " + week + " (rank 3 of 3): 23112 x3"));
+                Assert.Contains(Play.ServerLines, line => line.Contains("QA_AcceptMurungReward: refused, Hero1 has no dojo reward to take"));
+                Assert.Equal(held + 3, Count(23112));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+    }
+}
