@@ -89,5 +89,43 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+    
+
+        // The dojo ranking's detail shows the week's first places (the world's two runners) with
+        // their names; the expert tab, run by no one, clears them and gets none.
+        [Fact]
+        public void TheDojoRankingShowsItsFirstPlaces()
+        {
+            Isolated.Run(typeof(DojoWeeklyRewardTests), nameof(FirstPlaces));
+        }
+
+        private static void FirstPlaces()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                Play.OpenQuickContents();
+                Play.Tap("MulungDojoSlot/Button");
+                Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
+                Play.Tap("mulungdojo(Clone)/ShowRankingButton");
+                Play.Until(() => null != Field().RankingPopup?.Control && 2 == Field().RankingPopup.creatureList?.Count, "the first places");
+                NGameObject.NControl.NRankingPopup.MurungRankingDetail detail = Field().RankingPopup.Control.murungRankingDetail;
+                Assert.EndsWith("Dojang", detail.NameOne.Label.text);
+                Assert.EndsWith("Sabum", detail.NameTwo.Label.text);
+                Assert.True(Play.ServerSaid("QA_SelectMurungFromType: Hero1 opens the dojo ranking: rank type 0 job 0: 2 of 2 (1. Dojang 7F 312s, 2. Sabum 4F 405s), the first 2 in view"));
+
+                System.Threading.Thread.Sleep(1100);
+                Play.Tap("ranking/MurungTab/Expert");
+                Play.Until(() => Play.ServerSaid("QA_SelectMurungFromIndex: rank type 1 job 0: 0 of 0 ()"), "the expert ranking");
+                Play.Wait(10);
+                Assert.Equal(2, Field().RankingPopup.creatureList.Count);
+                Assert.All(Field().RankingPopup.creatureList, avatar => Assert.True(null == avatar.GameObject));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

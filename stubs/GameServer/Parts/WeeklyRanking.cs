@@ -3,7 +3,8 @@
 // runs as the thema dungeon part ends them), ranked a week and a rank type (the dojo mode) at a time
 // by floor, then time, as a whole or of one job; a page from the first rank, from a rank up or down,
 // or around a character, each sent as its rows (SN_MurungRankList) and the end of the page
-// (SN_MurungStartRendering); and the character's own best, this week's and last week's record; and
+// (SN_MurungStartRendering), a page from the first rank with its first places' views for the detail
+// (SN_MurungRankCharView, SN_MurungRankSuitView); and the character's own best, this week's and last week's record; and
 // the dojo's rewards by rank (QA_SelectMurungRewardInfo, from the server's own MulungDojoReward.csv).
 using System;
 using System.Collections.Generic;
@@ -39,8 +40,11 @@ namespace GameServer.Parts
 
         private readonly List<Record> recordList = new List<Record>();
 
+        private Server server;
+
         public void Register(Server server)
         {
+            this.server = server;
             // The world's own runners of this week's beginner dojo (Job.csv's warrior).
             int week = Week(DateTime.Now);
             Add(new Record { CharNo = -1, Name = "Dojang", Job = 1, Level = 9, Week = week, Floor = 7, Seconds = 312 });
@@ -147,7 +151,54 @@ namespace GameServer.Parts
             render.Write(job);
             render.Write(PageCount);
             session.Send(render);
-            return string.Format("rank type {0} job {1}: {2} of {3} ({4})", rankType, job, nameList.Count, ranked.Count, string.Join(", ", nameList));
+            for (int rankNum = 0; 0 == start && rankNum < TopCount && rankNum < ranked.Count; rankNum++)
+            {
+                SendTop(session, ranked[rankNum], rankNum);
+            }
+            return string.Format("rank type {0} job {1}: {2} of {3} ({4}){5}", rankType, job, nameList.Count, ranked.Count, string.Join(", ", nameList),
+                0 == start && 0 < ranked.Count ? string.Format(", the first {0} in view", Math.Min(TopCount, ranked.Count)) : string.Empty);
+        }
+
+        /// <summary>
+        /// The places of the dojo ranking's detail (NFunction.RankingPopup.MurungLoadAvatar), which a
+        /// tab's or job's change clears before it asks for the page from the first rank.
+        /// </summary>
+        public const int TopCount = 3;
+
+        /// <summary>
+        /// One of the first places of a page from the first rank: its character as Logic.NFeature.View
+        /// reads it after its number, number and rank (SN_MurungRankCharView), then its worn items
+        /// (SN_MurungRankSuitView); a runner of the world's own has no character but its name, job
+        /// and level, and the look of the customize sheets' first rows.
+        /// </summary>
+        private void SendTop(Session session, Record record, int rankNum)
+        {
+            Character character = server.World.AccountTree.Values.SelectMany(account => account.CharacterList).FirstOrDefault(each => each.No == record.CharNo)
+                ?? new Character { No = record.CharNo, Name = record.Name, Job = (ushort)record.Job, Level = (ushort)record.Level, Gender = First("Gender"), Body = First("Body"), Ear = First("Ear"),
+                    Face = First("Face"), Hair = First("Hair"), HairColor = First("Client.HairColor"), LensColor = First("Client.LensColor") };
+            Writer view = Session.Ack(Code.SN_MurungRankCharView);
+            view.Write((ulong)record.CharNo);
+            view.Write(record.CharNo);
+            view.Write(rankNum);
+            Ranking.WriteView(view, character, string.Empty, false, false, false);
+            session.Send(view);
+
+            Writer suit = Session.Ack(Code.SN_MurungRankSuitView);
+            suit.Write((ulong)record.CharNo);
+            suit.Write((long)rankNum);             // read as an Int64
+            suit.Write(character.Suit.Count);
+            foreach (Item item in character.Suit)
+            {
+                suit.Write((int)item.Index);
+            }
+            suit.Write(0);                         // pets
+            suit.Write(0);                         // jewel slots
+            session.Send(suit);
+        }
+
+        private static ushort First(string sheet)
+        {
+            return ushort.Parse(Sheet.Read(sheet)[0]["Index"]);
         }
 
         /// <summary>
