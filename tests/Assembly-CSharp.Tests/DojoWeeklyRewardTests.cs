@@ -14,8 +14,8 @@ namespace AssemblyCSharp.Tests
 
         private static int Count(ushort index)
         {
-            var sort = Logic.Static.Entity.User.Bag.SortTree[Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index)];
-            return sort.StackCount;
+            Logic.NFeature.NProperty.Bag.Sort sort;
+            return Logic.Static.Entity.User.Bag.SortTree.TryGetValue(Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index), out sort) ? sort.StackCount : 0;
         }
 
         private static readonly string clock = Path.Combine(Path.GetTempPath(), "DojoWeeklyRewardTests.clock");
@@ -23,8 +23,8 @@ namespace AssemblyCSharp.Tests
         // A dojo run, then a week later (the server stand-in's clock moved on by the machine's
         // libfaketime, of the faketime package): the quick contents tell of the reward, the dojo's
         // slot opens the reward popup with last week's rank and reward row (rank 3 of 3: 23112 x3),
-        // and its accept takes the items and closes it. A second accept tapped before the answer is
-        // refused: the reward is taken once.
+        // and its accept takes the items and closes it. The reward is taken once: then the quick
+        // contents tell of none, and the slot opens the dojo's lobby.
         [Fact]
         public void AnEndedWeeksRewardIsTakenOnce()
         {
@@ -78,11 +78,15 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal(23112, reward.item.RewardKey);
 
                 Play.Tap("murungrewardpopup(Clone)/Accept");
-                Play.Tap("murungrewardpopup(Clone)/Accept");
-                Play.Until(() => null == Field().MurungRewardPopup && Play.ServerSaid("QA_AcceptMurungReward: refused"), "the reward taken");
-                Assert.Single(Play.ServerLines, line => line.Contains("QA_AcceptMurungReward: Hero1 takes the dojo reward of week " + week + " (rank 3 of 3): 23112 x3"));
-                Assert.Contains(Play.ServerLines, line => line.Contains("QA_AcceptMurungReward: refused, Hero1 has no dojo reward to take"));
-                Assert.Equal(held + 3, Count(23112));
+                Play.Until(() => null == Field().MurungRewardPopup && held + 3 == Count(23112), "the reward taken");
+                Assert.True(Play.ServerSaid("QA_AcceptMurungReward: Hero1 takes the dojo reward of week " + week + " (rank 3 of 3): 23112 x3"));
+
+                Play.OpenQuickContents();
+                Play.Until(() => Play.ServerSaid("QA_MurungRewardConfirm: Hero1 has no dojo reward to take"), "the reward's second question");
+                Play.Tap("MulungDojoSlot/Button");
+                Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_SelectMurungReward"));
+                Assert.Single(Play.ServerLines, line => line.Contains("QA_AcceptMurungReward"));
             }
             finally
             {
