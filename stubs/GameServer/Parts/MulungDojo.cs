@@ -97,7 +97,6 @@ namespace GameServer.Parts
             session.Send(writer);
             return string.Format("{0}'s mulung dojo time is over: {1}s, floor 0, rank {2}", character.Name, seconds, order);
         }
-    
 
         /// <summary>
         /// The reward waiting for a character: the last ended week of its runs whose reward it has
