@@ -2,6 +2,7 @@
 // each character's pet deck (three slots), a bag pet moved into a slot, and a deck pet fed with its
 // food from the bag, its experience rising through the PetLevel sheet's levels; a called pet
 // follows its master's moves and stands, jumps, ropes and warps, and is sent back from its slot;
+// a deck pet taken back into the bag;
 // a bag pet equipment installed on a deck pet of its equip code, upgraded through the PetEquipLevel sheet's levels for their money and dropped from it;
 // a rental pet (its row's Pet.PeriodType not Endless) rented for a day as it enters the deck, its
 // period extended from the pet tab by a LabelPeriod row of its period type for the row's money.
@@ -85,6 +86,7 @@ namespace GameServer.Parts
                 levelTree[int.Parse(row["Index"])] = int.Parse(row["Exp"]);
             }
             server.Game(Code.CQ_MoveFromBagToPetDeck, CQ_MoveFromBagToPetDeck);
+            server.Game(Code.CQ_MoveFromPetDeckToBag, CQ_MoveFromPetDeckToBag);
             server.Game(Code.CQ_CallPet, CQ_CallPet);
             server.Game(Code.CQ_RescissionPet, CQ_RescissionPet);
             server.Game(Code.CQ_FeedFromPetDeck, CQ_FeedFromPetDeck);
@@ -209,6 +211,35 @@ namespace GameServer.Parts
             writePeriod(writer, item);
             session.Send(writer);
             return string.Format("{0} puts pet {1} in pet slot {2}", character.Name, item.Index, offset);
+        }
+
+        /// <summary>
+        /// Takes the pet of the slot back into the bag (an item transaction; a rental pet keeps its
+        /// period), then answers the plain ack; an empty slot or a full bag is refused.
+        /// </summary>
+        private string CQ_MoveFromPetDeckToBag(Session session, Reader reader)
+        {
+            byte offset;
+            reader.Read(out offset);
+            Character character = session.Character;
+            SortedDictionary<byte, Item> slots = deck(character);
+            Item item;
+            if (false == slots.TryGetValue(offset, out item))
+            {
+                return session.Refuse(Code.SA_MoveFromPetDeckToBag, World.ErrorUnknown, "no pet in pet slot " + offset);
+            }
+            if (character.Bag.Count >= character.BagSize)
+            {
+                return session.Refuse(Code.SA_MoveFromPetDeckToBag, World.ErrorUnknown, "bag full for pet " + item.Index + " of pet slot " + offset);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            slots.Remove(offset);
+            transaction.RemoveFromPetDeck(offset);
+            character.Bag.Add(item);
+            transaction.InsertIntoBag(item);
+            transaction.Send(session);
+            session.Send(Session.Ack(Code.SA_MoveFromPetDeckToBag));
+            return string.Format("{0} takes pet {1} of pet slot {2} back into the bag, {3} of {4} bag slots", character.Name, item.Index, offset, character.Bag.Count, character.BagSize);
         }
 
         /// <summary>
