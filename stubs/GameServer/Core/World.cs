@@ -139,7 +139,13 @@ namespace GameServer
         public DateTime LabelEnd;
 
         /// <summary>
-        /// The item as Logic.NFeature.Item(reader) reads it: base, an endless period, then the
+        /// An item's period as Logic.NFeature.NItem.Period reads it: endless, but for what the
+        /// pet part sets (a rental pet's).
+        /// </summary>
+        public static Action<Swift.Infra.Network.Packet.Writer, Item> WritePeriod = (writer, item) => writer.Write(true);
+
+        /// <summary>
+        /// The item as Logic.NFeature.Item(reader) reads it: base, its period, then the
         /// stack count of a normal item or the state of an equipment (sealed or not, its
         /// stars, its options, its potential, its label).
         /// </summary>
@@ -150,7 +156,7 @@ namespace GameServer
             writer.Write(Bind);
             writer.Write(ownerNo);
             writer.Write(KarmaScissors);
-            writer.Write(true);               // period: endless
+            WritePeriod(writer, this);
             if (EKind.Pet == Kind)
             {
                 writer.Write(PetLevel);       // level, experience, pet equipment and its level

@@ -1167,6 +1167,15 @@ namespace GameServer.Parts
                 step(EType.RemoveFromPetDeck).Write(offset);
             }
 
+            /// <summary>
+            /// The bag item's new period, written after it by the caller.
+            /// </summary>
+            public Writer Period(Item item)
+            {
+                step(EType.Period).Write(item.No);
+                return writer;
+            }
+
             public void InsertIntoJewelDeck(byte page, byte slot)
             {
                 step(EType.InsertIntoJewelDeck).Write(page);

@@ -5,7 +5,8 @@
 // a deck pet taken back into the bag;
 // a bag pet equipment installed on a deck pet of its equip code, upgraded through the PetEquipLevel sheet's levels for their money and dropped from it;
 // a rental pet (its row's Pet.PeriodType not Endless) rented for a day as it enters the deck, its
-// period extended from the pet tab by a LabelPeriod row of its period type for the row's money.
+// period extended from the pet tab by a LabelPeriod row of its period type for the row's money;
+// back in the bag with its period, once ended, extended by a pet period extension item (its ItemPeriod row's days).
 using System;
 using System.Collections.Generic;
 using Swift.Infra.Network.Packet;
@@ -57,6 +58,12 @@ namespace GameServer.Parts
         private Dictionary<ushort, string> periodTypeTree = new Dictionary<ushort, string>();
         private Dictionary<ushort, Dictionary<string, string>> labelPeriodTree = new Dictionary<ushort, Dictionary<string, string>>();
         private Dictionary<Item, DateTime> endTree = new Dictionary<Item, DateTime>();
+        /// <summary>
+        /// The Item sheet's pet period extensions (their ItemPeriod row) by row; the ItemPeriod
+        /// sheet's term days by code.
+        /// </summary>
+        private Dictionary<ushort, string> extensionTree = new Dictionary<ushort, string>();
+        private Dictionary<string, int> termTree = new Dictionary<string, int>();
 
         public void Register(Server server)
         {
@@ -98,6 +105,19 @@ namespace GameServer.Parts
                 labelPeriodTree[ushort.Parse(row["Index"])] = row;
             }
             server.Game(Code.CQ_ExtendPeriodFromPetDeck, CQ_ExtendPeriodFromPetDeck);
+            foreach (Dictionary<string, string> row in Sheet.Read("ItemPeriod"))
+            {
+                termTree[row["Code"]] = int.Parse(row["TermDate.Day"]);
+            }
+            foreach (Dictionary<string, string> row in Sheet.Read("Item"))
+            {
+                if (0 < row["PetPeriodExtension.Code"].Length)
+                {
+                    extensionTree[ushort.Parse(row["Index"])] = row["PetPeriodExtension.Code"];
+                }
+            }
+            server.Game(Code.QA_UsePetPeriodExtension, QA_UsePetPeriodExtension);
+            Item.WritePeriod = writePeriod;
             server.OnAfter(follow);
             // A character joins the field with no pet called.
             server.OnJoinField(session => calledTree.Remove(session.Character.No));
@@ -237,6 +257,10 @@ namespace GameServer.Parts
             transaction.RemoveFromPetDeck(offset);
             character.Bag.Add(item);
             transaction.InsertIntoBag(item);
+            if (endTree.ContainsKey(item))
+            {
+                writePeriod(transaction.Period(item), item);
+            }
             transaction.Send(session);
             session.Send(Session.Ack(Code.SA_MoveFromPetDeckToBag));
             return string.Format("{0} takes pet {1} of pet slot {2} back into the bag, {3} of {4} bag slots", character.Name, item.Index, offset, character.Bag.Count, character.BagSize);
@@ -522,6 +546,38 @@ namespace GameServer.Parts
             writePeriod(writer, pet);
             session.Send(writer);
             return string.Format("{0} extends pet {1} of pet slot {2} by {3} ({4} days) for {5}: {6}, money {7}", character.Name, pet.Index, offset, row["Code"], row["ExtendDate.Day"], cost, term, character.Money);
+        }
+
+        /// <summary>
+        /// Uses a pet period extension item of the bag on a bag rental pet whose period has ended
+        /// (the popup's confirm: the extension item, then the pet): one item is taken (an item
+        /// transaction) and the pet's period runs its ItemPeriod row's term days from now; the
+        /// answer names the pet and its period. Anything else is refused.
+        /// </summary>
+        private string QA_UsePetPeriodExtension(Session session, Reader reader)
+        {
+            ulong itemNo;
+            ulong petNo;
+            reader.Read(out itemNo);
+            reader.Read(out petNo);
+            Character character = session.Character;
+            Item item = Items.Search(character.Bag, itemNo);
+            Item pet = Items.Search(character.Bag, petNo);
+            string code;
+            if (null == item || false == extensionTree.TryGetValue(item.Index, out code) || null == pet || false == endTree.ContainsKey(pet)
+                || endTree[pet] > DateTime.Now)
+            {
+                return session.Refuse(Code.QA_UsePetPeriodExtension, World.ErrorUnknown, "no pet " + petNo + " whose period has ended for item " + itemNo);
+            }
+            Items.Transaction transaction = new Items.Transaction(character);
+            Items.Take(character, item, 1, transaction);
+            transaction.Send(session);
+            endTree[pet] = DateTime.Now.AddDays(termTree[code]);
+            Writer writer = Session.Ack(Code.QA_UsePetPeriodExtension);
+            writer.Write(pet.No);
+            writePeriod(writer, pet);
+            session.Send(writer);
+            return string.Format("{0} extends pet {1} by {2} ({3} days) with {4}: until {5}, {6} left", character.Name, pet.Index, code, termTree[code], item.Index, endTree[pet].ToString("yyyy-MM-dd HH:mm"), Items.Total(character, item.Index));
         }
     }
 }
