@@ -471,16 +471,17 @@ namespace GameServer.Parts
                 hit.Write(false);
                 hit.Write(0);
                 send(monster, hit);
-                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 < monster.Health ? ", " + strike(session, monster, tick) : ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1)));
+                hits.Add(string.Format("{0} for {1}, health {2}/{3}{4}", monster.Handle, damage, monster.Health, monster.MaxHealth, 0 < monster.Health ? ", " + strike(session, monster, tick, character.PositionX) : ", " + die(monster, character, tick) + ", " + gain(session, ExperiencePerLevel * levelTree[monster.Dummy]) + ", " + feverPoint(session, 1)));
             }
             return string.Format("{0} uses skill {1} at {2}: {3}", character.Name, skillIndex, x, 0 == hits.Count ? "hits nothing" : "hits " + string.Join("; ", hits));
         }
 
         /// <summary>
         /// A monster hit and still alive strikes its attacker back for its strike's damage; a
-        /// character left without health dies (the Dead extra) where it stands.
+        /// character left without health dies (the Dead extra) where it stands, at x: with a knock
+        /// back base that ends there, so a walk of its client stops (NWorld.SN_ActionBaseExtra).
         /// </summary>
-        private string strike(Session session, Thing monster, ulong tick)
+        private string strike(Session session, Thing monster, ulong tick, int x)
         {
             Character character = session.Character;
             int damage = strikeTree[monster.Dummy];
@@ -508,8 +509,15 @@ namespace GameServer.Parts
                 return string.Format("it strikes back for {0}, {1} health {2}", damage, character.Name, character.Health);
             }
             dead.Add(character.No);
-            Writer extra = new Writer(WorldCode.SN_ActionExtra);
+            Writer extra = new Writer(WorldCode.SN_ActionBaseExtra);
             extra.Write(character.Handle);
+            extra.Write(character.Terrain);
+            extra.Write((byte)5);             // KnockBack (the one base of the server's that its client takes
+            extra.Write(tick);                // over its own): from tick and x to tick and x, facing
+            extra.Write(x);
+            extra.Write(tick);
+            extra.Write(x);
+            extra.Write(character.DirectionX);
             extra.Write((byte)2);             // Dead: from tick, no auto revive, no special death
             extra.Write(tick);
             extra.Write(false);
@@ -536,7 +544,7 @@ namespace GameServer.Parts
             reader.Read(out right);
             reader.Read(out attacker);
             reader.Read(out defender);
-            return collide(session, WorldCode.CQ_CollideInHorizontal, tick, attacker, defender, "at " + x);
+            return collide(session, WorldCode.CQ_CollideInHorizontal, tick, attacker, defender, x, "at " + x);
         }
 
         private string CQ_CollideInVertical(Session session, Reader reader)
@@ -549,7 +557,7 @@ namespace GameServer.Parts
             reader.Read(out y);
             reader.Read(out attacker);
             reader.Read(out defender);
-            return collide(session, WorldCode.CQ_CollideInVertical, tick, attacker, defender, "at height " + y);
+            return collide(session, WorldCode.CQ_CollideInVertical, tick, attacker, defender, null == session.Character ? 0 : session.Character.PositionX, "at height " + y);
         }
 
         /// <summary>
@@ -560,7 +568,7 @@ namespace GameServer.Parts
         /// character is refused; one of no monster of its world (the client's touch of the world it has
         /// just left, kept until its unbeatable time ends) is left unanswered.
         /// </summary>
-        private string collide(Session session, uint code, ulong tick, uint attacker, uint defender, string where)
+        private string collide(Session session, uint code, ulong tick, uint attacker, uint defender, int x, string where)
         {
             Character character = session.Character;
             if (null == character || !character.InField || defender != character.Handle)
@@ -578,7 +586,7 @@ namespace GameServer.Parts
                 return session.Refuse(code, World.ErrorUnknown, character.Name + " is dead or unbeatable");
             }
             session.Send(Session.Ack(code));
-            string struck = strike(session, monster, tick);
+            string struck = strike(session, monster, tick, x);
             if (dead.Contains(character.No))
             {
                 return string.Format("{0} touches monster {1} {2}, {3}", character.Name, attacker, where, struck);
