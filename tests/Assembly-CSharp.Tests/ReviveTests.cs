@@ -11,8 +11,8 @@ namespace AssemblyCSharp.Tests
         }
 
         // A snail hit and left alive strikes the player back: after the first snail's strike the
-        // second one's kills the player, who lies in its tomb until the revive popup's revive
-        // button brings it back with full health.
+        // second one's touch kills the player walking into it, whose walk stops there: it lies in
+        // its tomb until the revive popup's revive button brings it back with full health there.
         [Fact]
         public void ThePlayerKilledByASnailRevives()
         {
@@ -33,17 +33,17 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(30);
                 Tap("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("dies and drops"), "the first snail's death");
-                for (int i = 0; i < 50 && field.PC.transform.position.x < 80; i++)
-                {
-                    Tap("RightButton", 10);
-                }
-                Tap("AttackButton", 1);
+                // Walked into the second snail, the player is slain by its touch with the right
+                // button still held: the death stops the walk, where the player then revives.
+                Tap("RightButton", 200);
                 Play.Until(() => field.PC.ActionNew.IsDead && null != field.RevivePopup && null != field.RevivePopup.Control, "the tomb and the revive popup");
                 Assert.Equal(0, user.Property.Actor.Health64);
+                Play.Wait(60);
 
                 UnityEngine.Input.Tap(field.RevivePopup.Control.ReviveButton.gameObject);
                 Play.Until(() => !field.PC.ActionNew.IsDead && 100 == user.Property.Actor.Health64, "the revived player");
                 Assert.True(Play.ServerSaid("CQ_ReviveReturn: Hero1 revives"));
+                Assert.InRange(field.PC.transform.position.x, 50, 250);
                 Assert.Null(field.RevivePopup);
             }
             finally
