@@ -705,18 +705,7 @@ namespace GameServer.Parts
                 extra.Write(character.Handle);
                 extra.Write((byte)1);         // Normal
                 other.Send(extra);
-                Writer resource = new Writer(ResultCode.SN_Resource);
-                resource.Write(character.Handle);
-                resource.Write(character.Health);
-                resource.Write(character.Mana);
-                resource.Write(0);            // mana spent, skill point, chakra, experience, money, timers
-                resource.Write((ushort)0);
-                resource.Write((byte)0);
-                resource.Write(0L);
-                resource.Write(0);
-                resource.Write(0UL);
-                resource.Write(0UL);
-                other.Send(resource);
+                other.Send(Items.Resource(character));
             }
             return true;
         }

@@ -758,6 +758,16 @@ namespace GameServer.Parts
             Take(character, item, 1, transaction);
             transaction.Send(session);
 
+            session.Send(Resource(character));
+            session.Send(Session.Ack(Code.SA_UsePotion));
+            return string.Format("{0} drinks {1}, health {2} to {3}, mana {4}", character.Name, item.Index, health, character.Health, character.Mana);
+        }
+
+        /// <summary>
+        /// The character's health and mana as NResult.SN_Resource reads them (nothing else changed).
+        /// </summary>
+        public static Writer Resource(Character character)
+        {
             Writer resource = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Resource);
             resource.Write(character.Handle);
             resource.Write(character.Health);
@@ -769,9 +779,7 @@ namespace GameServer.Parts
             resource.Write(0);
             resource.Write(0UL);
             resource.Write(0UL);
-            session.Send(resource);
-            session.Send(Session.Ack(Code.SA_UsePotion));
-            return string.Format("{0} drinks {1}, health {2} to {3}, mana {4}", character.Name, item.Index, health, character.Health, character.Mana);
+            return resource;
         }
 
         /// <summary>
@@ -1610,18 +1618,7 @@ namespace GameServer.Parts
             Transaction transaction = new Transaction(character);
             Take(character, elixir, 1, transaction);
             transaction.Send(session);
-            Writer resource = new Writer(Logic.NProtocol.NCode.Game.Result.SN_Resource);
-            resource.Write(character.Handle);
-            resource.Write(character.Health);
-            resource.Write(character.Mana);       // mana, mana spent
-            resource.Write(0);
-            resource.Write((ushort)0);            // skill point, chakra, experience, gold, timers
-            resource.Write((byte)0);
-            resource.Write(0L);
-            resource.Write(0);
-            resource.Write(0UL);
-            resource.Write(0UL);
-            session.Send(resource);
+            session.Send(Resource(character));
             session.Send(Session.Ack(Code.QA_UseElixir));
             return string.Format("{0} drinks {1}: health {2} to {3}, mana {4} to {5}, {6} left", character.Name, elixir.Index, health, character.Health, mana, character.Mana, Total(character, elixir.Index));
         }
