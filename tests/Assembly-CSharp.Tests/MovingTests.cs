@@ -26,10 +26,7 @@ namespace AssemblyCSharp.Tests
                 Assert.False(Play.ServerSaid("CQ_Warp"));
 
                 // The walk's pace is the clock's, so the button is held until the portal is reached.
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 460f; step++)
-                {
-                    Play.Tap("RightButton", 5);
-                }
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 460f);
                 Play.Until(() => Play.ServerSaid("CN_Stand: Hero1 stands at"), "the player standing again");
                 Assert.InRange(field.PC.ActionNew.Walker.Relative.x, 460f, 560f);
                 Assert.True(Play.ServerSaid("CN_Move: Hero1 moves at 0"));

@@ -195,13 +195,16 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        // Runs frames, a millisecond apart so the network's answers come in, until done holds.
+        // Runs frames, a millisecond apart so the network's answers come in, until done holds, or
+        // until the frames have run (for what frames pace) and two milliseconds a frame have passed
+        // on the clock (for what the clock paces: the walk, the server's times), at any frame rate.
         public static void Until(Func<bool> done, string what, int frames = 5000)
         {
             polling = true;
             try
             {
-                for (int frame = 0; frame < frames && !done(); frame++)
+                Stopwatch clock = Stopwatch.StartNew();
+                for (int frame = 0; (frame < frames || clock.ElapsedMilliseconds < 2L * frames) && !done(); frame++)
                 {
                     FrameLoop.RunFrame();
                     Thread.Sleep(1);
@@ -220,6 +223,21 @@ namespace AssemblyCSharp.Tests
             {
                 FrameLoop.RunFrame();
                 Thread.Sleep(1);
+            }
+        }
+
+        // The button touched again and again, each touch held for about the milliseconds on the
+        // clock (as many frames as last that long at the pace of those run so far), until done
+        // holds or the seconds pass: a walk or a climb goes by the clock's ticks, not by frames.
+        public static void Hold(string name, Func<bool> done, int milliseconds = 50, int seconds = 60)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            long frames = 0;
+            while (!done() && clock.Elapsed.TotalSeconds < seconds)
+            {
+                int held = 0 == frames ? 5 : (int)Math.Max(1, milliseconds * frames / Math.Max(1, clock.ElapsedMilliseconds));
+                Tap(name, held);
+                frames += held + 2;
             }
         }
 
