@@ -37,9 +37,10 @@ namespace AssemblyCSharp.Tests
                 second.Send(accept);
                 Play.Until(() => Logic.Static.Entity.User.Friend.Tree.Values.Any(friend => null != friend.FriendData && friend.FriendData.Online), "Hero2 a friend, online");
 
+                // The walk's pace is the clock's, so the button is held until Hero1 is well off (the
+                // stand drops the fraction of a pixel it stood at).
                 float start = field.PC.transform.position.x;
-                UnityEngine.Input.Tap(UnityEngine.GameObject.Find("RightButton"), 20);
-                Play.Wait(40);
+                Play.Hold("RightButton", () => field.PC.transform.position.x > start + 20);
                 Assert.True(field.PC.transform.position.x > start + 10);
 
                 Play.Tap("UserListSet/Tab/Friend");

@@ -156,9 +156,10 @@ namespace AssemblyCSharp.Tests
                 Play.Key(UnityEngine.KeyCode.Escape);
                 Play.Wait(10);
 
+                // The walk's pace is the clock's, so the button is held until Hero1 is well off (the
+                // stand drops the fraction of a pixel it stood at).
                 float start = field.PC.transform.position.x;
-                UnityEngine.Input.Tap(UnityEngine.GameObject.Find("RightButton"), 20);
-                Play.Wait(40);
+                Play.Hold("RightButton", () => field.PC.transform.position.x > start + 20);
                 Assert.True(field.PC.transform.position.x > start + 10);
                 Play.Tap("FriendMenu/Button");
                 Play.Until(() => null != field.UserList.Control, "the user list");
