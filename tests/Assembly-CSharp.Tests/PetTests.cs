@@ -62,9 +62,12 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
                 var petBody = (NGameObject.NObject.NField.Agent)deck[0].petAgent.Pair;
                 float start = petBody.transform.position.x;
-                Play.Tap("RightButton", 20);
+                // The walk's pace is the clock's, so the button is held until the master is well off
+                // (the stand drops the fraction of a pixel it stood at); the pet takes its master's
+                // last stand from the server's answer.
+                Play.Hold("RightButton", () => field.PC.transform.position.x > start + 20);
                 Play.Until(() => Play.ServerLines.Any(line => line.Contains("Hero1's pet") && line.Contains("stands by it")), "the pet standing by its master");
-                Play.Wait(10);
+                Play.Until(() => petBody.transform.position.x == field.PC.transform.position.x, "the pet where its master stands");
                 Assert.True(petBody.transform.position.x > start + 10);
                 Assert.Equal(field.PC.transform.position.x, petBody.transform.position.x);
             }
