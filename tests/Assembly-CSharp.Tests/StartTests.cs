@@ -15,8 +15,13 @@ namespace AssemblyCSharp.Tests
 
         private static void StartToTheServerJoin()
         {
+            // The tables' load and link checks fail on none of the project's rows but the tutorial
+            // pages' second page (their reader keys pages by their tutorial's Index).
+            var fails = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.logMessageReceived += (text, stack, type) => { if (text.Contains("LinkFail") || text.Contains("ValueLoadFail") && !text.Contains("Client.SystemTutorialPage.csv / Column : Index")) fails.Add(text); };
             Play.Start(false);
             Play.Until(() => TitleState() is NGameProcess.NTitle.NState.ServerJoin, "the title's server join");
+            Assert.Empty(fails);
         }
 
         internal static object TitleState()
