@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -135,6 +136,56 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("ExpPotionBuff", buffs[0].Flyweight.Code);
                 Assert.True(Play.ServerSaid("CQ_UseBuffPotion: Hero1 drinks 33904: buff ExpPotionBuff for 60s, shown to 0, 1 left"));
                 Play.Until(() => 1 == Logic.NFeature.Item.GetStackCount(BagItem(33904)), "one potion left");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
+        // A second buff potion of the same row drunk while the first's buff runs replaces it: the
+        // server ends the running buff of that Buff Tag first, so the player keeps one buff of that
+        // row, the second's, and no fault is logged.
+        [Fact]
+        public void ASecondBuffPotionReplacesTheRunningBuff()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(SecondBuffPotion));
+        }
+
+        private static void SecondBuffPotion()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Tap("RightButton", 2);
+                Play.Until(() => !Logic.Static.Entity.User.Property.Control.Enable, "the auto play's end");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33904 2");
+                Play.Until(() => null != BagItem(33904), "the potions given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.Wait(10);
+                List<string> faults = new List<string>();
+                UnityEngine.Application.logMessageReceived += (text, stack, type) => { if (UnityEngine.LogType.Exception == type || UnityEngine.LogType.Error == type) lock (faults) faults.Add(text); };
+                var running = Logic.Static.Entity.User.Property.BuffManager.Tree;
+                var buffs = field.PC.BuffManager.BuffList;
+
+                Play.TapBagItem("Icon_ExpBuffPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => 1 == buffs.Count, "the first potion's buff");
+                uint first = running.Values.Single(buff => "ExpPotionBuff" == buff.Flyweight.Code).Handle;
+                Play.TapBagItem("Icon_ExpBuffPotion");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null == BagItem(33904), "the second potion drunk");
+                Assert.True(Play.ServerSaid("CQ_UseBuffPotion: Hero1 drinks 33904: buff ExpPotionBuff for 60s (replaces the running ExpPotionBuff), shown to 0, 0 left"));
+                Play.Until(() => running.Values.Any(buff => first != buff.Handle), "the second potion's buff");
+                Play.Wait(10);
+                Assert.NotEqual(first, running.Values.Single(buff => "ExpPotionBuff" == buff.Flyweight.Code).Handle);
+                Assert.Equal("ExpPotionBuff", Assert.Single(buffs).Flyweight.Code);
+                Assert.Empty(faults);
             }
             finally
             {

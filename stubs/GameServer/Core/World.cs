@@ -81,6 +81,11 @@ namespace GameServer
         /// </summary>
         public ushort HpAutoPotion;
         public ushort MpAutoPotion;
+        /// <summary>
+        /// Its running buffs (Parts/Guild.cs enterBuff): handle, Buff row's index, and the list of
+        /// the part that ends it (while that list holds the handle, it runs).
+        /// </summary>
+        public List<Tuple<uint, ushort, List<Tuple<Character, uint, DateTime>>>> Buffs = new List<Tuple<uint, ushort, List<Tuple<Character, uint, DateTime>>>>();
     }
 
     public class Item

@@ -944,8 +944,9 @@ namespace GameServer.Parts
         /// <summary>
         /// A rune touched, an NPC of the character's world whose Dummy row is a rune (Npc.Rune): its
         /// BuffCode's battle buff is on the character (NResult.SN_BuffEnter, told to it and those
-        /// around it) for its TimeLength, ended at a request after that (SN_BuffLeave). The request
-        /// has no answer, so a handle that is no rune there is only printed.
+        /// around it) for its TimeLength, ended at a request after that (SN_BuffLeave), the running
+        /// buff of its Tag leaving first (Guild.enterBuff). The request has no answer, so a handle
+        /// that is no rune there is only printed.
         /// </summary>
         private string QA_RuneTouch(Session session, Reader reader)
         {
@@ -962,15 +963,8 @@ namespace GameServer.Parts
             uint buffHandle = world.NewHandle();
             List<Session> to = Neighbours(server, session);
             to.Add(session);
-            foreach (Session other in to)
-            {
-                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
-                writer.Write(character.Handle);
-                Guild.writeBuff(writer, buffHandle, ushort.Parse(rune.Item1["Index"]), Tuple.Create(tick, tick + (ulong)rune.Item2));
-                other.Send(writer);
-            }
-            runeBuffs.Add(Tuple.Create(character, buffHandle, DateTime.Now.AddMilliseconds(rune.Item2)));
-            return string.Format("{0} touches rune {1}: buff {2} for {3}s, shown to {4}", character.Name, handle, rune.Item1["Code"], rune.Item2 / 1000, to.Count - 1);
+            string replaced = Guild.enterBuff(character, buffHandle, ushort.Parse(rune.Item1["Index"]), Tuple.Create(tick, tick + (ulong)rune.Item2), to, runeBuffs);
+            return string.Format("{0} touches rune {1}: buff {2} for {3}s{5}, shown to {4}", character.Name, handle, rune.Item1["Code"], rune.Item2 / 1000, to.Count - 1, replaced);
         }
 
         private string endRuneBuffs(Session session)

@@ -12,7 +12,8 @@
 // has passed, a few times a day, casting the row's battle buff (GuildBuff.Code, NResult.SN_BuffEnter) on
 // the members in the field for the row's TimeLength, ended (SN_BuffLeave) at the member's next request
 // after it, and carried by the field join of a member who enters the field while it runs (Field's
-// writeUser). A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin). The leader
+// writeUser); every part's buff enters a character through its enterBuff, which ends the running buff of
+// the same Buff Tag first. A guild whose join type takes anyone is joined at once (QA_NotRestrictJoin). The leader
 // invites a character in no guild, who accepts (joins) or refuses. A member who enters or leaves the
 // game is online or offline to the members who play.
 using System;
@@ -1631,15 +1632,47 @@ namespace GameServer.Parts
                 {
                     continue;
                 }
-                uint handle = server.World.NewHandle();
-                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
-                writer.Write(member.Character.Handle);
-                writeBuff(writer, handle, index, group.Casts[index]);
-                memberSession.Send(writer);
-                casts.Add(Tuple.Create(member.Character, handle, DateTime.Now.AddMilliseconds(length)));
-                names.Add(member.Character.Name);
+                names.Add(member.Character.Name + enterBuff(member.Character, server.World.NewHandle(), index, group.Casts[index], new List<Session> { memberSession }, casts));
             }
             return string.Format(", buff {0} on {1} for {2}s", row["GuildBuff.Code"], string.Join(", ", names), length / 1000);
+        }
+
+        /// <summary>
+        /// A buff enters the character (NResult.SN_BuffEnter to the sessions given) and runs in the
+        /// list of the part that ends it. The client's BuffManager keeps one running buff a tag (the
+        /// Buff row's Tag), so the character's running buff of the new row's Tag leaves it first
+        /// (SN_BuffLeave to the same sessions) and its part's list: " (replaces the running Code)"
+        /// for the part's line, else "".
+        /// </summary>
+        internal static string enterBuff(Character character, uint handle, ushort index, Tuple<ulong, ulong> ticks, List<Session> to, List<Tuple<Character, uint, DateTime>> owner)
+        {
+            List<Dictionary<string, string>> rows = Sheet.Read("Buff");
+            Func<ushort, string, string> column = (buffIndex, name) => rows.Find(row => row["Index"] == buffIndex.ToString())?.GetValueOrDefault(name) ?? "";
+            character.Buffs.RemoveAll(buff => !buff.Item3.Exists(cast => cast.Item2 == buff.Item1));
+            string tag = column(index, "Tag");
+            Tuple<uint, ushort, List<Tuple<Character, uint, DateTime>>> running = (0 == tag.Length) ? null : character.Buffs.Find(buff => column(buff.Item2, "Tag") == tag);
+            foreach (Session other in to)
+            {
+                if (null != running)
+                {
+                    Writer leave = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffLeave);
+                    leave.Write(character.Handle);
+                    leave.Write(running.Item1);
+                    other.Send(leave);
+                }
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
+                writer.Write(character.Handle);
+                writeBuff(writer, handle, index, ticks);
+                other.Send(writer);
+            }
+            if (null != running)
+            {
+                running.Item3.RemoveAll(cast => cast.Item2 == running.Item1);
+                character.Buffs.Remove(running);
+            }
+            owner.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(ticks.Item2 - ticks.Item1)));
+            character.Buffs.Add(Tuple.Create(handle, index, owner));
+            return (null == running) ? "" : string.Format(" (replaces the running {0})", column(running.Item2, "Code"));
         }
 
         internal static void writeBuff(Writer writer, uint handle, ushort index, Tuple<ulong, ulong> ticks)
@@ -1678,6 +1711,7 @@ namespace GameServer.Parts
                 uint handle = server.World.NewHandle();
                 writeBuff(writer, handle, cast.Key, cast.Value);
                 casts.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(cast.Value.Item2 - tick)));
+                character.Buffs.Add(Tuple.Create(handle, cast.Key, casts));
                 names.Add(string.Format("{0} ({1}s left)", battleBuffIndex.First(pair => pair.Value == cast.Key).Key, (cast.Value.Item2 - tick) / 1000));
             }
             joinNote = (0 < names.Count) ? string.Format("{0} joins the field with guild buff {1} of {2}", character.Name, string.Join(", ", names), group.Name) : null;

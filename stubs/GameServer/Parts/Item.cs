@@ -1407,7 +1407,8 @@ namespace GameServer.Parts
         /// A buff potion of the bag (an Item sheet row with BuffPotion columns, its TimeLength the
         /// server's own) used by a character of its level: one is taken off, and its BuffCode's
         /// battle buff (NResult.SN_BuffEnter) is on the character, told to it and those around it,
-        /// for the row's TimeLength, ended at a request after that.
+        /// for the row's TimeLength, ended at a request after that; the running buff of its Tag (the
+        /// same potion's drunk before) leaves first (Guild.enterBuff).
         /// </summary>
         private string CQ_UseBuffPotion(Session session, Reader reader)
         {
@@ -1434,17 +1435,10 @@ namespace GameServer.Parts
             uint handle = world.NewHandle();
             List<Session> to = Field.Neighbours(server, session);
             to.Add(session);
-            foreach (Session other in to)
-            {
-                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Result.SN_BuffEnter);
-                writer.Write(character.Handle);
-                Guild.writeBuff(writer, handle, ushort.Parse(buff["Index"]), Tuple.Create(tick, tick + (ulong)length));
-                other.Send(writer);
-            }
-            potionBuffs.Add(Tuple.Create(character, handle, DateTime.Now.AddMilliseconds(length)));
+            string replaced = Guild.enterBuff(character, handle, ushort.Parse(buff["Index"]), Tuple.Create(tick, tick + (ulong)length), to, potionBuffs);
             potionBuffCodeTree[handle] = buff["Code"];
             session.Send(Session.Ack(Code.SA_UseBuffPotion));
-            return string.Format("{0} drinks {1}: buff {2} for {3}s, shown to {4}, {5} left", character.Name, item.Index, buff["Code"], length / 1000, to.Count - 1, Total(character, item.Index));
+            return string.Format("{0} drinks {1}: buff {2} for {3}s{6}, shown to {4}, {5} left", character.Name, item.Index, buff["Code"], length / 1000, to.Count - 1, Total(character, item.Index), replaced);
         }
 
         /// <summary>
