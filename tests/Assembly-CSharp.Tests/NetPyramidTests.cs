@@ -20,12 +20,14 @@ namespace AssemblyCSharp.Tests
         // Walks right until the server stand-in sees the player stand at x or beyond.
         private static void WalkTo(int x)
         {
-            Play.Until(() =>
+            System.Func<bool> there = () =>
             {
-                Play.Tap("RightButton", 12);
                 string line = Play.ServerLines.FindLast(text => text.Contains("CN_Stand: Hero1 stands at "));
                 return null != line && x <= int.Parse(line.Split("stands at ")[1].Split(',')[0]);
-            }, "the player at " + x, 60);
+            };
+            // The walk's pace is the clock's, so the button is held by the clock.
+            Play.Hold("RightButton", there);
+            Play.Until(there, "the player at " + x);
         }
 
         // The quick contents' net pyramid opens its entry screen; a mode above the player's level is
