@@ -58,10 +58,10 @@ namespace AssemblyCSharp.Tests
             {
                 Play.EnterField("Hero1");
                 Play.Until(() => Play.ServerSaid("Hero1 starts auto play"), "the auto play taken again");
-                for (int step = 0; step < 500 && NGameObject.NObject.Static.Instance.Field.PC.ActionNew.Walker.Relative.x < 460f; step++)
-                {
-                    Play.Tap("RightButton", 5);
-                }
+                // The walk's pace is the clock's, so the button is held until the portal is reached, in
+                // touches long enough to pass both snails within the unbeatable time after the first one's
+                // strike, and short enough to stop in the portal (x 440 to 560).
+                Play.Hold("RightButton", () => NGameObject.NObject.Static.Instance.Field.PC.ActionNew.Walker.Relative.x >= 460f, 200);
                 Play.Wait(10);
                 Play.Tap("UpButton");
                 Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 2"), "the warp into the second world");

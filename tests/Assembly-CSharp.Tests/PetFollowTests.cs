@@ -42,10 +42,10 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != deck[0].petAgent, "the pet called");
                 var called = deck[0].petAgent;
 
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 460f; step++)
-                {
-                    Play.Tap("RightButton", 5);
-                }
+                // The walk's pace is the clock's, so the button is held until the portal is reached, in
+                // touches long enough to pass both snails within the unbeatable time after the first one's
+                // strike, and short enough to stop in the portal (x 440 to 560).
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 460f, 200);
                 Play.Wait(10);
                 Play.Tap("UpButton");
                 Play.Until(() => Play.ServerSaid("Hero1's pet") && Play.ServerSaid("comes along into world 2 at 100"), "the pet's warp");
