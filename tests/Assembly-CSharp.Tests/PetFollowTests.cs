@@ -54,17 +54,12 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
                 Assert.Equal(field.PC.transform.position.x, petBody.transform.position.x);
 
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 390f; step++)
-                {
-                    Play.Tap("RightButton", 2);
-                }
+                // Short holds, so the walk stops at the rope's foot (its trigger spans x 376 to 424).
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 390f, 20);
                 Play.Wait(10);
-                // The climb goes by the clock's ticks, not by frames: short holds until the master is
-                // up the rope, so a slow run's hold does not take it to the rope's top and off it.
-                for (int step = 0; step < 500 && !(field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f); step++)
-                {
-                    Play.Tap("UpButton", 2);
-                }
+                // The climb goes by the clock's ticks, not by frames: short holds on the clock until the
+                // master is up the rope, so no hold takes it to the rope's top and off it.
+                Play.Hold("UpButton", () => field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f);
                 Play.Until(() => Play.ServerLines.Any(line => line.Contains("Hero1's pet") && line.Contains("holds the rope with it")), "the pet on the rope");
                 Play.Wait(10);
                 Assert.True(petBody.ActionNew.Walker.Terrain.IsVertical);

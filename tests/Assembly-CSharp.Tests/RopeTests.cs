@@ -28,28 +28,20 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 2"), "the warp into the second world");
                 Play.Wait(30);
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 250f; step++)
-                {
-                    Play.Tap("RightButton", 2);
-                }
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 250f);
                 Play.Tap("JumpButton");
                 Play.Until(() => Play.ServerSaid("CN_Land: Hero1 lands on terrain 1"), "the jump's landing");
                 Play.Tap("UpButton", 10);
                 Assert.False(Play.ServerSaid("CN_Rope"));
 
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Relative.x < 390f; step++)
-                {
-                    Play.Tap("RightButton", 2);
-                }
+                // Short holds, so the walk stops at the rope's foot (its trigger spans x 376 to 424).
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 390f, 20);
                 Play.Wait(10);
                 Play.Tap("DownButton", 10);
                 Assert.False(Play.ServerSaid("CN_Rope"));
-                // The climb goes by the clock's ticks, not by frames: short holds until the player is
-                // up the rope, so a slow run's hold does not take it to the rope's top and off it.
-                for (int step = 0; step < 500 && !(field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f); step++)
-                {
-                    Play.Tap("UpButton", 2);
-                }
+                // The climb goes by the clock's ticks, not by frames: short holds on the clock until the
+                // player is up the rope, so no hold takes it to the rope's top and off it.
+                Play.Hold("UpButton", () => field.PC.ActionNew.Walker.Terrain.IsVertical && field.PC.ActionNew.Walker.Absolute.y > 100f);
                 Play.Until(() => Play.ServerSaid("CN_VerticalStand: Hero1 holds still at height"), "the climb's end");
                 Assert.True(Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 64"));
                 Assert.True(Play.ServerSaid("CN_VerticalMove: Hero1 climbs up at height 64"));
@@ -57,10 +49,7 @@ namespace AssemblyCSharp.Tests
                 Assert.True(field.PC.ActionNew.Walker.Absolute.y > 64f);
 
                 // Up to the rope's top, onto the ledge; down there steps back onto the rope.
-                for (int step = 0; step < 500 && field.PC.ActionNew.Walker.Terrain.IsVertical; step++)
-                {
-                    Play.Tap("UpButton", 5);
-                }
+                Play.Hold("UpButton", () => !field.PC.ActionNew.Walker.Terrain.IsVertical);
                 Play.Until(() => Play.ServerSaid("CN_Land: Hero1 lands on terrain 3"), "the ledge at the rope's top");
                 Play.Tap("DownButton", 10);
                 Play.Until(() => Play.ServerSaid("CN_Rope: Hero1 takes the rope of terrain 2 at height 272"), "the rope taken downwards");
