@@ -26,7 +26,7 @@ namespace AssemblyCSharp.Tests
                 Assert.False(Play.ServerSaid("CQ_Warp"));
 
                 // The walk's pace is the clock's, so the button is held until the portal is reached.
-                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 460f);
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Relative.x >= 460f, 200);
                 Play.Until(() => Play.ServerSaid("CN_Stand: Hero1 stands at"), "the player standing again");
                 Assert.InRange(field.PC.ActionNew.Walker.Relative.x, 460f, 560f);
                 Assert.True(Play.ServerSaid("CN_Move: Hero1 moves at 0"));
