@@ -34,8 +34,10 @@ namespace AssemblyCSharp.Tests
                 Tap("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("dies and drops"), "the first snail's death");
                 // Walked into the second snail, the player is slain by its touch with the right
-                // button still held: the death stops the walk, where the player then revives.
-                Tap("RightButton", 200);
+                // button still held: the death stops the walk, where the player then revives. The
+                // walk goes by the clock (under a second to the snail), so the button is held by
+                // the clock, each touch three seconds: still held well after the death.
+                Play.Hold("RightButton", () => field.PC.ActionNew.IsDead, 3000);
                 Play.Until(() => field.PC.ActionNew.IsDead && null != field.RevivePopup && null != field.RevivePopup.Control, "the tomb and the revive popup");
                 Assert.Equal(0, user.Property.Actor.Health64);
                 Play.Wait(60);
