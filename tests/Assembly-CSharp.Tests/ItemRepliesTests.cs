@@ -39,7 +39,8 @@ namespace AssemblyCSharp.Tests
                 Play.TapBagItem("Icon_HighWarpScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 30 to use this scroll.", "the level message");
-                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("CQ_UseWarp")));
+                // Nothing sent: a line of it, were it sent, is awaited a while on the clock.
+                Assert.False(Play.ServerSaid("CQ_UseWarp"));
 
                 Play.TapBagItem("Icon_WarpScroll");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
@@ -126,7 +127,8 @@ namespace AssemblyCSharp.Tests
                 Play.TapBagItem("Icon_HighExpBuffPotion");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "You need level 30 to use this.", "the level message");
-                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("CQ_UseBuffPotion")));
+                // Nothing sent: a line of it, were it sent, is awaited a while on the clock.
+                Assert.False(Play.ServerSaid("CQ_UseBuffPotion"));
 
                 Play.TapBagItem("Icon_ExpBuffPotion");
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
@@ -227,7 +229,9 @@ namespace AssemblyCSharp.Tests
                     Play.Wait(2);
                     Play.Until(() => field.StepUpgradePopup.Control.StepUpgradeConfirmPopup.gameObject.activeSelf, "the confirm");
                     Play.Tap("StepUpgradeConfirmPopup/BtnConfirm");
-                    Play.Until(() => star == BagItem(33911).Equip.Count, "the star " + star);
+                    // The star comes with the server's items, before its answer that plays the effect
+                    // ending in the result.
+                    Play.Until(() => star == BagItem(33911).Equip.Count && field.StepUpgradePopup.Control.StepUpgradeResultPopup.gameObject.activeSelf, "the star " + star + " and its result");
                     Play.Tap("StepUpgradeResultPopup/BtnConfirm");
                     Play.Until(() => null == field.StepUpgradePopup, "the step upgrade closed");
                 }
@@ -265,7 +269,8 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("ToadHammerTab/ButtonTransmission");
                 Play.Until(() => null != field.UpgradeToadHammerConfirmPopup && null != field.UpgradeToadHammerConfirmPopup.Control, "the confirm popup");
                 Play.Tap("ButtonConfirm");
-                Play.Until(() => null != field.UpgradeToadHammerResultPopup && null != field.UpgradeToadHammerResultPopup.Control, "the result popup");
+                // The source's removal comes from the server after the answer that opens the result.
+                Play.Until(() => null != field.UpgradeToadHammerResultPopup && null != field.UpgradeToadHammerResultPopup.Control && null == BagItem(33911), "the result popup and the source gone");
                 Assert.True(Play.ServerSaid("QA_ToadHammer: Hero1 hammers 33911 (2 stars) into 33912: 1 stars, potential grade " + grade));
                 Assert.Equal(1, BagItem(33912).Equip.Count);
                 Assert.Equal(grade, BagItem(33912).Equip.GetPotentialGrade());
@@ -326,11 +331,14 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.UpgradeTransmissionConfirmPopup && null != field.UpgradeTransmissionConfirmPopup.Control, "the confirm popup");
                 Play.Tap("ButtonCancel");
                 Play.Until(() => null == field.UpgradeTransmissionConfirmPopup, "the confirm cancelled");
-                Assert.Null(Play.ServerLines.FirstOrDefault(line => line.Contains("QA_Transmission")));
+                // Nothing sent: a line of it, were it sent, is awaited a while on the clock.
+                Assert.False(Play.ServerSaid("QA_Transmission"));
                 Play.Tap("TransmissionTab/ButtonTransmission");
                 Play.Until(() => null != field.UpgradeTransmissionConfirmPopup && null != field.UpgradeTransmissionConfirmPopup.Control, "the confirm popup");
                 Play.Tap("ButtonConfirm");
-                Play.Until(() => null != field.UpgradeTransmissionResultPopup && null != field.UpgradeTransmissionResultPopup.Control, "the result popup");
+                // The sealed one's removal comes from the server after the answer that opens the result.
+                Play.Until(() => null != field.UpgradeTransmissionResultPopup && null != field.UpgradeTransmissionResultPopup.Control
+                    && 1 == Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 33913 == item.Base.Flyweight.Index), "the result popup and the sealed one gone");
                 Assert.True(Play.ServerSaid("QA_Transmission: Hero1 hands sealed 33913 (1 stars) to 33913: 1 stars"));
                 Logic.NFeature.Item sword = BagItem(33913);
                 Assert.Single(Logic.Static.Entity.User.Bag.ItemTree.Values, item => 33913 == item.Base.Flyweight.Index);
