@@ -26,13 +26,6 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => Logic.Static.Entity.User.Bag.ItemTree.Values.Any(item => 27700 == item.Base.Flyweight.Index), "the pony given");
                 Play.CloseConsole();
 
-                Play.OpenBag();
-                Play.TapBagItem("Item_PonyVehicle");
-                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
-                Play.Until(() => Logic.Static.Entity.User.Property.Suit.EquipVehicle, "the pony worn");
-                Play.Key(KeyCode.Escape);
-                Play.Wait(10);
-
                 Play.Until(() => null != GameObject.Find("QuestBalloon"), "the guide's quest mark");
                 Play.Tap("QuestBalloon");
                 Play.Until(() => null != field.QuestDialog && null != field.QuestDialog.Control && field.QuestDialog.Control.MenuSet.activeSelf, "the guide's quest list");
@@ -42,7 +35,18 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("CommandRightAcceptButton");
                 Play.Wait(30);
                 Play.Tap("TalkConfirmButton");
+                // The taken quest's own navigation sets off to the guide, ends at once (the server
+                // stand-in's) and opens the guide's dialog again; the pony is worn only after it,
+                // so the quest menu's navigation is the first ridden, whatever the frame rate.
+                Play.Until(() => Play.ServerSaid("CQ_NavigateWorldGroup") && !field.Navigation.Active && null != field.QuestDialog && null != field.QuestDialog.Control, "the taken quest's navigation over");
+                Play.Key(KeyCode.Escape);
                 Play.Until(() => null == field.QuestDialog, "the dialog closed");
+                Play.OpenBag();
+                Play.TapBagItem("Item_PonyVehicle");
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => Logic.Static.Entity.User.Property.Suit.EquipVehicle, "the pony worn");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
                 Play.Tap("QuestMenu/Button");
