@@ -34,10 +34,8 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("BtnConfirm");
                 Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("Hero1 meets 2 monsters and drops")).Count, "the dungeon's snails");
                 Play.Wait(30);
-                for (int i = 0; i < 20 && field.PC.ActionNew.Walker.Absolute.x < 200; i++)
-                {
-                    Hold("RightButton", 5);
-                }
+                // The walk's pace is the clock's: the button is held until the snail at 300 is in reach.
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Absolute.x >= 200);
                 Hold("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("Hero1 health 50"), "the first strike back");
                 Hold("AttackButton", 1);
