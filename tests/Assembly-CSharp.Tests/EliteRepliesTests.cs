@@ -84,7 +84,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("PrivateRoom/BtnRoomChangeCancel");
                 Assert.False(room.PrivateRoom.RoomChangeObject.activeSelf);
                 Play.Wait(10);
-                Assert.DoesNotContain(Play.ServerLines, line => line.Contains("CQ_RoomChange"));
+                Assert.False(Play.ServerSaid("CQ_RoomChange"));
 
                 Play.Tap("PrivateRoom/BtnRoomChange");
                 Play.Tap("PrivateRoom/BtnRoomChangeConfirm");
@@ -279,10 +279,8 @@ namespace AssemblyCSharp.Tests
 
                 Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("Hero1 meets 2 monsters and drops")), "the dungeon's snails");
                 Play.Wait(30);
-                for (int i = 0; i < 20 && field.PC.ActionNew.Walker.Absolute.x < 200; i++)
-                {
-                    Hold("RightButton", 5);
-                }
+                // The walk's pace is the clock's: the button is held until the snail at 300 is in reach.
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Absolute.x >= 200);
                 Hold("AttackButton", 1);
                 Play.Until(() => Play.ServerSaid("Hero1 health 50"), "the first strike back");
                 Hold("AttackButton", 1);
@@ -297,8 +295,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("RevivePopup/BtnConfirm");
                 Play.Until(() => !popup.gameObject.activeSelf, "the popup closed");
                 Assert.True(Play.ServerLines.Any(line => line.Contains("QA_MinidungeonRevive: Hero1 revives in the mini dungeon at") && line.Contains("died 1 time(s)")));
-                Play.Wait(30);
-                Assert.False(field.PC.ActionNew.IsDead);
+                Play.Until(() => !field.PC.ActionNew.IsDead, "the player standing again");
                 Play.Until(() => null == field.EliteEffect, "the revive's effect played and closed");
             }
             finally
