@@ -24,9 +24,11 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.Expedition?.Control, "the info popup");
                 Play.Tap("BtnCreate");
                 Play.Until(() => null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 27801 "), "the wait room's world");
                 Play.Wait(60);
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "Expedition01" == Logic.Static.Entity.User.Property.World.Flyweight.Code && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world");
+                Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("Hero1 meets 2 monsters and drops")).Count, "the expedition's snails");
                 Play.Wait(60);
                 for (int hit = 0; hit < 3; hit++)
                 {
@@ -74,11 +76,14 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("BtnModeRight");
                 Play.Tap("BtnCreate");
                 Play.Until(() => null != field.ExpeditionWaitRoom?.Control, "the wait room");
+                Play.Until(() => Play.ServerSaid("CN_Sync: Hero1 in world 27801 "), "the wait room's world");
                 Play.Wait(60);
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "Expedition01" == Logic.Static.Entity.User.Property.World.Flyweight.Code && field.MainInterface.Control.ExpeditionTimer.IsOpen(), "the expedition's world");
+                Play.Until(() => 2 == Play.ServerLines.FindAll(line => line.Contains("Hero1 meets 2 monsters and drops")).Count, "the expedition's snails");
                 Play.Wait(60);
-                Play.Tap("RightButton", 60);
+                // The walk's pace is the clock's, so the button is held until the snails' first touch.
+                Play.Hold("RightButton", () => 100 != Logic.Static.Entity.User.Property.Actor.Health64);
                 Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 health 50, unbeatable"), "the first touch");
                 System.Threading.Thread.Sleep(2100);
                 Play.Tap("LeftButton", 80);
