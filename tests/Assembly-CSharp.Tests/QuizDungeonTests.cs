@@ -53,7 +53,10 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => "Q1. A snail has a shell." == QuizText(), "the first question", 30000);
                 Play.Until(() => "Q2. Slimes can fly." == QuizText(), "the second question", 30000);
                 Assert.True(Play.ServerSaid("quiz: Hero1 stands on O at 100 for question 1 (O): right"));
-                Play.Until(() => { Play.Tap("RightButton", 40); return 640 <= StandsAt(); }, "the X side", 30);
+                // The walk's pace is the clock's: the button is held, 200 ms a touch to cross in the
+                // question's countdown, until the server has the player stand on the X side.
+                Play.Hold("RightButton", () => 640 <= StandsAt(), 200);
+                Assert.True(640 <= StandsAt(), "not reached: the X side");
                 Play.Until(() => "You answered every question!" == QuizText(), "the quiz's end", 30000);
                 Assert.True(Play.ServerSaid("for question 2 (X): right; finishes the quiz with 2 of 2 right"));
                 Play.Until(() => "Field01" == Field().World.Flyweight?.Code && null == Field().OxQuizInterface, "the field again", 30000);
