@@ -47,10 +47,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => 60 == Logic.Static.Entity.User.Property.Player.Experience, "the snail's experience");
                 Assert.Equal(shells, Shells());
 
-                for (int i = 0; i < 50 && NGameObject.NObject.Static.Instance.Field.PC.transform.position.x < 80; i++)
-                {
-                    Hold("RightButton", 10);
-                }
+                // The walk's pace is the clock's, so the button is held until the shell is in reach.
+                Play.Hold("RightButton", () => NGameObject.NObject.Static.Instance.Field.PC.transform.position.x >= 80);
                 Play.Until(() => shells + 1 == Shells(), "the shell in the bag");
                 Assert.True(Play.ServerSaid("Hero1 picks up 23120"));
                 Play.Until(() => Play.ServerSaid("1 monsters stand again"), "the snail standing again", 20000);
