@@ -49,15 +49,16 @@ namespace AssemblyCSharp.Tests
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
                 var user = Logic.Static.Entity.User;
                 Play.Tap("RightButton", 2);
-                for (int i = 0; i < 50 && 100 == user.Property.Actor.Health64; i++)
-                {
-                    Play.Tap("RightButton", 10);
-                }
+                // The walk's pace is the clock's, so the button is held until the first snail's touch.
+                Play.Hold("RightButton", () => 100 != user.Property.Actor.Health64);
                 Play.Until(() => 50 == user.Property.Actor.Health64, "the first touch's strike");
                 Play.Until(() => field.PC.Invincible.Active, "the blink");
                 Assert.True(Play.ServerSaid("CQ_CollideInHorizontal: Hero1 touches monster"));
-                Play.Tap("RightButton", 10);
-                Play.Wait(5);
+                // A walk on of 20 px, still in the first snail's touch box, until the server has had
+                // all that it sent (the key let go at its end comes last): no touch among it.
+                float from = field.PC.ActionNew.Walker.Absolute.x;
+                Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Absolute.x >= from + 20);
+                Play.Until(() => Play.ServerLines.FindLast(line => line.Contains("CN_KeyDown: Hero1")).Contains("lets go of Right"), "the walk's end at the server");
                 Assert.Equal(1, Play.ServerLines.FindAll(line => line.Contains("touches monster")).Count);
                 Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 dies"), "the touch after the unbeatable time");
                 Play.Until(() => field.PC.ActionNew.IsDead, "the player's death");
