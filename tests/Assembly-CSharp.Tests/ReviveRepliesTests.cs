@@ -25,19 +25,14 @@ namespace AssemblyCSharp.Tests
             Play.Command("Inventory Item 35500 " + scrolls);
             Play.Until(() => scrolls == Scrolls(), "the scrolls in the bag");
             Play.CloseConsole();
-            for (int i = 0; i < 50 && field.PC.transform.position.x > 30; i++)
-            {
-                Tap("LeftButton", 10);
-            }
+            // The walk's pace is the clock's, so each button is held until the player is where it goes.
+            Play.Hold("LeftButton", () => field.PC.transform.position.x <= 30);
             Tap("AttackButton", 1);
             Play.Until(() => 50 == user.Property.Actor.Health64, "the first strike");
             Play.Wait(30);
             Tap("AttackButton", 1);
             Play.Until(() => Play.ServerSaid("dies and drops"), "the first snail's death");
-            for (int i = 0; i < 50 && field.PC.transform.position.x < 80; i++)
-            {
-                Tap("RightButton", 10);
-            }
+            Play.Hold("RightButton", () => field.PC.transform.position.x >= 80);
             Tap("AttackButton", 1);
             Play.Until(() => field.PC.ActionNew.IsDead && null != field.RevivePopup && null != field.RevivePopup.Control, "the tomb and the revive popup");
         }
@@ -143,6 +138,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => "EliteWait01" == field.World.Flyweight?.Code && null != field.EliteWaitRoom && null != field.EliteWaitRoom.Control, "the wait room");
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "EliteSnail01" == field.World.Flyweight?.Code && null == field.EliteBossWarning, "the dungeon");
+                Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("Hero1 meets 2 monsters and drops")), "the dungeon's snails");
 
                 SlainBySnails(field);
                 Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup");
@@ -157,7 +153,9 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup again");
                 UnityEngine.Input.Tap(field.ReviveLimitPopup.Control.BtnRevive.btnRevive.gameObject);
                 Play.Until(() => null != field.ReviveNotifyPopup && null != field.ReviveNotifyPopup.Control, "the store's prompt");
-                Play.Wait(30);
+                // A revive sent would be answered well within half a second on the clock.
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                Play.Until(() => 500 <= clock.ElapsedMilliseconds, "half a second");
                 Assert.True(field.PC.ActionNew.IsDead);
                 Assert.Single(Play.ServerLines, line => line.Contains("CQ_ItemRevive"));
                 Assert.Equal(1, Scrolls());
@@ -198,6 +196,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.QuestDungeonWaitRoom && null != field.QuestDungeonWaitRoom.Control, "the wait room");
                 Play.Tap("PrivateRoom/BtnStart");
                 Play.Until(() => "SnailQuestDungeon" == field.World.Flyweight?.Code && null != field.QuestDungeonPanel && null != field.QuestDungeonPanel.Control, "the quest dungeon's panel");
+                Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("Hero1 meets 2 monsters and drops")), "the dungeon's snails");
 
                 SlainBySnails(field);
                 Play.Until(() => null != field.ReviveLimitPopup && null != field.ReviveLimitPopup.Control, "the revive limit popup");
@@ -239,10 +238,11 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => "MiniDungeon01" == field.World.Flyweight?.Code && null != field.NewMiniDungeon?.Control, "the dungeon's world and screen");
 
                 Play.Tap("MiniDungeonExitButton");
-                Play.Wait(30);
+                Play.Until(() => null != field.MiniDungeonExitPopup?.Control, "the exit popup");
                 Play.Tap("BtnGoOut");
                 Play.Until(() => "Field01" == field.World.Flyweight?.Code && null == field.NewMiniDungeon, "back in Field01");
                 Assert.True(Play.ServerSaid("CQ_Respawn: Hero1 goes out of the mini dungeon to place"));
+                Play.Until(() => 2 == Play.ServerLines.Count(line => line.Contains("CN_Sync: Hero1 in world 1 ")), "Field01's world synced again");
                 Play.Wait(60);
 
                 Play.Tap("MiniDungeonMenu/Button");
@@ -262,19 +262,14 @@ namespace AssemblyCSharp.Tests
         }
 
         // Walks out of the first snail's touch box (x 150 up, the snail at 200) and back into it,
-        // by where the player stands: the walker moves by the server's clock, so a tap of so many
-        // frames walks no set length. Standing in it, the touch and, at each end of the unbeatable
-        // time, the touch still held strike until the player is slain.
+        // by where the player stands, each button held on the clock until the player is there (or
+        // slain on the way in): the walker moves by the clock, so a tap of so many frames walks no
+        // set length. Standing in it, the touch and, at each end of the unbeatable time, the touch
+        // still held strike until the player is slain.
         private static void SlainBySnails(NGameObject.NObject.Field field)
         {
-            for (int i = 0; i < 50 && field.PC.ActionNew.Walker.Absolute.x > 130; i++)
-            {
-                Tap("LeftButton", 5);
-            }
-            for (int i = 0; i < 50 && field.PC.ActionNew.Walker.Absolute.x < 170 && !field.PC.ActionNew.IsDead; i++)
-            {
-                Tap("RightButton", 5);
-            }
+            Play.Hold("LeftButton", () => field.PC.ActionNew.Walker.Absolute.x <= 130);
+            Play.Hold("RightButton", () => field.PC.ActionNew.Walker.Absolute.x >= 170 || field.PC.ActionNew.IsDead);
             Play.Until(() => field.PC.ActionNew.IsDead, "the player slain");
         }
     }
