@@ -291,9 +291,12 @@ namespace AssemblyCSharp.Tests
                 Play.MoveChannel();
                 field = NGameObject.NObject.Static.Instance.Field;
                 Play.Until(() => field.PC.ActionNew.IsEnter && null != UnityEngine.GameObject.Find("Npc_Banquet"), "the agit again");
+                int stamina = Logic.Static.Entity.Account.GetStamina();
                 Play.Tap("Npc_Banquet");
                 Play.Until(() => LastMessage(field) == "You feast at the guild's banquet: stamina +50.", "the feast");
                 Assert.True(Play.ServerSaid("QA_BanquetEnter: Hero1 feasts at the banquet of Dragons until"));
+                // The new stamina comes in a packet of its own (SN_UpdateStamina) after the answer.
+                Play.Until(() => stamina != Logic.Static.Entity.Account.GetStamina(), "the feast's stamina");
                 Assert.Equal(150, Logic.Static.Entity.Account.GetStamina());
                 Play.Tap("Npc_Banquet");
                 Play.Until(() => Play.ServerSaid("QA_BanquetEnter: refused, Hero1 has feasted at this banquet"), "the second feast refused");
@@ -343,8 +346,10 @@ namespace AssemblyCSharp.Tests
 
                 Play.MoveChannel();
                 NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                // The field join's guild info (SN_Info) brings a new guild, which may come after the
+                // channel's sync: the player's guild is read again until it holds the banquet.
+                Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild && 1 == Logic.Static.Entity.User.Property.Guilder.Guild.BanquetTree.Count, "the banquet in the guild's info");
                 guild = Logic.Static.Entity.User.Property.Guilder.Guild;
-                Play.Until(() => null != guild && 1 == guild.BanquetTree.Count, "the banquet in the guild's info");
                 Assert.Null(guild.BanquetTree.Values.First().viewData);
                 Play.Tap("GuildMenu/Button");
                 Play.Until(() => null != UnityEngine.GameObject.Find("Reform_PartyButton"), "the guild window");
