@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -64,8 +65,10 @@ namespace AssemblyCSharp.Tests
                 Play.Key(KeyCode.Escape);
                 Play.Until(() => null == field.QuestDialog, "the dialog closed");
 
-                // Snails stand again a while after they are slain.
-                for (int i = 0; i < 40 && passive.Count < 3; i++)
+                // Snails stand again five seconds after they are slain, on the server's clock: the
+                // attacks go on until two more are counted or a minute has passed on the clock.
+                Stopwatch clock = Stopwatch.StartNew();
+                while (passive.Count < 3 && clock.Elapsed.TotalSeconds < 60)
                 {
                     Play.Tap("AttackButton", 1);
                     Play.Wait(60);
