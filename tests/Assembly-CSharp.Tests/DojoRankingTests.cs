@@ -68,7 +68,8 @@ namespace AssemblyCSharp.Tests
 
                 Thread.Sleep(1100);
                 Play.Tap("ranking/MurungTab/Expert");
-                Play.Until(() => Play.ServerSaid("QA_SelectMurungFromIndex: rank type 1 job 0: 0 of 0 ()"), "the expert ranking");
+                // The page's end (SN_MurungStartRendering) ends the search that the tab began.
+                Play.Until(() => Play.ServerSaid("QA_SelectMurungFromIndex: rank type 1 job 0: 0 of 0 ()") && NGameObject.NControl.RankingPopup.EState.Complate == popup.GetNetState(), "the expert ranking");
                 Play.Wait(10);
                 Assert.Empty(popup.ranking.PCList.ListItem);
             }
