@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -39,11 +40,15 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != Field().MulungDojo && null != Field().MulungDojo.Control, "the dojo's lobby");
                 Play.Tap("mulungdojo(Clone)/StartButton");
                 Play.Until(() => null != Field().MulungDojoPanel?.Control && Field().MainInterface.Control.MulungDojoTimer.IsOpen(), "the dojo's run");
+                // The server stamps the cool time's start on its clock after the tap, and the slots
+                // fill by the clock over its ten seconds: off empty in a while, and no fuller than the
+                // time since the tap.
+                Stopwatch clock = Stopwatch.StartNew();
                 Play.Tap("HPPotionSlot/ActiveButton");
                 Play.Until(() => Field().MulungDojoPanel.Control.endTime > Field().MulungDojoPanel.Control.startTime, "the potion cool time");
-                Play.Wait(30);
                 Assert.Equal(10, (Field().MulungDojoPanel.Control.endTime - Field().MulungDojoPanel.Control.startTime).TotalSeconds);
-                Assert.InRange(slot.CoolTime.Slider.Slider.value, 0.01f, 0.99f);
+                Play.Until(() => slot.CoolTime.Slider.Slider.value >= 0.01f, "the cool time filling");
+                Assert.InRange(slot.CoolTime.Slider.Slider.value, 0.01f, Mathf.Min(0.99f, (float)clock.Elapsed.TotalSeconds / 10f + 0.01f));
 
                 Play.Until(() => null != Field().MulungDojoResultPopup?.Control && Field().MulungDojoResultPopup.Control.ConfirmButton.gameObject.activeSelf, "the run's result", 200000);
                 Assert.True(Play.ServerSaid("Hero1's mulung dojo time is over: 60s, floor 0, rank 3"));
