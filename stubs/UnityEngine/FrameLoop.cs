@@ -110,7 +110,6 @@ namespace UnityEngine
             Time.s_DeltaTime = step;
             Time.s_Time += step;
             Time.s_UnscaledTime += Time.FrameStep;
-            Time.s_Realtime += Time.FrameStep;
             Time.s_FrameCount++;
         }
 

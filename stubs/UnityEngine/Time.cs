@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Time, advanced by FrameLoop.RunFrame.
+// Stands in for the Unity engine: Time, advanced by FrameLoop.RunFrame; realtimeSinceStartup is the clock's.
 namespace UnityEngine
 {
     public static class Time
@@ -9,7 +9,6 @@ namespace UnityEngine
         internal static float s_DeltaTime = FrameStep;
         internal static float s_UnscaledTime;
         internal static float s_FixedTime;
-        internal static float s_Realtime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
 
@@ -25,6 +24,9 @@ namespace UnityEngine
 
         public static int frameCount { get { return s_FrameCount; } }
 
-        public static float realtimeSinceStartup { get { return s_Realtime; } }
+        // Real time, as in Unity: the clock's, whatever the frame rate.
+        private static readonly System.Diagnostics.Stopwatch s_Realtime = System.Diagnostics.Stopwatch.StartNew();
+
+        public static float realtimeSinceStartup { get { return (float)s_Realtime.Elapsed.TotalSeconds; } }
     }
 }

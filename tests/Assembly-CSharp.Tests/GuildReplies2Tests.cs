@@ -86,7 +86,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => LastMessage(field) == "Wait a moment before searching again.", "the wait message");
                 Assert.DoesNotContain(Play.ServerLines, line => line.Contains("QA_SearchNew: "));
 
-                Play.Wait(40);
+                // The second is the clock's (Unity's realtime).
+                System.Threading.Thread.Sleep(1100);
                 Play.Tap("SearchGroup/Reform_SortTab/New");
                 Play.Until(() => Play.ServerSaid("QA_SearchNew: Hero1 finds 2 guild(s) newest first: Bears, Wolves"), "the newest guilds");
                 Play.Until(() => 2 == search.SearchList.ListItem.Count

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -45,14 +44,7 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => alarm.IsShow, "the maintenance alarm");
                 Play.Key(KeyCode.Escape);
                 Play.Until(() => alarm.SelectSet.activeSelf, "the alarm's buttons");
-                // The five minutes end on the clock, where the server set the kick time; the alarm
-                // counts them down by the game's server time, which goes on Unity's realtime (a 30th
-                // of a second a frame here), so it shows them less the lead that time has taken on
-                // the clock, at any frame rate, and less the few seconds since the shutdown.
-                Match remain = Regex.Match(alarm.Description.Label.text, "^This channel closes for maintenance in ([0-9][0-9]):([0-5][0-9])");
-                Assert.True(remain.Success, alarm.Description.Label.text);
-                double lead = (Swift.Infra.Clock.Static.ServerTime.LocalTime() - System.DateTime.Now).TotalSeconds;
-                Assert.InRange(int.Parse(remain.Groups[1].Value) * 60 + int.Parse(remain.Groups[2].Value) + lead, 290, 301);
+                Assert.StartsWith("This channel closes for maintenance in 04:5", alarm.Description.Label.text);
                 Play.Tap("BtnSelectConfirm");
                 Play.Until(() => Logic.Static.Entity.User.Sync && 2 == Logic.Static.Entity.GameServer.ConnectedChannel.ChannelIndex, "the field in channel 2");
                 Assert.True(Play.ServerSaid("CN_InspectAway: Hero1 leaves channel 1 for maintenance to channel 2"));

@@ -51,8 +51,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => 800 == Logic.Static.Entity.Account.Cash, "the paid cristals");
                 Assert.True(Play.ServerSaid("QA_Purchase: Hero1 is paid order 2 for cristal_500 (6490 KRW): 500 cristals, cristals 800"));
                 Play.Until(() => 0 == AndroidInAppPurchaseManager.Client.Inventory.Purchases.Count, "the purchase consumed");
-                Play.Wait(40);
-                Assert.Equal("800", charge.CristalCharge.Control.CashText.Label.text);
+                // The shown cristals count up to the new sum on the clock (Unity's realtime).
+                Play.Until(() => "800" == charge.CristalCharge.Control.CashText.Label.text, "the cristals shown");
             }
             finally
             {

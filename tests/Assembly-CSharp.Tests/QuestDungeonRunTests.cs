@@ -33,14 +33,7 @@ namespace AssemblyCSharp.Tests
                 Assert.Null(field.QuestDungeonWaitRoom);
                 var panel = field.QuestDungeonPanel.Control;
                 Assert.Equal("0 / 2", panel.KillCount.Label.text);
-                // The run's 600 s end on the clock, where the server set its end; the panel counts
-                // them down by the game's server time, which goes on Unity's realtime (a 30th of a
-                // second a frame here), so it shows them less the lead that time has taken on the
-                // clock, at any frame rate, and less the few seconds since the start.
-                string remain = panel.RemainTime.Label.text;
-                Assert.Matches("^[0-9][0-9]:[0-5][0-9]$", remain);
-                double lead = (Swift.Infra.Clock.Static.ServerTime.LocalTime() - System.DateTime.Now).TotalSeconds;
-                Assert.InRange(int.Parse(remain.Substring(0, 2)) * 60 + int.Parse(remain.Substring(3)) + lead, 590, 602);
+                Assert.Matches("^(10:00|09:5[0-9])$", panel.RemainTime.Label.text);
 
                 Play.Tap("AttackButton", 1);
                 Play.Wait(30);

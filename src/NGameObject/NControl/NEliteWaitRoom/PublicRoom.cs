@@ -43,9 +43,9 @@ namespace NGameObject.NControl.NEliteWaitRoom
 			}
 			else
 			{
-				// Rounds up so the display never reads 0 before the end; 1500 ms left shows 2, and
-				// 1 ms left shows 1.
-				this.countDown = (this.endTick - msec) / 1000 + 1;
+				// Rounds up so the display never reads 0 before the end; 1500 ms left shows 2, 1 ms
+				// left shows 1, and 30000 ms left shows 30.
+				this.countDown = (this.endTick - msec + 999) / 1000;
 				TextSecond.SetText(this.countDown.ToString());
 			}
 		}
