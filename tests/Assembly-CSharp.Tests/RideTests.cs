@@ -49,16 +49,21 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(10);
                 Play.Tap("RightButton", 2);
                 Play.Wait(20);
-                Play.Tap("QuestMenu/Button");
-                Play.Wait(30);
-                Play.Tap("RecommendQuestList1/ScrollView/Item(Clone)/SelectButton");
-                Play.Wait(10);
-                Play.Tap("NavigationEnableButton");
-                Play.Until(() => field.PC.ActionNew.IsRide, "the ride");
-                Assert.True(Play.ServerSaid("QA_RideEnter: Hero1 rides vehicle 27700 (ride type 1), shown to 0"));
+                // The server stand-in's navigation ends at once: the pony is mounted as it sets off
+                // and left at its end, on the server too, so the next navigation mounts it again.
+                for (int navigation = 1; navigation <= 2; navigation++)
+                {
+                    Play.Tap("QuestMenu/Button");
+                    Play.Wait(30);
+                    Play.Tap("RecommendQuestList1/ScrollView/Item(Clone)/SelectButton");
+                    Play.Wait(10);
+                    Play.Tap("NavigationEnableButton");
+                    Play.Until(() => navigation == Play.ServerLines.Count(line => line.Contains("QA_RideEnter: Hero1 rides vehicle 27700 (ride type 1), shown to 0")), "the ride");
+                    Play.Until(() => navigation == Play.ServerLines.Count(line => line.Contains("at 300 on terrain 1, off vehicle 27700 at its end, shown to 0")), "the ride's end");
+                    Play.Wait(30);
+                    Assert.False(field.PC.ActionNew.IsRide);
+                }
                 Assert.Equal(Logic.NFeature.NProperty.Suit.VehicleType.General_Vehicle, Logic.Static.Entity.User.Property.Suit.RideType);
-
-                Play.Until(() => !field.PC.ActionNew.IsRide, "the rider off at the navigation's end");
             }
             finally
             {

@@ -36,6 +36,7 @@ namespace GameServer
         private List<Action<Session>> closeList = new List<Action<Session>>();
         private List<Func<Session, uint, string>> afterList = new List<Func<Session, uint, string>>();
         private List<Action<Session>> joinFieldList = new List<Action<Session>>();
+        private List<Func<Session, string>> finishNavigateList = new List<Func<Session, string>>();
         private List<Session> sessionList = new List<Session>();
         private List<IPart> partList = new List<IPart>();
 
@@ -111,6 +112,20 @@ namespace GameServer
             {
                 callback(session);
             }
+        }
+
+        /// <summary>
+        /// Called for each character whose navigation ends (SN_FinishNavigate sent); a text it
+        /// returns goes on the navigation's line.
+        /// </summary>
+        public void OnFinishNavigate(Func<Session, string> callback)
+        {
+            finishNavigateList.Add(callback);
+        }
+
+        internal string FinishedNavigate(Session session)
+        {
+            return string.Concat(finishNavigateList.ConvertAll(callback => callback(session)));
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace GameServer.Parts
         /// led to, and answers (SA_NavigateWorldGroup) with the world it starts from and the one it
         /// goes to, then, through the last warp's place (SN_WarpPlace, where the client opens that
         /// world), sets it down by the dummy, else at that place (SN_FinishNavigate: arrived,
-        /// world, terrain, x). A
+        /// world, terrain, x; the parts told, Server.OnFinishNavigate). A
         /// path not leading on from the character's world, or to a world above its level, or a
         /// dummy not standing in the world it ends in, is refused.
         /// </summary>
@@ -161,7 +161,7 @@ namespace GameServer.Parts
             finish.Write(end.Terrain);
             finish.Write(end.X);
             session.Send(finish);
-            return string.Format("{0} is taken by {1} warp(s) from world {2} to world {3}, at {4} on terrain {5}", character.Name, count, character.World, at, end.X, end.Terrain);
+            return string.Format("{0} is taken by {1} warp(s) from world {2} to world {3}, at {4} on terrain {5}{6}", character.Name, count, character.World, at, end.X, end.Terrain, server.FinishedNavigate(session));
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stands in for the game server's riding (the ride requests of Logic.NProtocol.NState.NRun.NSkill):
 // a character wearing a vehicle (an Item.csv row with Vehicle columns, worn in its suit) mounts it
-// (QA_RideEnter, answered with the rider and the vehicle) and gets off (QA_RideLeave); the rider and
-// those around it see its action's extra change to the ride and back (NWorld.SN_ActionExtra).
+// (QA_RideEnter, answered with the rider and the vehicle) and gets off (QA_RideLeave, or at a
+// navigation's end, where the client stands it on foot); the rider and those around it see its
+// action's extra change to the ride and back (NWorld.SN_ActionExtra).
 // Asked without a worn vehicle, or to leave a ride it is not on, the request is refused.
 using System;
 using System.Collections.Generic;
@@ -40,6 +41,17 @@ namespace GameServer.Parts
             server.Game(Code.QA_RideLeave, QA_RideLeave);
             // A character joins the field on foot.
             server.OnJoinField(session => ridingTree.Remove(session.Character.No));
+            // The client stands its player on foot at a navigation's end, and asks nothing: so does
+            // the server, shown to it and those around it after the ride's own action.
+            server.OnFinishNavigate(session =>
+            {
+                ushort index;
+                if (!ridingTree.Remove(session.Character.No, out index))
+                {
+                    return null;
+                }
+                return string.Format(", off vehicle {0} at its end, shown to {1}", index, Show(session, extra => extra.Write(ExtraNormal)));
+            });
         }
 
         /// <summary>
