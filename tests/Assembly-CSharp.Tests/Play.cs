@@ -228,12 +228,12 @@ namespace AssemblyCSharp.Tests
 
         // The button touched again and again, each touch held for about the milliseconds on the
         // clock (as many frames as last that long at the pace of those run so far), until done
-        // holds or the seconds pass: a walk or a climb goes by the clock's ticks, not by frames.
-        public static void Hold(string name, Func<bool> done, int milliseconds = 50, int seconds = 60)
+        // holds or a minute passes: a walk or a climb goes by the clock's ticks, not by frames.
+        public static void Hold(string name, Func<bool> done, int milliseconds = 50)
         {
             Stopwatch clock = Stopwatch.StartNew();
             long frames = 0;
-            while (!done() && clock.Elapsed.TotalSeconds < seconds)
+            while (!done() && clock.Elapsed.TotalSeconds < 60)
             {
                 int held = 0 == frames ? 5 : (int)Math.Max(1, milliseconds * frames / Math.Max(1, clock.ElapsedMilliseconds));
                 Tap(name, held);
