@@ -47,7 +47,8 @@ namespace AssemblyCSharp.Tests
                 Play.EnterField("Hero1");
                 NGameObject.NControl.RankingPopup popup = OpenRanking(2);
                 Assert.Equal(new[] { "[484848]Dojang", "[484848]Sabum" }, Names(popup));
-                Assert.Equal("[626262]-", popup.murungRankingDetail.ReCordRank.Label.text);
+                // The player's own record comes with its own answer, after the rows.
+                Play.Until(() => "[626262]-" == popup.murungRankingDetail.ReCordRank.Label.text, "the player's own record's dash");
                 Assert.False(popup.ranking.SearchMyRank.gameObject.activeSelf);
                 Play.Tap("murungRankingDetail/CloseButton");
                 Assert.Null(Field().RankingPopup);

@@ -85,7 +85,10 @@ namespace AssemblyCSharp.Tests
                 // The walk's pace is the clock's, so the button is held until the snails' first touch.
                 Play.Hold("RightButton", () => 100 != Logic.Static.Entity.User.Property.Actor.Health64);
                 Play.Until(() => Play.ServerSaid("it strikes back for 50, Hero1 health 50, unbeatable"), "the first touch");
-                System.Threading.Thread.Sleep(2100);
+                // The touch's unbeatable time runs on the client too: at its end the player, still on
+                // the snail, is touched again.
+                Play.Until(() => field.PC.Invincible.Active, "the unbeatable time");
+                Play.Until(() => !field.PC.Invincible.Active, "the unbeatable time's end");
                 Play.Tap("LeftButton", 80);
                 Play.Until(() => null != field.ExpeditionRevivePopup?.Control, "the revive popup");
                 Play.Tap("BtnRevive");
