@@ -95,7 +95,8 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => 1050 == Logic.Static.Entity.User.Bag.Money, "the money of the sale");
                 Assert.True(Play.ServerSaid("Hero1 sold 1 items for 50, money 1050"));
                 Assert.Equal(8, Logic.Static.Entity.User.Bag.ItemTree.Count);
-                Assert.Equal(0, field.Shop.ItemShop.PageSell.SelectList.Count);
+                // The sale's own answer, after its money, empties the picks.
+                Play.Until(() => 0 == field.Shop.ItemShop.PageSell.SelectList.Count, "the picks emptied");
 
                 Play.Tap("shop(Clone)/ItemShop/PageSell/Btn_Sell");
                 Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>()[0]._text.Label.text == "Pick the items to sell first.", "the pick message");
