@@ -75,7 +75,9 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        private static readonly string clock = Path.Combine(Path.GetTempPath(), "PetDeckBagTests.clock");
+        // The file is this process's own: a test run of another work tree on the machine moves its
+        // own server's clock, and neither rewrites nor deletes this one under this run's server.
+        private static readonly string clock = Path.Combine(Path.GetTempPath(), "PetDeckBagTests." + Environment.ProcessId + ".clock");
 
         // A rental pet's day runs out in the deck (the server's and the client's clocks moved two
         // days on by the machine's libfaketime) and it goes back into the bag with its ended
