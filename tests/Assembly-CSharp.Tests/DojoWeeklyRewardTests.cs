@@ -18,7 +18,9 @@ namespace AssemblyCSharp.Tests
             return Logic.Static.Entity.User.Bag.SortTree.TryGetValue(Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(index), out sort) ? sort.StackCount : 0;
         }
 
-        private static readonly string clock = Path.Combine(Path.GetTempPath(), "DojoWeeklyRewardTests.clock");
+        // The file is this process's own: a test run of another work tree on the machine moves its
+        // own server's clock, and neither rewrites nor deletes this one under this run's server.
+        private static readonly string clock = Path.Combine(Path.GetTempPath(), "DojoWeeklyRewardTests." + Environment.ProcessId + ".clock");
 
         // A dojo run, then a week later (the server stand-in's clock moved on by the machine's
         // libfaketime, of the faketime package): the quick contents tell of the reward, the dojo's
