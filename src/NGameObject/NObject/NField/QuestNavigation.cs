@@ -182,10 +182,12 @@ namespace NGameObject.NObject.NField {
                 if (field.QuestDialog != null) {
                     return;
                 }
-                // The server's task entry may arrive after Play, so wait for it. Once it has been
-                // seen, losing it means the quest ended and navigation stops.
+                // The server's task entry may arrive after Play, so wait for it: a hand-in plays the
+                // step it hands in before the server answers, while the entry is still the step
+                // before. Once it has been seen, losing it means the quest ended and navigation stops.
                 if (this.runTask == null) {
-                    if (!Logic.Static.Entity.User.Property.Quest.TaskTree.TryGetValue(this.taskFlyweight.QuestIndex, out this.runTask)) {
+                    if (!Logic.Static.Entity.User.Property.Quest.TaskTree.TryGetValue(this.taskFlyweight.QuestIndex, out this.runTask) || this.runTask.TaskFlyweight.SubIndex < this.taskFlyweight.SubIndex) {
+                        this.runTask = null;
                         return;
                     }
                 } else if (!Logic.Static.Entity.User.Property.Quest.TaskTree.ContainsKey(this.taskFlyweight.QuestIndex)) {
