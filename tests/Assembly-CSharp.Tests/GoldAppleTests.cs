@@ -18,9 +18,11 @@ namespace AssemblyCSharp.Tests
         private static void OpenGoldApples(int goods = 29300)
         {
             Play.Tap("ShopMenu/Button");
-            Play.Wait(30);
-            var card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
-                .First(each => null != each.CristalShopFly && goods == each.CristalShopFly.Index);
+            // The store's card is awaited, not a count of frames: the store may open later.
+            System.Func<NGameObject.NControl.NStore.NCatalog.NProduct.Card> find = () => UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
+                .FirstOrDefault(each => null != each.CristalShopFly && goods == each.CristalShopFly.Index);
+            Play.Until(() => null != find(), "the goods' card");
+            var card = find();
             UnityEngine.Input.Tap(card.BtnInfo.gameObject);
             Play.Wait(30);
             Play.Tap("GoldAppleMainPopup/BtnConfirm");

@@ -93,7 +93,8 @@ namespace AssemblyCSharp.Tests
 
                 Play.Tap("dailydungeon(Clone)/StartButton");
                 Play.Until(() => "DailyDungeon01" == Field().World.Flyweight?.Code && null != Field().DailyDungeonPanel, "the boss's world");
-                Assert.True(Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer);
+                // The run's start (SN_Start) is a notice of its own, which may come after the world.
+                Play.Until(() => Logic.Static.Entity.User.ThemaDungeon.DailyDungeon.ActiveTimer, "the run's timer");
                 Play.Tap("dailydungeonpanel(Clone)/ExitButton");
                 Play.Tap("dailydungeonpanel(Clone)/ExitPopupConfirmButton");
                 Play.Until(() => "Field01" == Field().World.Flyweight?.Code && null == Field().DailyDungeonPanel, "the field again");
