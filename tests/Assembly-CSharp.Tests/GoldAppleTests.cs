@@ -18,11 +18,10 @@ namespace AssemblyCSharp.Tests
         private static void OpenGoldApples(int goods = 29300)
         {
             Play.Tap("ShopMenu/Button");
-            // The store's card is awaited, not a count of frames: the store may open later.
-            System.Func<NGameObject.NControl.NStore.NCatalog.NProduct.Card> find = () => UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
-                .FirstOrDefault(each => null != each.CristalShopFly && goods == each.CristalShopFly.Index);
-            Play.Until(() => null != find(), "the goods' card");
-            var card = find();
+            // The store opens with the server's answers (QA_StoreOpen): its card is awaited.
+            NGameObject.NControl.NStore.NCatalog.NProduct.Card card = null;
+            Play.Until(() => null != (card = UnityEngine.Object.FindObjectsOfType<NGameObject.NControl.NStore.NCatalog.NProduct.Card>()
+                .FirstOrDefault(each => null != each.CristalShopFly && goods == each.CristalShopFly.Index)), "the goods' card");
             UnityEngine.Input.Tap(card.BtnInfo.gameObject);
             Play.Wait(30);
             Play.Tap("GoldAppleMainPopup/BtnConfirm");
