@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 using Logic.NTable;
 
@@ -113,16 +114,16 @@ namespace ClientLogic
 					
 					
 					if (root.Name.Equals("LerpInterpolate")) {
-						lerpInterpolate = float.Parse(root.Attributes["Value"].InnerText);
+						lerpInterpolate = float.Parse(root.Attributes["Value"].InnerText, CultureInfo.InvariantCulture);
 					}
 					
 					if (root.Name.Equals("FocusTimeLength")) {
-						focusTimeLength = float.Parse(root.Attributes["Value"].InnerText);
+						focusTimeLength = float.Parse(root.Attributes["Value"].InnerText, CultureInfo.InvariantCulture);
 					}				
 					
 					if (root.Name.Equals("BaseOffset")) {
-						baseOffset.x = float.Parse(root.Attributes["X"].InnerText);
-						baseOffset.y = float.Parse(root.Attributes["Y"].InnerText);
+						baseOffset.x = float.Parse(root.Attributes["X"].InnerText, CultureInfo.InvariantCulture);
+						baseOffset.y = float.Parse(root.Attributes["Y"].InnerText, CultureInfo.InvariantCulture);
 					}
 										
 					if (root.Name.Equals("FollowBound")) {
@@ -139,22 +140,22 @@ namespace ClientLogic
 								// Values go through Abs, so their signs in the XML are ignored;
 								// left and bottom are stored negated to make them offsets from the
 								// centre.
-								left = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText ));
+								left = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText, CultureInfo.InvariantCulture ));
 								followBoundData.left = -left;
 							}
 							
 							if (followBoundRoot.Name.Equals("Top")) {
-								top = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText ));
+								top = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText, CultureInfo.InvariantCulture ));
 								followBoundData.top = top;
 							}
 							
 							if (followBoundRoot.Name.Equals("Right")) {
-								right = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText ));
+								right = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText, CultureInfo.InvariantCulture ));
 								followBoundData.right = right;
 							}
 							
 							if (followBoundRoot.Name.Equals("Bottom")) {
-								bottom = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText ));
+								bottom = Mathf.Abs(float.Parse( followBoundRoot.Attributes["Value"].InnerText, CultureInfo.InvariantCulture ));
 								followBoundData.bottom = -bottom;
 							}
 							

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using ClientLogic.NXml.NCharacter.NAnimation.NData;
 using ClientLogic.NXml.NCharacter.NAnimation;
 using UnityEngine;
@@ -48,8 +49,8 @@ namespace ClientLogic.NXml.NCharacter.NAnimation {
             // Offset is read as "x,y", e.g. "1.5,-2" gives (1.5, -2); a value without a comma
             // fails at offset[1].
             string[] offset = xmlNode.Attributes ["Offset"].InnerText.Split (new char[] {','});
-            groupFlyweight.Offset = new Vector2 (float.Parse (offset [0]), float.Parse (offset [1]));
-            groupFlyweight.Rotation = float.Parse (xmlNode.Attributes ["Rotation"].InnerText);
+            groupFlyweight.Offset = new Vector2 (float.Parse (offset [0], CultureInfo.InvariantCulture), float.Parse (offset [1], CultureInfo.InvariantCulture));
+            groupFlyweight.Rotation = float.Parse (xmlNode.Attributes ["Rotation"].InnerText, CultureInfo.InvariantCulture);
         }
 
     }

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using ClientLogic.NXml.NCharacter.NAnimation.NData;
 using ClientLogic.NXml.NCharacter.NAnimation;
 using UnityEngine;
@@ -42,7 +43,7 @@ namespace ClientLogic.NXml.NCharacter.NAnimation {
             nodeFlyweight.Enable = bool.Parse (xmlNode.Attributes ["Enable"].InnerText);
 
             string[] offset = xmlNode.Attributes ["Offset"].InnerText.Split (new char[] {','});
-            nodeFlyweight.Offset = new Vector2 (float.Parse (offset [0]), float.Parse (offset [1]));
+            nodeFlyweight.Offset = new Vector2 (float.Parse (offset [0], CultureInfo.InvariantCulture), float.Parse (offset [1], CultureInfo.InvariantCulture));
 
             frame.listNode.Add (nodeFlyweight);
         }
