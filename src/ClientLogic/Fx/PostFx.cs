@@ -56,8 +56,9 @@ namespace ClientLogic.Fx
                     if (item.postFx.IsPlaying)
                     {
                         item.autoLifeTimeCur += Time.deltaTime;
-                        if (item.autoLifeTimeCur <= item.autoLifeTime)
+                        if (item.autoLifeTimeCur >= item.autoLifeTime)
                         {
+                            item.autoLifeTimeEnable = false;
                             // OnLeave only changes the effect's state and does not touch the
                             // dictionary, so the enumeration stays valid.
                             OnLeave(iter.Current.Key, item.fadeTimeLeave);
