@@ -27,6 +27,7 @@ namespace ClientLogic.Fx
         private EState State { get; set; }
         private float FadeTime { get; set; }
         private float FadeTimeCur { get; set; }
+        private bool WaitingTexture { get; set; }
 
         public override bool OnEnter(float fadeTime = 0.0f, IPostFx.OnFinishedDelegate OnFinishedDelegates = null)
         {
@@ -42,6 +43,7 @@ namespace ClientLogic.Fx
             // Stays in None until the mask texture has loaded; only LoadTextureSuccess moves it to
             // Enter.
             State = EState.None;
+            WaitingTexture = true;
             FadeTime = fadeTime;
             FadeTimeCur = 0.0f;
             IsPlaying = false;
@@ -96,6 +98,7 @@ namespace ClientLogic.Fx
             // Starts fading out from full strength on every call, even if the fade-in had not
             // finished.
             State = EState.Leave;
+            WaitingTexture = false;
             FadeTime = fadeTime;
             FadeTimeCur = 0.0f;
         }
@@ -106,6 +109,7 @@ namespace ClientLogic.Fx
             base.OnFinished(onFinishedRun);
 
             State = EState.None;
+            WaitingTexture = false;
             FadeTime = 0.0f;
             FadeTimeCur = 0.0f;
         }
@@ -138,6 +142,9 @@ namespace ClientLogic.Fx
 
         private void LoadTextureSuccess(NBase.NObject.Resource.Texture resource)
         {
+            if (!WaitingTexture)
+                return;
+
             if (null == Mtrl)
             {
                 OnLeave(0.0f);
