@@ -257,10 +257,12 @@ namespace ClientLogic.NDebug
             if (hudTesters == null)
             {
                 hudTesters = new List<GameObject>();
+                prevenable = enable;
+                prevmaxCount = maxCount;
             }
             else
             {
-                // On the first call the previous values are still 0, but the list is fresh so no
+                // On the first call the previous values are recorded with the fresh list, so no
                 // comparison is made.
                 if (prevenable == enable && prevmaxCount == maxCount)
                 {
