@@ -152,6 +152,7 @@ namespace ClientLogic.NDebug
                 Object.Destroy(Obj.gameObject);
             }
             listCellObject.Clear();
+            listFlyweight = null;
 
             foreach (DebugLineDrawer slope in listSlopeObject)
             {
