@@ -61,17 +61,18 @@ namespace ClientLogic.NDebug
 				}
 				else if(e is AssetBundle)
 				{
-					// nameList[0] throws when a bundle holds no assets.
+					// A bundle that holds no asset names keeps the default value.
 					var assetBundle = e as AssetBundle;
 					var nameList = assetBundle.GetAllAssetNames();
-					data1 = nameList[0];
+					if (nameList.Length > 0)
+						data1 = nameList[0];
 				}
 				else if (e is TextAsset)
 				{
 					var text = e as TextAsset;
-					// Text values are written unquoted, so commas or newlines in them split the
-					// CSV row.
-					data1 = text.text;
+					// Text values are quoted, so commas or newlines in them stay within one
+					// CSV field.
+					data1 = "\"" + text.text.Replace("\"", "\"\"") + "\"";
 				}
 				else if (e is UILabel)
 				{
@@ -114,7 +115,7 @@ namespace ClientLogic.NDebug
             {
                 // systemMemAvail is multiplied by 1024 twice to turn megabytes into bytes; the
                 // product is quoted because the format inserts commas.
-                sb.AppendLine(string.Format("freeSystemMem,\"{0:#,###}\"", MemMonitor.Inst.status.systemMemAvail * 1024 * 1024));
+                sb.AppendLine(string.Format("freeSystemMem,\"{0:#,###}\"", MemMonitor.Inst.status.systemMemAvail * 1024L * 1024));
             }
             sb.AppendLine(string.Format("usedHeapSize,\"{0:#,###}\"", UnityEngine.Profiler.usedHeapSize));
             sb.AppendLine(string.Format("MonoHeapSize,\"{0:#,###}\"", UnityEngine.Profiler.GetMonoHeapSize()));
