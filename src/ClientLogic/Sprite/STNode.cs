@@ -44,7 +44,7 @@ namespace ClientLogic.Sprite
         //=================================================
         // Public Method
         //=================================================
-        public bool EnableSprite { get { return (SpriteObject.spriteMesh as EzSpriteMesh).Enable; } }
+        public bool EnableSprite { get { EzSpriteMesh mesh = (null == SpriteObject) ? null : SpriteObject.spriteMesh as EzSpriteMesh; return null != mesh && mesh.Enable; } }
         public void SetRendering(bool isRendering)
         {
             // Silently ignores nodes without a sprite or with another mesh type.
