@@ -165,9 +165,8 @@ namespace ClientLogic.Sprite
 
         private Frame SearchFrame(Animation anim, int frameIndex)
         {
-            // Frame indices are assumed to be at or below the list size, so index 5 among 3 frames
-            // is missed even if stored.
-            if (anim.ListFrame.Count <= frameIndex)
+            // Frame indices may be sparse, so every stored frame is checked by its index.
+            if (anim.ListFrame.Count == 0)
                 return null;
             foreach (Frame frame in anim.ListFrame)
             {
