@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -60,21 +61,20 @@ namespace ClientLogic
 						{
 							if ( valueNode.Name.Equals("Drop") )
 							{
-								// float.Parse uses the current culture, so a comma-decimal locale
-								// reads "0.5" differently or throws; a missing Time attribute
+								// Values are parsed with the invariant culture; a missing Time attribute
 								// throws NullReferenceException.
-								dropTime = float.Parse(valueNode.Attributes["Time"].InnerText);
+								dropTime = float.Parse(valueNode.Attributes["Time"].InnerText, CultureInfo.InvariantCulture);
 							}
 							else if ( valueNode.Name.Equals("Delay") )
 							{
-								delayTime = float.Parse(valueNode.Attributes["Time"].InnerText);
+								delayTime = float.Parse(valueNode.Attributes["Time"].InnerText, CultureInfo.InvariantCulture);
 							}
 							else if ( valueNode.Name.Equals("Idle") )
 							{
 								// Both attributes are required; if the second one fails to parse,
 								// the first has already been assigned.
-								idleRoutineTime = float.Parse(valueNode.Attributes["RoutineTime"].InnerText);
-								idleRoutineHeight = float.Parse(valueNode.Attributes["RoutineHeight"].InnerText);
+								idleRoutineTime = float.Parse(valueNode.Attributes["RoutineTime"].InnerText, CultureInfo.InvariantCulture);
+								idleRoutineHeight = float.Parse(valueNode.Attributes["RoutineHeight"].InnerText, CultureInfo.InvariantCulture);
 							}
 						}
 					}
