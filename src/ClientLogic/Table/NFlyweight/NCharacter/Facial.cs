@@ -82,9 +82,9 @@ namespace ClientLogic.Table.NFlyweight.NCharacter {
             Facial.Static.Instance.Ghost = f;
           }
 
-          if (f.ForcedTypeCode.Equals("Same")) {
+          if (f.ForcedTypeCode.Value.Equals("Same")) {
             f.ForcedType = Facial.Flyweight.EForcedType.Same;
-          } else if (f.ForcedTypeCode.Equals("None")) {
+          } else if (f.ForcedTypeCode.Value.Equals("None")) {
             f.ForcedType = Facial.Flyweight.EForcedType.None;
           } else {
             f.ForcedType = Facial.Flyweight.EForcedType.All;
@@ -96,7 +96,7 @@ namespace ClientLogic.Table.NFlyweight.NCharacter {
           ClientLogic.NXml.XmlData.CharacterSetting.DicStandFace.TryGetValue(f.Code.Value, out face);
           if (face != null) {
             face.Flyweight = f;
-            if (0 < f.Length.Value) {
+            if (f.Length.Value <= 0) {
               Swift.Infra.NSheet.Static.Error.CriticalLoadFail("Length", "Wrong FacialAnimationLength " + f.Code.Value, "잘못된 FacialAnimationLength " + f.Code.Value);
             }
 
