@@ -13,13 +13,14 @@ namespace ClientLogic.Table.NFlyweight.NCharacter {
       public Swift.Infra.NFlyweight.Integer FallTime;
 
       /// <summary>
-      /// Only Index, RiseValue, RiseTime and FallValue are bound to sheet columns here.
+      /// Index, RiseValue, RiseTime, FallValue and FallTime are bound to sheet columns here.
       /// </summary>
       public Flyweight() {
         Index = new Swift.Infra.NFlyweight.Index("Index", this);
         RiseValue = new Swift.Infra.NFlyweight.Integer("RiseValue", this);
         RiseTime = new Swift.Infra.NFlyweight.Integer("RiseTime", this);
         FallValue = new Swift.Infra.NFlyweight.Integer("FallValue", this);
+        FallTime = new Swift.Infra.NFlyweight.Integer("FallTime", this);
       }
     }
 
