@@ -56,7 +56,7 @@ namespace ClientLogic.Table.NFlyweight.NCharacter {
 
     public class Static : Swift.Infra.NFlyweight.Facade<Race.Flyweight> {
       /// <summary>
-      /// Built eagerly when the type initialises, which also forces the logic Job facade named on
+      /// Built eagerly when the type initialises, which also forces the logic Race facade named on
       /// the pair line to be created.
       /// </summary>
       static private Race.Static instance = new Race.Static();
@@ -68,7 +68,7 @@ namespace ClientLogic.Table.NFlyweight.NCharacter {
 
       public Static()
         : base(new Race.Extend()) {
-        Container.Pair = Logic.NTable.NFlyweight.NCharacter.Job.Static.Instance.Container;
+        Container.Pair = Logic.NTable.NFlyweight.NCharacter.Race.Static.Instance.Container;
       }
     }
   }
