@@ -114,9 +114,9 @@ namespace ClientLogic.Table.NFlyweight.NDummy
 				Dummy.Flyweight cFlyweight = flyweight as Flyweight;
 				cFlyweight.AssetFlyweight = NBase.NObject.NFlyweight.Static.Instance.AssetContainer.Insert(cFlyweight.Path.Value, false);
 				var path = cFlyweight.Path.Value.Split("\\/".ToCharArray());
-				// A path with no separator leaves filename equal to the whole path, so the
-				// Substring length of -1 throws.
-				if (!string.IsNullOrEmpty(cFlyweight.Path.Value) && path.Length != 0)
+				// A path with no separator has no folder to put "_SD" on, so it gets no SD
+				// asset.
+				if (!string.IsNullOrEmpty(cFlyweight.Path.Value) && path.Length > 1)
 				{
 					var filename = path[path.Length - 1];
 					var path_sd = cFlyweight.Path.Value.Substring(0, cFlyweight.Path.Value.Length - filename.Length - 1) + "_SD/";
