@@ -210,6 +210,12 @@ namespace ClientLogic.Table.NFlyweight.NItemLayer
                     return imgFlyweight;
                 }
 
+                if (imgFlyweight.extraOnly)
+                {
+                    ImgDataExtra.Static.Instance.BinaryContainer.LoadImgData(index, imgFlyweight);
+                    return imgFlyweight;
+                }
+
                 return LoadBinary(imgFlyweight);
             }
 
@@ -516,6 +522,7 @@ namespace ClientLogic.Table.NFlyweight.NItemLayer
                         }
                     }
                 }
+                reader.Dispose();
             }
 
             public void Import(string path)
