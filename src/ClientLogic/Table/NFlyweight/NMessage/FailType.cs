@@ -64,10 +64,9 @@ namespace ClientLogic.Table.NFlyweight.NMessage {
                 // Indexes rows by their error code string for lookup from server-side codes.
                 foreach(AFlyweight flyweight in Static.Instance.Container) {
                     Flyweight fingerPrint = flyweight as Flyweight;
-                    // The first row with an empty error code ends the whole loop, so any later
-                    // rows are never indexed, not just the blank one.
+                    // A row with an empty error code is skipped; later rows are still indexed.
                     if(string.IsNullOrEmpty(fingerPrint.ErrorCode.Value)) {
-                        return;
+                        continue;
                     }
                     // Dictionary.Add throws on a duplicate error code, so each code may appear on
                     // only one row.
