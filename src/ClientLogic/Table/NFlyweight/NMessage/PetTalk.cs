@@ -118,6 +118,10 @@ namespace ClientLogic.Table.NFlyweight.NMessage {
 				get { return dicTalkMap; }
 			}
 			public void Add(Flyweight flyweight) {
+				// A row with no linked dummy has no dummy to group under.
+				if(flyweight.ToolkitDummyCode.Flyweight == null) {
+					return;
+				}
 				// 查找模式字典
 				System.Collections.Generic.Dictionary<EType, System.Collections.Generic.Dictionary<int, Flyweight>> typeDictionary = null;
 				// TryGetValue leaves the out value null on a miss, and that null is the signal to
