@@ -71,6 +71,12 @@ namespace Logic.NFeature
                 this.group = group;
             }
 
+            internal Channel(ushort infraIndex, ushort channelIndex, int maxConnection, int connection, bool alive, Group group, bool showChannel, bool inspect, bool newMark)
+                : this(infraIndex, channelIndex, maxConnection, connection, alive, group, showChannel, newMark)
+            {
+                this.inspect = inspect;
+            }
+
             public ushort InfraIndex { get { return this.infraIndex; } }
 
             public ushort ChannelIndex { get { return this.channelIndex; } }
@@ -373,7 +379,7 @@ namespace Logic.NFeature
                 Channel channel;
                 if (false == group.ChannelTree.TryGetValue(infraIndex, out channel))
                 {
-                    channel = new Channel(infraIndex, channelIndex, maxConnection, connection, alive, group, showChannel, unew);
+                    channel = new Channel(infraIndex, channelIndex, maxConnection, connection, alive, group, showChannel, inspect, unew);
 
                     // A duplicate infra index across groups makes Add throw; it is logged and
                     // skipped, so the channel still enters this group's list but not the flat
