@@ -32,8 +32,8 @@ namespace Logic.NFeature
 		public bool IsNew { get; set; }
 		/// <summary>
 		/// Base is read first, and its flyweight picks one branch: pet, equip, or normal. Every
-		/// branch reads Period before its own feature. Any exception is swallowed, leaving an item
-		/// whose later features may be null.
+		/// branch reads Period before its own feature. Any exception is passed on to the caller
+		/// rather than leaving a partly read item.
 		/// </summary>
 		public Item(Swift.Infra.IO.AReader reader)
 		{
@@ -59,6 +59,7 @@ namespace Logic.NFeature
 			}
 			catch
 			{
+				throw;
 			}
 
 		}
