@@ -63,6 +63,7 @@ namespace Logic.NFeature.NProperty
 				UnityEngine.Debug.LogError(e.ToString());
 
 				Crittercism.LogHandledException(e);
+				return false;
 			}
 
 			// Both maps are filled together so that Remove can drop the tag entry along with the
