@@ -43,6 +43,7 @@ namespace Logic.NFeature.NProperty
 			// 루프 보상 처리
 			boardRewardTree.Clear();
 			cycleRewardTree.Clear();
+			rewardTree.Clear();
 			int boardCount;
 			bResult = reader.Read(out boardCount);
 			for (int i = 0; i < boardCount; i++)
