@@ -172,7 +172,7 @@ namespace Logic.NFeature
                 NSystem.Static.Trace.Fail("Wrong JobIndex : " + jobIndex);
             }
 
-            bool r2 = this.jobFlyweight.LevelTree.TryGetValue(level, out this.levelFlyweight);
+            bool r2 = this.jobFlyweight != null && this.jobFlyweight.LevelTree.TryGetValue(level, out this.levelFlyweight);
 
             if (this.levelFlyweight == null)
             {

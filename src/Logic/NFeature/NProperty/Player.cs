@@ -70,7 +70,7 @@ namespace Logic.NFeature.NProperty
 			{
 				return level;
 			}
-			// The setter reads value.Level, so it needs a non-null value. It also notifies the
+			// The setter accepts null and then skips the survey check. It also notifies the
 			// battler on every assignment, even when the level does not change.
 			set
 			{
@@ -79,7 +79,7 @@ namespace Logic.NFeature.NProperty
 				// A level flagged for survey records its index. The index stays until
 				// ReleaseSurveyLevel clears it, so a later non-survey level does not erase a
 				// pending one.
-				if (level.Level.Survey.Value)
+				if (level != null && level.Level.Survey.Value)
 				{
 					surveyLevel = level.Level.Index.Value;
 				}
@@ -704,15 +704,16 @@ namespace Logic.NFeature.NProperty
 			CharName = charName;
 			GuildName = guildName;
 
-			// Job is used below to find the level, so the report here does not stop that access.
+			// Job is used below to find the level; without a job the level stays null.
 			Job = Logic.NTable.NFlyweight.NCharacter.Job.Static.Instance.Container.SearchIndex(jobIndex);
 			if (Job == null)
 			{
 				Logic.NSystem.Static.Trace.Fail("Wrong JobIndex : " + jobIndex);
 			}
 
-			Logic.NTable.NFlyweight.NCharacter.JobLevel.BinaryFlyweight level;
-			Job.LevelTree.TryGetValue(levelIndex, out level);
+			Logic.NTable.NFlyweight.NCharacter.JobLevel.BinaryFlyweight level = null;
+			if (Job != null)
+				Job.LevelTree.TryGetValue(levelIndex, out level);
 			Level = level;
 			if (Level == null)
 			{
@@ -827,8 +828,9 @@ namespace Logic.NFeature.NProperty
 			}
 
 			// Job must already be resolved, because levels are looked up per job.
-			Logic.NTable.NFlyweight.NCharacter.JobLevel.BinaryFlyweight level;
-			Job.LevelTree.TryGetValue(levelIndex, out level);
+			Logic.NTable.NFlyweight.NCharacter.JobLevel.BinaryFlyweight level = null;
+			if (Job != null)
+				Job.LevelTree.TryGetValue(levelIndex, out level);
 			Level = level;
 			if (Level == null)
 			{
