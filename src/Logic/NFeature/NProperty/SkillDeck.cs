@@ -121,6 +121,15 @@ namespace Logic.NFeature.NProperty
 
 			skillTree.Remove(skillIndex);
 
+			List<uint> buttonKeys = new List<uint>();
+			foreach (var pair in fromButtonSkillTree)
+			{
+				if (pair.Value == skillFlyweight)
+					buttonKeys.Add(pair.Key);
+			}
+			foreach (uint key in buttonKeys)
+				fromButtonSkillTree.Remove(key);
+
 			RemoveRoot(skillFlyweight);
 			RemovePassiveSwitchSkill(skillFlyweight);
 			RemovePassiveConvergenceSkill(skillFlyweight);
