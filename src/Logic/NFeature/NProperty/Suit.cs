@@ -170,6 +170,7 @@ namespace Logic.NFeature.NProperty
                 string msg = string.Format( "{0}({1}) already exists in slotTree.", slot.Item.Base.ItemNo, slot.Item.Base.Flyweight.Code );
                 UnityEngine.Debug.LogError( msg );
                 Swift.Infra.Trace.Breadcrumb( msg );
+                return;
             }
             else
             {
@@ -434,8 +435,7 @@ namespace Logic.NFeature.NProperty
 
             foreach ( KeyValuePair<ulong, Slot> element in this.slotTree )
             {
-                ulong itemIndex = ( ulong ) element.Key;
-                Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemflyweight = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex( ( int ) itemIndex );
+                Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemflyweight = element.Value.Item.Base.Flyweight;
 
                 if ( null == itemflyweight )
                     continue;
