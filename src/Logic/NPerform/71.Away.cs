@@ -110,7 +110,7 @@ namespace Logic.NPerform
 
             /// <summary>
             /// When the connect fails, the client falls back to LastConnection. A login server is
-            /// reconnected and this state is kept (null). A game server is retried as a new
+            /// reconnected and continues in LoginConnecting. A game server is retried as a new
             /// GameConnecting. Anything else returns to Init.
             /// </summary>
             public override IState OnOpen(bool success)
@@ -152,7 +152,7 @@ namespace Logic.NPerform
                         return NProtocol.NState.Static.Init;
                     }
 
-                    return null;
+                    return new LoginConnecting(context);
                 }
 
                 // The server is recorded only after a successful open, so it becomes the fallback
