@@ -46,9 +46,14 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				ulong guilder_no;			ack = reader.Read( out guilder_no );		Trace.Assert( success == ack );
 				var guilder = default( Logic.NFeature.Guild.Guilder );
-				// An unknown number leaves guilder null. The assert below then fails, and the next
-				// line would dereference null.
+				// An unknown number leaves guilder null. Its view is still read, so the stream stays
+				// aligned, and the entry is skipped.
 				Logic.Static.Entity.User.Property.Guilder.Guild.GuilderTree.TryGetValue( guilder_no, out guilder );
+				if ( null == guilder )
+				{
+					new Logic.NFeature.Guild.CharacterView( reader );
+					continue;
+				}
 				Trace.Assert( null != guilder );
 				guilder.online = true;
 				// The view must be read in every pass, so the next member number lines up in the
