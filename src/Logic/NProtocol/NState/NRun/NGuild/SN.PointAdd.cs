@@ -65,9 +65,9 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			if ( false == guild.GuilderTree.TryGetValue( char_no, out guilder ) ) return;
 			guild.guildLevel = Logic.NTable.NFlyweight.NGuild.Level.Static.Instance.Container.SearchIndex( guild_level_no );
 			guild.guildPoint = guild_point;
-			// The member limit is set from before_guild_limit. new_guild_limit is only passed to
+			// The member limit is set from new_guild_limit, which is also passed to
 			// the level-up message below.
-			guild.guilderMaxCount = before_guild_limit;
+			guild.guilderMaxCount = new_guild_limit;
 			guilder.point = char_point;
 			// The level message is raised only when the awarded member is the local player. The
 			// level-change event fires for any member.
