@@ -73,5 +73,63 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        private static void Choose(NGameObject.NObject.Field field, string button, System.Func<Logic.NFeature.Item, bool> which)
+        {
+            Play.Tap("masterpiece(Clone)/" + button);
+            Play.Until(() => null != field.MasterPieceItemSelect && null != field.MasterPieceItemSelect.Control && 0 < field.MasterPieceItemSelect.Control.List.Count, "the item list");
+            Input.Tap(field.MasterPieceItemSelect.Control.GetComponentsInChildren<NGameObject.NControl.NMasterPiece.ListItem>().First(row => which(row.LogicItem)).Select.gameObject);
+            Play.Wait(2);
+        }
+
+        // The more-use button takes the next ticket, and the hat just relabelled, relabelled again,
+        // holds the new label's option alone (every label of the Cash row gives Attack).
+        [Fact]
+        public void ARelabelledBaseRelabelledAgainHoldsTheNewOptionAlone()
+        {
+            Isolated.Run(typeof(MasterPieceTests), nameof(RelabelAgain));
+        }
+
+        private static void RelabelAgain()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 28602 2");
+                Play.Until(() => 0 < BagItems(28602).Length, "the tickets given");
+                Play.Command("Inventory Item 28603 3");
+                Play.Until(() => 3 == BagItems(28603).Length, "the hats given");
+                Play.CloseOldOption();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Etc");
+                Play.TapBagItem("Item_MasterPieceTicket");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MasterPiece && null != field.MasterPiece.Control, "the masterpiece window");
+                Logic.NFeature.Item hat = BagItems(28603)[0];
+                for (int use = 0; use < 2; use++)
+                {
+                    if (1 == use)
+                    {
+                        Play.Until(() => NGameObject.NControl.MasterPiece.CurtainState.None == field.MasterPiece.Control.state, "the curtain up");
+                        Play.Tap("masterpiece(Clone)/MoreUseButton");
+                    }
+                    Choose(field, "SelectBaseButton", item => item == hat);
+                    Choose(field, "SelectCostButton", item => item != hat);
+                    Play.Tap("masterpiece(Clone)/UseButton");
+                    Play.Until(() => null != field.MasterPieceConfirmPopup && null != field.MasterPieceConfirmPopup.Control, "the confirm popup");
+                    Play.Tap("masterpiececonfirmpopup(Clone)/UseButton");
+                    Play.Until(() => field.MasterPiece.Control.TalkShowResult.activeSelf, "the result shown");
+                    Assert.Single(hat.Equip.LabelOptionTree);
+                }
+                Assert.Single(BagItems(28603));
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -35,8 +35,9 @@ namespace Logic.NProtocol.NState.NRun.NItem
 				short labelNo;				bsuccess = reader.Read( out labelNo );			Trace.Assert( success == bsuccess );
 
 				var item = default( Logic.NFeature.Item );
-				// A missing item leaves this null, and the item.Equip check below would throw.
-				Logic.Static.Entity.User.Bag.ItemTree.TryGetValue( itemPid, out item );
+				// A missing item leaves this null, so there is nothing to update.
+				if ( false == Logic.Static.Entity.User.Bag.ItemTree.TryGetValue( itemPid, out item ) || null == item )
+					return;
 
 				var binary = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex( binaryNo );
 
@@ -55,8 +56,8 @@ namespace Logic.NProtocol.NState.NRun.NItem
 				{
 					bsuccess = reader.Read( out key );		Trace.Assert( success == bsuccess );
 					bsuccess = reader.Read( out option );	Trace.Assert( success == bsuccess );
-					// Options are added on top of the existing ones without clearing first. A key
-					// already present throws.
+					// Options are collected here and replace the item's existing ones below. A key
+					// already present in this packet throws.
 					tree.Add( key, option );
 				}
 				// The period follows the options in the stream, so it must be read after them.
@@ -64,6 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 				var label = Logic.NTable.NFlyweight.NMasterPiece.Label.Static.Instance.Container.SearchIndex( labelNo );
 				item.Equip.LabelFlyweight = label;
 				item.Equip.SetLabelPeriod( labelPeriod );
+				item.Equip.LabelOptionTree.Clear( );
 				foreach ( var next in tree )
 				{
 					item.Equip.LabelOptionTree.Add( next.Key, next.Value );
