@@ -57,8 +57,8 @@ namespace Logic.NProtocol.NState.NRun.NItem
 					charNo, ui, reader
 				);
 				sview.suitView.Deserialize(reader);
-				// This check only leaves a breadcrumb and does not return. If the player is
-				// missing, the lines below still dereference it.
+				// This check leaves a breadcrumb and returns if the player is missing, so the
+				// lines below can dereference it.
 				if ( 
 					null == Logic.Static.Entity ||
 					null == Logic.Static.Entity.User ||
@@ -67,6 +67,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	        	)
 				{
 					Swift.Infra.Trace.Breadcrumb("user info not generated.");
+					return;
 				}
 				var user = Logic.Static.Entity.User;
 				
@@ -137,6 +138,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	        	)
 				{
 					Swift.Infra.Trace.Breadcrumb("user info not generated.");
+					return;
 				}
                 if( charNo == Logic.Static.Entity.User.Property.Player.CharNo)
 				{
@@ -301,6 +303,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	        	)
 				{
 					Swift.Infra.Trace.Breadcrumb("user info not generated.");
+					return;
 				}
 				if (charNo == Logic.Static.Entity.User.Property.Player.CharNo)
 				{
