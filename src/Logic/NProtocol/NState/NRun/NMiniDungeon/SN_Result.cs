@@ -30,8 +30,9 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             // The whole payload belongs to the mini-dungeon property's own deserializer.
             user.Property.MiniDungeon.Deserialize(reader);
 
-            // There is no null check on the listener here, unlike the other mini-dungeon notices.
-            Logic.NEvent.Static.GameMiniDungeon.OnResult();
+            // The listener is notified only when attached, like the other mini-dungeon notices.
+            if (Logic.NEvent.Static.GameMiniDungeon != null)
+                Logic.NEvent.Static.GameMiniDungeon.OnResult();
         }
         //  =========================================================================
     } 
