@@ -98,11 +98,13 @@ namespace Logic.NTable.NDynamic
 			
 			#region Table
 			/// <summary>
-			/// Only the index table is cleared; the web PID and placement maps keep their entries.
+			/// The index table and the web PID and placement maps are all cleared.
 			/// </summary>
 			public void Clear()
 			{
 				tree.Clear();
+				webPackagePIDTree.Clear();
+				webPackagePlacementTree.Clear();
 			}
 			
 			public void Save()
