@@ -112,7 +112,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             {
                 Type = new Text("Type", this);
                 Attack = new Attack("Attack", this);
-                Dodge = new Dodge("Attack", this);
+                Dodge = new Dodge("Dodge", this);
                 UseSkill = new UseSkill("UseSkill", this);
 
                 Attack.SetNullable();
