@@ -263,11 +263,9 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                         {
                             child.accumulatePoint = accumulatePoint;
 
-                            // This compares the CodeRef field itself, not its Flyweight, to null.
-                            // The field is always assigned in the Upgrade constructor, so the
-                            // increment is skipped only when the Upgrade part itself left it
-                            // unset.
-                            if (child.Upgrade.SPParentSkill == null)
+                            // This checks whether the SPParentSkill reference resolves to a row.
+                            // A step with no SP parent skill increments the counter.
+                            if (child.Upgrade.SPParentSkill.Flyweight == null)
                             {
                                 ++accumulatePoint;
                             }
