@@ -32,9 +32,9 @@ namespace Logic.NTable.NFlyweight.NBattle
             public Flyweight()
             {
                 Code = new Code("Code", this);
-                // Type is checked against PriorityRegister, not TypeRegister, so only the names
-                // Forward and Distance pass for it.
-                Type = new StrategyRef("Type", this, Static.Instance.PriorityRegister);
+                // Type is checked against TypeRegister, so only the registered targeting type
+                // names pass for it.
+                Type = new StrategyRef("Type", this, Static.Instance.TypeRegister);
                 Priority = new StrategyRef("Priority", this, Static.Instance.PriorityRegister);
 
                 MaxCount = new Integer("MaxCount", this);
@@ -82,7 +82,7 @@ namespace Logic.NTable.NFlyweight.NBattle
                 TypeRegister.Regist("MasterSelf");
                 TypeRegister.Regist("MasterTarget");
 
-                // Names accepted for Priority, and also for Type as wired above.
+                // Names accepted for Priority.
                 PriorityRegister.Regist("Forward");
                 PriorityRegister.Regist("Distance");
 
