@@ -159,7 +159,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
             public Level.Flyweight Level;
             public int UserStatPoint;
             /// <summary>
-            /// Deserialize never sets SkillPoint, UserStatPoint or AccumulateSkillPointTree. Only
+            /// Deserialize never sets SkillPoint or AccumulateSkillPointTree. Only
             /// SkillPointTree gets filled.
             /// </summary>
             public int SkillPoint;
@@ -291,6 +291,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
                     result = reader.Read(out int point);
 
                     var flyweight = new BinaryFlyweight();
+                    flyweight.UserStatPoint = point;
 
                     flyweight.Job = Job.Static.Instance.Container.SearchIndex(job);
                     if (flyweight.Job == null)
