@@ -425,7 +425,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceTopMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 											else if ("Female" == item.Item.Equip.GenderRef.Code.Value)
 											{
@@ -437,7 +437,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceTopFeMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 										}
 										else
@@ -461,7 +461,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 											}
 											cloths.Add(flyweight);
 
-											break;
+											continue;
 										}
 									}
 								}
@@ -519,7 +519,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceBottomMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 											else if ("Female" == item.Item.Equip.GenderRef.Code.Value)
 											{
@@ -531,7 +531,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceBottomFeMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 										}
 										else
@@ -554,7 +554,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 											}
 											cloths.Add(flyweight);
 
-											break;
+											continue;
 										}
 									}
 								}
@@ -608,7 +608,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 											else if ("Female" == item.Item.Equip.GenderRef.Code.Value)
 											{
@@ -620,7 +620,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 													Static.Instance.RaceFeMailDefaultList.Add(raceFlyweight, cloths);
 												}
 												cloths.Add(flyweight);
-												break;
+												continue;
 											}
 										}
 										else
@@ -643,7 +643,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 											}
 											cloths.Add(flyweight);
 											
-											break;
+											continue;
 										}
 									}
 								}
