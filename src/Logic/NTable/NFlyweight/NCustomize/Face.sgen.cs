@@ -257,8 +257,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
 							{
 								List<Face.BinaryFlyweight> search = null;
 								// Gender codes are compared exactly with "Male" and "Female". A
-								// row whose gender is neither leaves search null, and the Add
-								// below then throws.
+								// row whose gender is neither leaves search null and is not
+								// added to any race list.
 								if ("Male" == row.Gender.Code.Value)
 								{
 									Static.Instance.RaceMailDefaultList.TryGetValue(lookup, out search);
@@ -279,7 +279,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
 									}
 								}	
 									
-								search.Add(row);
+								if (null!=search)
+									search.Add(row);
 							}
 						}
 					}
