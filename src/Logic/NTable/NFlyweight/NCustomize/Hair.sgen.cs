@@ -255,7 +255,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
 							{
 								List<Hair.BinaryFlyweight> search = null;
 								// Only the exact codes "Male" and "Female" are handled. Any other
-								// gender leaves search null, and the Add below fails on it.
+								// gender leaves search null, and the row is not filed by race.
 								if ("Male" == row.Gender.Code.Value)
 								{
 									Static.Instance.RaceMailDefaultList.TryGetValue(lookup, out search);
@@ -276,7 +276,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
 									}
 								}	
 									
-								search.Add(row);
+								if (null!=search)
+									search.Add(row);
 							}
 						}
 					}
