@@ -228,10 +228,9 @@ namespace Logic.NTable.NFlyweight.NCustomize
                             {
                                 Instance.maleList.Add(table);
                             }
-                            // This compares against "FeMale", while the per-race branch above
-                            // compares against "Female"; a gender code matches only one of the two
-                            // spellings.
-                            if ("FeMale" == table.ItemRef.Equip.GenderRef.Code.Value)
+                            // This compares against "Female", the same spelling the per-race
+                            // branch above uses.
+                            if ("Female" == table.ItemRef.Equip.GenderRef.Code.Value)
                             {
                                 Instance.femaleList.Add(table);
                             }
