@@ -116,7 +116,7 @@ namespace Logic.NTable.NFlyweight.NDummy
                     Flyweight table = (Flyweight)flyweight;
                     ushort eHandleIndex = table.HandleIndex;
                     int worldIndex = table.World.Flyweight.Index.Value;
-                    int dummyIndex = table.Dummy.Flyweight.Index.Value;
+                    int dummyIndex = table.Dummy.Flyweight != null ? table.Dummy.Flyweight.Index.Value : 0;
                     int terrain = table.Terrain.Value;
                     int x = table.X.Value;
                     bool direction = table.Direction.Value;
