@@ -2962,12 +2962,14 @@ namespace Logic.NTable.NFlyweight.NItem
                     case "Expedition":
                         temp = BinaryTicket.ETicketType.Expedition;
                         break;
+                    case "QuestDungeon":
+                        temp = BinaryTicket.ETicketType.QuestDungeon;
+                        break;
                     case "Event_RockPaperScissors":
                         temp = BinaryTicket.ETicketType.Event_RockPaperScissors;
                         break;
-                    // Unknown ticket names, and QuestDungeon, which has no case here, are stored
-                    // as MiniDungeon. The enum values are fixed because the byte is read back as
-                    // ETicketType.
+                    // Unknown ticket names are stored as MiniDungeon. The enum values are fixed
+                    // because the byte is read back as ETicketType.
                     default:
                         temp = BinaryTicket.ETicketType.MiniDungeon;
                         break;
