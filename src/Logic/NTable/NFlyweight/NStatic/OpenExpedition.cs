@@ -93,19 +93,20 @@ namespace Logic.NTable.NFlyweight.NStatic
                 // For a 21:30 start this end value is 213005, which closes a 5-second window.
                 OpenExpedition.endNotiConvertTime = (EndTime.Hour * 10000) + (EndTime.Minute * 100) + EndTime.Second;
 
-                // The earlier offsets are subtracted from startTime. An opening before 00:30
-                // therefore lands on the previous day, and only its hour and minute are kept.
-                StartTime = OpenExpedition.startTime.AddMinutes(-5);
+                // The earlier offsets are subtracted from startTime moved one day ahead. An
+                // opening before 00:30 therefore wraps to the previous day's clock, and only its
+                // hour and minute are kept.
+                StartTime = OpenExpedition.startTime.AddDays(1).AddMinutes(-5);
                 EndTime = StartTime.AddSeconds(5);
                 OpenExpedition.StartFiveAgoConvertTime = (StartTime.Hour * 10000) + (StartTime.Minute * 100);
                 OpenExpedition.endFiveAgoConvertTime = (EndTime.Hour * 10000) + (EndTime.Minute * 100) + EndTime.Second;
 
-                StartTime = OpenExpedition.startTime.AddMinutes(-10);
+                StartTime = OpenExpedition.startTime.AddDays(1).AddMinutes(-10);
                 EndTime = StartTime.AddSeconds(5);
                 OpenExpedition.StartTenAgoConvertTime = (StartTime.Hour * 10000) + (StartTime.Minute * 100);
                 OpenExpedition.endTenAgoConvertTime = (EndTime.Hour * 10000) + (EndTime.Minute * 100) + EndTime.Second;
 
-                StartTime = OpenExpedition.startTime.AddMinutes(-30);
+                StartTime = OpenExpedition.startTime.AddDays(1).AddMinutes(-30);
                 EndTime = StartTime.AddSeconds(5);
                 OpenExpedition.StartThirtyAgoConvert = (StartTime.Hour * 10000) + (StartTime.Minute * 100);
                 OpenExpedition.endThirtyAgoConvert = (EndTime.Hour * 10000) + (EndTime.Minute * 100) + EndTime.Second;
