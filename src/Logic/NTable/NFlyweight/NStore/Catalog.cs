@@ -75,6 +75,7 @@ namespace Logic.NTable.NFlyweight.NStore
             /// </summary>
             public void OnAfterValidate()
             {
+                Static.Instance.CristalTree.Clear();
                 var iter = Static.Instance.Container.GetEnumerator();
                 while (iter.MoveNext())
                 {
@@ -149,9 +150,9 @@ namespace Logic.NTable.NFlyweight.NStore
                         }
                         TypeCheck = true;
 
-                        // Dictionary.Add throws if two pages use the same Cristal group, and also
-                        // on a second validation pass, because the tree is never cleared.
-                        Static.Instance.CristalTree.Add(Select.Cristal.Value, Select);
+                        // A later page using the same Cristal group replaces the earlier one, and
+                        // the tree is rebuilt on each validation pass.
+                        Static.Instance.CristalTree[Select.Cristal.Value] = Select;
                     }
 
                     if ((!TypeCheck) || (TypeFail))
