@@ -404,6 +404,7 @@ namespace Logic.NTable.NFlyweight.NThemaDungeon {
 				foreach (AFlyweight _flyweight in QuizDungeon.Static.Instance.Container) {
 					QuizDungeon.Flyweight current = _flyweight as QuizDungeon.Flyweight;
 					QuizDungeon.Flyweight.OpenTimeSub prev = null;
+					QuizDungeon.Flyweight.OpenTimeSub first = null;
 
 					//foreach 내부에서 ref을 사용하지 않고 정렬하는 방법이 없음. Linked로 어떻게든 잇는다.
 					//Ref 값을 밖에서 정의하게 하는 것도 조금 이상함.
@@ -412,15 +413,16 @@ namespace Logic.NTable.NFlyweight.NThemaDungeon {
 
 						if (prev != null) {
 							prev.Next = current_open;
+						} else {
+							first = current_open;
 						}
 						prev = current_open;
 					}
 
-					// The last open time points at the dungeon's own OpenTime, the one from its
-					// first row, so the chain loops back; a dungeon with no open times gets no
-					// links.
+					// The last open time points at the first open time in the chain, so the chain
+					// loops back; a dungeon with no open times gets no links.
 					if (prev != null) {
-						prev.Next = current.OpenTime;
+						prev.Next = first;
 					}
 				}
 			}
