@@ -51,8 +51,10 @@ namespace Logic
                             Boolean outRet;
                             ret = reader.Read(out outRet);
 
-                            // The event fires whatever outRet holds, so a false result still looks
-                            // like an accepted claim.
+                            // The event fires only when outRet is true, so a false result is not
+                            // shown as an accepted claim.
+                            if (false == outRet)
+                                return;
                             GameRanking.OnAcceptMurungReward();
                         }
                     }
