@@ -585,6 +585,7 @@ namespace Logic
                             NFeature.NProperty.World.Reward reward = Logic.Static.Entity.User.Property.World.reward;
                             // Items are keyed by position i in PairTree, which is also the index
                             // given to the selection events.
+                            reward.PairTree.Clear();
                             for (int i = 0; i < reward_count; ++i)
                             {                            
                                 ret = reader.Read(out itme_index);
