@@ -644,6 +644,8 @@ namespace NBase
                                                     Swift.Infra.Trace.Breadcrumb("Exception while process " + resource.Package.Path + " / " + resource.Name);
                                                     Swift.Infra.Trace.Exception(e);
                                                 }
+                                                resource.Package.LoadingRemove(resource);
+                                                TryDestroyWait(resource.Package);
                                                 continue;
                                             }
                                             try { resource.Package.AddAsset(resource.Name, request.asset); }

@@ -893,8 +893,7 @@ namespace NBase.NProcess.NPerform.NPackage
                                     Trace.Breadcrumb("LoadAsync Fail : " + resource.Package.Path + " / " + resource.Name);
                                     try
                                     {
-                                        // A missing asset is reported once; the resource stays
-                                        // counted as loading.
+                                        // A missing asset is reported once.
                                         resource.EventResourceLoad(resource, false, "NotExist");
                                     }
                                     catch (Exception e)
@@ -902,6 +901,8 @@ namespace NBase.NProcess.NPerform.NPackage
                                         Trace.Breadcrumb("Exception while process " + resource.Package.Path + " / " + resource.Name);
                                         Trace.Exception(e);
                                     }
+                                    resource.Package.LoadingRemove(resource);
+                                    this.TryDestroyWait(resource.Package);
                                     continue;
                                 }
 
