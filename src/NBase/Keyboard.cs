@@ -146,7 +146,7 @@ namespace NBase
                             }
                             key.SubState = key.GetKeyState(key.SubCode, key.SubState);
 
-                            if (key.State == NObject.Keyboard.Key.EState.On)
+                            if (key.State == NObject.Keyboard.Key.EState.On && key.SubState == NObject.Keyboard.Key.EState.Down)
                             {
                                 if (key.SubState == NObject.Keyboard.Key.EState.Down)
                                 {
@@ -159,7 +159,7 @@ namespace NBase
                             }
                             else if (key.State == NObject.Keyboard.Key.EState.Up && key.SubState == NObject.Keyboard.Key.EState.Up)
                             {
-                                downProcess(key);
+                                upProcess(key);
                             }
                         }
                     }
