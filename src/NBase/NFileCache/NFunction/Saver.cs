@@ -23,8 +23,8 @@ namespace NBase.NFileCache.NFunction
 
             // Without forceSave, a call within 1000 ms of the last save is skipped. The changed
             // set is kept for the next save that runs. TickCount wraps to negative after about
-            // 24.9 days, which can break this comparison.
-            if (false == forceSave && currentTick < lastTick + 1000)
+            // 24.9 days; the unsigned elapsed difference keeps this comparison valid across the wrap.
+            if (false == forceSave && unchecked((uint)(currentTick - lastTick)) < 1000)
             {
                 return;
             }
