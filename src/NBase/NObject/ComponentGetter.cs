@@ -63,9 +63,10 @@ namespace NBase.NObject
             {
                 // A collected or destroyed target falls through to a fresh GetComponent call,
                 // which overwrites the entry.
-                if (null != value.Target)
+                T cached = value.Target as T;
+                if (null != cached)
                 {   
-                    return value.Target as T;
+                    return cached;
                 }
             }
 
