@@ -664,10 +664,14 @@ namespace NBase.NObject
                 }
                 tmpList.Clear();
 
-                while (0 < downloadWaitQueue.Count)
+                if (0 < downloadWaitQueue.Count)
                 {
-                    IDownload download = downloadWaitQueue.Dequeue();
-                    addDownload(download);
+                    while (0 < downloadWaitQueue.Count)
+                    {
+                        IDownload download = downloadWaitQueue.Dequeue();
+                        addDownload(download);
+                    }
+                    Run();
                 }
             }
 
