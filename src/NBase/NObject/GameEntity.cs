@@ -68,7 +68,7 @@ namespace NBase.NObject
 			{
 				// The old object's transform parent is saved, so with no Parent entity the
 				// replacement takes the same place.
-				gameObject = this.gameObject.transform.parent.gameObject;
+				gameObject = null != this.gameObject.transform.parent ? this.gameObject.transform.parent.gameObject : null;
 				UnityEngine.Object.Destroy(this.gameObject);
 			}
 			
@@ -76,7 +76,7 @@ namespace NBase.NObject
 			
 			if (null == parent)
 			{
-				this.gameObject.transform.parent = gameObject.transform;
+				this.gameObject.transform.parent = null != gameObject ? gameObject.transform : null;
 			}
 			else
 			{
