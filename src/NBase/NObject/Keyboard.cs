@@ -33,13 +33,13 @@ namespace NBase.NObject
 			}
 			
 			/// <summary>
-			/// In the two-code form Code holds the second key argument and SubCode stays 0.
+			/// In the two-code form Code holds the first key argument and SubCode the second.
 			/// </summary>
 			public Key(KeyCode code, KeyCode subCode, NBase.NObject.IHandler control)
 			{
 				duel = true;
-				this.code = subCode;
-				this.subCode = 0;	//null
+				this.code = code;
+				this.subCode = subCode;
 				handler = control;
 				state = EState.NONE;
 				subState = EState.NONE;
