@@ -66,9 +66,10 @@ namespace NBase.NObject
                     while (this.LogicObject.queue.Count > 0)
                     {
                         Resource.GameObject resource = this.LogicObject.queue.Peek();
-                        // Dequeue clears Pooling on reuse, so such an entry is stale in this
-                        // timeline and is only dropped.
-                        if (resource.Pooling == false)
+                        // Dequeue clears Pooling on reuse, and a null PoolingAsset marks an entry
+                        // already unloaded, so such an entry is stale in this timeline and is only
+                        // dropped.
+                        if (resource.Pooling == false || resource.PoolingAsset == null)
                         {
                             this.LogicObject.queue.Dequeue();
                             continue;
