@@ -172,6 +172,10 @@ namespace NBase.NObject
                         this.LogicObject.audioSource.clip = this.LogicObject.current.Value.Resource.Value;
                         this.LogicObject.audioSource.Play();
                     }
+                    else
+                    {
+                        this.LogicObject.audioSource.Stop();
+                    }
 
                     this.LogicObject.startTime = Time.time;
                 }
@@ -445,6 +449,7 @@ namespace NBase.NObject
 
             if ( Static.Instance.SceneSound.ConcurentQueueCount > 30 )
             {
+                this.GameObject = null;
                 return; 
             }
 
@@ -644,8 +649,7 @@ namespace NBase.NObject
         {
             UnityEngine.Debug.Log("Sound LoadFail : " + resource.Name + "/" + error);
 
-            // A failed load still counts down, but the last completion must be a success for
-            // playback to start.
+            // A failed load still counts down, and its step is dropped from the sequence.
             this.loadingCount -= 1;
             
             Reserve? reserve = null;
@@ -665,6 +669,21 @@ namespace NBase.NObject
             {
                 this.reserveList.Remove(reserve.Value);
             }           
+
+            if ( this.loadingCount == 0 && this.reserveList.Count > 0 )
+            {
+                foreach ( Reserve r in this.reserveList )
+                {
+                    this.reserveQueue.Enqueue(r);
+                }
+                this.current = this.reserveQueue.Dequeue();
+                if ( this.current.Value.Resource != null )
+                {
+                    this.audioSource.clip = this.current.Value.Resource.Value;
+                    this.audioSource.Play();
+                }
+                this.startTime = UnityEngine.Time.time;
+            }
         }
     }
 }
