@@ -270,6 +270,15 @@ namespace NBase
 
                                     package.AssetBundle = assetBundle;
 
+                                    // A Destroy that arrived while the bundle was opening was only
+                                    // begun; it is finished here and the bundle is released.
+                                    if (package.DestroyWait)
+                                    {
+                                        assetBundle.Unload(true);
+                                        package.AssetBundle = null;
+                                        package.EndDestroy();
+                                        continue;
+                                    }
 
                                     IState state = package.State;
                                     if (Static.Instance.Loading != state)

@@ -437,6 +437,16 @@ namespace NBase.NProcess.NPerform.NPackage
 
                         package.AssetBundle = assetBundle;
 
+                        // A Destroy that arrived while the bundle was opening was only begun; it
+                        // is finished here and the bundle is released.
+                        if (package.DestroyWait)
+                        {
+                            assetBundle.Unload(true);
+                            package.AssetBundle = null;
+                            package.EndDestroy();
+                            continue;
+                        }
+
 
                         // Loading -> Loaded
                         var state = package.State;
