@@ -324,9 +324,9 @@ namespace NBase.NProcess.NPerform.NPackage
                     }
                     else
                     {
-                        // The multi-asset path never sets loaded, so its callback always reports
-                        // "LoadFail", even when assets were found.
+                        // The multi-asset path sets loaded only when at least one asset was found.
                         resource.UnityObjects = this.LoadAll(resource.Package, resource.Name, resource.UnityObjectType);
+                        loaded = (null != resource.UnityObjects) && (0 < resource.UnityObjects.Length);
                     }
 
                     // Action
