@@ -262,7 +262,14 @@ namespace NBase.NProcess.NPerform
 				{
 					// If the attribute change failed, only breadcrumbs and the exception are
 					// logged, and the write is still attempted.
-					FileAttributes attributes = File.GetAttributes(path);
+					FileAttributes attributes = (FileAttributes)0;
+					try
+					{
+						attributes = File.GetAttributes(path);
+					}
+					catch(Exception)
+					{
+					}
 					Crittercism.LeaveBreadcrumb(string.Format("SetAttributes Failed. path:{0}", path));
 					Crittercism.LeaveBreadcrumb(string.Format("SetAttributes Failed. attribute:{0}", attributes));
 					Crittercism.LogHandledException(e);
