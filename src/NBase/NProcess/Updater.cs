@@ -17,7 +17,7 @@ namespace NBase.NProcess
         /// </summary>
         public static void UpdateNewScene()
         {
-            if (NBase.NObject.Static.Instance.AfterSceneEvent != null && NBase.NObject.Static.Instance.SceneEvent != null)
+            if (NBase.NObject.Static.Instance.AfterSceneEvent != null && NBase.NObject.Static.Instance.SceneEvent != null && NBase.NObject.Static.Instance.Scene != null)
             {
                 NBase.NObject.Static.Instance.Scene.Window.OnRelease();
                 NBase.NObject.Static.Instance.SceneEvent.Destroy();
