@@ -114,7 +114,7 @@ namespace NBase
                         {
                             // Pool empty: this request is kept as the one outstanding load and the
                             // queues pause until Callback clears it.
-                            loadingResource = resource;
+                            StartLoad(resource);
                             break;
                         }
                     }
@@ -145,10 +145,21 @@ namespace NBase
                         }
                         else
                         {
-                            loadingResource = resource;
+                            StartLoad(resource);
                             break;
                         }
                     }
+                }
+
+                static void StartLoad(Resource2 resource)
+                {
+                    loadingResource = resource;
+                    ResourceRequest request = Resources.LoadAsync(resource.ImageName, typeof(GameObject));
+                    request.completed += op =>
+                    {
+                        resource.GameObject = Object.Instantiate(request.asset) as GameObject;
+                        Callback();
+                    };
                 }
 
                 static void update()

@@ -65,10 +65,63 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
+        private static readonly List<AsyncOperation> s_Pending = new List<AsyncOperation>();
+        private bool m_Pending;
+        private int m_Frame;
+        private Action<AsyncOperation> m_Completed;
 
-        public float progress { get { return 1f; } }
+        public bool isDone { get { return !m_Pending; } }
+
+        public float progress { get { return m_Pending ? 0f : 1f; } }
 
         public int priority { get; set; }
+
+        // As in Unity: raised by the player loop once the operation has finished, in a later frame than
+        // the one that started it; a handler added to a finished operation is called at once.
+        public event Action<AsyncOperation> completed
+        {
+            add
+            {
+                if (m_Pending)
+                {
+                    m_Completed += value;
+                }
+                else
+                {
+                    value(this);
+                }
+            }
+            remove { m_Completed -= value; }
+        }
+
+        // An operation that finishes in the next frame (Resources.LoadAsync).
+        internal void Begin()
+        {
+            m_Pending = true;
+            m_Frame = Time.frameCount;
+            s_Pending.Add(this);
+        }
+
+        internal static void FinishPending()
+        {
+            foreach (AsyncOperation op in s_Pending.ToArray())
+            {
+                if (op.m_Frame < Time.frameCount)
+                {
+                    s_Pending.Remove(op);
+                    op.m_Pending = false;
+                    Action<AsyncOperation> completed = op.m_Completed;
+                    op.m_Completed = null;
+                    try
+                    {
+                        completed?.Invoke(op);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
+        }
     }
 }

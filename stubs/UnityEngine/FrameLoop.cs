@@ -83,6 +83,7 @@ namespace UnityEngine
             Collider.SendTriggers();
 
             s_Phase = PhaseUpdate;
+            AsyncOperation.FinishPending();
             SendToStarted("Update");
             ResumeCoroutines(PhaseUpdate);
             RunInvokes();

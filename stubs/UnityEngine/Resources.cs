@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Resources and TextAsset (text files under <BaseDirectory>/Resources, placeholders for art;
+// Stands in for the Unity engine: Resources, ResourceRequest and TextAsset (text files under <BaseDirectory>/Resources, placeholders for art;
 // a prefab is a blank placeholder that takes the values its <path>.prefab file gives its components).
 using System;
 using System.Collections.Generic;
@@ -43,6 +43,16 @@ namespace UnityEngine
         {
             return text;
         }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal ResourceRequest(Object asset)
+        {
+            this.asset = asset;
+        }
+
+        public Object asset { get; private set; }
     }
 
     public static class Resources
@@ -119,6 +129,14 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path, typeof(T)) as T;
+        }
+
+        // The asset is read at once; the request finishes, and raises its completed, in the next frame.
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            ResourceRequest request = new ResourceRequest(Load(path, type));
+            request.Begin();
+            return request;
         }
 
         public static Object[] LoadAll(string path)
