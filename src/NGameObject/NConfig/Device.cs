@@ -89,7 +89,7 @@ namespace NGameObject.NConfig
         /// </summary>
         public bool IsMyServantView(IAgent agent)
         {
-            return ((((NGameObject.NConfig.Static.Instance.Device.MyServantView == 1) && (agent != null)) && ((agent.Type == 6) && (object.ReferenceEquals(agent.Property.ServantMaster.MasterAgent, NGameObject.NObject.Static.Instance.Field.PC.LogicAgent) == false))) ? true : false);
+            return ((((NGameObject.NConfig.Static.Instance.Device.MyServantView == 1) && (agent != null)) && ((agent.Type == 6) && ((agent.Property.ServantMaster == null) || (object.ReferenceEquals(agent.Property.ServantMaster.MasterAgent, NGameObject.NObject.Static.Instance.Field.PC.LogicAgent) == false)))) ? true : false);
         }
 
         /// <summary>
