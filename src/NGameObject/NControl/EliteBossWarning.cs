@@ -117,7 +117,7 @@ namespace NGameObject.NControl
 				RightAnim.Reset ();
 				BottomLeftAnim.Play(false);
 			}
-			else
+			else if (false == isDelayOpenAnim)
 			{
 				// Runs the next frame after Play too, so a clip that has not started yet would end
 				// the sequence at once.
