@@ -1823,7 +1823,7 @@ namespace NGameObject.NControl
 
 						CashEquipInfoPopupSet.ItemShopSellButton.gameObject.SetActive(false);
 						CashEquipInfoPopupSet.SingleItemInfoPopup.gameObject.SetActive(true);
-						EquipInfoPopupSet.SingleItemInfoPopup.ItemShopPrice.gameObject.SetActive(false);
+						CashEquipInfoPopupSet.SingleItemInfoPopup.ItemShopPrice.gameObject.SetActive(false);
 						CashEquipInfoPopupSet.ComparedItemInfoPopup.gameObject.SetActive(false);
 
 						vec = CashEquipInfoPopupSet.SingleItemInfoPopup.StatList.ScrollView.panel.baseClipRegion;
