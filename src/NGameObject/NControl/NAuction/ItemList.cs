@@ -49,6 +49,7 @@ namespace NGameObject.NControl.NAuction
     public CUISprite CeilingIcon;
 
     public CUISprite DecliningIcon;
+    private float? decliningIconBaseX;
 
     public CUIText CeilingPrice;
     public CUIText DecliningPrice;
@@ -262,9 +263,13 @@ namespace NGameObject.NControl.NAuction
         }
       }
 
-      // Moves the down arrow left by the label width plus a 15 margin; each call moves it again
-      // from where it already is.
-      float adjustX = this.DecliningIcon.transform.localPosition.x - this.DecliningPrice.Label.width - arrowRLeftMargin;
+      // Moves the down arrow left by the label width plus a 15 margin; each call measures from
+      // the arrow's first recorded position.
+      if(!this.decliningIconBaseX.HasValue)
+      {
+        this.decliningIconBaseX = this.DecliningIcon.transform.localPosition.x;
+      }
+      float adjustX = this.decliningIconBaseX.Value - this.DecliningPrice.Label.width - arrowRLeftMargin;
       this.DecliningIcon.transform.localPosition = new UnityEngine.Vector3(adjustX , this.DecliningIcon.transform.localPosition.y, this.DecliningIcon.transform.localPosition.z);
     }
   }
