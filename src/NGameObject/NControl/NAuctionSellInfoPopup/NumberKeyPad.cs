@@ -25,10 +25,14 @@ namespace NGameObject.NControl.NAuctionSellInfoPopup
     public CUIButton CancelButton;
 
     /// <summary>
-    /// Runs in the constructor, before Unity assigns serialized fields, so CancelButton may not yet
-    /// hold the scene button.
+    /// The cancel button is registered in Awake, after Unity assigns serialized fields, so CancelButton
+    /// holds the scene button.
     /// </summary>
     public NumberKeyPad()
+    {
+    }
+
+    private void Awake()
     {
       StackBackButton.Push(this.CancelButton);
     }
