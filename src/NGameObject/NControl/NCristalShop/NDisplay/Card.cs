@@ -85,6 +85,7 @@ namespace NGameObject.NControl.NCristalShop.NDisplay
         {
             // 파라미터 갱신
 			this.cristalShopFly = cristalShopFly;
+			eventTimeLimit = false;
 
             bool isLimit = false;
             string finalMessage = string.Empty;
