@@ -158,11 +158,19 @@ namespace NGameObject.NControl.NCombinedDuty
 				var wc3 = wcs[0];
 
 				var unit = this.effectSprite.Sprite;
-				var clipper = unit.gameObject.AddComponent<Clipper>();
+				var clipper = unit.gameObject.GetComponent<Clipper>();
+				if (clipper == null)
+				{
+					clipper = unit.gameObject.AddComponent<Clipper>();
+				}
 				clipper.Initialize(unit, wc1, wc2, wc3);
 
 				// Keeps the effect drawn one render-queue step above the item's title.
-				var renderQueueOrder = this.effectSprite.Sprite.gameObject.AddComponent<UIBase.NUtility.RenderQueueObserver>();
+				var renderQueueOrder = this.effectSprite.Sprite.gameObject.GetComponent<UIBase.NUtility.RenderQueueObserver>();
+				if (renderQueueOrder == null)
+				{
+					renderQueueOrder = this.effectSprite.Sprite.gameObject.AddComponent<UIBase.NUtility.RenderQueueObserver>();
+				}
 				renderQueueOrder.target = this.dutyItem.sortTitle.GetComponent<UIWidget>();
 				renderQueueOrder.offset = 1;
 

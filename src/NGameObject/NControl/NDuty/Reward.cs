@@ -191,13 +191,21 @@ namespace NGameObject.NControl.NDuty
                         Vector3 cr = check[0];
 
                         EzPackedSprite spinRewardPresenter = this.effectSprite.Sprite;
-                        // Clipper and observer components are added on every successful entry and
-                        // are never removed here, so they pile up on the effect object.
-                        Clipper clipper = spinRewardPresenter.gameObject.AddComponent<Clipper>();
+                        // Clipper and observer components are added on the first successful entry
+                        // and reused for later entries on the same effect object.
+                        Clipper clipper = spinRewardPresenter.gameObject.GetComponent<Clipper>();
+                        if (clipper == null)
+                        {
+                            clipper = spinRewardPresenter.gameObject.AddComponent<Clipper>();
+                        }
                         clipper.Initialize(spinRewardPresenter, tl, br, cr);
                     }
 
-                    RenderQueueObserver obs = this.effectSprite.Sprite.gameObject.AddComponent<RenderQueueObserver>();
+                    RenderQueueObserver obs = this.effectSprite.Sprite.gameObject.GetComponent<RenderQueueObserver>();
+                    if (obs == null)
+                    {
+                        obs = this.effectSprite.Sprite.gameObject.AddComponent<RenderQueueObserver>();
+                    }
                     obs.target = this.dutyItem.sortTitle.GetComponent<UIWidget>();
                     // Keeps the effect one render queue step above the row title so it draws over
                     // the row.
