@@ -31,8 +31,8 @@ namespace NGameObject.NControl.NEliteDungeonReward
 
 
         /// <summary>
-        /// The table lookup runs whether TryGetValue succeeds or not. On a miss, pair keeps its
-        /// default value and is used as it is.
+        /// The table lookup runs only when TryGetValue succeeds. On a miss, Open returns without
+        /// changing the display.
         /// </summary>
         public void Open()
         {
@@ -40,6 +40,8 @@ namespace NGameObject.NControl.NEliteDungeonReward
 
             Logic.NFeature.NProperty.World.Reward.Pair pair = new Logic.NFeature.NProperty.World.Reward.Pair();
             bool result = worldProperty.reward.PairTree.TryGetValue(worldProperty.selectIndex, out pair);
+            if (!result)
+                return;
 
             Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight tableItem = Logic.NTable.NFlyweight.NItem.Item.Static.Instance.BinaryContainer.SearchIndex(pair.itemIndex);
             var clientFlyweight = tableItem.pair as Table_Item.BinaryFlyweight;
