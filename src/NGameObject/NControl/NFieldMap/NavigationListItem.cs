@@ -302,6 +302,9 @@ namespace NGameObject.NControl.NFieldMap
             BackgroundGroup.SetActive(false);
             GroupDescription.SetActive(false);
             SelectSetGroup.SetActive(false);
+            BackgroundNormal.SetActive(true);
+            NormalDescription.SetActive(true);
+            Icon.gameObject.SetActive(true);
         }
     }
 }
