@@ -278,6 +278,8 @@ namespace NGameObject.NControl.NGacha
 			Common.CreateMesh( this.Card.FrameForward, 1f );
 
 			//사이즈조절
+			bool wasRootActive = CardRoot.activeSelf;
+			CardRoot.SetActive( true );
 			MeshRenderer frameMesh = Card.nameTextObject.GetComponent<MeshRenderer>();
 			float nameWidth = frameMesh.bounds.size.x;
 			int frameWidth = Card.FrameForward.texture.Value.width - 10;
@@ -289,6 +291,7 @@ namespace NGameObject.NControl.NGacha
 
 				nameWidth = frameMesh.bounds.size.x;
 			}
+			CardRoot.SetActive( wasRootActive );
 		}
 
 		private void LoadCompleteIcon( NBase.NObject.Resource.Texture resource )
