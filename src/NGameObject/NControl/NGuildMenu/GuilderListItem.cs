@@ -99,8 +99,8 @@ namespace NGameObject.NControl.NGuildMenu
 
         /// <summary>
         /// In reform mode, ranks 1 to 3 hide the rank number and show a medal instead. Medals and
-        /// the rank label are only ever switched one way here, so a reused row keeps the state it
-        /// had last time.
+        /// the rank label are set on every call, so a reused row does not keep the state it had
+        /// last time.
         /// </summary>
         public void SetOnline(string name, string level, string point, string lastConnect, int job, int rank)
         {
@@ -115,6 +115,7 @@ namespace NGameObject.NControl.NGuildMenu
                 }
                 else
                 {
+                    Reform_Rank_Alladmin.gameObject.SetActive(true);
                     Reform_Rank_Alladmin.SetText(rank.ToString());
                     Reform_Rank_Alladmin.SetColor(onlineColor.Rank);
                 }
@@ -141,6 +142,9 @@ namespace NGameObject.NControl.NGuildMenu
                     Reform_JopSprite_AllAdmin.SetSprite(resource.IconName.Value);
                 }
             
+                GoldMedal.gameObject.SetActive(false);
+                SilverMedal.gameObject.SetActive(false);
+                BronzeMedal.gameObject.SetActive(false);
                 if(rank==1)
                 {
                     GoldMedal.gameObject.SetActive(true);
@@ -189,6 +193,7 @@ namespace NGameObject.NControl.NGuildMenu
                 }
                 else
                 {
+                    Reform_Rank_Alladmin.gameObject.SetActive(true);
                     Reform_Rank_Alladmin.SetText(rank.ToString());
                     Reform_Rank_Alladmin.SetColor(offlineColor.Rank);
                 }
@@ -213,6 +218,9 @@ namespace NGameObject.NControl.NGuildMenu
                     Reform_JopSprite_AllAdmin.SetSprite(resource.IconName.Value);
                 }
 
+                GoldMedal.gameObject.SetActive(false);
+                SilverMedal.gameObject.SetActive(false);
+                BronzeMedal.gameObject.SetActive(false);
                 if (rank == 1)
                 {
                     GoldMedal.gameObject.SetActive(true);
