@@ -42,10 +42,10 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         {
             NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo param = infoData as NGameObject.NObject.NField.NControl.ItemInfoPopup.BagInfo;
 
-            NGameProcess.NField.NFunction.NItemInfoPopup.BagInfo.OpenType openType = (BagInfo.OpenType)param.OpenType;
+            NGameProcess.NField.NFunction.NItemInfoPopup.BagInfo.OpenType openType = (NGameProcess.NField.NFunction.NItemInfoPopup.BagInfo.OpenType)param.OpenType;
             // Accepted only for open types strictly between ExceptNone and ExceptCash; otherwise
             // false lets another set handle it.
-            if (openType <= BagInfo.OpenType.ExceptNone || BagInfo.OpenType.ExceptCash <= openType)
+            if (openType <= NGameProcess.NField.NFunction.NItemInfoPopup.BagInfo.OpenType.ExceptNone || NGameProcess.NField.NFunction.NItemInfoPopup.BagInfo.OpenType.ExceptCash <= openType)
                 return false;
 
             // The pet info helper is used to fill the base equipment view.
