@@ -206,6 +206,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet {
                 textActive.SetText( text, false );
             }
             else {
+                BtnValuation.SetState( false, true );
                 var text = Language.Static.Instance.GetMessage( "ItemInfoPopup_Starforce_Transmission_Button" );
                 textBasic.SetText( text, false );
                 textActive.SetText( text, false );

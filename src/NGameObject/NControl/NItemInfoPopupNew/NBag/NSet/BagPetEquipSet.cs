@@ -201,6 +201,7 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
             else
             {
                 /* 귀속되어 있음 */
+                this.BtnValuation.SetState(false, true);
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_Starforce_Transmission_Button");
                 BtnUpgradeTextLabelInActive.SetText(message, false);
                 BtnUpgradeTextLabelActive.SetText(message, false);
