@@ -221,11 +221,12 @@ namespace NGameObject.NControl.NMainInterface
                 string notifyMessage = string.Format(languageName, ShowNotify.countValue);
                 this.TextNotify.SetText(notifyMessage);
 
-                // The ranking request fires on every frame while the fourth consecutive count
-                // notice is shown, because showRankingCount stays at 4.
+                // The ranking request fires once when the fourth consecutive count notice is shown;
+                // the count then moves past 4 so later frames do not send it again.
                 if (showRankingCount == showRankingMaxCount)
                 {
                     //보상 랭킹창 호출
+                    showRankingCount++;
                     Logic.NPerform.NGame.NExpedition.QA_RankingOpen.Send();
                 }
             }
