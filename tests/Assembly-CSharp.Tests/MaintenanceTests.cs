@@ -62,5 +62,32 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A hitch of some 400 ms on the clock just as the alarm's frame starts to open, past its
+        // text's fade, still shows the notice's text and decorations.
+        [Fact]
+        public void TheMaintenanceAlarmShowsItsTextAfterAHitch()
+        {
+            Isolated.Run(typeof(MaintenanceTests), nameof(AlarmAfterHitch));
+        }
+
+        private static void AlarmAfterHitch()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var alarm = Field().MainInterface.Control.MaintenanceAlarm;
+                Play.OpenConsole();
+                Play.Command("Event Shutdown 5 0");
+                Play.Until(() => alarm.IsShow && 0 < alarm.Top.Sprite.transform.localPosition.y, "the alarm's frame opening");
+                System.Threading.Thread.Sleep(400);
+                Play.Until(() => alarm.Description.gameObject.activeSelf && alarm.LeftDeco.gameObject.activeSelf && alarm.RightDeco.gameObject.activeSelf, "the alarm's text and decorations");
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -327,6 +327,8 @@ namespace NGameObject.NControl.NMainInterface
             }
             else if (AnimInfo.Text_FadeIn_EndTick <= playTick)
             {
+                this.Description.gameObject.SetActive(true);
+
                 newColor = Description.Label.color;
                 newColor.a = 1;
                 Description.Label.color = newColor;
@@ -360,6 +362,9 @@ namespace NGameObject.NControl.NMainInterface
             }
             else if (AnimInfo.Deco_FadeIn_EndTick <= playTick)
             {
+                this.LeftDeco.gameObject.SetActive(true);
+                this.RightDeco.gameObject.SetActive(true);
+
                 newColor = LeftDeco.Sprite.color;
                 newColor.a = 1;
                 LeftDeco.Sprite.color = newColor;
