@@ -30,6 +30,7 @@ namespace NGameObject.NControl.NPopupControl
         /// </summary>
         public List<UISprite> Sprite_List;
         public DefaultPopup PopupBg;
+        private DefaultPopup bgInstance;
 
         /// <summary>
         /// Button event names routed to PartyCreatePopupBtn.
@@ -126,13 +127,15 @@ namespace NGameObject.NControl.NPopupControl
         }
 
         /// <summary>
-        /// Each call instantiates another background copy, so calling Open repeatedly adds more
-        /// backgrounds.
+        /// The background copy is instantiated on the first call and reused when Open is called
+        /// again.
         /// </summary>
         public void Init()
         {            
             // Bg.
-            DefaultPopup bg = Instantiate(PopupBg) as DefaultPopup;
+            if (null == bgInstance)
+                bgInstance = Instantiate(PopupBg) as DefaultPopup;
+            DefaultPopup bg = bgInstance;
             // Parented under this popup and unscaled so the background follows the popup layout.
             bg.transform.parent = this.transform;
             bg.transform.localScale = Vector3.one;
