@@ -154,7 +154,7 @@ namespace NGameObject.NControl.NQuestMenu
                 case EType.RemainTimeSet:
                     {
                         RemainTimeSet.SetActive(true);
-                        var widget = SummaryLabelSet.GetComponent<UIWidget>();
+                        var widget = RemainTimeSet.GetComponent<UIWidget>();
                         size = widget.localSize;
                     }
                     break;
