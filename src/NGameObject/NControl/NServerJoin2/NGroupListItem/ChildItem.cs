@@ -114,8 +114,9 @@ namespace NGameObject.NControl.NServerJoin2.NGroupListItem
 			// them.
 			RefreshStatus();
 
-			// This only switches the icon on and never off, so a reused cell keeps the icon from
-			// an earlier group that had the event.
+			// The icon is switched off first, so a reused cell does not keep the icon from an
+			// earlier group that had the event.
+			BurningEventIcon.SetActive(false);
 			if (true == isBurningEvent)
 			{
 				BurningEventIcon.SetActive(true);
