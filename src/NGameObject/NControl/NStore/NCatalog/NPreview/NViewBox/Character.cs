@@ -172,7 +172,7 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
                 if (!pair.Value.Item.Base.Flyweight.Equip.Parts.Visible.Value) {
                     continue;
                 }
-                if (equipDataTree.ContainsKey(pair.Value.Item.Base.Flyweight.Equip.Parts.Code.Value)) {
+                if (IsExistParts(pair.Value.Item.Base.Flyweight) || IsIncompatibleWithEquipData(pair.Value.Item.Base.Flyweight.Equip.Parts.Code.Value)) {
                     continue;
                 }
                 equipDataTree.Add(pair.Value.Item.Base.Flyweight.Equip.Parts.Code.Value, pair.Value.Item.Base.Flyweight);
@@ -231,6 +231,17 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             Creature = creature;
         }
                                 
+        private bool IsIncompatibleWithEquipData(string partsCode) {
+            foreach (BinaryFlyweight equipFly in equipDataTree.Values) {
+                foreach (IncompatibleParts incompatibleParts in equipFly.Equip.Parts.IncompatiblePartsElements) {
+                    if (incompatibleParts.CodeRef.Flyweight.Code.Value == partsCode) {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         private void UpdateDrawDummyPC() {
             Player player = Logic.Static.Entity.User.Property.Player;
             GenerateViewList();
