@@ -39,13 +39,13 @@ namespace NGameObject.NControl.NTransactionSet.NItemShop
         }
 
         /// <summary>
-        /// listKeyTree is not cleared here, so its keys remain and a later Insert with one of those
-        /// keys throws from Dictionary.Add.
+        /// Empties the selection list, the stack counts and the list key mappings together.
         /// </summary>
         public void Clear()
         {
             this.itemlist.Clear();
             this.stackCountTree.Clear();
+            this.listKeyTree.Clear();
         }
 
         /// <summary>
