@@ -16,8 +16,8 @@ namespace NGameObject.NControl.NFieldMap
         private List<global::NGameObject.NControl.NFieldMap.Point> list = new global::System.Collections.Generic.List<Point>();
 
         /// <summary>
-        /// Needs at least two rows and two columns. Example: width 400 with 5 columns gives a
-        /// spacing of 100, columns at 0 to 400 from the left edge.
+        /// Example: width 400 with 5 columns gives a spacing of 100, columns at 0 to 400 from the
+        /// left edge; a single row or column lies on the top left marker.
         /// </summary>
         public void Initialize(int count, int rowGrid, int columnGrid)
         {
@@ -25,8 +25,8 @@ namespace NGameObject.NControl.NFieldMap
             Vector2 bottomRight = BottomRightPoint.transform.localPosition;
             float width = bottomRight.x - topLeft.x;
             float height = topLeft.y - bottomRight.y;
-            float columnGridWidth = width / (columnGrid - 1);
-            float rowGridHeight = height / (rowGrid - 1);
+            float columnGridWidth = columnGrid > 1 ? width / (columnGrid - 1) : 0f;
+            float rowGridHeight = rowGrid > 1 ? height / (rowGrid - 1) : 0f;
             // If the markers are swapped the grid is not built and any earlier grid stays in use.
             if (width < 0.0F || height < 0.0F)
             {

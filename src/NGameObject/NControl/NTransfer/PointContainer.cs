@@ -68,11 +68,11 @@ namespace NGameObject.NControl.NTransfer
             float deltaY = topLeft.y - bottomRight.y;
 
             // 분할된 구간 사이즈
-            float gridX = deltaX / (columnGrid - 1);
+            float gridX = columnGrid > 1 ? deltaX / (columnGrid - 1) : 0f;
             // Cell size spreads the first and last columns and rows exactly onto the two corners.
             // For example, deltaX 300 with columnGrid 4 gives gridX 100, so x = left, +100, +200,
-            // +300. A grid count of 1 divides by zero and produces infinity.
-            float gridY = deltaY / (rowGrid - 1);
+            // +300. A grid count of 1 places that single line on the top-left corner.
+            float gridY = rowGrid > 1 ? deltaY / (rowGrid - 1) : 0f;
 
             // 타원의 시작점과 끝점을 읽지 못했을 경우.
             if(deltaX < 0 || deltaY < 0)

@@ -29,10 +29,9 @@ namespace NGameObject.NControl.NWorldMap
             Vector2 bottomRight = BottomRightPoint.transform.localPosition;
             float widht = bottomRight.x - topLeft.x;
             float height = topLeft.y - bottomRight.y;
-            // A count of 1 divides by zero, which in float yields infinity or NaN rather than an
-            // exception.
-            float gridWidth = widht / (columnGrid - 1);
-            float gridHeight = height / (rowGrid - 1);
+            // A count of 1 puts that single row or column on the top marker.
+            float gridWidth = columnGrid > 1 ? widht / (columnGrid - 1) : 0f;
+            float gridHeight = rowGrid > 1 ? height / (rowGrid - 1) : 0f;
 
             // Returns without building the lattice when BottomRightPoint is left of or above
             // TopLeftPoint, leaving any earlier lattice in place.
@@ -113,8 +112,8 @@ namespace NGameObject.NControl.NWorldMap
             Vector2 bottomRight = BottomRightPoint.transform.localPosition;
             float widht = bottomRight.x - topLeft.x;
             float height = topLeft.y - bottomRight.y;
-            float gridWidth = widht / (columnGrid - 1);
-            float gridHeight = height / (rowGrid - 1);
+            float gridWidth = columnGrid > 1 ? widht / (columnGrid - 1) : 0f;
+            float gridHeight = rowGrid > 1 ? height / (rowGrid - 1) : 0f;
 
             if (widht < 0 || height < 0)
                 return;
