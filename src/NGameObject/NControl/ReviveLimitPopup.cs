@@ -113,14 +113,15 @@ namespace NGameObject.NControl
                                 reviveItem.Tree.TryGetValue(reviveCount, out lastCost);
                             }
 
-                            // A cost of 0 hides both buttons; the ShowCash calls still run on the
-                            // hidden button.
+                            // A cost of 0 hides both buttons; otherwise both buttons are filled.
                             if (lastCost == 0)
                             {
                                 BtnRevive.gameObject.SetActive(false);
                                 BtnReviveHyper.gameObject.SetActive(false);
-
-                                BtnRevive.ShowCash(0, reviveItem.ItemIcon.Value, "Crystal");
+                            }
+                            else
+                            {
+                                BtnReviveHyper.ShowCash(0, reviveItem.ItemIcon.Value, "Crystal");
                                 BtnRevive.ShowCash(lastCost, reviveItem.ItemIcon.Value, itemName);
                             }
                         }
@@ -209,8 +210,10 @@ namespace NGameObject.NControl
 						{
 							BtnRevive.gameObject.SetActive(false);
 							BtnReviveHyper.gameObject.SetActive(false);
-
-							BtnRevive.ShowCash(0, reviveItem.ItemIcon.Value, "Crystal");
+						}
+						else
+						{
+							BtnReviveHyper.ShowCash(0, reviveItem.ItemIcon.Value, "Crystal");
 							BtnRevive.ShowCash(lastCost, reviveItem.ItemIcon.Value, itemName);
 						}
 					}
