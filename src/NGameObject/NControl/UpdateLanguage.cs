@@ -128,6 +128,7 @@ namespace NGameObject.NControl
                 string code = text.DefaultText;
                 if (string.IsNullOrEmpty(code))  continue;
                 
+                if (null == text.Label) continue;
                 string name =  text.Label.text;
                 if (string.IsNullOrEmpty(name)) continue;
                 // "\n" is replaced first, so "\r\n" becomes "\r\\n" and then loses its "\r", which
@@ -204,6 +205,7 @@ namespace NGameObject.NControl
                 {
                     var text = (textEnumator.Current as CUIText);
                     if (tTable.Key != text.DefaultText) continue;
+                    if (null == text.Label) continue;
 
                     isDuple = true;
                     text.Label.text = tTable.Value;
