@@ -127,7 +127,7 @@ namespace NGameObject.NObject.NField
             this.LogicObject.State = nextState;
 
             // A null next state destroys the game object if the agent is leaving. Otherwise it
-            // parks the agent in DestroyWait without calling its OnEntry.
+            // parks the agent in DestroyWait and calls its OnEntry.
             if (null == this.LogicObject.State)
             {
                 if (this.LogicObject.Agent.Leave)
@@ -137,6 +137,7 @@ namespace NGameObject.NObject.NField
                 else
                 {
                     this.LogicObject.State = NObject.NField.DestroyWait.Instance;
+                    this.LogicObject.State.OnEntry(this.LogicObject.Agent);
                 }
 
                 return;
