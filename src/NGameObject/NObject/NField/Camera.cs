@@ -219,14 +219,14 @@ namespace NGameObject.NObject.NField
         }
 
         /// <summary>
-        /// This uses the inverted aspect ratio, so with size 240 on a 1920x1080 screen it gives
-        /// 270, not 480.
+        /// This is the visible height in world units, twice the orthographic half height; with
+        /// size 240 it is 480.
         /// </summary>
         public float PixelHeight
         {
             get
             {
-                return this.GameCamera.orthographicSize * (Screen.height / (float)Screen.width) * 2.0f;
+                return this.GameCamera.orthographicSize * 2.0f;
             }
         }
 

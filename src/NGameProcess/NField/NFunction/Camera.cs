@@ -60,8 +60,8 @@ namespace NGameProcess.NField.NFunction
 
         /// <summary>
         /// Clamps the camera position inside the map. X bounds use size*width/height, and the lower
-        /// x bound gets a further 32. Y bounds use size*height/width. An axis is clamped only when
-        /// the map is larger than the pixel size given for it.
+        /// x bound gets a further 32. Y bounds use size, the half height. An axis is clamped only
+        /// when the map is larger than the pixel size given for it.
         /// </summary>
         public static void CalcBoundary(
             float orthographicSize,
@@ -74,11 +74,11 @@ namespace NGameProcess.NField.NFunction
 
             UnityEngine.Vector2 max_border = new UnityEngine.Vector2(
                 mapSize.x - (orthographicSize * ((float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height)),
-                mapSize.y - (orthographicSize * ((float)UnityEngine.Screen.height / (float)UnityEngine.Screen.width)));
+                mapSize.y - orthographicSize);
 
             UnityEngine.Vector2 min_border = new UnityEngine.Vector2(
                 orthographicSize * ((float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height) + 32,
-                orthographicSize * ((float)UnityEngine.Screen.height / (float)UnityEngine.Screen.width));
+                orthographicSize);
 
             NGameObject.NObject.NField.Camera camera = NGameObject.NObject.Static.Instance.Field.Camera;
 
