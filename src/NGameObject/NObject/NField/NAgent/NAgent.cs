@@ -552,9 +552,9 @@ namespace NGameObject.NObject.NField.NAgent
 
             dictionary.Remove(buffHandle);
 
-            // When a row's last handle goes, the row is removed. Otherwise the first remaining
-            // sprite is unhidden. Dictionary order is not guaranteed, but exactly one sprite is
-            // unhidden either way.
+            // When a row's last handle goes, the row is removed. Otherwise, if no remaining sprite
+            // is visible, the first remaining sprite is unhidden. Dictionary order is not
+            // guaranteed, but exactly one sprite is visible either way.
             if (0 == dictionary.Count)
             {
                 tree.Remove(buffFlyweight);
@@ -562,7 +562,7 @@ namespace NGameObject.NObject.NField.NAgent
             else
             {
                 KeyValuePair<uint, EzPackedSprite> pair = dictionary.First();
-                if (pair.Value.IsHidden())
+                if (dictionary.Values.All(s => s.IsHidden()))
                     pair.Value.Hide(false);
             }
         }
