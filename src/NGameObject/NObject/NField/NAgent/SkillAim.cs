@@ -127,9 +127,9 @@ namespace NGameObject.NObject.NField.NAgent
 				angleAccum = -maxAngleTime;
 			}
 
-			// Holding time is scaled by maxAngle and truncated to an int, e.g. 0.25 s with a
-			// maxAngle of 60 gives 15.
-			angle = (int)(angleAccum * maxAngle);
+			// Holding time as a share of maxAngleTime is scaled by maxAngle and truncated to an int,
+			// e.g. 0.25 s of a 0.5 s maxAngleTime with a maxAngle of 60 gives 30.
+			angle = maxAngleTime > 0.0f ? (int)(angleAccum / maxAngleTime * maxAngle) : 0;
 
 			sendAccum += UnityEngine.Time.deltaTime;
 			// A send goes out at most about every 0.1 s, not every frame; the counter restarts at
