@@ -67,17 +67,20 @@ namespace NGameObject.NObject.NField.NControl
                 return;
             }
 
-            // Without a loaded Cinema component the holder is left in place and not unloaded, so a
-            // half-loaded instance stays referenced by the field.
-            if (field.Cinema == null || null == field.Cinema.Control.Cinema)
+            // Without a loaded Cinema component there is nothing to stop, but the holder is still
+            // unloaded so a half-loaded instance is not left referenced by the field.
+            if (field.Cinema == null)
             {
                 return;
             }
 
             // Playback is stopped and the view disabled before unloading, so no finish callback
             // fires from a view being released.
-            field.Cinema.Control.Cinema.Stop();
-            field.Cinema.Control.Disable();
+            if (null != field.Cinema.Control && null != field.Cinema.Control.Cinema)
+            {
+                field.Cinema.Control.Cinema.Stop();
+                field.Cinema.Control.Disable();
+            }
 
             Loader<Cinema>.Unload(field.Cinema);
             // The callback is cleared so a stale callback cannot be invoked through this instance
@@ -98,8 +101,13 @@ namespace NGameObject.NObject.NField.NControl
                 return;
             }
 
-            // The callback is copied from field.Cinema, not from the cinema argument, so it
-            // assumes this load is still the current one in the field.
+            // The callback is copied from field.Cinema; a load that is no longer the current one
+            // in the field is ignored.
+            if (field.Cinema != cinema)
+            {
+                return;
+            }
+
             cinema.Control.Cinema.onFinished = field.Cinema.onFinished;
             cinema.Control.Enable(true);
         }
