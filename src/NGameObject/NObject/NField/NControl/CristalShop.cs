@@ -388,10 +388,9 @@ namespace NGameObject.NObject.NField.NControl
                 }
                 else if (nameTagCategory == NameTagCategory.NamePlate)
                 {
-                    // The current tag's Name is read before its null check, so this branch throws
-                    // NullReferenceException when no name plate exists yet; the name is carried
-                    // over to the new plate.
-                    string name = this.NameTags[nameTagCategory].Name;
+                    // The current tag's Name is carried over to the new plate; the first plate
+                    // takes the character's name.
+                    string name = this.NameTags[nameTagCategory] != null ? this.NameTags[nameTagCategory].Name : Logic.Static.Entity.User.Property.Player.CharName;
                     if (this.NameTags[nameTagCategory] != null)
                     {
                         this.NameTags[nameTagCategory].Terminate();
