@@ -40,13 +40,14 @@ namespace NGameObject.NObject.NField.NDamageFont2
                 return null;
             }
 
-            // The key is a sum of hashes, so different combinations can share a key and the same
-            // component.
-            int key = 
-                skinFlyweight.Code.Value.GetHashCode() +
-                isSeatedUser.GetHashCode() +
-                unityLayer.GetHashCode() +
-                renderQueueOffset.GetHashCode();
+            // The key combines the hashes of skin, seat, layer and render-queue offset in order.
+            int key;
+            unchecked {
+                key = skinFlyweight.Code.Value.GetHashCode();
+                key = (key * 397) ^ isSeatedUser.GetHashCode();
+                key = (key * 397) ^ unityLayer.GetHashCode();
+                key = (key * 397) ^ renderQueueOffset.GetHashCode();
+            }
             FontObjectComponent fontObj = null;
             if (hashTree.TryGetValue(key, out fontObj)) {
                 return fontObj;
