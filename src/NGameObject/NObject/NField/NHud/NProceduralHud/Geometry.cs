@@ -123,7 +123,8 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		public void ChangeRect(int rectIndex, string spriteName, Vector3 worldPosition, float scale, Color color)
 		{
 			var firstVertIndex = rectIndex * 4;
-			var sprite = info.spriteCache.Get(spriteName);
+			var sprite = null != info.spriteCache ? info.spriteCache.Get(spriteName) : null;
+			if(null == sprite) return;
 			updateRect(firstVertIndex, sprite, worldPosition, scale, color);
 		}
 		
