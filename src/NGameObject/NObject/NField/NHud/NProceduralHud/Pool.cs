@@ -28,12 +28,12 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		
 		public IProceduralHud Capture(string prefabPath, bool isSeatedUser, int unityLayer, UIWidget renderQueueObserverTarget, int renderQueueOffset, int initialRectCount, int maxRectCount)
 		{
-			// Summed hash codes can collide for different settings, in which case callers share
-			// the first HUD created. initialRectCount and maxRectCount are not part of the key.
-			var hash = prefabPath.GetHashCode() 
-				+ isSeatedUser.GetHashCode()
-				+ unityLayer.GetHashCode()
-				+ renderQueueOffset.GetHashCode();
+			// The hash codes are combined in order, so settings whose values only sum alike get
+			// different keys. initialRectCount and maxRectCount are not part of the key.
+			var hash = unchecked(((prefabPath.GetHashCode() * 16777619
+				+ isSeatedUser.GetHashCode()) * 16777619
+				+ unityLayer.GetHashCode()) * 16777619
+				+ renderQueueOffset.GetHashCode());
 			
 			if(null != renderQueueObserverTarget)
 			{
@@ -59,11 +59,10 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		
 		public IProceduralHud Capture2 (string prefabPath, int unityLayer, UIWidget renderQueueObserverTarget, int renderQueueOffset, int initialRectCount, int maxRectCount)
 		{
-			// Omits isSeatedUser, so an NGUI HUD and an EZ GUI HUD with otherwise equal settings
-			// can share a key; whichever was created first is returned.
-			var hash = prefabPath.GetHashCode() 
-				+ unityLayer.GetHashCode()
-				+ renderQueueOffset.GetHashCode();
+			// Keyed as in Capture, without isSeatedUser.
+			var hash = unchecked((prefabPath.GetHashCode() * 16777619
+				+ unityLayer.GetHashCode()) * 16777619
+				+ renderQueueOffset.GetHashCode());
 			
 			if(null != renderQueueObserverTarget)
 			{
