@@ -242,9 +242,8 @@ namespace NGameObject.NObject.NField
         }
 
         /// <summary>
-        /// Quest navigation does not call Clear or SelectTargetPosition and skips the null checks.
-        /// A null pathList throws, and the target position keeps whatever values were left earlier
-        /// until a world change triggers a reselect.
+        /// Quest navigation does not call Clear and skips the null checks.
+        /// A null pathList throws.
         /// </summary>
         public bool Start(Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight task, Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight targetDummy, List<Logic.NTable.NFlyweight.NWorld.Warp.Flyweight> pathList)
         {
@@ -253,6 +252,7 @@ namespace NGameObject.NObject.NField
 
             this.targetDummy = targetDummy;
             this.targetQuest = task;
+            this.targetAgent = null;
              // When pathList is the same list this object already holds, Close below clears it as
              // well.
              this.pathList = pathList;
@@ -276,6 +276,12 @@ namespace NGameObject.NObject.NField
                 {
                     this.toWorld = disablePlace.World;
                 }
+            }
+
+            if (false == SelectTargetPosition())
+            {
+                Close();
+                return false;
             }
 
             Active = true;
@@ -687,6 +693,7 @@ namespace NGameObject.NObject.NField
             }
 
             targetDummy = quest_targetDummy;
+            targetAgent = null;
 
             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight currentWorld = Logic.Static.Entity.User.Property.World.Flyweight;
             if (false == NGameProcess.NField.NFunction.WorldGroup.SearchDummy(currentWorld, quest_targetDummy, pathList, out toWorld, 100))
