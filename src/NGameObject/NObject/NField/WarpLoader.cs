@@ -85,15 +85,15 @@ namespace NGameObject.NObject.NField
 				Static.Instance.Field.Camera.SetFocus(new Vector3(agent.ActionNew.Walker.Absolute.x, agent.ActionNew.Walker.Absolute.y), true);
 #endregion
 				Trace.Assert(loadData.worldFlyweight == Logic.Static.Entity.User.Property.World.Flyweight);
-				// A reserved warp is only consumed in CallbackLoadComplete, which this path never
-				// reaches, so none may be waiting here.
-				Trace.Assert(null == reserveData);
+				// A warp reserved during the fade is taken over here and started once this one is done.
+				LoadData reserved = reserveData;
+				reserveData = null;
 
 				var forceSync = loadData.forceSync;
 				var worldIndex = loadData.worldFlyweight.Index;
-				// Cleared before the server messages below so that a Load call made from them
-				// starts a new warp instead of being reserved.
-				loadData = null;
+				// Cleared, or replaced by a reserved warp, before the server messages below; a Load
+				// call made from them starts a new warp only when none was reserved.
+				loadData = reserved;
 
 				Field scene = Static.Instance.Field;
 				// Without forceSync a same-world move sends nothing to the server, yet Sync is
@@ -108,6 +108,13 @@ namespace NGameObject.NObject.NField
 					Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton.SetState(Logic.Static.Entity.User.Property.Control.Enable, true);
 					Static.Instance.Field.MainInterface.Control.ControlContainer.SetAutoHuntRemainTime(false);
 					WeatherEffect.CloseWeatherEffectPlay();
+				}
+
+				if (null != loadData)
+				{
+					Static.Instance.Field.PC.ActionNew.IsEnter = false;
+					Warp();
+					yield break;
 				}
 
 				Logic.Static.Entity.User.Sync = true;
