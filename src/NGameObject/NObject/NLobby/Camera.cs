@@ -34,9 +34,9 @@ namespace NGameObject.NObject.NLobby
             // PixelWidth is the view width in world units: orthographicSize times aspect times 2.
             // For example, size 360 at 1280x720 gives 1280.
             this.pixelWidth = GameCamera.orthographicSize * (((float)UnityEngine.Screen.width) / ((float)UnityEngine.Screen.height)) * 2f;
-            // PixelHeight uses the inverse aspect, not just 2 times orthographicSize. Size 360 at
-            // 1280x720 gives 405.
-            this.pixelHeight = GameCamera.orthographicSize * (((float)UnityEngine.Screen.height) / ((float)UnityEngine.Screen.width)) * 2f;
+            // PixelHeight is the view height in world units: orthographicSize times 2. Size 360
+            // gives 720.
+            this.pixelHeight = GameCamera.orthographicSize * 2f;
             this.isTargetJumped = false;
         }
         /// <summary>

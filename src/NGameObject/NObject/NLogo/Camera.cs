@@ -33,8 +33,8 @@ namespace NGameObject.NObject.NLogo
             // The width is orthographicSize × (width/height) × 2. Size 360 at 1920x1080 gives
             // 1280.
             this.pixelWidth = GameCamera.orthographicSize * (((float)UnityEngine.Screen.width) / ((float)UnityEngine.Screen.height)) * 2f;
-            // The height uses height/width. Size 360 at 1920x1080 gives 405, not 720.
-            this.pixelHeight = GameCamera.orthographicSize * (((float)UnityEngine.Screen.height) / ((float)UnityEngine.Screen.width)) * 2f;
+            // The height is orthographicSize × 2. Size 360 gives 720.
+            this.pixelHeight = GameCamera.orthographicSize * 2f;
             this.isTargetJumped = false;
         }
         /// <summary>
