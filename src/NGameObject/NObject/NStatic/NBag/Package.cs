@@ -143,7 +143,7 @@ namespace NGameObject.NObject.NStatic.NBag
         /// <returns>아이템을 제거한 위치</returns>
         public uint Pop(ulong itemHandle)
         {
-            // If no item has the handle, index stays 0 and the item in slot 0 is removed. The
+            // If no item has the handle, index stays 0 and nothing is removed. The
             // return value of 0 cannot tell "not found" apart from "slot 0".
             uint index = 0;
 
@@ -161,7 +161,8 @@ namespace NGameObject.NObject.NStatic.NBag
                 break;
             }
 
-            this._dicItem.Remove(index);
+            if (this._dicItem.ContainsKey(index) && itemHandle.Equals(this._dicItem[index].Handle))
+                this._dicItem.Remove(index);
 
             return index;
         }
