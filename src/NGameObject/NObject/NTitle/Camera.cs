@@ -50,9 +50,8 @@ namespace NGameObject.NObject.NTitle
             // Visible size in world units. For orthographicSize 5 on a 1920x1080 screen, the width
             // is 5 × (1920/1080) × 2 ≈ 17.8.
             this.pixelWidth  =  GameCamera.orthographicSize * ((float)Screen.width / (float)Screen.height) * 2;
-            // Uses the inverse aspect ratio. With the same numbers it gives 5 × (1080/1920) × 2 =
-            // 5.625, not 2 × orthographicSize.
-            this.pixelHeight =  GameCamera.orthographicSize * ((float)Screen.height / (float)Screen.width) * 2;
+            // Twice the orthographic size. With the same numbers it gives 5 × 2 = 10.
+            this.pixelHeight =  GameCamera.orthographicSize * 2;
 
             isTargetJumped = false;
         }
