@@ -416,7 +416,7 @@ namespace NGameObject.NToy
 
         /// <summary>
         /// Polls every 0.5 s with no time limit and closes the popup once the permission is
-        /// granted; it does not call OnPermissionGranted.
+        /// granted, then calls OnPermissionGranted.
         /// </summary>
         IEnumerator WaitForUserPermissionSetting()
         {
@@ -432,6 +432,7 @@ namespace NGameObject.NToy
                     if ( readable)
                     {
                         NGameProcess.NStatic.NFunction.RuntimePermissionPopup.Close();
+                        OnPermissionGranted();
                         break;
                     }
                 }
