@@ -94,7 +94,7 @@ namespace NGameProcess
                                 NField.NFunction.LaunchingEventReward.LoginSuccess();
 
                             //  - 데일리 퀘스트 팝업 갱신
-                            if (field.Duty != null && field.Duty.Control.EventDailyTask != null)
+                            if (field.Duty != null && field.Duty.Control != null && field.Duty.Control.EventDailyTask != null)
                                 NField.NFunction.EventDuty.LoginSuccess();
 
                             //  - 복수캐릭터(메이플ID) 사용시 관계 설정 해제 버튼 제거
@@ -157,7 +157,7 @@ namespace NGameProcess
                             if (field.LaunchingEventReward != null && field.LaunchingEventReward.Control != null)
                                 NField.NFunction.LaunchingEventReward.LoginSuccess();
 
-                            if (field.Duty != null && field.Duty.Control.EventDailyTask != null)
+                            if (field.Duty != null && field.Duty.Control != null && field.Duty.Control.EventDailyTask != null)
                                 NField.NFunction.EventDuty.LoginSuccess();
 
                             if (field.NewOption != null && field.NewOption.Control != null)
@@ -258,6 +258,8 @@ namespace NGameProcess
                         key = string.Format("Ban_SubType_{0}", subType);
                         // The same key picks the message type from the system message table.
                         var messageInfo = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode(key);
+                        if (messageInfo == null)
+                            messageInfo = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("Ban_SubType_Default");
                         var languageInfo = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode(key);
 
                         if (languageInfo != null)
@@ -603,7 +605,7 @@ namespace NGameProcess
                     public void OnEventRockPaperScissorsInfo(int eventIndex, bool changeReward)
                     {
                         NObject.Field field = NObject.Static.Instance.Field;
-                        if (field.EventRockPaperScissors == null || field.EventRockPaperScissors.Control == null)
+                        if (field == null || field.EventRockPaperScissors == null || field.EventRockPaperScissors.Control == null)
                             return;
 
                         NField.NFunction.EventRockPaperScissors.SetRewardInfo();
@@ -616,7 +618,7 @@ namespace NGameProcess
                     public void OnEventPlayTimeInfo(int eventIndex, bool changeReward)
                     {
                         NObject.Field field = NObject.Static.Instance.Field;
-                        if (field.EventPlayTime == null || field.EventPlayTime.Control == null)
+                        if (field == null || field.EventPlayTime == null || field.EventPlayTime.Control == null)
                             return;
 
                         NField.NFunction.EventPlayTime.SetRewardInfo();
@@ -629,7 +631,7 @@ namespace NGameProcess
                     public void OnEventRockPaperScissorsRun(int eventIndex, int gameIndex, int winResult)
                     {
                         NObject.Field field = NObject.Static.Instance.Field;
-                        if (field.EventRockPaperScissors == null || field.EventRockPaperScissors.Control == null)
+                        if (field == null || field.EventRockPaperScissors == null || field.EventRockPaperScissors.Control == null)
                             return;
 
                         field.EventRockPaperScissors.GameResult = winResult;
