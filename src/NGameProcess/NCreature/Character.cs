@@ -439,6 +439,7 @@ namespace NGameProcess.NCreature
 				{
 					if(CheckWearableItem(v.Item.Logic))
 					{
+						flyweights.suitItemList.RemoveAll( s => !s.Equip.Null && s.Equip.Parts.Equals( v.Item.Logic.Equip.Parts ) );
 						flyweights.suitItemList.Add( v.Item.Logic );
 					}
 				}
