@@ -50,6 +50,7 @@ namespace NGameProcess.NCreature.NUpdater.NAnimation.NPC
 			(Creature.Animation.Action.Stand == this.animationAction))
 			{
 				risingSun = true;
+				polingMoon = false;
 				Data aniiamtionData = ClientLogic.NXml.XmlData.Animation.GetData("Swing T2");
 				if (null != aniiamtionData)
 				{
