@@ -683,7 +683,7 @@ namespace NGameProcess.NField.NFunction
                         // Effects are spawned only for skills still running at the current server
                         // tick, and effect lengths are measured from the current server tick, not
                         // from FromTick.
-                        if (!(skillExtra.NotEffect || continueSkill) && skillExtra.EndTick > Logic.Static.Entity.ServerTick)
+                        if (null != skillState && !(skillExtra.NotEffect || continueSkill) && skillExtra.EndTick > Logic.Static.Entity.ServerTick)
                         {
                             var skillYard = Logic.Static.Entity.ServerTick;
                             var isOptionalEffect = false;
