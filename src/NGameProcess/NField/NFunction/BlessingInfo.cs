@@ -35,7 +35,7 @@ namespace NGameProcess.NField.NFunction
                 if (count % 2 == 0)
                 {
                     // Clearing on even entries keeps infoList only for the current pair; an odd
-                    // entry whose partner had fewer levels indexes past the end and throws.
+                    // entry whose partner had fewer levels adds rows of its own before the separator.
                     infoList.Clear();
 
                     UIBase.NObject.NList.UIListItem item = ui.List.Add(new UIBase.NComponent.NList.ListItem(), false);
@@ -82,6 +82,16 @@ namespace NGameProcess.NField.NFunction
 					    Element.Initialize();
                         infoList.Add(Element);
                         infoSet = Element.LeftSet;
+                    }
+                    else if (infolistindex >= infoList.Count - 1)
+                    {
+                        UIBase.NObject.NList.UIListItem item = ui.List.Add(new UIBase.NComponent.NList.ListItem(), false);
+                        NGameObject.NControl.NBlessingInfo.ListItem Element = item as NGameObject.NControl.NBlessingInfo.ListItem;
+
+                        Element.Initialize();
+                        infoList.Insert(infolistindex, Element);
+                        ui.List.ChangeToLast(ui.List.Count - 2);
+                        infoSet = Element.RightSet;
                     }
                     else
                     {
