@@ -390,7 +390,7 @@ namespace NGameProcess.NField.NFunction
             // when there is one.
             var fromPosition = agent.transform.position;
 
-            if (fromAgentInfo.Value.hitOffset != null)
+            if (fromAgentInfo.HasValue && fromAgentInfo.Value.hitOffset != null)
             {
                 fromPosition.x += fromAgentInfo.Value.hitOffset.RelativeX;
                 fromPosition.y += fromAgentInfo.Value.hitOffset.RelativeY;
