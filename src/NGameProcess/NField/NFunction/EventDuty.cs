@@ -78,7 +78,7 @@ namespace NGameProcess.NField.NFunction
 		{
 			// EventDyty
             List<Task> rewardTaskList = new List<Task>();
-            Dictionary<int, Task> progressTaskDict = new Dictionary<int, Task>();
+            List<KeyValuePair<int, Task>> progressTaskDict = new List<KeyValuePair<int, Task>>();
 
 			System.DateTime time = Swift.Infra.Clock.Static.ServerTime.LocalTime ();
 
@@ -118,9 +118,9 @@ namespace NGameProcess.NField.NFunction
 
 				else
 				{
-					// Sort is the dictionary key, so two unclaimed missions with the same Sort
-					// value make Add throw and stop building the window.
-					progressTaskDict.Add (task.Flyweight.Sort, task);
+					// Sort is the ordering key; unclaimed missions sharing a Sort value
+					// keep their tree order.
+					progressTaskDict.Add (new KeyValuePair<int, Task> (task.Flyweight.Sort, task));
 				}
             }
 
@@ -360,6 +360,10 @@ namespace NGameProcess.NField.NFunction
 			ListItem listItem = null;
 			// Finds the list item for the rewarded task; if none is shown, the answer is dropped
 			// without touching the send counter.
+			if ((fieldObject.CombinedDutyPopup == null) || (null == fieldObject.CombinedDutyPopup.Control))
+			{
+				return;
+			}
 			foreach (ListItem item in fieldObject.CombinedDutyPopup.Control.UIList.ListItem)
 			{
 				CombinedDutyListItem dutyListItem = item.Item as CombinedDutyListItem;

@@ -187,7 +187,7 @@ namespace NGameProcess.NField.NFunction
             // Server time converted to local time is compared with StartTime and EndTime. Both
             // bounds are inclusive, and tasks outside the window are left off the list.
             System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
-            Dictionary<int, Task> SortTree = new Dictionary<int, Task>();
+            List<KeyValuePair<int, Task>> SortTree = new List<KeyValuePair<int, Task>>();
 
             foreach (KeyValuePair<int, Task> keyPanir in Logic.Static.Entity.Account.EventDuty.TaskTree)
             {
@@ -205,9 +205,9 @@ namespace NGameProcess.NField.NFunction
                 }
                 else
                 {
-                    // Sort is used as the dictionary key, so two unreceived tasks in the same tab
-                    // with the same Sort value make Add throw.
-                    SortTree.Add(info.Flyweight.Sort, info);
+                    // Sort is the ordering key; unreceived tasks sharing a Sort value keep their
+                    // tree order.
+                    SortTree.Add(new KeyValuePair<int, Task>(info.Flyweight.Sort, info));
                 }
             }
 
