@@ -527,12 +527,13 @@ namespace NGameProcess.NField.NFunction
             control.receivingReward = true;
 			control.isRewardAll = true;
 
-            // Unlike RefreashTab, this scan does not check the start and end times or the Received
-            // flag.
+            // Tasks missing from the current list, such as ones outside their time window, are
+            // skipped by the lookup below, and received tasks are skipped as well.
             foreach (KeyValuePair<int, Task> keyPanir in Logic.Static.Entity.Account.EventDuty.TaskTree) 
             {
                 Task info = keyPanir.Value;
                 if (null == info.Flyweight) continue;
+                if (info.Received) continue;
 
                 // 일일 초기화되는 이벤트는 모두 받기 제외
                 if (info.Flyweight.Daily == true) continue;
@@ -540,8 +541,17 @@ namespace NGameProcess.NField.NFunction
                 //현재 선택되어진 탭과 리스트가 틀리면 건너 뛰기 한다.
                 if (info.Flyweight.TabOrder != (int)control.EventSerialTask.tabType) continue;
 
-                NGameObject.NControl.NDuty.DutyListItem dutyItem;
-                dutyItem = NField.Duty.Control.EventSerialTask.UIList.ListItem[count].Item as NGameObject.NControl.NDuty.DutyListItem;
+                NGameObject.NControl.NDuty.DutyListItem dutyItem = null;
+                foreach (UIBase.NComponent.NList.ListItem itemTemp in NField.Duty.Control.EventSerialTask.UIList.ListItem)
+                {
+                    NGameObject.NControl.NDuty.DutyListItem candidate = itemTemp.Item as NGameObject.NControl.NDuty.DutyListItem;
+                    if (null != candidate && candidate.DutyIndex == info.Index)
+                    {
+                        dutyItem = candidate;
+                        break;
+                    }
+                }
+                if (null == dutyItem) continue;
 
                 if (dutyItem.State != NGameObject.NControl.NDuty.DutyListItem.EState.Reward) continue;
                 {
@@ -583,6 +593,10 @@ namespace NGameProcess.NField.NFunction
         public static void OnEventReward(Task task)
         {
             Field field = NGameObject.NObject.Static.Instance.Field;
+            if (field.Duty == null)
+            {
+                return;
+            }
             NGameObject.NControl.NDuty.DutyListItem dutyItem = null;
             UIBase.NComponent.NList.ListItem listItem = null;
 			foreach (UIBase.NComponent.NList.ListItem itemTemp in  field.Duty.Control.EventSerialTask.UIList.ListItem) 
@@ -806,8 +820,8 @@ namespace NGameProcess.NField.NFunction
             }
 
             // When the flag is set, an end notice appears whenever no task is in its window. When
-            // it is not set, a begin notice appears once one is. The flag itself is not changed
-            // here.
+            // it is not set, a begin notice appears once one is. The flag is updated whenever a
+            // notice is shown, so each notice appears once per change.
             if (field.MainInterface.Control.MenuContainer.CombinedEventDutyCheck == true)
             {
                 System.DateTime CurrentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
@@ -826,6 +840,7 @@ namespace NGameProcess.NField.NFunction
                 }
                 if (IsProgressQuest == false)
                 {
+                    field.MainInterface.Control.MenuContainer.CombinedEventDutyCheck = false;
                     NUI.SystemMessage.Notify("EventDuty_End");
                 }
             }
@@ -846,6 +861,7 @@ namespace NGameProcess.NField.NFunction
                     break;
                 }
                 if (IsProgressQuest == false) return;
+                field.MainInterface.Control.MenuContainer.CombinedEventDutyCheck = true;
 				NFunction.NUI.SystemMessage.Notify("EventDuty_Begin");
             }
         }

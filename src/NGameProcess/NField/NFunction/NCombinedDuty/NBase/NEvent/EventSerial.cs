@@ -96,7 +96,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent
 		}
 
 		/// <summary>
-		/// Asks the rewards of every rewardable row of the selected tab, daily tasks excepted.
+		/// Asks the rewards of every rewardable row of the selected tab, daily and received tasks excepted.
 		/// </summary>
 		public static void SendRewardAll()
 		{
@@ -110,7 +110,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent
 				Task task;
 				if (null == dutyItem || DutyListItem.EState.Reward != dutyItem.State)
 					continue;
-				if (!Logic.Static.Entity.Account.EventDuty.TaskTree.TryGetValue(dutyItem.DutyIndex, out task) || task.Flyweight.Daily)
+				if (!Logic.Static.Entity.Account.EventDuty.TaskTree.TryGetValue(dutyItem.DutyIndex, out task) || task.Received || task.Flyweight.Daily)
 					continue;
 				Logic.NPerform.NGame.NDuty.QA_EventReward.Send(dutyItem.DutyIndex);
 				count++;
