@@ -83,8 +83,9 @@ namespace NGameProcess.NField.NFunction
 
             }
 
-            // Assumes the list has at least one entry; an empty list throws here.
-            SetUI(0);
+            // Only shows an entry when the list has at least one.
+            if (control.List.Count > 0)
+                SetUI(0);
         }
 
         static void LoadCompleteHottimeEffect(NGameObject.NObject.NField.NControl.HotTimeEffect objectControl)
@@ -175,7 +176,7 @@ namespace NGameProcess.NField.NFunction
 
 
             //시작 갯수 end 갯수가 다르면 update
-            int nextNo = Logic.Static.HotTime.ValueTree.Count;
+            int nextNo = Logic.Static.HotTime.ValueTree.Values.Count(stock => null != ClientLogic.Table.NFlyweight.NUI.HotTimeUI.Static.Instance.Container.Search(stock.type));
             int currentNo = control.List.Count;
             // Compares counts only; a change in content that keeps the same count does not rebuild
             // the list.
