@@ -16,9 +16,9 @@ namespace NGameProcess.NField.NFunction
 
             if (field.RankingPopup == null) return;
 
-            var detail = field.RankingPopup.Control.murungRankingDetail;
-
             if (null == field.RankingPopup.Control) return;
+
+            var detail = field.RankingPopup.Control.murungRankingDetail;
 
             // An inactive panel is skipped, so this must be called again once the panel becomes
             // visible.
