@@ -42,7 +42,7 @@ namespace NGameProcess.NField.NFunction.NAction.NBase
                 changeTick = skillDistance.ToTick;
             }
 
-            var changeElapsed = changeTick - skillDistance.FromTick;
+            var changeElapsed = changeTick > skillDistance.FromTick ? changeTick - skillDistance.FromTick : 0;
             var changeRequired = skillDistance.ToTick - skillDistance.FromTick;
             // A zero-length window would divide by zero, so the position is left unchanged.
             if (0 == changeRequired)
