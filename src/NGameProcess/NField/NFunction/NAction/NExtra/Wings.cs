@@ -17,9 +17,9 @@ namespace NGameProcess.NField.NFunction.NAction.NExtra
             var wings = Logic.NFeature.NProperty.NAction.NExtra.Wings.Create(logicSkill);
 
             NGameProcess.NField.NFunction.Common.OnChangeExtraAction(agent, wings);
-            // This registers the Skill updater, not Wings, so Skill.Update runs for this state.
+            // This registers the Wings updater, so Wings.Update runs for this state.
             agent.ActionNew.SetExtra(wings,
-                                     Static.Skill);
+                                     Static.Wings);
         }
 
         public ExtraAfter Update(ulong tick, NGameObject.NObject.NField.Agent agent)
