@@ -214,6 +214,7 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
                     if (terrain == null)
                     {
                         UnityEngine.Debug.Log("ChangeTerrain : Wrong Terrain Index : " + terrainIndex);
+                        return tick;
                     }
                     NGameProcess.NField.NFunction.Common.InitializeAction(agent,
                                                                           action.IsDead,

@@ -145,9 +145,8 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
                 if (terrain == null)
                 {
                     UnityEngine.Debug.Log("ChangeTerrain : Wrong Terrain Index : " + terrainIndex);
+                    return tick;
                 }
-                // The terrain is assigned even when the lookup returned null, which is only
-                // logged.
                 action.Walker.Terrain = terrain;
                 // Clearing SkipLandCell lets later falls land on any cell again.
                 action.Walker.SkipLandCell = null;

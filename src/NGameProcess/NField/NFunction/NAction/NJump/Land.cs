@@ -75,10 +75,9 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
                     if (terrain == null)
                     {
                         UnityEngine.Debug.Log("ChangeTerrain : Wrong Terrain Index : " + terrainIndex);
+                        return tick;
                     }
 
-                    // The terrain is used without a null check after only logging, so a bad index
-                    // throws here.
                     action.Walker.Terrain = terrain;
                     action.Stock.Terrain = Logic.NFeature.NProperty.NAction.Terrain.Create(terrain.Index,
                                                                                            tick);

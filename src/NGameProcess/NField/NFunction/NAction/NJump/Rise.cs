@@ -97,10 +97,11 @@ namespace NGameProcess.NField.NFunction.NAction.NJump
                     NGameProcess.NField.NFunction.NAction.NBase.Stand.Set(action, tick, 
                         (int)action.Walker.Relative.x, previewDirection, 0);
                 NPhysics.NMatrix.Terrain terrain = NPhysics.NMatrix.Static.Map.Get(index);
-                // A bad index is only logged; the next lines still read terrain.Index.
+                // A bad index is logged and the landing stops here.
                 if (terrain == null)
                 {
                     Debug.Log("ChangeTerrain : Wrong Terrain Index : " + index);
+                    return tick;
                 }
                 action.Walker.Terrain = terrain;
                 action.Stock.Terrain = Logic.NFeature.NProperty.NAction.Terrain.Create(
