@@ -74,7 +74,7 @@ namespace NGameProcess.NField.NFunction.NDirectUpgrade {
             }
 
             // 개편(2017_08)
-            if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08] == true) {
+            if (Logic.NBranch.Static.Instance.Define[Logic.NBranch.Define.Type._ITEMPOPUP_REFACTORING_2017_08] == true && featureObject.DirectUpgradePopup.BaseItemOpenPopupData != null) {
                 bool containItem = Logic.Static.Entity.User.Bag.ItemTree.ContainsKey(featureObject.DirectUpgradePopup.BaseItemOpenPopupData.ItemFeature.Base.ItemNo);
                 if (containItem == true) {
                     // The item popup is opened before the unload below, while the holder's data
