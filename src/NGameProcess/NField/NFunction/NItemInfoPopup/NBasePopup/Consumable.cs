@@ -51,6 +51,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             }
 			
 		    // 램덤 상자
+            baseConsumable.SpecialDesc.SetActive(false);
             if(false == flyweight.RandomBox.Null)
             {
 			    if(flyweight.RandomBox.Code.Special.Value)
@@ -76,6 +77,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 			baseConsumable.SortDescription();
 
             string bindOption = null;
+            baseConsumable.Bind.Disable();
             // The bind label is filled and enabled only when a bind option is written.
             if (Common.WriteBindOption(null, flyweight, out bindOption))
             {
