@@ -447,6 +447,10 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string labelName = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(gradeName);
                 popup.Label.SetText(prefix + " : ", labelName);
             }
+            else
+            {
+                popup.Label.Obj.SetActive(false);
+            }
             
             // 아이템명
             popup.ItemName.SetText(itemName, false);
@@ -1187,16 +1191,16 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
         /// Hides the remaining-time label first, so that it stays hidden when there is no instance
         /// or no period text.
         /// </summary>
-        private static void SetPeriodExpireRemainTime(BaseEquip baseEquip, NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
+        private static void SetPeriodExpireRemainTime(BaseEquip baseEquip, Logic.NFeature.Item item)
         {
             baseEquip.ExpireRemainTime.Disable();
-            if (infoData.FocusItem == null)
+            if (item == null)
             {
                 return;
             }
 
             string expireRemainTime = string.Empty;
-            bool result = Common.GetPeriodText(infoData.FocusItem, out expireRemainTime);
+            bool result = Common.GetPeriodText(item, out expireRemainTime);
 
             if (!result)
             {
@@ -1228,7 +1232,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             // change where the separators appear.
             SetDescription(itemInfo, ref baseEquip);
             SetImage(itemInfo, ref baseEquip);
-            SetPeriodExpireRemainTime(baseEquip, infoData);
+            SetPeriodExpireRemainTime(baseEquip, itemInfo.Item ?? infoData.FocusItem);
 
 
             // The right button is enabled only for parts with more than one slot. It is never
