@@ -63,6 +63,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                         baseItems.TextItemDescription.SetText(itemDescription);
 
                         ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight descriptionFlyweight = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode(itemFlyweight.Description);
+                        baseItems.TextItemDescription.gameObject.SetActive(true);
                         if (descriptionFlyweight == null)
                         {
                                 baseItems.TextItemDescription.gameObject.SetActive(false);
@@ -116,6 +117,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                                 string price = string.Format(priceColor, packageItemData.Price);
 
                                 packageItemListItem.TextCost.SetText(price);
+                                packageItemListItem.BonusObject.SetActive(false);
 
                                 // Bonus items replace the plain price with the original price in
                                 // grey and struck through, followed by 0 in the price colour, e.g.
