@@ -1278,10 +1278,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             var singleEquip = baseEquipSet.SingleItem;
             singleEquip.gameObject.SetActive(true);
 
-            Setting(singleEquip, infoData, itemInfo, infoData.FocusItemFlyweight);
-
             if(infoData.FocusComparedItem == null)
             {
+                Setting(singleEquip, infoData, itemInfo, infoData.FocusItemFlyweight);
                 return;
             }
             
@@ -1296,14 +1295,13 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 comparedCount = infoData.FocusComparedItem.Equip.Count;
             }
 
-            // The focused item's info is built and its popup set up before this point. Only then
-            // are both infos linked to each other, so the single popup is drawn before any
-            // comparison data is attached.
             var comparedInfo = ReadInfo(infoData.FocusComparedItem, comparedCount);
             // Comparison is linked both ways so that each side can show its difference against the
             // other. Linking only one side would leave the compared popup without deltas.
             itemInfo.NewCompare(comparedInfo);
             comparedInfo.NewCompare(itemInfo);
+
+            Setting(singleEquip, infoData, itemInfo, infoData.FocusItemFlyweight);
 
             // 비교.
             var comparedEquip = baseEquipSet.ComparedItem;

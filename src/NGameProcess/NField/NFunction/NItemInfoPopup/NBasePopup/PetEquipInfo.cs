@@ -345,34 +345,24 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
                         BaseEquip baseEquip = baseEquipSet.SingleItem;
                         baseEquip.gameObject.SetActive(true);
-                        Setting(baseEquip, itemInfo, infoData.FocusItemFlyweight);
 
                         //비교 아이템
                         if (infoData.FocusComparedItem == null)
+                        {
+                                Setting(baseEquip, itemInfo, infoData.FocusItemFlyweight);
                                 return;
-
-                        //비교 아이템 수량
-                        int itemCount = 1;
-                        // The count comes from the normal stack when present, else from the equip
-                        // count, else stays 1, and is passed to the level read as its level
-                        // argument.
-                        if (infoData.FocusComparedItem.Normal != null)
-                        {
-                                itemCount = infoData.FocusComparedItem.Normal.StackCount;
-                        }
-                        else if (infoData.FocusComparedItem.Equip != null)
-                        {
-                                itemCount = infoData.FocusComparedItem.Equip.Count;
                         }
 
                         //비교 아이템의 품목 정보
-                        ItemInfo infoAnother = ReadInfo(infoData.FocusComparedItem.Base.Flyweight, itemCount);
+                        ItemInfo infoAnother = ReadInfo(infoData.FocusComparedItem.Base.Flyweight, infoData.FocusComparedItem.Base.Flyweight.PetEquip.StartLevel.Index.Value);
 
                         //양 방향으로 데이터 주입
                         itemInfo.NewCompare(infoAnother);
                         // Both infos are compared with each other before either panel is filled,
                         // so each side can show its difference to the other.
                         infoAnother.NewCompare(itemInfo);
+
+                        Setting(baseEquip, itemInfo, infoData.FocusItemFlyweight);
 
                         BaseEquip baseEquip2 = baseEquipSet.ComparedItem;
                         baseEquip2.gameObject.SetActive(true);
