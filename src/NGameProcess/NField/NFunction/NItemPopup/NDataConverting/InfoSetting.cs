@@ -49,7 +49,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NDataConverting
 			
 			// A vehicle's own stats are merged into the same Option as the equipment stats, so
 			// both appear in the "own" column.
-			if(info.ItemFlyweight.Vehicle != null) {
+			if(false == info.ItemFlyweight.Vehicle.Null) {
 				option.Append( info.ItemFlyweight.Vehicle.Option );
 			}
 				
