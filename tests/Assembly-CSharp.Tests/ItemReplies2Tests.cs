@@ -151,8 +151,9 @@ namespace AssemblyCSharp.Tests
         }
 
         // A package box's use button asks to open it (the PackageItems row's items need three
-        // free slots); its confirm puts the red and blue potions into the bag; with two free
-        // slots left the fail popup shows and nothing is sent.
+        // free slots); its confirm puts the red and blue potions into the bag; the last box opens
+        // with two free slots left, as its own slot is freed; with none left the fail popup shows
+        // and nothing is sent.
         [Fact]
         public void PackageBoxesOpenIntoTheBagWhenItHasTheSlots()
         {
@@ -191,9 +192,22 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
                 Play.Until(() => null != GameObject.Find("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm"), "the box's question again");
                 Play.Tap("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm");
+                Play.Until(() => 70 == Logic.Static.Entity.User.Bag.SortTree[red].StackCount, "the last box's potions");
+
+                Play.Key(KeyCode.Escape);
+                Play.Until(() => null == field.Bag, "the bag closed again");
+                Play.OpenConsole();
+                Play.Command("Inventory Item 34303 1");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Consume");
+                Play.TapBagItem("Icon_PotionPackage");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != GameObject.Find("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm"), "the box's question a third time");
+                Play.Tap("itempopupboxinfoconfirmpopup(Clone)/BtnConfirm");
                 Play.Until(() => null != field.ItemPopupBoxInfoFailPopup && null != field.ItemPopupBoxInfoFailPopup.Control, "the fail popup");
                 Play.Wait(30);
-                Assert.Equal(1, Play.ServerLines.Count(line => line.Contains("QA_OpenBoxPackage")));
+                Assert.Equal(2, Play.ServerLines.Count(line => line.Contains("QA_OpenBoxPackage")));
             }
             finally
             {

@@ -62,10 +62,10 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NCommon
 			int useBagCount = Logic.Static.Entity.User.Bag.NumerableItemCount;
 			int remainCount = maxBagCount - useBagCount;
 			// A box that is the last of its stack frees its own slot when used, so that slot is
-			// left out of the free space here.
+			// added to the free space here.
 			if ( itemFeature.Base.Flyweight.Package.Place.Flyweight.Limit.Value == true 
 				&& Logic.NFeature.Item.GetStackCount( itemFeature ) == 1 )
-				remainCount += -1;
+				remainCount += 1;
 
 			int resultValue = remainCount - needSpace;
 			if ( resultValue < 0 )
