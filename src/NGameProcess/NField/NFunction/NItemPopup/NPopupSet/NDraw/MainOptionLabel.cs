@@ -69,9 +69,12 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw
 					maxValue = option.CombineValue;
 				}
 			}
-			// Nothing qualified, so the label stays active with whatever text it already held.
+			// Nothing qualified, so the label is hidden.
 			if(selectedMainOptionData == null)
+			{
+				popup.PopupSet.MainOptionLabel.gameObject.SetActive(false);
 				return;
+			}
 
 			string optionValue = string.Empty;
 			if(selectedMainOptionData.ValueType == EValueDataType.Integer)
