@@ -393,9 +393,8 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
             pList.BtnLeft.SetState(false, true);
             pList.BtnRight.SetState(false, true);
 
-            // The left button is enabled only while SelectListIndex - 1 is above zero, so a middle
-            // index of 1 leaves it disabled.
-            if (0 < SelectListIndex - 1)
+            // The left button is enabled only while at least one set lies before the middle one.
+            if (0 < SelectListIndex)
             {
                 pList.BtnLeft.SetState(true, true);
             }
