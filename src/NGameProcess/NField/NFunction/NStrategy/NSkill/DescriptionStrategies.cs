@@ -358,9 +358,9 @@ class IndirectHitCalculateAttackDamagePermill : IDescription, IStrategy
       break;
     }
 
-    // True is also returned when no sub-hit matches subHitOrder; damagePermill then keeps its
-    // initial value.
-    return true;
+    // False is also returned when no sub-hit matches subHitOrder, since damagePermill then keeps
+    // its initial value.
+    return damagePermill != null;
   }
 }
 
