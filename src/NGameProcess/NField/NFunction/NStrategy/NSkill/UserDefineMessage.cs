@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill
 				}
 				else 
 				{
-					// Equal values go into the normal text; otherwise the previous level's value
+					// Equal values go into the normal text; otherwise the current value
 					// goes into the plus text.
 					if (result[1].Equals(outValue))
 					{
@@ -73,7 +73,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill
 					}
 					else
 					{
-						plusContents.Append(outValue);
+						plusContents.Append(result[1]);
 					}
 				}
 			}
