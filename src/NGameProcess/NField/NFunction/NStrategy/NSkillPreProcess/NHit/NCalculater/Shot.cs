@@ -221,8 +221,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                 }
                 else if (data.eType == TShot.EType.LimitedAttack)
                 {
-                    // Limited shots on a contact take the raw hit offset as x2 and y2, not the
-                    // defender point computed above, and use result.target.
+                    // Limited shots on a contact end at the defender point computed above, and
+                    // use result.target.
                     SkillPreProcess.RegistLimitedAttackResult(
                         contact.tick,
                         contact.tick + interval,
@@ -230,7 +230,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                         result,
                         data.Result,
                         data.LimitedAttackCount,
-                        x1, y1,(int)offset.x, (int)offset.y,
+                        x1, y1, x2, y2,
                         (ushort)data.Effect, (ushort)data.ResultEffect,
                         marker);
                 }
@@ -261,8 +261,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
 
                         x = (int)(end.x - cheepStartPos.x);
                         y = (int)(end.y - cheepStartPos.y);
-                        // The flight time is worked out again from the curve start; it is used
-                        // only for the curved effect, which runs on the command tick.
+                        // The flight time is worked out again from the curve start; it times both
+                        // the curved effect and its result from the command tick.
                         length = System.Math.Sqrt(x * x + y * y);
                         interval = (uint)(length * 1000 / data.Speed);
 
@@ -280,6 +280,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                             marker, cheepDir,
                             result.target.Vertical.use, data.UseCurvedReturn);
                     }
+
+                    SkillPreProcess.RegistResult(tick + interval, data.Result, target);
                 }
 
                 // Every contact is marked hit whatever the shot type, without the attack check.
