@@ -242,9 +242,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                         nextWaveTarget
                     );
 
-                    // This return leaves the whole method, so only the first entry in PositionList
-                    // is processed.
-                    return;
+                    // Moves on to the next entry in PositionList.
+                    continue;
                 }
                 // 戻り攻撃の場合
                 else
