@@ -213,9 +213,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                             continue;
                         }
 
-                        // This distance is computed along the wave axis, hit offset included, but
-                        // it is never written back. Sorting below still uses the stored
-                        // data.distance.
+                        // This distance is computed along the wave axis, hit offset included, and
+                        // it is written back to data.distance, which the sorting below uses.
                         Int32 distance = 0;
                         NSelecter.NArea.Area.EFourDirection direction = getFourDirection(result, suspect);
                         if (NSelecter.NArea.Area.EFourDirection.Left == direction || NSelecter.NArea.Area.EFourDirection.Right == direction)
@@ -239,6 +238,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                             Coordinate.GetDistance((Int32)suspect.position.y, y, out distance);
                         }
 
+                        node.data.distance = distance;
                         lData.Add(node.data);
 
                         // 移动下一个目标
@@ -326,7 +326,11 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                         timeLength -= flyweight.waveForm.fromTimeLength;
 
                         NGameObject.NObject.NField.NSkillPreProcessor.Result.Contact contact = new NGameObject.NObject.NField.NSkillPreProcessor.Result.Contact();
-                        // A negative timeLength would wrap around when cast to UInt64.
+                        // A negative timeLength is raised to 0 so the cast to UInt64 cannot wrap.
+                        if (timeLength < 0)
+                        {
+                            timeLength = 0;
+                        }
                         contact.tick = tick + (UInt64)timeLength;
                         contact.agent = node.data.agent;
                         contact.hitOffset = node.data.hitOffset;
