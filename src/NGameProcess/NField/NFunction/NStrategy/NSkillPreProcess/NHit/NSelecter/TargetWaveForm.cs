@@ -101,6 +101,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                         }
                         int distance;
                         Coordinate.GetDistance((int)suspect.position.x, x, out distance);
+                        node.data.distance = distance;
                         tempDataList.Add(node.data);
                         node = node.Next;
                     }
@@ -163,6 +164,11 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                         // 50, TimeLength 20, rect width 200 and fromTimeLength 4 give 50*20/100-4
                         // = 6 ticks.
                         int num4 = ((node.data.distance * flyweight.origin.WaveForm.TimeLength) / (flyweight.origin.Rect.Width / 2)) - flyweight.waveForm.fromTimeLength;
+                        // A negative delay is raised to 0 so the cast to ulong cannot wrap.
+                        if (num4 < 0)
+                        {
+                            num4 = 0;
+                        }
                         var item = new NGameObject.NObject.NField.NSkillPreProcessor.Result.Contact();
                         item.tick = tick + ((ulong)num4);
                         item.agent = node.data.agent;
