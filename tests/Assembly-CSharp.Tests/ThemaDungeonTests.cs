@@ -67,8 +67,9 @@ namespace AssemblyCSharp.Tests
         }
 
         // The quick contents' daily dungeon lists the bosses with the day's ticket and focuses the
-        // first; a boss whose modes are all above the player's level is not focused. The start takes
-        // the player into the boss's world with the run's panel and timer, whose exit brings it back.
+        // first; a boss whose modes are all above the player's level turns the start off. The first
+        // boss again, the start takes the player into its world with the run's panel and timer,
+        // whose exit brings it back.
         // With the ticket spent the server refuses the start and the window stays.
         [Fact]
         public void DailyDungeonIsEnteredForATicketAndLeft()
@@ -90,6 +91,9 @@ namespace AssemblyCSharp.Tests
                 Play.Wait(2);
                 Assert.Equal("King Slime", control.BossName.Label.text);
                 Assert.Equal("1 ~ 10", control.RecommendLevel.Label.text);
+                Assert.False(control.StartButton.IsActive);
+                UnityEngine.Input.Tap(Field().DailyDungeon.ListItemTree.Values.ElementAt(0).Button.gameObject, 0);
+                Play.Wait(2);
 
                 Play.Tap("dailydungeon(Clone)/StartButton");
                 Play.Until(() => "DailyDungeon01" == Field().World.Flyweight?.Code && null != Field().DailyDungeonPanel, "the boss's world");

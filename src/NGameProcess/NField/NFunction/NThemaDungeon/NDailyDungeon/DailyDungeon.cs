@@ -132,11 +132,13 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             }
 
             // If no mode covers the player's level, the function returns here after the highlight.
-            // The detail text, the stored Flyweight and the start button then keep their previous
-            // values.
+            // The detail text then keeps its previous values, the stored Flyweight follows the
+            // chosen boss and the start button is disabled.
             ModeElement modeElement = GetSuitableMode(focusFlyweight);
             if (null == modeElement)
             {
+                field.DailyDungeon.Flyweight = focusFlyweight;
+                control.StartButton.SetState(false, false);
                 return;
             }
             Mode.Flyweight mode = modeElement.Code.Flyweight;
