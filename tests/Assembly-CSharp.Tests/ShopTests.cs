@@ -65,6 +65,33 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // The maple seedling touched while the bag is open closes the bag, and the gold leaf shop
+        // opens on its goods with a bag of its own.
+        [Fact]
+        public void TheGoldLeafShopOpensOverAnOpenBag()
+        {
+            Isolated.Run(typeof(ShopTests), nameof(OpenTheGoldLeafShopOverTheBag));
+        }
+
+        private static void OpenTheGoldLeafShopOverTheBag()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.Until(() => null != GameObject.Find("MapleSeedling"), "the maple seedling");
+                Play.OpenBag();
+                Play.Tap("MapleSeedling");
+                Play.Until(() => null != field.GoldLeafShop && null != field.Bag && null != field.Bag.Control && 3 == field.GoldLeafShop.Control.GoldLeaf.ItemList.ListItem.Count, "the gold leaf shop's goods");
+                Assert.Null(field.Suit);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
+
         // A potion box given by the developer console is opened from its bag popup: the check popup's
         // confirm asks the server stand-in, which draws one of its RandomBox row's items and adds
         // the row's bonus shells in place of the box, and the result popup shows the item drawn;

@@ -42,11 +42,11 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NGoldLeafShop
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             Trace.Assert(objectControl == field.GoldLeafShop);
 
-            // If a bag is already open, no new bag is loaded, and LoadComplete_Bag never runs. The
-            // handlers, ShopListFlyweight and tabs set there are then left unset.
+            // If a bag is already open, its screen is closed first, so the shop loads a bag of its
+            // own and LoadComplete_Bag sets the handlers, ShopListFlyweight and tabs.
             if (null != NGameObject.NObject.Static.Instance.Field.Bag)
             {
-                return;
+                NGameProcess.NField.NFunction.NTransactionSet.Bag.Close();
             }
 
             field.Bag = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Bag>.Load(LoadComplete_Bag);
