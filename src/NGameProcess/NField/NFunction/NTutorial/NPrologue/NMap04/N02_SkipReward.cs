@@ -141,7 +141,10 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap04
             yield return new WaitForSeconds(2.0f);
             Common.TalkSelf(true);
             // From this point until EquipEffect clears the flag, IsComplete returns false.
-            this.pendingEffect = true;
+            if (false == this.triggerEffect)
+            {
+                this.pendingEffect = true;
+            }
             yield break;
         }
 
@@ -155,6 +158,7 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap04
         IEnumerator EquipEffect()
         {
             Field scene = NGameObject.NObject.Static.Instance.Field;
+            this.pendingEffect = true;
             yield return new WaitForSeconds(1.0f);
 
             float accum = 0.0f;
