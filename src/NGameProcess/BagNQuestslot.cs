@@ -236,6 +236,8 @@ namespace NGameProcess
                                             if (false == scene.Menu.Control.gameObject.activeInHierarchy)
                                             {
                                                 Common.ReleaseFocus2(controlButton);
+                                                Common.CaptureFocus2(scene.MainInterface.Control.MenuContainer.MenuButton, false, false);
+                                                Common.NotifySimpleText("UITutorialUI_PressMenu");
                                             }
                                             return;
                                         }

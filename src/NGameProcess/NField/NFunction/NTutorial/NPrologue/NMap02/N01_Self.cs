@@ -182,6 +182,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap02
 						if (!field.Menu.Control.gameObject.activeInHierarchy)
 						{
 							Common.ReleaseFocus2(button);
+							Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton, false, false);
+							Common.NotifySimpleText("UITutorialUI_PressMenu");
 						}
 						return;
 					}

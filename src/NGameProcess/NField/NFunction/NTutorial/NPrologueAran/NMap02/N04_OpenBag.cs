@@ -132,6 +132,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 						if (!field.Menu.Control.gameObject.activeInHierarchy)
 						{
 							Common.ReleaseFocus2(bagButton);
+							Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
+							Common.NotifySimpleText("UITutorialUI_PressMenu");
 						}
 						return;
 					}

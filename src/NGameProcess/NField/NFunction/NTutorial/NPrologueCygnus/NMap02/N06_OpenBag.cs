@@ -124,6 +124,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap02
 						if (false == scene.Menu.Control.gameObject.activeInHierarchy)
 						{
 							Common.ReleaseFocus2(button);
+							Common.CaptureFocus2(scene.MainInterface.Control.MenuContainer.MenuButton, false, false);
+							Common.NotifySimpleText("UITutorialUI_PressMenu");
 						}
 						return;
 					}

@@ -136,6 +136,8 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap01
 						if (!field.Menu.Control.gameObject.activeInHierarchy)
 						{
 							Common.ReleaseFocus2(cUIButton);
+							Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
+							Common.NotifySimpleText("UITutorialUI_PressMenu");
 						}
 					}
 					else
