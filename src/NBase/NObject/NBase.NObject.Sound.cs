@@ -632,6 +632,14 @@ namespace NBase.NObject
                 return;
             }
                 
+            StartReserved();
+        }
+
+        /// <summary>
+        /// Queues the loaded steps and plays the first one.
+        /// </summary>
+        private void StartReserved()
+        {
             foreach ( Reserve reserve in this.reserveList )
             {
                 this.reserveQueue.Enqueue(reserve);
@@ -672,17 +680,7 @@ namespace NBase.NObject
 
             if ( this.loadingCount == 0 && this.reserveList.Count > 0 )
             {
-                foreach ( Reserve r in this.reserveList )
-                {
-                    this.reserveQueue.Enqueue(r);
-                }
-                this.current = this.reserveQueue.Dequeue();
-                if ( this.current.Value.Resource != null )
-                {
-                    this.audioSource.clip = this.current.Value.Resource.Value;
-                    this.audioSource.Play();
-                }
-                this.startTime = UnityEngine.Time.time;
+                StartReserved();
             }
         }
     }
