@@ -150,6 +150,13 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologue.NMap02
                 {
                     CUIButton btn = scene.Menu.Control.Tree[Menu.EType.Skill].Button;
                     Common.ReleaseFocus2(btn);
+                    if (null == scene.SkillMenu)
+                    {
+                        Common.CaptureFocus2(scene.MainInterface.Control.MenuContainer.MenuButton);
+                        Common.NotifySimpleText("UITutorialUI_PressMenu");
+                        this.triggerMenu = false;
+                        return;
+                    }
                 }
                 if ((null != scene.SkillMenu) && (null != scene.SkillMenu.Control))
                 {

@@ -741,6 +741,13 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueAran.NMap02
 				{
 					global::UIBase.NComponent.CUIButton cuibutton2 = field.Menu.Control.Tree[global::NGameObject.NControl.Menu.EType.Skill].Button;
 					global::NGameProcess.NField.NFunction.NTutorial.Common.ReleaseFocus2(cuibutton2);
+					if (field.SkillMenu == null)
+					{
+						global::NGameProcess.NField.NFunction.NTutorial.Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton, false, false);
+						global::NGameProcess.NField.NFunction.NTutorial.Common.NotifySimpleText("UITutorialUI_PressMenu");
+						this.triggerMenu = false;
+						return;
+					}
 				}
 				if (field.SkillMenu != null && null != field.SkillMenu.Control)
 				{

@@ -152,6 +152,12 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueCygnus.NMap02 {
 				if(false == scene.Menu.Control.gameObject.activeInHierarchy) {
 					UIBase.NComponent.CUIButton button = scene.Menu.Control.Tree[NGameObject.NControl.Menu.EType.Skill].Button;
 					Common.ReleaseFocus2(button);
+					if(null == scene.SkillMenu) {
+						Common.CaptureFocus2(scene.MainInterface.Control.MenuContainer.MenuButton, false, false);
+						Common.NotifySimpleText("UITutorialUI_PressMenu");
+						this.triggerMenu = false;
+						return;
+					}
 				}
 
 				if(null != scene.SkillMenu && null != scene.SkillMenu.Control) {

@@ -178,11 +178,18 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueEvan.NMap03
 			if (false == this.triggerSkillMenu)
 			{
 				// If the menu was closed without opening the skill menu, the skill button focus is
-				// dropped here.
+				// dropped here and the menu stage starts over.
 				if (false == field.Menu.Control.gameObject.activeInHierarchy)
 				{
 					var skillMenuButton = field.Menu.Control.Tree[NGameObject.NControl.Menu.EType.Skill].Button;
 					Common.ReleaseFocus2(skillMenuButton);
+					if (null == field.SkillMenu)
+					{
+						Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton);
+						Common.NotifySimpleText("UITutorialUI_PressMenu");
+						this.triggerMenu = false;
+						return;
+					}
 				}
 				if (null != field.SkillMenu && null != field.SkillMenu.Control)
 				{
