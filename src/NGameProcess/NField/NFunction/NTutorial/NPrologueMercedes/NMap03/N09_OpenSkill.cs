@@ -196,11 +196,19 @@ namespace NGameProcess.NField.NFunction.NTutorial.NPrologueMercedes.NMap03
             if (!triggerSkillMenu)
             {
                 // If the player closed the menu again, focus on the skill entry is released. This
-                // avoids leaving a highlight on a hidden button.
+                // avoids leaving a highlight on a hidden button. Focus then returns to the menu
+                // button and rung 1 starts over.
                 if (!field.Menu.Control.gameObject.activeInHierarchy)
                 {
                     CUIButton skill_button = field.Menu.Control.Tree[NGameObject.NControl.Menu.EType.Skill].Button;
                     Common.ReleaseFocus2(skill_button);
+                    if (field.SkillMenu == null)
+                    {
+                        Common.CaptureFocus2(field.MainInterface.Control.MenuContainer.MenuButton, false, false);
+                        Common.NotifySimpleText("UITutorialUI_PressMenu");
+                        triggerMenu = false;
+                        return;
+                    }
                 }
                 // Rung 2 fires only once the skill menu and its control both exist. It may take
                 // several updates after the tap.
