@@ -309,6 +309,10 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             {
                 popup.RequiredLevel.Content.SetColor(UIBase.ReferenceCollection.FontColor.RED);
             }
+            else
+            {
+                popup.RequiredLevel.Content.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_CLASS_PERMISSION);
+            }
 
             // 요구 계급 : the class or job names of the job set, in the permission colour
             var jobSet = info.Flyweight.Equip.JobSet;

@@ -56,6 +56,10 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             {
                 popup.RequiredLevel.Content.SetColor(UIBase.ReferenceCollection.FontColor.RED);
             }
+            else
+            {
+                popup.RequiredLevel.Content.SetColor(NGameObject.NControl.ItemInfoPopup.COLOR_CLASS_PERMISSION);
+            }
 
             // 부위 정보
             var equipPositionTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemInfoPopup_PartsType_Label");
