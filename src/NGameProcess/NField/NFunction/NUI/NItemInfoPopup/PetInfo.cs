@@ -218,8 +218,8 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             int count;
             if (true == Common.WriteDisposableBind(info.Item, flyweight, out itemName, out count)) {
                 Vector2 vec = new Vector2(0, 30);
-                // The count row goes into StatList. SetPopupOptionInfo later calls RemoveAll on
-                // the same list, so a row added here is kept only if no stats step follows it.
+                // The count row goes into StatList. SetPopupOptionInfo calls RemoveAll on the
+                // same list and then calls this again, so the row is kept after the stats step.
                 UIBase.NObject.NList.UIListItem item = popup.StatList.Add(new UIBase.NComponent.NList.ListItem(vec),
                                                                           false);
                 NGameObject.NControl.NItemInfoPopup.StatListItem statItem = item as NGameObject.NControl.NItemInfoPopup.StatListItem;
@@ -579,6 +579,9 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             // This clears every row already in StatList, including any added by SetPopupBaseInfo.
             // The set, equipped-set and skill steps append, so they must come after this call.
             popup.StatList.RemoveAll();
+
+            // 절마가위 관련
+            SetDisposableKarmaScissorsCountInfo(info, ref popup);
 
             Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> c = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
             var iter = c.GetEnumerator();
