@@ -61,5 +61,46 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A hot time of a type that the HotTimeUI sheet has no row for, running beside the
+        // experience hot time, is left out of the panel: the toggle shows, the panel lists the
+        // experience hot time alone, and once closed its new mark stays off.
+        [Fact]
+        public void AHotTimeWithoutItsUiRowIsLeftOutOfThePanel()
+        {
+            Isolated.Run(typeof(HotTimeTests), nameof(UnlistedHotTime));
+        }
+
+        private static void UnlistedHotTime()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                var panel = NGameObject.NObject.Static.Instance.Field.MainInterface.Control.HotTimePanel;
+                Play.OpenConsole();
+                Play.Command("Event HotTime 4002 30");
+                Play.Until(() => 1 == Logic.Static.HotTime.ValueTree.Count, "the hot time without its row");
+                Play.Command("Event HotTime 4001 50");
+                Play.Until(() => panel.ToggleButton.gameObject.activeSelf, "the hot time toggle");
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Key(KeyCode.Escape);
+                Play.Wait(10);
+                Play.Tap("HotTimePanel/ToggleButton");
+                Assert.True(panel.Panel.activeSelf);
+                Assert.Single(panel.List);
+                Assert.Equal("Experience hot time", panel.SlotList[0].Name.Label.text);
+
+                Play.Tap("HotTimePanel/ToggleButton");
+                Play.Wait(10);
+                Assert.False(panel.Panel.activeSelf);
+                Assert.False(panel.NewMark.activeSelf);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
 
             // A rebuild is needed when the entry count differs from the built list or the logic
             // reports a changed value; equal counts alone do not catch swapped entries.
-            int valueTreeCount = Logic.Static.HotTime.ValueTree.Count;
+            int valueTreeCount = CountListable(Logic.Static.HotTime.ValueTree);
             int hotTimeListCount = hotTimePanel.List.Count;
             if (valueTreeCount != hotTimeListCount ||
                 Logic.Static.HotTime.IsValueChange())
@@ -29,6 +29,20 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
             }
 
             return false;
+        }
+
+        static private int CountListable(Dictionary<int, Logic.HotTime.Stock> valueTree)
+        {
+            int count = 0;
+            foreach (var kvp in valueTree)
+            {
+                if (null != (ClientLogic.Table.NFlyweight.NUI.HotTimeUI.Static.Instance.Container.Search(kvp.Value.type) as ClientLogic.Table.NFlyweight.NUI.HotTimeUI.Flyweight))
+                {
+                    ++count;
+                }
+            }
+
+            return count;
         }
 
         static private bool IsValid()
@@ -313,10 +327,10 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
             int from = page * hotTimePanel.SlotList.Count;
             int to = from + hotTimePanel.SlotList.Count;
 
-            // Walks the value tree only to count positions; SetSlot reads the built list by the
-            // same index, so both must keep the same order and length.
+            // Walks the built list only to count positions; SetSlot reads the built list by the
+            // same index.
             int count = 0;
-            foreach (var kvp in Logic.Static.HotTime.ValueTree)
+            foreach (var hotTime in hotTimePanel.List)
             {
                 if (count < from)
                 {
