@@ -170,7 +170,7 @@ namespace NGameProcess.NField.NFunction.NUI.NMainInterface
             {
                 DungeonMode(true);
             } //엘리트
-            else if (e.Single.WorldType.Equals("SingleDungeon"))
+            else if (e.Single.WorldType.Equals("SingleDungeon") || e.Single.WorldType.Equals("MiniDungeon"))
             {
                 DungeonMode(true);
             }
