@@ -214,6 +214,8 @@ namespace NGameProcess.NField.NFunction
 
                     // The map array is laid out row by row: index = y * width + x.
                     long index = cellY * Map.cellSizeWidth + cellX;
+                    if (cellX >= Map.cellSizeWidth || index >= Map.CellArray.Length)
+                        continue;
                     Cell nextCell = Map.CellArray[index];
                     if (nextCell == null || nextCell.Terrain == node.cell.Terrain || (nextCell.Type != Cell.EType.Land && nextCell.Type != Cell.EType.Vertical))
                         continue;
@@ -236,6 +238,8 @@ namespace NGameProcess.NField.NFunction
                         continue;
 
                     long index = cellY * Map.cellSizeWidth + cellX;
+                    if (cellX < 0 || index >= Map.CellArray.Length)
+                        continue;
                     Cell nextCell = Map.CellArray[index];
                     if (nextCell == null || nextCell.Terrain == node.cell.Terrain || (nextCell.Type != Cell.EType.Land && nextCell.Type != Cell.EType.Vertical))
                         continue;
@@ -277,7 +281,7 @@ namespace NGameProcess.NField.NFunction
             // The direction sign sets which side the fall heads toward: -1 when Prev is missing
             // and 1 when Next is missing.
             float toPositionX = fromPositionX + 384 * direction;
-            toPositionX = System.Math.Max(0, System.Math.Min(toPositionX, Map.cellSizeWidth - 1));
+            toPositionX = System.Math.Max(0, System.Math.Min(toPositionX, Convert.ToPositionX((short)(Map.cellSizeWidth - 1))));
             float toPositionY = fromPositionY - 288;
             toPositionY = System.Math.Max(toPositionY, 0);
 
@@ -296,9 +300,9 @@ namespace NGameProcess.NField.NFunction
             }
 
             fromPositionX += 128 * direction;
-            fromPositionX = System.Math.Max(0, System.Math.Min(fromPositionX, Map.cellSizeWidth - 1));
+            fromPositionX = System.Math.Max(0, System.Math.Min(fromPositionX, Convert.ToPositionX((short)(Map.cellSizeWidth - 1))));
             toPositionX += 128 * direction;
-            toPositionX = System.Math.Max(0, System.Math.Min(toPositionX, Map.cellSizeWidth - 1));
+            toPositionX = System.Math.Max(0, System.Math.Min(toPositionX, Convert.ToPositionX((short)(Map.cellSizeWidth - 1))));
 
             {
                 Cell to = NPhysics.NMatrix.Static.Command.Air(false, fromPositionX, fromPositionY, toPositionX, toPositionY, null, node.cell, out height);
