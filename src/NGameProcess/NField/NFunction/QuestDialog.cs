@@ -7,6 +7,9 @@ namespace NGameProcess.NField.NFunction
     /// </summary>
     public static class QuestDialog
     {
+        // Quest whose text asset is currently held in Field.QuestDialog.TextAsset.
+        private static ClientLogic.Table.NXml.Quest.Flyweight textAssetQuest = null;
+
         /// <summary>
         /// Runs after the UI asset has loaded. The handlers are rebound on every open, and all
         /// three panels start hidden so that BuildOpen decides which panel is shown first.
@@ -468,7 +471,7 @@ namespace NGameProcess.NField.NFunction
         }
 
         /// <summary>
-        /// Shows the talk page for a quest. The quest's text asset is loaded once per dialog and
+        /// Shows the talk page for a quest. The quest's text asset is loaded once per quest and
         /// reused for later pages. If the quest has no client data, the whole dialog is closed.
         /// </summary>
         public static void OpenTalkSet(Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight taskFlyweight)
@@ -486,6 +489,12 @@ namespace NGameProcess.NField.NFunction
             {
                 Close();
                 return;
+            }
+
+            if (field.QuestDialog.TextAsset != null && (object)textAssetQuest != (object)questFlyweight)
+            {
+                NBase.NProcess.NPerform.Resource.Unload(field.QuestDialog.TextAsset);
+                field.QuestDialog.TextAsset = null;
             }
 
             if (field.QuestDialog.TextAsset == null)
@@ -513,6 +522,7 @@ namespace NGameProcess.NField.NFunction
                     path=path.Replace("/",".").ToLower();
                 }
 
+                textAssetQuest = questFlyweight;
                 NBase.NProcess.NPerform.Resource.AsyncLoadTextAsset(
                     path,
                     package,
@@ -532,6 +542,12 @@ namespace NGameProcess.NField.NFunction
         private static void LoadCompleteTextAsset(NBase.NObject.Resource.TextAsset resource)
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+            if (field == null || field.QuestDialog == null)
+            {
+                NBase.NProcess.NPerform.Resource.Unload(resource);
+                return;
+            }
+
             field.QuestDialog.TextAsset = resource;
 
             Logic.NTable.NFlyweight.NQuest.Task.BinaryFlyweight taskFlyweight = field.QuestDialog.SelectedTask;
@@ -695,7 +711,7 @@ namespace NGameProcess.NField.NFunction
                 else
                 {
                     // Quest 에서 NPC를 Old Spring으로 사용하면 여기로 들어온다.
-                    if (activeStrategy.CanSelf(taskFlyweight) == true)
+                    if (activeStrategy != null && activeStrategy.CanSelf(taskFlyweight) == true)
                     {
                         AttachPlayerPortrait(attachPoint,
                                              speakerNameText,
