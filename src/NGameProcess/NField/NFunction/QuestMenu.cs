@@ -74,9 +74,9 @@ namespace NGameProcess.NField.NFunction
 			field.QuestMenu.Control.Enable();
 			field.QuestMenu.Control.SelectedTask = null;
 			
-			// The recommend section is switched on only when both the recommended task and the
-			// recommended event task exist. When only one of them exists it stays off here, even
-			// though RefreshList still lists that task.
+			// The two-row recommend layout is used only when both the recommended task and the
+			// recommended event task exist; a single recommended task is listed in the one-row
+			// layout (RecommendQuestList1).
 			field.QuestMenu.Control.SetRecommendQuest(false);
 			if(field.Quest.Recommend.Task != null && field.Quest.Recommend.EventTask != null){
 				field.QuestMenu.Control.SetRecommendQuest(true);
@@ -185,8 +185,7 @@ namespace NGameProcess.NField.NFunction
 			}
 			
 			// Recommend list cases: only Task gives one item; Task plus EventTask gives two items,
-			// task first; no Task shows the empty placeholder. That includes the case where only
-			// EventTask exists.
+			// task first; only EventTask gives one item; neither shows the empty placeholder.
 			if(field.Quest.Recommend.Task != null && field.Quest.Recommend.EventTask == null){
 				control.RecommendEmptySet.SetActive(false);
 				// RecommendTask and RecommendEventTask are assigned only in these branches. When
@@ -202,6 +201,13 @@ namespace NGameProcess.NField.NFunction
 				
 				QuestItem questItem = control.RecommendQuestList.Add(new UIBase.NComponent.NList.ListItem(), true) as QuestItem;
 				BuildQuestItem(questItem, field.Quest.Recommend.Task);
+				QuestItem eventItem = control.RecommendQuestList.Add(new UIBase.NComponent.NList.ListItem(), true) as QuestItem;
+				BuildQuestItem(eventItem, field.Quest.Recommend.EventTask);
+			}
+			else if(field.Quest.Recommend.EventTask != null){
+				control.RecommendEmptySet.SetActive(false);
+				control.RecommendEventTask = field.Quest.Recommend.EventTask;
+				
 				QuestItem eventItem = control.RecommendQuestList.Add(new UIBase.NComponent.NList.ListItem(), true) as QuestItem;
 				BuildQuestItem(eventItem, field.Quest.Recommend.EventTask);
 			}
