@@ -403,5 +403,60 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // A worn equipment sealed by the star force opens on the transmission tab too, and its list
+        // offers the unsealed one of its row in the bag, not the sealed one itself.
+        [Fact]
+        public void TheTransmissionOfAWornSealedEquipmentOffersNotItself()
+        {
+            Isolated.Run(typeof(ItemRepliesTests), nameof(WornTransmission));
+        }
+
+        private static void WornTransmission()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 33913 2");
+                Play.Until(() => null != BagItem(33913), "the swords given");
+                Play.CloseConsole();
+                Play.OpenBag();
+                Play.Tap("bag(Clone)/bag/Tab/Equip");
+                Play.TapBagItem("Item_FragileSword");
+                Play.Tap("Popup_Base/ButtonSet/BtnEquip/Button");
+                Play.Until(() => Logic.Static.Entity.User.Property.Suit.SlotTree.Values.Any(slot => 33913 == slot.Item.Base.Flyweight.Index), "the sword worn");
+                Logic.NFeature.Item worn = Logic.Static.Entity.User.Property.Suit.SlotTree.Values.First(slot => 33913 == slot.Item.Base.Flyweight.Index).Item;
+                NGameProcess.NField.NFunction.NItemPopup.ItemPopup.CloseAll();
+                UnityEngine.Input.Tap(UnityEngine.GameObject.Find("suit(Clone)/suit/EquipGroupSet/Weapon"));
+                Play.Until(() => null != field.ItemPopup && null != field.ItemPopup.Control && field.ItemPopup.Control.gameObject.activeInHierarchy, "the worn sword's popup");
+                Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
+                Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
+                var popup = field.ItemPopupUpgradePopup.Control;
+                foreach (string title in new[] { "Success", "Destroy" })
+                {
+                    Play.Tap("UpgradeTab/UpgradeEnableButton");
+                    Play.Tap("UpgradeAskPopup/ConfirmButton");
+                    Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
+                    Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
+                    Play.Until(() => popup.UpgradeResultPopup.gameObject.activeInHierarchy, "the upgrade's result");
+                    Play.Tap("UpgradeResultPopup/OkButton");
+                }
+                Play.Until(() => popup.TransmissionTab.gameObject.activeSelf, "the transmission tab");
+                Assert.True(worn.Equip.IsSealed);
+                Play.Tap("TransmissionTab/ButtonItemSelect");
+                Play.Until(() => null != field.UpgradeTransmissionItemSelect && null != field.UpgradeTransmissionItemSelect.Control, "the target list");
+                var row = Assert.Single(field.UpgradeTransmissionItemSelect.Control.List.ListItem);
+                Logic.NFeature.Item offered = ((NGameObject.NControl.NItemPopupUpgradePopup.NTransmission.UpgradeTransmissionListItem)row.Item).LogicItem;
+                Assert.NotSame(worn, offered);
+                Assert.Same(BagItem(33913), offered);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }

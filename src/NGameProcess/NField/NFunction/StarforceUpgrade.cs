@@ -1461,6 +1461,12 @@ namespace NGameProcess.NField.NFunction
 			{
 				var checkingItem = suitSlot.Value.Item;
 
+				// 파괴된 아이템 자신은 대상에서 제외
+				if (checkingItem.Base.ItemNo == destroyItem.Base.ItemNo)
+				{
+					continue;
+				}
+
 				var checkCode = checkingItem.Base.Flyweight.Code;
 				if (destroyItem.Base.Flyweight.Code.Equals(checkCode) == false)
 				{
