@@ -372,8 +372,13 @@ namespace NGameProcess.NField.NFunction
         private static void TextureLoadComplate(NBase.NObject.Resource.Texture resource)
         {
             Field field = Static.Instance.Field;
-            // This assumes the effect slot is still filled when the texture arrives.
-            // field.WeatherEffect and its ItemFlyweight are read here without a null check.
+            // If the effect was closed before the texture arrived, the texture is released and
+            // nothing is shown.
+            if (field.WeatherEffect == null)
+            {
+                NBase.NProcess.NPerform.Resource.Unload(resource);
+                return;
+            }
             NGameObject.NControl.WeatherEffect weatherEffect = field.WeatherEffect.Control;
             ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight item = field.WeatherEffect.ItemFlyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
             ClientLogic.Table.NFlyweight.NFloatNotice.FloatNotice.Flyweight floatNoticeCode = item.WeatherEffect.FloatNoticeCode;
