@@ -13,6 +13,11 @@ namespace NGameProcess.NField.NHandler.NControl.NAuction.NSort
 
 			if( order1.Key > order2.Key )
 			{
+				return 1;
+			}
+
+			if( order1.Key == order2.Key )
+			{
 				return 0;
 			}
 
