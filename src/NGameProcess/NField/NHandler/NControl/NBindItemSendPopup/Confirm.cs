@@ -28,7 +28,7 @@ namespace NGameProcess.NField.NHandler.NControl.NBindItemSendPopup
 		{
             NGameObject.NObject.Field control = NGameObject.NObject.Static.Instance.Field;
             // Without a chosen target nothing can be sent, so the player is told to pick one.
-            if (control.BindItemSendPopup.UnBindTargetItem == null)
+            if (control.BindItemPopup.UnBindTargetItem == null)
             {
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("KarmaScissors_SelectItem");
                 return;
