@@ -34,6 +34,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDuty
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			
 			int listIndex = 0;
+			int rowIndex = 0;
 			bool IsReceivable = false;
 
 			// Marks a claim in progress so replies can be matched with the entries in dicReward.
@@ -45,9 +46,9 @@ namespace NGameProcess.NField.NHandler.NControl.NDuty
 				foreach(KeyValuePair<int, Logic.NFeature.NProperty.Duty.Task> taskData in dutyProperty.DailyTaskTree)
 				{
 					Logic.NFeature.NProperty.Duty.Task pDutyTask = taskData.Value;
-					// Tree entries and UI rows are paired by position; listIndex only grows on
-					// claimed rows, so after a skipped row later tasks keep reading the same row.
-					DutyListItem pDutyListItem = dutyController.DailyTask.UITaskList[listIndex];
+					// Tree entries and UI rows are paired by position; rowIndex grows on every row,
+					// while listIndex only grows on claimed rows.
+					DutyListItem pDutyListItem = dutyController.DailyTask.UITaskList[rowIndex++];
 
 					if (pDutyListItem.State != DutyListItem.EState.Reward)
 					{
@@ -80,7 +81,7 @@ namespace NGameProcess.NField.NHandler.NControl.NDuty
 				foreach(KeyValuePair<int, Logic.NFeature.NProperty.Duty.Task> taskData in dutyProperty.SerialTaskTree)
 				{
 					Logic.NFeature.NProperty.Duty.Task pDutyTask = taskData.Value;
-					DutyListItem pDutyListItem = dutyController.SerialTask.UITaskList[listIndex];
+					DutyListItem pDutyListItem = dutyController.SerialTask.UITaskList[rowIndex++];
 
 					if (pDutyListItem.State != DutyListItem.EState.Reward)
 					{
