@@ -40,7 +40,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NDescEditGroup
         public void CallbackInput(string text, bool isEnd)
         {
             var objectControl = NGameObject.NObject.Static.Instance.Field.GuildEditPopup.Control;
-            if (text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value)
+            if (text != null && text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value)
             {
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Guild_CanNotInput");       
                 return;

@@ -82,7 +82,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
             NGameObject.NControl.GuildEditPopup popup = NGameObject.NObject.Static.Instance.Field.GuildEditPopup.Control;
             // Too-long input is refused without touching the stored or shown text, so the last
             // accepted text stays.
-            if (text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value)
+            if (text != null && text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxGuildDescriptionLength.Value)
             {
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Guild_CanNotInput");
                 return;

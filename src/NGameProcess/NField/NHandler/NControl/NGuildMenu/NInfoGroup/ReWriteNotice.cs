@@ -76,7 +76,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
     public void CallbackInput(string text, bool isEnd)
     {
       NGameObject.NControl.NGuildMenu.NoticeWritePopup control = NGameObject.NObject.Static.Instance.Field.NoticeWritePopup.Control;
-      if (text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
+      if (text != null && text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
       {
         NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Guild_CanNotInput");
       }

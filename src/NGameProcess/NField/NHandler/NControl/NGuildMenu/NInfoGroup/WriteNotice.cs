@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
         public void CallbackInput(string text, bool isEnd)
         {
             NGameObject.NControl.NGuildMenu.NoticeWritePopup noticeWritePopupControl = NObject.Static.Instance.Field.NoticeWritePopup.Control;
-            if (text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
+            if (text != null && text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
             {
                 NFunction.NUI.SystemMessage.Notify("Guild_CanNotInput");
                 return;

@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup
             NGameObject.NControl.NGuildMenu.NoticeWritePopup noticeWritePopupControl = NGameObject.NObject.Static.Instance.Field.NoticeWritePopup.Control;
             // The same limit as WriteNotice uses, so the stored text stays within what can be
             // sent.
-            if (text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
+            if (text != null && text.Length > Logic.NTable.NFlyweight.NGuild.Condition.Static.Instance.Condition.MaxNoticeLength.Value)
             {
                 NFunction.NUI.SystemMessage.Notify("Guild_CanNotInput");
                 return;
