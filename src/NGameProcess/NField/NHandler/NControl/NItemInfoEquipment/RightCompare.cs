@@ -21,7 +21,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
         }
 
         /// <summary>
-        /// The compared item is picked by the same scan as LeftCompare.
+        /// The compared item is the next worn item of the same part, wrapping to the first.
         /// </summary>
         public void OnUp()
         {
@@ -35,6 +35,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
             NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo focusItemInfo = NGameProcess.NField.NFunction.NUI.NItemInfoPopup.EquipInfo.ReadInfo(focusItem, 1);
 
             Logic.NFeature.Item findComparedItem = null;
+            bool bPassedFocus = false;
 
             foreach(KeyValuePair<ulong, Logic.NFeature.NProperty.Suit.Slot> slotInfo in Logic.Static.Entity.User.Property.Suit.SlotTree)
             {
@@ -45,10 +46,14 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
                 if (szParts != scanItem.Base.Flyweight.Equip.Parts.Code.Value)
                     continue;
 
-                if (focusComparedItem == scanItem)
+                if (bPassedFocus == true)
+                {
+                    findComparedItem = scanItem;
                     break;
+                }
 
-                findComparedItem = scanItem;
+                if (focusComparedItem == scanItem)
+                    bPassedFocus = true;
             }
 
             if (findComparedItem != null)
@@ -71,6 +76,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
                     continue;
 
                 frontItem = slotInfo.Value.Item;
+                break;
             }
 
             field.ItemInfoPopup.FocusComparedItem = frontItem;
