@@ -318,8 +318,8 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEtc
 			}
 			Trace.Assert(objectControl == field.JewelPageExpand);
 
-            Logic.NFeature.Item item = NGameObject.NObject.Static.Instance.Field.ItemInfoPopup.FocusItem;
-			// If the info popup lost its focus item while loading, the expand popup is dropped.
+            Logic.NFeature.Item item = field.ItemInfoPopup == null ? null : field.ItemInfoPopup.FocusItem;
+			// If the info popup closed or lost its focus item while loading, the expand popup is dropped.
 			if (item == null)
 			{
 				Loader<NGameObject.NObject.NField.NControl.JewelPageExpand>.Unload(field.JewelPageExpand);
