@@ -82,9 +82,12 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPet
 
             // The info popup is closed only once the selector has loaded, so the screen is not
             // left empty while it loads.
-            field.ItemInfoPopup.FocusItem = null;
-            Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
-            field.ItemInfoPopup = null;
+            if (field.ItemInfoPopup != null)
+            {
+                field.ItemInfoPopup.FocusItem = null;
+                Loader<NGameObject.NObject.NField.NControl.ItemInfoPopup>.Unload(field.ItemInfoPopup);
+                field.ItemInfoPopup = null;
+            }
 
             field.PetSlotSelectPopup.Control.Enable(true);
             field.PetSlotSelectPopup.Control.SetType(NGameObject.NControl.PetSlotSelectPopup.EType.PetSelect);
