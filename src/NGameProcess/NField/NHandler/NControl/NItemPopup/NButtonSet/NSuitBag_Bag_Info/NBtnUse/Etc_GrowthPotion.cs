@@ -42,7 +42,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
 
                 var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
                 var languageFlyweight = languageeTable.Container.SearchCode(key);
-                var defaultString = string.Format(languageFlyweight.Msg.Value, info.ItemFlyweight.SkillPotion.Level);
+                var defaultString = string.Format(languageFlyweight.Msg.Value, growthPotion.MinLevel, growthPotion.MaxLevel);
 
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(defaultString, messageType);
                 return;
