@@ -264,7 +264,8 @@ namespace NGameProcess.NField.NHandler.NControl.NAutoPlayPopup
 			field.Suit.Control.suit.CashEquipGroup.SetActive(false);
 
 			field.Suit.Control.suit.PetGroup.gameObject.SetActive(false);
-			field.Suit.Control.suit.JewelGroup.gameObject.SetActive(false);
+			if (null != field.Suit.Control.suit.JewelGroup)
+				field.Suit.Control.suit.JewelGroup.gameObject.SetActive(false);
 
 			field.Suit.Control.suit.InfoObject.SetActive(true);
 

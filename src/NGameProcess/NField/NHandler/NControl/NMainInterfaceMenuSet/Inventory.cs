@@ -138,7 +138,10 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceMenuSet
 			field.Suit.Control.suit.EquipGroup.SetActive(true);
 			field.Suit.Control.suit.CashEquipGroup.SetActive(false);
 			field.Suit.Control.suit.PetGroup.gameObject.SetActive(false);
-			field.Suit.Control.suit.JewelGroup.gameObject.SetActive(false);
+			if ((UnityEngine.Object)field.Suit.Control.suit.JewelGroup != (UnityEngine.Object)null)
+			{
+				field.Suit.Control.suit.JewelGroup.gameObject.SetActive(false);
+			}
 			field.Suit.Control.suit.InfoObject.SetActive(true);
 			// The expand button is enabled only when a next bag tier exists. At the last tier,
 			// Next is null and the button is disabled.
