@@ -65,9 +65,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceStatusSet
 
 			int current_stamina = Logic.NPerform.NLogic.NProcess.Stamina.GetStamina(out charge_interval_sec, out charge_remain_sec, out max_stpoint);
 
-			// The slider is the remaining seconds over the maximum stamina points; for example, 30
-			// remaining against a maximum of 100 gives 0.3.
-			float slide_value = (float)charge_remain_sec / (float)max_stpoint;
+			// The slider is the remaining seconds over the charge interval; for example, 30
+			// remaining against an interval of 100 gives 0.3.
+			float slide_value = (float)charge_remain_sec / (float)charge_interval_sec;
 
 			field.StaminaPopup.Control.RemainTimeSlide.SetValue(slide_value);
 
@@ -93,7 +93,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterfaceStatusSet
 
 			int current_stamina = Logic.NPerform.NLogic.NProcess.Stamina.GetStamina(out charge_interval_sec, out charge_remain_sec, out max_stpoint);
 
-			float slide_value = (float)charge_remain_sec / (float)max_stpoint;
+			float slide_value = (float)charge_remain_sec / (float)charge_interval_sec;
 
 			field.StaminaPopup.Control.RemainTimeSlide.SetValue(slide_value);
 
