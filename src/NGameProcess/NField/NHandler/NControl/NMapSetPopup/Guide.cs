@@ -58,9 +58,9 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world = Logic.Static.Entity.User.Property.World.Flyweight;
             Point point = field.MapSetPopup.FocusPoint;
             Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight dummy = field.MapSetPopup.FocusDummy;
-            // At least one focus target must be set. Further down, point is dereferenced without a
-            // null check, so a dummy with no point still relies on point being set.
-            if (point == null && dummy == null)
+            // A focus point must be set. Further down, point is dereferenced without a
+            // null check, so a dummy with no point is ignored here.
+            if (point == null)
             {
                 return;
             }
