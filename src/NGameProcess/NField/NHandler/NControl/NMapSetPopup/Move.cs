@@ -52,7 +52,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
             Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight world = Logic.Static.Entity.User.Property.World.Flyweight;
             Point point = field.MapSetPopup.FocusPoint;
             Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight dummy = field.MapSetPopup.FocusDummy;
-            if (point == null && dummy == null)
+            if (point == null)
             {
                 return;
             }
