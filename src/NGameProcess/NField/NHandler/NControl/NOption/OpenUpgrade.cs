@@ -45,9 +45,11 @@ namespace NGameProcess.NField.NHandler.NControl.NOption
 				return;
 			}
 			bool itemEnalbe = true;
-            // With no item info popup open, itemEnalbe stays true and the code below reads
-            // ItemInfoPopup anyway.
-            if (Static.Instance.Field.ItemInfoPopup != null)
+            // With no item info popup open, itemEnalbe becomes false and the method returns
+            // before ItemInfoPopup is read.
+            if (Static.Instance.Field.ItemInfoPopup == null)
+                itemEnalbe = false;
+            else
             {
                 Logic.NFeature.Item item = Static.Instance.Field.ItemInfoPopup.FocusItem;
                 if (item == null || item.Equip == null || item.Equip.DefaultFlyweight == null || item.Base.Flyweight.Equip.Upgrade.Null)
