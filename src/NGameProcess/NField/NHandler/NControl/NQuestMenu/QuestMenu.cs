@@ -137,8 +137,8 @@ namespace NGameProcess.NField.NHandler.NControl.NQuestMenu
             // request was already sent.
             if (questMenuControl.QuestGiveupPopup.QuestFlyweight == null) return;
 
-            // The index comes from SelectedTask rather than from the popup's stored quest.
-            ushort questIndex = questMenuControl.SelectedTask.Quest.QuestIndex;
+            // The index comes from the popup's stored quest rather than from SelectedTask.
+            ushort questIndex = questMenuControl.QuestGiveupPopup.QuestFlyweight.QuestIndex;
 
             bool hasQuest = Logic.Static.Entity.User.Property.Quest.TaskTree.ContainsKey(questIndex);
             if (false == hasQuest)
