@@ -56,8 +56,13 @@ namespace NGameProcess.NField.NHandler.NControl.NSkillPopup.NRegistPopup
 
             // 등록이 가능한 스킬인가
             string code;
-            // The result and code are computed but not used further in this method.
+            // A skill that cannot be registered is not sent to the server; the code tells why.
             bool registable = NFunction.Skill.IsRegistableSkill(flyweight, out code);
+            if (!registable)
+            {
+                NFunction.NUI.SystemMessage.Notify(code);
+                return;
+            }
 
             // 슬롯을 돌면서 검색  
             for (int i = 0; i < control.RegistSlots.Count; i++)
