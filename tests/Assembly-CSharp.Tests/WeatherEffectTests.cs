@@ -12,8 +12,9 @@ namespace AssemblyCSharp.Tests
         }
 
         // A weather item used from the bag opens its input popup: confirmed empty it shows the no
-        // message popup and nothing goes out; a typed line, confirmed and then its use asked, uses
-        // one item up, and the server's effect shows the float notice with the user's name and line.
+        // message popup and nothing goes out, and a line too long is told so and not taken; a typed
+        // line, confirmed and then its use asked, uses one item up, and the server's effect shows
+        // the float notice with the user's name and line.
         [Fact]
         public void TheWeatherItemShowsItsLineToTheFieldAndAnEmptyOneIsRefused()
         {
@@ -45,6 +46,13 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != field.WeatherEffectResultPopup && null != field.WeatherEffectResultPopup.Control && field.WeatherEffectResultPopup.Control.notMessagePopup.gameObject.activeSelf, "the no message popup");
                 Play.Tap("notMessagePopup/SubmitButton");
                 Assert.Null(field.WeatherEffectResultPopup);
+
+                // A line over the popup's 20 characters is told too long and not taken.
+                Play.Tap("InputBoutton");
+                Play.Type("let it snow all day and all night");
+                Play.Until(() => field.SystemMsg.Control.GetComponentsInChildren<NGameObject.NControl.NSystemMessage.MsgItem>().Any(item => item._text.Label.text == "The message is too long."), "the too long message");
+                Play.Wait(10);
+                Assert.Equal(string.Empty, field.WeatherEffectInputPopup.Message);
 
                 Play.Tap("InputBoutton");
                 Play.Type("let it snow");

@@ -47,6 +47,10 @@ namespace NGameProcess.NField.NHandler.NControl.NWeatherEffectInputPopup
                     control.MaxMessageLengthFlag = true;
                     NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Chat_MaxMessageLength_Over");
                 }
+                if (false == isEnd)
+                {
+                    return;
+                }
             }
             else
             {
