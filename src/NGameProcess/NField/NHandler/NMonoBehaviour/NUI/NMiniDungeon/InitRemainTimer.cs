@@ -42,16 +42,20 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			DateTime currentTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
 			TimeSpan elapsedTimeSpan = ( currentTime - lastUpdateTime );
 			
-			// Only the Minutes component is checked, so the tick happens once a full minute has
+			// The whole elapsed minutes are counted, so the tick happens once a full minute has
 			// passed since the last tick.
-			if ( elapsedTimeSpan.Minutes < 1)
+			int elapsedMin = (int)elapsedTimeSpan.TotalMinutes;
+			if ( elapsedMin < 1)
 				return;
 			
-			// The last tick time is set to now rather than advanced by one minute, so leftover
-			// seconds are dropped on each tick.
-			lastUpdateTime = currentTime;
+			// The last tick time is advanced by the counted minutes, so leftover seconds carry
+			// over to the next tick.
+			lastUpdateTime = lastUpdateTime.AddMinutes( elapsedMin );
 			
-			initRemainMin--;
+			initRemainMin -= elapsedMin;
+			bool passedReset = initRemainMin < 0;
+			if( passedReset )
+				initRemainMin = ( ( initRemainMin % ( 24*60 ) ) + 24*60 ) % ( 24*60 );
 			// For example, 125 minutes gives "2" hours and "05" minutes.
 			int hour = initRemainMin / 60;
 			int min = initRemainMin % 60;
@@ -70,9 +74,10 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			
 			// At zero the count restarts at one day (1440 minutes), and tickets are refilled on
 			// the client from the configured amount.
-			if( hour == 0 && min == 0 )
+			if( ( hour == 0 && min == 0 ) || passedReset )
 			{
-				initRemainMin = 24*60;
+				if( initRemainMin == 0 )
+					initRemainMin = 24*60;
 				user.Property.MiniDungeon.RemainTicket = Logic.NConfig.Static.NService.InitTime.MiniDungeonTicket;
 				control.InfoPopup.Ticket.TextTicketCount.SetText( user.Property.MiniDungeon.RemainTicket.ToString() );
 			}			

@@ -53,7 +53,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NUI.NMiniDungeon
 			
 			var timeDelta = nowTime - lastUpdateTime;
 
-			if (1 > timeDelta.Minutes) 
+			if (1 > timeDelta.TotalMinutes) 
 				return;
 			
 			lastUpdateTime = nowTime;
