@@ -464,6 +464,11 @@ namespace NGameProcess.NField.NHandler.NSwift
 				NGameProcess.NField.NFunction.Quest.SetRefreshFlags();
 			}
 
+			if (field == null)
+			{
+				return;
+			}
+
 			// The action's last update tick is moved to the current server time before the warp,
 			// so the paused gap is not counted as elapsed action time.
 			field.PC.ActionNew.LastUpdateTick = Entity.ServerTick;
