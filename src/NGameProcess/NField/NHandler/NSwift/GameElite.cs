@@ -171,8 +171,9 @@ namespace NGameProcess.NField.NHandler.NSwift
                 fieldObject.EliteWaitRoom.endTick = (ulong)Swift.Infra.Clock.Ticker.TickCount + (waitSecond * 1000);
                 return;
             }
-            // This is reached when EliteWaitRoom is null as well as when its control is loaded;
-            // only the loaded case is guarded by the branch above.
+            if (fieldObject.EliteWaitRoom == null)
+                return;
+            // This is reached only when EliteWaitRoom exists and its control is loaded.
             NGameObject.NControl.EliteWaitRoom control = NGameObject.NObject.Static.Instance.Field.EliteWaitRoom.Control;
             control.PublicRoom.SetCountDown(waitSecond);            
            
