@@ -135,9 +135,9 @@ namespace NGameProcess.NField.NHandler.NSwift
 			if (null == field)
 				return;
 
-			// Compared by reference: the navigation target is dropped only if it is this exact
-			// agent instance.
-			if ((object)field.Navigation.TargetAgent == (object)agent)
+			// Compared by reference: the navigation target is dropped only if it is this agent's
+			// own client object.
+			if ((object)field.Navigation.TargetAgent == (object)pc)
 			{
 				field.Navigation.ClearTargetAgent();
 			}
@@ -648,23 +648,24 @@ namespace NGameProcess.NField.NHandler.NSwift
             {
                 // With no quest navigation running, a plain auto-move popup and notice are shown
                 // instead.
-                if (false == NGameObject.NObject.Static.Instance.Field.QuestNavigation.IsPlaying)
+                if (null != NGameObject.NObject.Static.Instance.Field && false == NGameObject.NObject.Static.Instance.Field.QuestNavigation.IsPlaying)
                 {
                     NFunction.AutoMovePopup.Open(null);
                     NFunction.NUI.SystemMessage.Notify("AutoMove_StartMove");
                 }
             }
 					
-			// Field is read here before the null check further down, so this event assumes a field
-			// exists.
+			// Control is enabled even with no field loaded; the field UI is updated only after
+			// the null check.
 			Logic.Static.Entity.User.Property.Control.Enable = true;
-			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton.SetState(true, true);
-			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.SetAutoHuntRemainTime(false);
 
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 
 			if (null == field)
 				return;
+
+			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton.SetState(true, true);
+			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.SetAutoHuntRemainTime(false);
 
 			if (null != field.MapSetPopup)
 			{
@@ -696,13 +697,13 @@ namespace NGameProcess.NField.NHandler.NSwift
 			Logic.Static.Entity.User.Property.Control.NavigateWorld = false;
 			Logic.Static.Entity.User.Property.Control.Enable = false;
 
-			// This line also reads the field before its null check.
-			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton.SetState(false, true);
-
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 
 			if (null == field)
 				return;
+
+			// The auto hunt button is reset only once a field is known to exist.
+			NGameObject.NObject.Static.Instance.Field.MainInterface.Control.ControlContainer.AutoHuntButton.SetState(false, true);
 
             if (NFunction.NUI.NMainInterface.QuestPanel.IsFocusNavigation())
             {
@@ -913,10 +914,10 @@ namespace NGameProcess.NField.NHandler.NSwift
 			// Runs as the load callback, so the field's current gauge must be the very control
 			// that finished loading. A gauge that was unloaded and replaced in between would break
 			// this.
-			Trace.Assert(objectControl == field.MultiBossGauge);
-
 			if (field == null)
 				return;
+
+			Trace.Assert(objectControl == field.MultiBossGauge);
 
 			// EnableCheck was cleared in OnMultiBossGaugeOn when some monster handle had no
 			// matching agent on the client. The gauge is then torn down again, and the request
@@ -952,10 +953,10 @@ namespace NGameProcess.NField.NHandler.NSwift
 		static void LoadComplete_SumHPGauge(NGameObject.NObject.NField.NControl.SumHPGauge objectControl)
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-			Trace.Assert(objectControl == field.SumHPGauge);
-
 			if (field == null)
 				return;
+
+			Trace.Assert(objectControl == field.SumHPGauge);
 
 			Logic.Static.Entity.User.Expedition.IsRequestSumHPGauge = false;
 			field.SumHPGauge.Control.Portrait.SetSprite(field.SumHPGauge.PacketData.portraitIcon);
