@@ -115,6 +115,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 					var pair_type_remove = enumerator_type_remove.Current;
 					pair_request.Value.InviteTypeTree.Remove(pair_type_remove);
 				}
+				player.InviteTypeRemoveList.Clear();
 
 				// A request left with no invite types is dropped, keyed by AcceptCharNo.
 				if (0 >= pair_request.Value.InviteTypeTree.Count)
