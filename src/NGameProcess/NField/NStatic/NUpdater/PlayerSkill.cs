@@ -16,6 +16,8 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				// Stop at the first alarm whose tick is not yet due.
 				if(attackAlarm.Tick > Logic.Static.Entity.ServerTick) break;
 				attackAlarm.OnAlarm();
+				skillCheck.AlarmQueue.Dequeue();
+				attackAlarm = (0 < skillCheck.AlarmQueue.Count) ? skillCheck.AlarmQueue.Peek() : null;
 			}
 		}
 	};
