@@ -32,7 +32,8 @@ namespace NGameProcess.NField.NStatic.NUpdater
             NGameObject.NObject.Static.Instance.Field.ChitChatManager.Update();
             NGameObject.NObject.Static.Instance.Field.RecommendFriend.Update();
 			NGameObject.NObject.Static.Instance.Field.AnnounceFontManager.Update();
-            NGameObject.NObject.Static.Instance.Field.PC.SkillAim.Update();
+            if (null != NGameObject.NObject.Static.Instance.Field.PC)
+                NGameObject.NObject.Static.Instance.Field.PC.SkillAim.Update();
             NGameObject.NObject.Static.Instance.Field.DutyFestival.Update();
             NGameObject.NObject.Static.Instance.Field.StarforceGauge.Update();
             NGameObject.NObject.Static.Instance.Field.DutyRing.Update();
