@@ -50,7 +50,7 @@ namespace NGameProcess.NField.NStatic
 
             
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            if (null == field.PC || null == field.PC.gameObject || null == field.PC.LogicAgent)
+            if (null == field || null == field.PC || null == field.PC.gameObject || null == field.PC.LogicAgent)
                 return;
 
 
