@@ -33,6 +33,9 @@ namespace AssemblyCSharp.Tests
                 Play.Until(() => null != charge.CristalCharge && null != charge.CristalCharge.Control, "the cristal charge screen");
                 Assert.Equal(2, charge.CristalCharge.PurchaseTree.Count);
                 Assert.Equal("KRW1,320", charge.CristalCharge.PurchaseTree[0].localProduct.LocalizedPrice);
+                // A product the store does not list opens no purchase popup, so the listed one still opens.
+                NGameProcess.NStatic.NFunction.PurchasePopup.Open(charge.CristalCharge.PurchaseTree[0].product, charge.CristalCharge.PurchaseTree[0].purchase, null);
+                Assert.Null(charge.PurchasePopup);
 
                 Play.Tap("item index:0");
                 Play.Until(() => null != charge.PurchasePopup && null != charge.PurchasePopup.Control, "the purchase popup");

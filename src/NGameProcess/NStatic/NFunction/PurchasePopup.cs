@@ -13,8 +13,8 @@ namespace NGameProcess.NStatic.NFunction
                 return;
             }
             
-            // A missing local product is only recorded through a thrown and caught exception.
-            // Execution continues, and line 44 then dereferences localProduct.
+            // A missing local product is recorded through a thrown and caught exception.
+            // Open then returns without registering a popup.
             if(localProduct == null)
             {
                 try
@@ -26,6 +26,7 @@ namespace NGameProcess.NStatic.NFunction
                 {
                     Swift.Infra.Trace.Exception(e);
                 }
+                return;
             }
 
             // Only one popup exists at a time; a second Open while one is registered does nothing.
@@ -90,9 +91,11 @@ namespace NGameProcess.NStatic.NFunction
                 break;
             }
 
+            if (lPackageProductData == null)
+                return false;
+
             int lMaximumCount = 0;
-            // Dereferences lPackageProductData with no null check, so an in-window product must
-            // exist for the package found above.
+            // Only reached when an in-window product exists for the package found above.
             CountLimit.GetCountLimit(lPackageProductData.Package.CountLimit, out lMaximumCount);
 
             // Any positive maximum count from the package's count limit makes this return false.
