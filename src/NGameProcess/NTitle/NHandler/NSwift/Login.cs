@@ -70,7 +70,7 @@ namespace NGameProcess.NTitle.NHandler.NSwift
 
 			uint waitSlope = 0;
 			if( popup.LastWaitCount != 0 )
-				waitSlope = waitCount - popup.LastWaitCount;
+				waitSlope = ( popup.LastWaitCount > waitCount ) ? popup.LastWaitCount - waitCount : waitCount - popup.LastWaitCount;
 
 			double waitSeconds = 0.0;
 			// Seconds since the last change in queue size, because LastWaitTime is reset only when
