@@ -280,9 +280,11 @@ namespace NGameProcess.NTitle.NState
                 }
                 catch (System.Exception ex)
                 {
-                    // Returning here skips the import. The exception is only stored: this state's
-                    // OnUpdate never reads it.
+                    // Returning here skips the import. The exception is stored and logged; this
+                    // state's OnUpdate never reads it.
                     exception = ex;
+                    Crittercism.LogHandledException(ex);
+                    UnityEngine.Debug.LogError("Physics flyweight export failed : " + ex.ToString());
                     return;
                 }
             }
@@ -301,6 +303,8 @@ namespace NGameProcess.NTitle.NState
             catch (System.Exception ex)
             {
                 exception = ex;
+                Crittercism.LogHandledException(ex);
+                UnityEngine.Debug.LogError("Physics flyweight import failed : " + ex.ToString());
             }
         }
 
