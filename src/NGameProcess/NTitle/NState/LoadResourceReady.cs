@@ -22,12 +22,20 @@ namespace NGameProcess.NTitle.NState
         {
             long externalFreeBytes = long.MaxValue;
 
-            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            // Off an Android player the Java call throws; the free space then stays unknown
+            // (long.MaxValue), so no disk check fails.
+            try
             {
-                using (var activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 {
-                    externalFreeBytes = activity.Call<long>("GetFreeExternalSpace");
+                    using (var activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                    {
+                        externalFreeBytes = activity.Call<long>("GetFreeExternalSpace");
+                    }
                 }
+            }
+            catch (System.Exception)
+            {
             }
             return externalFreeBytes;
         }
