@@ -1025,6 +1025,7 @@ namespace NGameProcess.NTitle.NState.NDownloader {
 							find = tableInfoTree.TryGetValue(resource, out tableInfo);
 							if (!find) {
 								Debug.LogError("Wrong Download Info : " + resource);
+								continue;
 							}
 							string tablePath;
 							if (tableInfo.Name.Substring(0, 3).ToLower() == "com") {
