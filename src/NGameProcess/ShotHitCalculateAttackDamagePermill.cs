@@ -141,6 +141,11 @@ namespace NGameProcess
                                     continue;
                                 }
 
+                                if (hit.Calculate.Attack == null)
+                                {
+                                    continue;
+                                }
+
                                 // The first sub-hit with a matching order wins, and any later
                                 // duplicates are ignored.
                                 damagePermmil = hit.Calculate.Attack.DamagePermill;
