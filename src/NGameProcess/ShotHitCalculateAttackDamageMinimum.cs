@@ -143,6 +143,11 @@ namespace NGameProcess
                                     continue;
                                 }
 
+                                if (hit.Calculate.Attack == null)
+                                {
+                                    continue;
+                                }
+
                                 sumDamageMinimum += hit.Calculate.Attack.DamageMinimum;
                             }
 

@@ -130,8 +130,13 @@ namespace NGameProcess
 
                             foreach (Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.HitElement hit in result.Hit)
                             {
-                                // Every sub-hit is expected to have an attack, because none is
-                                // null-checked here. For example, 10, 15 and 5 add up to 30.
+                                // Sub-hits that carry no attack are skipped. For example, 10, 15
+                                // and 5 add up to 30.
+                                if (hit.Calculate.Attack == null)
+                                {
+                                    continue;
+                                }
+
                                 sumDamageMinimum += hit.Calculate.Attack.DamageMinimum;
                             }
 
