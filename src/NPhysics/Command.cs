@@ -495,9 +495,9 @@ namespace NPhysics
 
                     if (land != null)
                     {
-                        if (land.Y > y)
+                        if (land.Terrain.GetBaseY() + land.Y > y)
                         {
-                            y = land.Y;
+                            y = land.Terrain.GetBaseY() + land.Y;
                         }
                     }
                 }
@@ -533,7 +533,7 @@ namespace NPhysics
 
                     // When still above the collider, the walker only moves horizontally and stays
                     // airborne, unless skipEqualTerrain forces the landing.
-                    if (!skipEqualTerrain && y > walker.ColliderCell.Y)
+                    if (!skipEqualTerrain && y > heightY)
                     {
                         float distX2 = destX2 - walker.Terrain.GetBaseX();
                         if (walker.Terrain.IsVertical)
@@ -607,8 +607,8 @@ namespace NPhysics
                 toCellX = Math.Max(toCellX, min);
                 toCellX = Math.Min(toCellX, max);
                 toCellY = Math.Max(toCellY, min);
-                // The Y index is clamped with the width, not the height.
-                toCellY = Math.Min(toCellY, max);
+                // The Y index is clamped to the last row of the grid.
+                toCellY = Math.Min(toCellY, (short)(Map.cellSizeHeight - 1));
 
                 short offsetX = NMatrix.Convert.ToCellX(fromX);
                 short offsetY = NMatrix.Convert.ToCellY(fromY);
@@ -811,9 +811,9 @@ namespace NPhysics
                 short destX = NMatrix.Convert.ToCellX(x);
                 short destY = NMatrix.Convert.ToCellY(y);
 
-                // Unlike ToCellX, this check allows an index equal to the grid size. In-range
+                // Indexes outside 0..size-1 return null. In-range
                 // indexes are 0..size-1.
-                if (destX < 0 || destY < 0 || destX > Map.cellSizeWidth || destY > Map.cellSizeHeight)
+                if (destX < 0 || destY < 0 || destX >= Map.cellSizeWidth || destY >= Map.cellSizeHeight)
                 {
                     return null;
                 }
