@@ -40,7 +40,7 @@ namespace NPhysics
             {
                 int intPosition = (int)position;
                 short cell = (short)(intPosition / cellSizeHeight);
-                cell = (short)Math.Min((Map.cellSizeWidth - 1), cell);
+                cell = (short)Math.Min((Map.cellSizeHeight - 1), cell);
                 cell = (short)Math.Max((short)0, cell);
                 return cell;
             }
