@@ -362,9 +362,9 @@ namespace NPhysics.NMatrix
                     slope.aY += (16 - yPos);
                 }
 
-                // A flat segment has rate 0, and this division gives a non-finite value whose int
-                // cast is undefined.
-                int xOffset = (int)((float)(slope.bY - slope.aY) / rate);
+                // A flat segment has rate 0, so its X is kept as it is instead of being
+                // recomputed by dividing by the rate.
+                int xOffset = (0f != rate) ? (int)((float)(slope.bY - slope.aY) / rate) : (slope.bX - slope.aX);
 
                 slope.aX = slope.bX - xOffset;
             }
@@ -407,21 +407,21 @@ namespace NPhysics.NMatrix
                     slope.bY -= yPos;
                 }
 
-                int xOffset = (int)((float)(slope.aY - slope.bY) / rate);
+                int xOffset = (0f != rate) ? (int)((float)(slope.aY - slope.bY) / rate) : (slope.aX - slope.bX);
 
                 slope.bX = slope.aX - xOffset;
 
-                // This is the offset of A, not B, so the flat piece's far end depends on where A
-                // sits inside its cell.
-                int xBlockPos = slope.aX % 16;
+                // This is the offset of B inside its cell, so the flat piece runs from B to the
+                // right edge of that cell.
+                int xBlockPos = slope.bX % 16;
 
                 Slope sideBlock = new Slope();
 
                 sideBlock.aX = slope.bX;
                 sideBlock.aY = slope.bY;
                 
-                sideBlock.bX = slope.aX + xBlockPos;
-                sideBlock.bY = slope.aY;
+                sideBlock.bX = slope.bX + (16 - xBlockPos) % 16;
+                sideBlock.bY = slope.bY;
 
                 terrain.AddSlope(sideBlock);
             }
@@ -622,6 +622,7 @@ namespace NPhysics.NMatrix
             }
 
             this.dicTerrain.Clear();
+            this.bottomTerrain = null;
         }
     }
 }
