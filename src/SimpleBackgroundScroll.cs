@@ -19,7 +19,10 @@ public class SimpleBackgroundScroll : MonoBehaviour {
 	
 	void Start() {
 		if( null == _backgroundMesh ) {
-			_backgroundMesh = GetComponent<MeshFilter>().mesh;
+			MeshFilter meshFilter = GetComponent<MeshFilter>();
+			if( null != meshFilter ) {
+				_backgroundMesh = meshFilter.mesh;
+			}
 		}
 		
 		if( null == _backgroundMesh ) {
@@ -45,7 +48,10 @@ public class SimpleBackgroundScroll : MonoBehaviour {
 		Mesh backgroundMesh = _backgroundMesh;
 			
 		if( null == backgroundMesh ) {
-			_backgroundMesh = GetComponent<MeshFilter>().mesh;
+			MeshFilter meshFilter = GetComponent<MeshFilter>();
+			if( null != meshFilter ) {
+				_backgroundMesh = meshFilter.mesh;
+			}
 			
 			if( null == _backgroundMesh ) {
 				_backgroundMesh = GetComponentInChildren<MeshFilter>().mesh;
