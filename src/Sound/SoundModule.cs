@@ -81,7 +81,7 @@ public class SoundModule : SingletonClass<SoundModule>
 	
 	public AudioSource BGMAudio
 	{
-		get { return effectObject; }
+		get { return bgmObject; }
 	}
 //////////////////////////////////////////////////////////////////////////////////////////////////////////////////
 // 함수
