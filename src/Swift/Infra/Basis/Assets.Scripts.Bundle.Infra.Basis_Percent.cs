@@ -62,7 +62,8 @@ namespace Swift.Infra.Basis {
 			}
 			// Two fraction digits are kept, so "12.5" gives 12*100 + 50 = 1250; further digits are
 			// cut off, not rounded.
-			this.value = inum * Const.Resolution + fnum % Const.Resolution;
+			int sign = strList[0].TrimStart().StartsWith("-") ? -1 : 1;
+			this.value = inum * Const.Resolution + sign * (fnum % Const.Resolution);
 		}
 		public void Set(float value) {
 			this.value = Convert.ToInt32(value * Const.Resolution);
