@@ -61,7 +61,7 @@ namespace Swift.Infra.Basis {
 				fnum = Convert.ToInt32(str);
 			}
 			// Two fraction digits are kept, so "7.25" gives 725; further digits are cut off.
-			this.value = inum * Const.Resolution + fnum % Const.Resolution;
+			this.value = inum * Const.Resolution + (strList[0].Trim().StartsWith("-") ? -fnum : fnum) % Const.Resolution;
 		}
 		public void Set(float value) {
 			this.value = Convert.ToInt32(value * Const.Resolution);
