@@ -258,6 +258,13 @@ namespace Swift.Infra.NLanguage
                 }
                 else
                 {
+                    if (recurNode.WholeWorldOnly)
+                    {
+                        found.Add(recurNode);
+                        next.Add(recurNode);
+                        continue;
+                    }
+
                     now.Clear();
                     next.Clear();
                     found.Clear();
@@ -388,7 +395,7 @@ namespace Swift.Infra.NLanguage
                 // filled by ascending index, so every key after 'to' is larger too.
                 if (pair.Key > to)
                 {
-                    return;
+                    break;
                 }
 
                 bool isIgnore = ignoreTree.ContainsKey(pair.Value);
@@ -585,7 +592,7 @@ namespace Swift.Infra.NLanguage
 
                 bool isIgnore = ignoreTree.ContainsKey(letter);
                 // A separator confirms the first pending whole-word match, so that word is masked
-                // up to this index.
+                // up to the index before it.
                 if (isIgnore)
                 {
                     RecurNode matchRecurNode = null;
@@ -598,7 +605,7 @@ namespace Swift.Infra.NLanguage
                     if (matchRecurNode != null)
                     {
                         int from = index - matchRecurNode.Depth;
-                        replacePair(from, index, matchRecurNode);
+                        replacePair(from, index - 1, matchRecurNode);
                     }
 
                     ready = true;
@@ -637,7 +644,7 @@ namespace Swift.Infra.NLanguage
                 // At the end of the text, index is one past the last char. Without a separator, a
                 // whole word that ends the text still gets masked.
                 int from = index - matchRecurNodeLoop2.Depth;
-                replacePair(from, index, matchRecurNodeLoop2);
+                replacePair(from, index - 1, matchRecurNodeLoop2);
             }
 
             unlinkAllLists();
