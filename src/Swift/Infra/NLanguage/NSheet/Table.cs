@@ -85,6 +85,17 @@ namespace Swift.Infra.NLanguage.NSheet {
                                     continue;
                                 }
                                 dataline[originCount] = v_.Substring(1);
+                                // A piece that also closes its quote (an odd run of quotes at its end,
+                                // as "" stands for a quote inside) is a whole value.
+                                int endQuotes = 0;
+                                while (endQuotes < v_.Length - 1 && v_[v_.Length - 1 - endQuotes] == '\"') {
+                                    endQuotes += 1;
+                                }
+                                if (endQuotes % 2 == 1) {
+                                    dataline[originCount] = v_.Substring(1, v_.Length - 2);
+                                    originCount += 1;
+                                    continue;
+                                }
                                 nameStarted = true;
                             }
                             else {
