@@ -237,5 +237,17 @@ namespace AssemblyCSharp.Tests
             }
             Assert.Equal(new[] { UnityEngine.LogType.Error }, logged);
         }
+
+        [Fact]
+        public void ChatFilterMasksOnlyTheListedWordInMixedCaseText()
+        {
+            var vocabulary = new Swift.Infra.NLanguage.ChattingVocabulary();
+            Assert.True(vocabulary.InsertBlackList("bad", false));
+
+            string after;
+            Assert.True(vocabulary.ReplaceBlackList("Hello BAD day", out after));
+
+            Assert.Equal("Hello *** day", after);
+        }
     }
 }

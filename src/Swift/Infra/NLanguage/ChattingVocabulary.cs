@@ -280,8 +280,8 @@ namespace Swift.Infra.NLanguage
             foreach (var node in now)
             {
                 RecurNode recurNode;
-                // The letter is lowercased before lookup, but InsertBlackList stores words as
-                // given. So only words entered in lowercase match mixed-case chat.
+                // The letter is lowercased before lookup, as InsertBlackList stores words
+                // lowercased.
                 string toLowerLetter = string.Format("{0}", letter);
                 string result = toLowerLetter.ToLower();
                 bool complete = node.Find(result[0], out recurNode);
@@ -358,7 +358,7 @@ namespace Swift.Infra.NLanguage
                     break;
                 }
 
-                if (c == tmp.Letter)
+                if (char.ToLower(c) == tmp.Letter)
                 {
                     --index;
                     tmp = tmp.Parent;
@@ -428,7 +428,7 @@ namespace Swift.Infra.NLanguage
 
         /// <summary>
         /// Returns false for an empty word, or when a prefix of it already ends at a substring
-        /// word. The stored letters keep their case.
+        /// word. The stored letters are lowercased.
         /// </summary>
         public bool InsertBlackList(string expression, bool wholeWordOnly)
         {
@@ -451,7 +451,7 @@ namespace Swift.Infra.NLanguage
 
             string copy = expression.ToLower();
             char letter;
-            foreach (char i in expression)
+            foreach (char i in copy)
             {
                 letter = i;
 
@@ -527,7 +527,7 @@ namespace Swift.Infra.NLanguage
                 
                 listFoundWeak.Clear();
 
-                if (readyWeak)
+                if (readyWeak && !isIgnore)
                 {
                     readyWeak = false;
                     // Whole-word entries begin only at text start or right after a separator. They

@@ -154,9 +154,9 @@ namespace Swift.Infra.NLanguage {
                 return false;
             }
 	        string lowerExpression = expression.ToLower();
-	        // Walks the original expression and not lowerExpression, so blocked words are stored
-	        // with the case they are given in, while the replace pass looks them up lowercased.
-	        foreach(char letter in expression) {
+	        // Walks lowerExpression, so blocked words are stored lowercased, as the replace pass
+	        // looks them up lowercased.
+	        foreach(char letter in lowerExpression) {
 		        if(node.Insert(letter, out node) == false) {
 			        return false;
                 }
@@ -184,6 +184,10 @@ namespace Swift.Infra.NLanguage {
                     continue;
                 }
                 if (next_node.LastNode == false) {
+                    next.Add(next_node);
+                }
+                else if (next_node.WholeWorldOnly == true) {
+                    found.Add(next_node);
                     next.Add(next_node);
                 }
                 else {
@@ -252,7 +256,7 @@ namespace Swift.Infra.NLanguage {
                 if(lastNode.Parent.Parent == null) {
                     break;
                 }
-                if (letter == lastNode.Letter) {
+                if (char.ToLower(letter) == lastNode.Letter) {
                     lastFrom--;
                     lastNode = lastNode.Parent;
                 }
@@ -275,7 +279,7 @@ namespace Swift.Infra.NLanguage {
                 // Dictionary order is assumed to follow insertion order here, so the first key
                 // past "to" ends the scan.
                 if(pair.Key > to) {
-                    return;
+                    break;
                 }
                 if (ignoreTree.ContainsKey(pair.Value) == true) {
                     continue;
@@ -320,7 +324,7 @@ namespace Swift.Infra.NLanguage {
                     count += 1;
                 }
                 listFoundWeak.Clear();
-                if (initWeak == true) {
+                if (initWeak == true && ignoreTree.ContainsKey(letterOrigin) == false) {
                     initWeak = false;
                     listNow.Add(rootNodeWeak);
                 }
@@ -368,7 +372,7 @@ namespace Swift.Infra.NLanguage {
                     }
                     if(finalWeakNode != null) {
                         int from = count - finalWeakNode.Depth;
-                        replacePair(from, count, finalWeakNode);
+                        replacePair(from, count - 1, finalWeakNode);
                     }
                     initWeak = true;
                     count += 1;
@@ -394,7 +398,7 @@ namespace Swift.Infra.NLanguage {
             // End of text also closes a whole word, so a pending whole-word match is masked here.
             if (findWeakNode != null) {
                 int from = count - findWeakNode.Depth;
-                replacePair(from, count, findWeakNode);
+                replacePair(from, count - 1, findWeakNode);
             }
 
             unlinkAllLists();
