@@ -198,7 +198,8 @@ namespace UIBase
                         UpdateSpeech();
                     }
 
-                    HideSystemMessage();
+                    if( State == EState.Play )
+                        HideSystemMessage();
                 }
             }
 
