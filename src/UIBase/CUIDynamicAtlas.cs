@@ -71,7 +71,7 @@ namespace UIBase
 
                 if( 0 < atlasInfo.sprites.Count ) return;
 
-                UnityEngine.Object.DestroyImmediate( atlasInfo.instance );
+                UnityEngine.Object.DestroyImmediate( atlasInfo.instance.gameObject );
                 atlasInstances.Remove( atlasInstance.spriteMaterial.name );
             }
 
@@ -119,6 +119,12 @@ namespace UIBase
                     }
 
                     callbacks.Clear();
+                    callbacks = null;
+                }
+
+                public void ClearCallbacks()
+                {
+                    if( null != callbacks ) callbacks.Clear();
                     callbacks = null;
                 }
 
@@ -361,6 +367,7 @@ namespace UIBase
                     pendingIcons.Remove( name );
                 }
 
+                info.ClearCallbacks();
                 idleIcons.Add( name, info );
                 // A name can be queued more than once; PopOldestIdle takes care of duplicates.
                 idleQueue.Enqueue( name );
@@ -407,7 +414,8 @@ namespace UIBase
                 if( 0 < iconInfo.refCount ) return;
 
                 iconInfo.UnloadSourceTextureResource();
-                moveToIdle( name, iconInfo );
+                pendingIcons.Remove( name );
+                moveToIdle( string.Format( "#name#{0}x{1}", iconInfo.textureX, iconInfo.textureY ), iconInfo );
             }
 
             /// <summary>
