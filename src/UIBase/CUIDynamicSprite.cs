@@ -44,10 +44,10 @@ namespace UIBase
 
             public override void SetAtlas( UIAtlas atlas )
             {
-                // Sprite.atlas must not be null here, because Equals is called on it.
-                if( Sprite.atlas.Equals( atlas ) ) return;
+                // Sprite.atlas may be null here when no atlas has been assigned yet.
+                if( null != Sprite.atlas && Sprite.atlas.Equals( atlas ) ) return;
 
-                CUIDynamicAtlas.ReleaseInstance( Sprite.atlas, this );
+                if( null != Sprite.atlas ) CUIDynamicAtlas.ReleaseInstance( Sprite.atlas, this );
                 Sprite.atlas = atlas;
 
                 OnSpriteChanged( string.Empty, Sprite.spriteName );
