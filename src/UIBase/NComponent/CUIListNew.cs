@@ -75,8 +75,8 @@ namespace UIBase.NComponent
       var y = ScrollView.transform.localPosition.y % 1;
       ScrollView.MoveRelative(
           new Vector3(
-            x == 0 ? 0 : (x > 0 ? 1 - x : 1 + x), 
-            y == 0 ? 0 : (y > 0 ? 1 - y : 1 + y), 
+            x == 0 ? 0 : (x > 0 ? 1 - x : -x), 
+            y == 0 ? 0 : (y > 0 ? 1 - y : -y), 
             0));
     }
 
