@@ -171,8 +171,8 @@ namespace UIBase.NComponent
       foreach (var item in this.ListItem)
       {
         var button = item.Item.gameObject.GetComponent<CUIButton>();
-        // Stops at the first entry without a CUIButton, so entries after it get no handler.
-        if (null == button) { return; }
+        // Entries without a CUIButton are skipped; the rest still get the handler.
+        if (null == button) { continue; }
 
         button.Handler = handler;
       }
