@@ -170,7 +170,7 @@ namespace UIBase.NComponent
             {
                 if ( textureQueue.Count == 0 )
                 {
-                    if (0 < loopCount)
+                    if (0 <= loopCount)
                     {
                         if (loopCount == 0)
                         {
