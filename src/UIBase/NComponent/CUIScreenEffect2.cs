@@ -167,7 +167,7 @@ namespace UIBase.NComponent
             {
                 if ( textureQueue.Count == 0 )
                 {
-                    if (0 < loopCount)
+                    if (0 <= loopCount)
                     {
                         if (loopCount == 0)
                         {
@@ -196,6 +196,11 @@ namespace UIBase.NComponent
                        
                 lastFrameTime += frameTimeLength;
                 deltaTime = Time.realtimeSinceStartup - lastFrameTime;
+
+                if ( 0f >= frameTimeLength )
+                {
+                    break;
+                }
             }
 
             if ( null == nextTexture )
