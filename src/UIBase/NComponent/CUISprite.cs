@@ -63,8 +63,8 @@ namespace UIBase.NComponent
 
         public virtual void SetAtlas( UIAtlas atlas )
         {
-            // Throws if the sprite currently has no atlas, because Equals is called on it.
-            if ( Sprite.atlas.Equals( atlas ) )
+            // Skips the assignment when the sprite already uses this atlas.
+            if ( Sprite.atlas == atlas )
             {
                 return;
             }
