@@ -114,9 +114,9 @@ namespace UIBase.NComponent
             {
                 for (int i = 0; i < UnitCount; i++)
                 {
-                    // The start y/x is added twice, and the sign flip applies to the whole sum, so
+                    // The sign flip applies to the whole sum, so
                     // the start offset is mirrored as well.
-                    var position = startLocalPosition + new Vector2(i * Unit, startLocalPosition.y);
+                    var position = startLocalPosition + new Vector2(i * Unit, 0);
                     position.x = position.x * (-1);
                     positionList.Add(position);
                 }
@@ -125,7 +125,7 @@ namespace UIBase.NComponent
             {
                 for (int i = 0; i < UnitCount; i++)
                 {
-                    var position = startLocalPosition + new Vector2(startLocalPosition.x, i * Unit);
+                    var position = startLocalPosition + new Vector2(0, i * Unit);
                     position.y = position.y * (-1);
                     positionList.Add(position);
                 }
