@@ -64,5 +64,18 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(popup.depth - 1, blocker.Panel.depth);
             Assert.True(blocker.Panel.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void TextShowsTheNumberAgainAfterAnotherText()
+        {
+            CUIText text = new GameObject("Text").AddComponent<CUIText>();
+            text.Label = text.gameObject.AddComponent<UILabel>();
+
+            text.SetText(5L);
+            text.SetText("Max");
+            text.SetText(5L);
+
+            Assert.Equal("5", text.Label.text);
+        }
     }
 }

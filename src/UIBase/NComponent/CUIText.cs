@@ -60,6 +60,7 @@ namespace UIBase.NComponent
 
         public void SetText(string text, bool isMakePixelPerfect = false)
         {
+            lastDoubleValue = -1;
             // Compared before the empty check, so an empty string is replaced by DefaultText each
             // time.
             if (Label.text == text)
@@ -181,13 +182,13 @@ namespace UIBase.NComponent
 
         void RepositionLabel()
         {
-            float labelRight = Label.worldCorners[2].x;
+            float labelRight = Label.worldCorners[2].x - (Label.transform.position.x - initialLabelPos.x);
             // Starts from the saved position so a label that shrinks moves back. If it overflows
             // by 2, it shifts 2 left.
             Vector3 inversePos = initialLabelPos;
             if(labelMaxRight < labelRight)
             {
-                inversePos = Label.transform.position;
+                inversePos = initialLabelPos;
                 inversePos.x += (labelMaxRight - labelRight);
             }
             Label.transform.position = inversePos;
