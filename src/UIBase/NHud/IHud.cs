@@ -45,6 +45,10 @@ namespace UIBase.NHud
       // past the left and bottom edges.
       UnityEngine.Vector3 viewportPosition            = cameraNField.GameCamera.WorldToViewportPoint(this._target.transform.position + this._offset);
 
+      if (viewportPosition.z < 0.0f)
+      {
+        return false;
+      }
       if (viewportPosition.x < -1.0f || viewportPosition.x > 1.0f)
       {
         return false;
