@@ -99,7 +99,10 @@ namespace UIBase.NHud
 
 					var navigationGoal = this.LogicObject.resource.Value.GetComponent<NavigationGoal>();
 					navigationGoal.PortalNamePlate.SetActive(this.LogicObject.enableNamePlate);
-					navigationGoal.Attach(this.LogicObject.attachTarget, this.LogicObject.attachOffset);
+					if (this.LogicObject.attachTarget != null)
+					{
+						navigationGoal.Attach(this.LogicObject.attachTarget, this.LogicObject.attachOffset);
+					}
 					navigationGoal.gameObject.SetActive(true);
 
 					// The target has been handed to the icon, so the reference is dropped. Calling
