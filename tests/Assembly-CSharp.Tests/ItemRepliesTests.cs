@@ -361,15 +361,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
                 Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
                 var popup = field.ItemPopupUpgradePopup.Control;
-                foreach (string title in new[] { "Success", "Destroy" })
-                {
-                    Play.Tap("UpgradeTab/UpgradeEnableButton");
-                    Play.Tap("UpgradeAskPopup/ConfirmButton");
-                    Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
-                    Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
-                    Play.Until(() => popup.UpgradeResultPopup.gameObject.activeInHierarchy, "the upgrade's result");
-                    Play.Tap("UpgradeResultPopup/OkButton");
-                }
+                SuccessThenDestroy(popup);
                 Play.Until(() => popup.TransmissionTab.gameObject.activeSelf, "the transmission tab");
                 Play.Tap("TransmissionTab/ButtonItemSelect");
                 Play.Until(() => null != field.UpgradeTransmissionItemSelect && null != field.UpgradeTransmissionItemSelect.Control, "the target list");
@@ -404,6 +396,20 @@ namespace AssemblyCSharp.Tests
             }
         }
 
+        // Two star forces on the open upgrade popup: the first succeeds, the second destroys.
+        private static void SuccessThenDestroy(NGameObject.NControl.ItemPopupUpgradePopup popup)
+        {
+            foreach (string title in new[] { "Success", "Destroy" })
+            {
+                Play.Tap("UpgradeTab/UpgradeEnableButton");
+                Play.Tap("UpgradeAskPopup/ConfirmButton");
+                Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
+                Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
+                Play.Until(() => popup.UpgradeResultPopup.gameObject.activeInHierarchy, "the upgrade's result");
+                Play.Tap("UpgradeResultPopup/OkButton");
+            }
+        }
+
         // A worn equipment sealed by the star force opens on the transmission tab too, and its list
         // offers the unsealed one of its row in the bag, not the sealed one itself.
         [Fact]
@@ -435,15 +441,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("Popup_Base/ButtonSet/BtnUpgrade/Button");
                 Play.Until(() => null != field.ItemPopupUpgradePopup && null != field.ItemPopupUpgradePopup.Control, "the upgrade popup");
                 var popup = field.ItemPopupUpgradePopup.Control;
-                foreach (string title in new[] { "Success", "Destroy" })
-                {
-                    Play.Tap("UpgradeTab/UpgradeEnableButton");
-                    Play.Tap("UpgradeAskPopup/ConfirmButton");
-                    Play.Until(() => popup.UpgradeMiniGamePopup.StopEnableButton.gameObject.activeInHierarchy, "the star catch");
-                    Play.Tap("UpgradeMiniGamePopup/StopEnableButton");
-                    Play.Until(() => popup.UpgradeResultPopup.gameObject.activeInHierarchy, "the upgrade's result");
-                    Play.Tap("UpgradeResultPopup/OkButton");
-                }
+                SuccessThenDestroy(popup);
                 Play.Until(() => popup.TransmissionTab.gameObject.activeSelf, "the transmission tab");
                 Assert.True(worn.Equip.IsSealed);
                 Play.Tap("TransmissionTab/ButtonItemSelect");
