@@ -454,7 +454,7 @@ namespace GameServer.Parts
             writer.Write((uint)group.Banquets.Count);
             foreach (Banquet banquet in group.Banquets)
             {
-                writer.Write((long)banquet.Host.No);
+                writer.Write(banquet.Host.No);
                 writer.Write(banquet.No);
                 writer.Write(banquet.Regist);
                 writer.Write(banquet.End);
@@ -1239,7 +1239,7 @@ namespace GameServer.Parts
             writer.Write(banquet.Regist);
             writer.Write(banquet.End);
             writer.Write(banquet.Reset);
-            writer.Write((long)banquet.Host.No);
+            writer.Write(banquet.Host.No);
             writer.Write(banquet.Host.Name);
             writer.Write(BanquetsADay);
             sendMembers(group, writer);
