@@ -3,8 +3,8 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    // The guild's requests of issue 24 part 3 that the server stand-in answers: the reform
-    // search's new tab, the attendance reward.
+    // The guild's requests that the server stand-in answers: the reform search's new tab, the
+    // attendance reward.
     public class GuildReplies2Tests
     {
         private const string Contents = "--contents GuildReform,GuildSearchReform";

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    // The social screens' buttons that take the first commit's handlers joined to them.
+    // The social screens' buttons that take the game's own handlers joined to them.
     public class SocialHandlersTests
     {
         private static string LastMessage(NGameObject.NObject.Field field)
