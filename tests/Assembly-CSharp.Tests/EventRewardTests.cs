@@ -3,7 +3,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class EventReplies2Tests
+    public class EventRewardTests
     {
         private const int WelcomeEvent = 35700;
 
@@ -34,7 +34,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheWelcomeRewardTabTakesOneRewardADay()
         {
-            Isolated.Run(typeof(EventReplies2Tests), nameof(TakeWelcomeReward));
+            Isolated.Run(typeof(EventRewardTests), nameof(TakeWelcomeReward));
         }
 
         private static void TakeWelcomeReward()
@@ -84,7 +84,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheDiceBoardRollsAndTakesTheCycleReward()
         {
-            Isolated.Run(typeof(EventReplies2Tests), nameof(RollDice));
+            Isolated.Run(typeof(EventRewardTests), nameof(RollDice));
         }
 
         private static bool Said(string message)
@@ -175,7 +175,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheFieldEntryReadsThePlayTimeEventsRewards()
         {
-            Isolated.Run(typeof(EventReplies2Tests), nameof(ReadPlayTimeRewards));
+            Isolated.Run(typeof(EventRewardTests), nameof(ReadPlayTimeRewards));
         }
 
         private static void ReadPlayTimeRewards()
@@ -208,7 +208,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheFieldEntryReadsTheRockPaperScissorsRewards()
         {
-            Isolated.Run(typeof(EventReplies2Tests), nameof(ReadRockPaperScissorsRewards));
+            Isolated.Run(typeof(EventRewardTests), nameof(ReadRockPaperScissorsRewards));
         }
 
         private static void ReadRockPaperScissorsRewards()
