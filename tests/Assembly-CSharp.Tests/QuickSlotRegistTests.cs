@@ -4,7 +4,7 @@ using ItemTable = Logic.NTable.NFlyweight.NItem.Item;
 
 namespace AssemblyCSharp.Tests
 {
-    public class Fnchar2Tests
+    public class QuickSlotRegistTests
     {
         // The item quick slot regist popup asks this before it sends the registration.
         [Fact]
