@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class FneventTests
+    public class DungeonAndAttendanceTests
     {
         private static GameObject Child(GameObject parent)
         {
