@@ -3,7 +3,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class FnsocialTests
+    public class GuildBuffAbilityTests
     {
         // The guild buff purchase popup shows a battle buff's option summed over its processes:
         // per-mille options in percent, integer options as they are.
