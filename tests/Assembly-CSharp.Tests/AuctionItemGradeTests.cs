@@ -2,7 +2,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class FnstoreTests
+    public class AuctionItemGradeTests
     {
         [Fact]
         public void AuctionRowsShowTheGradeOfEquipmentAndNoneForOtherItems()
