@@ -5,7 +5,7 @@ namespace AssemblyCSharp.Tests
 {
     // The guild's requests that the server stand-in answers: the reform search's new tab, the
     // attendance reward.
-    public class GuildReplies2Tests
+    public class GuildAttendanceAndSearchTests
     {
         private const string Contents = "--contents GuildReform,GuildSearchReform";
 
@@ -34,7 +34,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheRewardWaitsForTheDayAfterTheAttendance()
         {
-            Isolated.Run(typeof(GuildReplies2Tests), nameof(RewardToday));
+            Isolated.Run(typeof(GuildAttendanceAndSearchTests), nameof(RewardToday));
         }
 
         private static void RewardToday()
@@ -66,7 +66,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheNewTabListsTheNewestGuildsFirst()
         {
-            Isolated.Run(typeof(GuildReplies2Tests), nameof(SearchNew));
+            Isolated.Run(typeof(GuildAttendanceAndSearchTests), nameof(SearchNew));
         }
 
         private static void SearchNew()
