@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemATests
+    public class DisassembleReplyTests
     {
         private static Logic.NEvent.IGameItem GameItemSink()
         {
