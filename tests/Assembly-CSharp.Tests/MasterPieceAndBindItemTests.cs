@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemBTests
+    public class MasterPieceAndBindItemTests
     {
         private static Logic.NEvent.IGameItem GameItemSink()
         {
