@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemReplies2Tests
+    public class TicketAndBoxUseTests
     {
         // A bag ticket's use button opens the bag's expansion popup in ticket mode, whose confirm
         // spends one ticket for the bag table's next row (24 slots 32, then 40); at the last row
@@ -12,7 +12,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void BagTicketsExpandTheBagUpToItsLastRow()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(BagTicket));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(BagTicket));
         }
 
         private static void BagTicket()
@@ -55,7 +55,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void StorageTicketsExpandTheStorageAtTheRowsLevel()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(StorageTicket));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(StorageTicket));
         }
 
         private static void StorageTicket()
@@ -103,7 +103,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void MoneyPouchesGiveMoneyUnderTheBagsLimit()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(MoneyPouch));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(MoneyPouch));
         }
 
         private static void MoneyPouch()
@@ -157,7 +157,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PackageBoxesOpenIntoTheBagWhenItHasTheSlots()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(PackageBox));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(PackageBox));
         }
 
         private static void PackageBox()
@@ -220,7 +220,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void GrowthPotionsRaiseTheLevelWithinTheirRange()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(GrowthPotion));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(GrowthPotion));
         }
 
         private static void GrowthPotion()
@@ -259,7 +259,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void CharacterSlotTicketsAddSlotsUpToTheMaximum()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(CharacterSlotTicket));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(CharacterSlotTicket));
         }
 
         private static void CharacterSlotTicket()
@@ -302,7 +302,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ChoiceBoxesGiveThePickedItems()
         {
-            Isolated.Run(typeof(ItemReplies2Tests), nameof(ChoiceBox));
+            Isolated.Run(typeof(TicketAndBoxUseTests), nameof(ChoiceBox));
         }
 
         private static void ChoiceBox()
