@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemReplies3Tests
+    public class QuickSlotAndJewelPageTests
     {
         // A potion put on the main interface's HP quick slot from its list comes off it by the
         // list's clear button (opened by a long press of the filled slot): the server takes it off
@@ -13,7 +13,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ThePotionQuickSlotsClearButtonEmptiesTheSlot()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(ClearQuickSlot));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(ClearQuickSlot));
         }
 
         private static void ClearQuickSlot()
@@ -61,7 +61,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void JewelPageTicketsAddPagesUpToTheDecksMaximum()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(JewelPageTicket));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(JewelPageTicket));
         }
 
         private static void JewelPageTicket()
@@ -105,7 +105,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheBuffInfoPopupsCancelEndsACancellableBuff()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(BuffCancel));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(BuffCancel));
         }
 
         private static void BuffCancel()
@@ -164,7 +164,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AReturnScrollTakesThePlayerBackToTheStartWorld()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(ReturnScroll));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(ReturnScroll));
         }
 
         private static void ReturnScroll()
@@ -216,7 +216,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AJewelGoesOnAPageTheTicketAdded()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(JewelOnAddedPage));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(JewelOnAddedPage));
         }
 
         private static void JewelOnAddedPage()
@@ -263,7 +263,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheBagsQuickSlotPopupUnregistersThePotion()
         {
-            Isolated.Run(typeof(ItemReplies3Tests), nameof(UnregistQuickSlot));
+            Isolated.Run(typeof(QuickSlotAndJewelPageTests), nameof(UnregistQuickSlot));
         }
 
         private static void UnregistQuickSlot()
