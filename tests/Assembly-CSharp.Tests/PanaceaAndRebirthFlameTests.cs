@@ -3,7 +3,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemUseATests
+    public class PanaceaAndRebirthFlameTests
     {
         private static Logic.NFeature.Item BagItem(ushort index)
         {
@@ -15,7 +15,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PanaceaIsDrunkFromItsUseButton()
         {
-            Isolated.Run(typeof(ItemUseATests), nameof(Panacea));
+            Isolated.Run(typeof(PanaceaAndRebirthFlameTests), nameof(Panacea));
         }
 
         private static void Panacea()
@@ -47,7 +47,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void RebirthFlameGivesAnUnbindAndAsksForAChoiceWithNoneListed()
         {
-            Isolated.Run(typeof(ItemUseATests), nameof(RebirthFlame));
+            Isolated.Run(typeof(PanaceaAndRebirthFlameTests), nameof(RebirthFlame));
         }
 
         private static void RebirthFlame()
