@@ -3,7 +3,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemUseBTests
+    public class PotionUseTests
     {
         private static Logic.NFeature.Item BagItem(ushort index)
         {
@@ -44,7 +44,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AnElixirHealsByItsPercentFromItsLevel()
         {
-            Isolated.Run(typeof(ItemUseBTests), nameof(Elixir));
+            Isolated.Run(typeof(PotionUseTests), nameof(Elixir));
         }
 
         private static void Elixir()
@@ -83,7 +83,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ASkillPotionAddsBonusPointsToItsLayer()
         {
-            Isolated.Run(typeof(ItemUseBTests), nameof(SkillPotion));
+            Isolated.Run(typeof(PotionUseTests), nameof(SkillPotion));
         }
 
         private static void SkillPotion()
@@ -125,7 +125,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AFeverPotionFillsTheFeverPointUntilFull()
         {
-            Isolated.Run(typeof(ItemUseBTests), nameof(FeverPotion));
+            Isolated.Run(typeof(PotionUseTests), nameof(FeverPotion));
         }
 
         private static void FeverPotion()
