@@ -3,14 +3,14 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class ItemUseCTests
+    public class NamePlateAndEliteTicketTests
     {
         // A name plate's use button shows its name tag (the server's index of the NameTag row);
         // the second plate, its tag already shown, is refused and stays in the bag.
         [Fact]
         public void NamePlateShowsItsNameTagOnce()
         {
-            Isolated.Run(typeof(ItemUseCTests), nameof(NamePlate));
+            Isolated.Run(typeof(NamePlateAndEliteTicketTests), nameof(NamePlate));
         }
 
         private static void NamePlate()
@@ -46,7 +46,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void EliteTicketsAddUpToTheLimit()
         {
-            Isolated.Run(typeof(ItemUseCTests), nameof(EliteTicket));
+            Isolated.Run(typeof(NamePlateAndEliteTicketTests), nameof(EliteTicket));
         }
 
         private static void EliteTicket()
