@@ -2,14 +2,14 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class PlayerHandlers2Tests
+    public class ScreenButtonsTests
     {
         // The character select's blessing button opens the lobby's blessing popup once, however
         // often it is tapped, and the popup's close button closes it.
         [Fact]
         public void TheCharacterSelectsBlessingButtonOpensTheBlessingPopup()
         {
-            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(OpenBlessing));
+            Isolated.Run(typeof(ScreenButtonsTests), nameof(OpenBlessing));
         }
 
         private static void OpenBlessing()
@@ -55,7 +55,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheBuffPanelsToggleOpensAndClosesIt()
         {
-            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(ToggleBuffPanel));
+            Isolated.Run(typeof(ScreenButtonsTests), nameof(ToggleBuffPanel));
         }
 
         private static void ToggleBuffPanel()
@@ -82,7 +82,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheRoadMapsDummyAutoMoveButtonTellsWhyItCannotMove()
         {
-            Isolated.Run(typeof(PlayerHandlers2Tests), nameof(TouchAutoMoveDummy));
+            Isolated.Run(typeof(ScreenButtonsTests), nameof(TouchAutoMoveDummy));
         }
 
         private static string Message()
