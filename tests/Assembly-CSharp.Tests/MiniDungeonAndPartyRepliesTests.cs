@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class Sinks2Tests
+    public class MiniDungeonAndPartyRepliesTests
     {
         private static T Sink<T>(string name)
         {
@@ -151,7 +151,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PartyJoinRequestIsKeptInTheChatToBeAcceptedWithItsPartyFrame()
         {
-            Isolated.Run(typeof(Sinks2Tests), nameof(PartyJoinRequestInTheChat));
+            Isolated.Run(typeof(MiniDungeonAndPartyRepliesTests), nameof(PartyJoinRequestInTheChat));
         }
 
         // The chat loaded from its blank prefab under the UI root, as the field loads it.
