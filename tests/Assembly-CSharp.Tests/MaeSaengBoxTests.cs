@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class Sinks3Tests
+    public class MaeSaengBoxTests
     {
         private static Logic.NEvent.IGameEvent GameEventSink()
         {
