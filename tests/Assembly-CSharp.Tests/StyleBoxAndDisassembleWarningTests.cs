@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class UiRows2Tests
+    public class StyleBoxAndDisassembleWarningTests
     {
         // A style box (a RoyalStyle random box) opens into the style result popup from its Client.UI
         // row (RoyalStyleResultPopup), which names the outfit drawn; its retry opens the second box
@@ -13,7 +13,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AStyleBoxShowsItsOutfitInTheStyleResultPopupAndRetriesTheNextBox()
         {
-            Isolated.Run(typeof(UiRows2Tests), nameof(StyleBox));
+            Isolated.Run(typeof(StyleBoxAndDisassembleWarningTests), nameof(StyleBox));
         }
 
         private static void StyleBox()
@@ -64,7 +64,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AUniqueEquipmentsDisassemblyAsksTheWarningPopupFirst()
         {
-            Isolated.Run(typeof(UiRows2Tests), nameof(UniqueDisassembly));
+            Isolated.Run(typeof(StyleBoxAndDisassembleWarningTests), nameof(UniqueDisassembly));
         }
 
         private static void UniqueDisassembly()
