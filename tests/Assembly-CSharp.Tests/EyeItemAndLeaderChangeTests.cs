@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class UiRows3Tests
+    public class EyeItemAndLeaderChangeTests
     {
         private static NGameObject.NObject.Field Field()
         {
@@ -17,7 +17,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ThePyramidPanelsEyeItemButtonOpensItsPopupFromItsRow()
         {
-            Isolated.Run(typeof(UiRows3Tests), nameof(EyeItems));
+            Isolated.Run(typeof(EyeItemAndLeaderChangeTests), nameof(EyeItems));
         }
 
         private static void EyeItems()
@@ -56,7 +56,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheAppointGroupsMasterOpensTheLeaderChangeNoticeWhoseOkHandsTheGuildOver()
         {
-            Isolated.Run(typeof(UiRows3Tests), nameof(LeaderNotice));
+            Isolated.Run(typeof(EyeItemAndLeaderChangeTests), nameof(LeaderNotice));
         }
 
         private static void LeaderNotice()
