@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class UpgradeReplies2Tests
+    public class CubeChoiceAndDirectUpgradeTests
     {
         // The value of option 27400 that the server's line (after its start) printed.
         private static int Printed(string start)
@@ -54,7 +54,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TheNewPotentialOfAChoosableCubeIsKeptWhenChosen()
         {
-            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(ChooseNew));
+            Isolated.Run(typeof(CubeChoiceAndDirectUpgradeTests), nameof(ChooseNew));
         }
 
         private static void ChooseNew()
@@ -87,7 +87,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void LeavingTheChoiceKeepsTheOldPotential()
         {
-            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(LeaveChoice));
+            Isolated.Run(typeof(CubeChoiceAndDirectUpgradeTests), nameof(LeaveChoice));
         }
 
         private static void LeaveChoice()
@@ -120,7 +120,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AChoiceLeftOpenIsOfferedAgainAtTheNextEntry()
         {
-            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(ChoiceAgain));
+            Isolated.Run(typeof(CubeChoiceAndDirectUpgradeTests), nameof(ChoiceAgain));
         }
 
         private static void ChoiceAgain()
@@ -166,7 +166,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ADirectUpgradeScrollRaisesTheChosenEquipmentToItsLevel()
         {
-            Isolated.Run(typeof(UpgradeReplies2Tests), nameof(DirectUpgrade));
+            Isolated.Run(typeof(CubeChoiceAndDirectUpgradeTests), nameof(DirectUpgrade));
         }
 
         private static void DirectUpgrade()
