@@ -4,14 +4,14 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class SeenFaultsTests
+    public class ChatMacroAndEyeItemPopupTests
     {
         // The chat panel's macro popup: a line's button sends the macro bar's message, an empty
         // line sends nothing, and the back key (the popup's close button) closes it, so it opens again.
         [Fact]
         public void ChatMacroPopupSendsALineAndCloses()
         {
-            Isolated.Run(typeof(SeenFaultsTests), nameof(ChatMacroPopup));
+            Isolated.Run(typeof(ChatMacroAndEyeItemPopupTests), nameof(ChatMacroPopup));
         }
 
         private static void ChatMacroPopup()
@@ -49,7 +49,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void EyeItemPopupListsTheModesEyeItems()
         {
-            Isolated.Run(typeof(SeenFaultsTests), nameof(EyeItemPopup));
+            Isolated.Run(typeof(ChatMacroAndEyeItemPopupTests), nameof(EyeItemPopup));
         }
 
         private static void EyeItemPopup()
