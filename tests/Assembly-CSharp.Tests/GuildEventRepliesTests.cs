@@ -121,7 +121,7 @@ namespace AssemblyCSharp.Tests
                 Play.Tap("guildsearchpopup(Clone)/JoinGroup/FirstJoinOkButton");
                 second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_JoinList);
                 var accept = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptJoin);
-                accept.Write((ulong)Logic.Static.Entity.User.Property.Player.CharNo);
+                accept.Write(Logic.Static.Entity.User.Property.Player.CharNo);
                 accept.Write("Hero1");
                 second.Send(accept);
                 Play.Until(() => null != Logic.Static.Entity.User.Property.Guilder.Guild, "the guild joined");

@@ -98,7 +98,7 @@ namespace AssemblyCSharp.Tests
 
                 second.Expect(Logic.NProtocol.NCode.Game.Guild.SN_JoinList);
                 var accept = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptJoin);
-                accept.Write((ulong)Logic.Static.Entity.User.Property.Player.CharNo);
+                accept.Write(Logic.Static.Entity.User.Property.Player.CharNo);
                 accept.Write("Hero1");
                 second.Send(accept);
                 var info = field.GuildMenu.Control.InfoGroup;
