@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The packet carries only the protocol code and one byte, the slot index, so a slot
             // above 255 cannot be sent.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UninstallPetEquipItem);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UninstallPetEquipItem);
             writer.Write(this.slotIndex);
             Static.Entity.Channel.Post(writer);
         }

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The packet body is the protocol code followed by one ulong item number and nothing
             // else.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseElixir);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseElixir);
             writer.Write(this.itemNo);
             Static.Entity.Channel.Post(writer);
         }

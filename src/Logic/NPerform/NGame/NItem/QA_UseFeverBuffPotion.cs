@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NItem
         public void Execute()
         {
             // The packet body is the protocol code followed by one ulong item handle.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseFeverBuffPotion);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseFeverBuffPotion);
             writer.Write(this.itemHandle);
             Static.Entity.Channel.Post(writer);
         }

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The scroll being used is written before the target item, and the server reads them
             // in that order.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseInocent);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseInocent);
             writer.Write(this.useItemNo);
             writer.Write(this.targetItemNo);
             Static.Entity.Channel.Post(writer);

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The scissors item number is written before the item to unbind, and the server reads
             // them in that order, so swapping the two writes swaps their meaning.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseKarmaScissors);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseKarmaScissors);
             writer.Write(this.karmaScissorsItemNo);
             writer.Write(this.unBindItemNo);
             Static.Entity.Channel.Post(writer);

@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			// An empty message raises the zero-message event and posts nothing. A null message
 			// throws before this check.
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneHight);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneHight);
 			if (0 >= this.message.Length)
 			{
 				Logic.NEvent.Static.GameItem.OnMegaphoneMessageZero();

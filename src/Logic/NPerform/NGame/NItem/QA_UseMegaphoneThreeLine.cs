@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneThreeLine);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneThreeLine);
 			if (0 >= this.messageList.Count)
 			{
 				Logic.NEvent.Static.GameItem.OnMegaphoneMessageZero();

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
         public void Execute()
         {
             // The packet body is the protocol code followed by one ulong item handle.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseRandomBox);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseRandomBox);
             writer.Write(this.itemHandle);
             Static.Entity.Channel.Post(writer);
         }

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The item being used is written before the item to unbind, and the server reads them
             // in that order.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseRebirthFlame);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseRebirthFlame);
             writer.Write(this.useItemNo);
             writer.Write(this.unBindItemNo);
             Static.Entity.Channel.Post(writer);

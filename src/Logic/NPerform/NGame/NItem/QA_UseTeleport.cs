@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The packet is always handle, world, dummy: a ulong then two ushorts, even when the
             // dummy index is 0.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseTeleport);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseTeleport);
             writer.Write(this.itemHandle);
             writer.Write(this.worldIndex);
             writer.Write(this.dummyIndex);

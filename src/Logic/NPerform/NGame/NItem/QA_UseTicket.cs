@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NItem
 		public void Execute()
 		{
 			// The packet body is the protocol code followed by one ulong item number.
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseTicket);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseTicket);
 			writer.Write(this.itemNo);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_UseWeatherEffect);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_UseWeatherEffect);
 			// The message is always written, even when empty, so the packet layout does not change
 			// between the overloads.
 			writer.Write(this.itemHandle);

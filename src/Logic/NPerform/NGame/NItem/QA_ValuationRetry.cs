@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             // The item handle is written before the cube handle, and the server reads them in that
             // order.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Item.QA_ValuationRetry);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_ValuationRetry);
             writer.Write(this.itemHandle);
             writer.Write(this.cubeHandle);
             Static.Entity.Channel.Post(writer);

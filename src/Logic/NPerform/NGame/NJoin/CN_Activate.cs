@@ -41,7 +41,7 @@ namespace Logic.NPerform.NGame.NJoin
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Join.CN_Activate);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Join.CN_Activate);
 
 			// Without a cookie the packet has no body.
 			if(CN_Activate.cookie != null)

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NJoin
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Join.CN_ReleaseMacro);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Join.CN_ReleaseMacro);
 			writer.Write(this.failCount);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NJoin
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Join.CN_View);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Join.CN_View);
 			writer.Write(this.index);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NJoin
 		public void Execute()
 		{
 			// The request has no body; the protocol code alone asks for a slot.
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer((uint)Logic.NProtocol.NCode.Game.Join.QA_BuyCharacterSlot);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Join.QA_BuyCharacterSlot);
 			Static.Entity.Channel.Post(writer);
 		}
 
