@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대(원정대장) 초대(복귀) 비동기
-				return (uint)NCode.Game.Expedition.QA_Accept;
+				return NCode.Game.Expedition.QA_Accept;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 생성 비동기
-				return (uint)NCode.Game.Expedition.QA_Create;
+				return NCode.Game.Expedition.QA_Create;
 			}
 		}
 

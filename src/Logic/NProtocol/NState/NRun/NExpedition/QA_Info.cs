@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정 정보 요청 동기
-				return (uint)NCode.Game.Expedition.QA_Info;
+				return NCode.Game.Expedition.QA_Info;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 초대(친구) 비동기
-				return (uint)NCode.Game.Expedition.QA_InviteFriend;
+				return NCode.Game.Expedition.QA_InviteFriend;
 			}
 		}
 

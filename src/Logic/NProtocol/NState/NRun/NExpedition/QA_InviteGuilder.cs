@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 초대(길드원) 비동기
-				return (uint)NCode.Game.Expedition.QA_InviteGuilder;
+				return NCode.Game.Expedition.QA_InviteGuilder;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 랭커 정보 비동기
-				return (uint)NCode.Game.Expedition.QA_RankerInfo;
+				return NCode.Game.Expedition.QA_RankerInfo;
 			}
 		}
 

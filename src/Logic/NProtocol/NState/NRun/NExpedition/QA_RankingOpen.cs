@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 랭킹 동기
-				return (uint)NCode.Game.Expedition.QA_RankingOpen;
+				return NCode.Game.Expedition.QA_RankingOpen;
 			}
 		}
 

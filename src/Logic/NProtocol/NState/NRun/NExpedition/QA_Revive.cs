@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활 동기
-				return (uint)NCode.Game.Expedition.QA_Revive;
+				return NCode.Game.Expedition.QA_Revive;
 			}
 		}
 

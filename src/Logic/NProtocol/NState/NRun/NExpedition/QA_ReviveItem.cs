@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활아이템 동기
-				return (uint)NCode.Game.Expedition.QA_ReviveItem;
+				return NCode.Game.Expedition.QA_ReviveItem;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 카메라 흔들기
-				return (uint)NCode.Game.Expedition.SN_CameraShake;
+				return NCode.Game.Expedition.SN_CameraShake;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 서버삭제 알림
-				return (uint)NCode.Game.Expedition.SN_DeleteExpedition;
+				return NCode.Game.Expedition.SN_DeleteExpedition;
 			}
 		}
 

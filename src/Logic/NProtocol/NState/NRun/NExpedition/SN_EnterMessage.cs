@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 입장 알림
-				return (uint)NCode.Game.Expedition.SN_EnterMessage;
+				return NCode.Game.Expedition.SN_EnterMessage;
 			}
 		}
 

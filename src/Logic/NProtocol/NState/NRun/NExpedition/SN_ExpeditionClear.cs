@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 클리어 결과 알림
-				return (uint)NCode.Game.Expedition.SN_ExpeditionClear;
+				return NCode.Game.Expedition.SN_ExpeditionClear;
 			}
 		}
 

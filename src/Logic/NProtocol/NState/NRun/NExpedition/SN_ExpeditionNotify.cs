@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 알림
-				return (uint)NCode.Game.Expedition.SN_ExpeditionNotify;
+				return NCode.Game.Expedition.SN_ExpeditionNotify;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 서버추가 알림
-				return (uint)NCode.Game.Expedition.SN_InsertExpedition;
+				return NCode.Game.Expedition.SN_InsertExpedition;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 초대장
-				return (uint)NCode.Game.Expedition.SN_Invite;
+				return NCode.Game.Expedition.SN_Invite;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 퇴장 알림
-				return (uint)NCode.Game.Expedition.SN_LeaveMessage;
+				return NCode.Game.Expedition.SN_LeaveMessage;
 			}
 		}
 

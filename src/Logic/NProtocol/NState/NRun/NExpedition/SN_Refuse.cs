@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 거절 비동기
-				return (uint)NCode.Game.Expedition.SN_Refuse;
+				return NCode.Game.Expedition.SN_Refuse;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 준비실 갱신
-				return (uint)NCode.Game.Expedition.SN_RoomChange;
+				return NCode.Game.Expedition.SN_RoomChange;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 시작 알림
-				return (uint)NCode.Game.Expedition.SN_Start;
+				return NCode.Game.Expedition.SN_Start;
 			}
 		}
 

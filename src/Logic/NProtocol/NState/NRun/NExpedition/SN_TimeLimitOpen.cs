@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 시간제한 열기 알림
-				return (uint)NCode.Game.Expedition.SN_TimeLimitOpen;
+				return NCode.Game.Expedition.SN_TimeLimitOpen;
 			}
 		}
 

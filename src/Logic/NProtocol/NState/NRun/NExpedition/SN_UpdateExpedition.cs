@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 갱신 알림
-				return (uint)NCode.Game.Expedition.SN_UpdateExpedition;
+				return NCode.Game.Expedition.SN_UpdateExpedition;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 가입 신청길드 확인 비동기
-				return (uint)NCode.Game.Guild.QA_AcceptJoin;
+				return NCode.Game.Guild.QA_AcceptJoin;
 			}
 		}
 

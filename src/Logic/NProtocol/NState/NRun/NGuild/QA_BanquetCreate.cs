@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 연회 생성 비동기
-				return (uint)NCode.Game.Guild.QA_BanquetCreate;
+				return NCode.Game.Guild.QA_BanquetCreate;
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 연회장 들어가기 비동기
-				return (uint)NCode.Game.Guild.QA_BanquetEnter;
+				return NCode.Game.Guild.QA_BanquetEnter;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 모집공고 신청 비동기
-				return (uint)NCode.Game.Guild.QA_ChangeDescription;
+				return NCode.Game.Guild.QA_ChangeDescription;
 			}
 		}
 

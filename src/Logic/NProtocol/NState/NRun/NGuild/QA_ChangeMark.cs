@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 문장 신청 비동기
-				return (uint)NCode.Game.Guild.QA_ChangeMark;
+				return NCode.Game.Guild.QA_ChangeMark;
 			}
 		}
 

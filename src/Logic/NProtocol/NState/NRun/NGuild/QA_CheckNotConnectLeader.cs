@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 미접속 체크 비동기
-				return (uint)NCode.Game.Guild.QA_CheckNotConnectLeader;
+				return NCode.Game.Guild.QA_CheckNotConnectLeader;
 			}
 		}
 

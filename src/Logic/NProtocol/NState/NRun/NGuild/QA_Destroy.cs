@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 해체 비동기
-				return (uint)NCode.Game.Guild.QA_Destroy;
+				return NCode.Game.Guild.QA_Destroy;
 			}
 		}
 

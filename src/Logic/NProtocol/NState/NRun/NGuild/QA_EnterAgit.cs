@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 아지트 들어가기 동기
-				return (uint)NCode.Game.Guild.QA_EnterAgit;
+				return NCode.Game.Guild.QA_EnterAgit;
 			}
 		}
 

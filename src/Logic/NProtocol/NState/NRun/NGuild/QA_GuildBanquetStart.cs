@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 길드연회 시작 비동기
-				return (uint)NCode.Game.Guild.QA_GuildBanquetStart;
+				return NCode.Game.Guild.QA_GuildBanquetStart;
 			}
 		}
 

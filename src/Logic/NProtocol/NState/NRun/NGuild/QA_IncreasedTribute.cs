@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// S -> C
 				// 길드 수호신 증가
-				return (uint)NCode.Game.Guild.QA_IncreasedTribute;
+				return NCode.Game.Guild.QA_IncreasedTribute;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 버프배우기 비동기
-				return (uint)NCode.Game.Guild.QA_LearnBuff;
+				return NCode.Game.Guild.QA_LearnBuff;
 			}
 		}
 

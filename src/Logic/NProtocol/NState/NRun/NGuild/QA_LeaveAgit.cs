@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 아지트 나가기 동기
-				return (uint)NCode.Game.Guild.QA_LeaveAgit;
+				return NCode.Game.Guild.QA_LeaveAgit;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 회원제한방법 미설정 비동기
-				return (uint)NCode.Game.Guild.QA_NotRestrictJoin;
+				return NCode.Game.Guild.QA_NotRestrictJoin;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 최화화면 보기 비동기
-				return (uint)NCode.Game.Guild.QA_ReadAttendanceGuilder;
+				return NCode.Game.Guild.QA_ReadAttendanceGuilder;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 최화기여자 캐릭터뷰 보기 비동기
-				return (uint)NCode.Game.Guild.QA_ReadAttendanceView;
+				return NCode.Game.Guild.QA_ReadAttendanceView;
 			}
 		}
 

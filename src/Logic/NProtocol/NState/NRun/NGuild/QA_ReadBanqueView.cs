@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
                 // C <- S
                 // 길드 연회기여자 캐릭터 뷰 보기 비동기 
-                return (uint)NCode.Game.Guild.QA_BanqueView;
+                return NCode.Game.Guild.QA_BanqueView;
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// S -> C
 				// 수호신생상 값 보기
-				return (uint)NCode.Game.Guild.QA_ReadGuardian;
+				return NCode.Game.Guild.QA_ReadGuardian;
 			}
 		}
 

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			{
 				// C <- S
 				// 길드 공지사항 보기 비동기
-				return (uint)NCode.Game.Guild.QA_ReadNotice;
+				return NCode.Game.Guild.QA_ReadNotice;
 			}
 		}
 

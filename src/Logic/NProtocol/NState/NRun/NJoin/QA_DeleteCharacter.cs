@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class QA_DeleteCharacter : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.QA_DeleteCharacter; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.QA_DeleteCharacter; } }
 
 		public QA_DeleteCharacter()
 		{

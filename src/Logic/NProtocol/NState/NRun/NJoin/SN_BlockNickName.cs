@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_BlockNickName : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_BlockNickName; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_BlockNickName; } }
 		public SN_BlockNickName() 
 		{
 		}

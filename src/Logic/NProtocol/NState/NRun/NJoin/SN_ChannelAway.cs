@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_ChannelAway : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_ChannelAway; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_ChannelAway; } }
 		public SN_ChannelAway() {}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)

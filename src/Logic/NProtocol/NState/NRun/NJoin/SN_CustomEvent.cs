@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_CustomEvent : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_CustomEvent; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_CustomEvent; } }
 		public SN_CustomEvent() {}
 
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)

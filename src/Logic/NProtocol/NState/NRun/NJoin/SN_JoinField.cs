@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_JoinField : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_JoinField; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_JoinField; } }
 		
 		public SN_JoinField() {}
 		

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_PreventMacro : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_PreventMacro; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_PreventMacro; } }
 		public SN_PreventMacro() 
 		{
 		}

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_StartEnableControl : IPacket
 	{
-		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_StartEnableControl; } }
+		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_StartEnableControl; } }
 		public SN_StartEnableControl() 
 		{
 		}

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_GoldAppleNotice() { }
 
-        public uint Code { get { return (uint)NCode.Game.Operate.SN_GoldAppleNotice; } }
+        public uint Code { get { return NCode.Game.Operate.SN_GoldAppleNotice; } }
         #endregion
 
         #region Public Function

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_LogInOutTime() { }
 
-        public uint Code { get { return (uint)NCode.Game.Operate.SN_LogInOutTime; } }
+        public uint Code { get { return NCode.Game.Operate.SN_LogInOutTime; } }
         #endregion
 
         #region Public Function

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_Notice() { }
 
-        public uint Code { get { return (uint)NCode.Game.Operate.SN_Notice; } }
+        public uint Code { get { return NCode.Game.Operate.SN_Notice; } }
         #endregion
 
 

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         #region Constructors
         public SN_XignCodeSeed() { }
 
-        public uint Code { get { return (uint)NCode.Game.Operate.SN_XignCodeSeed; } }
+        public uint Code { get { return NCode.Game.Operate.SN_XignCodeSeed; } }
         #endregion
 
         #region Public Function

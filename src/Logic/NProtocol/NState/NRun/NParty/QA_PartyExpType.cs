@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public QA_PartyExpType() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.QA_PartyExpType; } }
+        public uint Code { get { return NCode.Game.Party.QA_PartyExpType; } }
         #endregion
 
         #region Public Function

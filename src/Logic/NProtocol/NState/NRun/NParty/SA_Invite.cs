@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_Invite() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SA_Invite; } }
+        public uint Code { get { return NCode.Game.Party.SA_Invite; } }
         #endregion
 
 

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SA_Leave() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SA_Leave; } }
+        public uint Code { get { return NCode.Game.Party.SA_Leave; } }
         #endregion
 
         #region Public Function

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_AutoParty() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_AutoParty; } }
+        public uint Code { get { return NCode.Game.Party.SN_AutoParty; } }
         #endregion
 
         #region Public Function

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_ChangeLeader() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_ChangeLeader; } }
+        public uint Code { get { return NCode.Game.Party.SN_ChangeLeader; } }
         #endregion
 
         #region Public Function

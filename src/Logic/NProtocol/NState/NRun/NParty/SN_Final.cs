@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Final() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_Final; } }
+        public uint Code { get { return NCode.Game.Party.SN_Final; } }
         #endregion
 
         #region Public Function

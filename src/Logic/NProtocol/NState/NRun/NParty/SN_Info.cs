@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Info() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_Info; } }
+        public uint Code { get { return NCode.Game.Party.SN_Info; } }
         #endregion
 
         #region Public Function

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Invite() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_Invite; } }
+        public uint Code { get { return NCode.Game.Party.SN_Invite; } }
         #endregion
 
         #region Public Function

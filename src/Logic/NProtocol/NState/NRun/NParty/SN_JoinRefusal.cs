@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_JoinRefusal() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_JoinRefusal; } }
+        public uint Code { get { return NCode.Game.Party.SN_JoinRefusal; } }
         #endregion
 
         #region Public Function

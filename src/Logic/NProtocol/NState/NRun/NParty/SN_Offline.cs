@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Offline() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_Offline; } }
+        public uint Code { get { return NCode.Game.Party.SN_Offline; } }
         #endregion
 
         #region Public Function

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_PartyState() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_PartyState; } }
+        public uint Code { get { return NCode.Game.Party.SN_PartyState; } }
         #endregion
 
         #region Public Function

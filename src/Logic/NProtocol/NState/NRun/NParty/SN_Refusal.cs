@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_Refusal() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_Refusal; } }
+        public uint Code { get { return NCode.Game.Party.SN_Refusal; } }
         #endregion
 
         #region Public Function

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NParty
         #region Constructors
         public SN_UserState() { }
 
-        public uint Code { get { return (uint)NCode.Game.Party.SN_UserState; } }
+        public uint Code { get { return NCode.Game.Party.SN_UserState; } }
         #endregion
 
         #region Public Function

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
     {
         #region Constructors
         public SA_Remote() { }
-        public uint Code { get { return (uint)NCode.Game.Quest.SA_Remote; } }
+        public uint Code { get { return NCode.Game.Quest.SA_Remote; } }
         #endregion
 
         #region Public Function

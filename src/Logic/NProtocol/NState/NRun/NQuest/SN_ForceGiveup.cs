@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_ForceGiveup() { }
 
-        public uint Code { get { return (uint)NCode.Game.Quest.SN_ForceGiveup; } }
+        public uint Code { get { return NCode.Game.Quest.SN_ForceGiveup; } }
         #endregion
 
         #region Public Function

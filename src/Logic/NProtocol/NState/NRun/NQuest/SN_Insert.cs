@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_Insert() { }
 
-        public uint Code { get { return (uint)NCode.Game.Quest.SN_Insert; } }
+        public uint Code { get { return NCode.Game.Quest.SN_Insert; } }
         #endregion
 
         #region Public Function

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
         #region Constructors
         public SN_InsertHistory() { }
 
-        public uint Code { get { return (uint)NCode.Game.Quest.SN_InsertHistory; } }
+        public uint Code { get { return NCode.Game.Quest.SN_InsertHistory; } }
         #endregion
 
         #region Public Function

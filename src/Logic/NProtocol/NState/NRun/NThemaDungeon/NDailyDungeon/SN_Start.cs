@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NDailyDungeon
         {
             get
             {
-                return (uint)NCode.Game.ThemaDungeon.SN_DailyDungeonStart;
+                return NCode.Game.ThemaDungeon.SN_DailyDungeonStart;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
         {
             get
             {
-                return (uint)NCode.Game.ThemaDungeon.SN_PotionCoolTime;
+                return NCode.Game.ThemaDungeon.SN_PotionCoolTime;
             }
         }
 

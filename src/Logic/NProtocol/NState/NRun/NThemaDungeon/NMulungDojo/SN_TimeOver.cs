@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NMulungDojo
         {
             get
             {
-                return (uint)NCode.Game.ThemaDungeon.SN_TimeOver;
+                return NCode.Game.ThemaDungeon.SN_TimeOver;
             }
         }
 

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
         {
             get
             {
-                return (uint)NCode.Game.ThemaDungeon.QA_NetPyramidCreate;
+                return NCode.Game.ThemaDungeon.QA_NetPyramidCreate;
             }
         }
 

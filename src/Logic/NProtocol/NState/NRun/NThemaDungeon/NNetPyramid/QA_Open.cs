@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
         {
             get
             {
-                return (uint)NCode.Game.ThemaDungeon.QA_NetPyramidOpen;
+                return NCode.Game.ThemaDungeon.QA_NetPyramidOpen;
             }
         }
 
