@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
     {
         #region Constructors
         public QA_Approval() { }
-        public uint Code { get { return NCode.Game.Purchase.QA_Approval; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.QA_Approval; } }
         #endregion
 
         #region Public Function

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
     {
         #region Constructors
         public QA_Purchase() { }
-        public uint Code { get { return NCode.Game.Purchase.QA_Purchase; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.QA_Purchase; } }
         #endregion
 
         #region Public Function

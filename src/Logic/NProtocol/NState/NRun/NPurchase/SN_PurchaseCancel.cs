@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
         #region Constructors
         public SN_PurchaseCancel() { }
 
-        public uint Code { get { return NCode.Game.Purchase.SN_PurchaseCancel; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.SN_PurchaseCancel; } }
         #endregion
 
         #region Public Function

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NPurchase
         #region Constructors
         public SN_UpdateCash() { }
 
-        public uint Code { get { return NCode.Game.Purchase.SN_UpdateCash; } }
+        public uint Code { get { return (uint)NCode.Game.Purchase.SN_UpdateCash; } }
         #endregion
 
         #region Public Function
