@@ -38,7 +38,7 @@ namespace Logic.NPerform.NLogin
 					Static.Entity.Session.ServerGroupIndex = group.Index;
 			}
 
-			Writer writer = new Writer(0x100100A3);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Login.CN_AwayDevelop);
 
 			writer.Write(infraIndex);
 

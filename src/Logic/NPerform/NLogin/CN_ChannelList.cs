@@ -23,7 +23,7 @@ namespace Logic.NPerform.NLogin
 		public void Execute()
 		{
 			// The payload is only the ushort group index.
-			Writer writer = new Writer(0x100100A2);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Login.CN_ChannelList);
 
             writer.Write(groupIndex);
 

@@ -19,7 +19,7 @@ namespace Logic.NPerform.NLogin
 		public void Execute()
 		{
 			// The packet carries only its identifier, with no fields after it.
-			Writer writer = new Writer(0x100100A4);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Login.CN_GroupList);
 
 			Static.Entity.Channel.Post(writer);
 		}

@@ -277,7 +277,7 @@ namespace Logic.NPerform.NLogin
                 }
                 else
                 {
-                    Writer writer = new Writer(268501153u);
+                    Writer writer = new Writer(Logic.NProtocol.NCode.Login.CN_IdLogin);
                     writer.Write( command.clientVersion ) ;
                     writer.Write( command.id ) ;
                     writer.Write( command.accountNo );
@@ -452,7 +452,7 @@ namespace Logic.NPerform.NLogin
                     return OnWait( reader );
                 }
 
-                if( reader.Code == 268501153u )
+                if( reader.Code == Logic.NProtocol.NCode.Login.CN_IdLogin )
                 {
                     return OnLogin( reader );
                 }

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NLogin
         public void Execute()
         {
             
-            Writer writer = new Writer(268501160u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Login.CN_Validate);
             writer.Write( hashKey );
 
             Static.Entity.Channel.Post(writer);

@@ -37,7 +37,7 @@ namespace Logic.NPerform.NLogin
             // reply turns out to be.
             Static.Entity.Session.ServerGroupIndex = groupIndex ;
             
-            Writer writer = new Writer(268500996u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Login.QA_Away);
             writer.Write( groupIndex );
             Static.Entity.Channel.Post(writer);
 
@@ -81,7 +81,7 @@ namespace Logic.NPerform.NLogin
             {
                 bool runCheck = true;
 
-                if( reader.Code != 268500996u )
+                if( reader.Code != Logic.NProtocol.NCode.Login.QA_Away )
                 {
                     Trace.Fail( "Wrong Packet" );
                     Logic.Static.Entity.Channel.TryClose("Login.AwayWrongPacket");

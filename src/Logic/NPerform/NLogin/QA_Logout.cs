@@ -28,7 +28,7 @@ namespace Logic.NPerform.NLogin
         /// </summary>
         public void Execute()
         {
-            Writer writer = new Writer( 268500995u ) ;
+            Writer writer = new Writer( Logic.NProtocol.NCode.Login.QA_Logout ) ;
 
             Static.Entity.Channel.Post(writer);
         }

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NAuction
         public void Execute() // ICommand
         {
             // The packet holds only the version string.
-            Writer writer = new Writer(0x10031109u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_AuctionOpen);
             writer.Write(version);
 
             Static.Entity.Channel.Post(writer);

@@ -44,7 +44,7 @@ namespace Logic.NPerform.NGame.NAuction
         {
             // Field order is the wire layout. upgradeLevel is written last, even though it is
             // declared first.
-            Writer writer = new Writer(0x10031103u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_CancelDeal);
             writer.Write(auctionNo);
             writer.Write(itemNo);
             writer.Write(itemIndex);

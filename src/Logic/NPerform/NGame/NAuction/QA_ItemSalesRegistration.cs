@@ -39,7 +39,7 @@ namespace Logic.NPerform.NGame.NAuction
         public void Execute() // ICommand
         {
             // Wire order: npc handle, item number, stack count, price.
-            Writer writer = new Writer(0x10031102u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_ItemSalesRegistration);
             writer.Write(npcHandle);
             writer.Write(itemNo);
             writer.Write(itemStackCount);

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NAuction
         public void Execute() // ICommand
         {
             // The only field is the unsigned item number.
-            Writer writer = new Writer(0x1003110Au);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_ItemSalesStandardPrice);
             writer.Write(itemNo);
 
             Static.Entity.Channel.Post(writer);

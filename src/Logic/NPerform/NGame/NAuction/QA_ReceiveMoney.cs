@@ -39,7 +39,7 @@ namespace Logic.NPerform.NGame.NAuction
         public void Execute() // ICommand
         {
             // Wire order: auction number, item number, item index, price, upgrade level.
-            Writer writer = new Writer(0x10031105u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_ReceiveMoney);
             writer.Write(auctionNo);
             writer.Write(itemNo);
             writer.Write(itemIndex);

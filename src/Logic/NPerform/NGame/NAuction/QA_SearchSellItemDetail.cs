@@ -35,7 +35,7 @@ namespace Logic.NPerform.NGame.NAuction
         public void Execute() // ICommand
         {
             // Wire order: item index, then start auction number.
-            Writer writer = new Writer(0x10031107u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_SearchSellItemDetail);
             writer.Write(itemIndex);
             writer.Write(startAuctionNo);
                 

@@ -49,7 +49,7 @@ namespace Logic.NPerform.NGame.NAuction
                 return;
             }
 
-            Writer writer = new Writer(0x10031106u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_SearchSellItemSummary);
 
             writer.Write(itemSalesRegistration);
 

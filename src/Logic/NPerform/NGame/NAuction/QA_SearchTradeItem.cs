@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NAuction
         // 메서드
         public void Execute() // ICommand
         {
-            Writer writer = new Writer(0x10031101u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_SearchTradeItem);
             Static.Entity.Channel.Post(writer);
         }
 

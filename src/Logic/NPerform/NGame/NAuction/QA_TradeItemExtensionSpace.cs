@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NAuction
         // 메서드
         public void Execute() // ICommand
         {
-            Writer writer = new Writer(0x10031108u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Auction.QA_TradeItemExtensionSpace);
             Static.Entity.Channel.Post(writer);
         }
 

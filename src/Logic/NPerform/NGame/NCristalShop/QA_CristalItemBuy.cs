@@ -47,7 +47,7 @@ namespace Logic.NPerform.NGame.NCristalShop
         {
             var cristalShopCount = purchaseItems.PurchaseTree.Count;
 
-            Writer writer = new Writer(268636929u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.CristalShop.QA_CristalItemBuy);
             writer.Write(packetFrame);
             // The count is written as an int and must equal the number of pairs that follow, since
             // both come from the same dictionary.

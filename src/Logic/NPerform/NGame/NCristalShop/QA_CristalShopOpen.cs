@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NCristalShop
 
         public void Execute()
         {
-            Writer writer = new Writer(268636930u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.CristalShop.QA_CristalShopOpen);
             writer.Write(version);
             Static.Entity.Channel.Post(writer);
         }

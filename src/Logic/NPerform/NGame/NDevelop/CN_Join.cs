@@ -68,7 +68,7 @@ namespace Logic.NPerform.NGame.NDevelop
                    return Logic.NProtocol.NState.Static.Init;
                 }
 
-                Writer writer = new Writer(268632226u);
+                Writer writer = new Writer(Logic.NProtocol.NCode.Game.Develop.CN_Join);
                 // Field order here must match what the server reads: version, then class index,
                 // then character name.
                 writer.Write(Static.Entity.Version);

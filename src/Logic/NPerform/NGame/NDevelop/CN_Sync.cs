@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NDevelop
 
         public void Execute()
         {
-            Writer writer = new Writer(268632227u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Develop.CN_Sync);
             Static.Entity.Channel.Post(writer);
         }
         public static void Send()

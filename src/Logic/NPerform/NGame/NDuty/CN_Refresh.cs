@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NDuty
 
         public void Execute()
         {
-            var writer = new Writer(268632992u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Duty.CN_Refresh);
             Static.Entity.Channel.Post(writer);
         }
         

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NDuty
 
         public void Execute()
         {
-            var writer = new Writer(268632834u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Duty.QA_EventReward);
             // Written as an int, while QA_Reward writes its duty index as a ushort, so the two
             // wire layouts differ.
             writer.Write(dutyIndex);

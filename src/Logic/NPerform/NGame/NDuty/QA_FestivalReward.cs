@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NDuty
 
         public void Execute()
         {
-            var writer = new Writer(268632835u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Duty.QA_FestivalReward);
             // Written as a ushort, so indexes are limited to 0..65535.
             writer.Write(festivalIndex);
             Static.Entity.Channel.Post(writer);

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NDuty
 
         public void Execute()
         {
-            var writer = new Writer(268632833u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Duty.QA_Reward);
             // Sent as a ushort; a wider type would change the packet layout the server reads.
             writer.Write(dutyIndex);
             Static.Entity.Channel.Post(writer);

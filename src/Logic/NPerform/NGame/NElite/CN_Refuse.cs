@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635306u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CN_Refuse);
             // Written in order: infra index as a ushort, then the world handle as a uint.
             writer.Write(infraIndex);
             writer.Write(worldHandle);

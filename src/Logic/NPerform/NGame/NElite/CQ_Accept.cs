@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635145u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_Accept);
             writer.Write(localInfraIndex);
             writer.Write(worldHandle);
             writer.Write(worldFrame);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635141u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_Create);
             writer.Write(dungeonIndex);
             Static.Entity.Channel.Post(writer);
         }

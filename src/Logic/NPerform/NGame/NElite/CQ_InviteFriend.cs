@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635148u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_InviteFriend);
             // Field order is the number as a ulong, then the name string.
             writer.Write(charNo);
             writer.Write(charName);

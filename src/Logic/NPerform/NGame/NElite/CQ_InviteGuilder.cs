@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635143u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_InviteGuilder);
             writer.Write(guildNo);
             writer.Write(charNo);
             writer.Write(charName);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635149u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_ItemRevive);
             // The server tick is taken at send time and written first.
             var serverTick = Static.Entity.ServerTick;
             writer.Write(serverTick);

@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            Writer writer = new Writer(268635146u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_OpenElite);
             Static.Entity.Channel.Post(writer);
         }
         

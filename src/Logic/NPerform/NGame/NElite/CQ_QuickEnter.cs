@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635137u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_QuickEnter);
             writer.Write(dungeonIndex);
             writer.Write(useAway);
             Static.Entity.Channel.Post(writer);

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            Writer writer = new Writer(268635139u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_ReturnPosition);
             Static.Entity.Channel.Post(writer);
         }
         

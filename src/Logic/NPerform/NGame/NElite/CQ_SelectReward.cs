@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635140u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_SelectReward);
             // Written as a uint; a negative index cannot be expressed.
             writer.Write(selectIndex);
             Static.Entity.Channel.Post(writer);

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635142u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_Start);
             Static.Entity.Channel.Post(writer);
         }
         

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635138u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.CQ_TimeExtend);
             Static.Entity.Channel.Post(writer);
         }
         

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NElite
 
         public void Execute()
         {
-            var writer = new Writer(268635151u);
+            var writer = new Writer(Logic.NProtocol.NCode.Game.Elite.QA_OneMoreRewardSelect);
             writer.Write(selectIndex);
             Static.Entity.Channel.Post(writer);
         }

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		{
 			// The payload is the ushort infraIndex followed by the long expeditionNo, with no
 			// other fields.
-			Writer writer = new Writer(0x10031082);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.CN_Refuse);
 			writer.Write(infraIndex);
 			writer.Write(expeditionNo);
 			Static.Entity.Channel.Post(writer);

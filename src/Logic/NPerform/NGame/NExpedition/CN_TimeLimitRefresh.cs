@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NExpedition
 			if (Static.Entity.Channel == null)
 				return;
 
-			Writer writer = new Writer(0x10031083);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.CN_TimeLimitRefresh);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NExpedition
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x1003100C);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_Accept);
 			writer.Write(localInfraIndex);
 			writer.Write(expeditionNo);
 			// The away callback is set only after the post, so it refers to this latest acceptance

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		{
 			// Unlike the accept and quick-enter commands, this one installs no away callback, so
 			// nothing resends it on channel away.
-			Writer writer = new Writer(0x10031008);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_Create);
 			writer.Write(expeditionFlyIndex);
 			writer.Write(modeType);
 			Static.Entity.Channel.Post(writer);

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NExpedition
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10031002);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_Info);
 			// The string goes out through the Writer's string encoding as the sole payload.
 			writer.Write(version);
 			Static.Entity.Channel.Post(writer);

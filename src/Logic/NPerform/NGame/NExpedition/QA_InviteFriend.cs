@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NExpedition
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x1003100A);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_InviteFriend);
 			writer.Write(charNo);
 			writer.Write(charName);
 			Static.Entity.Channel.Post(writer);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NExpedition
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x1003100B);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_InviteGuilder);
 			// Reordering these writes changes how the server reads the ulong and string fields.
 			writer.Write(guildNo);
 			writer.Write(charNo);

@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NExpedition
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10031009);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_QuickEnter);
 			writer.Write(expeditionFlyIndex);
 			writer.Write(modeType);
 			// The useAway flag goes out as the third field, after the two ints.

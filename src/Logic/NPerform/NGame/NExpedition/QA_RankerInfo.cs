@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		public void Execute()
 		{
 			// The payload order is charNo (long), then type and ranking as ints.
-			Writer writer = new Writer(0x10031006);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_RankerInfo);
 			writer.Write(charNo);
 			writer.Write(type);
 			writer.Write(ranking);

@@ -18,7 +18,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		public void Execute()
 		{
 			// The packet carries no payload beyond the code passed to the Writer.
-			Writer writer = new Writer(0x10031005);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_RankingOpen);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		{
 			// The flag goes out as a single bool, so the payload layout depends on how the Writer
 			// encodes bools.
-			Writer writer = new Writer(0x10031003);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_Revive);
 			writer.Write(buffFreezer);
 			Static.Entity.Channel.Post(writer);
 		}

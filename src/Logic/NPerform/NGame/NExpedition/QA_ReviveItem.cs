@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NExpedition
 		public void Execute()
 		{
 			// Swapping these writes would exchange the two flags as the server sees them.
-			Writer writer = new Writer(0x10031007);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Expedition.QA_ReviveItem);
 			writer.Write(buffFreezer);
 			writer.Write(useHyper);
 			Static.Entity.Channel.Post(writer);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is just the ulong guildNo.
-			Writer writer = new Writer(0x10030AA1);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.CN_InviteRefuse);
 			writer.Write(guildNo);
 			Static.Entity.Channel.Post(writer);
 		}

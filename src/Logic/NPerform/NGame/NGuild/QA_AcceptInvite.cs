@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NGuild
 		{
 			// The payload is the ulong guildNo followed by the int guildMaxCount, as supplied by
 			// the caller.
-			Writer writer = new Writer(0x10030A11);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptInvite);
 			writer.Write(guildNo);
 			writer.Write(guildMaxCount);
 			Static.Entity.Channel.Post(writer);

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NGuild
 		{
 			// The payload is a ulong followed by a string; reordering the writes changes how the
 			// server decodes it.
-			Writer writer = new Writer(0x10030A04);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_AcceptJoin);
 			writer.Write(charNo);
 			writer.Write(charName);
 			Static.Entity.Channel.Post(writer);

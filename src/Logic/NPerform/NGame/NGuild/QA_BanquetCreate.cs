@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The packet carries no payload beyond the code passed to the Writer.
-			Writer writer = new Writer(0x10030A1C);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_BanquetCreate);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -33,7 +33,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030A14);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_ChangeCondition);
 			// The GuildReform version flag is read at send time, not at construction, so it
 			// decides which overloaded field is actually written.
 			bool eventGuildCreate = Logic.NConfig.NContents.Static.Instance.Container.IsEnableVersion(Logic.NConfig.NContents.Container.EType.GuildReform);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030A13);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_ChangeDescription);
 			// The string goes out as the sole payload.
 			writer.Write(description);
 			Static.Entity.Channel.Post(writer);

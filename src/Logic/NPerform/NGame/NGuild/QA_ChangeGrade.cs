@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is the ulong charNo followed by the int grade.
-			Writer writer = new Writer(0x10030A21);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_ChangeGrade);
 			writer.Write(charNo);
 			writer.Write(grade);
 			Static.Entity.Channel.Post(writer);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is just the ulong charNo.
-			Writer writer = new Writer(0x10030A08);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_ChangeLeader);
 			writer.Write(charNo);
 			Static.Entity.Channel.Post(writer);
 		}

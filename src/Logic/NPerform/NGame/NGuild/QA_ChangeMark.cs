@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is just the int guildMark.
-			Writer writer = new Writer(0x10030A12);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_ChangeMark);
 			writer.Write(guildMark);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030A01);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
 			writer.Write(guildlName);
 			Static.Entity.Channel.Post(writer);
 		}

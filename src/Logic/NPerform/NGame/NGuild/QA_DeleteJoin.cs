@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is a ulong followed by a string.
-			Writer writer = new Writer(0x10030A0E);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_DeleteJoin);
 			writer.Write(charNo);
 			writer.Write(charName);
 			Static.Entity.Channel.Post(writer);

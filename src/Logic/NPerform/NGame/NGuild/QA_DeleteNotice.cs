@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is the long noticeNo followed by the ulong charNo.
-			Writer writer = new Writer(0x10030A27);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_DeleteNotice);
 			writer.Write(noticeNo);
 			writer.Write(charNo);
 			Static.Entity.Channel.Post(writer);

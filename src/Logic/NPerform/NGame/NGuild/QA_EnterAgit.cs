@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030A15);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_EnterAgit);
 			writer.Write(placeIndex);
 			// The away callback is installed after the post and replaces any earlier one.
 			Static.Entity.Channel.Post(writer);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is just the ulong attendanceNo.
-			Writer writer = new Writer(0x10030A2A);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_GetAttendanceReward);
 			writer.Write(attendanceNo);
 			Static.Entity.Channel.Post(writer);
 		}

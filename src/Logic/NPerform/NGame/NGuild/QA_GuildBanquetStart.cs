@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// Only the packet code is sent; neither field is written to the packet.
-			Writer writer = new Writer(0x10030A2E);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_GuildBanquetStart);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is just the ulong charNo.
-			Writer writer = new Writer(0x10030A07);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_Kick);
 			writer.Write(charNo);
 			Static.Entity.Channel.Post(writer);
 		}

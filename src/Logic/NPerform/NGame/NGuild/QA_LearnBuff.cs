@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is a bool followed by an int, matching the constructor's argument order.
-			Writer writer = new Writer(0x10030A2D);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_LearnBuff);
 			writer.Write(useCristal);
 			writer.Write(buffIndex);
 			Static.Entity.Channel.Post(writer);

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NGuild
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030A19);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_LeaveAgit);
 			writer.Write(returnInfraIndex);
 			// Any earlier away callback is replaced after the post.
 			Static.Entity.Channel.Post(writer);

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NGuild
 		public void Execute()
 		{
 			// The payload is the ulong guildNo followed by the int guildMaxCount.
-			Writer writer = new Writer(0x10030A22);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_NotRestrictJoin);
 			writer.Write(guildNo);
 			writer.Write(guildMaxCount);
 			Static.Entity.Channel.Post(writer);

@@ -12,7 +12,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634664u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadAttendanceGuilder );
 			
 			// A new Writer is built on every Execute and handed to the channel; no writer is kept
 			// or reused by the command.
@@ -49,7 +49,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634667u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadAttendanceView );
 			
 			// Wire order is charNo, then attendanceNo.
 			writer.Write(charNo);
@@ -106,7 +106,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634651u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadGuardian );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -124,7 +124,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634654u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadGuilderLocation );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -149,7 +149,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634639u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadJoinView );
 			
 			writer.Write(charNo);
 			
@@ -180,7 +180,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634660u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadNotice );
 			
 			writer.Write(startNo);
 			
@@ -212,7 +212,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634661u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadNoticeView );
 			
 			writer.Write(charNo);
 			writer.Write(noticeNo);
@@ -240,7 +240,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634633u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadOfflineView );
 			
 			writer.Write(charNo);
 			
@@ -260,7 +260,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634647u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadSeal );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -285,7 +285,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute()
 		{
-			Writer writer = new Writer( 268634648u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_ReadSealView );
 			
 			writer.Write(charNo);
 			
@@ -312,7 +312,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634640u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_RequestInvite );
 			
 			writer.Write(charNo);
 			
@@ -339,7 +339,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634627u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_RequestJoin );
 			
 			writer.Write(guildNo);
 			
@@ -407,7 +407,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634634u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SearchName );
 			
 			writer.Write(guildName);
 			
@@ -432,7 +432,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634672u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SearchNew );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -457,7 +457,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute()
 		{
-			Writer writer = new Writer( 268634635u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SearchNo );
 			
 			writer.Write(guildNo);
 			
@@ -477,7 +477,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634637u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SearchRanking );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -495,7 +495,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634636u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SearchRecommend );
 			
 			Static.Entity.Channel.Post( writer );
 		}
@@ -523,7 +523,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute()
 		{
-			Writer writer = new Writer( 268634646u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_SelectSealed );
 			
 			writer.Write(place);
 			
@@ -550,7 +550,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute ()
 		{
-			Writer writer = new Writer( 268634655u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_UnrequestJoin );
 			
 			writer.Write(guildNo);
 			
@@ -580,7 +580,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute()
 		{
-			Writer writer = new Writer( 268634668u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_UseBuff );
 			
 			writer.Write(buffIndex);
 			
@@ -607,7 +607,7 @@ namespace Logic.NPerform.NGame.NGuild
 		
 		public void Execute()
 		{
-			Writer writer = new Writer( 268634659u );
+			Writer writer = new Writer( Logic.NProtocol.NCode.Game.Guild.QA_WriteNotice );
 			
 			writer.Write(notice);
 			

@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NItem
 		
 		public void Execute()
 		{
-			Writer writer = new Writer(268634121u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_BuyItem);
 
 			writer.Write( shopIndex );
 			writer.Write( itemOffset );

@@ -20,7 +20,7 @@ namespace Logic.NPerform.NGame.NItem
 		
 		public void Execute()
 		{
-			Writer writer = new Writer(268634129u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_DepositMoney);
 
 			writer.Write(money);
 

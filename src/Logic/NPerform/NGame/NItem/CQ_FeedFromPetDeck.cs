@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute ()
 		{
-			Writer writer = new Writer (268634134u);
+			Writer writer = new Writer (Logic.NProtocol.NCode.Game.Item.CQ_FeedFromPetDeck);
 
 			writer.Write (slotIndex);
 			writer.Write (itemIndex);

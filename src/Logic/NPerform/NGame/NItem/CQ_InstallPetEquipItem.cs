@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute ()
 		{
-			Writer writer = new Writer (268634135u);
+			Writer writer = new Writer (Logic.NProtocol.NCode.Game.Item.CQ_InstallPetEquipItem);
 
 			writer.Write (slotIndex);
 			writer.Write (itemHandle);

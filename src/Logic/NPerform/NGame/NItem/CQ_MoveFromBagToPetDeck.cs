@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute ()
 		{
-			Writer writer = new Writer (268634132u);
+			Writer writer = new Writer (Logic.NProtocol.NCode.Game.Item.CQ_MoveFromBagToPetDeck);
 
 			writer.Write (slotIndex);
 			writer.Write (itemHandle);

@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NItem
 		
 		public void Execute()
 		{
-			Writer writer = new Writer(268634127u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_MoveFromBagToStorage);
 
 			writer.Write( item.Base.ItemNo );
 			writer.Write( count );

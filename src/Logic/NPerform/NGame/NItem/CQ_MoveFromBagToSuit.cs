@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NItem
 		
 		public void Execute()
 		{
-			Writer writer = new Writer(268634113u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_MoveFromBagToSuit);
 
 			writer.Write(itemHandle);
 			writer.Write(suitOffset);

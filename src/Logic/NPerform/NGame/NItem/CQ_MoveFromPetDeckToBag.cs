@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute ()
 		{
-			Writer writer = new Writer (268634133u);
+			Writer writer = new Writer (Logic.NProtocol.NCode.Game.Item.CQ_MoveFromPetDeckToBag);
 
 			writer.Write (slotIndex);
 

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NItem
 		
 		public void Execute()
 		{
-			Writer writer = new Writer(268634117u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_SellAmount);
 
 			writer.Write( itemHandle );
 			writer.Write( sellCount );

@@ -42,7 +42,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268634131u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Item.CQ_SellItems);
 
 			// The cast keeps only the low 16 bits. A list of 65536 pairs writes a count of 0,
 			// while every pair is still written after it.

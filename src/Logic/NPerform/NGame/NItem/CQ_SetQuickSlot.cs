@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			// Field order after the opcode is byte then ushort; the server reads them in that
 			// order.
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634118u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.CQ_SetQuickSlot);
 			writer.Write<byte>(this.slotIndex);
 			writer.Write<ushort>(this.itemIndex);
 			Static.Entity.Channel.Post(writer);

@@ -38,7 +38,7 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			// Layout is the ulong handle followed by four bools in fixed order: bonus, lucky day,
 			// safety, protect. Reordering these writes swaps their meaning on the server.
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634144u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.CQ_UpgradeItem);
 			writer.Write<ulong>(this.itemHandle);
 			writer.Write<bool>(this.additionalBonus);
 			writer.Write<bool>(this.luckyday);

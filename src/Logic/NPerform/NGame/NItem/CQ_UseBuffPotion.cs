@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634176u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.CQ_UseBuffPotion);
 			writer.Write<ulong>(this.itemHandle);
 			Static.Entity.Channel.Post(writer);
 		}

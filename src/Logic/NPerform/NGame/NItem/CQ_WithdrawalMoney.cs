@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634130u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.CQ_WithdrawalMoney);
 			writer.Write<int>(this.money);
 			Static.Entity.Channel.Post(writer);
 		}

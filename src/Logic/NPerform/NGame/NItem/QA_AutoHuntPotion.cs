@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634178u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_AutoHuntPotion);
 			writer.Write<ulong>(this.itemNo);
 			Static.Entity.Channel.Post(writer);
 		}

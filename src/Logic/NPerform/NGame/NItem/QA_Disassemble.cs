@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634160u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_Disassemble);
 			writer.Write<int>(this.listItemHandle.Count);
 			for(int num = 0; num < this.listItemHandle.Count; num++)
 			{

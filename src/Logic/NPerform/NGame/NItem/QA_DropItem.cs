@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634147u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_DropItem);
 			writer.Write<ulong>(this.itemHandle);
 			Static.Entity.Channel.Post(writer);
 		}

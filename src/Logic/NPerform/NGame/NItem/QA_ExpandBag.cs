@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NItem
 
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634148u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_ExpandBag);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634165u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_PotentialScroll);
 			writer.Write<ulong>(this.itemHandle);
 			writer.Write<ulong>(this.scrollItemHandle);
 			Static.Entity.Channel.Post(writer);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634164u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_PotentialStamp);
 			writer.Write<ulong>(this.itemHandle);
 			writer.Write<ulong>(this.stampItemHandle);
 			Static.Entity.Channel.Post(writer);

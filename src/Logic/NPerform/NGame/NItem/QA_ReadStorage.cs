@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NItem
 				return;
 			}
 			storage.Loading = true;
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634146u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_ReadStorage);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -34,7 +34,7 @@ namespace Logic.NPerform.NGame.NItem
 			// A constant 1 is written between the index and the handle; the server expects this
 			// ushort at that position.
 			ushort num = 1;
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634152u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_SellItem);
 			writer.Write<ushort>(this.index);
 			writer.Write<ushort>(num);
 			writer.Write<ulong>(this.itemHandle);

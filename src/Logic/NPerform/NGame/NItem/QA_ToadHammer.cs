@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634180u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_ToadHammer);
 			writer.Write<ulong>(this.srcItemNo);
 			writer.Write<ulong>(this.dstItemNo);
 			Static.Entity.Channel.Post(writer);

@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NItem
 		/// </summary>
 		public void Execute()
 		{
-			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268634179u);
+			Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Item.QA_Transmission);
 			writer.Write<ulong>(this.destroyedItemNo);
 			writer.Write<ulong>(this.transmissionItemNo);
 			Static.Entity.Channel.Post(writer);

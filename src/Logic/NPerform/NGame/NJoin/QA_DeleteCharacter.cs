@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NJoin
         {
             // The opcode passed to the Writer picks the server handler, so it must match the
             // server's table.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(268632482);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Join.QA_DeleteCharacter);
             writer.Write(charNo);
 
             Static.Entity.Channel.Post(writer);

@@ -34,7 +34,7 @@ namespace Logic.NPerform.NGame.NJoin
             // Agents from the previous game are dropped so none remain when the lobby loads.
             Logic.NFeature.NAgent.Static.Container.Clear();
 
-            Writer writer = new Writer(268632485u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.QA_ReturnLobby);
 
             Static.Entity.Channel.Post(writer);
         }

@@ -53,7 +53,7 @@ namespace Logic.NPerform.NGame.NJoin
                 }
             }
 
-            Writer writer = new Writer(268632483u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Join.QA_SelectCharacter);
             writer.Write(charNo);
 
             Static.Entity.Channel.Post(writer);

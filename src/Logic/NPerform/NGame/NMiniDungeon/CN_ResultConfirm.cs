@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NMiniDungeon
         public void Execute()
         {
             // An empty packet; the opcode alone identifies the request.
-            Writer writer = new Writer(268636705u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.MiniDungeon.CN_ResultConfirm);
 
             Static.Entity.Channel.Post(writer);
         }

@@ -67,7 +67,7 @@ namespace Logic.NPerform.NGame.NMiniDungeon
             // The count goes before the list so the server knows how many ints follow. An empty
             // list sends 0 and no items.
             int buffBoosterIndexCount = data.BuffBoosterIndexList.Count;
-            Writer writer = new Writer(268636675u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.MiniDungeon.QA_Enter);
             writer.Write(data.PlayTimeFlyIndex);
             writer.Write(data.DummySetIndex);
             writer.Write(buffBoosterIndexCount);

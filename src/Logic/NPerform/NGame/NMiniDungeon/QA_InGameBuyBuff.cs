@@ -48,7 +48,7 @@ namespace Logic.NPerform.NGame.NMiniDungeon
             // The wire layout is a count followed by that many ints. With three boosters that is 4
             // + 3 × 4 = 16 bytes, assuming 4-byte ints.
             int buffBoosterIndexCount = data.BuffBoosterIndexList.Count;
-            Writer writer = new Writer(268636677u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.MiniDungeon.QA_InGameBuyBuff);
             writer.Write(buffBoosterIndexCount);
             // The items must be written in list order and match the count exactly, or the server
             // misreads the packet.

@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NMiniDungeon
 
         public void Execute()
         {
-            Writer writer = new Writer(268636676u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.MiniDungeon.QA_MinidungeonRevive);
             // The current server tick is taken at send time, not at construction, and is written
             // first.
             ulong virtualTick = Static.Entity.ServerTick;

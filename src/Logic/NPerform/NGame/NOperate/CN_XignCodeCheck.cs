@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The seed goes out as a single string field.
-            Writer writer = new Writer(268635920u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.CN_XignCodeCheck);
             writer.Write(seed);
 
             Static.Entity.Channel.Post(writer);

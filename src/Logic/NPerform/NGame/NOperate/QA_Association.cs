@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NOperate
         {
             // Field order is type, auth type, id, then password. Note authType is one byte, not an
             // int.
-            Writer writer = new Writer(268635910u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_Association);
             writer.Write(type);
             writer.Write(authType);
             writer.Write(id);

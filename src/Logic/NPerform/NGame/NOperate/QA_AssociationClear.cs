@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The type goes before the id; the server expects this order.
-            Writer writer = new Writer(268635928u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_AssociationClear);
             writer.Write(type);
             writer.Write(id);
 

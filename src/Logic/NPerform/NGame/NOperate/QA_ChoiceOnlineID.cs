@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The id is written as a single string field.
-            Writer writer = new Writer(268635911u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_ChoiceOnlineID);
             writer.Write(id);
 
             Static.Entity.Channel.Post(writer);

@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The code goes first, then the token.
-            Writer writer = new Writer(268635906u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_Coupon);
             writer.Write(couponCode);
             writer.Write(toyToken);
 

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NOperate
         {
             // The index is written as a ushort, two bytes; widening the field type would break the
             // server's read.
-            Writer writer = new Writer(268635941u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_EventRoulette);
             writer.Write(eventIndex);
 
             Static.Entity.Channel.Post(writer);

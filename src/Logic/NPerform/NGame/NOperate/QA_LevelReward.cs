@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The index is written as a uint.
-            Writer writer = new Writer(268635937u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_LevelReward);
             writer.Write(index);
 
             Static.Entity.Channel.Post(writer);

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NOperate
                 return;
             }
             
-            Writer writer = new Writer(268635905u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_Ping);
             writer.Write(clientTick);
 
             Static.Entity.Channel.Post(writer);

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // The only field is the version string.
-            Writer writer = new Writer(268635939u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendanceNewSemester);
             writer.Write(version);
 
             Static.Entity.Channel.Post(writer);

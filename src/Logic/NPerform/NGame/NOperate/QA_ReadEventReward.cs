@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NOperate
 
         public void Execute()
         {
-            Writer writer = new Writer(268635947u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_ReadEventReward);
             // The version goes first and the frame second, as a uint.
             writer.Write(version);
             writer.Write(frame);

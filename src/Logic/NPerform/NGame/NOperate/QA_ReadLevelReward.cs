@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NOperate
         public void Execute()
         {
             // An empty packet; the opcode alone identifies the request.
-            Writer writer = new Writer(268635938u);
+            Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_ReadLevelReward);
 
             Static.Entity.Channel.Post(writer);
         }

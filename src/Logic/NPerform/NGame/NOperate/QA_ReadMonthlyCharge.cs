@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NOperate
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268635942u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_ReadMonthlyCharge);
 			// The enum is narrowed to ushort because the server expects two bytes here.
 			writer.Write((ushort)packageSort);
 			Static.Entity.Channel.Post(writer);

@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NOperate
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268635943u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_RingEventUpgrade);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NOperate
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268635946u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Operate.QA_WelcomeReward);
 			// The event index must be written before the reward offset; the server reads the two
 			// ints in that order.
 			writer.Write(eventIndex);

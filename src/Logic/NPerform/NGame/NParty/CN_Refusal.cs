@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268634024u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.CN_Refusal);
 			// Carries only the requester's character number, as a 64-bit value.
 			writer.Write(requesterCharNo);
 			Static.Entity.Channel.Post(writer);

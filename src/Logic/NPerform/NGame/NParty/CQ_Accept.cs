@@ -43,7 +43,7 @@ namespace Logic.NPerform.NGame.NParty
 		public void Execute()
 		{
 			// The fields are written as bool, ulong, uint, ushort, in this order.
-			Writer writer = new Writer(268633858u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.CQ_Accept);
 			writer.Write(firstAccept);
 			writer.Write(requesterCharNo);
 			writer.Write(partyFrame);

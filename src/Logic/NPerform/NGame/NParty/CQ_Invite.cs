@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633857u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.CQ_Invite);
 			writer.Write(accepterCharNo);
 			// The name is sent alongside the number; the two must describe the same character.
 			writer.Write(accepterCharName);

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633860u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.CQ_Kick);
 			writer.Write(targetCharNo);
 			Static.Entity.Channel.Post(writer);
 		}

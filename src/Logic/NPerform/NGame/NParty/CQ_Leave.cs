@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NParty
 
         public void Execute()
         {
-            Writer begin = new Writer(268633859u);
+            Writer begin = new Writer(Logic.NProtocol.NCode.Game.Party.CQ_Leave);
             
             Static.Entity.Channel.Post(begin);
         }

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633866u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_AutomaticJoin);
 			writer.Write(automaticJoinState);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633867u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_AutomaticRecruit);
 			writer.Write(automaticRecruitState);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633865u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_Create);
 			// Recruit flag first, then experience flag; the server reads them in this order.
 			writer.Write(bAutomaticRecruit);
 			writer.Write(bPartyExp);

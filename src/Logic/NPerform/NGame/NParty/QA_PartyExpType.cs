@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268634034u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_PartyExpType);
 			writer.Write(ExpType);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633862u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_ReadPartyLocation);
 			Static.Entity.Channel.Post(writer);
 		}
 

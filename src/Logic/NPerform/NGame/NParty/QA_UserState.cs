@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NParty
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268634033u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Party.QA_UserState);
 			// The character number goes before the rest flag.
 			writer.Write(charNo);
 			writer.Write(PlayRest);

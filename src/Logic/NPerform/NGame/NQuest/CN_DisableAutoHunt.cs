@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632770u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.CN_DisableAutoHunt);
 			Static.Entity.Channel.Post(writer);
 		}
 

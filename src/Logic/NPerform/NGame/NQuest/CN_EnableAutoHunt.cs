@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632769u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.CN_EnableAutoHunt);
 			// Written as ushort, byte, ushort; the field widths are part of the format.
 			writer.Write(questIndex);
 			writer.Write(subIndex);

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632579u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.CQ_Giveup);
 			writer.Write(questIndex);
 			Static.Entity.Channel.Post(writer);
 		}

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632580u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.CQ_Self);
 			writer.Write(questIndex);
 			writer.Write(subIndex);
 			Static.Entity.Channel.Post(writer);

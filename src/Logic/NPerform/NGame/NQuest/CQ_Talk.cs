@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632577u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.CQ_Talk);
 			// The handle is written first, then the quest index and the sub-step.
 			writer.Write(dummyHandle);
 			writer.Write(questIndex);

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NQuest
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268632704u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Quest.QA_Tutorial);
 			// The quest index is a ushort and the offset a byte, in that order.
 			writer.Write(questIndex);
 			writer.Write(passiveOffset);

@@ -17,7 +17,7 @@ namespace Logic.NPerform.NGame.NRanking
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268637440u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Ranking.QA_Open);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NRanking
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268637472u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Ranking.QA_ScoreInsertUpdate);
 			// The score is written as a long, then the record as an int.
 			writer.Write(Score);
 			writer.Write(Record);

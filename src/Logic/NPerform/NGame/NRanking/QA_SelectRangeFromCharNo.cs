@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NRanking
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268637442u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectRangeFromCharNo);
 			writer.Write(CharNo);
 			writer.Write(JobType);
 			Static.Entity.Channel.Post(writer);

@@ -33,7 +33,7 @@ namespace Logic.NPerform.NGame.NRanking
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268637441u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectRangeFromIndex);
 			writer.Write(searchType);
 			writer.Write(jobType);
 			// The scroll direction is a byte flag written before the 64-bit start rank.

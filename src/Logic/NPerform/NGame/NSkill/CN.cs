@@ -36,7 +36,7 @@ namespace Logic.NPerform.NGame.NSkill
 		{
 			// Posts tick, skill index and serialized target in that order; the server reads fields
 			// by position, so the order must not change.
-			Writer packet = new Writer(268633509u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ChangeTarget);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(skillIndex);
@@ -121,7 +121,7 @@ namespace Logic.NPerform.NGame.NSkill
 					break;
 			}
 
-			Writer packet = new Writer(268633509u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ChangeTarget);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(skillIndex);
@@ -157,7 +157,7 @@ namespace Logic.NPerform.NGame.NSkill
 		{
 			// Layout is tick, skill index, then the left and right key flags, each written as one
 			// field.
-			Writer packet = new Writer(268633513u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ChoiceActivator);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(skillIndex);
@@ -197,7 +197,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633508u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ClearQuickSlot);
 			packet.Write(slotIndex);
 			Static.Entity.Channel.Post(packet);
 
@@ -241,7 +241,7 @@ namespace Logic.NPerform.NGame.NSkill
 			// An empty list sends nothing and leaves local state untouched.
 			if (0 == listCount) return;
 
-			Writer packet = new Writer(268633510u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ClearQuickSlots);
 			packet.Write(listCount);
 			// Each slot is written and removed locally in the same pass, so local removal happens
 			// before the packet is posted.
@@ -280,7 +280,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633515u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ReserveAuto);
 			packet.Write(skillIndex);
 			Static.Entity.Channel.Post(packet);
 		}
@@ -312,7 +312,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633507u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_SkipActivator);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(skillIndex);
@@ -363,7 +363,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633511u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_TotemControl);
 			packet.Write(tick);
 			packet.Write(totemHandle);
 			packet.Write(moveHorizon);
@@ -452,7 +452,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633506u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_UseAdvance);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(x);
@@ -543,7 +543,7 @@ namespace Logic.NPerform.NGame.NSkill
 			
 			Target target = new Target();
 
-			Writer packet = new Writer(268633506u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_UseAdvance);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(x);
@@ -618,7 +618,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633505u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_UseBase);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(x);
@@ -710,7 +710,7 @@ namespace Logic.NPerform.NGame.NSkill
 			Target target;
 			target = new Target();
 
-			Writer packet = new Writer(268633505u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_UseBase);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(x);
@@ -775,7 +775,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633512u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_UseImmortal);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(x);
@@ -841,7 +841,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633346u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CQ_Buy);
 			packet.Write(skillIndex);
 			Static.Entity.Channel.Post(packet);
 		}
@@ -879,7 +879,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633345u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.CQ_SetQuickSlot);
 			packet.Write(slotIndex);
 			packet.Write(skillIndex);
 			Static.Entity.Channel.Post(packet);

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633516u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_ActiveSkillSet);
 			writer.Write(index);
 			Static.Entity.Channel.Post(writer);
 			// The local quick slot is updated right away without waiting for a server reply.

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer writer = new Writer(268633514u);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Skill.CN_Aim);
 			// The tick is read when the packet is built and goes ahead of the skill and angle.
 			ulong serverTick = Static.Entity.ServerTick;
 			writer.Write(serverTick);

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer w = new Writer(268633347u);
+			Writer w = new Writer(Logic.NProtocol.NCode.Game.Skill.CQ_Upgrade);
 			// The index is written as a ushort, matching the field type; changing the field type
 			// would change the packet layout.
 			w.Write(this.skillIndex);

@@ -34,7 +34,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633526u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.QA_ComebackMir);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(skillIndex);
@@ -67,7 +67,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633524u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.QA_Reset);
 			Static.Entity.Channel.Post(packet);
 		}
 
@@ -104,7 +104,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633521u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.QA_RideEnter);
 			packet.Write(rideType);
 			Static.Entity.Channel.Post(packet);
 		}
@@ -134,7 +134,7 @@ namespace Logic.NPerform.NGame.NSkill
 
 		public void Execute()
 		{
-			Writer packet = new Writer(268633522u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.QA_RideLeave);
 			Static.Entity.Channel.Post(packet);
 		}
 
@@ -187,7 +187,7 @@ namespace Logic.NPerform.NGame.NSkill
 		/// </summary>
 		public void Execute()
 		{
-			Writer packet = new Writer(268633525u);
+			Writer packet = new Writer(Logic.NProtocol.NCode.Game.Skill.QA_UseServantSkill);
 			ulong tick = Static.Entity.ServerTick;
 			packet.Write(tick);
 			packet.Write(terrainIndex);

@@ -31,7 +31,7 @@ namespace Logic.NPerform.NGame.NUser
 
         // Execute
         public void Execute() {
-            Writer w = new Writer(268634531u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_ChannelAway);
             w.Write(infraIndex);
             Static.Entity.Channel.Post(w);
             // Set after posting, replacing any callback an earlier dungeon request left.

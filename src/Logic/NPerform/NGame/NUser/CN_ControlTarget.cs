@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NUser
 
         // Execute
         public void Execute() {
-            Writer w = new Writer(268634533u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_ControlTarget);
             // Four byte handle then one byte offset, in this order.
             w.Write(targetHandle);
             w.Write(hitOffset);

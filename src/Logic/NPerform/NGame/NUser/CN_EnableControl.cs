@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NUser
 
         // Execute
         public void Execute() {
-            Writer w = new Writer(268634530u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_EnableControl);
             w.Write(enable);
             w.Write(restore);
             Static.Entity.Channel.Post(w);

@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NUser
         // Execute
         public void Execute() {
             // No fields follow the code.
-            Writer w = new Writer(268634529u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_FriendMiniView);
             Static.Entity.Channel.Post(w);
         }
 

@@ -25,7 +25,7 @@ namespace Logic.NPerform.NGame.NUser
 
         // Execute
         public void Execute() {
-            Writer w = new Writer(268634532u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_InspectAway);
             Static.Entity.Channel.Post(w);
 
             // Set after posting, replacing any earlier away callback.

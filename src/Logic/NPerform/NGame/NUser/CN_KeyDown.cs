@@ -36,7 +36,7 @@ namespace Logic.NPerform.NGame.NUser
         public void Execute() {
             // With no channel the key is dropped silently instead of throwing.
             if (Static.Entity.Channel == null) return;
-            Writer w = new Writer(268634534u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.User.CN_KeyDown);
             w.Write(key);
             w.Write(value);
             Static.Entity.Channel.Post(w);

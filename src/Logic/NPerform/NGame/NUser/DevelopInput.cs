@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NUser
         {
             // The opcode identifies the packet, and the server reads the fields in the order they
             // are written, so changing the opcode or the write order breaks the exchange.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030903);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ChatAll);
 
             writer.Write(message);
 
@@ -76,7 +76,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030924);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ChatGuild);
 
             writer.Write(message);
 
@@ -118,7 +118,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030904);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ChatParty);
 
             writer.Write(message);
 
@@ -161,7 +161,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030920);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ChatWhisper);
 
             writer.Write(recvCharNo);
             writer.Write(message);
@@ -211,7 +211,7 @@ namespace Logic.NPerform.NGame.NUser
         public void Execute()
         {
             // Writes two ints, packageIndex first and then productIndex.
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030933);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_CheerupReward);
 
             writer.Write(packageIndex);
             writer.Write(productIndex);
@@ -261,7 +261,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030922);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_CustomizeShape);
 
             writer.Write(shopIndex);
             writer.Write(order);
@@ -303,7 +303,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030934);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_Dropout);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -335,7 +335,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030923);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_EnterBeautyShop);
 
             writer.Write(toPlaceIndex);
 
@@ -373,7 +373,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030927);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_EnterGoldLeafShop);
 
             writer.Write(NpcHandle);
 
@@ -408,7 +408,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090B);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendAccept);
             writer.Write(requesterCharNo);
 
             Static.Entity.Channel.Post(writer);
@@ -441,7 +441,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090D);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendDelete);
             writer.Write(friendCharNo);
 
             Static.Entity.Channel.Post(writer);
@@ -480,7 +480,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030931);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendFollow);
             writer.Write(friendCharNo);
             writer.Write(type);
 
@@ -535,7 +535,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090C);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendRefuse);
             writer.Write(requesterCharNo);
 
             Static.Entity.Channel.Post(writer);
@@ -568,7 +568,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090A);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_FriendRequest);
             writer.Write(accepterCharNo);
 
             Static.Entity.Channel.Post(writer);
@@ -604,7 +604,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030925);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_HpPotionUseRate);
 
             writer.Write(autoPotionIndex);
 
@@ -639,7 +639,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030926);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_MpPotionUseRate);
 
             writer.Write(autoPotionIndex);
 
@@ -674,7 +674,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030932);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_NickNameSearch);
             writer.Write(searchCharName);
 
             Static.Entity.Channel.Post(writer);
@@ -704,7 +704,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030930);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_OpenFriendFollow);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -733,7 +733,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093B);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PartyLeaderFollow);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -771,7 +771,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093E);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffItemRegist);
 
             writer.Write(slotIndex);
             writer.Write(itemIndex);
@@ -806,7 +806,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093F);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffItemRegistClear);
 
             writer.Write(slotIndex);
 
@@ -842,7 +842,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093C);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffSetSkillRegist);
 
             writer.Write(slotIndex);
             writer.Write(skillIndex);
@@ -877,7 +877,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093D);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffSetSkillRegistClear);
 
             writer.Write(slotIndex);
 
@@ -913,7 +913,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030937);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffSkillRegist);
 
             writer.Write(slotIndex);
             writer.Write(skillIndex);
@@ -948,7 +948,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030938);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetBuffSkillRegistClear);
 
             writer.Write(slotIndex);
 
@@ -982,7 +982,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030940);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PetFeverRegist);
 
             writer.Write(enable);
 
@@ -1016,7 +1016,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030910);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ReadFriendsLocation);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -1048,7 +1048,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003093A);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_ReadPartyUserList);
 
             writer.Write(partyLeaderCharNo);
 
@@ -1086,7 +1086,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090F);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_RefreshChannelList);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -1118,7 +1118,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030906);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_SearchOffline);
 
             writer.Write(charNo);
 
@@ -1149,7 +1149,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030908);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_PurchaseStamina);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -1187,7 +1187,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030935);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_SetupCharacter);
 
             writer.Write(type);
             writer.Write(value);
@@ -1222,7 +1222,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030939);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_StartSystemTutorial);
 
             writer.Write(index);
 
@@ -1256,7 +1256,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030921);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_TutorialSkip);
 
             writer.Write(index);
 
@@ -1292,7 +1292,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10030941);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_UseFreeStamina);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -1324,7 +1324,7 @@ namespace Logic.NPerform.NGame.NUser
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x1003090E);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.User.QA_UserMiniView);
 
             writer.Write(charNo);
 

@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031540);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_MurungRewardConfirm);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -88,7 +88,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031505);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungFromCharNo);
 
             writer.Write(CharNo);
             writer.Write(JobIndex);
@@ -142,7 +142,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031504);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungFromIndex);
 
             writer.Write(RankType);
             writer.Write(JobIndex);
@@ -177,7 +177,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031503);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungFromType);
 
             Static.Entity.Channel.Post(writer);
         }
@@ -213,7 +213,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031506);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungInfo);
 
             writer.Write(JobIndex);
 
@@ -247,7 +247,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
 
         public void Execute()
         {
-            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(0x10031509);
+            Swift.Infra.Network.Packet.Writer writer = new Swift.Infra.Network.Packet.Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungReward);
 
             Static.Entity.Channel.Post(writer);
         }

@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NWeeklyRanking
         {
             // The id alone identifies the request, so changing it changes which server handler
             // answers.
-            Writer w = new Writer(268637448u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungRewardInfo);
             Logic.Static.Entity.Channel.Post(w);
         }
         #endregion

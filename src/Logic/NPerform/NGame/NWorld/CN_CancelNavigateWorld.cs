@@ -21,7 +21,7 @@ namespace Logic.NPerform.NGame.NWorld
         {
             // No null check on the channel here, unlike CN_Move, so this assumes a live
             // connection.
-            Writer w = new Writer(268633271u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_CancelNavigateWorld);
             Logic.Static.Entity.Channel.Post(w);
         }
         #endregion

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
         {
             // Field order is tick, terrain index, x, right; the server reads them in this order,
             // so reordering breaks decoding.
-            Writer w = new Writer(268633260u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_DeadAfterLand);
             w.Write(tick);
             w.Write(terrainIndex);
             w.Write(x);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633262u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_DownJump);
             // Tick goes first in every movement packet shown, ahead of the position.
             w.Write(tick);
             w.Write(x);

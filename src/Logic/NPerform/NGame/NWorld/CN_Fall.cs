@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633255u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Fall);
             // Writes tick, x and right in that fixed order; the reader on the server must match.
             w.Write(tick);
             w.Write(x);

@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633261u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_FallWithMove);
             w.Write(tick);
             // Both ints go out as given; for baseX 100 and offset 12 the packet carries 100 then
             // 12, not 112.

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633251u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_JumpInLand);
             // Same layout as CN_Jump-style packets: tick, x, right, only the packet id differs.
             w.Write(tick);
             w.Write(x);

@@ -31,7 +31,7 @@ namespace Logic.NPerform.NGame.NWorld
         {
             // The id is one above CN_JumpInLand's, so swapping them would send the wrong action
             // with a valid-looking body.
-            Writer w = new Writer(268633252u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_JumpInLandWithMove);
             w.Write(tick);
             w.Write(x);
             w.Write(right);

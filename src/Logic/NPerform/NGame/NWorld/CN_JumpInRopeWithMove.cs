@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633253u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_JumpInRopeWithMove);
             // The position field is y here, so the server reads a vertical coordinate in the slot
             // other packets use for x.
             w.Write(tick);

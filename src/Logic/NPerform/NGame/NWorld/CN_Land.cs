@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633254u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Land);
             // Terrain index is a ushort written between tick and x, giving two bytes more than
             // packets without it.
             w.Write(tick);

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633268u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_LookDirection);
             // Tick is written before the direction flag, matching the other packets' tick-first
             // layout.
             w.Write(tick);

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
             // rather than throwing.
             if (Logic.Static.Entity.Channel == null)
                 return;
-            Writer w = new Writer(268633250u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Move);
             w.Write(tick);
             w.Write(x);
             w.Write(right);

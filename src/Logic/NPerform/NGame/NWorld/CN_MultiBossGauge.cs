@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NWorld
             // Returns quietly when no channel exists, so nothing is queued for later.
             if (Logic.Static.Entity.Channel == null)
                 return;
-            Writer w = new Writer(268633272u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_MultiBossGauge);
             Logic.Static.Entity.Channel.Post(w);
         }
         #endregion

@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633266u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_PetChat);
             // Handle is written before the chat index and no tick is sent.
             w.Write(handle);
             w.Write(chatIndex);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633256u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Rope);
             // Order is tick, warp index, y; x is not sent because the rope fixes it.
             w.Write(tick);
             w.Write(warpIndex);

@@ -38,7 +38,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633269u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_SecondJump);
             // Eight fields in fixed order: tick, x, baseHeight, then five flags; adding or moving
             // a flag shifts every later byte.
             w.Write(tick);

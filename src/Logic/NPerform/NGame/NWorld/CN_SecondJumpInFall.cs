@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
         public void Execute()
         {
             // Body is tick, x, right like CN_SecondJumpInRise; only the id separates them.
-            Writer w = new Writer(268633264u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_SecondJumpInFall);
             w.Write(tick);
             w.Write(x);
             w.Write(right);

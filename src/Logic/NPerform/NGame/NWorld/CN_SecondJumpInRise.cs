@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
         public void Execute()
         {
             // Its id sits one below CN_SecondJumpInFall's, and the bodies are identical.
-            Writer w = new Writer(268633263u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_SecondJumpInRise);
             w.Write(tick);
             w.Write(x);
             w.Write(right);

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
             // throws no error.
             if (Logic.Static.Entity.Channel == null)
                 return;
-            Writer w = new Writer(268633249u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Stand);
             w.Write(tick);
             w.Write(x);
             w.Write(right);

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NWorld
             // Without a channel the request is skipped, not retried.
             if (Logic.Static.Entity.Channel == null)
                 return;
-            Writer w = new Writer(268633273u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_SumHPGauge);
             Logic.Static.Entity.Channel.Post(w);
         }
         #endregion

@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633258u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Sync);
             w.Write(worldIndex);
             Logic.Static.Entity.Channel.Post(w);
             // The sync flag is set right after posting, before any reply, so it marks a request in

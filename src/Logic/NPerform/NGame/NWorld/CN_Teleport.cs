@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633270u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_Teleport);
             // Skill index goes last, after facing; the rest matches CN_Land's layout.
             w.Write(tick);
             w.Write(terrainIndex);

@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633267u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_TrampolineJump);
             // Order is tick, x, direction, speed, index; direction is a bool and speed an int, so
             // both must stay in these slots.
             w.Write(tick);

@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633257u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_VerticalMove);
             // The body is tick, y, right, the same shape as CN_JumpInRopeWithMove.
             w.Write(tick);
             w.Write(y);

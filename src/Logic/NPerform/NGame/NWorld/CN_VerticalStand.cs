@@ -26,7 +26,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633259u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CN_VerticalStand);
             w.Write(tick);
             w.Write(y);
             Logic.Static.Entity.Channel.Post(w);

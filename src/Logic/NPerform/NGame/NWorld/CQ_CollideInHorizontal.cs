@@ -29,7 +29,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633091u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_CollideInHorizontal);
             // The tick is read from the server clock at send time rather than passed in, unlike
             // the CN_ movement commands.
             ulong tick = Logic.Static.Entity.ServerTick;

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633093u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_CollideInVertical);
             // Tick comes from the server clock when the packet is built.
             ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);

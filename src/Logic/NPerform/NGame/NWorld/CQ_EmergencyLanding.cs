@@ -19,7 +19,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633100u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_EmergencyLanding);
             Logic.Static.Entity.Channel.Post(w);
         }
         #endregion

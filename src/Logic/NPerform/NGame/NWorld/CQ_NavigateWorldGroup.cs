@@ -32,7 +32,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633099u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_NavigateWorldGroup);
             // A null dummy flyweight sends index 0.
             ushort index = (ushort)0;
             if (dummyFlyweight != null)

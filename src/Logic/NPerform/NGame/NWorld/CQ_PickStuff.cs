@@ -24,7 +24,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633092u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_PickStuff);
             w.Write(agentHandle);
             Logic.Static.Entity.Channel.Post(w);
         }

@@ -30,7 +30,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633097u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_Respawn);
             // Tick is taken from the server clock at send time.
             ulong tick = Logic.Static.Entity.ServerTick;
             w.Write(tick);

@@ -31,7 +31,7 @@ namespace Logic.NPerform.NGame.NWorld
         }
         public void Execute()
         {
-            Writer w = new Writer(268633089u);
+            Writer w = new Writer(Logic.NProtocol.NCode.Game.World.CQ_Revive);
             // Same body as CQ_Respawn and CQ_ReviveCash; only the packet id selects the revive
             // type.
             ulong tick = Logic.Static.Entity.ServerTick;

@@ -33,7 +33,7 @@ namespace Logic.NPerform.NGame.NWorld
 		{
 			// The server tick goes first and the fields follow in declaration order. The server
 			// reads them in this fixed order, so reordering any write breaks the packet.
-			Writer writer = new Writer(0x10030413);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.CQ_ReviveItem);
 			{
 				System.UInt64 serverTick = Static.Entity.ServerTick;
 				writer.Write(serverTick);

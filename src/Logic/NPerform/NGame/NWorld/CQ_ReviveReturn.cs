@@ -31,7 +31,7 @@ namespace Logic.NPerform.NGame.NWorld
 		{
 			// The tick is written first, then the fields in order. Changing the order or a field's
 			// type shifts every later value the server reads.
-			Writer writer = new Writer(0x1003040D);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.CQ_ReviveReturn);
 			{
 				System.UInt64 serverTick = Static.Entity.ServerTick;
 				writer.Write(serverTick);

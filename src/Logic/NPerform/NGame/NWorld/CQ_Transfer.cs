@@ -31,7 +31,7 @@ namespace Logic.NPerform.NGame.NWorld
 		{
 			// The order is tick, x, right, transferIndex, npcHandle. Note that it differs from
 			// CQ_Warp after right, so copying one layout onto the other misaligns the packet.
-			Writer writer = new Writer(0x10030406);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.CQ_Transfer);
 			{
 				System.UInt64 serverTick = Static.Entity.ServerTick;
 				writer.Write(serverTick);

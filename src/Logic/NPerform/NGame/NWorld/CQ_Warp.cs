@@ -28,7 +28,7 @@ namespace Logic.NPerform.NGame.NWorld
 		{
 			// The tick precedes the fields. The order x, right, warpIndex must match what the
 			// server reads.
-			Writer writer = new Writer(0x10030402);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.CQ_Warp);
 			{
 				System.UInt64 serverTick = Static.Entity.ServerTick;
 				writer.Write(serverTick);

@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NWorld
 		public void Execute()
 		{
 			// The payload is only the totem handle, with no tick before it.
-			Writer writer = new Writer(0x10030415);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.CQ_WarpTotem);
 			writer.Write(this.totemHandle);
 
 			Static.Entity.Channel.Post(writer);

@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NWorld
 		public void Execute()
 		{
 			// The payload is only the ushort index, with no tick before it.
-			Writer writer = new Writer(0x10030411);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_BuyFeverBuff);
 			writer.Write(this.feverBuffIndex);
 
 			Static.Entity.Channel.Post(writer);

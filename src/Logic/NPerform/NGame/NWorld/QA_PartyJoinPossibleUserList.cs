@@ -18,7 +18,7 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x100304CC);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_PartyJoinPossibleUserList);
 
 			Static.Entity.Channel.Post(writer);
 		}

@@ -27,7 +27,7 @@ namespace Logic.NPerform.NGame.NWorld
 		public void Execute()
 		{
 			// The write order is mType, searchIndex, bAutomaticJoinState.
-			Writer writer = new Writer(0x100304CA);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_ReadPartyListGroup);
 			writer.Write(this.mType);
 			writer.Write(this.searchIndex);
 			writer.Write(this.bAutomaticJoinState);

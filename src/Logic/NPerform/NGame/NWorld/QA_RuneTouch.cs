@@ -23,7 +23,7 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x100304C9);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_RuneTouch);
 			writer.Write(this.dummyHandle);
 
 			Static.Entity.Channel.Post(writer);

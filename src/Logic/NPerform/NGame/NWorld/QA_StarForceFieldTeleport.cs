@@ -22,7 +22,7 @@ namespace Logic.NPerform.NGame.NWorld
 		public void Execute()
 		{
 			// The payload is only the ushort world index, with no tick before it.
-			Writer writer = new Writer(0x10030414);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_StarForceFieldTeleport);
 			writer.Write(this.worldIndex);
 
 			Static.Entity.Channel.Post(writer);

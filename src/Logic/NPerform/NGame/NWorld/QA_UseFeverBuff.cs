@@ -18,7 +18,7 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public void Execute()
 		{
-			Writer writer = new Writer(0x10030412);
+			Writer writer = new Writer(Logic.NProtocol.NCode.Game.World.QA_UseFeverBuff);
 
 			Static.Entity.Channel.Post(writer);
 		}
