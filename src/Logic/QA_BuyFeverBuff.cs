@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633105; }
+                            { return Logic.NProtocol.NCode.Game.World.QA_BuyFeverBuff; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -23,7 +23,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637445; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungFromCharNo; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -26,7 +26,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637446; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungInfo; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637449; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungReward; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -25,7 +25,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637448; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.QA_SelectMurungRewardInfo; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

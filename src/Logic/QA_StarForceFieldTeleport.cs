@@ -22,7 +22,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633108; }
+                            { return Logic.NProtocol.NCode.Game.World.QA_StarForceFieldTeleport; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -21,7 +21,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635141u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_Create; } }
 
                         /// <summary>
                         /// Nothing is read when the ack reports failure, so the player's world
@@ -72,7 +72,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635148u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_InviteFriend; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -100,7 +100,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635143u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_InviteGuilder; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -129,7 +129,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635149u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_ItemRevive; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -150,7 +150,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635146u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_OpenElite; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -170,7 +170,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635137u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_QuickEnter; } }
 
                         /// <summary>
                         /// Reply to quick enter; fields after the pending flag are only present
@@ -234,7 +234,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635139u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_ReturnPosition; } }
 
                         /// <summary>
                         /// This message has no ack header and no body; it only tells the interface
@@ -253,7 +253,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635144u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_RoomChange; } }
 
                         /// <summary>
                         /// Acknowledges the local player's own room change; the other-player case
@@ -283,7 +283,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635140u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_SelectReward; } }
 
                         /// <summary>
                         /// Reply to the local player's reward choice.
@@ -318,7 +318,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635142u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_Start; } }
 
                         /// <summary>
                         /// Only the ack is consumed; a failed or successful start changes no client
@@ -341,7 +341,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635138u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SA_TimeExtend; } }
 
                         /// <summary>
                         /// Reply to a personal time extension; the value is the updated time, not

@@ -23,7 +23,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633100; }
+                            { return Logic.NProtocol.NCode.Game.World.SA_EmergencyLanding; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -25,7 +25,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633099; }
+                            { return Logic.NProtocol.NCode.Game.World.SA_NavigateWorldGroup; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

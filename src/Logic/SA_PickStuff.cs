@@ -21,7 +21,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633092; }
+                            { return Logic.NProtocol.NCode.Game.World.SA_PickStuff; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633089; }
+                            { return Logic.NProtocol.NCode.Game.World.SA_Revive; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

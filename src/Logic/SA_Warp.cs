@@ -22,7 +22,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633090; }
+                            { return Logic.NProtocol.NCode.Game.World.SA_Warp; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -27,7 +27,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633264; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ActionBaseJump; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -27,7 +27,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633257; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ActionDebug; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -28,7 +28,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633267; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ActionForceInitializeHorizon; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

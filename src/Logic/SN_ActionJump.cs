@@ -27,7 +27,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633258; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ActionJump; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -26,7 +26,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633299; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ChangeBaseServantMotion; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633271; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ChangeBattlerData; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

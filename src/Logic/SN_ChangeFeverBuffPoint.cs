@@ -25,7 +25,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268633286; }
+                            { return Logic.NProtocol.NCode.Game.World.SN_ChangeFeverBuffPoint; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

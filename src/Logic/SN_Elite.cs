@@ -17,7 +17,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635302u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_ChangeWarpState; } }
 
                         /// <summary>
                         /// Warp-state broadcast; it carries no ack header.
@@ -59,7 +59,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635317u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_ChatBubble; } }
 
                         /// <summary>
                         /// Reads the bubble's owner id and text; no ack header precedes them.
@@ -89,7 +89,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635299u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Clear; } }
 
                         /// <summary>
                         /// The clear result is sent with an ack header, but failure still carries a
@@ -164,7 +164,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635308u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_DeadDummyCountNotify; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -190,7 +190,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635316u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Effect; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -212,7 +212,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635310u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_InitEliteTimeRecord; } }
 
                         /// <summary>
                         /// Empties the per-dungeon records so the following inserts rebuild the
@@ -232,7 +232,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635312u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_InsertEliteTimeRecord; } }
 
                         /// <summary>
                         /// One dungeon record per message, keyed by its index; the fields must be
@@ -261,7 +261,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635304u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Invite; } }
 
                         /// <summary>
                         /// Invite received from another player; the fields must be read in the
@@ -308,7 +308,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635309u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Leave; } }
 
                         /// <summary>
                         /// A player left the room; also carries the current waiting and maximum
@@ -343,7 +343,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635301u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_MapInfo; } }
 
                         /// <summary>
                         /// Full map state on entry: a fixed header, then Length pairs of portal
@@ -428,7 +428,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635307u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Notify; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {
@@ -450,7 +450,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635281u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_OneMoreReward; } }
 
                         /// <summary>
                         /// Extra reward roll; the item list replaces the previous list.
@@ -502,7 +502,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635297u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_QuickEnter; } }
 
                         /// <summary>
                         /// Broadcast when someone quick-enters; reading order is extend time first,
@@ -536,7 +536,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635306u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Refuse; } }
 
                         /// <summary>
                         /// The refuse text is passed to the interface as received.
@@ -562,7 +562,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635303u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_Reward; } }
 
                         /// <summary>
                         /// Basic reward list; every item carries the names of the characters who
@@ -643,7 +643,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635305u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_RoomChange; } }
 
                         /// <summary>
                         /// Another player changed room; same body as SA_RoomChange but with no ack
@@ -670,7 +670,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635300u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_SelectReward; } }
 
                         /// <summary>
                         /// A reward pick by another player; index first, then name.
@@ -698,7 +698,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635298u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_TimeExtend; } }
 
                         /// <summary>
                         /// Room-wide time extension broadcast, in the same unit the other extend
@@ -724,7 +724,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635313u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_UpdateEliteTimeRecord; } }
 
                         /// <summary>
                         /// Updates an existing dungeon record; the index must have come before
@@ -759,7 +759,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635315u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_ZakumFinish; } }
 
                         /// <summary>
                         /// No body; only the start and finish of that phase are signalled.
@@ -777,7 +777,7 @@ namespace Logic
 
                         }
 
-                        public uint Code { get { return 268635314u; } }
+                        public uint Code { get { return Logic.NProtocol.NCode.Game.Elite.SN_ZakumStart; } }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)
                         {

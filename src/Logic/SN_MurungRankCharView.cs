@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637460; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.SN_MurungRankCharView; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637463; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.SN_MurungRankList; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

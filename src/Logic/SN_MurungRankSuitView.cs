@@ -24,7 +24,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637461; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.SN_MurungRankSuitView; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

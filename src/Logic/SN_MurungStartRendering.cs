@@ -23,7 +23,7 @@ namespace Logic
                         public UInt32 Code
                         {
                             get
-                            { return 268637462; }
+                            { return Logic.NProtocol.NCode.Game.Ranking.SN_MurungStartRendering; }
                         }
 
                         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NLogin
 {
     class QA_Logout : IPacket
     {
-        public uint Code { get { return 268500995u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Login.QA_Logout; } }
 
         public void Execute(Reader reader)
         {

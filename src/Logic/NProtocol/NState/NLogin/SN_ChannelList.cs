@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NLogin
 {
     class SN_ChannelList : IPacket
     {
-        public uint Code { get { return 268501157u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Login.SN_ChannelList; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NLogin
 {
 	class SN_Fail : IPacket
 	{
-		public uint Code { get { return 268501155u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Login.SN_Fail; } }
 
 		public void Execute(Reader reader)
 		{

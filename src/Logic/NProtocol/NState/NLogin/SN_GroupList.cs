@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NLogin
 {
     class SN_GroupList : IPacket
     {
-        public uint Code { get { return 268501158u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Login.SN_GroupList; } }
 
         public void Execute(Reader reader)
         {

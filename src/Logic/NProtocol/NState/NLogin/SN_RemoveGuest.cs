@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NLogin
 {
     class SN_RemoveGuest : IPacket
     {
-        public uint Code { get { return 268501159u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Login.SN_RemoveGuest; } }
 
         public void Execute(Reader reader)
         {

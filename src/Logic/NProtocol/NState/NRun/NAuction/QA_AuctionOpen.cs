@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
     /// </summary>
     public class QA_AuctionOpen : IPacket
     {
-        public uint Code { get { return 268636425u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_AuctionOpen; } }
 
         public void Execute(Reader reader)
         {

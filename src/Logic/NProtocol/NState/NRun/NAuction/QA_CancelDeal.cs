@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_CancelDeal : IPacket
     {
-        public uint Code { get { return 268636419u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_CancelDeal; } }
 
         public void Execute(Reader reader)
         {

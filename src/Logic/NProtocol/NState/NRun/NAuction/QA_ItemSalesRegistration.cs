@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_ItemSalesRegistration : IPacket
     {
-        public uint Code { get { return 268636418u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_ItemSalesRegistration; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_ItemSalesStandardPrice : IPacket
     {
-        public uint Code { get { return 268636426u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_ItemSalesStandardPrice; } }
 
         public void Execute(Reader reader)
         {

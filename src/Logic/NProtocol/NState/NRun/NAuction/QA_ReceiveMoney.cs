@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_ReceiveMoney : IPacket
     {
-        public uint Code { get { return 268636421u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_ReceiveMoney; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_SearchSellItemDetail : IPacket
     {
-        public uint Code { get { return 268636423u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_SearchSellItemDetail; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_SearchSellItemSummary : IPacket
     {
-        public uint Code { get { return 268636422u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_SearchSellItemSummary; } }
 
         public void Execute(Reader reader)
         {

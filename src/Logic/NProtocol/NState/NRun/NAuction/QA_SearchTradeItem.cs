@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_SearchTradeItem : IPacket
     {
-        public uint Code { get { return 268636417u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_SearchTradeItem; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class QA_TradeItemExtensionSpace : IPacket
     {
-        public uint Code { get { return 268636424u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.QA_TradeItemExtensionSpace; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NAuction
 {
     public class SN_AuctionItemSoldOut : IPacket
     {
-        public uint Code { get { return 268636433u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Auction.SN_AuctionItemSoldOut; } }
 
         public void Execute(Reader reader)
         {

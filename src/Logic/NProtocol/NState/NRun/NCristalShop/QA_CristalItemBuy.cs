@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NCristalShop
 {
     public class QA_CristalItemBuy : IPacket
     {
-        public uint Code { get { return 268636929u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.CristalShop.QA_CristalItemBuy; } }
 
         public void Execute(Reader reader)
         {

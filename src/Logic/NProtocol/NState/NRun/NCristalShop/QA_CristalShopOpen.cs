@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NCristalShop
 {
     public class QA_CristalShopOpen : IPacket
     {
-        public uint Code { get { return 268636930u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.CristalShop.QA_CristalShopOpen; } }
 
         public void Execute(Reader reader)
         {

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_AccountTimeRecordCommand : IPacket
     {
-        public uint Code { get { return 268632250u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_AccountTimeRecordCommand; } }
 
         public void Execute(Reader reader)
         {

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
 	class SN_Cheat : IPacket
 	{
-        public uint Code { get { return 268632233u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_Cheat; } }
 
 		public void Execute(Reader reader)
 		{

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
 	class SN_Debug : IPacket
 	{
-        public uint Code { get { return 268632225u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_Debug; } }
 
 		public void Execute(Reader reader)
 		{

@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 
         public uint Code
         {
-            get { return (uint) 268632230; }
+            get { return Logic.NProtocol.NCode.Game.Develop.SN_DevCommand; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

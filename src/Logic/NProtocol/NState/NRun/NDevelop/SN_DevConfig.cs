@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_DevConfig : IPacket
 	{
-        public uint Code { get { return 268632239u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_DevConfig; } }
 
 		public void Execute(Reader reader)
 		{

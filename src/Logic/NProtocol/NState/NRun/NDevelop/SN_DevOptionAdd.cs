@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_DevOptionAdd : IPacket
     {
-        public uint Code { get { return 268632235u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_DevOptionAdd; } }
 
         public void Execute(Reader reader)
         {

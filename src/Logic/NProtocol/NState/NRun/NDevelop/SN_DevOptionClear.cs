@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
 	class SN_DevOptionClear : IPacket
 	{
-        public uint Code { get { return 268632234u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_DevOptionClear; } }
 
 		public void Execute(Reader reader)
 		{

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
 	class SN_DevShop : IPacket
 	{
-        public uint Code { get { return 268632231u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_DevShop; } }
 
 		public void Execute(Reader reader)
 		{

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_DevelopEcho : IPacket
     {
-        public uint Code { get { return 268632255u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_DevelopEcho; } }
 
         public void Execute(Reader reader)
         {

@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_ExpeditionOpenTime : IPacket
     {
-        public uint Code { get { return 268632240u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_ExpeditionOpenTime; } }
 
         public void Execute(Reader reader)
         {

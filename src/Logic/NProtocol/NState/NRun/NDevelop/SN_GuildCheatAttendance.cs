@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_GuildCheatAttendance : IPacket
     {
-        public uint Code { get { return 268632254u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_GuildCheatAttendance; } }
 
         public void Execute(Reader reader)
         {

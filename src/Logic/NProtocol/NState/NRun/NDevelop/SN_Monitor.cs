@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
 	class SN_Monitor : IPacket
 	{
-        public uint Code { get { return 268632232u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_Monitor; } }
 
 		public void Execute(Reader reader)
 		{

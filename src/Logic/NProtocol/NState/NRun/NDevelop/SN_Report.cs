@@ -4,7 +4,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_Report : IPacket
     {
-        public uint Code { get { return 268632246u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_Report; } }
 
         /// <summary>
         /// The body is ignored; registering the code only keeps it from being traced as unknown.

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_ReportEventRoulette : IPacket
     {
-        public uint Code { get { return 268632251u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_ReportEventRoulette; } }
 
         public void Execute(Reader reader)
         {

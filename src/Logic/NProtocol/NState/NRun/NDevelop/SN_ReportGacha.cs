@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_ReportGacha : IPacket
     {
-        public uint Code { get { return 268632245u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_ReportGacha; } }
 
         public void Execute(Reader reader)
         {

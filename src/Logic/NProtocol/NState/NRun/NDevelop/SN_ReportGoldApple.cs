@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_ReportGoldApple : IPacket
     {
-        public uint Code { get { return 268632253u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_ReportGoldApple; } }
 
         public void Execute(Reader reader)
         {

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 {
     class SN_ReportJewelCombine : IPacket
     {
-        public uint Code { get { return 268632248u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Develop.SN_ReportJewelCombine; } }
 
         public void Execute(Reader reader)
         {

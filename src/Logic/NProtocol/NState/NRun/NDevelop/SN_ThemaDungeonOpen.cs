@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 
         public uint Code
         {
-            get { return (uint) 268632247; }
+            get { return Logic.NProtocol.NCode.Game.Develop.SN_ThemaDungeonOpen; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 
         public uint Code
         {
-            get { return (uint) 268632241; }
+            get { return Logic.NProtocol.NCode.Game.Develop.SN_UpgradeResult; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268632835; }
+            get { return Logic.NProtocol.NCode.Game.Duty.QA_FestivalReward; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268632833; }
+            get { return Logic.NProtocol.NCode.Game.Duty.QA_Reward; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268633000; }
+            get { return Logic.NProtocol.NCode.Game.Duty.SN_InsertEvent; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268632997; }
+            get { return Logic.NProtocol.NCode.Game.Duty.SN_Remove; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268633001; }
+            get { return Logic.NProtocol.NCode.Game.Duty.SN_RemoveEvent; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

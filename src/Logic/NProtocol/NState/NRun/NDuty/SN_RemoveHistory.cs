@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268632996; }
+            get { return Logic.NProtocol.NCode.Game.Duty.SN_RemoveHistory; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
         public uint Code
         {
-            get { return (uint) 268633002; }
+            get { return Logic.NProtocol.NCode.Game.Duty.SN_UpdateEvent; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
         public uint Code
         {
-            get { return (uint) 268635150; }
+            get { return Logic.NProtocol.NCode.Game.Elite.QA_OneMoreReward; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -19,7 +19,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
         public uint Code
         {
-            get { return (uint) 268635151; }
+            get { return Logic.NProtocol.NCode.Game.Elite.QA_OneMoreRewardSelect; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NElite
 
         public uint Code
         {
-            get { return (uint) 268635145; }
+            get { return Logic.NProtocol.NCode.Game.Elite.SA_Accept; }
         }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class QA_ReadSeal : IPacket
     {
-        public uint Code { get { return 268634647; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.QA_ReadSeal; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag;

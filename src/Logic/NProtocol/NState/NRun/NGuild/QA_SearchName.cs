@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class QA_SearchName : IPacket
     {
-        public uint Code { get { return 268634634; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.QA_SearchName; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag;

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class QA_SearchNo : IPacket
     {
-        public uint Code { get { return 268634635; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.QA_SearchNo; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag;

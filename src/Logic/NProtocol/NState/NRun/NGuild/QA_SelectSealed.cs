@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class QA_SelectSealed : IPacket
     {
-        public uint Code { get { return 268634646; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.QA_SelectSealed; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag;

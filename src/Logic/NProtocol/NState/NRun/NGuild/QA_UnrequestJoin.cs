@@ -2,7 +2,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 {
     class QA_UnrequestJoin : IPacket
     {
-        public uint Code { get { return 268634655; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.QA_UnrequestJoin; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
         /// <summary>
         /// Replaces the guild's banquet data and maximum count, then announces the banquet.
         /// </summary>
-        public uint Code { get { return 268634807; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_BanquetCreate; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_ChangeLeader : IPacket
     {
-        public uint Code { get { return 268634797; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_ChangeLeader; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

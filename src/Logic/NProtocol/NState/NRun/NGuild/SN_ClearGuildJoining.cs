@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_ClearGuildJoining : IPacket
     {
-        public uint Code { get { return 268634802; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_ClearGuildJoining; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             Logic.Static.Entity.User.Property.Guilder.JoiningGuildNo = 0;

@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_Exit : IPacket
     {
-        public uint Code { get { return 268634788; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_Exit; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             string guildName = string.Empty;

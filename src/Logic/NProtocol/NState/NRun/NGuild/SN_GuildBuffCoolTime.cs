@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_GuildBuffCoolTime : IPacket
     {
-        public uint Code { get { return 268634821; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_GuildBuffCoolTime; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

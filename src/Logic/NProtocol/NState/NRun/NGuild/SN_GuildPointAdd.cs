@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_GuildPointAdd : IPacket
     {
-        public uint Code { get { return 268634814; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_GuildPointAdd; } }
         
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {

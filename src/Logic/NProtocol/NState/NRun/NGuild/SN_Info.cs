@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_Info : IPacket
     {
-        public uint Code { get { return 268634786; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_Info; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             //길드 정보.

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_Insert : IPacket
     {
-        public uint Code { get { return 268634789; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_Insert; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_InviteRefuse : IPacket
     {
-        public uint Code { get { return 268634810; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_InviteRefuse; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

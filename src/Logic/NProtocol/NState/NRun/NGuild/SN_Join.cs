@@ -6,7 +6,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_Join : IPacket
     {
-        public uint Code { get { return 268634787; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_Join; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             //가입인데 사실, 가입정상에 대한 데이터가 해당 메시지로 떨어진다...

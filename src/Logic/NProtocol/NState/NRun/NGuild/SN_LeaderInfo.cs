@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_LeaderInfo : IPacket
     {
-        public uint Code { get { return 268634806; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_LeaderInfo; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

@@ -5,7 +5,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
     /// </summary>
     class SN_LearnBuff : IPacket
     {
-        public uint Code { get { return 268634818; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Guild.SN_LearnBuff; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             System.Boolean parseFlag = true;

@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634792u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_Offline;
 			}
 		}
 

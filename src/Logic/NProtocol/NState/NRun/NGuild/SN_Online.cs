@@ -25,7 +25,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634791u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_Online;
 			}
 		}
 		/// <summary>

@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634813u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_PointAdd;
 			}
 		}
 

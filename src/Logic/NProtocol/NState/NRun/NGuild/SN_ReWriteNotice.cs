@@ -31,7 +31,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634816u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_ReWriteNotice;
 			}
 		}
 

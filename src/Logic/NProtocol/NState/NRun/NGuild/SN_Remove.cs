@@ -26,7 +26,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634790u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_Remove;
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634803u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_UpdateUnSealList;
 			}
 		}
 

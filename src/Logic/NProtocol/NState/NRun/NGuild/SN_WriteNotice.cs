@@ -33,7 +33,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 		{
 			get
 			{
-				return 268634815u;
+				return Logic.NProtocol.NCode.Game.Guild.SN_WriteNotice;
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public QA_ValuationItem() {}
 
-		public uint Code { get { return 268634158u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_ValuationItem; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;
@@ -66,7 +66,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public QA_ValuationRetry() {}
 		
-		public uint Code { get { return 268634161u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_ValuationRetry; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634213u;
+				return Logic.NProtocol.NCode.Game.Item.QA_BuyGoldApple;
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634159u;
+				return Logic.NProtocol.NCode.Game.Item.QA_ChooseRevaluation;
 			}
 		}
 		

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634182u;
+				return Logic.NProtocol.NCode.Game.Item.QA_Gacha;
 			}
 		}
 		/// <summary>

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634210u;
+				return Logic.NProtocol.NCode.Game.Item.QA_JewelDeckPageUnUse;
 			}
 		}
 

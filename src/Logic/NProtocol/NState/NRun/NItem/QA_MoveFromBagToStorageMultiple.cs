@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634189u;
+				return Logic.NProtocol.NCode.Game.Item.QA_MoveFromBagToStorageMultiple;
 			}
 		}
 		/// <summary>

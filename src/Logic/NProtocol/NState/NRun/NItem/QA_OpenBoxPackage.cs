@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634186u;
+				return Logic.NProtocol.NCode.Game.Item.QA_OpenBoxPackage;
 			}
 		}
 		/// <summary>

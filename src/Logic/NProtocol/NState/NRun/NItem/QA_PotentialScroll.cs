@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 		{
 			get
 			{
-				return 268634165u;
+				return Logic.NProtocol.NCode.Game.Item.QA_PotentialScroll;
 			}
 		}
 		/// <summary>

@@ -14,7 +14,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
         {
         }
 
-        public uint Code { get { return 0x10030834; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_PotentialStamp; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

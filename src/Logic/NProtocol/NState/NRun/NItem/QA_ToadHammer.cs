@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_ToadHammer() { }
 
-        public uint Code { get { return 0x10030844; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_ToadHammer; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

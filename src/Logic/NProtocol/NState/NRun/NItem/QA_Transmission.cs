@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_Transmission() { }
 
-        public uint Code { get { return 0x10030843; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_Transmission; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

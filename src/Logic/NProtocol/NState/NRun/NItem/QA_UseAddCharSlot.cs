@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseAddCharSlot() { }
 
-        public uint Code { get { return 0x1003084F; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseAddCharSlot; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

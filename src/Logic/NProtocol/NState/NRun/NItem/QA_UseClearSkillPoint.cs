@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseClearSkillPoint() { }
 
-        public uint Code { get { return 0x1003084C; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseClearSkillPoint; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseElixir() { }
 
-        public uint Code { get { return 0x10030848; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseElixir; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseExpandStorageTicket() { }
 
-        public uint Code { get { return 0x10030854; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseExpandStorageTicket; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseInocent() { }
 
-        public uint Code { get { return 0x1003085A; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseInocent; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

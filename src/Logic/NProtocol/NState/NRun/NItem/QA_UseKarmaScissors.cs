@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseKarmaScissors() { }
 
-        public uint Code { get { return 0x10030836; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseKarmaScissors; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseMegaphoneHight() { }
 
-        public uint Code { get { return 0x1003082A; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneHight; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseMegaphoneItem() { }
 
-        public uint Code { get { return 0x10030864; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneItem; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

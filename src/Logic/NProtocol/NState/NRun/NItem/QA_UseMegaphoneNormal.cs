@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseMegaphoneNormal() { }
 
-        public uint Code { get { return 0x10030829; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseMegaphoneNormal; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseNamePlate() { }
 
-        public uint Code { get { return 0x10030827; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseNamePlate; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_true = true; bool if_bool_out;

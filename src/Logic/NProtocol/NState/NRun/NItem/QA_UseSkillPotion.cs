@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseSkillPotion() { }
 
-        public uint Code { get { return 0x10030847; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseSkillPotion; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

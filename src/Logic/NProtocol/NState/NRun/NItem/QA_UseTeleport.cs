@@ -14,7 +14,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseTeleport() { }
 
-        public uint Code { get { return 0x10030838; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseTeleport; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseTicket() { }
 
-        public uint Code { get { return 0x10030845; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseTicket; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             bool if_bool_out;

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
     {
         public QA_UseWeatherEffect() { }
 
-        public uint Code { get { return 0x1003082D; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.Item.QA_UseWeatherEffect; } }
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
             using (Code.Ack ack = new Code.Ack(reader))

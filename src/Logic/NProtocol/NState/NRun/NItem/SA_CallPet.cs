@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_CallPet() {}
 
-		public uint Code { get { return 268634123u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_CallPet; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

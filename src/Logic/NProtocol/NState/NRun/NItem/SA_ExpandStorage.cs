@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_ExpandStorage() {}
 
-		public uint Code { get { return 268634145u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_ExpandStorage; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

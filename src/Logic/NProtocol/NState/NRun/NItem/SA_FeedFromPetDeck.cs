@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_FeedFromPetDeck() {}
 
-		public uint Code { get { return 268634134u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_FeedFromPetDeck; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool ok = true;

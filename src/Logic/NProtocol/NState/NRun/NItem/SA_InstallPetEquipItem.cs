@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_InstallPetEquipItem() {}
 
-		public uint Code { get { return 268634135u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_InstallPetEquipItem; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_SellItems() {}
 
-		public uint Code { get { return 268634131u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_SellItems; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

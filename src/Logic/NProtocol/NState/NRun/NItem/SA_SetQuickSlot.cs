@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_SetQuickSlot() {}
 
-		public uint Code { get { return 268634118u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_SetQuickSlot; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

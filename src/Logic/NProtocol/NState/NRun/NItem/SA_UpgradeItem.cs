@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_UpgradeItem() {}
 
-		public uint Code { get { return 268634144u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_UpgradeItem; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

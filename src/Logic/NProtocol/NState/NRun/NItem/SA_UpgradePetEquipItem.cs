@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_UpgradePetEquipItem() {}
 
-		public uint Code { get { return 268634136u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_UpgradePetEquipItem; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

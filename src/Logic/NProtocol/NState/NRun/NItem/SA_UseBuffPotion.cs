@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SA_UseBuffPotion() {}
 
-		public uint Code { get { return 268634176u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SA_UseBuffPotion; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

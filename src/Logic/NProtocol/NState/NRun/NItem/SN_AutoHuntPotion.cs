@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_AutoHuntPotion() {}
 
-		public uint Code { get { return 268634279u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_AutoHuntPotion; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_CallPet() {}
 
-		public uint Code { get { return 268634273u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_CallPet; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_MegaphoneInUse() {}
 
-		public uint Code { get { return 268634278u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_MegaphoneInUse; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

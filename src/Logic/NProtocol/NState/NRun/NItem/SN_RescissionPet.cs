@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_RescissionPet() {}
 
-		public uint Code { get { return 268634272u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_RescissionPet; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

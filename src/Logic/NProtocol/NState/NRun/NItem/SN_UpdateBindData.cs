@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_UpdateBindData() {}
 
-		public uint Code { get { return 268634280u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_UpdateBindData; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 
 		public SN_UseMegaphone() {}
 
-		public uint Code { get { return 268634277u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_UseMegaphone; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{ 
 			using (var ack = new Code.Ack(reader))
@@ -101,7 +101,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_UseMegaphoneHight() {}
 
-		public uint Code { get { return 268634275u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_UseMegaphoneHight; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;
@@ -160,7 +160,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_UseMegaphoneItem() {}
 
-		public uint Code { get { return 268634281u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_UseMegaphoneItem; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;
@@ -256,7 +256,7 @@ namespace Logic.NProtocol.NState.NRun.NItem
 	{
 		public SN_UseMegaphoneThreeLine() {}
 
-		public uint Code { get { return 268634276u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Item.SN_UseMegaphoneThreeLine; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

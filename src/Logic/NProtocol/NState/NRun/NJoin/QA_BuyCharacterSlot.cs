@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	{
 		public QA_BuyCharacterSlot() {}
 
-		public uint Code { get { return 268632488u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Join.QA_BuyCharacterSlot; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	{
 		public QA_CancelDeleteCharacter() {}
 
-		public uint Code { get { return 268632491u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Join.QA_CancelDeleteCharacter; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	{
 		public QA_ChangeCharacterName() {}
 
-		public uint Code { get { return 268632490u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Join.QA_ChangeCharacterName; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			const bool OK = true;

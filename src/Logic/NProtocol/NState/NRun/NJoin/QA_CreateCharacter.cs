@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	{
 		public QA_CreateCharacter() {}
 
-		public uint Code { get { return 268632481u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.Join.QA_CreateCharacter; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (var ack = new Code.Ack(reader))

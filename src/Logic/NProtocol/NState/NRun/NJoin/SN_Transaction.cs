@@ -874,7 +874,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 
 		public uint Code
 		{
-			get {return 0x10030102; /*268,632,322*/ }
+			get {return Logic.NProtocol.NCode.Game.Join.SN_Transaction; /*268,632,322*/ }
 		}
 		
 		public void Execute(Reader reader)

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
 		public uint Code
 		{
-			get { return 0x10030B00; /*268,634,880*/ }
+			get { return Logic.NProtocol.NCode.Game.Mail.QA_AcceptMail; /*268,634,880*/ }
 		}
 
 		public void Execute(Reader reader)
@@ -54,7 +54,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 		
 		public uint Code
 		{
-			get { return 0x10030B10; /*268,634,896*/ }
+			get { return Logic.NProtocol.NCode.Game.Mail.SN_MailList; /*268,634,896*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -176,7 +176,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
         public uint Code
         {
-            get { return 0x10030B11; /*268,634,897*/ }
+            get { return Logic.NProtocol.NCode.Game.Mail.SN_NewMail; /*268,634,897*/ }
         }
 
         public void Execute(Reader reader)
@@ -284,7 +284,7 @@ namespace Logic.NProtocol.NState.NRun.NMail
 
 		public uint Code
 		{
-			get { return 0x10030B12; /*268,634,898*/ }
+			get { return Logic.NProtocol.NCode.Game.Mail.SN_RemoveMail; /*268,634,898*/ }
 		}
 
 		public void Execute (Reader reader)

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10031202; /*268,636,674*/ }
+			get { return Logic.NProtocol.NCode.Game.MiniDungeon.QA_ContinueChallenge; /*268,636,674*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -65,7 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10031203; /*268,636,675*/ }
+			get { return Logic.NProtocol.NCode.Game.MiniDungeon.QA_Enter; /*268,636,675*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -110,7 +110,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10031205; /*268,636,677*/ }
+			get { return Logic.NProtocol.NCode.Game.MiniDungeon.QA_InGameBuyBuff; /*268,636,677*/ }
 		}
 		
 		public void Execute(Reader reader)
@@ -158,7 +158,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 		
 		public uint Code
 		{
-			get { return 0x10031204; /*268,636,676*/ }
+			get { return Logic.NProtocol.NCode.Game.MiniDungeon.QA_MinidungeonRevive; /*268,636,676*/ }
 		}
 		
 		public void Execute(Reader reader)

@@ -21,7 +21,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10031201;  }
+            get { return Logic.NProtocol.NCode.Game.MiniDungeon.QA_Open;  }
         }
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )

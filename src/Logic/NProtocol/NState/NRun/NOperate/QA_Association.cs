@@ -24,7 +24,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F06;      }	
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_Association;      }	
         }
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
@@ -112,7 +112,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F18; }
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_AssociationClear; }
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

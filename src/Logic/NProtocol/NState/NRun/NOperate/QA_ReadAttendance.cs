@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F05; } 
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendance; } 
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
@@ -56,7 +56,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F1D; }
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendanceComebackUser; }
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
@@ -90,7 +90,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F15; }
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendanceDayAfterDay; }
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
@@ -123,7 +123,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F16; }
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendanceMonth; }
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
@@ -156,7 +156,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F23; }
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadAttendanceNewSemester; }
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

@@ -22,7 +22,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         {
             // Handlers are looked up by this code, so it must match the server's packet code and
             // differ from every other handler.
-            get { return 0x10030F22; } 
+            get { return Logic.NProtocol.NCode.Game.Operate.QA_ReadLevelReward; } 
         }
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)

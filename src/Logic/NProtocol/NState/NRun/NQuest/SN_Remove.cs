@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 	/// </summary>
 	internal class SN_Remove : IPacket
 	{
-		public UInt32 Code{ get{ return 268632738u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Quest.SN_Remove; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

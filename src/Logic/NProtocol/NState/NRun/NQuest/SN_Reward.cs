@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 	/// </summary>
 	internal class SN_Reward : IPacket
 	{
-		public UInt32 Code{ get{ return 268632742u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Quest.SN_Reward; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

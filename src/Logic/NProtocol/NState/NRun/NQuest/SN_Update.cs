@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NQuest
 	/// </summary>
 	internal class SN_Update : IPacket
 	{
-		public UInt32 Code{ get{ return 268632741u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Quest.SN_Update; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

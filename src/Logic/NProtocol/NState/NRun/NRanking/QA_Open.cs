@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class QA_Open : IPacket
 	{
-		public UInt32 Code{ get{ return 268637440u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.QA_Open; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class QA_SelectRangeFromCharNo : IPacket
 	{
-		public UInt32 Code{ get{ return 268637442u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.QA_SelectRangeFromCharNo; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class QA_SelectRangeFromIndex : IPacket
 	{
-		public UInt32 Code{ get{ return 268637441u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.QA_SelectRangeFromIndex; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

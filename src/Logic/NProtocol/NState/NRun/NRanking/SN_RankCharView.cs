@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class SN_RankCharView : IPacket
 	{
-		public UInt32 Code{ get{ return 268637456u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.SN_RankCharView; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class SN_RankList : IPacket
 	{
-		public UInt32 Code{ get{ return 268637459u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.SN_RankList; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

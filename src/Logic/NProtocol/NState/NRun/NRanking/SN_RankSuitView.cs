@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NRanking
 	/// </summary>
 	internal class SN_RankSuitView : IPacket
 	{
-		public UInt32 Code{ get{ return 268637457u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Ranking.SN_RankSuitView; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_BuffAttackCounterChange : IPacket
 	{
-		public UInt32 Code{ get{ return 268633782u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_BuffAttackCounterChange; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

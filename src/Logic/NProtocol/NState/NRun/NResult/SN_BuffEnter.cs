@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_BuffEnter : IPacket
 	{
-		public UInt32 Code{ get{ return 268633765u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_BuffEnter; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_BuffLeave : IPacket
 	{
-		public UInt32 Code{ get{ return 268633766u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_BuffLeave; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

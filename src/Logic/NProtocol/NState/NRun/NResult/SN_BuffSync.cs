@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_BuffSync : IPacket
 	{
-		public UInt32 Code{ get{ return 268633775u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_BuffSync; } }
 		
 		/// <summary>
 		/// These collections are reused across calls and cleared after each use, so the handler is

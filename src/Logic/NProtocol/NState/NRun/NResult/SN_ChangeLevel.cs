@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_ChangeLevel : IPacket
 	{
-		public UInt32 Code{ get{ return 268633768u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_ChangeLevel; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	public class SN_ComboCount : IPacket
 	{
-		public UInt32 Code{ get{ return 268633780u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_ComboCount; } }
 		
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	public class SN_DebugWaveShot : IPacket
 	{
-		public UInt32 Code{ get{ return 268633779u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_DebugWaveShot; } }
 		
 		/// <summary>
 		/// One wave segment: a rectangle with a width and up and down heights, a tick, and a

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_EffectToTarget : IPacket
 	{
-		public UInt32 Code{ get{ return 268633770u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_EffectToTarget; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			System.UInt64 hit;

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
 	/// </summary>
 	internal class SN_EffectWaveForm : IPacket
 	{
-		public UInt32 Code{ get{ return 268633771u; } }
+		public UInt32 Code{ get{ return Logic.NProtocol.NCode.Game.Result.SN_EffectWaveForm; } }
 		
 		/// <summary>
 		/// No event is raised and the target is not disposed.

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
         {
             get
             {
-                return 268633763u;
+                return Logic.NProtocol.NCode.Game.Result.SN_Resource;
             }
         }
 

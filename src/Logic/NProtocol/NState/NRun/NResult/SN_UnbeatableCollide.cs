@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NResult
         {
             get
             {
-                return 268633774u;
+                return Logic.NProtocol.NCode.Game.Result.SN_UnbeatableCollide;
             }
         }
 

@@ -16,7 +16,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633521u;
+                return Logic.NProtocol.NCode.Game.Skill.QA_RideEnter;
             }
         }
 

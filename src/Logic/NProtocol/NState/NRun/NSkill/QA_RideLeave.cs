@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633522u;
+                return Logic.NProtocol.NCode.Game.Skill.QA_RideLeave;
             }
         }
 

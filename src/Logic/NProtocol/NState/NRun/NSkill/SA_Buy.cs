@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633346u;
+                return Logic.NProtocol.NCode.Game.Skill.SA_Buy;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633514u;
+                return Logic.NProtocol.NCode.Game.Skill.SN_Aim;
             }
         }
 

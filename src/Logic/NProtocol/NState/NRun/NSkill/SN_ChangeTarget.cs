@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633509u;
+                return Logic.NProtocol.NCode.Game.Skill.SN_ChangeTarget;
             }
         }
 

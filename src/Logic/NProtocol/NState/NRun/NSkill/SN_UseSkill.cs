@@ -14,7 +14,7 @@ namespace Logic.NProtocol.NState.NRun.NSkill
         {
             get
             {
-                return 268633505u;
+                return Logic.NProtocol.NCode.Game.Skill.SN_UseSkill;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634372u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_ChatParty; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

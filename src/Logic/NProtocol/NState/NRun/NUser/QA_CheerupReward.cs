@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634419u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_CheerupReward; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			using (NProtocol.Code.Ack ack = new Code.Ack(reader))

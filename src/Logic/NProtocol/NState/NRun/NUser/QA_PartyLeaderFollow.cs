@@ -18,7 +18,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634427u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_PartyLeaderFollow; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			// On failure, the client resyncs its current world. On success, it only shows a system

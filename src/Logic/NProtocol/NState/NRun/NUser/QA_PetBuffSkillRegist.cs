@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634423u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_PetBuffSkillRegist; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634432u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_PetFeverRegist; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634401u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.QA_TutorialSkip; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634596u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.SN_AttendanceComebackUser; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

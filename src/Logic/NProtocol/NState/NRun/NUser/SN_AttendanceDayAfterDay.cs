@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634595u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.SN_AttendanceDayAfterDay; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			bool check = true;

@@ -17,7 +17,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634599u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.SN_AttendanceNewSemester; } }
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
 			// Unlike the other attendance handlers, this one returns without changing state when a

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634614u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.SN_ChangeCharSlot; } }
 		/// <summary>
 		/// Notice with the new total number of character slots. It has no ack header, so the
 		/// payload starts immediately.

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 		{
 		}
 
-		public uint Code { get { return 268634613u; } }
+		public uint Code { get { return Logic.NProtocol.NCode.Game.User.SN_ChangeCrystal; } }
 		/// <summary>
 		/// Notice with the account's new cash total, stored as sent. It has no ack header.
 		/// </summary>

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634563u;
+                return Logic.NProtocol.NCode.Game.User.SN_ChatGuild;
             }
         }
 

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634552u;
+                return Logic.NProtocol.NCode.Game.User.SN_EnableControl;
             }
         }
 

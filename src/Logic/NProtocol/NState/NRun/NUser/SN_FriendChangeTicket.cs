@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634555u;
+                return Logic.NProtocol.NCode.Game.User.SN_FriendChangeTicket;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634554u;
+                return Logic.NProtocol.NCode.Game.User.SN_FriendChangeWorld;
             }
         }
 

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634547u;
+                return Logic.NProtocol.NCode.Game.User.SN_FriendOffline;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634551u;
+                return Logic.NProtocol.NCode.Game.User.SN_FriendRefuse;
             }
         }
 

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634617u;
+                return Logic.NProtocol.NCode.Game.User.SN_HomingTarget;
             }
         }
 

@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 271593728u;
+                return Logic.NProtocol.NCode.Game.Result.SN_PetActionNotify;
             }
         }
 

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
         {
             get
             {
-                return 268634615u;
+                return Logic.NProtocol.NCode.Game.User.SN_UpdateBlessing;
             }
         }
 

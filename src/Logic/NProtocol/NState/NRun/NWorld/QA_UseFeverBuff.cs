@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
         /// <summary>
         /// Fever mode is always switched on. Success only decides whether max fever is used.
         /// </summary>
-        public uint Code { get { return 268633106u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.QA_UseFeverBuff; } }
 
         public void Execute(Reader reader)
         {

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_ChangeShape : IPacket
     {
-        public uint Code { get { return 268633253u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_ChangeShape; } }
 
         public void Execute(Reader reader)
         {

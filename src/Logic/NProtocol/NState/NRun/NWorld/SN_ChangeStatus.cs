@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_ChangeStatus : IPacket
     {
-        public uint Code { get { return 268633254u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_ChangeStatus; } }
 
         public void Execute(Reader reader)
         {

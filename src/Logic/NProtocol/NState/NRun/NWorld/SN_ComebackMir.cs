@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_ComebackMir : IPacket
     {
-        public uint Code { get { return 268633297u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_ComebackMir; } }
 
         public void Execute(Reader reader)
         {

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_EnterAction : IPacket
     {
-        public uint Code { get { return 268633251u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_EnterAction; } }
  
         public void Execute(Reader reader)
         {

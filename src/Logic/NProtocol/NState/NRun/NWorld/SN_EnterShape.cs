@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_EnterShape : IPacket
     {
-        public uint Code { get { return 268633249u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_EnterShape; } }
 
         public void Execute(Reader reader)
         {

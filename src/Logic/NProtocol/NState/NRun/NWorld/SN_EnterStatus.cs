@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_EnterStatus : IPacket
     {
-        public uint Code { get { return 268633250u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_EnterStatus; } }
 
         public void Execute(Reader reader)
         {

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_FXInDummy : IPacket
     {
-        public uint Code { get { return 268633288u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_FXInDummy; } }
 
         public void Execute(Reader reader)
         {

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_FXPlace : IPacket
     {
-        public uint Code { get { return 268633284u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_FXPlace; } }
 
         public void Execute(Reader reader)
         {

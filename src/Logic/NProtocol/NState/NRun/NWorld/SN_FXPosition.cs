@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_FXPosition : IPacket
     {
-        public uint Code { get { return 268633296u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_FXPosition; } }
 
         public void Execute(Reader reader)
         {

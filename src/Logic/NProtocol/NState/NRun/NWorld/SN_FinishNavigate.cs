@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_FinishNavigate : IPacket
     {
-        public uint Code { get { return 268633280u;  } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_FinishNavigate;  } }
 
         public void Execute(Reader reader)
         {

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_Leave : IPacket
     {
-        public uint Code { get { return 268633252u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_Leave; } }
 
         public void Execute(Reader reader)
         {

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_MultiBossGauge : IPacket
     {
-        public uint Code { get { return 268633283u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_MultiBossGauge; } }
 
         public void Execute(Reader reader)
         {

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_PartyJoinPossibleUserList : IPacket
     {
-        public uint Code { get { return 268633293u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_PartyJoinPossibleUserList; } }
 
         public void Execute(Reader reader)
         {

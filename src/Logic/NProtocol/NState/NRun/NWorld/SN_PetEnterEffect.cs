@@ -8,7 +8,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_PetEnterEffect : IPacket
     {
-        public uint Code { get { return 268633272u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_PetEnterEffect; } }
 
         public void Execute(Reader reader)
         {

@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_PickStuff : IPacket
     {
-        public uint Code { get { return 268633295u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_PickStuff; } }
 
         public void Execute(Reader reader)
         {

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_ReadPartyListGroup : IPacket
     {
-        public uint Code { get { return 268633291u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_ReadPartyListGroup; } }
 
         public void Execute(Reader reader)
         {

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_ResetMir : IPacket
     {
-        public uint Code { get { return 268633298u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_ResetMir; } }
 
         public void Execute(Reader reader)
         {

@@ -12,7 +12,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_SumHPGauge : IPacket
     {
-        public uint Code { get { return 268633287u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_SumHPGauge; } }
 
         public void Execute(Reader reader)
         {

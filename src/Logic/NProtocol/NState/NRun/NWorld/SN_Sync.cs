@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_Sync : IPacket
     {
-        public uint Code { get { return 268633261u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_Sync; } }
 
         public void Execute(Reader reader)
         {

@@ -10,7 +10,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_UseFeverBuff : IPacket
     {
-        public uint Code { get { return 268633294u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_UseFeverBuff; } }
 
         public void Execute(Reader reader)
         {

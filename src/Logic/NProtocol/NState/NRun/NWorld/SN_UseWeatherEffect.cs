@@ -13,7 +13,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_UseWeatherEffect : IPacket
     {
-        public uint Code { get { return 268633285u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_UseWeatherEffect; } }
 
         public void Execute(Reader reader)
         {

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_WarpPlace : IPacket
     {
-        public uint Code { get { return 268633275u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_WarpPlace; } }
 
         public void Execute(Reader reader)
         {

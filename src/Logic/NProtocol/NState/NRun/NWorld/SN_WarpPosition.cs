@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NWorld
     /// </summary>
     class SN_WarpPosition : IPacket
     {
-        public uint Code { get { return 268633276u; } }
+        public uint Code { get { return Logic.NProtocol.NCode.Game.World.SN_WarpPosition; } }
 
         public void Execute(Reader reader)
         {
