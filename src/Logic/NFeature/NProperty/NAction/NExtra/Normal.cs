@@ -39,8 +39,7 @@ namespace Logic.NFeature.NProperty.NAction.NExtra
         /// </summary>
         public static Normal Create(AReader reader = null)
         {
-            var obj = IWait.create<Normal>();
-            return obj;
+            return IWait.create<Normal>();
         }
 
         public override void Destroy()

@@ -48,8 +48,7 @@ namespace Logic.NFeature.NProperty.NAction.NJump
         /// </summary>
         public static Climb Create(AReader reader = null)
         {
-            var obj = IWait.create<Climb>();
-            return obj;
+            return IWait.create<Climb>();
         }
 
         public override void Destroy()

@@ -48,8 +48,7 @@ namespace Logic.NFeature.NProperty.NAction.NJump
         /// </summary>
         public static Land Create(AReader reader = null)
         {
-            var obj = IWait.create<Land>();
-            return obj;
+            return IWait.create<Land>();
         }
 
         public override void Destroy()
