@@ -15,8 +15,7 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			get
 			{
-				string result = string.Format("{0}", "Item.QA_ExpandBag");
-				return result;
+				return string.Format("{0}", "Item.QA_ExpandBag");
 			}
 		}
 

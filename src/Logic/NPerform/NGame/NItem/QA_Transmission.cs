@@ -18,8 +18,7 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			get
 			{
-				string result = string.Format("{0} : {1}/{2} {3}/{4}", "Item.QA_Transmission", 1, this.destroyedItemNo, 2, this.transmissionItemNo);
-				return result;
+				return string.Format("{0} : {1}/{2} {3}/{4}", "Item.QA_Transmission", 1, this.destroyedItemNo, 2, this.transmissionItemNo);
 			}
 		}
 

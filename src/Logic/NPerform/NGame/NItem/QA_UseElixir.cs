@@ -15,8 +15,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             get
             {
-                string result = string.Format("Item.QA_UseElixir : 1/{0}", itemNo);
-                return result;
+                return string.Format("Item.QA_UseElixir : 1/{0}", itemNo);
             }
         }
 

@@ -16,8 +16,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             get
             {
-                string result = string.Format("Item.QA_UseRandomBox : 1/{0}", this.itemHandle);
-                return result;
+                return string.Format("Item.QA_UseRandomBox : 1/{0}", this.itemHandle);
             }
         }
 

@@ -15,8 +15,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             get
             {
-                string result = string.Format("Item.QA_UseSkillPotion : 1/{0}", this.itemNo);
-                return result;
+                return string.Format("Item.QA_UseSkillPotion : 1/{0}", this.itemNo);
             }
         }
 

@@ -16,8 +16,7 @@ namespace Logic.NPerform.NGame.NItem
         {
             get
             {
-                string result = string.Format("Item.QA_ValuationRetry : 1/{0}", this.itemHandle);
-                return result;
+                return string.Format("Item.QA_ValuationRetry : 1/{0}", this.itemHandle);
             }
         }
 
