@@ -1092,8 +1092,7 @@ namespace Logic.NTable.NFlyweight.NItem
             /// </summary>
             public static Flyweight Search(ushort index)
             {
-                Flyweight flyweight = Static.Instance.Container.SearchIndex(index);
-                return flyweight;
+                return Static.Instance.Container.SearchIndex(index);
             }
 
             public class PeriodItemElement : AElement
