@@ -384,7 +384,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             public static void Serialize(Upgrade flyweight, Swift.Infra.IO.AWriter writer)
             {
                 bool result = flyweight.Null;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 if (result)
                 {
@@ -392,17 +392,17 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 }
 
                 int result1 = flyweight.RequiredLevel.Value;
-                writer.Write((int)result1);
+                writer.Write(result1);
                 result1 = flyweight.RequiredMetho.Value;
-                writer.Write((int)result1);
+                writer.Write(result1);
 
                 // A missing referenced skill is written as index 0. On read, index 0 goes through
                 // SearchIndex like any other value.
                 ushort result2 = flyweight.Skill.Flyweight == null ? (ushort)0 : flyweight.Skill.Flyweight.Index.Value;
-                writer.Write((ushort)result2);
+                writer.Write(result2);
 
                 result2 = flyweight.SPParentSkill.Flyweight == null ? (ushort)0 : flyweight.SPParentSkill.Flyweight.Index.Value;
-                writer.Write((ushort)result2);
+                writer.Write(result2);
             }
 
             public static void Deserialize(BinaryUpgrade flyweight, Swift.Infra.IO.AReader reader)
@@ -495,7 +495,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             public static void Serialize(Switch flyweight, Swift.Infra.IO.AWriter writer)
             {
                 bool result = flyweight.Null;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 if (result)
                 {
@@ -503,13 +503,13 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 }
 
                 result = flyweight.Default.Value;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 result = flyweight.UseLinkDescription.Value;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 int result3 = flyweight.Condition.Count;
-                writer.Write((int)result3);
+                writer.Write(result3);
 
                 foreach (NSubFlyweight.SwitchCondition.Flyweight.ConditionElement element in flyweight.Condition)
                 {
@@ -517,7 +517,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 }
 
                 result3 = flyweight.LinkSkill.Count;
-                writer.Write((int)result3);
+                writer.Write(result3);
 
                 ushort result2;
 
@@ -622,7 +622,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             public static void Serialize(PassiveSwitchSub flyweight, Swift.Infra.IO.AWriter writer)
             {
                 bool result = flyweight.Null;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 if (result)
                 {
@@ -635,7 +635,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 writer.Write((string)flyweight.ToCode.Flyweight.Code.Value);
 
                 int result2 = flyweight.Condition.Count;
-                writer.Write((int)result2);
+                writer.Write(result2);
 
                 foreach (NSubFlyweight.SwitchCondition.Flyweight.ConditionElement element in flyweight.Condition)
                 {
@@ -717,7 +717,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
             public static void Serialize(OrderToBaseServantSub flyweight, Swift.Infra.IO.AWriter writer)
             {
                 bool result = flyweight.Null;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 if (result)
                 {
@@ -725,29 +725,29 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 }
 
                 result = flyweight.Use.Value;
-                writer.Write((bool)result);
+                writer.Write(result);
                 result = flyweight.AfterSuccessPCSkillUse.Value;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 int result4 = flyweight.CancleSkillRootCode.Count;
-                writer.Write((int)result4);
+                writer.Write(result4);
 
                 ushort result2;
 
                 foreach (OrderToBaseServantSub.CancleSkillRootCodeElement element in flyweight.CancleSkillRootCode)
                 {
                     result2 = element.Code.Flyweight.Index.Value;
-                    writer.Write((ushort)result2);
+                    writer.Write(result2);
                 }
 
                 result2 = flyweight.CallSkill.Flyweight == null ? (ushort)0 : flyweight.CallSkill.Flyweight.Index.Value;
-                writer.Write((ushort)result2);
+                writer.Write(result2);
 
                 result = flyweight.CallReturn.Value;
-                writer.Write((bool)result);
+                writer.Write(result);
 
                 int result3 = flyweight.CallReturnMotion.Value;
-                writer.Write((int)result3);
+                writer.Write(result3);
             }
 
             public static void Deserialize(BinaryOrderToBaseServantSub flyweight, Swift.Infra.IO.AReader reader)
@@ -866,10 +866,10 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 bool result2 = skill.RushQuickSlot.Value;
                 ushort result3 = skill.Job.Flyweight == null ? (ushort)0 : skill.Job.Flyweight.Index.Value;
                 bool result4 = skill.IsUserUseSkill;
-                writer.Write((int)result);
-                writer.Write((bool)result2);
-                writer.Write((ushort)result3);
-                writer.Write((bool)result4);
+                writer.Write(result);
+                writer.Write(result2);
+                writer.Write(result3);
+                writer.Write(result4);
 
                 BinaryActive.Serialize(skill.Active, writer);
                 BinaryPassive.Serialize(skill.Passive, writer);
