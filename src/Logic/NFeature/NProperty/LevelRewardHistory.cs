@@ -45,10 +45,10 @@ namespace Logic.NFeature.NProperty
     public void SetStock(Int32 index)
     {
       Stock stock = null;
-      if (!stockTree.TryGetValue((Int32)index, out stock))
+      if (!stockTree.TryGetValue(index, out stock))
       {
         stock = new Stock();
-        stockTree.Add((Int32)index, stock);
+        stockTree.Add(index, stock);
       }
       stock.index = index;
     }
