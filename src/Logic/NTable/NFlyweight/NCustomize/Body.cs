@@ -179,10 +179,8 @@ namespace Logic.NTable.NFlyweight.NCustomize
                 if (defaultFlyweight != null)
                     return;
 
-                foreach (Body.BinaryFlyweight helper in Instance.BinaryContainer)
+                foreach (Body.BinaryFlyweight flyweight in Instance.BinaryContainer)
                 {
-                    BinaryFlyweight flyweight = helper;
-
                     if (string.IsNullOrEmpty(flyweight.Race) == false)
                     {
                         // Race codes that are not found are skipped. A look that lists the same
