@@ -144,14 +144,14 @@ namespace Logic.NFeature.NProperty
         {
           memo = memo.Replace("\\t", "\t");
 
-          String[] helper = memo.Split('\t');
+          String[] parts = memo.Split('\t');
 
-          desc = helper[0];
+          desc = parts[0];
 
           // Build adds to arguments without clearing them, so calling it twice leaves the
           // arguments from both calls.
-          for (Int32 i = 1; i < helper.Length; ++i)
-            arguments.Add(helper[i]);
+          for (Int32 i = 1; i < parts.Length; ++i)
+            arguments.Add(parts[i]);
         }
 
         private String desc;
