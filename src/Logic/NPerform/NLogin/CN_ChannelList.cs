@@ -32,8 +32,8 @@ namespace Logic.NPerform.NLogin
 
         static public void Send(UInt16 groupIndex)
         {
-            CN_ChannelList cN_ChannelList = new CN_ChannelList(groupIndex);
-            cN_ChannelList.Execute();
+            CN_ChannelList command = new CN_ChannelList(groupIndex);
+            command.Execute();
         }
 	}
 }

@@ -26,8 +26,8 @@ namespace Logic.NPerform.NLogin
 
         static public void Send()
         {
-            CN_GroupList cN_GroupList = new CN_GroupList();
-            cN_GroupList.Execute();
+            CN_GroupList command = new CN_GroupList();
+            command.Execute();
         }
 	}
 }

@@ -28,8 +28,8 @@ namespace Logic.NPerform.NGame.NItem
 		{
 			foreach (Logic.NFeature.Item item in Static.Entity.User.Bag.SortTree[Static.Entity.User.QuickSlot.ItemTree[0]])
 			{
-				ICommand qA_UseNamePlate = new QA_UseNamePlate(item.Base.ItemNo);
-				qA_UseNamePlate.Execute();
+				ICommand command = new QA_UseNamePlate(item.Base.ItemNo);
+				command.Execute();
 				break;
 			}
 		}

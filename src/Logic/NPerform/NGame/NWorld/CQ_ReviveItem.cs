@@ -49,8 +49,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(ushort terrainIndex, int x, bool right, bool buffFreezer, bool useHyper)
 		{
-			CQ_ReviveItem cQ_ReviveItem = new CQ_ReviveItem(terrainIndex, x, right, buffFreezer, useHyper);
-			cQ_ReviveItem.Execute();
+			CQ_ReviveItem command = new CQ_ReviveItem(terrainIndex, x, right, buffFreezer, useHyper);
+			command.Execute();
 		}
 	}
 }

@@ -46,8 +46,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(ushort terrainIndex, int x, bool right, bool buffFreezer)
 		{
-			CQ_ReviveReturn cQ_ReviveReturn = new CQ_ReviveReturn(terrainIndex, x, right, buffFreezer);
-			cQ_ReviveReturn.Execute();
+			CQ_ReviveReturn command = new CQ_ReviveReturn(terrainIndex, x, right, buffFreezer);
+			command.Execute();
 		}
 	}
 }

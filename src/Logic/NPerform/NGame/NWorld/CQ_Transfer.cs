@@ -46,8 +46,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(int x, bool right, ushort transferIndex, uint npcHandle)
 		{
-			CQ_Transfer cQ_Transfer = new CQ_Transfer(x, right, transferIndex, npcHandle);
-			cQ_Transfer.Execute();
+			CQ_Transfer command = new CQ_Transfer(x, right, transferIndex, npcHandle);
+			command.Execute();
 		}
 	}
 }

@@ -42,8 +42,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(int x, bool right, ushort warpIndex)
 		{
-			CQ_Warp cQ_Warp = new CQ_Warp(x, right, warpIndex);
-			cQ_Warp.Execute();
+			CQ_Warp command = new CQ_Warp(x, right, warpIndex);
+			command.Execute();
 		}
 	}
 }

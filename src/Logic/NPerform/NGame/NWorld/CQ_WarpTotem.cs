@@ -31,8 +31,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(uint totemHandle)
 		{
-			CQ_WarpTotem cQ_WarpTotem = new CQ_WarpTotem(totemHandle);
-			cQ_WarpTotem.Execute();
+			CQ_WarpTotem command = new CQ_WarpTotem(totemHandle);
+			command.Execute();
 		}
 	}
 }

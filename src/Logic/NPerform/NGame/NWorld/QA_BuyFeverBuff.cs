@@ -30,8 +30,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(ushort feverBuffIndex)
 		{
-			QA_BuyFeverBuff qA_BuyFeverBuff = new QA_BuyFeverBuff(feverBuffIndex);
-			qA_BuyFeverBuff.Execute();
+			QA_BuyFeverBuff command = new QA_BuyFeverBuff(feverBuffIndex);
+			command.Execute();
 		}
 	}
 }

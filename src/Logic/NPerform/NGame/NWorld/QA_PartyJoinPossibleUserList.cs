@@ -30,8 +30,8 @@ namespace Logic.NPerform.NGame.NWorld
 			// not loaded until something sets it again.
 			fieldUser.LoadSuccess = false;
 
-			QA_PartyJoinPossibleUserList qA_PartyJoinPossibleUserList = new QA_PartyJoinPossibleUserList();
-			qA_PartyJoinPossibleUserList.Execute();
+			QA_PartyJoinPossibleUserList command = new QA_PartyJoinPossibleUserList();
+			command.Execute();
 		}
 	}
 }

@@ -47,8 +47,8 @@ namespace Logic.NPerform.NGame.NWorld
 			// until something sets the flag again.
 			partyGroup.LoadGroupSuccess = false;
 
-			QA_ReadPartyListGroup qA_ReadPartyListGroup = new QA_ReadPartyListGroup(mType, searchIndex, bAutomaticJoinState);
-			qA_ReadPartyListGroup.Execute();
+			QA_ReadPartyListGroup command = new QA_ReadPartyListGroup(mType, searchIndex, bAutomaticJoinState);
+			command.Execute();
 		}
 	}
 }

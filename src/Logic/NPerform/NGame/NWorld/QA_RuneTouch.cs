@@ -31,8 +31,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(uint dummyHandle)
 		{
-			QA_RuneTouch qA_RuneTouch = new QA_RuneTouch(dummyHandle);
-			qA_RuneTouch.Execute();
+			QA_RuneTouch command = new QA_RuneTouch(dummyHandle);
+			command.Execute();
 		}
 	}
 }

@@ -30,8 +30,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send(ushort worldIndex)
 		{
-			QA_StarForceFieldTeleport qA_StarForceFieldTeleport = new QA_StarForceFieldTeleport(worldIndex);
-			qA_StarForceFieldTeleport.Execute();
+			QA_StarForceFieldTeleport command = new QA_StarForceFieldTeleport(worldIndex);
+			command.Execute();
 		}
 	}
 }

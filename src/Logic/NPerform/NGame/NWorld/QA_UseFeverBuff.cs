@@ -25,8 +25,8 @@ namespace Logic.NPerform.NGame.NWorld
 
 		public static void Send()
 		{
-			QA_UseFeverBuff qA_UseFeverBuff = new QA_UseFeverBuff();
-			qA_UseFeverBuff.Execute();
+			QA_UseFeverBuff command = new QA_UseFeverBuff();
+			command.Execute();
 		}
 	}
 }
