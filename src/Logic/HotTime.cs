@@ -165,11 +165,11 @@ namespace Logic
 				return;
 			}
 
-			Option.Integer object1;
-			object1 = new Option.Integer();
-			object1.Index = index;
-			object1.Value = value;
-			option.IntegerList.Add(object1);
+			Option.Integer entry;
+			entry = new Option.Integer();
+			entry.Index = index;
+			entry.Value = value;
+			option.IntegerList.Add(entry);
 		}
 		
 		/// <summary>
@@ -209,11 +209,11 @@ namespace Logic
 				return;
 			}
 
-			Option.Percentage object1;
-			object1 = new Option.Percentage();
-			object1.Index = index;
-			object1.Value = v;
-			option.PercentList.Add(object1);
+			Option.Percentage entry;
+			entry = new Option.Percentage();
+			entry.Index = index;
+			entry.Value = v;
+			option.PercentList.Add(entry);
 		}
 
 		void AddPermill(int type, int value)
@@ -257,11 +257,11 @@ namespace Logic
 				return;
 			}
 
-			Option.Permillage object1;
-			object1 = new Option.Permillage();
-			object1.Index = index;
-			object1.Value = v;
-			option.PermillList.Add(object1);
+			Option.Permillage entry;
+			entry = new Option.Permillage();
+			entry.Index = index;
+			entry.Value = v;
+			option.PermillList.Add(entry);
 		}
 
 		/// <summary>
@@ -298,11 +298,11 @@ namespace Logic
 				return;
 			}
 
-			Option.Boolean object1;
-			object1 = new Option.Boolean();
-			object1.Index = index;
+			Option.Boolean entry;
+			entry = new Option.Boolean();
+			entry.Index = index;
 			
-			option.BooleanList.Add(object1);
+			option.BooleanList.Add(entry);
 		}
 	}
 }
