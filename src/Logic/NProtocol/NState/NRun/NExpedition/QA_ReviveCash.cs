@@ -15,7 +15,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 			{
 				// C <- S
 				// 원정대 부활캐시 동기
-				return NCode.Game.Expedition.QA_ReviveCash;
+				return (uint)NCode.Game.Expedition.QA_ReviveCash;
 			}
 		}
 

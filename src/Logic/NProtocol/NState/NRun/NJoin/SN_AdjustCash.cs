@@ -9,7 +9,7 @@ namespace Logic.NProtocol.NState.NRun.NJoin
 	/// </summary>
 	class SN_AdjustCash : IPacket
 	{
-		public UInt32 Code { get { return Logic.NProtocol.NCode.Game.Join.SN_AdjustCash; } }
+		public UInt32 Code { get { return (uint)Logic.NProtocol.NCode.Game.Join.SN_AdjustCash; } }
 
 		public SN_AdjustCash() 
 		{

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NStore
     {
         public QA_CrystalItemBuy() { }
 
-        public uint Code { get { return NCode.Game.Store.QA_CrystalItemBuy; } }
+        public uint Code { get { return (uint)NCode.Game.Store.QA_CrystalItemBuy; } }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {

@@ -7,7 +7,7 @@ namespace Logic.NProtocol.NState.NRun.NStore
     {
         public QA_StoreOpen() { }
 
-        public uint Code { get { return NCode.Game.Store.QA_StoreOpen; } }
+        public uint Code { get { return (uint)NCode.Game.Store.QA_StoreOpen; } }
 
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
