@@ -65,7 +65,7 @@ namespace NGameObject.NObject.NField.NAgent
 				{
 					for(int i=0; i<ProceduralInfoList.Count; i++)
 					{
-						ProceduralInfo proInfo = (ProceduralInfo)ProceduralInfoList[i];
+						ProceduralInfo proInfo = ProceduralInfoList[i];
 						proInfo.Release();
 						ProceduralInfoList[i] = null;
 					}
@@ -77,7 +77,7 @@ namespace NGameObject.NObject.NField.NAgent
 				{
 					for(int i=0; i<proceduralList.Count; i++)
 					{
-						Info info = (Info)proceduralList[i];
+						Info info = proceduralList[i];
 						ProceduralHudEzui.Destroy(info.proceduralHud);
 						proceduralList[i] = null;
 					}
@@ -193,7 +193,7 @@ namespace NGameObject.NObject.NField.NAgent
 			{
 				for(int i=0; i<EmissionEffectList.Count; i++)
 				{
-					CharacterEffect.Emission effect = (CharacterEffect.Emission)EmissionEffectList[i];
+					CharacterEffect.Emission effect = EmissionEffectList[i];
 					effect.Release();
 				}
 				EmissionEffectList.Clear();
@@ -203,7 +203,7 @@ namespace NGameObject.NObject.NField.NAgent
 			{
 				for(int i = 0; i<TraceEffectList.Count; i++)
 				{
-					CharacterEffect.Trace effect = (CharacterEffect.Trace)TraceEffectList[i];
+					CharacterEffect.Trace effect = TraceEffectList[i];
 					effect.Release();
 				}
 			
@@ -282,7 +282,7 @@ namespace NGameObject.NObject.NField.NAgent
 			Field rootField = Static.Instance.Field;
 			int layer = LayerMask.NameToLayer("Default");
 			UIWidget widget = null;
-			int depth = (int)1;
+			int depth = 1;
 
 			// In preview the sprites take the layer and widget of a shop background; when both
 			// shops exist the Store one wins, being set last.
@@ -294,7 +294,7 @@ namespace NGameObject.NObject.NField.NAgent
 				   null != rootField.CristalShop.Control.Cart.Preview.backgroundSprite)
 				{
 					widget = rootField.CristalShop.Control.Cart.Preview.backgroundSprite;
-					layer = (int)widget.gameObject.layer;
+					layer = widget.gameObject.layer;
 				}
 
 				if(null != rootField.Store)
@@ -304,7 +304,7 @@ namespace NGameObject.NObject.NField.NAgent
 					NGameObject.NControl.NStore.NCatalog.Preview cataPreview = icatalog as NGameObject.NControl.NStore.NCatalog.Preview;
 					NGameObject.NControl.NStore.NCatalog.NPreview.ViewBox viewBox = cataPreview.ViewBox;
 					widget = viewBox.backgroundSprite;
-					layer = (int)widget.gameObject.layer;
+					layer = widget.gameObject.layer;
 				}
 			}
 
@@ -346,7 +346,7 @@ namespace NGameObject.NObject.NField.NAgent
 				// effect twice needs two removals.
 				for(int i=0; i<EmissionEffectList.Count; i++)
 				{
-					CharacterEffect.Emission effect = (CharacterEffect.Emission)EmissionEffectList[i];
+					CharacterEffect.Emission effect = EmissionEffectList[i];
 
 					if(effect.Flyweight.Index == itemCharacterEffect.Index)
 					{
@@ -360,7 +360,7 @@ namespace NGameObject.NObject.NField.NAgent
 			{
 				for(int i=0; i<TraceEffectList.Count; i++)
 				{
-					CharacterEffect.Trace effect = (CharacterEffect.Trace)TraceEffectList[i];
+					CharacterEffect.Trace effect = TraceEffectList[i];
 
 					if(effect.Flyweight.Index == itemCharacterEffect.Index)
 					{
@@ -472,7 +472,7 @@ namespace NGameObject.NObject.NField.NAgent
 				{
 					for(int i=0; i<EmissionEffectList.Count; i++)
 					{
-						CharacterEffect.Emission emission = (CharacterEffect.Emission)EmissionEffectList[i];
+						CharacterEffect.Emission emission = EmissionEffectList[i];
 						AddEmission(emission, i);
 					}
 				}
@@ -489,7 +489,7 @@ namespace NGameObject.NObject.NField.NAgent
 				{
 					for(int i=0; i<TraceEffectList.Count; i++)
 					{
-						CharacterEffect.Trace trace = (CharacterEffect.Trace)TraceEffectList[i];
+						CharacterEffect.Trace trace = TraceEffectList[i];
 						AddTrace(trace, i);
 					}
 				}
@@ -579,7 +579,7 @@ namespace NGameObject.NObject.NField.NAgent
 			{
 				for(int i=0; i<EmissionEffectList.Count; i++)
 				{
-					CharacterEffect.Emission emission = (CharacterEffect.Emission)EmissionEffectList[i];
+					CharacterEffect.Emission emission = EmissionEffectList[i];
 					UpdateProceduraInfo(emission.ProceduralInfoList, true);
 				}
 			}
@@ -588,7 +588,7 @@ namespace NGameObject.NObject.NField.NAgent
 			{
 				for(int i=0; i<TraceEffectList.Count; i++)
 				{
-					CharacterEffect.Trace trace = (CharacterEffect.Trace)TraceEffectList[i];
+					CharacterEffect.Trace trace = TraceEffectList[i];
 					UpdateProceduraInfo(trace.ProceduralInfoList, false);
 				}
 			}
@@ -604,7 +604,7 @@ namespace NGameObject.NObject.NField.NAgent
 			// Walks backwards so removing an expired entry does not skip the next one.
 			for(int i=lstProceduralInfo.Count-1; i>=0; i--)			//Remove 하면 에러 날 수 있으니, 뒤에서 부터 해줘야 한다.
 			{
-				ProceduralInfo proInfo = (ProceduralInfo)lstProceduralInfo[i];
+				ProceduralInfo proInfo = lstProceduralInfo[i];
 				proInfo.lifeCurTime +=	Time.deltaTime;
 
 				if(proInfo.lifeCurTime >= proInfo.lifeTime)
