@@ -52,9 +52,9 @@ namespace NGameObject.NObject.NField
             this.timeScale = timeScale;
 
             this.fakeTick = fromTick;
-            this.fakeEnvironmentTick = (int)global::System.Environment.TickCount;
+            this.fakeEnvironmentTick = global::System.Environment.TickCount;
             // timeLength is in milliseconds; e.g. fromTick 5000 plus 3000 ends at 8000.
-            this.endTick = (ulong)(fromTick + (ulong)timeLength);
+            this.endTick = fromTick + (ulong)timeLength;
 
             this.timeLength = timeLength;
 

@@ -5,12 +5,12 @@ namespace NGameObject.NObject.NField.NAgent
 {
 	public class Position
 	{
-		Vector3 center = (Vector3)default(Vector3);
+		Vector3 center = default(Vector3);
 		ActorLayer.Data layer = null;
 		/// <summary>
 		/// int.MinValue means no fixed layer, so Z reads from the captured layer instead.
 		/// </summary>
-		int staticLayer = (int)int.MinValue;
+		int staticLayer = int.MinValue;
 
 		public int StaticLayer { get { return this.staticLayer; } set { this.staticLayer = value; } }
 
