@@ -140,7 +140,7 @@ namespace NGameObject.NControl.NMail
             // Years are counted as 365 days, so 400 days shows as 1 year and 35 days.
             if(365 <= r2.Days)
             {
-                int nYear = (int)r2.Days / 365;
+                int nYear = r2.Days / 365;
                 int nDay = r2.Days - (nYear * 365);
                 string strTemp = Language.Instance.GetMessage("UI_MailItem_Remain_Year");
 

@@ -125,7 +125,7 @@ namespace NGameObject.NControl.NMainInterface
             // TotalMinutes truncates toward zero, so 90.5 seconds left gives minute 1 and second
             // 30; minutes are not capped at 59.
             int minute = (int)playRemainTimeSpan.TotalMinutes;
-            int second = (int)playRemainTimeSpan.Seconds;
+            int second = playRemainTimeSpan.Seconds;
 
             // Once the end time passes either part turns negative, so the timer closes itself and
             // restores the world BGM.
