@@ -78,13 +78,13 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
             // so on.
             isCritical = !isCritical;
 
-            byte displayCategory = isCritical ? (byte)DamageFontCategory.Critical : (byte)DamageFontCategory.Normal;
+            byte displayCategory = isCritical ? DamageFontCategory.Critical : DamageFontCategory.Normal;
             string dfDisplayType = string.Empty;
-            if (displayCategory == (byte)DamageFontCategory.Normal)
+            if (displayCategory == DamageFontCategory.Normal)
             {
                 dfDisplayType = "Normal";
             }
-            else if (displayCategory == (byte)DamageFontCategory.Critical)
+            else if (displayCategory == DamageFontCategory.Critical)
             {
                 dfDisplayType = "Critical";
             }
