@@ -28,7 +28,7 @@ namespace NGameObject.NObject.NField.NHud
 			gameObject.transform.parent = LogicObject.Agent.Resource.transform;
 			gameObject.transform.localPosition = new Vector3(0, 40, -199);
 			gameObject.transform.localScale = new Vector3(17.5f, 17.5f, 0);
-			gameObject.layer = (int)Layer.World_Forward;
+			gameObject.layer = Layer.World_Forward;
 			
 			string file = "UI/Darkness/DarknessEzPackedSprite";
 			
@@ -49,7 +49,7 @@ namespace NGameObject.NObject.NField.NHud
 			
 			resource.Value.transform.localPosition = Vector3.zero;
 			resource.Value.transform.localScale = Vector3.one;
-			resource.Value.layer = (int)Layer.World_Forward;
+			resource.Value.layer = Layer.World_Forward;
 			
 			sprite = resource.Value.GetComponent<EzPackedSprite>();
 			
