@@ -127,44 +127,43 @@ namespace NGameObject.NControl.NCharacterCreate
       CustomItem = new CustomItemIndex();
       if (this.BodyOffset < this.BodyList.Count)
       {
-        CustomItem.Body = (UInt16)this.BodyList[this.BodyOffset].Index;
+        CustomItem.Body = this.BodyList[this.BodyOffset].Index;
       }
       if (this.FaceOffset < this.FaceList.Count)
       {
-        CustomItem.Face = (UInt16)this.FaceList[this.FaceOffset].Index;
+        CustomItem.Face = this.FaceList[this.FaceOffset].Index;
       }
       if (this.HairOffset < this.HairList.Count)
       {
-        CustomItem.Hair = (UInt16)this.HairList[this.HairOffset].Index;
+        CustomItem.Hair = this.HairList[this.HairOffset].Index;
       }
       if (this.HairColorOffset < this.HairColorList.Count)
       {
-        // Index values above 65535 are cut to their low 16 bits by the cast.
-        CustomItem.HairColor = (UInt16)this.HairColorList[this.HairColorOffset].Index.Value;
+        CustomItem.HairColor = this.HairColorList[this.HairColorOffset].Index.Value;
       }
       if (this.ClothOffset < this.ClothList.Count)
       {
-        CustomItem.Cloth = (UInt16)this.ClothList[this.ClothOffset].Index.Value;
+        CustomItem.Cloth = this.ClothList[this.ClothOffset].Index.Value;
       }
       if (this.TopOffset < this.TopList.Count)
       {
-        CustomItem.Top = (UInt16)this.TopList[this.TopOffset].Index.Value;
+        CustomItem.Top = this.TopList[this.TopOffset].Index.Value;
       }
       if (this.BottomOffset < this.BottomList.Count)
       {
-        CustomItem.Bottom = (UInt16)this.BottomList[this.BottomOffset].Index.Value;
+        CustomItem.Bottom = this.BottomList[this.BottomOffset].Index.Value;
       }
       if (this.ShoesOffset < this.ShoesList.Count)
       {
-        CustomItem.Shoes = (UInt16)this.ShoesList[this.ShoesOffset].Index.Value;
+        CustomItem.Shoes = this.ShoesList[this.ShoesOffset].Index.Value;
       }
       if (this.LensColorOffset < this.LensColorList.Count)
       {
-        CustomItem.LensColor = (UInt16)this.LensColorList[this.LensColorOffset].Index.Value;
+        CustomItem.LensColor = this.LensColorList[this.LensColorOffset].Index.Value;
       }
       if (this.EarOffset < this.EarList.Count)
       {
-        CustomItem.Ear = (UInt16)this.EarList[this.EarOffset].Index;
+        CustomItem.Ear = this.EarList[this.EarOffset].Index;
       }
     }
   }
