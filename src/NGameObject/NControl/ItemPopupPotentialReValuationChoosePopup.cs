@@ -123,17 +123,17 @@ namespace NGameObject.NControl
                 if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     var enumOption = (NSubOption.Type.EInteger)Enum.Parse(typeof(NSubOption.Type.EInteger), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
                 else if(optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent)
                 {
                     var enumOption = (NSubOption.Type.EPercent)Enum.Parse(typeof(NSubOption.Type.EPercent), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
                 else if(optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Permill)
                 {
                     var enumOption = (NSubOption.Type.EPermill)Enum.Parse(typeof(NSubOption.Type.EPermill), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
 
                 OldOptions[optionIndex].gameObject.SetActive(true);
@@ -163,17 +163,17 @@ namespace NGameObject.NControl
                 if (optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
                 {
                     var enumOption = (NSubOption.Type.EInteger)Enum.Parse(typeof(NSubOption.Type.EInteger), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
                 else if(optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent)
                 {
                     var enumOption = (NSubOption.Type.EPercent)Enum.Parse(typeof(NSubOption.Type.EPercent), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
                 else if(optionFly.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Permill)
                 {
                     var enumOption = (NSubOption.Type.EPermill)Enum.Parse(typeof(NSubOption.Type.EPermill), optionCodeStr);
-                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, (int)optionValue);
+                    convertValue = optionNumberStrategy.GetConvertValue(enumOption, optionValue);
                 }
 
                 NewOptions[optionIndex].gameObject.SetActive(true);
