@@ -282,7 +282,7 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
                     this.IsPlay = false;
                     // This redraw still depends on the field slot having been cleared in the
                     // meantime; otherwise DrawDummyWeatherEffect returns without starting.
-                    this.EndTick = (ulong)Logic.Static.Entity.ServerTick + this.DurationTick;
+                    this.EndTick = Logic.Static.Entity.ServerTick + this.DurationTick;
                 }
 
                 return;
