@@ -225,7 +225,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			if(null == gameObject.GetComponent<MeshFilter>() )
 				gameObject.AddComponent<MeshFilter>();
 			
-			var renderer = gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+			var renderer = gameObject.GetComponent<MeshRenderer>();
 			if(null == renderer)
 				renderer = gameObject.AddComponent<MeshRenderer>();
 			renderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
@@ -283,7 +283,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 				uvs[i] = Vector2.zero;
 			}
 			
-			var filter = gameObject.GetComponent<MeshFilter>() as MeshFilter;
+			var filter = gameObject.GetComponent<MeshFilter>();
 			mesh = filter.mesh;
 			mesh.Clear();
 			

@@ -17,7 +17,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		{
 			Clear();
 			
-			var atlas = prefab.GetComponent<UIAtlas>() as UIAtlas;
+			var atlas = prefab.GetComponent<UIAtlas>();
 			
 			if(null == atlas || null == atlas.spriteMaterial || null == atlas.spriteMaterial.mainTexture)
 			{
