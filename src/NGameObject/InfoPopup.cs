@@ -676,8 +676,7 @@ namespace NGameObject
                         return null;
                     }
 
-                    DungeonInfo dungeonInfo = listItem.Item as DungeonInfo;
-                    return dungeonInfo;
+                    return listItem.Item as DungeonInfo;
                 }
 
                 /// <summary>

@@ -51,8 +51,7 @@ namespace NGameObject.NResource
 			if (DicAssetBundleRef.ContainsKey (url))
 			{
 				AssetBundleRef assetBundleRef = DicAssetBundleRef[url];
-				AssetBundle assetBundle = assetBundleRef.AssetBundle;
-				return assetBundle;
+				return assetBundleRef.AssetBundle;
 			}
 			return null;
 		}

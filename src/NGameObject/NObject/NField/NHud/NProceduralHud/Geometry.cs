@@ -89,8 +89,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			if(0 == idleRectIndexs.Count)
 				return -1;
 			
-			var rectIndex = idleRectIndexs.Dequeue();
-			return rectIndex;
+			return idleRectIndexs.Dequeue();
 		}
 		
 		/// <summary>
