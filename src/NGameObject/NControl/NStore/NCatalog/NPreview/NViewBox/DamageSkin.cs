@@ -89,13 +89,14 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             // Toggles each tick, so the first number shown after Draw is critical.
             isCritical = !isCritical;
 
-            // Action type 3 maps to the "Critical" animation and 0 to "Normal". Any other value
+            // Action type AttackDamage.Critical maps to the "Critical" animation and AttackDamage.Normal to
+            // "Normal". Any other value
             // would leave animKey empty and the lookup would throw.
-            byte actionType = isCritical ? (byte)3 : (byte)0;
+            byte actionType = isCritical ? Logic.NFeature.NResult.AttackDamage.Critical : Logic.NFeature.NResult.AttackDamage.Normal;
 			
 			string animKey = string.Empty;
-			if( actionType == 0 ) animKey = "Normal"; else
-			if( actionType == 3 ) animKey = "Critical"; 
+			if( actionType == Logic.NFeature.NResult.AttackDamage.Normal ) animKey = "Normal"; else
+			if( actionType == Logic.NFeature.NResult.AttackDamage.Critical ) animKey = "Critical"; 
 
 			DamagedActor damagedActor = NGameObject.NObject.Static.Instance.Field.DamageFont.AnimationPackage.MonsterDamageInfo;
             NDamage.NXml.Animation anim = damagedActor.DicAnimation[ animKey ];
