@@ -96,11 +96,11 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NCommon
                             float a = 0f;
                             if (this.SingleItem.fadeState == BaseEquip.FadeState.OUT)
                             {
-                                a = Mathf.Lerp((float) 1f, (float) 0f, (float) (this.SingleItem.fadeAccumTime / 0.5f));
+                                a = Mathf.Lerp(1f, 0f, this.SingleItem.fadeAccumTime / 0.5f);
                             }
                             else
                             {
-                                a = Mathf.Lerp((float) 0f, (float) 1f, (float) (this.SingleItem.fadeAccumTime / 0.5f));
+                                a = Mathf.Lerp(0f, 1f, this.SingleItem.fadeAccumTime / 0.5f);
                             }
                             foreach (CUIText text in this.SingleItem.tempTexts)
                             {
