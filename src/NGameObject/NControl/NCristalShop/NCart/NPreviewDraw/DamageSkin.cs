@@ -95,7 +95,7 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
             int rand = UnityEngine.Random.Range(1111, 9999);
             int layerNum = 0;
             UIWidget uIWidget = null;
-            int maxPriority = 1;
+            int renderQueueOffset = 1;
             var field = NObject.Static.Instance.Field;
             if (null != field && null != field.CristalShop && null != field.CristalShop.Control && null != field.CristalShop.Control.Cart
             && null != field.CristalShop.Control.Cart.Preview && null != field.CristalShop.Control.Cart.Preview.backgroundSprite)
@@ -109,16 +109,16 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
             {
                 return;
             }
-            IAgent bottomAgent = null;
-            IAgent topAgent = null;
+            IAgent defender = null;
+            IAgent attacker = null;
             NGameProcess.NField.NFunction.DamageFont2.Display(
                     displayCategory
                     , skinFlyweight
                     , animation
                     , isCritical
                     , rand
-                    , bottomAgent
-                    , topAgent
+                    , defender
+                    , attacker
                     , creature.GameObject
                     , pos
                     , Logic.Static.Entity.ServerTick
@@ -126,7 +126,7 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
                     , true
                     , layerNum
                     , uIWidget
-                    , maxPriority
+                    , renderQueueOffset
             );
         }
     }
