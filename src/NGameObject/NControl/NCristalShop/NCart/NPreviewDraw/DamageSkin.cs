@@ -3,7 +3,7 @@ using UnityEngine;
 using NDamage.NXml;
 using NGameProcess.NField.NFunction;
 using Logic.NFeature;
-using DamageFontCategory = Logic.NFeature.NResult.AttackDamage;
+using AttackDamage = Logic.NFeature.NResult.AttackDamage;
 
 namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
 {
@@ -78,13 +78,13 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
             // so on.
             isCritical = !isCritical;
 
-            byte displayCategory = isCritical ? DamageFontCategory.Critical : DamageFontCategory.Normal;
+            byte displayCategory = isCritical ? AttackDamage.Critical : AttackDamage.Normal;
             string dfDisplayType = string.Empty;
-            if (displayCategory == DamageFontCategory.Normal)
+            if (displayCategory == AttackDamage.Normal)
             {
                 dfDisplayType = "Normal";
             }
-            else if (displayCategory == DamageFontCategory.Critical)
+            else if (displayCategory == AttackDamage.Critical)
             {
                 dfDisplayType = "Critical";
             }
