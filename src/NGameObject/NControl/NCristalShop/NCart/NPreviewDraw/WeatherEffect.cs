@@ -60,7 +60,7 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
         {
             // Reference comparison, so the same flyweight set again keeps the running effect; any
             // other item, or null, stops the field preview first.
-            if (BeforeWeatherEffectItemFly != null && ((object)BeforeWeatherEffectItemFly == (object)weatherEffectItemFly))
+            if (BeforeWeatherEffectItemFly != null && (BeforeWeatherEffectItemFly == weatherEffectItemFly))
             {
                 return;
             }
@@ -113,7 +113,7 @@ namespace NGameObject.NControl.NCristalShop.NCart.NPreviewDraw
 		{
             Field field = NGameObject.NObject.Static.Instance.Field;
 			
-			Trace.Assert((object)objectControl == (object)field.WeatherEffectCristalShopPreview);
+			Trace.Assert(objectControl == field.WeatherEffectCristalShopPreview);
 
 			AnimLoadSuccess();
 		}
