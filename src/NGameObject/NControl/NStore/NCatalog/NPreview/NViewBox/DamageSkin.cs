@@ -89,9 +89,8 @@ namespace NGameObject.NControl.NStore.NCatalog.NPreview.NViewBox
             // Toggles each tick, so the first number shown after Draw is critical.
             isCritical = !isCritical;
 
-            // Action type AttackDamage.Critical maps to the "Critical" animation and AttackDamage.Normal to
-            // "Normal". Any other value
-            // would leave animKey empty and the lookup would throw.
+            // Action type AttackDamage.Critical maps to the "Critical" animation and AttackDamage.Normal
+            // to "Normal". Any other value would leave animKey empty and the lookup would throw.
             byte actionType = isCritical ? Logic.NFeature.NResult.AttackDamage.Critical : Logic.NFeature.NResult.AttackDamage.Normal;
 			
 			string animKey = string.Empty;
