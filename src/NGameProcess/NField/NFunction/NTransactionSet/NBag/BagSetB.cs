@@ -555,9 +555,9 @@ namespace NGameProcess.NField.NFunction.NTransactionSet.NBag
 				startItem.Level.SetText(level);
 
 				//핫타임
-				if (Logic.Static.HotTime.ValueTree.ContainsKey(4013))
+				if (Logic.Static.HotTime.ValueTree.ContainsKey(Logic.HotTimeType.Type.Etc_Percent_Discount_Disassemble_Cost))
 				{
-					Logic.HotTime.Stock stock = Logic.Static.HotTime.ValueTree[4013];
+					Logic.HotTime.Stock stock = Logic.Static.HotTime.ValueTree[Logic.HotTimeType.Type.Etc_Percent_Discount_Disassemble_Cost];
 
 					startItem.HotTimeTag.SetActive(true);
 					startItem.OriginMetho = metho;

@@ -48,7 +48,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
           buffIconSprite.gameObject.SetActive(false);
         // Both totals are built as in the selection handler, with the hot-time total only during
         // hot time.
-        int key = 4008;
+        int key = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
         int num2 = 0;
         foreach (NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup.BuffBoosterItem buff in control.BuffList)
         {

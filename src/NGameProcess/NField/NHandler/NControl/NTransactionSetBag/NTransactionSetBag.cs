@@ -568,7 +568,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetBag {
             field.Bag.Control.bag.SuitButton.Active.SetActive(true);
 
             // 핫타임 - 초월 분해기
-            int targetBaseItemCode = 4013;
+            int targetBaseItemCode = Logic.HotTimeType.Type.Etc_Percent_Discount_Disassemble_Cost;
             // The hot-time tag shows only when this item code has an active hot-time entry.
             if(Logic.Static.HotTime.ValueTree.ContainsKey(targetBaseItemCode)) {
                 Logic.HotTime.Stock hotTime = Logic.Static.HotTime.ValueTree[targetBaseItemCode];

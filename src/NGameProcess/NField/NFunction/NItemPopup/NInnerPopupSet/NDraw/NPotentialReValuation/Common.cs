@@ -5,7 +5,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw.NPotenti
 
     public static class Common
     {
-        private const int REVALUATION_HOT_TIME_INDEX = 4006;
+        private const int REVALUATION_HOT_TIME_INDEX = Logic.HotTimeType.Type.Etc_Percent_Discount_Retry_Valuation_Cost;
 
         /// <summary>
         /// Recomputes the cost labels, the shortfalls kept on the popup object and the item's
