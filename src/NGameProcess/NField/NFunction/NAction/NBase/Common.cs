@@ -7,9 +7,9 @@ namespace NGameProcess.NField.NFunction.NAction.NBase{
 		public static float GetPosition(ulong tick, ulong fromTick, float fromX, ulong toTick, float toX){
 			// Expects tick >= fromTick and toTick > fromTick. Equal ticks divide by zero and yield
 			// infinity or NaN. Example: ticks 10 to 20, x 0 to 100, tick 15 gives 50.
-			float tmp1 = (float)(tick - fromTick);
-			float tmp2 = (float)(toTick - fromTick);
-			return ((toX - fromX) * tmp1 / tmp2) + fromX;
+			float elapsed = (float)(tick - fromTick);
+			float duration = (float)(toTick - fromTick);
+			return ((toX - fromX) * elapsed / duration) + fromX;
 		}
 		/// <summary>
 		/// 方向と距離から進んだ値を出す

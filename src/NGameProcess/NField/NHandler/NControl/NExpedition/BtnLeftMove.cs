@@ -27,28 +27,28 @@ namespace NGameProcess.NField.NHandler.NControl.NExpedition
             // At x of 0 the list is already at its leftmost end, so nothing moves.
             if (control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x != 0f)
             {
-                float num = 112f;
+                float step = 112f;
                 float x = control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x + 112f;
                 // When moving a full slot would reach or pass 0, the move is the new position
                 // itself.
-                if (num <= x)
+                if (step <= x)
                 {
-                    num = x;
+                    step = x;
                 }
                 else
                 {
                     // Otherwise any leftover fraction of a slot is folded into the step; for
-                    // example, from -250 the remainder is -26, so num becomes 112 - (112 - 26) =
+                    // example, from -250 the remainder is -26, so step becomes 112 - (112 - 26) =
                     // 26.
-                    float num2 = control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x % 112f;
-                    if (num2 != 0f)
+                    float remainder = control.InfoPopup.DungeonList.ScrollView.transform.localPosition.x % 112f;
+                    if (remainder != 0f)
                     {
-                        num -= 112f + num2;
+                        step -= 112f + remainder;
                     }
                 }
                 // The spring is turned off first so it does not fight the manual move.
                 control.InfoPopup.DungeonList.ScrollView.DisableSpring();
-                control.InfoPopup.DungeonList.ScrollView.MoveRelative(new Vector2(num, 0f));
+                control.InfoPopup.DungeonList.ScrollView.MoveRelative(new Vector2(step, 0f));
             }
         }
     }

@@ -31,16 +31,16 @@ namespace NGameProcess.NField.NHandler.NControl.NExpedition
                 global::NGameObject.NControl.NExpedition.DungeonInfo info = control.InfoPopup.GetListItem(control.InfoPopup.SelectIndex);
                 // Valid mode indices run from 0 to count minus 1 of this dungeon's mode tree.
                 int count = info.ExpeditionFlyweight.ModeTree.Count;
-                int num2 = control.InfoPopup.SelectModeIndex + 1;
+                int nextModeIndex = control.InfoPopup.SelectModeIndex + 1;
                 // Past the last mode the arrow is switched off instead; for example, with 3 modes
                 // at index 2, 3 is not less than 3.
-                if (num2 >= count)
+                if (nextModeIndex >= count)
                 {
                     control.InfoPopup.BtnModeRight.SetState(false, true);
                 }
                 else
                 {
-                    control.InfoPopup.SelectModeIndex = num2;
+                    control.InfoPopup.SelectModeIndex = nextModeIndex;
                     global::NGameProcess.NField.NFunction.NExpedition.Expedition.OnRefreshDungeonInfo(true);
                 }
             }

@@ -29,24 +29,24 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             if ((null != field.UserList) && (null != field.UserList.Control))
             {
-                int num = 3;
-                int num2 = 2;
+                int fieldsPerUser = 3;
+                int userCount = 2;
                 List<string> list = new List<string>();
                 string[] strArray = args.Split(new char[] { ':' });
-                if ((num * num2) <= strArray.Length)
+                if ((fieldsPerUser * userCount) <= strArray.Length)
                 {
                     List<TempData> list2 = new List<TempData>();
-                    for (int i = 0; i < num2; i++)
+                    for (int i = 0; i < userCount; i++)
                     {
                         TempData item = new TempData();
 						item.handle = (uint)(i + 1);
 						item.charNo = (ulong)(i + 1);
-						item.charName = Language.Static.Instance.GetMessage(strArray[i * num]);
+						item.charName = Language.Static.Instance.GetMessage(strArray[i * fieldsPerUser]);
                         ushort index = 0;
-                        ushort.TryParse(strArray[(i * num) + 1], out index);
+                        ushort.TryParse(strArray[(i * fieldsPerUser) + 1], out index);
                         item.jobFlyweight = Job.Static.Instance.Container.SearchIndex(index);
                         index = 0;
-                        ushort.TryParse(strArray[(i * num) + 2], out index);
+                        ushort.TryParse(strArray[(i * fieldsPerUser) + 2], out index);
                         item.levelFlyweight = Level.Static.Instance.Container.SearchIndex(index);
                         if ((null != item.jobFlyweight) && (null != item.levelFlyweight))
                         {

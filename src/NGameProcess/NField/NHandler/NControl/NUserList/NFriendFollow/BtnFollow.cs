@@ -73,17 +73,17 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NFriendFollow
 						{
 							// When the leader's World is null the zone name stays empty and the
 							// popup still opens with a blank place.
-							string text = string.Empty;
+							string worldName = string.Empty;
 							if (value.World != null)
 							{
 								ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight flyweight = value.World.pair as ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight;
-								text = Language.Static.Instance.GetMessage(flyweight.WorldName);
+								worldName = Language.Static.Instance.GetMessage(flyweight.WorldName);
 							}
 							string message = Language.Static.Instance.GetMessage("UserList_FriendFollowConfirm_Message");
 							// The language message takes {0} as the character name and {1} as the
 							// zone name.
-							string text2 = string.Format(message, friendListItem.SelectUserData.CharName, text);
-							control.UserListSet.UserListPopup.FriendFollowConfirm.TextMessage.SetText(text2, false);
+							string confirmMessage = string.Format(message, friendListItem.SelectUserData.CharName, worldName);
+							control.UserListSet.UserListPopup.FriendFollowConfirm.TextMessage.SetText(confirmMessage, false);
 							// CharNo, Handle and name are copied so ConfirmFriendFollow can act on
 							// them after this list row goes away.
 							control.UserListSet.UserListPopup.FriendFollowConfirm.SelectUserData.CharNo = friendListItem.SelectUserData.CharNo;
@@ -117,7 +117,7 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NFriendFollow
 					}
 					else
 					{
-						string text3 = string.Empty;
+						string worldName = string.Empty;
 						// A WorldIndex of 0 is treated as having no known location, so the follow
 						// list is reopened instead.
 						if (friendData.WorldIndex == 0)
@@ -140,12 +140,12 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NFriendFollow
 							else
 							{
 								global::ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight binaryFlyweight = pair.pair as global::ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight;
-								text3 = Language.Static.Instance.GetMessage(binaryFlyweight.WorldName);
+								worldName = Language.Static.Instance.GetMessage(binaryFlyweight.WorldName);
 								string message2 = Language.Static.Instance.GetMessage("UserList_FriendFollowConfirm_Message");
 								// The same format message is used as in party mode, with {0} as
 								// the name and {1} as the zone.
-								string text4 = string.Format(message2, friendListItem.SelectUserData.CharName, text3);
-								control.UserListSet.UserListPopup.FriendFollowConfirm.TextMessage.SetText(text4, false);
+								string confirmMessage = string.Format(message2, friendListItem.SelectUserData.CharName, worldName);
+								control.UserListSet.UserListPopup.FriendFollowConfirm.TextMessage.SetText(confirmMessage, false);
 								control.UserListSet.UserListPopup.FriendFollowConfirm.SelectUserData.CharNo = friendListItem.SelectUserData.CharNo;
 								control.UserListSet.UserListPopup.FriendFollowConfirm.SelectUserData.Handle = friendListItem.SelectUserData.Handle;
 								control.UserListSet.UserListPopup.FriendFollowConfirm.SelectUserData.CharName = friendListItem.SelectUserData.CharName;

@@ -163,14 +163,14 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
                         // width, then subtracts the time already elapsed. For example, distance
                         // 50, TimeLength 20, rect width 200 and fromTimeLength 4 give 50*20/100-4
                         // = 6 ticks.
-                        int num4 = ((node.data.distance * flyweight.origin.WaveForm.TimeLength) / (flyweight.origin.Rect.Width / 2)) - flyweight.waveForm.fromTimeLength;
+                        int hitDelay = ((node.data.distance * flyweight.origin.WaveForm.TimeLength) / (flyweight.origin.Rect.Width / 2)) - flyweight.waveForm.fromTimeLength;
                         // A negative delay is raised to 0 so the cast to ulong cannot wrap.
-                        if (num4 < 0)
+                        if (hitDelay < 0)
                         {
-                            num4 = 0;
+                            hitDelay = 0;
                         }
                         var item = new NGameObject.NObject.NField.NSkillPreProcessor.Result.Contact();
-                        item.tick = tick + ((ulong)num4);
+                        item.tick = tick + ((ulong)hitDelay);
                         item.agent = node.data.agent;
                         item.hitOffset = node.data.hitOffset;
                         result.ContactList.Add(item);
