@@ -340,14 +340,14 @@ namespace NGameProcess.NField.NFunction {
 
 			int basicSpeedValue = Logic.Static.Entity.User.Property.Player.Job.Actor.Speed.Value;
 			int basicSpeedPermillValue = option.GetPermill(EPermill.SpeedPermill).RawValue;
-			float speedPermill = (float)basicSpeedPermillValue / (float)1000f;
+			float speedPermill = (float)basicSpeedPermillValue / 1000f;
 			// Base speed is halved with integer division, and the permill bonus is shown to one
 			// decimal. For example, a base of 105 with raw 1234 gives 52 + 1.2 = 53.2%.
 			double resultDoubleValue = basicSpeedValue / 2 + System.Math.Round((double)speedPermill, 1);
 
 			int basicJumpHeightValue = Logic.Static.Entity.User.Property.Player.Job.Actor.JumpHeight.Value;
 			int basicJumpHeightValue2 = option.GetPermill(EPermill.JumpHeightPermill).RawValue;
-			float jumpPermill = (float)basicJumpHeightValue2 / (float)1000f;
+			float jumpPermill = (float)basicJumpHeightValue2 / 1000f;
 			// Jump height is not halved: a base of 100 with raw 1250 gives 100 + 1.3 = 101.3%.
 			double resultJumpHeight = (float)basicJumpHeightValue + System.Math.Round((double)jumpPermill, 1);
 

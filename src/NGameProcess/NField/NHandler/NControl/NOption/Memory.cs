@@ -36,7 +36,7 @@ namespace NGameProcess.NField.NHandler.NControl.NOption
 			{
 				//씬 게임오브젝트 Find안할려구 일단 로딩해서
 				GameObject memMonitor = Resources.Load<GameObject>("UI/NObject/NMemMonitor/MemMoniter");
-				memMonitor = (GameObject) MonoBehaviour.Instantiate(memMonitor);
+				memMonitor = MonoBehaviour.Instantiate(memMonitor);
 				memMonitor.transform.parent = UIMain.Instance.transform;
 				memMonitor.transform.localScale = Vector3.one;
 			}

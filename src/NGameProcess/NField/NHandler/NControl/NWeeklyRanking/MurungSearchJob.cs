@@ -60,7 +60,7 @@ namespace NGameProcess.NField.NHandler.NControl.NWeeklyRanking
                 {
                     if (field.RankingPopup.CanUseRequest() == true)
                     {
-                        QA_SelectMurungFromIndex.Send(rankingState.CurrentRankType, (int)0, 0x02, 0);
+                        QA_SelectMurungFromIndex.Send(rankingState.CurrentRankType, 0, 0x02, 0);
                     }
                 }
 

@@ -76,7 +76,7 @@ namespace NGameProcess.NField.NHandler.NControl.NWeeklyRanking
             {
                 if (field.RankingPopup.CanUseRequest() == true)
                 {
-                    QA_SelectMurungFromIndex.Send(key, 0, (int)0x02, 0);
+                    QA_SelectMurungFromIndex.Send(key, 0, 0x02, 0);
                 }
             }
 
