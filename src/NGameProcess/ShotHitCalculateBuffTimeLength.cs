@@ -44,11 +44,11 @@ namespace NGameProcess
 
                             // Milliseconds are turned into seconds. For example, 2500 becomes 2.5,
                             // and 3000 prints as 3 with no decimal.
-                            float timeDouble = timeLength * 1f / 1000f;
+                            float seconds = timeLength * 1f / 1000f;
 
-                            StringBuilder gap = new StringBuilder();
-                            gap.Append(timeDouble);
-                            gap.Append(units);
+                            StringBuilder timeText = new StringBuilder();
+                            timeText.Append(seconds);
+                            timeText.Append(units);
 
                             string message = Language.Static.Instance.GetMessage(languageCode);
 
@@ -64,7 +64,7 @@ namespace NGameProcess
                             valid = GetShotHitCalculateBuffTimeLength(prevflyweight, stateOrder, hitOrder, subHitOrder, out prevTimeLength);
                             if (valid == false)
                             {
-                                text.Append(gap);
+                                text.Append(timeText);
 
                                 listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                                 return;
@@ -74,13 +74,13 @@ namespace NGameProcess
                             // value into the upgrade text.
                             if (timeLength == prevTimeLength)
                             {
-                                text.Append(gap);
+                                text.Append(timeText);
 
                                 listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                                 return;
                             }
 
-                            nextText.Append(gap);
+                            nextText.Append(timeText);
 
                             listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                         }

@@ -48,16 +48,16 @@ namespace NGameProcess
                             string units = Language.Static.Instance.GetMessage("SkillDesc.Second");
 
                             // Milliseconds are turned into seconds. For example, 1500 becomes 1.5.
-                            float timeDouble = flyweight.Logic.Teleport.Cooltime.IndividualTimeLength * 1f / 1000f;
+                            float seconds = flyweight.Logic.Teleport.Cooltime.IndividualTimeLength * 1f / 1000f;
 
-                            StringBuilder gap = new StringBuilder();
-                            gap.Append(timeDouble);
-                            gap.Append(units);
+                            StringBuilder timeText = new StringBuilder();
+                            timeText.Append(seconds);
+                            timeText.Append(units);
 
                             // A missing previous skill shows the value inline.
                             if (prevflyweight == null)
                             {
-                                text.Append(gap);
+                                text.Append(timeText);
 
                                 listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                                 return;
@@ -66,16 +66,16 @@ namespace NGameProcess
                             // Seconds are compared as floats, with both sides computed the same
                             // way from the integer milliseconds. The previous skill is expected to
                             // have a teleport, because that is not checked here.
-                            float prevDouble = prevflyweight.Logic.Teleport.Cooltime.IndividualTimeLength * 1f / 1000f;
-                            if (timeDouble == prevDouble)
+                            float prevSeconds = prevflyweight.Logic.Teleport.Cooltime.IndividualTimeLength * 1f / 1000f;
+                            if (seconds == prevSeconds)
                             {
-                                text.Append(gap);
+                                text.Append(timeText);
 
                                 listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                                 return;
                             }
 
-                            nextText.Append(gap);
+                            nextText.Append(timeText);
 
                             listItemDesc.SetNormalContents(listItem, text.ToString(), nextText.ToString());
                         }

@@ -346,8 +346,8 @@ namespace NGameProcess.NField.NFunction {
 			double resultDoubleValue = basicSpeedValue / 2 + System.Math.Round((double)speedPermill, 1);
 
 			int basicJumpHeightValue = Logic.Static.Entity.User.Property.Player.Job.Actor.JumpHeight.Value;
-			int basicJumpHeightValue2 = option.GetPermill(EPermill.JumpHeightPermill).RawValue;
-			float jumpPermill = (float)basicJumpHeightValue2 / 1000f;
+			int basicJumpHeightPermillValue = option.GetPermill(EPermill.JumpHeightPermill).RawValue;
+			float jumpPermill = (float)basicJumpHeightPermillValue / 1000f;
 			// Jump height is not halved: a base of 100 with raw 1250 gives 100 + 1.3 = 101.3%.
 			double resultJumpHeight = (float)basicJumpHeightValue + System.Math.Round((double)jumpPermill, 1);
 
