@@ -545,25 +545,25 @@ namespace NGameProcess.NField.NFunction
                 return;
             }
 
-            // OrderBy runs lazily, so the sorted pairs are copied into dummy before ClearDataList
-            // empties the source. Clearing first would leave nothing to enumerate.
+            // OrderBy runs lazily, so the sorted pairs are copied into sortedData before
+            // ClearDataList empties the source. Clearing first would leave nothing to enumerate.
             IOrderedEnumerable<KeyValuePair<UInt64, Data>> setList = property.DataList[jobIndex].OrderBy((KeyValuePair<UInt64, Data> node) => node.Value.RankNum);
 
-            var dummy = new Dictionary<UInt64, Data>();
+            var sortedData = new Dictionary<UInt64, Data>();
             foreach (KeyValuePair<UInt64, Data> pair in setList)
             {
-                dummy.Add(pair.Key, pair.Value);
+                sortedData.Add(pair.Key, pair.Value);
             }
 
             property.ClearDataList();
-            foreach (KeyValuePair<UInt64, Data> pair in dummy)
+            foreach (KeyValuePair<UInt64, Data> pair in sortedData)
             {
                 // AddRank is expected to re-insert the entries in the sorted order that
                 // SetRankingList relies on.
                 property.AddRank(jobIndex, pair.Key, pair.Value);
             }
-            dummy.Clear();
-            dummy = null;
+            sortedData.Clear();
+            sortedData = null;
         }
 
         /// <summary>
@@ -746,11 +746,11 @@ namespace NGameProcess.NField.NFunction
         public static void SortGuildData()
         {
             Ranking_Property property = Ranking_Property.GetRanking();
-            // The copy into dummy has to happen before GuildRanking.Clear(), because setList
+            // The copy into sortedData has to happen before GuildRanking.Clear(), because setList
             // enumerates GuildRanking lazily.
             IOrderedEnumerable<KeyValuePair<UInt64, Data>> setList = property.GuildRanking.OrderByDescending((KeyValuePair<UInt64, Data> node) => node.Value.Level);
 
-            var dummy = new Dictionary<UInt64, Data>();
+            var sortedData = new Dictionary<UInt64, Data>();
             long displayRank = 0;
             foreach (KeyValuePair<UInt64, Data> pair in setList)
             {
@@ -759,16 +759,16 @@ namespace NGameProcess.NField.NFunction
                 // enumeration order.
                 pair.Value.RankNum = displayRank;
                 ++displayRank;
-                dummy.Add(pair.Key, pair.Value);
+                sortedData.Add(pair.Key, pair.Value);
             }
   
             property.GuildRanking.Clear();
-            foreach (KeyValuePair<UInt64, Data> pair in dummy)
+            foreach (KeyValuePair<UInt64, Data> pair in sortedData)
             {
                 property.AddGuild(pair.Key, pair.Value);
             }
-            dummy.Clear();
-            dummy = null;
+            sortedData.Clear();
+            sortedData = null;
         }
 
         #endregion
@@ -927,7 +927,7 @@ namespace NGameProcess.NField.NFunction
             property.AddFriend(charNo, myRank);
             IOrderedEnumerable<KeyValuePair<UInt64, Data>> setList = property.FriendRanking.OrderByDescending((KeyValuePair<UInt64, Data> node) => node.Value.Level);
 
-            var dummy = new Dictionary<UInt64, Data>();
+            var sortedData = new Dictionary<UInt64, Data>();
             long displayRank = 0;
             foreach (KeyValuePair<UInt64, Data> pair in setList)
             {
@@ -935,16 +935,16 @@ namespace NGameProcess.NField.NFunction
                 // because the LINQ sort is stable.
                 pair.Value.RankNum = displayRank;
                 ++displayRank;
-                dummy.Add(pair.Key, pair.Value);
+                sortedData.Add(pair.Key, pair.Value);
             }
 
             property.FriendRanking.Clear();
-            foreach (KeyValuePair<UInt64, Data> pair in dummy)
+            foreach (KeyValuePair<UInt64, Data> pair in sortedData)
             {
                 property.AddFriend(pair.Key, pair.Value);
             }
-            dummy.Clear();
-            dummy = null;
+            sortedData.Clear();
+            sortedData = null;
         }
         #endregion
     }
