@@ -63,9 +63,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string optionValueString = strategy.GetConvertValue(key, optionValue);
 
                 var listItem = setItemPopup.InfoList.Add(new ListItem(), false);
-                var temp = listItem as SetStatListItem;
+                var setStatItem = listItem as SetStatListItem;
 
-                temp.SetInfoType(labelValue + " : " + optionValueString, isEnable);
+                setStatItem.SetInfoType(labelValue + " : " + optionValueString, isEnable);
             }
             foreach (Logic.NTable.NSubFlyweight.Option.Type.EPercent key in
                 Enum.GetValues(typeof (Logic.NTable.NSubFlyweight.Option.Type.EPercent)))
@@ -93,9 +93,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string optionValueString = strategy.GetConvertValue(key, optionValue);
 
                 var listItem = setItemPopup.InfoList.Add(new ListItem(), false);
-                var temp = listItem as SetStatListItem;
+                var setStatItem = listItem as SetStatListItem;
 
-                temp.SetInfoType(labelValue + " : " + optionValueString, isEnable);
+                setStatItem.SetInfoType(labelValue + " : " + optionValueString, isEnable);
             }
             foreach (Logic.NTable.NSubFlyweight.Option.Type.EPermill key in
                 Enum.GetValues(typeof (Logic.NTable.NSubFlyweight.Option.Type.EPermill)))
@@ -123,9 +123,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string optionValueString = strategy.GetConvertValue(key, optionValue);
 
                 var listItem = setItemPopup.InfoList.Add(new ListItem(), false);
-                var temp = listItem as SetStatListItem;
+                var setStatItem = listItem as SetStatListItem;
 
-                temp.SetInfoType(labelValue + " : " + optionValueString, isEnable);
+                setStatItem.SetInfoType(labelValue + " : " + optionValueString, isEnable);
             }
 
             // Boolean options show only their label, with no value, and only when they are set.
@@ -154,9 +154,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string labelValue = optionLabel.Label.Value;
 
                 var listItem = setItemPopup.InfoList.Add(new ListItem(), false);
-                var temp = listItem as SetStatListItem;
+                var setStatItem = listItem as SetStatListItem;
 
-                temp.SetInfoType(labelValue, isEnable);
+                setStatItem.SetInfoType(labelValue, isEnable);
             }
         }
 
@@ -363,7 +363,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             foreach (var combination in setItem.Combination)
             {
                 var listItem2 = setItemPopup.InfoList.Add(new ListItem(), false);
-                var temp = listItem2 as SetStatListItem;
+                var setStatItem = listItem2 as SetStatListItem;
 
                 string labelText = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.
                     Instance.GetMessage("SetItems_SetEffectLabel");
@@ -375,7 +375,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 {
                     isActive = true;
                 }
-                temp.SetLabelType(labelText, isActive);
+                setStatItem.SetLabelType(labelText, isActive);
 
                 WriteSetItemOption(combination.SetOption.Option, isActive, ref setItemPopup);
             }
@@ -594,13 +594,13 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             {
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
                 var language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
                 
                 string prefix = language.GetMessage("ItemInfoPopup_DisposableUnbindCount");
 
-                temp.SetContents(label, value.ToString(), string.Empty, string.Empty, false);
+                statItem.SetContents(label, value.ToString(), string.Empty, string.Empty, false);
 
                 popup.StatList.Sort();
             }
@@ -658,9 +658,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
-                Common.SetStatListItemLabel(temp, labelData.Label.Value, valueData);
+                Common.SetStatListItemLabel(statItem, labelData.Label.Value, valueData);
             }
 
             string labelString = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UI_MasterPiece_LabelOption_Period");
@@ -669,8 +669,8 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var size2 = new Vector2(0f, 30f);
             var listItem2 = popup.StatList.Add(new ListItem(size2), false);
-            var temp2 = listItem2 as StatListItem;
-            temp2.SetContentsLabelOptionPeriod(labelString);
+            var statItem2 = listItem2 as StatListItem;
+            statItem2.SetContentsLabelOptionPeriod(labelString);
 
             popup.StatList.Sort();
         }
@@ -703,7 +703,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var size = new Vector2(0f, 30f);
             var listItem = popup.StatList.Add(new ListItem(size), false);
-            var temp = listItem as StatListItem;
+            var statItem = listItem as StatListItem;
 
             // A description entry is written into the info so that comparison and row styling
             // treat this row as descriptive text rather than a number.
@@ -713,7 +713,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             string prefix = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIItemInfoPopup_SuccessUpgradeLabel");
             int value = info.Item.Equip.SuccessCount;
 
-            Common.SetStatListItem(temp, prefix + " : " + value, rawData, info.IsComapred);
+            Common.SetStatListItem(statItem, prefix + " : " + value, rawData, info.IsComapred);
             
             popup.StatList.Sort();
         }
@@ -739,9 +739,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string labelString = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("Item_Equip_Unique");
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
-                temp.SetContents(labelString, string.Empty, string.Empty, string.Empty);
+                statItem.SetContents(labelString, string.Empty, string.Empty, string.Empty);
             }
             else if (info.Flyweight != null)
             {
@@ -758,9 +758,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string labelString = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("Item_Equip_Unique");
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
-                temp.SetContents(labelString, string.Empty, string.Empty, string.Empty);
+                statItem.SetContents(labelString, string.Empty, string.Empty, string.Empty);
             }
         }
 
@@ -793,9 +793,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
-                Common.SetStatListItem(temp, code.Label.Value, data, info.IsComapred);
+                Common.SetStatListItem(statItem, code.Label.Value, data, info.IsComapred);
             }
             popup.StatList.Sort();
         }
@@ -842,7 +842,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             {
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
                 var rawData = new DescriptionData("Special", EDescriptionDataType.SpecialInfo);
                 info.Write(rawData, false);
@@ -852,7 +852,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 float time = defaultFlyweight.SkillUsedBuff.TimeLength / 1000.0f;
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(defaultFlyweight.SkillUsedBuff.Description);
                 string value = string.Format(message, probability, time);
-                Common.SetStatListItem(temp, value, rawData, info.IsComapred);
+                Common.SetStatListItem(statItem, value, rawData, info.IsComapred);
 
                 popup.StatList.Sort();
             }
@@ -861,7 +861,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             {
                 var size = new Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new ListItem(size), false);
-                var temp = listItem as StatListItem;
+                var statItem = listItem as StatListItem;
 
                 var rawData = new DescriptionData("Special", EDescriptionDataType.SpecialInfo);
                 info.Write(rawData, false);
@@ -871,7 +871,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(defaultFlyweight.AttackedBuff.Description);
                 string value = string.Format(message, probability, time);
 
-                Common.SetStatListItem(temp, value, rawData, info.IsComapred);
+                Common.SetStatListItem(statItem, value, rawData, info.IsComapred);
 
                 popup.StatList.Sort();
             }
@@ -1252,9 +1252,9 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             // one built from its rolled options.
             var itemInfo = ReadDummyInfo(infoData.FocusItemFlyweight);
             {
-                var temp = infoData.FocusItem;
+                var focusItem = infoData.FocusItem;
 
-                if (temp != null)
+                if (focusItem != null)
                 {
                     // The count defaults to 1 when the item has neither a Normal nor an Equip
                     // part. For stackables it is the stack size, and for equipment it is the same
@@ -1270,7 +1270,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                         count = infoData.FocusItem.Equip.Count;
                     }
 
-                    itemInfo = ReadInfo(temp, count);
+                    itemInfo = ReadInfo(focusItem, count);
                 }
             }
             
@@ -1364,32 +1364,32 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             var listItem = new ListItem(size);
             listItem.CenterAlign = false;
             var uiListItem = popup.StatList.Add(listItem, false);
-            var temp = uiListItem as StatListItem;
+            var statItem = uiListItem as StatListItem;
             // The placeholder text sets up the row's layout, and it is replaced right after the
             // label has been switched to resizing height.
-            temp.SetContents("dummy_text", string.Empty, string.Empty, string.Empty, false);
-            temp.Label.Label.overflowMethod = UILabel.Overflow.ResizeHeight;
+            statItem.SetContents("dummy_text", string.Empty, string.Empty, string.Empty, false);
+            statItem.Label.Label.overflowMethod = UILabel.Overflow.ResizeHeight;
             // The wrap width is 90% of the row's default width. For example, a width of 400 wraps
             // at 360.
-            temp.Label.Label.width = (int)(temp.DefaultSize.x * 0.9f);
-            temp.Label.SetText(description);
-            listItem.Size = new UnityEngine.Vector2(temp.Label.Label.width, temp.Label.Label.height);
-            var box = temp.GetComponent<BoxCollider>();
+            statItem.Label.Label.width = (int)(statItem.DefaultSize.x * 0.9f);
+            statItem.Label.SetText(description);
+            listItem.Size = new UnityEngine.Vector2(statItem.Label.Label.width, statItem.Label.Label.height);
+            var box = statItem.GetComponent<BoxCollider>();
             if (null != box)
             {
                 var center = box.center;
                 // The collider is shifted down by half of the extra height so that it stays
                 // anchored to the top of the row. For example, a label 90 high in a row 30 high
                 // gives a centre y of -30.
-                center.y = -(temp.Label.Label.height * 0.5f) + (temp.DefaultSize.y * 0.5f);
+                center.y = -(statItem.Label.Label.height * 0.5f) + (statItem.DefaultSize.y * 0.5f);
                 box.center = center;
 
-                box.size = new Vector3(box.size.x, temp.Label.Label.height, box.size.z);
+                box.size = new Vector3(box.size.x, statItem.Label.Label.height, box.size.z);
             }
 
             // The default size is updated so that later layout uses the grown height, not the
             // original 30.
-            temp.DefaultSize = listItem.Size;
+            statItem.DefaultSize = listItem.Size;
             popup.StatList.Sort();
         }
         private static void SetImage(ItemInfo info, ref BaseEquip popup)
@@ -1413,11 +1413,11 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             var listItem = new ListItem(new Vector2(0f, 30f));
             listItem.CenterAlign = false;
             var uiListItem = popup.StatList.Add(listItem, false);
-            var temp = uiListItem as StatListItem;
-            temp.SetcontentImage(image);
+            var statItem = uiListItem as StatListItem;
+            statItem.SetcontentImage(image);
             // The image row keeps a reference to its list, presumably so it can ask for a relayout
             // after the image has loaded.
-            temp.ParentStatList = popup.StatList;
+            statItem.ParentStatList = popup.StatList;
             popup.StatList.Sort();
         }
     }
