@@ -177,40 +177,40 @@ namespace NGameProcess.NField.NFunction {
 			Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelTable = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
 			ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight flyweight = optionLabelTable.SearchCode(type.ToString());
 
-			var temp = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
-			return temp.GetConvertValue(type, value);
+			var numberFormat = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
+			return numberFormat.GetConvertValue(type, value);
 		}
 
 		private static string GetConvertValue(Option option, EInteger type) {
 			Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelTable = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
 			ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight flyweight = optionLabelTable.SearchCode(type.ToString());
 
-			var temp = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
-			return temp.GetConvertValue(option, type);
+			var numberFormat = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
+			return numberFormat.GetConvertValue(option, type);
 		}
 
 		private static string GetConvertValue(Option option, EPercent type) {
 			Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelTable = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
 			ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight flyweight = optionLabelTable.SearchCode(type.ToString());
 
-			var temp = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
-			return temp.GetConvertValue(option, type);
+			var numberFormat = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
+			return numberFormat.GetConvertValue(option, type);
 		}
 
 		private static string GetConvertValue(Option option, EPermill type) {
 			Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelTable = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
 			ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight flyweight = optionLabelTable.SearchCode(type.ToString());
 
-			var temp = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
-			return temp.GetConvertValue(option, type);
+			var numberFormat = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
+			return numberFormat.GetConvertValue(option, type);
 		}
 
 		private static string GetConvertValue(EPermill type, int value) {
 			Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelTable = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
 			ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight flyweight = optionLabelTable.SearchCode(type.ToString());
 
-			var temp = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
-			return temp.GetConvertValue(type, value);
+			var numberFormat = flyweight.UINumberFormat.Value as NGameProcess.NField.NFunction.NStrategy.NOptionLabel.IStrategy;
+			return numberFormat.GetConvertValue(type, value);
 		}
 
 		private static void WriteAttackTypeOption(BattlerUser battler, AttackType control) {

@@ -12,13 +12,13 @@ namespace NGameProcess.NField.NFunction.NStorage {
         public CompareOrder() {}
 
         private int GetOrder(BinaryFlyweight flyweight) {
-            var temp = flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+            var clientFlyweight = flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
             // Items with no configured sort order get int.MaxValue, so they sort after every item
             // that has one.
-            if (temp.SortOrder == null) {
+            if (clientFlyweight.SortOrder == null) {
                 return int.MaxValue;
             }
-            return temp.SortOrder.Order.Value;
+            return clientFlyweight.SortOrder.Order.Value;
         }
 
 

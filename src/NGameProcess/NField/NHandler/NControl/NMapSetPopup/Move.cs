@@ -118,8 +118,8 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
             {
                 foreach (Logic.NTable.NFlyweight.NWorld.WorldGroup.WorldElement worldElement in world.StarForce.ConnectWorldCode.WorldGroup.AutoMoveList)
                 {
-                    Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight temp = worldElement.Flyweight;
-                    if (temp == point.WorldFlyweight)
+                    Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight autoMoveWorld = worldElement.Flyweight;
+                    if (autoMoveWorld == point.WorldFlyweight)
                     {
                         registration = true;
                         break;
@@ -130,8 +130,8 @@ namespace NGameProcess.NField.NHandler.NControl.NMapSetPopup
             {
                 foreach (Logic.NTable.NFlyweight.NWorld.WorldGroup.WorldElement worldElement in world.WorldGroup.AutoMoveList)
                 {
-                    Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight temp = worldElement.Flyweight;
-                    if (temp == point.WorldFlyweight)
+                    Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight autoMoveWorld = worldElement.Flyweight;
+                    if (autoMoveWorld == point.WorldFlyweight)
                     {
                         registration = true;
                         break;
