@@ -64,9 +64,9 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw
 			string text = JewelCombine.GetOptionText(info.ItemFlyweight.Jewel.OptionCode.Option);
 			// If the text has no "+", IndexOf gives -1 and both Substring calls throw, so the
 			// option text must contain one.
-			int temp = text.IndexOf("+");
-			popup.PopupSet.JewelOptionLabel.TextJewelOptionLabel.SetText(text.Substring(0,temp - 1));
-			popup.PopupSet.JewelOptionLabel.TextJewelOptionValue.SetText(text.Substring(temp + 2));
+			int plusIndex = text.IndexOf("+");
+			popup.PopupSet.JewelOptionLabel.TextJewelOptionLabel.SetText(text.Substring(0,plusIndex - 1));
+			popup.PopupSet.JewelOptionLabel.TextJewelOptionValue.SetText(text.Substring(plusIndex + 2));
 		}
 		#endregion
 	}

@@ -55,10 +55,10 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw
 			var value = labelFlyweight.Language.Value;
 
 			var labelText = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("ItemPopup_MasterPiece_Label");
-			var temp = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(value);
+			var labelName = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(value);
 			// Both the caption and the label name come from the language table, so the line reads
 			// "caption : name".
-			popup.PopupSet.Label.SetText(labelText + " : ",temp,true);
+			popup.PopupSet.Label.SetText(labelText + " : ",labelName,true);
 		}
 		#endregion
 	}
