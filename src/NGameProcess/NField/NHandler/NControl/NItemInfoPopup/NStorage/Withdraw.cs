@@ -55,13 +55,13 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 			}
 			// Owner check compares the character number widened to long against the item's owner
 			// number, so owned items bypass both trade and bind restrictions.
-			bool flag = (long)Logic.Static.Entity.User.Property.Player.CharNo == focusItem.Base.OwnerNo;
-			if (!focusItem.Base.Flyweight.Trade && !flag)
+			bool isOwner = (long)Logic.Static.Entity.User.Property.Player.CharNo == focusItem.Base.OwnerNo;
+			if (!focusItem.Base.Flyweight.Trade && !isOwner)
 			{
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify("Storage_ImpossibleTradeItem");
 				return;
 			}
-			if (!focusItem.Base.IsBind || flag)
+			if (!focusItem.Base.IsBind || isOwner)
 			{
 				// An item without Normal data has no stack, so exactly one unit is moved with no
 				// keypad popup.
@@ -116,18 +116,18 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 			field.StoragePopup.Control.ItemTransaction.Number0Button.Handler = new NumberKey("0");
 			// Registers the cancel button so the device back button closes this keypad.
 			StackBackButton.Push(field.StoragePopup.Control.ItemTransaction.CancelButton);
-			int num;
+			int limitCount;
 			// Limit is the full stack, or 1 when there is no stack; for example a stack of 25
 			// allows entering up to 25.
 			if (field.StoragePopup.FocusItem.Normal == null)
 			{
-				num = 1;
+				limitCount = 1;
 			}
 			else
 			{
-				num = field.StoragePopup.FocusItem.Normal.StackCount;
+				limitCount = field.StoragePopup.FocusItem.Normal.StackCount;
 			}
-			field.StoragePopup.LimitTransactionCount = num;
+			field.StoragePopup.LimitTransactionCount = limitCount;
 			// Count starts at "0" so the digit keys build the number from empty.
 			field.StoragePopup.Control.ItemTransaction.Count.SetText("0", false);
 			string key = "StoragePopup_ItemTransaction_WithdrawDescription";
@@ -160,16 +160,16 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoPopup.NStorage
 			field.StoragePopup.Control.ItemTransaction.Number8Button.Handler = new NumberKey("8");
 			field.StoragePopup.Control.ItemTransaction.Number9Button.Handler = new NumberKey("9");
 			field.StoragePopup.Control.ItemTransaction.Number0Button.Handler = new NumberKey("0");
-			int num;
+			int limitCount;
 			if (field.StoragePopup.FocusItem.Normal == null)
 			{
-				num = 1;
+				limitCount = 1;
 			}
 			else
 			{
-				num = field.StoragePopup.FocusItem.Normal.StackCount;
+				limitCount = field.StoragePopup.FocusItem.Normal.StackCount;
 			}
-			field.StoragePopup.LimitTransactionCount = num;
+			field.StoragePopup.LimitTransactionCount = limitCount;
 			field.StoragePopup.Control.ItemTransaction.Count.SetText("0", false);
 			string key = "StoragePopup_ItemTransaction_WithdrawDescription";
 			Language.BinaryFlyweight flyweight = Language.Static.Instance.Container.SearchCode(key);
