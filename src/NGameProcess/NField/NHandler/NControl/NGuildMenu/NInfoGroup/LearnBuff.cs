@@ -33,7 +33,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
       NGameObject.NControl.GuildMenu control = field.GuildMenu.Control;
       NGameObject.NControl.NGuildMenu.BuffIcon buffIcon = control.InfoGroup.IconList[control.InfoGroup.FocusBuffIndex - 1];
-      bool flag = (bool) UIBase.NComponent.Static.Instance.Temp.Key;
+      bool confirmFirst = (bool) UIBase.NComponent.Static.Instance.Temp.Key;
       Logic.NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
       Logic.NFeature.Guild.GuildBuff guildBuff;
       Logic.NTable.NFlyweight.NGuild.Buff.Flyweight flyweight;
@@ -48,7 +48,7 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       }
       else
         flyweight = buffIcon.flyweight;
-      if (!flag)
+      if (!confirmFirst)
       {
         Logic.NPerform.NGame.NGuild.QA_LearnBuff.Send(false, flyweight.Index.Value);
       }
@@ -73,8 +73,8 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       field.GuildSimplePopup.Control.Enable(true);
       objectControl.Control.ChangeType(NGameObject.NControl.GuildSimplePopup.eType.BuyBuffSkill);
       objectControl.Control.BuyBuffSkill.IconSprite.spriteName = field.GuildSimplePopup.flyweight.IconName.Value;
-      string str1 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(field.GuildSimplePopup.flyweight.Language.Value);
-      objectControl.Control.BuyBuffSkill.TextSkillName.SetText("[5e1b00]" + str1, false);
+      string skillName = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(field.GuildSimplePopup.flyweight.Language.Value);
+      objectControl.Control.BuyBuffSkill.TextSkillName.SetText("[5e1b00]" + skillName, false);
       string dropMoney = field.GuildSimplePopup.flyweight.DropMoney.Value;
       string experience = field.GuildSimplePopup.flyweight.Experience.Value;
       string increasePermill = field.GuildSimplePopup.flyweight.DamageIncreasePermill.Value;
@@ -140,9 +140,9 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       objectControl.Control.BuyBuffSkill.TextPrice.SetText((long) field.GuildSimplePopup.flyweight.Crystal.Value, false);
       objectControl.Control.BuyBuffSkill.BtnCancel.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffCancle();
       objectControl.Control.BuyBuffSkill.BtnConfirm.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffConfirm();
-      int num1 = field.GuildSimplePopup.flyweight.Index.Value;
+      int buffIndex = field.GuildSimplePopup.flyweight.Index.Value;
       // The confirm handler reads the buff index back from its return key.
-      objectControl.Control.BuyBuffSkill.BtnConfirm.SetReturnKey((object) num1);
+      objectControl.Control.BuyBuffSkill.BtnConfirm.SetReturnKey((object) buffIndex);
     }
   }
 }
