@@ -85,11 +85,11 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 			dateFormat = string.Format(dateFormat,period.EndTime.Year,period.EndTime.Month,period.EndTime.Day,period.EndTime.Hour,period.EndTime.Minute);
 			// The period row is added even when no bonus rows were, as long as the period is still
 			// running.
-			var list = abilityList.Add(new ListItem(),false);
-			var list2 = list as AbilityListItem;
-			var list3 = list2.GetEnableAbilityListItemType(AbilityListItem.EType.LabelOptionPeriod);
-			var list4 = list3 as NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem.LabelOptionPeriod;
-			list4.SetLabelOptionPeriod(dateFormat);
+			var periodListItem = abilityList.Add(new ListItem(),false);
+			var periodAbilityItem = periodListItem as AbilityListItem;
+			var periodVariable = periodAbilityItem.GetEnableAbilityListItemType(AbilityListItem.EType.LabelOptionPeriod);
+			var labelOptionPeriod = periodVariable as NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem.LabelOptionPeriod;
+			labelOptionPeriod.SetLabelOptionPeriod(dateFormat);
 		}
 	}
 }
