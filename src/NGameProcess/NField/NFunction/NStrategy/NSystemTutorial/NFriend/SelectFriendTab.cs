@@ -36,7 +36,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
                 string[] strArray = args.Split(new char[] { ':' });
                 if (argsCount * dataCount <= strArray.Length)
                 {
-                    List<TempData> list = new List<TempData>();
+                    List<TempData> sampleFriends = new List<TempData>();
                     for (int i = 0; i < dataCount; i++)
                     {
                         TempData item = new TempData();
@@ -56,20 +56,20 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
                         item.worldFlyweight = Logic.NTable.NFlyweight.NWorld.World.Static.Instance.BinaryContainer.SearchIndex(index);
                         if (((null != item.jobFlyweight) && (null != item.levelFlyweight)) && (null != item.worldFlyweight))
                         {
-							list.Add(item);
+							sampleFriends.Add(item);
                         }
                     }
-                    if (list.Count != 0)
+                    if (sampleFriends.Count != 0)
                     {
-                        List<Friend.Info> list2 = new List<Friend.Info>();
+                        List<Friend.Info> realFriends = new List<Friend.Info>();
                         // The real friends are copied out before the tree is replaced, so they can
                         // be restored once the tab is drawn.
                         foreach (KeyValuePair<ulong, Friend.Info> pair in Entity.User.Friend.Tree)
                         {
-                            list2.Add(pair.Value);
+                            realFriends.Add(pair.Value);
                         }
                         Entity.User.Friend.Tree.Clear();
-                        foreach (TempData data2 in list)
+                        foreach (TempData data2 in sampleFriends)
                         {
                             Friend.Info info2 = new Friend.Info();
                             info2.NewFriend = false;
@@ -87,9 +87,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
                         // Restores the real friends right after the tab is built, so the sample
                         // entry lives only in the UI.
                         Entity.User.Friend.Tree.Clear();
-                        foreach (Friend.Info info3 in list2)
+                        foreach (Friend.Info realFriend in realFriends)
                         {
-                            Entity.User.Friend.Tree.Add(info3.FriendData.CharNo, info3);
+                            Entity.User.Friend.Tree.Add(realFriend.FriendData.CharNo, realFriend);
                         }
                         field.UserList = null;
                     }

@@ -31,11 +31,10 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
             {
                 int fieldsPerUser = 3;
                 int userCount = 2;
-                List<string> list = new List<string>();
                 string[] strArray = args.Split(new char[] { ':' });
                 if ((fieldsPerUser * userCount) <= strArray.Length)
                 {
-                    List<TempData> list2 = new List<TempData>();
+                    List<TempData> sampleUsers = new List<TempData>();
                     for (int i = 0; i < userCount; i++)
                     {
                         TempData item = new TempData();
@@ -50,17 +49,17 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NFriend
                         item.levelFlyweight = Level.Static.Instance.Container.SearchIndex(index);
                         if ((null != item.jobFlyweight) && (null != item.levelFlyweight))
                         {
-							list2.Add(item);
+							sampleUsers.Add(item);
                         }
                     }
-                    if (list2.Count != 0)
+                    if (sampleUsers.Count != 0)
                     {
                         Context context = new Context();
                         // The context keeps the user list for the later Friend steps, and
                         // field.UserList is then cleared.
                         field.SystemTutorial.ActiveSubject.Context = context;
                         context.UserList = field.UserList;
-                        foreach (TempData data in list2)
+                        foreach (TempData data in sampleUsers)
                         {
                             User user = new User(data.handle);
                             user.Property.Player.SetTutorial(data.charNo, data.charName, data.jobFlyweight);
