@@ -99,24 +99,24 @@ namespace NGameProcess.NField.NHandler.NControl.NPetPeriodExtensionPopup
       field.ItemInfoPopup.Control.Enable(true);
       // The equipment, cash-equipment and pet button sets each get fresh handlers every time the
       // popup loads.
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.EquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Equip();
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.UnEquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.UnEquip();
-      field.ItemInfoPopup.Control.EquipInfoPopupSet.DropButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Drop();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.EquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Equip();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.UnEquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.UnEquip();
-      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.DropButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Drop();
-      field.ItemInfoPopup.Control.PetPopupSet.CloseButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Close();
-      field.ItemInfoPopup.Control.PetPopupSet.EquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Equip();
-      field.ItemInfoPopup.Control.PetPopupSet.DropButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Drop();
-      field.ItemInfoPopup.Control.PetPopupSet.UnEquipButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Release();
-      field.ItemInfoPopup.Control.PetPopupSet.ComparedItemLeftButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Left();
-      field.ItemInfoPopup.Control.PetPopupSet.ComparedItemRightButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Right();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.EquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Equip();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.UnEquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.UnEquip();
+      field.ItemInfoPopup.Control.EquipInfoPopupSet.DropButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Drop();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Close();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.SingleItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.ComparedItemInfoPopup.SetItemPopup.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.CloseSetPopup();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.EquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Equip();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.UnEquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.UnEquip();
+      field.ItemInfoPopup.Control.CashEquipInfoPopupSet.DropButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoEquipment.Drop();
+      field.ItemInfoPopup.Control.PetPopupSet.CloseButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Close();
+      field.ItemInfoPopup.Control.PetPopupSet.EquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Equip();
+      field.ItemInfoPopup.Control.PetPopupSet.DropButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Drop();
+      field.ItemInfoPopup.Control.PetPopupSet.UnEquipButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Release();
+      field.ItemInfoPopup.Control.PetPopupSet.ComparedItemLeftButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Left();
+      field.ItemInfoPopup.Control.PetPopupSet.ComparedItemRightButton.Handler = new NGameProcess.NField.NHandler.NControl.NItemInfoPet.Right();
       // The storage focus is set before ShowBagItemInfo renders the item.
       field.Suit.FocusStorageItem = field.ItemInfoPopup.FocusItem;
       NGameProcess.NField.NFunction.NUI.ItemInfoPopup.ShowBagItemInfo(field.ItemInfoPopup.FocusItem);

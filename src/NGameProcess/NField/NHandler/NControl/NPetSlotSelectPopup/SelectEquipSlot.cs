@@ -96,8 +96,8 @@ namespace NGameProcess.NField.NHandler.NControl.NPetSlotSelectPopup
       field.PetSlotSelectPopup.FocusItem = null;
       field.PetSlotSelectPopup = null;
       field.PetEquipConfirmPopup.Control.Enable(true);
-      field.PetEquipConfirmPopup.Control.ConfirmButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Confirm();
-      field.PetEquipConfirmPopup.Control.CancelButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Cancel();
+      field.PetEquipConfirmPopup.Control.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Confirm();
+      field.PetEquipConfirmPopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Cancel();
     }
 
     /// <summary>
@@ -113,8 +113,8 @@ namespace NGameProcess.NField.NHandler.NControl.NPetSlotSelectPopup
       field.PetSlotSelectPopup = null;
       field.LoadCompleteUI(obj, context);
       field.PetEquipConfirmPopup.Control.Enable(true);
-      field.PetEquipConfirmPopup.Control.ConfirmButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Confirm();
-      field.PetEquipConfirmPopup.Control.CancelButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Cancel();
+      field.PetEquipConfirmPopup.Control.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Confirm();
+      field.PetEquipConfirmPopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipConfirmPopup.Cancel();
     }
 
     /// <summary>
@@ -128,8 +128,8 @@ namespace NGameProcess.NField.NHandler.NControl.NPetSlotSelectPopup
       field.PetSlotSelectPopup.FocusItem = null;
       field.PetSlotSelectPopup = null;
       field.PetEquipReplacePopup.Control.Enable(true);
-      field.PetEquipReplacePopup.Control.ConfirmButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Confirm();
-      field.PetEquipReplacePopup.Control.CancelButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Cancel();
+      field.PetEquipReplacePopup.Control.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Confirm();
+      field.PetEquipReplacePopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Cancel();
     }
 
     /// <summary>
@@ -143,8 +143,8 @@ namespace NGameProcess.NField.NHandler.NControl.NPetSlotSelectPopup
       field.PetSlotSelectPopup = null;
       field.LoadCompleteUI(obj, context);
       field.PetEquipReplacePopup.Control.Enable(true);
-      field.PetEquipReplacePopup.Control.ConfirmButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Confirm();
-      field.PetEquipReplacePopup.Control.CancelButton.Handler = (NBase.NObject.IHandler)new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Cancel();
+      field.PetEquipReplacePopup.Control.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Confirm();
+      field.PetEquipReplacePopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NPetEquipReplacePopup.Cancel();
     }
   }
 }

@@ -57,11 +57,11 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       // another popup replaced it would trip this.
       Swift.Infra.Trace.Assert((object) objectControl == (object) field.GuildEditPopup);
       field.GuildEditPopup.Control.Enable(true);
-      field.GuildEditPopup.Control.MarkEditGroup.OkButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NMarkEditGroup.ChangeMark();
-      field.GuildEditPopup.Control.MarkEditGroup.CancelButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NMarkEditGroup.Close();
-      field.GuildEditPopup.Control.DescEditGroup.OkButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NDescEditGroup.ChangeDesc();
-      field.GuildEditPopup.Control.DescEditGroup.CancelButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.Close();
-      field.GuildEditPopup.Control.DescEditGroup.InputButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NDescEditGroup.Input();
+      field.GuildEditPopup.Control.MarkEditGroup.OkButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NMarkEditGroup.ChangeMark();
+      field.GuildEditPopup.Control.MarkEditGroup.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NMarkEditGroup.Close();
+      field.GuildEditPopup.Control.DescEditGroup.OkButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NDescEditGroup.ChangeDesc();
+      field.GuildEditPopup.Control.DescEditGroup.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.Close();
+      field.GuildEditPopup.Control.DescEditGroup.InputButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildEditPopup.NDescEditGroup.Input();
       NGameObject.NControl.GuildEditPopup control = NGameObject.NObject.Static.Instance.Field.GuildEditPopup.Control;
       // The popup always opens on the mark page with the description page hidden, whatever page
       // was left showing last time.

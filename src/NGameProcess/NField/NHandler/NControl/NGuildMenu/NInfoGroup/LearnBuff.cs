@@ -138,8 +138,8 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
         objectControl.Control.BuyBuffSkill.TextAbility.SetText(color + str2, false);
       }
       objectControl.Control.BuyBuffSkill.TextPrice.SetText((long) field.GuildSimplePopup.flyweight.Crystal.Value, false);
-      objectControl.Control.BuyBuffSkill.BtnCancel.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffCancle();
-      objectControl.Control.BuyBuffSkill.BtnConfirm.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffConfirm();
+      objectControl.Control.BuyBuffSkill.BtnCancel.Handler = new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffCancle();
+      objectControl.Control.BuyBuffSkill.BtnConfirm.Handler = new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.BuyBuffConfirm();
       int buffIndex = field.GuildSimplePopup.flyweight.Index.Value;
       // The confirm handler reads the buff index back from its return key.
       objectControl.Control.BuyBuffSkill.BtnConfirm.SetReturnKey((object) buffIndex);

@@ -39,8 +39,8 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       NGameObject.NObject.Field field = Static.Instance.Field;
       field.GuildSimplePopup.Control.Enable(true);
       objectControl.Control.ChangeType(NGameObject.NControl.GuildSimplePopup.eType.MoveAgit);
-      objectControl.Control.MoveAgit.BtnConfirm.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.MoveAgitConfirm();
-      objectControl.Control.MoveAgit.BtnCancel.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.MoveAgitCancle();
+      objectControl.Control.MoveAgit.BtnConfirm.Handler = new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.MoveAgitConfirm();
+      objectControl.Control.MoveAgit.BtnCancel.Handler = new NGameProcess.NField.NHandler.NControl.NGuildSimplePopup.MoveAgitCancle();
     }
   }
 }

@@ -53,9 +53,9 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
       Swift.Infra.Trace.Assert((object) objectControl == (object) field.NoticeWritePopup);
       field.NoticeWritePopup.Control.Enable(true);
-      field.NoticeWritePopup.Control.OkButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.WriteNotice();
-      field.NoticeWritePopup.Control.CancelButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.Close();
-      field.NoticeWritePopup.Control.InputButton.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.Input();
+      field.NoticeWritePopup.Control.OkButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.WriteNotice();
+      field.NoticeWritePopup.Control.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.Close();
+      field.NoticeWritePopup.Control.InputButton.Handler = new NGameProcess.NField.NHandler.NControl.NGuildMenu.NoticeWritePopup.Input();
       NGameObject.NControl.NGuildMenu.NoticeWritePopup control = NGameObject.NObject.Static.Instance.Field.NoticeWritePopup.Control;
       // Marks this as an edit of an existing notice. WriteNotice uses the ids stored on the
       // control.

@@ -40,8 +40,8 @@ namespace NGameProcess.NField.NHandler.NControl.NGuildMenu.NInfoGroup
       Swift.Infra.Trace.Assert((object) objectControl == (object) field.GuildBanquetPopup);
       field.GuildBanquetPopup.Control.Enable(true);
       Logic.NConfig.NLogic.TGuild guild = Logic.NConfig.Static.NLogic.Guild;
-      field.GuildBanquetPopup.Control.OpenBanquet.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildBanquetPopup.StartBanquet();
-      field.GuildBanquetPopup.Control.Close.Handler = (IHandler) new NGameProcess.NField.NHandler.NControl.NGuildBanquetPopup.Cloese();
+      field.GuildBanquetPopup.Control.OpenBanquet.Handler = new NGameProcess.NField.NHandler.NControl.NGuildBanquetPopup.StartBanquet();
+      field.GuildBanquetPopup.Control.Close.Handler = new NGameProcess.NField.NHandler.NControl.NGuildBanquetPopup.Cloese();
       Logic.NFeature.Guild userGuild = Logic.Static.Entity.User.Property.Guilder.Guild;
       ulong charNo = Logic.Static.Entity.User.Property.Player.CharNo;
       // Banquet contents come from RefreshBanquet after the handlers are wired.
