@@ -61,7 +61,7 @@ namespace NGameProcess.NField.NHandler.NControl.NWeeklyRanking
             {
                 if (field.RankingPopup.CanUseRequest() == true)
                 {
-                    QA_SelectMurungFromIndex.Send(rankingState.CurrentRankType, rankingState.CurrentJobType, (int)0x02, 0);
+                    QA_SelectMurungFromIndex.Send(rankingState.CurrentRankType, rankingState.CurrentJobType, 0x02, 0);
                 }
             }
             NGameProcess.NField.NFunction.WeeklyRanking.ChangeSelectJob();
