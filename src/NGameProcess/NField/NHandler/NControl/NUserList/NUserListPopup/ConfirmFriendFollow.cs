@@ -42,16 +42,16 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 			// zone.
 			if (type.Equals("WaitRoom") || type.Equals("EliteDungeon") || type.Equals("Expedition"))
 			{
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
-				string value = binary2.Msg.Value;
-				SystemMessage.Notify(value, binary.MessageType.Flyweight);
-				Chat.AddSystem(value);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_MyPlace_NotMove");
+				string message = language.Msg.Value;
+				SystemMessage.Notify(message, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(message);
 				return;
 			}
 			// A value of -1 means no destination was found; it is rejected at the index check
 			// below.
-			int num = -1;
+			int worldIndex = -1;
 			if (global::Logic.Static.Entity.User.Property.Player.CallPartyFollow)
 			{
 				global::Logic.NFeature.User user2 = user;
@@ -60,19 +60,19 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 				// member has no World the handler quietly returns.
 				foreach (KeyValuePair<uint, global::Logic.NFeature.Party.Partner> current in party.UserTree)
 				{
-					global::Logic.NFeature.Party.Partner value2 = current.Value;
+					global::Logic.NFeature.Party.Partner partner = current.Value;
 					if (party.Leader == null)
 					{
 						break;
 					}
 					if (current.Value.CharNo == friendFollowConfirm.SelectUserData.CharNo)
 					{
-						if (value2.World == null)
+						if (partner.World == null)
 						{
 							return;
 						}
-						ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight binaryFlyweight = value2.World.pair as ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight;
-						num = binaryFlyweight.Index;
+						ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight binaryFlyweight = partner.World.pair as ClientLogic.Table.NFlyweight.NWorld.World.BinaryFlyweight;
+						worldIndex = binaryFlyweight.Index;
 					}
 				}
 			}
@@ -85,8 +85,8 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 				}
 				global::Logic.NFeature.NProperty.Friend.Info info = null;
 				// Friend mode returns without any message if the friend is gone or has no data.
-				bool flag = friend.Tree.TryGetValue(friendFollowConfirm.SelectUserData.CharNo, out info);
-				if (!flag)
+				bool isFriend = friend.Tree.TryGetValue(friendFollowConfirm.SelectUserData.CharNo, out info);
+				if (!isFriend)
 				{
 					return;
 				}
@@ -94,11 +94,11 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 				{
 					return;
 				}
-				num = info.FriendData.WorldIndex;
+				worldIndex = info.FriendData.WorldIndex;
 			}
-			global::Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight pair = global::Logic.NTable.NFlyweight.NWorld.World.Static.Instance.BinaryContainer.SearchIndex(num);
+			global::Logic.NTable.NFlyweight.NWorld.World.BinaryFlyweight pair = global::Logic.NTable.NFlyweight.NWorld.World.Static.Instance.BinaryContainer.SearchIndex(worldIndex);
 			// A null pair or a negative index stops the follow with no message shown.
-			if (pair == null || num < 0)
+			if (pair == null || worldIndex < 0)
 			{
 				return;
 			}
@@ -106,11 +106,11 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 			// The same restricted zone types are checked for the target's zone.
 			if (type.Equals("WaitRoom") || type.Equals("EliteDungeon") || type.Equals("Expedition"))
 			{
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary3 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary4 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
-				string text = string.Format(binary4.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
-				SystemMessage.Notify(text, binary3.MessageType.Flyweight);
-				Chat.AddSystem(text);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				string message = string.Format(language.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(message, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(message);
 				return;
 			}
 			// A level-closed portal gets its own message; a quest-closed portal reuses the
@@ -118,19 +118,19 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList.NUserListPopup
 			Portal.PortalCondition allPortalConditionByToPlace = Portal.GetAllPortalConditionByToPlace(pair);
 			if (allPortalConditionByToPlace == Portal.PortalCondition.Close_Level)
 			{
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary5 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary6 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
-				string text2 = string.Format(binary6.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
-				SystemMessage.Notify(text2, binary5.MessageType.Flyweight);
-				Chat.AddSystem(text2);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_NotRequiredLevel");
+				string message = string.Format(language.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(message, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(message);
 			}
 			else if (allPortalConditionByToPlace == Portal.PortalCondition.Close_Quest)
 			{
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary7 = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary8 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
-				string text3 = string.Format(binary8.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
-				SystemMessage.Notify(text3, binary7.MessageType.Flyweight);
-				Chat.AddSystem(text3);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_FriendFollow_FriendPlace_NotMove");
+				string message = string.Format(language.Msg.Value, friendFollowConfirm.SelectUserData.CharName);
+				SystemMessage.Notify(message, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(message);
 			}
 			else
 			{
