@@ -183,7 +183,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                         pList.BuffList[nIndex].SetTextCashHotTimeCost(clientBuffBoosterFly.Logic.Cost);
 
                         // 핫타임에 있고 처리할 캐쉬가 부족하면 버튼을 활성화
-                        int CnHotTimeId = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+                        int CnHotTimeId = 4008;
                         // The hot-time price is checked only while this hot-time id is active.
                         // Otherwise the normal Cost is compared with cash. A button is greyed out
                         // when its price exceeds the account's cash, and a price equal to cash
@@ -1158,7 +1158,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                                  pList.BuffList[nIndex].SetState(false, true);
 
                                  // 핫타임에 있고 처리할 캐쉬가 부족하면 버튼을 활성화
-                                 int CnHotTimeId = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+                                 int CnHotTimeId = 4008;
                                  if (Logic.Static.HotTime.ValueTree.ContainsKey(CnHotTimeId))
                                  {
                                      if (pList.BuffList[nIndex].HotTimeCost > Logic.Static.Entity.Account.Cash)
@@ -1248,7 +1248,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                                 if (!pControl.BuffList[nIndex].ApplyingObject.activeSelf)
                                 {
                                     // 핫타임에 있고 처리할 캐쉬가 부족하면 버튼을 활성화
-                                    int CnHotTimeId = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+                                    int CnHotTimeId = 4008;
                                     if (Logic.Static.HotTime.ValueTree.ContainsKey(CnHotTimeId))
                                     {
                                         if (pControl.BuffList[nIndex].HotTimeCost > Logic.Static.Entity.Account.Cash)
@@ -1325,7 +1325,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                             pControl.BuffList[nIndex].Basic.SetActive(true);
 
                             // 핫타임에 있고 처리할 캐쉬가 부족하면 버튼을 활성화
-                            int CnHotTimeId = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+                            int CnHotTimeId = 4008;
                             if (Logic.Static.HotTime.ValueTree.ContainsKey(CnHotTimeId))
                             {
                                 if (pControl.BuffList[nIndex].HotTimeCost > Logic.Static.Entity.Account.Cash)

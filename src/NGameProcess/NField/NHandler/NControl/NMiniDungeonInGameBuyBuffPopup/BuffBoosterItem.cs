@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
         temp.Basic.SetActive(true);
         // During hot time under this key both normal and hot-time totals are tracked; otherwise
         // only the normal total.
-        int key = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+        int key = 4008;
         if (Logic.Static.HotTime.ValueTree.ContainsKey(key))
         {
           control.selectBuffHotTimeCost -= temp.HotTimeCost;
@@ -72,7 +72,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
         temp.Active.SetActive(true);
         temp.Basic.SetActive(false);
         control.DescOn(temp.TextDesc);
-        int key = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+        int key = 4008;
         if (Logic.Static.HotTime.ValueTree.ContainsKey(key))
         {
           control.selectBuffHotTimeCost += temp.HotTimeCost;

@@ -26,13 +26,13 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
       NGameObject.NControl.MiniDungeonInGameBuyBuffPopup control = NGameObject.NObject.Static.Instance.Field.MiniDungeonInGameBuyBuffPopup.Control;
       NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup.MiniDungeonInGameBuyBuffConfirmPopup buffConfirmPopup = control.BuyBuffConfirmPopup;
       // With no buff selected, a message is shown and the confirm popup stays hidden.
-      int selectedCount = 0;
+      int num1 = 0;
       foreach (NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup.BuffBoosterItem buff in control.BuffList)
       {
         if (buff.Active.activeSelf)
-          ++selectedCount;
+          ++num1;
       }
-      if (selectedCount == 0)
+      if (num1 == 0)
       {
         SystemMessage.Notify("MiniDungeonInGameBuyBuffPopupNotSelect");
       }
@@ -48,8 +48,8 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
           buffIconSprite.gameObject.SetActive(false);
         // Both totals are built as in the selection handler, with the hot-time total only during
         // hot time.
-        int key = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
-        int iconIndex = 0;
+        int key = 4008;
+        int num2 = 0;
         foreach (NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup.BuffBoosterItem buff in control.BuffList)
         {
           NGameObject.NControl.NMiniDungeonInGameBuyBuffPopoup.BuffBoosterItem buffBoosterItem = buff;
@@ -64,14 +64,14 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonInGameBuyBuffPopup
             else
               buffConfirmPopup.TotalCost += buffBoosterItem.Cost;
             // Icon slots follow list order, so a slot is shown only for a selected buff.
-            buffConfirmPopup.BuffIconSpriteList[iconIndex].gameObject.SetActive(true);
-            buffConfirmPopup.BuffIconSpriteList[iconIndex].SetSprite(buffBoosterItem.ClientBuffBoosterFly.BigIconName, false);
-            ++iconIndex;
+            buffConfirmPopup.BuffIconSpriteList[num2].gameObject.SetActive(true);
+            buffConfirmPopup.BuffIconSpriteList[num2].SetSprite(buffBoosterItem.ClientBuffBoosterFly.BigIconName, false);
+            ++num2;
           }
           else
           {
-            buffConfirmPopup.BuffIconSpriteList[iconIndex].gameObject.SetActive(false);
-            ++iconIndex;
+            buffConfirmPopup.BuffIconSpriteList[num2].gameObject.SetActive(false);
+            ++num2;
           }
         }
         buffConfirmPopup.TextCashCost.SetText(buffConfirmPopup.TotalCost.ToString(), false);

@@ -133,7 +133,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMiniDungeonPopup.NInfoPopup.NIn
             // boosters chosen now.
             Logic.Static.Entity.User.Property.MiniDungeon.buffBoosterFlyList.Clear();
 
-            const int boosterBuffCode = Logic.HotTimeType.Type.Etc_Percent_Discount_MiniDungeon_Buff_Cost;
+            const int boosterBuffCode = 4008;
             // The icon slot index moves forward for every booster, active or not, so icon slots
             // follow list order. This needs at least as many icons as boosters.
             foreach (global::NGameObject.NControl.NMiniDungeonPopup.NInfoPopup.NewBuffBoosterItem buffItem in miniDungeonPopup.InfoPopup.BuffBooster.BuffList)
