@@ -26,7 +26,7 @@ namespace NPhysics
                 int intPosition = (int)position;
                 short cell = (short)(intPosition / cellSizeWidth);
                 cell = (short)Math.Min((Map.cellSizeWidth - 1), cell);
-                cell = (short)Math.Max((short)0, cell);
+                cell = Math.Max((short)0, cell);
                 return cell;
             }
 
@@ -41,7 +41,7 @@ namespace NPhysics
                 int intPosition = (int)position;
                 short cell = (short)(intPosition / cellSizeHeight);
                 cell = (short)Math.Min((Map.cellSizeHeight - 1), cell);
-                cell = (short)Math.Max((short)0, cell);
+                cell = Math.Max((short)0, cell);
                 return cell;
             }
 

@@ -86,7 +86,7 @@ namespace NPhysics.NMatrix
 				
 				for (int yPos = startCell.CellY; yPos >= 0; --yPos)
 				{
-					Cell cell = Map.CellArray[(uint)Map.cellSizeWidth * yPos + startCell.CellX];
+					Cell cell = Map.CellArray[Map.cellSizeWidth * yPos + startCell.CellX];
 					if (null == cell || cell.Terrain == startCell.Terrain)
 					{
 						continue;
@@ -100,7 +100,7 @@ namespace NPhysics.NMatrix
 				
 				for (int yPos = endCell.CellY; yPos < Map.cellSizeHeight; ++yPos)
 				{
-					Cell cell = Map.CellArray[(uint)Map.cellSizeWidth * yPos + endCell.CellX];
+					Cell cell = Map.CellArray[Map.cellSizeWidth * yPos + endCell.CellX];
 					if (null == cell || cell.Terrain == endCell.Terrain)
 					{
 						continue;
