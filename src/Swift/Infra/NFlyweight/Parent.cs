@@ -47,12 +47,12 @@ namespace Swift.Infra.NFlyweight
 
                 public bool MoveNext()
                 {
-                    return ((System.Collections.IEnumerator)baseEnumerator).MoveNext();
+                    return baseEnumerator.MoveNext();
                 }
 
                 public void Reset()
                 {
-                    ((System.Collections.IEnumerator)baseEnumerator).Reset();
+                    baseEnumerator.Reset();
                 }
 
                 public void Dispose()

@@ -401,7 +401,7 @@ namespace Swift.Infra.NLanguage.NFlyweight
 
             TFlyweight flyweight = new TFlyweight();
             flyweight.Open(name);
-            return flyweight as AFlyweight;
+            return flyweight;
         }
 
         /// <summary>
