@@ -316,7 +316,7 @@ namespace UIBase
                 if( CurrentPage != null )
                 {
                     if( null != CurrentPage.Texture )
-                        CurrentPage.Texture.mainTexture = resource.Value as Texture2D;
+                        CurrentPage.Texture.mainTexture = resource.Value;
                 }
 
                 State = EState.Play;

@@ -308,7 +308,7 @@ namespace UIBase
                 int x = iconInfo.textureX;
                 int y = iconInfo.textureY;
 
-				Texture2D CopyMe = resource.Value as Texture2D;
+				Texture2D CopyMe = resource.Value;
                 Color[] colors = CopyMe.GetPixels();
 
                 // The source is copied into the slot at its lower-left corner. It is assumed to be

@@ -40,7 +40,7 @@ namespace UIBase
 
             private void onLoadSuccess( Resource resource )
             {
-                Texture2D texture = resource.Value as Texture2D;
+                Texture2D texture = resource.Value;
 
                 if( null == uiTexture ) uiTexture = gameObject.GetComponent< UITexture >();
 

@@ -31,7 +31,7 @@ namespace UI.NHud
       // Walks backwards so that removing an entry does not skip the next one.
       for (int i=this.listHud.Count-1; i>=0; --i)
       {
-        UIBase.NHud.IHud hud = this.listHud[i] as UIBase.NHud.IHud;
+        UIBase.NHud.IHud hud = this.listHud[i];
 
         #region -無効対象はスキップ
         // A destroyed Unity object compares equal to null, so destroyed HUDs are dropped from the
