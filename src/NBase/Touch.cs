@@ -241,7 +241,7 @@ namespace NBase
                 {
                     if (null == trans)
                     {
-                        return null as T;
+                        return null;
                     }
 
                     T retTarget = NObject.ComponentGetter<T>.Get(trans);
@@ -262,7 +262,7 @@ namespace NBase
                         parentTrans = parentTrans.parent;
                     }
 
-                    return null as T;
+                    return null;
                 }
             }
         }
