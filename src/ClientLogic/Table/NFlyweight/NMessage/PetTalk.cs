@@ -280,8 +280,8 @@ namespace ClientLogic.Table.NFlyweight.NMessage {
 					byte type;
 					reader.Read(out type);
 					// 设置序列化的值。
-					forge.Index = (ushort)Index;
-					forge.dummyIndex = (ushort)dummyIndex;
+					forge.Index = Index;
+					forge.dummyIndex = dummyIndex;
 					forge.Message = message;
 					forge.ShowTime = showTime;
 					forge.Type = (BinaryFlyweight.EType)type;
