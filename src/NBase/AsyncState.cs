@@ -388,8 +388,7 @@ namespace NBase
                         {
                             if (NBase.NObject.Static.Instance.RemoteResource)
                             {
-                                UnityEngine.Object asset = package.AssetBundle.LoadAsset(name);
-                                return asset;
+                                return package.AssetBundle.LoadAsset(name);
                             }
                             else
                             {

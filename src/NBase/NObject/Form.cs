@@ -96,8 +96,7 @@ namespace NBase.NObject
 			gameObject.transform.parent = uiEntity.GameObject.transform;
 			gameObject.transform.localScale = Vector3.one;
 
-			T ui = gameObject.GetComponent<T>();
-			return ui;
+			return gameObject.GetComponent<T>();
 		}
 
 		public void OnRelease()

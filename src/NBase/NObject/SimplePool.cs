@@ -80,8 +80,7 @@ namespace NBase.NObject
                 return instance;
             }
 
-            T inst = Activator.CreateInstance<T>();
-            return inst;
+            return Activator.CreateInstance<T>();
         }
 
         public static void Release(T instance)

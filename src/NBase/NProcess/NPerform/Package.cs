@@ -98,8 +98,7 @@ namespace NBase.NProcess.NPerform
 			{
 				// In remote mode with the flag off, nothing is created here; a bundle that was
 				// never registered through Create yields null, and callers have to check for it.
-				NObject.Package p = NObject.Static.Instance.PackageContainer.Search(asset.Bundle.Name);
-				return p;
+				return NObject.Static.Instance.PackageContainer.Search(asset.Bundle.Name);
 			}
 		}
 		

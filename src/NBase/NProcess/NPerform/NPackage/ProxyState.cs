@@ -606,8 +606,7 @@ namespace NBase.NProcess.NPerform.NPackage
                 // Resources, under the URL with ".unity3d" replaced by "Text/".
                 if (NObject.Static.Instance.RemoteResource)
                 {
-                    UnityEngine.Object asset = package.AssetBundle.LoadAsset(name);
-                    return asset;
+                    return package.AssetBundle.LoadAsset(name);
                 }
                 string path = package.URL.Replace(".unity3d", "Text/");
                 return UnityEngine.Resources.Load(path + name);
