@@ -339,8 +339,7 @@ namespace ClientLogic.Fx
                 return null;
 
             // Create Material
-            var material = new Material(shader);
-            return material;
+            return new Material(shader);
         }
     }
 

@@ -93,8 +93,7 @@ namespace ClientLogic.Sprite
             if (false == tree.ContainsKey(name))
                 return null;
 
-            EzUVAnimation anim = tree[name].GetAnim(name);
-            return anim;
+            return tree[name].GetAnim(name);
         }
 
         public void PlayAnim(string anim, int index = 0)

@@ -208,8 +208,7 @@ namespace ClientLogic.Table.NFlyweight.NMessage {
 				if(isSearchTalkIndex == false) {
 					return null;
 				}
-				BinaryFlyweight petTalk = ClientLogic.Table.NFlyweight.NMessage.PetTalk.Static.Instance.BinaryContainer.SearchIndex(talkIndex);
-				return petTalk;
+				return ClientLogic.Table.NFlyweight.NMessage.PetTalk.Static.Instance.BinaryContainer.SearchIndex(talkIndex);
 			}
 		}
 
