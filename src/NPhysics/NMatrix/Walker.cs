@@ -55,8 +55,7 @@ namespace NPhysics.NMatrix
         /// </summary>
         public static Walker Capture()
         {
-            Walker obj = SimplePool<Walker>.Capture();
-            return obj;
+            return SimplePool<Walker>.Capture();
         }
 
         public void Dispose()

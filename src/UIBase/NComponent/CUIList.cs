@@ -115,8 +115,7 @@ namespace UIBase.NComponent
       var result = DraggablePanel.GetItem(index);
       if (null == result) { return null; }
 
-      var comp = result.GetComponent<ListItem>();
-      return comp;
+      return result.GetComponent<ListItem>();
     }
     //  callback
     private void DragNotification() { }
