@@ -285,15 +285,15 @@ namespace NPhysics.NMatrix
                     Crittercism.LogHandledException(exe);
                 }
                 
-                Slope slpoe = new Slope();
+                Slope slope = new Slope();
 
                 // This value is computed but not used further down.
                 float lineSlope = ((float)fSlope.bY - (float)fSlope.aY) / ((float)fSlope.bX - (float)fSlope.aX);
                 
-                slpoe.aX = fSlope.aX;
-                slpoe.aY = fSlope.aY;
-                slpoe.bX = fSlope.bX;
-                slpoe.bY = fSlope.bY;
+                slope.aX = fSlope.aX;
+                slope.aY = fSlope.aY;
+                slope.bX = fSlope.bX;
+                slope.bY = fSlope.bY;
 
                 bool bInterpolate = true;
                 if (i >= 1)
@@ -307,7 +307,7 @@ namespace NPhysics.NMatrix
 
                 if (bInterpolate)
                 {
-                    this.InterpolateSlopePointA(ref slpoe, terrain);
+                    this.InterpolateSlopePointA(ref slope, terrain);
                 }
 
                 bInterpolate = true;
@@ -322,16 +322,16 @@ namespace NPhysics.NMatrix
 
                 if (bInterpolate)
                 {
-                    this.InterpolateSlopePointB(ref slpoe, terrain);
+                    this.InterpolateSlopePointB(ref slope, terrain);
                 }
 
                 // This is recomputed after interpolation because the end points may have moved. A
                 // vertical segment with bX equal to aX divides by zero, and in float that gives
                 // infinity or NaN.
-                slpoe.slopeValue = (float)(slpoe.bY - slpoe.aY) / (float)(slpoe.bX - slpoe.aX);
+                slope.slopeValue = (float)(slope.bY - slope.aY) / (float)(slope.bX - slope.aX);
 
                 // Add
-                terrain.AddSlope(slpoe);
+                terrain.AddSlope(slope);
             }
         }
 
