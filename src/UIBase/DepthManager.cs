@@ -98,10 +98,10 @@ namespace UIBase
 				if (int.MaxValue == lowest) continue;
 
 				blocker.SetPanelDepth(lowest - 1);
-				blocker.SetAcitve(true);
+				blocker.SetActive(true);
 				return;
 			}
-			blocker.SetAcitve(false);
+			blocker.SetActive(false);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace UIBase
     /// <summary>
     /// The depth argument is never applied; callers set it with SetPanelDepth.
     /// </summary>
-    public void SetAcitve(bool isEnable, int depth = 0)
+    public void SetActive(bool isEnable, int depth = 0)
     {
       Panel.gameObject.SetActive(isEnable);
     }

@@ -32,18 +32,18 @@ namespace UIBase.NComponent
 
             current = index;
 
-            var posiiton = positionList[index];
+            var position = positionList[index];
             // The spring is disabled and the clip offset is moved against the scroll transform, so
             // the panel jumps straight to the page.
             ScrollView.DisableSpring();
-            ScrollView.transform.localPosition = posiiton;
+            ScrollView.transform.localPosition = position;
 
             if (null != ScrollView.panel)
             {
-                ScrollView.panel.clipOffset = -posiiton;
+                ScrollView.panel.clipOffset = -position;
             }
 
-            prevPosition = posiiton;
+            prevPosition = position;
             UpdateCurrentPoint(current);
 
             return true;
