@@ -37,9 +37,9 @@ namespace Swift.Infra.NLanguage.NSheet {
             for (int i = 0; i < codeword_.Length; ++i) {
                 codeword_[i] = codeword_[i].Trim(trimCharSet);
             }
-            int beginColumIndex = 0;
+            int beginColumnIndex = 0;
             foreach (var codeword in codeword_) {
-                ++beginColumIndex;
+                ++beginColumnIndex;
                 if (codeword.Length == 0) {
                     break;
                 }
