@@ -27,7 +27,7 @@ namespace NBase.NObject
         private ResourcePool resourcePool;
 
         private Downloader.Sort.Container downloadSortContainer = new Downloader.Sort.Container();
-        private Package.Container packageCongainer = new Package.Container();
+        private Package.Container packageContainer = new Package.Container();
         private Package.ResourceGroup.Container resourceGroupContainer = new Package.ResourceGroup.Container();
         private Downloader downloader = new Downloader();
         private StringRegular regular = new StringRegular();
@@ -79,7 +79,7 @@ namespace NBase.NObject
         }
         public Package.Container PackageContainer
         {
-            get { return this.packageCongainer; }
+            get { return this.packageContainer; }
         }
         public Downloader Downloader
         {

@@ -11,7 +11,7 @@ namespace NBase.NProcess.NUpdater.NAgent
         int GetMaxCount();
         float GetColliderWidth();
         float GetColliderHeight();
-        void ScreenToWorldPoint(Vector3 screePosition, out Vector3 worldPosition);
+        void ScreenToWorldPoint(Vector3 screenPosition, out Vector3 worldPosition);
         
         /// <summary>
         /// Returns false while initialization is still running, because detection cannot run then.
