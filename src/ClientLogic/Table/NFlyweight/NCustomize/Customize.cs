@@ -373,7 +373,7 @@ namespace ClientLogic.Table.NFlyweight.NCustomize
                 writer.Write(bodyIndex);
                 writer.Write(partsSetCode);
             }
-            public static BinaryElement Derialize(AReader reader)
+            public static BinaryElement Deserialize(AReader reader)
             {
                 ushort bodyIndex;
                 reader.Read(out bodyIndex);
@@ -489,7 +489,7 @@ namespace ClientLogic.Table.NFlyweight.NCustomize
                     reader.Read(out listCount);
                     for (int j = 0; j < listCount; j++)
                     {
-                        var element = BinaryElement.Derialize(reader);
+                        var element = BinaryElement.Deserialize(reader);
                         // Keyed by body index. Two elements with the same body index make
                         // Dictionary.Add throw.
                         flyweight.ElementTree.Add(element.bodyIndex, element);

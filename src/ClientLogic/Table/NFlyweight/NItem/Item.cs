@@ -303,9 +303,9 @@ namespace ClientLogic.Table.NFlyweight.NItem
 		{
 			public CodeRef<ClientLogic.Table.NFlyweight.NItem.DamageSkin.Flyweight> Code;
 			
-			public DamageSkin( string name, AFlyweight flyeight )
+			public DamageSkin( string name, AFlyweight flyweight )
 				:
-				base( name, flyeight )
+				base( name, flyweight )
 			{
 				Code = new CodeRef<ClientLogic.Table.NFlyweight.NItem.DamageSkin.Flyweight>( "Code", this );
 			}

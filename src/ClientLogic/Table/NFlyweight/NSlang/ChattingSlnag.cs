@@ -27,9 +27,9 @@ namespace ClientLogic.Table.NFlyweight.NSlang
                 {
                     var f = item as Flyweight;
                     
-                    var slanlText = f.Slang.Value;
+                    var slangText = f.Slang.Value;
                     
-                    writer.Write(slanlText);
+                    writer.Write(slangText);
                 }
 
             }
