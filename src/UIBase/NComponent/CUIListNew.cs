@@ -229,7 +229,7 @@ namespace UIBase.NComponent
       // hidden.
       if (_listItem.Count == 0) { return; }
 
-      const int _bottonMargin = 5;
+      const int _bottomMargin = 5;
 
       // 세로 스크롤
       if (UIScrollView.Movement.Vertical == ScrollView.movement)
@@ -244,7 +244,7 @@ namespace UIBase.NComponent
         }
         else
         {
-          pivot += _bottonMargin;
+          pivot += _bottomMargin;
         }
 
         foreach (var item in _listItem)
@@ -255,7 +255,7 @@ namespace UIBase.NComponent
           }
           else
           {
-            item.Item.transform.localPosition = new Vector3(0f , pivot - _bottonMargin , base.transform.localPosition.z);
+            item.Item.transform.localPosition = new Vector3(0f , pivot - _bottomMargin , base.transform.localPosition.z);
           }
           // e.g. heights 100 and Interval 10 put entries 110 apart.
           pivot -= item.Size.y + Interval;

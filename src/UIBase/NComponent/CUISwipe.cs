@@ -66,10 +66,10 @@ namespace UIBase.NComponent
                 direction = (int) prevPosition.y - (int) position.y;
             }
 
-            int absDirecion = UnityEngine.Mathf.Abs(direction);
+            int absDirection = UnityEngine.Mathf.Abs(direction);
             // A drag shorter than a third of a page snaps back, e.g. Unit 300 needs at least 100
             // units.
-            if (Unit / 3 > absDirecion)
+            if (Unit / 3 > absDirection)
             {
                 SetPosition(current);
                 return;
