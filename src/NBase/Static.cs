@@ -51,10 +51,10 @@ namespace NBase
         /// </summary>
         public bool ExistTempResources(string name)
         {
-            foreach (string str in this.TempResources)
+            foreach (string entry in this.TempResources)
             {
-                string str2 = name.ToLower().Substring(0, Math.Min(name.Length, str.Length));
-                if (str2.CompareTo(str) == 0)
+                string namePrefix = name.ToLower().Substring(0, Math.Min(name.Length, entry.Length));
+                if (namePrefix.CompareTo(entry) == 0)
                 {
                     return true;
                 }

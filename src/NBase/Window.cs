@@ -83,20 +83,20 @@ namespace NBase
             {
                 manager.Initialize();
                 this.managerTree.Add(name, manager);
-                IManagerUpdater item = manager as IManagerUpdater;
-                if (item != null)
+                IManagerUpdater updater = manager as IManagerUpdater;
+                if (updater != null)
                 {
-                    this.clientUpdaterList.Add(item);
+                    this.clientUpdaterList.Add(updater);
                 }
-                IManagerFixedUpdater updater2 = manager as IManagerFixedUpdater;
-                if (updater2 != null)
+                IManagerFixedUpdater fixedUpdater = manager as IManagerFixedUpdater;
+                if (fixedUpdater != null)
                 {
-                    this.fixedUpdaterList.Add(updater2);
+                    this.fixedUpdaterList.Add(fixedUpdater);
                 }
-                IManagerLateUpdater updater3 = manager as IManagerLateUpdater;
-                if (updater3 != null)
+                IManagerLateUpdater lateUpdater = manager as IManagerLateUpdater;
+                if (lateUpdater != null)
                 {
-                    this.lateUpdaterList.Add(updater3);
+                    this.lateUpdaterList.Add(lateUpdater);
                 }
             }
         }

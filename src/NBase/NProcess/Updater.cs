@@ -108,10 +108,10 @@ namespace NBase.NProcess
                     {
                         NBase.NObject.Static.Instance.SceneEvent.FixedUpdate();
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        Crittercism.LogHandledException(exception2);
-                        UnityEngine.Debug.LogException(exception2);
+                        Crittercism.LogHandledException(exception);
+                        UnityEngine.Debug.LogException(exception);
                     }
                 }
             }
