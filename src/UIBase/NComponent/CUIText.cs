@@ -18,7 +18,7 @@ namespace UIBase.NComponent
         private Vector3 initialLabelPos;
         private float labelMaxRight;
 
-        private long lastDoubleValue = -1;
+        private long lastLongValue = -1;
 
         void Start()
         {
@@ -60,7 +60,7 @@ namespace UIBase.NComponent
 
         public void SetText(string text, bool isMakePixelPerfect = false)
         {
-            lastDoubleValue = -1;
+            lastLongValue = -1;
             // Compared before the empty check, so an empty string is replaced by DefaultText each
             // time.
             if (Label.text == text)
@@ -86,8 +86,8 @@ namespace UIBase.NComponent
         public void SetText(long value, bool isMakePixelPerfect = false)
         {
             // The same value called twice returns before any formatting.
-            if(lastDoubleValue == value) return;
-            lastDoubleValue = value;
+            if(lastLongValue == value) return;
+            lastLongValue = value;
 
             // Groups digits, e.g. 1234567 becomes "1,234,567" with the current culture's
             // separator.
