@@ -53,7 +53,7 @@ public class SoundModule : SingletonClass<SoundModule>
 	/// <summary>
 	/// 사운드 관리 리스트
 	/// </summary>
-	private List<ItemPair>						_listPriolityClips;
+	private List<ItemPair>						_listPriorityClips;
 	
 	/// <summary>
 	/// 반복 사운드 리스트.
@@ -72,10 +72,10 @@ public class SoundModule : SingletonClass<SoundModule>
 	{
 		get
 		{
-			if (null == _listPriolityClips)
+			if (null == _listPriorityClips)
 				return null;
 			
-			return _listPriolityClips.ToArray();
+			return _listPriorityClips.ToArray();
 		}
 	}
 	
@@ -119,9 +119,9 @@ public class SoundModule : SingletonClass<SoundModule>
             bgmObject.volume       = defaultVolume_BGM;
 		}
 		
-		if (null == _listPriolityClips)
+		if (null == _listPriorityClips)
 		{
-			_listPriolityClips = new List<ItemPair>(capacity);
+			_listPriorityClips = new List<ItemPair>(capacity);
 		}
 		
 		if (null == _dicLoopSounds)
@@ -148,7 +148,7 @@ public class SoundModule : SingletonClass<SoundModule>
 		}
 		
 		_dicLoopSounds.Clear();
-		_listPriolityClips.Clear();
+		_listPriorityClips.Clear();
 	}
 	
 	/// <summary>
@@ -436,9 +436,9 @@ public class SoundModule : SingletonClass<SoundModule>
 		
 		
 		// 캐시 되어 있는 경우
-		for (int i = 0; i < _listPriolityClips.Count; ++i)
+		for (int i = 0; i < _listPriorityClips.Count; ++i)
 		{
-			ItemPair item = _listPriolityClips[i];
+			ItemPair item = _listPriorityClips[i];
 			if (item._path.Equals(path))
 			{
 				clip = item._clip;
@@ -447,11 +447,11 @@ public class SoundModule : SingletonClass<SoundModule>
 				// 0번째 인덱스가 아니면 하나 뒤(하나의 우선순위 높아짐)로
 				if (0 < i)
 				{
-					ItemPair t	= _listPriolityClips[i];
-					ItemPair t1 = _listPriolityClips[i - 1];
+					ItemPair t	= _listPriorityClips[i];
+					ItemPair t1 = _listPriorityClips[i - 1];
 					
-					_listPriolityClips[i] = t1;
-					_listPriolityClips[i - 1] = t;
+					_listPriorityClips[i] = t1;
+					_listPriorityClips[i - 1] = t;
 				}
 				
 				break;
@@ -466,16 +466,16 @@ public class SoundModule : SingletonClass<SoundModule>
 				return null;
 			
 			// 최대 수를 넘었으면, 맨 마지막 삭제
-			if (_listPriolityClips.Count == _capacity)
+			if (_listPriorityClips.Count == _capacity)
 			{
-				_listPriolityClips.RemoveAt(_capacity - 1);
+				_listPriorityClips.RemoveAt(_capacity - 1);
 			}
 			
 			//목록 추가
 			ItemPair pair = new ItemPair();
 			pair._path = path;
 			pair._clip = clip;
-			_listPriolityClips.Add(pair);
+			_listPriorityClips.Add(pair);
 		}
 		
 		return clip;
