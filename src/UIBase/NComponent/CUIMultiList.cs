@@ -118,8 +118,8 @@ namespace UIBase.NComponent
     public UIListItem Add(ListItem listItem, int category = 0, bool isSort = true)
     {
       // The category must be a valid ArrList index, or the array access throws.
-      var insit = ArrList[category];
-      var result = Object.Instantiate(insit);
+      var template = ArrList[category];
+      var result = Object.Instantiate(template);
 
       result.gameObject.AddComponent<UIDragScrollView>();
       result.transform.parent = this.ScrollView.transform;
@@ -143,8 +143,8 @@ namespace UIBase.NComponent
     // 리스트를 위치지정
     public UIListItem Insert(int index, ListItem listItem, int category, bool isSort = true)
     {
-      var insit = ArrList[category];
-      var result = Object.Instantiate(insit);
+      var template = ArrList[category];
+      var result = Object.Instantiate(template);
 
       result.gameObject.AddComponent<UIDragScrollView>();
       result.transform.parent = this.ScrollView.transform;
