@@ -31,7 +31,7 @@ namespace NBase.NObject
 		{
 			int offset = 0;
 			bool bSuccess = true;
-			List<string> tmp = new List<string>();
+			List<string> unpackedFiles = new List<string>();
 			string realFile = string.Empty;
 			int dataSize = 0;
 
@@ -129,7 +129,7 @@ namespace NBase.NObject
 					System.IO.File.WriteAllBytes(path + file, down);
 					offset += size;
 
-					tmp.Add(realFile);
+					unpackedFiles.Add(realFile);
 
 					if (hashFlag == true)
 					{
@@ -185,9 +185,9 @@ namespace NBase.NObject
 				return false;
 			}
 
-			foreach (string tmpstr in tmp)
+			foreach (string unpackedFile in unpackedFiles)
 			{
-				packageList.Add(tmpstr);
+				packageList.Add(unpackedFile);
 			}
 			return true;
 		}
