@@ -58,7 +58,7 @@ namespace ClientLogic
                 }
 
                 curMem = GC.GetTotalMemory(false);
-                if (curMem >= limit && isExcecutable())
+                if (curMem >= limit && isExecutable())
                 {
                     yield return release();
                     // After a release the limit becomes current use plus 20 MB; at 100 MB the next
@@ -82,7 +82,7 @@ namespace ClientLogic
         /// <summary>
         /// Skips release with no field, during a loading page, or while an unload is still running.
         /// </summary>
-        bool isExcecutable()
+        bool isExecutable()
         {
             if (NBase.NObject.Static.Instance.Fader == null || NGameObject.NObject.Static.Instance.Field == null)
                 return false;
