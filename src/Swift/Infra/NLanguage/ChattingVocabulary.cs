@@ -407,10 +407,10 @@ namespace Swift.Infra.NLanguage
 
             // Remove followed by Add reuses the freed slot in Dictionary, which keeps the
             // enumeration order that the output is rebuilt from.
-            foreach (var remv in removeIndexList)
+            foreach (var removeIndex in removeIndexList)
             {
-                pairTree.Remove(remv);
-                pairTree.Add(remv, '*');
+                pairTree.Remove(removeIndex);
+                pairTree.Add(removeIndex, '*');
             }
         }
 
