@@ -701,7 +701,7 @@ public class UIDraggablePanel3 : UIScrollView
             var next = _shownList.GetHead();
             while (null != next)
             {
-                Transform go = next.Entity.transform;
+                Transform itemTransform = next.Entity.transform;
                 Vector3 pos = Vector3.zero;
                 // Vertical layout fills row by row: index 9 with 4 columns is row 2, column 1.
                 int row = next.Entity.Index / col;
@@ -709,8 +709,8 @@ public class UIDraggablePanel3 : UIScrollView
                 pos.x += left + curCol * CellWidth;
                 pos.y -= -top + row * CellHeight;
 
-                go.localPosition = pos;
-                go.name = string.Format("item index:{0}", next.Entity.Index);
+                itemTransform.localPosition = pos;
+                itemTransform.name = string.Format("item index:{0}", next.Entity.Index);
                 next = _shownList.GetNext(next);
             }
         }
@@ -720,7 +720,7 @@ public class UIDraggablePanel3 : UIScrollView
             var next = _shownList.GetHead();
             while (null != next)
             {
-                Transform go = next.Entity.transform;
+                Transform itemTransform = next.Entity.transform;
                 Vector3 pos = Vector3.zero;
                 // Horizontal layout fills column by column: index 9 with 4 rows is column 2, row
                 // 1.
@@ -729,8 +729,8 @@ public class UIDraggablePanel3 : UIScrollView
                 pos.x += left + curCol * CellWidth;
                 pos.y -= -top + curRow * CellHeight;
 
-                go.localPosition = pos;
-                go.name = string.Format("item index:{0}", next.Entity.Index);
+                itemTransform.localPosition = pos;
+                itemTransform.name = string.Format("item index:{0}", next.Entity.Index);
                 next = _shownList.GetNext(next);
             }
         }
