@@ -314,12 +314,12 @@ public class UIDraggablePanel3 : UIScrollView
             changeCallbackList.Add(item);
         }
 
-        int tt = headIndex;
+        int index = headIndex;
         DuplexList<UIListItem>.Node next = _shownList.GetHead();
         while (next != null)
         {
-            next.Entity.Index = tt;
-            tt++;
+            next.Entity.Index = index;
+            index++;
             next = _shownList.GetNext(next);
         }
 
@@ -355,13 +355,13 @@ public class UIDraggablePanel3 : UIScrollView
             changeCallbackList.Add(item);
         }
 
-        int tt = 0;
+        int offset = 0;
         DuplexList<UIListItem>.Node next = _shownList.GetHead();
         while (next != null)
         {
             // The head gets tailIndex and indexes decrease toward the tail.
-            next.Entity.Index = tailIndex - tt;
-            tt++;
+            next.Entity.Index = tailIndex - offset;
+            offset++;
             next = _shownList.GetNext(next);
         }
 
