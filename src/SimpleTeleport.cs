@@ -20,8 +20,8 @@ public class SimpleTeleport : MonoBehaviour {
 		}
 		
 		// Every collider entering the trigger starts the same warp command.
-		Logic.NPerform.ICommand command_1 = new Logic.NPerform.NGame.NWorld.CQ_Warp( 0 , true, 1 );
-		command_1.Execute();
+		Logic.NPerform.ICommand command = new Logic.NPerform.NGame.NWorld.CQ_Warp( 0 , true, 1 );
+		command.Execute();
 	}	
 	
 }
