@@ -33,7 +33,7 @@ public class HudTest : MonoBehaviour
 		InvokeRepeating("trace", 10f, 10f);
 	}
 	
-	private System.Collections.Generic.HashSet<int> test = new System.Collections.Generic.HashSet<int>();
+	private System.Collections.Generic.HashSet<int> liveRectIndices = new System.Collections.Generic.HashSet<int>();
 	void Update ()
 	{
 		for(int i=0; i<emitCount; i++)
@@ -46,8 +46,8 @@ public class HudTest : MonoBehaviour
 			if(0 < index)
 			{
 				// Guards against the pool handing out a rect index that is still live.
-				if( test.Contains(index) ) Debug.LogError("Duplicated rect index.");
-				test.Add(index);
+				if( liveRectIndices.Contains(index) ) Debug.LogError("Duplicated rect index.");
+				liveRectIndices.Add(index);
 
                 NGameObject.NObject.NField.Agent local = NGameObject.NObject.Static.Instance.Field.PC.LogicAgent.Pair as NGameObject.NObject.NField.Agent;
                 var info = new Info();
@@ -75,7 +75,7 @@ public class HudTest : MonoBehaviour
 			{
 				procedural.RemoveRect(info.index);
 				list.Remove(node);
-				test.Remove( info.index );
+				liveRectIndices.Remove( info.index );
 			}
 			else
 			{
