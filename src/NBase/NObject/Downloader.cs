@@ -573,7 +573,7 @@ namespace NBase.NObject
                             if (download.URL.Contains(kvp.Key))
                             {
                                 query = "anticache";
-                                queryValue = (DateTime.Now.Ticks/(10*1000)).ToString();
+                                queryValue = (DateTime.Now.Ticks/TimeSpan.TicksPerMillisecond).ToString();
                                 break;
                             }
                         }
