@@ -26,9 +26,7 @@ namespace NBase.NObject
 
             // One millisecond is 10000 DateTime ticks. For example, 1500 ms after Open gives
             // InitTime plus 15000000 ticks.
-            DateTime st = this.InitTime.AddTicks(d * TimeSpan.TicksPerMillisecond);
-
-            return st;
+            return this.InitTime.AddTicks(d * TimeSpan.TicksPerMillisecond);
         }
     }
 }
