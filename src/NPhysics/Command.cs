@@ -820,9 +820,7 @@ namespace NPhysics
 
                 int destIndex = destY * (int)Map.cellSizeWidth + destX;
 
-                Cell cell = Map.CellArray[destIndex];
-
-                return cell;
+                return Map.CellArray[destIndex];
             }
 
             /// <summary>
