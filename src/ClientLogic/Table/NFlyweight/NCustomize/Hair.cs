@@ -163,11 +163,11 @@ namespace ClientLogic.Table.NFlyweight.NCustomize
 					var Index = flyweight.Index.Value;
 					var Language = flyweight.Language.Value;
 					var List = flyweight.List;
-					System.Int32 numb1 = List.Count;
+					System.Int32 listCount = List.Count;
 					writer.Write(Code);
 					writer.Write(Index);
 					writer.Write(Language);
-					writer.Write(numb1);
+					writer.Write(listCount);
 					foreach (Hair.Element column in List)
 					{
 						var HairColor = column.HairColor.Value;
@@ -199,9 +199,9 @@ namespace ClientLogic.Table.NFlyweight.NCustomize
 					binaryFlyweight.Code = Code;
 					binaryFlyweight.Index = Index;
 					binaryFlyweight.Language = Language;
-					Int32 numb1;
-					reader.Read(out numb1);
-					for (int i = 0; i < numb1; i++)
+					Int32 listCount;
+					reader.Read(out listCount);
+					for (int i = 0; i < listCount; i++)
 					{
 						Hair.BinaryFlyweight.Element element = new Hair.BinaryFlyweight.Element();
 						string HairColor;
