@@ -34,16 +34,16 @@ namespace Logic.NPerform.NGame.NItem
 				Logic.NEvent.Static.GameItem.OnMegaphoneMessageZero();
 				return;
 			}
-			string str = string.Empty;
+			string text = string.Empty;
 			// Every line, the last included, ends with a newline, so ["a","b"] is sent as
 			// "a\nb\n".
-			foreach (string str2 in this.messageList)
+			foreach (string line in this.messageList)
 			{
-				str = str + str2 + "\n";
+				text = text + line + "\n";
 			}
 			// The handle must be written before the joined text.
 			writer.Write(this.itemHandle);
-			writer.Write(str);
+			writer.Write(text);
 			Static.Entity.Channel.Post(writer);
 		}
 

@@ -34,15 +34,15 @@ namespace Logic.NPerform.NGame.NItem
 				Logic.NEvent.Static.GameItem.OnMegaphoneMessageZero();
 				return;
 			}
-			string str = string.Empty;
+			string text = string.Empty;
 			// Each line ends with a newline, so ["x","y","z"] is sent as "x\ny\nz\n".
-			foreach (string str2 in this.messageList)
+			foreach (string line in this.messageList)
 			{
-				str = str + str2 + "\n";
+				text = text + line + "\n";
 			}
 			// The handle must be written before the joined text.
 			writer.Write(this.itemHandle);
-			writer.Write(str);
+			writer.Write(text);
 			Static.Entity.Channel.Post(writer);
 		}
 

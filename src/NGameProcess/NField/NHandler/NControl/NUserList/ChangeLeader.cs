@@ -26,10 +26,10 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList
 			{
 				// The message type comes from the system-message table and the shown text from the
 				// language table, both looked up by the same code.
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
-				SystemMessage.Notify(binary2.Msg.Value, binary.MessageType.Flyweight);
-				Chat.AddSystem(binary2.Msg.Value);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
+				SystemMessage.Notify(language.Msg.Value, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(language.Msg.Value);
 			}
 			else
 			{

@@ -27,10 +27,10 @@ namespace NGameProcess.NField.NHandler.NControl.NUserList
 			{
 				// Both lookups use the same code, one for the message type and one for the shown
 				// text.
-				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight binary = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
-				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight binary2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
-				SystemMessage.Notify(binary2.Msg.Value, binary.MessageType.Flyweight);
-				Chat.AddSystem(binary2.Msg.Value);
+				ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Flyweight systemMessage = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
+				ClientLogic.Table.NFlyweight.NLanguage.Language.BinaryFlyweight language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("UserList_ItemNotSelected");
+				SystemMessage.Notify(language.Msg.Value, systemMessage.MessageType.Flyweight);
+				Chat.AddSystem(language.Msg.Value);
 			}
 			else
 			{
