@@ -197,7 +197,6 @@ namespace Logic.NFeature
 		/// </summary>
 		private void				DeserializeBase(Swift.Infra.IO.AReader reader)
 		{
-			const bool true1 = true;
 			bool success;
 
 			//길드개편 분기점
@@ -256,7 +255,7 @@ namespace Logic.NFeature
 			success = reader.Read(out guardianExp);
             success = reader.Read(out guilderMaxCount);
 
-            Swift.Infra.Trace.Assert(true1 == success);
+            Swift.Infra.Trace.Assert(success);
 			this.guildNo				= guildNo;
 			this.guildName				= guildName;
 			this.guildLevel				= Logic.NTable.NFlyweight.NGuild.Level.Static.Instance.Container.SearchIndex(levelIndex);
@@ -283,13 +282,12 @@ namespace Logic.NFeature
 		/// </summary>
 		private void				DeserializeGuilder(Swift.Infra.IO.AReader reader)
 		{
-			const bool true1 = true;
 			bool success;
 			uint count;
 
 			//길드원 정보 읽기 시작
 			success = reader.Read(out count);
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 
 			for (uint i = 0; i < count; ++i)
 			{
@@ -311,7 +309,7 @@ namespace Logic.NFeature
 				guilderTree.Add(charNo, guilder);
 			}
 
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 
 			success = reader.Read(out count);
 			for (uint i = 0; i < count; ++i)
@@ -331,7 +329,7 @@ namespace Logic.NFeature
 				guilder.online		= true;
 			}
 			
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 		}
 		/// <summary>
 		/// Rebuilds the applicant list. Cached views in joinCharacterInfoTree carry over to
@@ -341,13 +339,12 @@ namespace Logic.NFeature
 		/// </summary>
 		public void				DeserializeJoinTree(Swift.Infra.IO.AReader reader)
 		{
-			const bool true1 = true;
 			joinTree.Clear();
 
 			bool success;
 			uint count;
 			success = reader.Read(out count);
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 
 			for (uint i = 0; i < count; ++i)
 			{
@@ -374,7 +371,7 @@ namespace Logic.NFeature
 				}
 			}
 			
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 		}
 
 		/// <summary>
@@ -464,7 +461,6 @@ namespace Logic.NFeature
 		/// </summary>
 		public void				DeserializeGuildNotice(Swift.Infra.IO.AReader reader)
 		{
-			const bool true1 = true;
 			bool success;
 			uint count;
 
@@ -495,7 +491,7 @@ namespace Logic.NFeature
 				success = reader.Read(out charNo);
 				success = reader.Read(out writeTime);	
 				success = reader.Read(out informText);
-				Swift.Infra.Trace.Assert(true1 == success);
+				Swift.Infra.Trace.Assert(success);
 
 				Notice noticeData = new Notice(noticeNo, charNo, writeTime, informText);
 
@@ -521,11 +517,10 @@ namespace Logic.NFeature
 		/// </summary>
 		public void			DeserializeGuildAttendance(Swift.Infra.IO.AReader reader)
 		{
-			const bool true1 = true;
 			bool success;
 			uint count;
 			success = reader.Read(out count);
-			Swift.Infra.Trace.Assert(true1 == success);
+			Swift.Infra.Trace.Assert(success);
 
 			attendanceGuilder.Clear();
 
@@ -540,7 +535,7 @@ namespace Logic.NFeature
 				success = reader.Read(out no);
 				success = reader.Read(out attendanceTime);
 				success = reader.Read(out isGetReward);
-				Swift.Infra.Trace.Assert(true1 == success);
+				Swift.Infra.Trace.Assert(success);
 
 				AttendacneGuilder attendacneGuilder = new AttendacneGuilder(no, charNo, attendanceTime, isGetReward);
 
@@ -732,7 +727,6 @@ namespace Logic.NFeature
 			/// </summary>
 			public CharacterView(Swift.Infra.IO.AReader reader)
 			{
-				const bool true1 = true;
 				bool success;
 
 				string							charName			= string.Empty;
@@ -749,7 +743,7 @@ namespace Logic.NFeature
 				success = reader.Read(out logoutTime);
 				success = reader.Read(out worldIndex);
 				success = reader.Read(out eliteTicketCount);
-				Swift.Infra.Trace.Assert(true1 == success);
+				Swift.Infra.Trace.Assert(success);
 				
 				this.charName		= charName;
 				this.logoutTime		= logoutTime;
@@ -780,7 +774,6 @@ namespace Logic.NFeature
 			/// </summary>
 			public SearchInfo(Swift.Infra.IO.AReader reader)
 			{
-				const bool true1 = true;
 				bool success;
 
 				ulong guildNo				= 0;
@@ -809,7 +802,7 @@ namespace Logic.NFeature
 				success = reader.Read(out guildLeaderCharNo);
 				success = reader.Read(out guildGuilderCount);
 				success = reader.Read(out guildMaxGuilderCount);
-				Swift.Infra.Trace.Assert(true1 == success);
+				Swift.Infra.Trace.Assert(success);
 
 				this.guildNo				= guildNo;
 				this.guildName				= guildName;
