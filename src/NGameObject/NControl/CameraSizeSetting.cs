@@ -175,7 +175,7 @@ namespace NGameObject.NControl
 				int count = 0;
 				// Point positions are centred on the slider, so offsets start at minus half its
 				// width.
-				int plusVtalue = -(sliderWidth / 2);
+				int plusValue = -(sliderWidth / 2);
 				this.recommendPointCount = 0;
 
 				// All nine markers are hidden first so points from an earlier open do not stay
@@ -210,8 +210,8 @@ namespace NGameObject.NControl
 						movePointV = sliderWidth - ((currentSize - NXml.CameraSize.Min) * sliderWidth / (NXml.CameraSize.Max - NXml.CameraSize.Min));
 
 						RecommendPoinSize[this.recommendPointCount] = currentSize;
-						RecommendPointOn[this.recommendPointCount].gameObject.transform.localPosition = new Vector3(plusVtalue + movePointV, 0, 0);
-						RecommendPointOff[this.recommendPointCount].gameObject.transform.localPosition = new Vector3(plusVtalue + movePointV, 0, 0);
+						RecommendPointOn[this.recommendPointCount].gameObject.transform.localPosition = new Vector3(plusValue + movePointV, 0, 0);
+						RecommendPointOff[this.recommendPointCount].gameObject.transform.localPosition = new Vector3(plusValue + movePointV, 0, 0);
 
 						this.recommendPointCount++;
 					}

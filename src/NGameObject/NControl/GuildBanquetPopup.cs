@@ -59,24 +59,24 @@ namespace NGameObject.NControl
             DateTime nextDate = curDate;
             nextDate = nextDate.AddDays(1);
 
-            DateTime remainBanquestTime = new DateTime();
+            DateTime remainBanquetTime = new DateTime();
 
 
             // The first banquet whose end time is still ahead stops the scan, so banquets after it
             // are not counted toward today's total.
-            foreach (Logic.NFeature.Guild.GuildBanquet banquest in guild.BanquetTree.Values)
+            foreach (Logic.NFeature.Guild.GuildBanquet banquet in guild.BanquetTree.Values)
             {
                 //개최하는중이라면 
-                if (Swift.Infra.Clock.Static.ServerTime.LocalTime() < banquest.endTime)
+                if (Swift.Infra.Clock.Static.ServerTime.LocalTime() < banquet.endTime)
                 {
                     possibleBanquet = true;
-                    remainBanquestTime = banquest.endTime;
+                    remainBanquetTime = banquet.endTime;
                     break;
                 }
                 else
                 {
                     // Banquets registered before today's midnight do not use up today's allowance.
-                    if (curDate > banquest.registTime)
+                    if (curDate > banquet.registTime)
                     {
                         continue;
                     }
@@ -87,19 +87,19 @@ namespace NGameObject.NControl
             }
 
 
-            bool canCreatBanquet = true;
+            bool canCreateBanquet = true;
 
             // For example a maximum of 2 with 2 held today blocks another; with 1 held, one more
             // can be created.
             if (guild.creatMaxBanquetCount <= usedTodayBanquetCount)
             {
-                canCreatBanquet = false;
+                canCreateBanquet = false;
             }
 
             RemainTime.Enable();
             // The create button is live only when nothing is running and the daily limit is not
             // reached.
-            if ((possibleBanquet == false) && (canCreatBanquet == true))
+            if ((possibleBanquet == false) && (canCreateBanquet == true))
             {
                 LeftTime.Disable();
                 CanCreatCount.Enable();
@@ -144,7 +144,7 @@ namespace NGameObject.NControl
                     LeftTime.SetText(temp);
 
                     //남음 잔치 시간보내기
-                    TimeSpan remainTime = remainBanquestTime - Swift.Infra.Clock.Static.ServerTime.LocalTime();
+                    TimeSpan remainTime = remainBanquetTime - Swift.Infra.Clock.Static.ServerTime.LocalTime();
                     string strTemp = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.
                         GetMessage
                             ("UIBanquet_RemainTime");

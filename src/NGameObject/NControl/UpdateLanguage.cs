@@ -104,22 +104,22 @@ namespace NGameObject.NControl
             Dictionary<string, string> m_tableDic = new Dictionary<string, string>();
 
             string path = Application.dataPath + "/BundleResources/Info/Language/KOR/UI";
-            string leanguagePath = string.Format("{0}/{1}.csv", path, gameObject.name);
-            if (true == File.Exists(leanguagePath))
+            string languagePath = string.Format("{0}/{1}.csv", path, gameObject.name);
+            if (true == File.Exists(languagePath))
             {
-                File.Delete(leanguagePath);
+                File.Delete(languagePath);
             }
             
-            string titelDate = string.Format("{0}-{1}-{2}",
+            string titleDate = string.Format("{0}-{1}-{2}",
                 DateTime.Now.Year,
                 DateTime.Now.Month,
                 DateTime.Now.Day);
 
             
-            File.WriteAllText(leanguagePath, titelDate + ","  , Encoding.UTF8);
+            File.WriteAllText(languagePath, titleDate + ","  , Encoding.UTF8);
             
-            File.AppendAllText(leanguagePath,  Environment.NewLine + "Text,Text" , Encoding.UTF8);
-            File.AppendAllText(leanguagePath,  Environment.NewLine + "Code,Name", Encoding.UTF8);
+            File.AppendAllText(languagePath,  Environment.NewLine + "Text,Text" , Encoding.UTF8);
+            File.AppendAllText(languagePath,  Environment.NewLine + "Code,Name", Encoding.UTF8);
             
             var cuiText = transform.GetComponentsInChildren<CUIText>(true);
             foreach (CUIText text in cuiText)
@@ -147,7 +147,7 @@ namespace NGameObject.NControl
             foreach (var text in m_tableDic)
             {
                 // Values are not quoted, so a comma inside a label adds an extra column.
-                File.AppendAllText(leanguagePath,  Environment.NewLine + text.Key + "," + text.Value , Encoding.UTF8);
+                File.AppendAllText(languagePath,  Environment.NewLine + text.Key + "," + text.Value , Encoding.UTF8);
             }
         }
 
@@ -223,26 +223,26 @@ namespace NGameObject.NControl
             Dictionary<string, string> newLanguage = new Dictionary<string, string>();
             path = Application.dataPath + GenerateTableToPrefabPath;
             string prefabName =  "Table_" + gameObject.name;
-            string leanguagePath = string.Format("{0}/{1}.csv", path, prefabName);
-            if (true == File.Exists(leanguagePath))
+            string languagePath = string.Format("{0}/{1}.csv", path, prefabName);
+            if (true == File.Exists(languagePath))
             {
-                File.Delete(leanguagePath);
+                File.Delete(languagePath);
             }
 
-            string titelDate = string.Format("{0}-{1}-{2}",
+            string titleDate = string.Format("{0}-{1}-{2}",
                 DateTime.Now.Year,
                 DateTime.Now.Month,
                 DateTime.Now.Day);
 
 
-            File.WriteAllText(leanguagePath, titelDate + ",", Encoding.UTF8);
+            File.WriteAllText(languagePath, titleDate + ",", Encoding.UTF8);
 
-            File.AppendAllText(leanguagePath, Environment.NewLine + "Text,Text", Encoding.UTF8);
-            File.AppendAllText(leanguagePath, Environment.NewLine + "Code,Name", Encoding.UTF8);
+            File.AppendAllText(languagePath, Environment.NewLine + "Text,Text", Encoding.UTF8);
+            File.AppendAllText(languagePath, Environment.NewLine + "Code,Name", Encoding.UTF8);
             var enumerator = notContainTableDic.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                File.AppendAllText(leanguagePath, Environment.NewLine + enumerator.Current.Key + "," + enumerator.Current.Value, Encoding.UTF8);
+                File.AppendAllText(languagePath, Environment.NewLine + enumerator.Current.Key + "," + enumerator.Current.Value, Encoding.UTF8);
             }
         }
     }

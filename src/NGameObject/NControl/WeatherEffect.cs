@@ -246,11 +246,11 @@ namespace NGameObject.NControl {
 
             if (ShowType == NGameObject.NObject.NField.NControl.WeatherEffect.ShowType.Field) {    //필드에뿌릴때
 
-                var charcater = NGameObject.NObject.Static.Instance.Field.PC;
+                var character = NGameObject.NObject.Static.Instance.Field.PC;
 
 
-                xValue = charcater.transform.localPosition.x;
-                yValue = charcater.transform.localPosition.y;
+                xValue = character.transform.localPosition.x;
+                yValue = character.transform.localPosition.y;
 
                 // Field sprites are offset by the player's position so they appear around the
                 // character.
@@ -440,16 +440,16 @@ namespace NGameObject.NControl {
                 return;
             }
 
-            var charcater = go.GetComponentInChildren<Animation>();
-            if (null == charcater) {
+            var character = go.GetComponentInChildren<Animation>();
+            if (null == character) {
                 return;
             }
             if (null == sprite) {
                 return;
             }
 
-            var cXValue = charcater.transform.localPosition.x;
-            var cYValue = charcater.transform.localPosition.y;
+            var cXValue = character.transform.localPosition.x;
+            var cYValue = character.transform.localPosition.y;
 
             // The sprite's position is tested relative to go's first animated child, not the
             // sprite's own local position.

@@ -214,11 +214,11 @@ namespace NGameObject.NControl.NAuction
     /// <summary>
     /// Shows each arrow only for a nonzero price, but both prices are always formatted and written.
     /// </summary>
-    public void SetLowAndHight(ulong low, ulong hight)
+    public void SetLowAndHight(ulong low, ulong high)
     {
       int arrowRLeftMargin = 15;
-      int cellingPriceMaxWidth = 92;
-      if(0 < hight)
+      int ceilingPriceMaxWidth = 92;
+      if(0 < high)
       {
         this.CeilingObject.SetActive(true);
       }
@@ -228,7 +228,7 @@ namespace NGameObject.NControl.NAuction
       }
 
       string downPrice = NGameProcess.NField.NFunction.Common.FormatMoneyType(low);
-      string upPrice = NGameProcess.NField.NFunction.Common.FormatMoneyType(hight);
+      string upPrice = NGameProcess.NField.NFunction.Common.FormatMoneyType(high);
       // Width is shrunk first so SetText can size each label to its text, giving a true width for
       // the check below.
       this.DecliningPrice.Label.width = 2;
@@ -237,11 +237,11 @@ namespace NGameObject.NControl.NAuction
       this.CeilingPrice.SetText(upPrice, true);
       
       // Labels wider than 92 shrink one font size per step until they fit or the size reaches 1.
-      if(cellingPriceMaxWidth < this.CeilingPrice.Label.width)
+      if(ceilingPriceMaxWidth < this.CeilingPrice.Label.width)
       {
         for(int fontSize = this.CeilingPrice.Label.fontSize; 0 < fontSize; fontSize--)
         {
-          if(this.CeilingPrice.Label.width <= cellingPriceMaxWidth)
+          if(this.CeilingPrice.Label.width <= ceilingPriceMaxWidth)
           {
             break;
           }
@@ -250,11 +250,11 @@ namespace NGameObject.NControl.NAuction
         }
       }
 
-      if(cellingPriceMaxWidth < this.DecliningPrice.Label.width)
+      if(ceilingPriceMaxWidth < this.DecliningPrice.Label.width)
       {
         for(int fontSize = this.DecliningPrice.Label.fontSize; 0 < fontSize; fontSize--)
         {
-          if(this.DecliningPrice.Label.width <= cellingPriceMaxWidth)
+          if(this.DecliningPrice.Label.width <= ceilingPriceMaxWidth)
           {
             break;
           }

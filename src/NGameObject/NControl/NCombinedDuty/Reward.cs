@@ -222,7 +222,7 @@ namespace NGameObject.NControl.NCombinedDuty
 				NGameProcess.NField.NFunction.CombinedDuty.ChangeToLast(this.dutyItem);
 				if (this.dutyItem.RewardFlyweight != null)
 				{
-					var messeageFly = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode(this.dutyItem.RewardFlyweight.Message.Value);
+					var messageFly = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance.Container.SearchCode(this.dutyItem.RewardFlyweight.Message.Value);
 					var languageFly = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode(this.dutyItem.RewardFlyweight.Message.Value);
 
 					// Only the first non-zero reward is shown, in the order experience, money,
@@ -246,10 +246,10 @@ namespace NGameObject.NControl.NCombinedDuty
 						rewardValue = item.Count.Value;
 					}
 
-					if (languageFly != null && messeageFly != null)
+					if (languageFly != null && messageFly != null)
 					{
 						var formatMessage = string.Format(languageFly.Msg.Value, rewardValue);
-						NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(formatMessage, messeageFly.MessageType.Flyweight);
+						NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(formatMessage, messageFly.MessageType.Flyweight);
 					}
 				}
 				

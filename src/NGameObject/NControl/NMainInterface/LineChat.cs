@@ -34,15 +34,15 @@ namespace NGameObject.NControl.NMainInterface
 
         public Item ShowItem;
 
-        public void Push(string messge)
+        public void Push(string message)
         {
         }
 
-        public void Push(string messge, UnityEngine.Color color)
+        public void Push(string message, UnityEngine.Color color)
         {
         }
 
-        public void Push(string messge, Item showItem)
+        public void Push(string message, Item showItem)
         {
         }
 

@@ -186,19 +186,19 @@ namespace NGameObject.NControl.NOxQuiz
 
         /// <summary>
         /// The eliminated count is all minus current, floored at 0. For example, all=50 and
-        /// currnt=32 shows 18. If currnt is larger than all, it shows 0 instead of a negative
+        /// current=32 shows 18. If current is larger than all, it shows 0 instead of a negative
         /// number.
         /// </summary>
-        public void UserState(int all, int currnt)
+        public void UserState(int all, int current)
         {
-            int end = all - currnt;
+            int end = all - current;
             if(end < 0)
             {
                 end = 0;
             }
             string msg = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("OxQuiz_TEXT_18");
             this.setText(TextList.all_Count, string.Format(msg, all));
-            this.setText(TextList.current_Count, string.Format(msg, currnt));
+            this.setText(TextList.current_Count, string.Format(msg, current));
             this.setText(TextList.end_Count, string.Format(msg, end));
         }
     }

@@ -222,8 +222,8 @@ namespace NGameObject.NControl.NTitle {
 			data.Mesh.Optimize();
 			data.Mesh.RecalculateNormals();
 
-			MeshFilter meshFileter = data.CartoonCutObject.AddComponent<MeshFilter>();
-			meshFileter.mesh = data.Mesh;
+			MeshFilter meshFilter = data.CartoonCutObject.AddComponent<MeshFilter>();
+			meshFilter.mesh = data.Mesh;
 
 			// material 처리
 			Shader shader = Shader.Find("Unlit/Transparent Colored");

@@ -27,15 +27,15 @@ namespace NGameObject.NControl.NWorldMap
         {
             Vector2 topLeft = TopLeftPoint.transform.localPosition;
             Vector2 bottomRight = BottomRightPoint.transform.localPosition;
-            float widht = bottomRight.x - topLeft.x;
+            float width = bottomRight.x - topLeft.x;
             float height = topLeft.y - bottomRight.y;
             // A count of 1 puts that single row or column on the top marker.
-            float gridWidth = columnGrid > 1 ? widht / (columnGrid - 1) : 0f;
+            float gridWidth = columnGrid > 1 ? width / (columnGrid - 1) : 0f;
             float gridHeight = rowGrid > 1 ? height / (rowGrid - 1) : 0f;
 
             // Returns without building the lattice when BottomRightPoint is left of or above
             // TopLeftPoint, leaving any earlier lattice in place.
-            if (widht < 0 || height < 0)
+            if (width < 0 || height < 0)
                 return;
 
             array = new Vector2[rowGrid][];
@@ -110,12 +110,12 @@ namespace NGameObject.NControl.NWorldMap
         {
             Vector2 topLeft = TopLeftPoint.transform.localPosition;
             Vector2 bottomRight = BottomRightPoint.transform.localPosition;
-            float widht = bottomRight.x - topLeft.x;
+            float width = bottomRight.x - topLeft.x;
             float height = topLeft.y - bottomRight.y;
-            float gridWidth = columnGrid > 1 ? widht / (columnGrid - 1) : 0f;
+            float gridWidth = columnGrid > 1 ? width / (columnGrid - 1) : 0f;
             float gridHeight = rowGrid > 1 ? height / (rowGrid - 1) : 0f;
 
-            if (widht < 0 || height < 0)
+            if (width < 0 || height < 0)
                 return;
 
             var array = new Vector2[rowGrid][];
