@@ -50,9 +50,9 @@ namespace NGameObject.NConfig
         /// <summary>
         /// A missing agent is passed as handle 0, which AgentSearch treats as not found.
         /// </summary>
-        public bool IsMyEffectView(IAgent attaker, IAgent defender)
+        public bool IsMyEffectView(IAgent attacker, IAgent defender)
         {
-            uint attackHandle = (attaker != null) ? attaker.Handle : 0;
+            uint attackHandle = (attacker != null) ? attacker.Handle : 0;
             uint defenderHandle = (defender != null) ? defender.Handle : 0;
             return this.IsMyEffectView(attackHandle, defenderHandle);
         }

@@ -457,7 +457,7 @@ namespace NGameObject.NToy
                     RequestRuntimePermission();
                     return;
                 }
-                int sucessCount = 0;
+                int successCount = 0;
 				for (int i = 0; i < permissions.Length; ++i)
 				{
                     Debug.Log("runtimepermissiontest OnRequestPermissionsResult : " + permissions[i] + " " + grantResults[i]);
@@ -471,10 +471,10 @@ namespace NGameObject.NToy
                     }
                     else
                     {
-                        sucessCount++;
+                        successCount++;
                     }
 				}
-                if (sucessCount == permissions.Length)
+                if (successCount == permissions.Length)
                     OnPermissionGranted();
 				break;
 			}
@@ -1262,13 +1262,13 @@ namespace NGameObject.NToy
             account.ScreenCapture(this);
         }
 
-        public void UnlockAchievementImmediate(string achivementID)
+        public void UnlockAchievementImmediate(string achievementID)
         {
             // Unlocks are dropped silently when not connected, unlike the step and increment calls
             // below, which are sent regardless.
             if(account != null && IsGamePlatformConnected())
             {
-                account.unlockAchievementImmediate(achivementID, this);
+                account.unlockAchievementImmediate(achievementID, this);
             }
         }
 
@@ -1276,13 +1276,13 @@ namespace NGameObject.NToy
         {
         }
 
-        public void SetStepsAchievement(string achivementID, int step)
+        public void SetStepsAchievement(string achievementID, int step)
         {
-            account.setStepsAchievementImmediate(achivementID, step, this);
+            account.setStepsAchievementImmediate(achievementID, step, this);
         }
-        public void IncrementAchievementImmediate(string achivementID, int increment)
+        public void IncrementAchievementImmediate(string achievementID, int increment)
         {
-            account.incrementAchievementImmediate(achivementID, increment, this);
+            account.incrementAchievementImmediate(achievementID, increment, this);
         }
         public void LoadAchievementData()
         {

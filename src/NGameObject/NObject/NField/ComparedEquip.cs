@@ -38,8 +38,8 @@ namespace NGameObject.NObject.NField
                 {
                     Logic.NFeature.Item item = suitPair.Value.Item;
 
-                    Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFalyweight = item.Base.Flyweight;
-                    Parts.Flyweight itemPart = itemFalyweight.Equip.Parts;
+                    Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight = item.Base.Flyweight;
+                    Parts.Flyweight itemPart = itemFlyweight.Equip.Parts;
                     
                     if (!parts.Code.Value.Equals(itemPart.Code.Value)) { continue; }
 

@@ -242,11 +242,11 @@ namespace NGameObject.NObject.NField.NControl
 
 		public void SearchComplate(NGameObject.NControl.Auction.EState state)
 		{
-			bool isComplate = false;
+			bool isComplete = false;
 			// Only Complate or EmptySearchItem may end a search; any other state trips the assert.
-			isComplate = isComplate || state == NGameObject.NControl.Auction.EState.Complate ? true : false;
-			isComplate = isComplate || state == NGameObject.NControl.Auction.EState.EmptySearchItem ? true : false;
-			Trace.Assert(isComplate);
+			isComplete = isComplete || state == NGameObject.NControl.Auction.EState.Complate ? true : false;
+			isComplete = isComplete || state == NGameObject.NControl.Auction.EState.EmptySearchItem ? true : false;
+			Trace.Assert(isComplete);
 			// The completion time starts the wait that CanUseResponse checks before the next
 			// request.
 			lastSendTick = Logic.Static.Entity.ServerTick;
@@ -344,10 +344,10 @@ namespace NGameObject.NObject.NField.NControl
 				ThirdSubOrder = 0;
 			}
 
-			public void SetSearchMenu(int auctionOrder, int firstSubOreder, int secondSubOrder, int thirdSubOrder)
+			public void SetSearchMenu(int auctionOrder, int firstSubOrder, int secondSubOrder, int thirdSubOrder)
 			{
 				AuctionOrder = auctionOrder;
-				FirstSubOrder = firstSubOreder;
+				FirstSubOrder = firstSubOrder;
 				SecondSubOrder = secondSubOrder;
 				ThirdSubOrder = thirdSubOrder;
 			}

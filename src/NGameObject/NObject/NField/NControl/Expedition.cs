@@ -82,7 +82,7 @@ namespace NGameObject.NObject.NField.NControl
             }
 
             var property = Logic.Static.Entity.User.Expedition;
-            var dungeonPropertys = property.ExpeditionDungeonTree;
+            var dungeonProperties = property.ExpeditionDungeonTree;
             int userLevel = Logic.Static.Entity.User.Property.Player.Level.Level.Index.Value;
             var serverTime = Swift.Infra.Clock.Static.ServerTime.LocalTime();
             // Packs the time as HHMMSS; 14:05:09 becomes 140509, which can be compared with

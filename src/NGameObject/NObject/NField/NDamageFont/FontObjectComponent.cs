@@ -128,12 +128,12 @@ namespace NGameObject.NObject.NField.NDamageFont
                 eZSprite.PlayAnim(data.AnimName, 0);
                 eZSprite.gameObject.SetActive(true);
 
-                const float criticialMarkTrail = .3f;
-                const float noneCritcialMarkTrail = .8f;
+                const float criticalMarkTrail = .3f;
+                const float noneCriticalMarkTrail = .8f;
 
                 // A critical mark advances the pen by only 30% of its width so the next digit
                 // overlaps it; regular digits advance by 80%.
-                var trail = data.IsCriticalMark ? criticialMarkTrail : noneCritcialMarkTrail;
+                var trail = data.IsCriticalMark ? criticalMarkTrail : noneCriticalMarkTrail;
                 widthSum += eZSprite.width * trail;
                 heightSum += eZSprite.height;
                 z -= 0.01f;

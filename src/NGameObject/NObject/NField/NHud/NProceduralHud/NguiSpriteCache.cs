@@ -36,14 +36,14 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 				
 				// NGUI sprite rects are measured from the texture's top edge, so y is flipped into
 				// bottom-origin UV space.
-				var rectPixcel = new Rect(nsprite.x, nsprite.y, nsprite.width, nsprite.height);
+				var rectPixel = new Rect(nsprite.x, nsprite.y, nsprite.width, nsprite.height);
 				var rectUV = new Rect(0,0,1,1);
 				// For a 256x128 texture and a sprite at (64,0) sized 32x32: x runs 0.25 to 0.375
 				// and y runs 0.75 to 1.
-				rectUV.xMin = rectPixcel.xMin / widthTexture;
-				rectUV.xMax = rectPixcel.xMax / widthTexture;
-				rectUV.yMin = 1-(rectPixcel.yMax / heightTexture);
-				rectUV.yMax = 1-(rectPixcel.yMin / heightTexture);
+				rectUV.xMin = rectPixel.xMin / widthTexture;
+				rectUV.xMax = rectPixel.xMax / widthTexture;
+				rectUV.yMin = 1-(rectPixel.yMax / heightTexture);
+				rectUV.yMax = 1-(rectPixel.yMin / heightTexture);
 				
 				var sprite = new Sprite();
 				sprite.width = nsprite.width;
