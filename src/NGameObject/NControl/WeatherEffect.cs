@@ -51,10 +51,10 @@ namespace NGameObject.NControl {
             get { return beforeEffectPosition; }
         }
 
-        private Vector3 affterEffectPosition = new Vector3(0f, 0f);
-        public Vector3 AffterEffectPosition {
-            set { affterEffectPosition = value; }
-            get { return affterEffectPosition; }
+        private Vector3 afterEffectPosition = new Vector3(0f, 0f);
+        public Vector3 AfterEffectPosition {
+            set { afterEffectPosition = value; }
+            get { return afterEffectPosition; }
         }
 
         private WeatherEffect.status eStatus = WeatherEffect.status.playing;

@@ -50,7 +50,7 @@ namespace NGameObject.NToy
         #endregion
 
         #region RuntimeMemory
-        BannerListener bannerListner = new BannerListener();
+        BannerListener bannerListener = new BannerListener();
 
         public static string msg = string.Empty;
 
@@ -279,8 +279,8 @@ namespace NGameObject.NToy
         /// </summary>
         public void ShowBannerPlate(string code, int group)
         {
-            bannerListner.PlateGroupCode = group;
-            account.ShowBanner(code, bannerListner);
+            bannerListener.PlateGroupCode = group;
+            account.ShowBanner(code, bannerListener);
         }
 
         /// <summary>
@@ -349,14 +349,14 @@ namespace NGameObject.NToy
         #region Runtime Permission Control
         const int RUNTIMEPERMISSION_REQUEST_CODE = 1;
 
-        bool isFirsteRun = true;
+        bool isFirstRun = true;
         /// <summary>
-        /// Runs the storage permission check once per session; isFirsteRun is only cleared in
+        /// Runs the storage permission check once per session; isFirstRun is only cleared in
         /// OnPermissionGranted, so repeated calls before a grant keep re-entering.
         /// </summary>
         public void RequestRuntimePermission()
         {
-            if (!isFirsteRun)
+            if (!isFirstRun)
             {
                 Debug.Log("runtimepermissiontest not a first run.");
                 return;
@@ -1162,7 +1162,7 @@ namespace NGameObject.NToy
             {
                 ConnectGamePlatform();
             }
-            isFirsteRun = false;
+            isFirstRun = false;
         }
 
         

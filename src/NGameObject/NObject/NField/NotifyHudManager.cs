@@ -23,7 +23,7 @@ namespace NGameObject.NObject.NField
         private bool existForceNotify;
         private Queue<INotifyData> queue = new Queue<INotifyData>();
 
-        private Queue<INotifyData> forceNotifyEqueue = new Queue<INotifyData>();
+        private Queue<INotifyData> forceNotifyQueue = new Queue<INotifyData>();
         private Queue<INotifyData> tempqueue = new Queue<INotifyData>();
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace NGameObject.NObject.NField
             // Only when the force queue is empty does this split the normal queue, keeping the
             // original order inside each part. The temp queue keeps this from changing the queue
             // while enumerating it.
-            if ((0 == forceNotifyEqueue.Count) && existForceNotify)
+            if ((0 == forceNotifyQueue.Count) && existForceNotify)
             {
                 Queue<INotifyData>.Enumerator iterator; 
                
@@ -208,7 +208,7 @@ namespace NGameObject.NObject.NField
                     INotifyData data = iterator.Current;
                     if(data.ForceNotify)
                     {
-                         forceNotifyEqueue.Enqueue(data);
+                         forceNotifyQueue.Enqueue(data);
                     }
                     else
                     {
@@ -232,13 +232,13 @@ namespace NGameObject.NObject.NField
 
             // An empty result clears the flag, so later calls skip the scan until a force notice
             // is inserted again.
-            if (0 == forceNotifyEqueue.Count)
+            if (0 == forceNotifyQueue.Count)
             {
                 existForceNotify = false;
                 return null;
             }
 
-            INotifyData notifyData = forceNotifyEqueue.Dequeue();
+            INotifyData notifyData = forceNotifyQueue.Dequeue();
             notifyData.EndTime = Time.realtimeSinceStartup + notifyData.TimeLength;
             return notifyData;
         }

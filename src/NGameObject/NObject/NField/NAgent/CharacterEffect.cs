@@ -580,7 +580,7 @@ namespace NGameObject.NObject.NField.NAgent
 				for(int i=0; i<EmissionEffectList.Count; i++)
 				{
 					CharacterEffect.Emission emission = EmissionEffectList[i];
-					UpdateProceduraInfo(emission.ProceduralInfoList, true);
+					UpdateProceduralInfo(emission.ProceduralInfoList, true);
 				}
 			}
 
@@ -589,12 +589,12 @@ namespace NGameObject.NObject.NField.NAgent
 				for(int i=0; i<TraceEffectList.Count; i++)
 				{
 					CharacterEffect.Trace trace = TraceEffectList[i];
-					UpdateProceduraInfo(trace.ProceduralInfoList, false);
+					UpdateProceduralInfo(trace.ProceduralInfoList, false);
 				}
 			}
 		}
 
-		private void UpdateProceduraInfo(List<ProceduralInfo> lstProceduralInfo, bool isAttachAgent)
+		private void UpdateProceduralInfo(List<ProceduralInfo> lstProceduralInfo, bool isAttachAgent)
 		{
 			if(null == lstProceduralInfo)
 			{

@@ -554,24 +554,24 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkill {
             System.Text.StringBuilder descriptionString = new System.Text.StringBuilder();
             contentsString.Append(language);
             string second = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("SkillDesc.Second");
-            float cooltuimeTimeIndivisualLength = (flyweight.Logic.Active.Cooltime.IndividualTimeLength * 1f / 1000.0f);
-            System.Text.StringBuilder cooltimeIndivisualString = new System.Text.StringBuilder();
-            cooltimeIndivisualString.Append(cooltuimeTimeIndivisualLength);
-            cooltimeIndivisualString.Append(second);
+            float cooltimeTimeIndividualLength = (flyweight.Logic.Active.Cooltime.IndividualTimeLength * 1f / 1000.0f);
+            System.Text.StringBuilder cooltimeIndividualString = new System.Text.StringBuilder();
+            cooltimeIndividualString.Append(cooltimeTimeIndividualLength);
+            cooltimeIndividualString.Append(second);
             if ((null == prevflyweight)) {
-                contentsString.Append(cooltimeIndivisualString);
+                contentsString.Append(cooltimeIndividualString);
                 defaultListItem.SetNormalContents(itemListItem, contentsString.ToString(), descriptionString.ToString());
                 return;
             }
-            float prevCooltimeTImeIndivisualLength = (prevflyweight.Logic.Active.Cooltime.IndividualTimeLength * 1f / 1000.0f);
+            float prevCooltimeTimeIndividualLength = (prevflyweight.Logic.Active.Cooltime.IndividualTimeLength * 1f / 1000.0f);
             // The comparison is made on the converted float values. A changed value goes in the
             // description column, and an unchanged or first value goes in contents.
-            if ((cooltuimeTimeIndivisualLength == prevCooltimeTImeIndivisualLength)) {
-                contentsString.Append(cooltimeIndivisualString);
+            if ((cooltimeTimeIndividualLength == prevCooltimeTimeIndividualLength)) {
+                contentsString.Append(cooltimeIndividualString);
                 defaultListItem.SetNormalContents(itemListItem, contentsString.ToString(), descriptionString.ToString());
                 return;
             }
-            descriptionString.Append(cooltimeIndivisualString);
+            descriptionString.Append(cooltimeIndividualString);
             defaultListItem.SetNormalContents(itemListItem, contentsString.ToString(), descriptionString.ToString());
         }
     }

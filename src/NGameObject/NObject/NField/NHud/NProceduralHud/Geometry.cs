@@ -16,7 +16,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		private Color[] colors;
 		private Vector2[] uvs;
 		private Mesh mesh;
-		private Queue<int> idleRectIndexs;
+		private Queue<int> idleRectIndexes;
 		private int renderQueue;
 		private Material material;
 		
@@ -41,10 +41,10 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			mesh = null;
 			
 			// Every rect starts free; AddRect hands out indices in queue order.
-			idleRectIndexs = new Queue<int>(info.rectCountPerGeom);
+			idleRectIndexes = new Queue<int>(info.rectCountPerGeom);
 			for(int i=0; i<this.info.rectCountPerGeom; i++)
 			{
-				idleRectIndexs.Enqueue( i );
+				idleRectIndexes.Enqueue( i );
 			}
 			
 			if(null != this.info.resource)
@@ -65,10 +65,10 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			uvs = null;
 			mesh = null;
 			
-			if(null != idleRectIndexs)
+			if(null != idleRectIndexes)
 			{
-				idleRectIndexs.Clear();
-				idleRectIndexs = null;
+				idleRectIndexes.Clear();
+				idleRectIndexes = null;
 			}
 			
 			// Unity's overloaded null check catches a component whose object is already destroyed.
@@ -86,10 +86,10 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		/// </summary>
 		public int AddRect()
 		{
-			if(0 == idleRectIndexs.Count)
+			if(0 == idleRectIndexes.Count)
 				return -1;
 			
-			return idleRectIndexs.Dequeue();
+			return idleRectIndexes.Dequeue();
 		}
 		
 		/// <summary>
@@ -102,7 +102,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			verts[firstVertex+0] = verts[firstVertex+1] = verts[firstVertex+2] = verts[firstVertex+3] = Vector3.zero;
 			vertDirty = true;
 			
-			idleRectIndexs.Enqueue(rectIndex);
+			idleRectIndexes.Enqueue(rectIndex);
 		}
 		
 		/// <summary>
@@ -111,11 +111,11 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		/// </summary>
 		public void ReleaseRects()
 		{
-			idleRectIndexs.Clear();
+			idleRectIndexes.Clear();
 			
 			for(int i=info.rectCountPerGeom, rectIndex=0; rectIndex<i; rectIndex++)
 			{
-				idleRectIndexs.Enqueue( rectIndex );
+				idleRectIndexes.Enqueue( rectIndex );
 			}
 		}
 		
@@ -129,7 +129,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 		
 		public void Test_ClearEmptyRects()
 		{
-			foreach(var rectIndex in idleRectIndexs)
+			foreach(var rectIndex in idleRectIndexes)
 			{
 				var firstVert = rectIndex * 4;
 				
@@ -197,7 +197,7 @@ namespace NGameObject.NObject.NField.NHud.NProceduralHud
 			
 			// Reports itself empty only after every rect has been free for more than 5 seconds;
 			// any use resets the timer.
-			if(info.rectCountPerGeom <= idleRectIndexs.Count && 5f < Time.time - lastUsedAt)
+			if(info.rectCountPerGeom <= idleRectIndexes.Count && 5f < Time.time - lastUsedAt)
 			{
 				info.manager.OnEmptyGeometry( this );
 			}
