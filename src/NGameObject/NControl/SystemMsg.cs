@@ -111,7 +111,7 @@ namespace NGameObject.NControl
         private void OnLoadSuccess(NBase.NObject.Resource.GameObject resource)
         {
             MsgItem item = resource.Value.GetComponent<MsgItem>();
-            item.Intialize(_showTime, _fadeTime);
+            item.Initialize(_showTime, _fadeTime);
             item.transform.parent = transform;
             item.transform.localScale = Vector3.one;
             // Row height is font size plus 14, e.g. a 20pt font gives 34 units, so row 2 sits 68
@@ -161,7 +161,7 @@ namespace NGameObject.NControl
             // Callers reach this only with NotifyCount above zero, from Update or from setMsg when
             // the pool is full.
             NotifyCount--;
-            msgItems[NotifyCount].Intialize(_showTime, _fadeTime);
+            msgItems[NotifyCount].Initialize(_showTime, _fadeTime);
         }
 
         public override void Enable(bool isNeedBackground = false)

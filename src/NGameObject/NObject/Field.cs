@@ -572,7 +572,7 @@ namespace NGameObject.NObject
 		public NGameObject.NObject.NField.NControl.Disassemble Disassemble { get { return disassemble; } set { disassemble = value; } }
 		
 		private NGameObject.NObject.NField.NControl.DisassemblePopup disassemblePopup = null;
-		public NGameObject.NObject.NField.NControl.DisassemblePopup DisassemblePupup { get { return disassemblePopup; } set { disassemblePopup = value; } }
+		public NGameObject.NObject.NField.NControl.DisassemblePopup DisassemblePopup { get { return disassemblePopup; } set { disassemblePopup = value; } }
 
 		private DisassembleFailPopup disassembleFailPopup = null;
 		public NGameObject.NObject.NField.NControl.DisassembleFailPopup DisassembleFailPopup { get { return disassembleFailPopup; } set { disassembleFailPopup = value; } }
@@ -1377,9 +1377,9 @@ namespace NGameObject.NObject
 				}
 
 				// Load is given a completion callback, and valuedItem and newGradeFlyweight are
-				// set right after. LoadCompleteRevauationChoosePopup reads both fields, so they
+				// set right after. LoadCompleteRevaluationChoosePopup reads both fields, so they
 				// must be filled before that callback runs.
-				PotentialRevaluationChoosePopup = global::NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(LoadCompleteRevauationChoosePopup);
+				PotentialRevaluationChoosePopup = global::NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(LoadCompleteRevaluationChoosePopup);
 
 				PotentialRevaluationChoosePopup.valuedItem = restoredItem;
 				PotentialRevaluationChoosePopup.newGradeFlyweight = Logic.Static.Entity.User.Bag.RestoredPotentialGradeFlyweight;
@@ -1467,7 +1467,7 @@ namespace NGameObject.NObject
 		/// loading. It reads the item and grade stored on the popup, enables the control, fills it,
 		/// and binds its four buttons to the choose handlers.
 		/// </summary>
-		public void LoadCompleteRevauationChoosePopup(NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup objectControl)
+		public void LoadCompleteRevaluationChoosePopup(NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup objectControl)
 		{
 			Field field = Static.Instance.Field;
 			// The loaded control must be the same instance the constructor stored on this Field.

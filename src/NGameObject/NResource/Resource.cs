@@ -40,7 +40,7 @@ namespace NGameObject.NResource
     {
         public int id;
         public bool isManaged = true;
-        public bool isAtive = false;
+        public bool isActive = false;
         public int usedCount = 0;
         public float notusedBeginTime = 0;
         private string privateName;
@@ -153,9 +153,9 @@ namespace NGameObject.NResource
                 return;
             }
 
-            // isAtive changes only when a GameObject is held, so texture-only wrappers always stay
+            // isActive changes only when a GameObject is held, so texture-only wrappers always stay
             // inactive and remain eligible for pool cleanup.
-            isAtive = _isActive;
+            isActive = _isActive;
             gameObject.SetActive(_isActive);
         }
 

@@ -92,7 +92,7 @@ namespace NGameObject.NControl.NAuction
     }
 
     /// <summary>
-    /// Hides both price arrows; SetLowAndHight turns each one back on only for a nonzero price.
+    /// Hides both price arrows; SetLowAndHigh turns each one back on only for a nonzero price.
     /// </summary>
     public void Initialize()
     {
@@ -214,7 +214,7 @@ namespace NGameObject.NControl.NAuction
     /// <summary>
     /// Shows each arrow only for a nonzero price, but both prices are always formatted and written.
     /// </summary>
-    public void SetLowAndHight(ulong low, ulong high)
+    public void SetLowAndHigh(ulong low, ulong high)
     {
       int arrowRLeftMargin = 15;
       int ceilingPriceMaxWidth = 92;

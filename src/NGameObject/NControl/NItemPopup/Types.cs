@@ -34,7 +34,7 @@ namespace NGameObject.NControl.NItemPopup {
 		/// Tag strings are written in front of text, as in the potential title rows.
 		/// </summary>
 		public static string Gray = "[777777]";
-		public static string GrayHighright = "[666666]";
+		public static string GrayHighlight = "[666666]";
 		public static string Blue = "[00B0CA]";
 
 		public static string Green = "[69A000]";

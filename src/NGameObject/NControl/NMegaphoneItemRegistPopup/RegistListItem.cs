@@ -26,7 +26,7 @@ namespace NGameObject.NControl.NMegaphoneItemRegistPopup
         /// <summary>
         /// Returns the skill shop icon texture folder.
         /// </summary>
-        public string SkillAtrasRoot()
+        public string SkillAtlasRoot()
         {
             return ROOT;
         }

@@ -88,7 +88,7 @@ namespace NGameObject.NControl.NOxQuiz
 
             SpriteAnimObj_O.SetActive(false);
             SpriteAnimObj_X.SetActive(false);
-            this.tweenScale.SetOnFinished(this.countdownOnFinsh);
+            this.tweenScale.SetOnFinished(this.countdownOnFinish);
         }
 
         public void open()
@@ -171,7 +171,7 @@ namespace NGameObject.NControl.NOxQuiz
             tweenScale.PlayForward();
         }
 
-        public void countdownOnFinsh()
+        public void countdownOnFinish()
         {
             Countdown.SetActive(false);
         }

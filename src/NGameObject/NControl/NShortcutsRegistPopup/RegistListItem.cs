@@ -18,7 +18,7 @@ namespace NGameObject.NControl.NShortcutsRegistPopup
         /// </summary>
         private const string EMPTY_ICON = "blank64";
         /// <summary>
-        /// Path prefix for the skill shop icon textures, returned by SkillAtrasRoot.
+        /// Path prefix for the skill shop icon textures, returned by SkillAtlasRoot.
         /// </summary>
         private const string ROOT = "DynamicTexture/SkillShopIcon/";
 
@@ -102,7 +102,7 @@ namespace NGameObject.NControl.NShortcutsRegistPopup
         /// <summary>
         /// Gives callers the texture root so they can build a full path from an icon name.
         /// </summary>
-        public string SkillAtrasRoot()
+        public string SkillAtlasRoot()
         {
             return ROOT;
         }

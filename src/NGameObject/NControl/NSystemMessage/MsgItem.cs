@@ -77,7 +77,7 @@ namespace NGameObject.NControl.NSystemMessage
             }
         }
 
-        public void Intialize(float showTime, float fadeTime)
+        public void Initialize(float showTime, float fadeTime)
         {
             _showTime = showTime;
             _fadeTime = fadeTime;

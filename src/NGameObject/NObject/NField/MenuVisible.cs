@@ -450,7 +450,7 @@ namespace NGameObject.NObject.NField
 
             if (resource == effect.UnlockEffect)
             {
-                effect.UnlockSpeite = ezPackedSprite;
+                effect.UnlockSprite = ezPackedSprite;
 
                 // The unlock burst is drawn at 1.5 times scale. With DelayStart set it stays
                 // hidden until UpdateEffect starts it.
@@ -531,7 +531,7 @@ namespace NGameObject.NObject.NField
                 else
                 {
                     // unlock effect
-                    if (null == effect.UnlockSpeite
+                    if (null == effect.UnlockSprite
                         || null == effect.LoopSprite)
                         continue;
 
@@ -541,18 +541,18 @@ namespace NGameObject.NObject.NField
                         if (effect.GameObject.transform.localScale != Vector3.one)
                             continue;
 
-                        effect.UnlockSpeite.Hide(false);
-                        effect.UnlockSpeite.PlayAnim(0);
+                        effect.UnlockSprite.Hide(false);
+                        effect.UnlockSprite.PlayAnim(0);
                         effect.DelayStart = false;
                     }
 
                     // The loop begins only once the unlock animation has stopped.
-                    if (true == effect.UnlockSpeite.Animating)
+                    if (true == effect.UnlockSprite.Animating)
                         continue;
 
-                    if (false == effect.UnlockSpeite.IsHidden())
+                    if (false == effect.UnlockSprite.IsHidden())
                     {
-                        effect.UnlockSpeite.Hide(true);
+                        effect.UnlockSprite.Hide(true);
                     }
 
                     // loop effect
@@ -628,7 +628,7 @@ namespace NGameObject.NObject.NField
             public NResource UnlockEffect { get; set; }
             public NResource LoopEffect { get; set; }
 
-            public EzPackedSprite UnlockSpeite { get; set; }
+            public EzPackedSprite UnlockSprite { get; set; }
             public EzPackedSprite LoopSprite { get; set; }
             public List<CUIButton> ButtonList { get; private set; }
             public bool DelayStart;

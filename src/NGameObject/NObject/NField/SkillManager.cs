@@ -21,7 +21,7 @@ namespace NGameObject.NObject.NField
         /// Every write, even of the same value, resets ClearExpiredEffect, so it must be set again
         /// after changing the frame.
         /// </summary>
-        public int SkillActoinFrame
+        public int SkillActionFrame
         {
             get { return this.skillActionFrame; }
             set {

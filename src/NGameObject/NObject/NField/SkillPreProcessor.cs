@@ -87,7 +87,7 @@ namespace NGameObject.NObject.NField
         /// <summary>
         /// Throws on a duplicate agent handle in AgentList, leaving the dictionary partly filled.
         /// </summary>
-        public void SetPreorityAreaTarget(Logic.NFeature.NResult.Target target)
+        public void SetPriorityAreaTarget(Logic.NFeature.NResult.Target target)
         {
             this.PriorityAreaTarget.Clear();
             foreach (var info in target.AgentList)

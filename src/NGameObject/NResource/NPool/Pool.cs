@@ -54,7 +54,7 @@ namespace NGameObject.NResource.NPool
                     {
                         // Objects in the tree are normally inactive because Return deactivates
                         // them, so the first one is usually taken.
-                        if (smartObject.isAtive == false)
+                        if (smartObject.isActive == false)
                         {
                             smartObjects.Remove(smartObject);
                             smartObject.usedCount++;
@@ -111,7 +111,7 @@ namespace NGameObject.NResource.NPool
                 // Iterating backwards lets RemoveAt run without skipping the next element.
                 for (int i = smartGameObjectList.Count - 1; i >= 0; i--)
                 {
-                    if (false == smartGameObjectList[i].isAtive && (Time.time - smartGameObjectList[i].notusedBeginTime) > objectLifeTime)
+                    if (false == smartGameObjectList[i].isActive && (Time.time - smartGameObjectList[i].notusedBeginTime) > objectLifeTime)
                     {
                         Destroy(smartGameObjectList[i]);
                         smartGameObjectList.RemoveAt(i);

@@ -677,7 +677,7 @@ namespace NGameProcess.NField.NFunction
 
                         // Counts skill activations. Effects loaded below are tagged with this
                         // frame number.
-                        ++agent.SkillManager.SkillActoinFrame;
+                        ++agent.SkillManager.SkillActionFrame;
                         NAction.NExtra.Skill.Set(agent, skillExtra, skill.AttackKey);
 
                         // Effects are spawned only for skills still running at the current server
@@ -695,7 +695,7 @@ namespace NGameProcess.NField.NFunction
 
                                 isOptionalEffect = true;
                                 EffectNew.SkillLoad(iter.Index, agent, skillYard + iter.TimeLength, skillExtra.Index,
-                                               skillExtra.Order, agent.SkillManager.SkillActoinFrame);
+                                               skillExtra.Order, agent.SkillManager.SkillActionFrame);
                             }
 
                             // Optional effects whose condition holds replace the regular effect
@@ -715,7 +715,7 @@ namespace NGameProcess.NField.NFunction
 
                                         EffectNew.SkillLoad(randEffect.Index, agent, skillYard + randEffect.TimeLength,
                                                        skillExtra.Index, skillExtra.Order,
-                                                       agent.SkillManager.SkillActoinFrame);
+                                                       agent.SkillManager.SkillActionFrame);
                                     }
                                 }
                                 else
@@ -723,7 +723,7 @@ namespace NGameProcess.NField.NFunction
                                     foreach (var iter in skillState.Activator.Effect)
                                     {
                                         EffectNew.SkillLoad(iter.Index, agent, skillYard + iter.TimeLength, skillExtra.Index,
-                                                       skillExtra.Order, agent.SkillManager.SkillActoinFrame);
+                                                       skillExtra.Order, agent.SkillManager.SkillActionFrame);
                                     }
                                 }
                             }
@@ -736,7 +736,7 @@ namespace NGameProcess.NField.NFunction
                                 EffectNew.SkillLoad(skillState.Activator.AdditionalEffect.Index, agent,
                                                skillYard + skillState.Activator.AdditionalEffect.TimeLength,
                                                skillExtra.Index, skillExtra.Order,
-                                               agent.SkillManager.SkillActoinFrame);
+                                               agent.SkillManager.SkillActionFrame);
                             }
                         }
 

@@ -189,7 +189,7 @@ namespace NGameProcess.NField.NFunction
 			property.SearchItem(auctionOrder, firstOrder, secondOrder, thirdOrder, 1);
 			if (0 == property.SearchItemList.Count)
 			{
-				auction.SearchComplate(NGameObject.NControl.Auction.EState.EmptySearchItem);
+				auction.SearchComplete(NGameObject.NControl.Auction.EState.EmptySearchItem);
 				return;
 			}
 
@@ -235,7 +235,7 @@ namespace NGameProcess.NField.NFunction
 				row.ItemName.SetText(ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language));
 				row.ItemIcon.SetSprite(flyweight.IconName);
 				row.Count.SetText(summary.SellCount.ToString());
-				row.SetLowAndHight((ulong)summary.SellPriceMin, (ulong)summary.SellPriceMax);
+				row.SetLowAndHigh((ulong)summary.SellPriceMin, (ulong)summary.SellPriceMax);
 				row.SetActive(false, summary.SellCount);
 				row.GetComponent<UIBase.NComponent.CUIButton>().Handler = new NHandler.NControl.NAuction.SelectSummary(itemFlyweight.Index);
 				found = found || 0 < summary.SellCount;
@@ -246,7 +246,7 @@ namespace NGameProcess.NField.NFunction
 				auction.Control.Schedule.RunNext();
 				return;
 			}
-			auction.SearchComplate(found ? NGameObject.NControl.Auction.EState.Complate : NGameObject.NControl.Auction.EState.EmptySearchItem);
+			auction.SearchComplete(found ? NGameObject.NControl.Auction.EState.Complate : NGameObject.NControl.Auction.EState.EmptySearchItem);
 		}
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace NGameProcess.NField.NFunction
 				row.SetActive(false, row.count);
 				row.GetComponent<UIBase.NComponent.CUIButton>().Handler = new NHandler.NControl.NAuction.SelectDetail(auctionItem);
 			}
-			auction.SearchComplate(0 < Logic.Static.Entity.User.Auction.SellItemDetailList.Count ? NGameObject.NControl.Auction.EState.Complate : NGameObject.NControl.Auction.EState.EmptySearchItem);
+			auction.SearchComplete(0 < Logic.Static.Entity.User.Auction.SellItemDetailList.Count ? NGameObject.NControl.Auction.EState.Complate : NGameObject.NControl.Auction.EState.EmptySearchItem);
 		}
 
 		/// <summary>

@@ -327,7 +327,7 @@ namespace NGameProcess.NField.NFunction
         /// </summary>
         public static string BuildPassiveText(string text)
         {
-            return NGameObject.NObject.NField.NControl.NCommon.TextColor.GrayHighright + text + "[-]";
+            return NGameObject.NObject.NField.NControl.NCommon.TextColor.GrayHighlight + text + "[-]";
         }
 
         private static string TargetName(TaskFlyweight.PassiveElement element)

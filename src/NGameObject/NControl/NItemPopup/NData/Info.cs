@@ -30,7 +30,7 @@ namespace NGameObject.NControl.NItemPopup.NData
             this.ItemFlyweight = itemFlyweight;
 
             this.Count = 1;
-            this.IsComapred = false;
+            this.IsCompared = false;
 
             // Without an item feature the count stays 1. A normal item uses its stack size, and an
             // equip item uses its own Count.
@@ -59,7 +59,7 @@ namespace NGameObject.NControl.NItemPopup.NData
         public Logic.NFeature.Item ItemFeature { get; private set; }
         public Item.BinaryFlyweight ItemFlyweight { get; private set; }
         public int Count { get; private set; }
-        public bool IsComapred { get; private set; }
+        public bool IsCompared { get; private set; }
 
         #region ContentsData
         /// <summary>
@@ -298,7 +298,7 @@ namespace NGameObject.NControl.NItemPopup.NData
         /// </summary>
         public void Compare(Info compared)
         {
-            this.IsComapred = true;
+            this.IsCompared = true;
 
             foreach (KeyValuePair<string, NOptionData.IOptionData> item in this.OptionTree)
             {

@@ -240,7 +240,7 @@ namespace NGameObject.NObject.NField.NControl
 			this.keySearch = false;
 		}
 
-		public void SearchComplate(NGameObject.NControl.Auction.EState state)
+		public void SearchComplete(NGameObject.NControl.Auction.EState state)
 		{
 			bool isComplete = false;
 			// Only Complate or EmptySearchItem may end a search; any other state trips the assert.
@@ -300,25 +300,25 @@ namespace NGameObject.NObject.NField.NControl
 		}
 		public class TradeInfo
 		{
-			private bool loadSucces;
+			private bool loadSuccess;
 
 			public TradeInfo()
 			{
-				this.loadSucces = false;
+				this.loadSuccess = false;
 			}
 
 			public bool IsLoad
 			{
 				get
 				{
-					return loadSucces;
+					return loadSuccess;
 				}
 			}
 
 
-			public void TradeItemSearchComplate()
+			public void TradeItemSearchComplete()
 			{
-				this.loadSucces = true;
+				this.loadSuccess = true;
 			}
 		}
 

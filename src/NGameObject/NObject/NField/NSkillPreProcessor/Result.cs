@@ -20,13 +20,13 @@ namespace NGameObject.NObject.NField.NSkillPreProcessor
 
         public Result()
         {
-            HitedAgentList = new List<AgentInfo>();
+            HitAgentList = new List<AgentInfo>();
             ContactList = new List<Contact>();
             SuspectManager = new List<Suspect>();
         }
 		
 		// 取得した値
-		public List<AgentInfo> HitedAgentList { get; private set; }
+		public List<AgentInfo> HitAgentList { get; private set; }
 		public List<Contact> ContactList { get; private set; }
 		public List<Suspect> SuspectManager { get; private set; }
 		

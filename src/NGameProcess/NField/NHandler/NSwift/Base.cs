@@ -576,7 +576,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 				// The item and grade are assigned right after Load returns, on the object Load
 				// gave back. The load-complete callback set here is handed to Load as its success
 				// handler.
-				field2.PotentialRevaluationChoosePopup = Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(new Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.LoadSuccess(field2.LoadCompleteRevauationChoosePopup));
+				field2.PotentialRevaluationChoosePopup = Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(new Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.LoadSuccess(field2.LoadCompleteRevaluationChoosePopup));
 				field2.PotentialRevaluationChoosePopup.valuedItem = item;
 				field2.PotentialRevaluationChoosePopup.newGradeFlyweight = Entity.User.Bag.RestoredPotentialGradeFlyweight;
 			}

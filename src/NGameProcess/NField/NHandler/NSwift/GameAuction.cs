@@ -24,7 +24,7 @@ namespace NGameProcess.NField.NHandler.NSwift
 			if (null == field.Auction)
 				return;
 
-			field.Auction.Trade.TradeItemSearchComplate();
+			field.Auction.Trade.TradeItemSearchComplete();
 			NFunction.Auction.ShowRegistSellList();
 		}
 

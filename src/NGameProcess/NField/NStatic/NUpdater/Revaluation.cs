@@ -59,7 +59,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				valuation.state = Valuation.State.Ready;
 				if (valuation.Choosable && null == field.PotentialRevaluationChoosePopup)
 				{
-					field.PotentialRevaluationChoosePopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(field.LoadCompleteRevauationChoosePopup);
+					field.PotentialRevaluationChoosePopup = NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.PotentialRevaluationChoosePopup>.Load(field.LoadCompleteRevaluationChoosePopup);
 					field.PotentialRevaluationChoosePopup.valuedItem = valuation.ValuedItem;
 					field.PotentialRevaluationChoosePopup.newGradeFlyweight = valuation.newGradeFlyweight;
 				}

@@ -9,7 +9,7 @@ namespace NGameObject.NObject.NField.NControl.NCommon
     /// </summary>
     public class ItemInfo : IEnumerable<KeyValuePair<string, IData>>
     {
-        private bool isComapred = false;
+        private bool isCompared = false;
         private int count = 0;
         private Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight = null;
         private Logic.NFeature.Item item = null;
@@ -18,7 +18,7 @@ namespace NGameObject.NObject.NField.NControl.NCommon
 
         public ItemInfo(Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight flyweight, int count)
         {
-            this.isComapred = false;
+            this.isCompared = false;
             this.count = count;
             this.flyweight = flyweight;
 
@@ -27,7 +27,7 @@ namespace NGameObject.NObject.NField.NControl.NCommon
         }
         public ItemInfo(Logic.NFeature.Item item, int count)
         {
-            this.isComapred = false;
+            this.isCompared = false;
             this.item = item;
             this.count = count;
             // Takes the flyweight from the item, so item must not be null.
@@ -40,9 +40,9 @@ namespace NGameObject.NObject.NField.NControl.NCommon
         {
             return this.newTree.GetEnumerator();
         }
-        public bool IsComapred
+        public bool IsCompared
         {
-            get { return this.isComapred; }
+            get { return this.isCompared; }
         }
         public int Count
         {
@@ -101,7 +101,7 @@ namespace NGameObject.NObject.NField.NControl.NCommon
         /// </summary>
         public void Compare(ItemInfo compared, int multiplex) //비교군 대입
         {
-            this.isComapred = true;
+            this.isCompared = true;
             // compared.item must be set, so compared has to be built from an item, not from a
             // flyweight alone.
             if (compared.item.Equip.IsSealed == false)
@@ -115,8 +115,8 @@ namespace NGameObject.NObject.NField.NControl.NCommon
                         continue;
                     }
                     IData info = null;
-                    bool isComapred = compared.Search(key, out info);
-                    if (isComapred == false)
+                    bool isCompared = compared.Search(key, out info);
+                    if (isCompared == false)
                     {
                         continue;
                     }
@@ -138,8 +138,8 @@ namespace NGameObject.NObject.NField.NControl.NCommon
                         continue;
                     }
                     IData info = null;
-                    bool isComapred = compared.Search(key, out info);
-                    if (isComapred == false)
+                    bool isCompared = compared.Search(key, out info);
+                    if (isCompared == false)
                     {
                         continue;
                     }
@@ -167,8 +167,8 @@ namespace NGameObject.NObject.NField.NControl.NCommon
                 ValueData dataA = value as ValueData;
                 cAllOptionValue += dataA.CombineValue;
                 IData info = null;
-                bool isComapred = compared.Search(key, out info);
-                if (isComapred == true)
+                bool isCompared = compared.Search(key, out info);
+                if (isCompared == true)
                 {
                     ValueData dataB = info as ValueData;
                     pAllOptionValue += dataB.CombineValue;

@@ -6,7 +6,7 @@ namespace NGameObject.NObject.NField.NControl.NCommon
     public class TextColor
     {
         public static string Gray = "[777777]";
-        public static string GrayHighright = "[666666]";
+        public static string GrayHighlight = "[666666]";
         public static string Blue = "[00B0CA]";
         public static string Green = "[69A000]";
         public static string Orange = "[F37200]";

@@ -11,7 +11,7 @@ namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 	/// </summary>
 	public class ItemInfo : IEnumerable, IEnumerable<KeyValuePair<string, IData>>
 	{
-		private bool isComapred;
+		private bool isCompared;
 		private int count;
 		private BinaryFlyweight flyweight;
 		private Logic.NFeature.Item item;
@@ -19,11 +19,11 @@ namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 		private Dictionary<string, IData> newTree;
 		private Dictionary<int, PetSetData> petSetTree;
 
-		public bool IsComapred
+		public bool IsCompared
 		{
 			get
 			{
-				return this.isComapred;
+				return this.isCompared;
 			}
 		}
 
@@ -80,7 +80,7 @@ namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 		/// </summary>
 		public ItemInfo(BinaryFlyweight flyweight, int count)
 		{
-			this.isComapred = false;
+			this.isCompared = false;
 			this.count = count;
 			this.flyweight = flyweight;
 			this.newMainOptionTree = new Dictionary<string, IData>();
@@ -93,7 +93,7 @@ namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 		/// </summary>
 		public ItemInfo(Logic.NFeature.Item item, int count)
 		{
-			this.isComapred = false;
+			this.isCompared = false;
 			this.item = item;
 			this.count = count;
 			BinaryFlyweight flyweight = item.Base.Flyweight;
@@ -189,7 +189,7 @@ namespace NGameObject.NObject.NField.NControl.NItemInfoPopup
 		/// </summary>
 		public void NewCompare(ItemInfo compared)
 		{
-			this.isComapred = true;
+			this.isCompared = true;
 
 			foreach (KeyValuePair<string, IData> pair in newTree)
 			{

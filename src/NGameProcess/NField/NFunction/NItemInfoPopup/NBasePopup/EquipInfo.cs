@@ -713,7 +713,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             string prefix = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIItemInfoPopup_SuccessUpgradeLabel");
             int value = info.Item.Equip.SuccessCount;
 
-            Common.SetStatListItem(statItem, prefix + " : " + value, rawData, info.IsComapred);
+            Common.SetStatListItem(statItem, prefix + " : " + value, rawData, info.IsCompared);
             
             popup.StatList.Sort();
         }
@@ -795,7 +795,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 var listItem = popup.StatList.Add(new ListItem(size), false);
                 var statItem = listItem as StatListItem;
 
-                Common.SetStatListItem(statItem, code.Label.Value, data, info.IsComapred);
+                Common.SetStatListItem(statItem, code.Label.Value, data, info.IsCompared);
             }
             popup.StatList.Sort();
         }
@@ -852,7 +852,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 float time = defaultFlyweight.SkillUsedBuff.TimeLength / 1000.0f;
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(defaultFlyweight.SkillUsedBuff.Description);
                 string value = string.Format(message, probability, time);
-                Common.SetStatListItem(statItem, value, rawData, info.IsComapred);
+                Common.SetStatListItem(statItem, value, rawData, info.IsCompared);
 
                 popup.StatList.Sort();
             }
@@ -871,7 +871,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 string message = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(defaultFlyweight.AttackedBuff.Description);
                 string value = string.Format(message, probability, time);
 
-                Common.SetStatListItem(statItem, value, rawData, info.IsComapred);
+                Common.SetStatListItem(statItem, value, rawData, info.IsCompared);
 
                 popup.StatList.Sort();
             }

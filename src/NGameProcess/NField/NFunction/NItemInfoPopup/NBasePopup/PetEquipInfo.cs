@@ -150,7 +150,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                                 UIBase.NObject.NList.UIListItem item = popup.StatList.Add(new UIBase.NComponent.NList.ListItem(itemSize), false);
                                 StatListItem statItem = item as StatListItem;
 
-                                Common.SetStatListItem(statItem, itemFlyweight.Label.Value, data, info.IsComapred, false, string.Empty);
+                                Common.SetStatListItem(statItem, itemFlyweight.Label.Value, data, info.IsCompared, false, string.Empty);
                         }
 
                         popup.StatList.Sort();

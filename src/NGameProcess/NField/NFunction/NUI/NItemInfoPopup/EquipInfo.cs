@@ -378,7 +378,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 {
                     continue;
                 }
-                Common.SetStatListItem(AddRow(popup), label.Label.Value, data, info.IsComapred, false);
+                Common.SetStatListItem(AddRow(popup), label.Label.Value, data, info.IsCompared, false);
             }
             popup.StatList.Sort();
 

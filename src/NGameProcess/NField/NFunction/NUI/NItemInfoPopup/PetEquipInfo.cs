@@ -256,7 +256,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 var listItemSize = new UnityEngine.Vector2(0f, 30f);
                 var listItem = popup.StatList.Add(new UIBase.NComponent.NList.ListItem(listItemSize));
                 var item = listItem as NGameObject.NControl.NItemInfoPopup.StatListItem;
-                Common.SetStatListItem(item, pairFly.Label.Value, tempData, info.IsComapred, false);
+                Common.SetStatListItem(item, pairFly.Label.Value, tempData, info.IsCompared, false);
             }
 
             popup.StatList.Sort();
@@ -577,7 +577,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 fieldObj.ItemInfoPopup.Control.PetEquipPopup.ComparedItemInfoPopup;
 
             // Each info is compared against the other before any popup is filled, because
-            // SetPopupOptionInfo reads IsComapred and the compared values. Calling NewCompare
+            // SetPopupOptionInfo reads IsCompared and the compared values. Calling NewCompare
             // after the Set calls would leave the rows uncompared.
             info.NewCompare(comparedInfo);
             comparedInfo.NewCompare(info);

@@ -608,7 +608,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                                                                           false);
                 NGameObject.NControl.NItemInfoPopup.StatListItem statItem = item as NGameObject.NControl.NItemInfoPopup.StatListItem;
 
-                Common.SetStatListItem(statItem, optionLabel.Label.Value, data, info.IsComapred, false, string.Empty);
+                Common.SetStatListItem(statItem, optionLabel.Label.Value, data, info.IsCompared, false, string.Empty);
             }
 
             popup.StatList.Sort();
@@ -641,7 +641,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                                                                           false);
                 NGameObject.NControl.NItemInfoPopup.StatListItem statItem = item as NGameObject.NControl.NItemInfoPopup.StatListItem;
 
-                Common.SetStatListItem(statItem, color + optionLabel.Label.Value, data, info.IsComapred, true, color);
+                Common.SetStatListItem(statItem, color + optionLabel.Label.Value, data, info.IsCompared, true, color);
             }
 
             popup.StatList.Sort();

@@ -24,34 +24,34 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble {
                 return;
             }
             
-            if(null != field.DisassemblePupup) {
+            if(null != field.DisassemblePopup) {
                 return;
             }
             // The handle is stored at once so repeated presses are blocked while the popup loads.
-            field.DisassemblePupup = Loader<DisassemblePopup>.Load(this.LoadComplete);
+            field.DisassemblePopup = Loader<DisassemblePopup>.Load(this.LoadComplete);
         }
         
         public void LoadComplete(DisassemblePopup objectControl) {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            Swift.Infra.Trace.Assert(objectControl == field.DisassemblePupup);
-            field.DisassemblePupup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
-            field.DisassemblePupup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
-            field.DisassemblePupup.Control.Enable(true);
+            Swift.Infra.Trace.Assert(objectControl == field.DisassemblePopup);
+            field.DisassemblePopup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
+            field.DisassemblePopup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
+            field.DisassemblePopup.Control.Enable(true);
             // The price shown is the disassembly screen's current Metho value.
-            field.DisassemblePupup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
+            field.DisassemblePopup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
         }
         
         public void LoadComplete(UnityEngine.Object obj, IContext context) {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
-            // The object is registered through LoadCompleteUI before DisassemblePupup is read. The
+            // The object is registered through LoadCompleteUI before DisassemblePopup is read. The
             // font is applied at the end.
             field.LoadCompleteUI(obj, context);
-            field.DisassemblePupup.Control.Enable(true);
-            field.DisassemblePupup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
-            field.DisassemblePupup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
-            field.DisassemblePupup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
+            field.DisassemblePopup.Control.Enable(true);
+            field.DisassemblePopup.Control.Price.SetText(field.Disassemble.Control.disassemble.Metho.ToString(), false);
+            field.DisassemblePopup.Control.Btn_Confirm.Handler = new NDisassemblePopup.Confirm();
+            field.DisassemblePopup.Control.Btn_Cancel.Handler = new NDisassemblePopup.Cancel();
             
-            NControl.Common.SetFont(field.DisassemblePupup.Control);
+            NControl.Common.SetFont(field.DisassemblePopup.Control);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
 
 			NGameObject.NObject.NField.NEffect.SkillRoot root = LogicObject.Root;
 			if (false == Common.CheckAgent(root.Agent)
-				|| (root.Agent.SkillManager.ClearExpiredEffect && root.SkillActionFrame != root.Agent.SkillManager.SkillActoinFrame))
+				|| (root.Agent.SkillManager.ClearExpiredEffect && root.SkillActionFrame != root.Agent.SkillManager.SkillActionFrame))
 			{
 				Common.Destroy(LogicObject.GameObject, LogicObject.Visual);
 				return;

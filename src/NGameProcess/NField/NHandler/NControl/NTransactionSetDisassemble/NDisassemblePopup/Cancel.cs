@@ -15,8 +15,8 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble.NDisa
         public void OnUp() {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
             // The field is cleared after the unload, so Disassemble can open the popup again.
-            Loader<DisassemblePopup>.Unload(field.DisassemblePupup);
-            field.DisassemblePupup = null;
+            Loader<DisassemblePopup>.Unload(field.DisassemblePopup);
+            field.DisassemblePopup = null;
         }
     }
 }

@@ -45,12 +45,12 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetDisassemble.NDisa
         }
 
         //UI Asset을 Unload한다.
-        Loader<DisassemblePopup>.Unload(aField.DisassemblePupup);
+        Loader<DisassemblePopup>.Unload(aField.DisassemblePopup);
 
         //자식 팝업을 등록 해제한다.
-        aField.DisassemblePupup = null;
+        aField.DisassemblePopup = null;
         // Set only after the popup is unloaded and cleared, so the Start state never runs while
-        // aField.DisassemblePupup still refers to the unloaded popup.
+        // aField.DisassemblePopup still refers to the unloaded popup.
         aField.Disassemble.Control.disassemble.state = global::NGameObject.NControl.NTransactionSet.Disassemble.State.Start;
     }
   }

@@ -43,7 +43,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 				var item2 = listItem as AbilityListItem;
 				var item3 = item2.GetEnableAbilityListItemType(AbilityListItem.EType.Description);
 				var variable = item3 as NGameObject.NControl.NItemPopup.NPopup.NVariable.NAbilityList.NAbilityListItem.Description;
-				variable.SetDescription(subFlyweight.Label.Value,item.Value,info.IsComapred,false,string.Empty);
+				variable.SetDescription(subFlyweight.Label.Value,item.Value,info.IsCompared,false,string.Empty);
 			}
 		}
 	}

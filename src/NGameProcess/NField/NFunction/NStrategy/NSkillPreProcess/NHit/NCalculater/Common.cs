@@ -129,7 +129,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                     result.LastAttackHitTick = contact.tick;
                 }
 
-                result.HitedAgentList.Add(
+                result.HitAgentList.Add(
                     new PreProcessingResult.AgentInfo(contact.agent, contact.hitOffset)
                     );
 

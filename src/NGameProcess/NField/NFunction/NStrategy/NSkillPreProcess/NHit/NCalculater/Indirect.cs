@@ -116,7 +116,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                         }
                     }
                     // Each contact is marked hit even though Indirect never runs the attack check.
-                    result.HitedAgentList.Add(new PreProcessingResult.AgentInfo(contact.agent, contact.hitOffset));
+                    result.HitAgentList.Add(new PreProcessingResult.AgentInfo(contact.agent, contact.hitOffset));
                     SkillPreProcess.RegistResult(contact.tick + interval, indexCalculater.Result, target);
                 }
             }

@@ -285,7 +285,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NCalcula
                 }
 
                 // Every contact is marked hit whatever the shot type, without the attack check.
-                result.HitedAgentList.Add(new PreProcessingResult.AgentInfo(contact.agent, contact.hitOffset));
+                result.HitAgentList.Add(new PreProcessingResult.AgentInfo(contact.agent, contact.hitOffset));
             }
         }
     }

@@ -59,7 +59,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
             Logic.NTable.NFlyweight.NBattle.NResult.Result.BinaryFlyweight.Command.Select flyweight
         )
         {
-            foreach (var info in result.HitedAgentList)
+            foreach (var info in result.HitAgentList)
             {
                 // Agents whose Pair is null are skipped; the rest are added to ContactList with no
                 // relation check.

@@ -63,7 +63,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSkillPreProcess.NHit.NSelecte
             IAgent attacker = result.attacker;
             var Relative = flyweight.origin.Relative as NSkillPreProcess.NHit.NSelecter.NRelative.IRelative;
 
-            foreach (var info in result.HitedAgentList)
+            foreach (var info in result.HitAgentList)
             {
                 // Agents without a Pair are skipped before the relation check.
                 if (info.agent.Pair == null) continue;
