@@ -294,7 +294,7 @@ namespace NGameProcess.NField.NFunction
                 if (firstInit) {
                     objectIDListItem.ButtonSelect.SetState(true, true);
 
-                    objectField.AssociationIDListPopup.slectedID = objectIDListItem.ID.Label.text;
+                    objectField.AssociationIDListPopup.selectedID = objectIDListItem.ID.Label.text;
 
                     firstInit = false;
                 }
@@ -335,7 +335,7 @@ namespace NGameProcess.NField.NFunction
             }
 
             // Temp holds the button that was just clicked. If it is null, all items stay
-            // deselected but slectedID keeps its previous value.
+            // deselected but selectedID keeps its previous value.
             var clickButton = UIBase.NComponent.Static.Instance.Temp;
 
             if (null == clickButton) {
@@ -348,7 +348,7 @@ namespace NGameProcess.NField.NFunction
 
             // The selection is read back from the label, the same way as the preselected first
             // item.
-            objectField.AssociationIDListPopup.slectedID = clickObjectIDListItem.ID.Label.text;
+            objectField.AssociationIDListPopup.selectedID = clickObjectIDListItem.ID.Label.text;
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace NGameProcess.NField.NFunction
         {
             var objectField = NGameObject.NObject.Static.Instance.Field;
 
-            string id = objectField.AssociationIDListPopup.slectedID;
+            string id = objectField.AssociationIDListPopup.selectedID;
 
             // The link check comes before the selection check, so an already-linked account sees
             // that message even with nothing selected.

@@ -142,9 +142,9 @@ namespace NGameProcess.NField.NFunction
 				suit.buffHandler = buff.LogicBuff.Handle;
 				long remain = System.Math.Max(0L, (long)buff.LogicBuff.EndTick - (long)Logic.Static.Entity.ServerTick) / 1000L;
 				long day = remain / 86400L, hour = remain % 86400L / 3600L, minute = remain % 3600L / 60L;
-				string text = (0 < day) ? string.Format(suit.DuratonDayFormatTxt, day, hour)
-					: (0 < hour) ? string.Format(suit.DuratonHourFormatTxt, hour, minute)
-					: string.Format(suit.DuratonMinuteFormatTxt, minute);
+				string text = (0 < day) ? string.Format(suit.DurationDayFormatTxt, day, hour)
+					: (0 < hour) ? string.Format(suit.DurationHourFormatTxt, hour, minute)
+					: string.Format(suit.DurationMinuteFormatTxt, minute);
 				control.LiberationKeyDurationTime.SetText(text);
 			}
 

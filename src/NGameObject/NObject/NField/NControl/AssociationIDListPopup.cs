@@ -10,7 +10,7 @@ namespace NGameObject.NObject.NField.NControl
 	public class AssociationIDListPopup : AObjectControl
 	{
 		public List<string> listID;
-		public string slectedID;
+		public string selectedID;
 
 		public NGameObject.NControl.NAssociationPopup.AssociationIDListPopup Control
 		{

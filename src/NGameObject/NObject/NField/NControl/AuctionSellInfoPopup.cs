@@ -47,7 +47,7 @@ namespace NGameObject.NObject.NField.NControl
 
 		public class PriceData
 		{
-			public string CelingPrice = null;
+			public string CeilingPrice = null;
 			public string DecliningPrice = null;
 		}
 	}

@@ -59,8 +59,8 @@ namespace NGameObject.NObject.NField.NControl
         /// checks.
         /// </summary>
         public string LiberationKeyDescTxt = string.Empty;
-        public string DuratonDayFormatTxt = string.Empty;
-        public string DuratonHourFormatTxt = string.Empty;
-        public string DuratonMinuteFormatTxt = string.Empty;
+        public string DurationDayFormatTxt = string.Empty;
+        public string DurationHourFormatTxt = string.Empty;
+        public string DurationMinuteFormatTxt = string.Empty;
     }
 }
