@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
             Logic.NFeature.Guild guild = Logic.Static.Entity.User.Property.Guilder.Guild;
 
             //알림이 올 플래그
-            Logic.NEvent.GuildConditionType conditoinEventType = Logic.NEvent.GuildConditionType.None;
+            Logic.NEvent.GuildConditionType conditionEventType = Logic.NEvent.GuildConditionType.None;
 
             if (reformVersion)
             {
@@ -45,16 +45,16 @@ namespace Logic.NProtocol.NState.NRun.NGuild
                 // Joinable_Restrict, anything else Joinable_FALSE.
                 if (guild.guildJoinType != joinType)
                 {
-                    conditoinEventType = Logic.NEvent.GuildConditionType.Joinable_FALSE;
+                    conditionEventType = Logic.NEvent.GuildConditionType.Joinable_FALSE;
                     if (joinType == 1)
                     {
-                        conditoinEventType = Logic.NEvent.GuildConditionType.Joinable_TRUE;
+                        conditionEventType = Logic.NEvent.GuildConditionType.Joinable_TRUE;
                     }
                     else if (joinType == 2)
                     {
-                        conditoinEventType = Logic.NEvent.GuildConditionType.Joinable_Restrict;
+                        conditionEventType = Logic.NEvent.GuildConditionType.Joinable_Restrict;
                     }
-                    Logic.NEvent.Static.GameGuild.OnChangeCondition(conditoinEventType);
+                    Logic.NEvent.Static.GameGuild.OnChangeCondition(conditionEventType);
                 }
                 // Stored even when unchanged, so the next notice compares against this value.
                 guild.guildJoinType = joinType;
@@ -63,12 +63,12 @@ namespace Logic.NProtocol.NState.NRun.NGuild
             {
                 if (guild.guildJoinable != isJoinable)
                 {
-                    conditoinEventType = Logic.NEvent.GuildConditionType.Joinable_FALSE;
+                    conditionEventType = Logic.NEvent.GuildConditionType.Joinable_FALSE;
                     if (isJoinable == true)
                     {
-                        conditoinEventType = Logic.NEvent.GuildConditionType.Joinable_TRUE;
+                        conditionEventType = Logic.NEvent.GuildConditionType.Joinable_TRUE;
                     }
-                    Logic.NEvent.Static.GameGuild.OnChangeCondition(conditoinEventType);
+                    Logic.NEvent.Static.GameGuild.OnChangeCondition(conditionEventType);
                 }
                 guild.guildJoinable = isJoinable;
             }
@@ -78,8 +78,8 @@ namespace Logic.NProtocol.NState.NRun.NGuild
             // JoinLevel; the level is still stored below.
             if (guild.guildJoinLevel != joinLevel && isJoinable == true)
             {
-                conditoinEventType = Logic.NEvent.GuildConditionType.JoinLevel;
-                Logic.NEvent.Static.GameGuild.OnChangeCondition(conditoinEventType);
+                conditionEventType = Logic.NEvent.GuildConditionType.JoinLevel;
+                Logic.NEvent.Static.GameGuild.OnChangeCondition(conditionEventType);
             }
             guild.guildJoinLevel = joinLevel;
         }

@@ -11,7 +11,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
             System.Boolean parseFlag = true;
 
             parseFlag = reader.Read(out System.UInt64 _charNo);
-            parseFlag = reader.Read(out System.Int32 _guilderLevela);
+            parseFlag = reader.Read(out System.Int32 _guilderLevel);
             parseFlag = reader.Read(out System.Int32 _grade);
             parseFlag = reader.Read(out System.DateTime _joinDate);
             parseFlag = reader.Read(out System.DateTime _offlineDate);
@@ -23,7 +23,7 @@ namespace Logic.NProtocol.NState.NRun.NGuild
             //동일 트리에 이미 존재하는 캐릭터인경우 인서트 하지 않습니다..
             if (Logic.Static.Entity.User.Property.Guilder.Guild.GuilderTree.ContainsKey(_charNo)) { return; }
 
-            Logic.NFeature.Guild.Guilder _guilder = new Logic.NFeature.Guild.Guilder(_charNo, _guilderLevela, _grade, _joinDate, _offlineDate, _changeDate);
+            Logic.NFeature.Guild.Guilder _guilder = new Logic.NFeature.Guild.Guilder(_charNo, _guilderLevel, _grade, _joinDate, _offlineDate, _changeDate);
             
             // The ContainsKey check above keeps this Add from throwing on a repeated insert.
             Logic.Static.Entity.User.Property.Guilder.Guild.GuilderTree.Add(_charNo, _guilder);

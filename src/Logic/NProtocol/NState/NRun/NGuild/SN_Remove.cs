@@ -76,17 +76,17 @@ namespace Logic.NProtocol.NState.NRun.NGuild
 			Logic.NEvent.Static.GameGuild.OnRefreshBanquet();
 
 			//출첵보상 업데이트
-			var befor = default( DateTime );
+			var before = default( DateTime );
 			var after = default( DateTime );
-			// Fills the half-open window [befor, after) that counts as today.
-			NGameProcess.NField.NFunction.Guild.AttendanceToday( out befor, out after );
+			// Fills the half-open window [before, after) that counts as today.
+			NGameProcess.NField.NFunction.Guild.AttendanceToday( out before, out after );
 
 			foreach ( var tree in guild.AttendacneGuilderTree.ToList( ) )
 			{
 				if ( null == tree.Value ) continue;
 				// Only attendance entries from today are removed. Earlier entries for this member
 				// are kept.
-				if ( false == ( befor <= tree.Value.attendanceTime && tree.Value.attendanceTime < after ) ) continue;
+				if ( false == ( before <= tree.Value.attendanceTime && tree.Value.attendanceTime < after ) ) continue;
 				if ( tree.Value.charNo != char_no ) continue;
 				guild.AttendacneGuilderTree.Remove( tree.Value.attendanceNo );
 			}
