@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
-            const bool eaiser = true;	// 쉬운 버전
+            const bool easier = true;	// 쉬운 버전
 
             NFeature.User user = Logic.Static.Entity.User;
 
@@ -41,7 +41,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
 
             int totalDamage;
             read = reader.Read(out totalDamage);
-            Trace.Assert(eaiser == read);	
+            Trace.Assert(easier == read);	
 
             user.Property.MiniDungeon.RemainSec = remainSec;
             // The total is stored as sent and not accumulated, so each notice replaces the

@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            const bool eaiser = true;	// 쉬운 버전
+            const bool easier = true;	// 쉬운 버전
 
             bool read;
 
@@ -41,7 +41,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             int expBuff;
             read = reader.Read(out expBuff);
 
-            Trace.Assert(eaiser == read);
+            Trace.Assert(easier == read);
 
             NFeature.User user = Logic.Static.Entity.User;
             user.Property.MiniDungeon.RemainSec = remainSec;

@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
-            const bool eaiser = true;	// 쉬운 버전
+            const bool easier = true;	// 쉬운 버전
 
             NFeature.User user = Logic.Static.Entity.User;
             bool read;		
@@ -37,7 +37,7 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
             read = reader.Read(out remainSec);
 
 
-            Trace.Assert(eaiser == read);	
+            Trace.Assert(easier == read);	
 
             // The timer is stored before the listener check, so the value is kept even when no
             // mini-dungeon event is attached.

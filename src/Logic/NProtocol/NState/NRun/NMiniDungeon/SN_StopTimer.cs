@@ -27,13 +27,13 @@ namespace Logic.NProtocol.NState.NRun.NMiniDungeon
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {
-            const bool eaiser = true;	// 쉬운 버전
+            const bool easier = true;	// 쉬운 버전
 
             bool read;												
             int remainSec;
             read = reader.Read(out remainSec);
 
-            Trace.Assert(eaiser == read);	
+            Trace.Assert(easier == read);	
 
             NFeature.User user = Logic.Static.Entity.User;
             // The remaining time at stop is stored before any listener check.

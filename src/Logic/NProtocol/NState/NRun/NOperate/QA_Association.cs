@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {		
-            const bool eaily = true;
+            const bool easily = true;
 
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -72,7 +72,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                     int count;
                     // When the flag is true, a count and that many identifier strings follow.
                     read = reader.Read(out count);
-                    Trace.Assert(eaily == read);		
+                    Trace.Assert(easily == read);		
 
                     string mapleId;
                     List<string> mapleIDList = new List<string>();
@@ -82,7 +82,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                     for (int i = 0; i < count; ++i)
                     {
                         read = reader.Read(out mapleId);
-                        Trace.Assert(eaily == read);	
+                        Trace.Assert(easily == read);	
                         mapleIDList.Add(mapleId);
                     }
 

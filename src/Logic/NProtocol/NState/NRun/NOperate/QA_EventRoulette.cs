@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         //  =========================================================================
         public void	Execute( Swift.Infra.Network.Packet.Reader reader )
         {		
-            const bool eaily = true;
+            const bool easily = true;
 
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -51,7 +51,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 read = reader.Read(out dateTime);
 
                 // Only the final read is checked.
-                Trace.Assert(eaily == read);
+                Trace.Assert(easily == read);
 
                 // Success
                 Logic.Static.Entity.Account.TimeRecord.EventRoulette.subType = subType;

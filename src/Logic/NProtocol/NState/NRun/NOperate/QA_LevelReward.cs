@@ -27,7 +27,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            const bool eaily = true;            
+            const bool easily = true;            
 
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 int level;
                 read = reader.Read(out level);
 
-                Trace.Assert(eaily == read);		
+                Trace.Assert(easily == read);		
 
                 // The claimed level is recorded before the table lookup.
                 Logic.Static.Entity.Account.LevelRewardHistory.SetStock(level);

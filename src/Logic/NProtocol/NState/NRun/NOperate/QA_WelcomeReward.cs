@@ -28,7 +28,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            const bool eaily = true;            
+            const bool easily = true;            
 
             using (Code.Ack ack = new Code.Ack(reader))
             {
@@ -54,7 +54,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
                 long limiterNo;
                 read = reader.Read(out limiterNo);
 
-                Trace.Assert(eaily == read);
+                Trace.Assert(easily == read);
 
                 // Records are keyed by type and level, so each level gets at most one welcome
                 // reward record.

@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
         //  =========================================================================
         public void Execute(Swift.Infra.Network.Packet.Reader reader)
         {
-            const bool eaily = true;	// 쉬운 버전
+            const bool easily = true;	// 쉬운 버전
 
             bool read;
 
@@ -46,7 +46,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
             read = reader.Read(out enableTime);                       
 
             // Only the last of the four reads is checked.
-            Trace.Assert(eaily == read);
+            Trace.Assert(easily == read);
 
 
             NFeature.NProperty.CountLimit.Stock info = null;

@@ -29,7 +29,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 		//  =========================================================================
 		public void Execute(Swift.Infra.Network.Packet.Reader reader)
 		{
-			const bool eaily = true;	// 쉬운 버전
+			const bool easily = true;	// 쉬운 버전
 
 			bool read;
 
@@ -43,7 +43,7 @@ namespace Logic.NProtocol.NState.NRun.NOperate
 			read = reader.Read(out initialTime);
 
 			// Only the last of the three reads is checked.
-			Trace.Assert(eaily == read);
+			Trace.Assert(easily == read);
 
 
 			NFeature.NProperty.EventCountLimit.Stock info = null;
