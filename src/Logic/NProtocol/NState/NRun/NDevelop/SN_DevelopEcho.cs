@@ -22,8 +22,8 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 return;
             }
 
-            int typeValueOrign;
-            r = reader.Read(out typeValueOrign);
+            int typeValueOrigin;
+            r = reader.Read(out typeValueOrigin);
             // The type value is cast to the enum that matches the type name; other names read the
             // type value and set nothing.
             if (typeName == "Integer")// 접미사가 value_type일 때는 Type을 enum으로 형변환시켜준다.
@@ -31,16 +31,16 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 int op;
                 r = reader.Read(out op);
 
-                Logic.Static.Entity.User.Develop.Set((EInteger)typeValueOrign, op);
-                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
+                Logic.Static.Entity.User.Develop.Set((EInteger)typeValueOrigin, op);
+                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrigin, op);
             }
             else if (typeName == "Boolean")
             {
                 bool op;
                 r = reader.Read(out op);
 
-                Logic.Static.Entity.User.Develop.Set((EBoolean)typeValueOrign, op);
-                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrign, op);
+                Logic.Static.Entity.User.Develop.Set((EBoolean)typeValueOrigin, op);
+                Logic.NEvent.Static.GameDevelop.OnDevelopEcho(typeName, typeValueOrigin, op);
             }
 
             // Only the last read is asserted, and for an unknown type name that is the type-value

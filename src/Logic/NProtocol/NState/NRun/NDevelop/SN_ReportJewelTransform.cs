@@ -36,7 +36,7 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
             // Only the last read's result stays in __state, so a failed count read goes unnoticed
             // and the loop runs on whatever count holds.
             __state = reader.Read(out int count);
-            var transfomredList = new List<ReportJewelTransform>();
+            var transformedList = new List<ReportJewelTransform>();
 
             for (int i = 0; i < count; i++)
             {
@@ -45,10 +45,10 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
                 __state = reader.Read(out item.ResultItemCode);
                 __state = reader.Read(out item.ResultItemIndex);
                 __state = reader.Read(out item.StackCount);
-                transfomredList.Add(item);
+                transformedList.Add(item);
             }
 
-            GameDevelop.OnReportJewelTransform(Param1, reSendCount, transfomredList);
+            GameDevelop.OnReportJewelTransform(Param1, reSendCount, transformedList);
         }
     }
 }

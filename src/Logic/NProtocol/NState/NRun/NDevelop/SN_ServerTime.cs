@@ -38,8 +38,8 @@ namespace Logic.NProtocol.NState.NRun.NDevelop
 
             // The DateTime constructor throws on out-of-range parts, for example month 13 or day
             // 0.
-            var targeTime = new DateTime(targetYear, targetMonth, targetDay, targetHour, targetMinute, 0);
-            GameDevelop.OnServerTime(targeTime);
+            var targetTime = new DateTime(targetYear, targetMonth, targetDay, targetHour, targetMinute, 0);
+            GameDevelop.OnServerTime(targetTime);
         }
     }
 }

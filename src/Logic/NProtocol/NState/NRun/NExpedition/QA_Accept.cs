@@ -51,8 +51,8 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					r = reader.Read(out charNo);
 					int mode;
 					r = reader.Read(out mode);
-					int chanal;
-					r = reader.Read(out chanal);
+					int channel;
+					r = reader.Read(out channel);
 					int totalCount;
 					r = reader.Read(out totalCount);
 					bool reviveUsed;
@@ -66,7 +66,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 					// 플레이 중인 원정대 정보
 					user.Expedition.PlayingExpeditionFlyIndex = mode;
 					// 원정대 분위기
-					user.Expedition.ModeIndex = chanal;
+					user.Expedition.ModeIndex = channel;
 					// 부활 아이템 사용 여부
 					user.Expedition.ReviveLimit.Use = reviveUsed;
 					// 부활 남은 횟수 갱신

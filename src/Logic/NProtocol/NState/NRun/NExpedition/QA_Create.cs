@@ -35,9 +35,9 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				int mode;
 				// mode
 				read = reader.Read(out mode);
-				int chanal;
-				// chanel
-				read = reader.Read(out chanal);
+				int channel;
+				// channel
+				read = reader.Read(out channel);
 				int charCount;
 				// 캐릭터 수
 				read = reader.Read(out charCount);
@@ -56,7 +56,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// 플레이 중인 원정대 정보
 				user.Expedition.PlayingExpeditionFlyIndex = mode;
 				// 원정대 분위기
-				user.Expedition.ModeIndex = chanal;
+				user.Expedition.ModeIndex = channel;
 				// 부활 아이템 사용 여부
 				user.Expedition.ReviveLimit.Use = reviveUsed;
 				// 부활 남은 횟수 갱신

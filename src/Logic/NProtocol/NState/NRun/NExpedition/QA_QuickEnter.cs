@@ -48,9 +48,9 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				int mode;
 				// mode
 				read = reader.Read(out mode);
-				int chanal;
-				// chanel
-				read = reader.Read(out chanal);
+				int channel;
+				// channel
+				read = reader.Read(out channel);
 				// The char number arrives as a signed long but is cast to ulong for the event. A
 				// negative value would wrap.
 				long charNo;
@@ -72,7 +72,7 @@ namespace Logic.NProtocol.NState.NRun.NExpedition
 				// 플레이 중인 원정대 정보
 				user.Expedition.PlayingExpeditionFlyIndex = mode;
 				// 원정대 분위기
-				user.Expedition.ModeIndex = chanal;
+				user.Expedition.ModeIndex = channel;
 				// 부활 아이템 사용 여부
 				user.Expedition.ReviveLimit.Use = reviveUsed;
 				// 부활 남은 횟수 갱신

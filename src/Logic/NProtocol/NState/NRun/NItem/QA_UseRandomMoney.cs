@@ -39,17 +39,17 @@ namespace Logic.NProtocol.NState.NRun.NItem
                 }
 
                 // Result
-                int reultMoneyType;
+                int resultMoneyType;
                 // On success the money type and amount are forwarded unchanged; only the second
                 // read is asserted.
-                if_bool_out = reader.Read(out reultMoneyType);
+                if_bool_out = reader.Read(out resultMoneyType);
 
                 long resultMoneyAmount;
                 if_bool_out = reader.Read(out resultMoneyAmount);
 
                 Trace.Assert(if_true == if_bool_out);
 
-                Logic.NEvent.Static.GameItem.OnUseRandomMoneySuccess(reultMoneyType, resultMoneyAmount);
+                Logic.NEvent.Static.GameItem.OnUseRandomMoneySuccess(resultMoneyType, resultMoneyAmount);
             }
         }
     }

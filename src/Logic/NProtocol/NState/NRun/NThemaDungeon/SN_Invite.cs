@@ -27,8 +27,8 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 			long			initCash;
 			result = reader.Read(out initCash);
 
-			int				flyghtIndex;
-			result = reader.Read(out flyghtIndex);
+			int				flightIndex;
+			result = reader.Read(out flightIndex);
 
 			int				modeIndex;
 			result = reader.Read(out modeIndex);
@@ -39,7 +39,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon
 
 			Swift.Infra.Trace.Assert(R_OK == result);
 
-			GameThemaDungeon.OnInvited(createTick, charName, initCash, flyghtIndex, modeIndex, difficulty);
+			GameThemaDungeon.OnInvited(createTick, charName, initCash, flightIndex, modeIndex, difficulty);
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            const bool IS_ONLIE = true;
+            const bool IS_ONLINE = true;
 
             var friend = Logic.Static.Entity.User.Friend;
             var find = friend.Search(charNo);
@@ -60,7 +60,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 return;
 
             // The interface is always told the friend is online, whatever the stored flag says.
-            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
+            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLINE, channelIndex, level, mapIndex, logoutTime);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             Swift.Infra.Trace.Assert(primitive == read);
 
-            const bool IS_ONLIE = true;
+            const bool IS_ONLINE = true;
 
             var friend = Logic.Static.Entity.User.Friend;
             var find = friend.Search(charNo);
@@ -65,7 +65,7 @@ namespace Logic.NProtocol.NState.NRun.NUser
 
             // The refresh always reports online; the listener may be null before the friend screen
             // exists.
-            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLIE, channelIndex, level, mapIndex, logoutTime);
+            Logic.NEvent.Static.GameFriend.OnReflashItem(charNo, IS_ONLINE, channelIndex, level, mapIndex, logoutTime);
         }
     }
 }

@@ -53,11 +53,11 @@ namespace Logic.NProtocol.NState.NRun.NUser
                 // Only the last field read is asserted for each entry.
                 Swift.Infra.Trace.Assert(primitive == read);
 
-                const bool IS_ONLIE = true;
+                const bool IS_ONLINE = true;
 
                 var User_Friend = Logic.Static.Entity.User.Friend;
 
-                User_Friend.InsertData(charNo, IS_ONLIE, channelIndex, infraIndex, charName, job, level, mapIndex, logoutTime, slotWorldIndex);
+                User_Friend.InsertData(charNo, IS_ONLINE, channelIndex, infraIndex, charName, job, level, mapIndex, logoutTime, slotWorldIndex);
                 var info = User_Friend.Search(charNo);
                 if (null == info || null == info.FriendData)
                     return;

@@ -39,8 +39,8 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
                 int modeIndex;
                 OK = reader.Read(out modeIndex);
 
-                int pecple;
-                OK = reader.Read(out pecple);
+                int people;
+                OK = reader.Read(out people);
                 Swift.Infra.Trace.Assert(T == OK);
 
                 NFeature.User user = Logic.Static.Entity.User;
@@ -50,7 +50,7 @@ namespace Logic.NProtocol.NState.NRun.NThemaDungeon.NNetPyramid
 
 				// The room opens with the local user's character number and the people count read
 				// above.
-				Logic.NEvent.Static.GameThemaDungeon.OnWaitRoomOpen(true, Logic.Static.Entity.User.Property.Player.CharNo, pecple, true);
+				Logic.NEvent.Static.GameThemaDungeon.OnWaitRoomOpen(true, Logic.Static.Entity.User.Property.Player.CharNo, people, true);
             }
         }
     }
