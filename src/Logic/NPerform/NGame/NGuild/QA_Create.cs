@@ -10,19 +10,19 @@ namespace Logic.NPerform.NGame.NGuild
 		/// <summary>
 		/// The name is the only payload field.
 		/// </summary>
-		private string guildlName = "";
+		private string guildName = "";
 
-		public QA_Create(string guildlName)
+		public QA_Create(string guildName)
 		{
-			this.guildlName = guildlName;
+			this.guildName = guildName;
 		}
 
-		public string Description { get { return string.Format("Guild.QA_Create : {0}", guildlName); } }
+		public string Description { get { return string.Format("Guild.QA_Create : {0}", guildName); } }
 
 		public void Execute()
 		{
 			Writer writer = new Writer(Logic.NProtocol.NCode.Game.Guild.QA_Create);
-			writer.Write(guildlName);
+			writer.Write(guildName);
 			Static.Entity.Channel.Post(writer);
 		}
 

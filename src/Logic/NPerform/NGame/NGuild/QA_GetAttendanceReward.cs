@@ -11,9 +11,9 @@ namespace Logic.NPerform.NGame.NGuild
 		/// </summary>
 		private ulong attendanceNo = 0;
 
-		public QA_GetAttendanceReward(ulong attendacneNo)
+		public QA_GetAttendanceReward(ulong attendanceNo)
 		{
-			this.attendanceNo = attendacneNo;
+			this.attendanceNo = attendanceNo;
 		}
 
 		public string Description { get { return string.Format("Guild.QA_GetAttendanceReward : {0}", attendanceNo); } }
@@ -26,9 +26,9 @@ namespace Logic.NPerform.NGame.NGuild
 			Static.Entity.Channel.Post(writer);
 		}
 
-		public static void Send(ulong attendacneNo)
+		public static void Send(ulong attendanceNo)
 		{
-			QA_GetAttendanceReward that = new QA_GetAttendanceReward(attendacneNo);
+			QA_GetAttendanceReward that = new QA_GetAttendanceReward(attendanceNo);
 			that.Execute();
 		}
 	}

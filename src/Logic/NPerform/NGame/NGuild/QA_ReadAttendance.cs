@@ -41,10 +41,10 @@ namespace Logic.NPerform.NGame.NGuild
 		private ulong charNo;
 		private ulong attendanceNo;
 		
-		public QA_ReadAttendanceView (ulong charNo, ulong attendacneNo)
+		public QA_ReadAttendanceView (ulong charNo, ulong attendanceNo)
 		{
 			this.charNo = charNo;
-			this.attendanceNo = attendacneNo;
+			this.attendanceNo = attendanceNo;
 		}
 		
 		public void Execute ()
@@ -58,9 +58,9 @@ namespace Logic.NPerform.NGame.NGuild
 			Static.Entity.Channel.Post( writer );
 		}
 
-		public static void Send(ulong charNo, ulong attendacneNo)
+		public static void Send(ulong charNo, ulong attendanceNo)
 		{
-			QA_ReadAttendanceView cmd = new QA_ReadAttendanceView(charNo, attendacneNo);
+			QA_ReadAttendanceView cmd = new QA_ReadAttendanceView(charNo, attendanceNo);
 			cmd.Execute ();
 		}
 	}
