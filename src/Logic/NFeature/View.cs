@@ -41,7 +41,7 @@ namespace Logic.NFeature
         public HairColor.Flyweight hairColorFlyweight;
         public LensColor.Flyweight lensColorFlyweight;
 
-        public int leageRank;
+        public int leagueRank;
         public NameTag.Flyweight nameTagFlyweight;
 
         public int guildMarkIndex;
@@ -94,7 +94,7 @@ namespace Logic.NFeature
             ushort reserved0; r = reader.Read(out reserved0);
             ushort reserved1; r = reader.Read(out reserved1);
             ushort reserved2; r = reader.Read(out reserved2);
-            int leageRank; r = reader.Read(out leageRank);
+            int leagueRank; r = reader.Read(out leagueRank);
             ushort nameTagIndex; r = reader.Read(out nameTagIndex);
             string guildName; r = reader.Read(out guildName);
             int guildMarkIndex; r = reader.Read(out guildMarkIndex);
@@ -144,7 +144,7 @@ namespace Logic.NFeature
 
             this.charName = charName;
 
-            this.leageRank = leageRank;
+            this.leagueRank = leagueRank;
             this.guildName = guildName;
             this.guildMarkIndex = guildMarkIndex;
 

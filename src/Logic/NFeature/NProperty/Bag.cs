@@ -243,7 +243,7 @@ namespace Logic.NFeature.NProperty
             {
                 return;
             }
-            short potentialGradeFlyweiht;
+            short potentialGradeFlyweight;
             Int16 cubeFlyweightIndex;
             Int32 cubeCountArray;
             Int16 restoreCubeCount;
@@ -265,9 +265,9 @@ namespace Logic.NFeature.NProperty
                 this.blackCubeRestoreTree.Add(cubeFlyweightIndex, cubeCountArray);
             }
 
-            result = reader.Read(out potentialGradeFlyweiht);
+            result = reader.Read(out potentialGradeFlyweight);
             // The indexer throws if the grade index is not in the table.
-            this.restoredPotentialGradeFlyweight = Logic.NTable.NFlyweight.NPotential.PotentialGrade.Static.Instance.IndexContainer[(UInt16)potentialGradeFlyweiht];
+            this.restoredPotentialGradeFlyweight = Logic.NTable.NFlyweight.NPotential.PotentialGrade.Static.Instance.IndexContainer[(UInt16)potentialGradeFlyweight];
         }
 
         public void Serialize(System.Xml.XmlWriter xmlWriter)
@@ -299,7 +299,7 @@ namespace Logic.NFeature.NProperty
             }
             #endregion
 
-            #region IEnumeable
+            #region IEnumerable
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
             {
                 return ( this.itemList.GetEnumerator() );

@@ -26,7 +26,7 @@ namespace Logic.NFeature.NProperty
 			public ulong AcceptCharNo { get; set; }
 		}
 
-		public const int s_InviteWaitting = 10;
+		public const int s_InviteWaiting = 10;
 
 		/// <summary>
 		/// Pending invite requests, keyed by a ulong character number. Each entry keeps one
@@ -527,8 +527,8 @@ namespace Logic.NFeature.NProperty
 			result = reader.Read(out expandStamina);
 			int guildPoint;
 			result = reader.Read(out guildPoint);
-			int guildTributeCoount;
-			result = reader.Read(out guildTributeCoount);
+			int guildTributeCount;
+			result = reader.Read(out guildTributeCount);
 			ushort hpAutoPotionIndex;
 			result = reader.Read(out hpAutoPotionIndex);
 			ushort mpAutoPotionIndex;
@@ -560,7 +560,7 @@ namespace Logic.NFeature.NProperty
 
 			this.mailCount = mailCount;
 			this.guildPoint = guildPoint;
-			this.guildTributeCount = guildTributeCoount;
+			this.guildTributeCount = guildTributeCount;
 
 			// SetAccount must run before this method, because cash and stamina go straight into
 			// the account.
