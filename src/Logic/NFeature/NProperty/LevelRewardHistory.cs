@@ -53,7 +53,7 @@ namespace Logic.NFeature.NProperty
       stock.index = index;
     }
 
-    public Stock Serach(Int32 index)
+    public Stock Search(Int32 index)
     {
       Stock result = null;
       if (!stockTree.TryGetValue(index, out result))

@@ -28,7 +28,7 @@ namespace NGameProcess.NField.NFunction
 
         internal static bool IsReceived(Table.Flyweight reward)
         {
-            return null != Logic.Static.Entity.Account.LevelRewardHistory.Serach(reward.Index.Value);
+            return null != Logic.Static.Entity.Account.LevelRewardHistory.Search(reward.Index.Value);
         }
 
         internal static bool IsReached(Table.Flyweight reward)

@@ -265,7 +265,7 @@ namespace Logic.NTable.NFlyweight.NLevelReward
             /// Returns the rows matching both the count-limit index and the group, sorted by
             /// ascending Level; the list is empty when none match.
             /// </summary>
-            public static List<Flyweight> SerachCountLimit(int countlimitIndex, Flyweight.EGroup group)
+            public static List<Flyweight> SearchCountLimit(int countlimitIndex, Flyweight.EGroup group)
             {
                 List<Flyweight> list = new List<Flyweight>();
                 foreach (Swift.Infra.NFlyweight.AFlyweight fs in Instance.Container)

@@ -21,7 +21,7 @@ namespace NGameProcess.NStatic.NFunction.NStrategy.NCombinedPackage
             foreach (Swift.Infra.NFlyweight.AFlyweight flyweight in LevelRewardTable.Static.Instance.Container)
             {
                 var reward = flyweight as LevelRewardTable.Flyweight;
-                if (Group != reward.eGroup || null != Logic.Static.Entity.Account.LevelRewardHistory.Serach(reward.Index.Value)) { continue; }
+                if (Group != reward.eGroup || null != Logic.Static.Entity.Account.LevelRewardHistory.Search(reward.Index.Value)) { continue; }
                 if (false == dueOnly || reward.Level.Value <= level) { return true; }
             }
             return false;
