@@ -360,7 +360,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
                     result = reader.Read(out int count);
                     // Each pair is a ushort key and an int value. Add throws if the same layer key
                     // appears twice in one row.
-                    for (int j = 0, lenght = count; j < lenght; j++)
+                    for (int j = 0, length = count; j < length; j++)
                     {
                         result = reader.Read(out ushort key);
                         result = reader.Read(out int value);
@@ -471,7 +471,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
             }
         }
 
-        public bool IsInclude(Job.Flyweight jobFlylweight)
+        public bool IsInclude(Job.Flyweight jobFlyweight)
         {
             switch (type)
             {
@@ -483,13 +483,13 @@ namespace Logic.NTable.NFlyweight.NCharacter
                     {
                         // Class rows are compared by their code. This works even when the class
                         // lookup made in OnAfterLink failed.
-                        if (jobFlylweight.Class.Code == this.Code.Value)
+                        if (jobFlyweight.Class.Code == this.Code.Value)
                             return true;
                         return false;
                     }
                 case EType.Job:
                     {
-                        if (jobFlylweight.Code.Value == Code.Value || jobFlylweight.Code.Value == Code2.Value)
+                        if (jobFlyweight.Code.Value == Code.Value || jobFlyweight.Code.Value == Code2.Value)
                             return true;
                         return false;
                     }
@@ -547,9 +547,9 @@ namespace Logic.NTable.NFlyweight.NCharacter
                 flyweight.Index2 = jobIndex;
             }
 
-            public bool IsInclude(Job.Flyweight jobFlylweight, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight)
+            public bool IsInclude(Job.Flyweight jobFlyweight, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight)
             {
-                var job = jobFlylweight.pair as ClientLogic.Table.NFlyweight.NCharacter.Job.Flyweight;
+                var job = jobFlyweight.pair as ClientLogic.Table.NFlyweight.NCharacter.Job.Flyweight;
                 var item = itemFlyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
                 // Before the job filter is applied, a job that requires a weapon type turns down
@@ -570,7 +570,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
                         }
                     case EType.Class:
                         {
-                            if (jobFlylweight.Class.Index == this.Index)
+                            if (jobFlyweight.Class.Index == this.Index)
                                 return true;
                             return false;
                         }
@@ -578,7 +578,7 @@ namespace Logic.NTable.NFlyweight.NCharacter
                         {
                             // For Job, the job's index is compared with both stored indexes. An
                             // unused second slot is 0, so a job whose index is 0 would also match.
-                            if (jobFlylweight.Index.Value == Index || jobFlylweight.Index.Value == Index2)
+                            if (jobFlyweight.Index.Value == Index || jobFlyweight.Index.Value == Index2)
                                 return true;
                             return false;
                         }

@@ -186,7 +186,7 @@ namespace Logic.NTable.NFlyweight.NCustomize
                         // Race codes that are not found are skipped. A look that lists the same
                         // race twice is added to that race's list twice.
                         var list = flyweight.Race.Split('/');
-                        for (int i = 0, lenght = list.Length; i < lenght; i++)
+                        for (int i = 0, length = list.Length; i < length; i++)
                         {
                             var race = Logic.NTable.NFlyweight.NCharacter.Race.Static.Instance.Container.SearchCode(list[i]);
                             if(race != null)

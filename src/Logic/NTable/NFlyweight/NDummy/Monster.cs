@@ -129,10 +129,10 @@ namespace Logic.NTable.NFlyweight.NDummy {
             /// flag, even if other data set it.
             /// </summary>
             public void OnAfterLink() {
-                foreach(var skillSetElemnt in SkillSet) {
-                    foreach(var skillInfoaElement in skillSetElemnt.SkillInfo) {
+                foreach(var skillSetElement in SkillSet) {
+                    foreach(var skillInfoElement in skillSetElement.SkillInfo) {
                         // An unresolved reference gives null, and that entry is skipped.
-                        var curFW = skillInfoaElement.Flyweight.Flyweight;
+                        var curFW = skillInfoElement.Flyweight.Flyweight;
                         while(curFW != null) {
                             // 유저가 사용하도록 만든 스킬은 false로 셋팅 
                             curFW.IsUserUseSkill = false;

@@ -188,7 +188,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
 			int iNeedHeight = flyweight.NeedHeight.Value;
 
 			bool iJump = flyweight.Jump.Value;
-			bool iJumpLockIgonre = flyweight.JumpLockIgonre.Value;
+			bool iJumpLockIgnore = flyweight.JumpLockIgonre.Value;
 			bool iGround = flyweight.Ground.Value;
 			bool iVertical = flyweight.Vertical.Value;
 			bool iPortalArea = flyweight.PortalArea.Value;
@@ -223,7 +223,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
 			writer.Write(iNeedHeight);
 
 			writer.Write(iJump);
-			writer.Write(iJumpLockIgonre);
+			writer.Write(iJumpLockIgnore);
 			writer.Write(iGround);
 			writer.Write(iVertical);
 			writer.Write(iPortalArea);
@@ -462,8 +462,8 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
 			reader.Read(out iNeedHeight);
 			bool iJump;
 			reader.Read(out iJump);
-			bool iJumpLockIgonre;
-			reader.Read(out iJumpLockIgonre);
+			bool iJumpLockIgnore;
+			reader.Read(out iJumpLockIgnore);
 			bool iGround;
 			reader.Read(out iGround);
 			bool iVertical;
@@ -507,7 +507,7 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
 			flyweight.NeedMana = iNeedMana;
 			flyweight.NeedHeight = iNeedHeight;
 			flyweight.Jump = iJump;
-			flyweight.JumpLockIgonre = iJumpLockIgonre;
+			flyweight.JumpLockIgonre = iJumpLockIgnore;
 			flyweight.Ground = iGround;
 			flyweight.Vertical = iVertical;
 			flyweight.PortalArea = iPortalArea;
