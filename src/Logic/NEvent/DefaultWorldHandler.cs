@@ -60,7 +60,7 @@ namespace Logic.NEvent
 		{
 		}
 
-		public void OnChangeItemQuickSlot(byte slotIndex, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweeight)
+		public void OnChangeItemQuickSlot(byte slotIndex, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight)
 		{
 		}
 

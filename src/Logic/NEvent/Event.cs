@@ -170,7 +170,7 @@ namespace Logic.NEvent
         void OnChangeStatus(IAgent agent);
         void OnPickStuff(IAgent agent);
 
-        void OnChangeItemQuickSlot(byte slotIndex, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweeight);
+        void OnChangeItemQuickSlot(byte slotIndex, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight itemFlyweight);
 
         void OnTransfer();
 
@@ -221,7 +221,7 @@ namespace Logic.NEvent
     public interface IGameSkill
     {
         void OnUseSkill(IAgent agent, ushort skillIndex);
-        void OnChangeQuickSlot(byte slotIndex, NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight skillFlyweeight);
+        void OnChangeQuickSlot(byte slotIndex, NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight skillFlyweight);
         void OnBuy(NTable.NFlyweight.NBattle.NSkill.Skill.BinaryFlyweight current);
         /// <summary>
         /// prev and current let a listener show the difference between skill levels before and
