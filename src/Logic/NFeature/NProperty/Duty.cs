@@ -132,9 +132,9 @@ namespace Logic.NFeature.NProperty
 		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> FestivalHistoryTree { get { return festivalHistoryTree; } }
 		public Dictionary<int, Task> DailyContentTaskTree { get { return dailyContentTaskTree; } }
 		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> DailyContentHistoryTree { get { return dailyContentHistoryTree; } }
-		public Dictionary<int, Task> WeeklyConetntTaskTree { get { return weeklyConetntTaskTree; } }
-		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> WeeklyConetntHistoryTree { get { return weeklyConetntHistoryTree; } }
-		public int DevFastivalDays { get; set; }
+		public Dictionary<int, Task> WeeklyContentTaskTree { get { return weeklyContentTaskTree; } }
+		public Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> WeeklyContentHistoryTree { get { return weeklyContentHistoryTree; } }
+		public int DevFestivalDays { get; set; }
 
 		//! 변수
 		#region Var
@@ -149,8 +149,8 @@ namespace Logic.NFeature.NProperty
 		Dictionary<int, Task> dailyContentTaskTree = new Dictionary<int, Task>();
 		Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> dailyContentHistoryTree = new Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight>();
 
-		Dictionary<int, Task> weeklyConetntTaskTree = new Dictionary<int, Task>();
-		Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> weeklyConetntHistoryTree = new Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight>();
+		Dictionary<int, Task> weeklyContentTaskTree = new Dictionary<int, Task>();
+		Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight> weeklyContentHistoryTree = new Dictionary<int, Logic.NTable.NFlyweight.NDuty.Task.Flyweight>();
 		#endregion
 
 		//! 함수
@@ -259,7 +259,7 @@ namespace Logic.NFeature.NProperty
 					// Weekly duties whose kind is not "Contents" are not stored anywhere.
 					if("Contents" == task.DutyFlyweight.DutyKind.Value)
 					{
-						this.WeeklyConetntTaskTree.Add((int)task.DutyFlyweight.Index.Value, task);
+						this.WeeklyContentTaskTree.Add((int)task.DutyFlyweight.Index.Value, task);
 					}
 				}
 				else
@@ -296,7 +296,7 @@ namespace Logic.NFeature.NProperty
 				else if ("Weekly" == flyweight.DutyType.Text)
 				{
 					if ("Contents" == flyweight.DutyKind.Value)
-						this.WeeklyConetntHistoryTree.Add(index, flyweight);
+						this.WeeklyContentHistoryTree.Add(index, flyweight);
 				}
 				else
 				{
@@ -323,9 +323,9 @@ namespace Logic.NFeature.NProperty
 			this.DailyContentTaskTree.Clear();
 			this.DailyContentHistoryTree.Clear();
 
-			this.WeeklyConetntTaskTree.Clear();
-			this.WeeklyConetntHistoryTree.Clear();
-			DevFastivalDays = 0;
+			this.WeeklyContentTaskTree.Clear();
+			this.WeeklyContentHistoryTree.Clear();
+			DevFestivalDays = 0;
 		}
 		#endregion
 	}

@@ -158,7 +158,7 @@ namespace NGameProcess.NField.NFunction
                 case Popup.DutyType.DailyContent:
                     return duty.DailyContentTaskTree.Values;
                 case Popup.DutyType.WeeklyConent:
-                    return duty.WeeklyConetntTaskTree.Values;
+                    return duty.WeeklyContentTaskTree.Values;
             }
             return duty.DailyTaskTree.Values;
         }

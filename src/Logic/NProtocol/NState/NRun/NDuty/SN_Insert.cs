@@ -97,11 +97,11 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 if ("Contents" == dutyTask.DutyKind.Value)
                 {
                     //주간 임무 컨텐츠 트리.
-                    if (Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    if (Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.ContainsKey(dutyIndex))
                     {
-                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.Remove(dutyIndex);
                     }
-                    Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTaskProperty);
+                    Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.Add(dutyIndex, dutyTaskProperty);
                 }
             }
             else // 주 임무.

@@ -74,13 +74,13 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // raised.
                 if ("Contents" == task.DutyKind.Value)    // 컨텐츠
                 {
-                    if (Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.ContainsKey(dutyIndex))
+                    if (Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.ContainsKey(dutyIndex))
                     {
-                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.Remove(dutyIndex);
                     }
-                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyConetntHistoryTree.ContainsKey(dutyIndex))
+                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyContentHistoryTree.ContainsKey(dutyIndex))
                     {
-                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntHistoryTree.Add(dutyIndex, task);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyContentHistoryTree.Add(dutyIndex, task);
                     }
                 }
             }

@@ -64,7 +64,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // fires.
                 if ("Contents" == task.DutyKind.Value)    // 컨텐츠
                 {
-                    Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Remove(dutyIndex);
+                    Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.Remove(dutyIndex);
                 }
             }
             else // 주 임무.

@@ -218,7 +218,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
                 // passed to OnUpdate that way.
                 if ("Contents" == globalTask.DutyKind.Value) // Contents
                 {
-                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.TryGetValue(dutyIndex, out dutyTask))
+                    if (!Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.TryGetValue(dutyIndex, out dutyTask))
                     {
                         NTable.NFlyweight.NDuty.Task.Flyweight task;
                         if (!globalTask.TaskTree.TryGetValue(subIndex, out task))
@@ -232,7 +232,7 @@ namespace Logic.NProtocol.NState.NRun.NDuty
 
                         dutyTask.Initialize(globalTask, task);
 
-                        Logic.Static.Entity.User.Property.Duty.WeeklyConetntTaskTree.Add(dutyIndex, dutyTask);
+                        Logic.Static.Entity.User.Property.Duty.WeeklyContentTaskTree.Add(dutyIndex, dutyTask);
                     }
                     else
                     {

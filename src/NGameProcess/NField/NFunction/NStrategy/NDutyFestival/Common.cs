@@ -10,7 +10,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDutyFestival
         /// <summary>
         /// Returns 0 outside the StartTime..EndTime window. Inside it, the start date counts as day
         /// 1, using calendar dates and ignoring the time of day. A moment two calendar days after
-        /// the start date gives 2 + 1 = 3. DevFastivalDays is then added on top.
+        /// the start date gives 2 + 1 = 3. DevFestivalDays is then added on top.
         /// </summary>
         public int GetNowDays(Logic.NTable.NFlyweight.NDuty.Festival.Flyweight festival)
         {
@@ -25,7 +25,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDutyFestival
             int nowDays = (nowDateTime.Date - festival.StartTime.Value.Date).Days + 1;
 
             //加入开发补丁 天数  （用于快速提交天数）  
-            nowDays += Logic.Static.Entity.User.Property.Duty.DevFastivalDays;
+            nowDays += Logic.Static.Entity.User.Property.Duty.DevFestivalDays;
 
             return nowDays;
         }

@@ -15,7 +15,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDutyFestival
         /// <summary>
         /// Returns 0 outside the festival window, and also when the recorded start belongs to a
         /// different festival index. Otherwise the recorded date counts as day 1, and
-        /// DevFastivalDays is added afterwards.
+        /// DevFestivalDays is added afterwards.
         /// </summary>
         public int GetNowDays(Logic.NTable.NFlyweight.NDuty.Festival.Flyweight festival)
         {
@@ -38,7 +38,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NDutyFestival
             int nowDays = (nowDateTime.Date - timeRecordStock.dateTime.Date).Days + 1;
 
             //加入开发补丁 天数  （用于快速提交天数）  
-            nowDays += Logic.Static.Entity.User.Property.Duty.DevFastivalDays;
+            nowDays += Logic.Static.Entity.User.Property.Duty.DevFestivalDays;
 
             return nowDays;
         }

@@ -44,7 +44,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.NDuty
             var flyweight = ClientLogic.Table.NFlyweight.NMenuVisible.MenuVisible.Static.Instance.Container.SearchCode(childMenuKey);
 
             var duty = Logic.Static.Entity.User.Property.Duty;
-            var enumerator = duty.WeeklyConetntTaskTree.GetEnumerator();
+            var enumerator = duty.WeeklyContentTaskTree.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 var task = enumerator.Current.Value;
