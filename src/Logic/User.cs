@@ -332,7 +332,7 @@ namespace Logic
                             // Combination is read in order and stops at the first condition above
                             // the valid count, so the last tier reached is applied. This needs the
                             // tiers sorted by rising condition.
-                            int itemValidCount = pairIter.Value.GetValideCount();
+                            int itemValidCount = pairIter.Value.GetValidCount();
 
                             BinaryCombinationElement reservoir = null;
                             foreach (BinaryCombinationElement element in lhsIterator.Combination)

@@ -107,7 +107,7 @@ namespace Logic.NFeature.NProperty
                     var kv = setItemsTreeEnumerator.Current;
 
                     NTable.NFlyweight.NItem.SetItems.BinaryFlyweight itemsImpl = kv.Key;
-                    int validitemsCount = kv.Value.GetValideCount( );
+                    int validitemsCount = kv.Value.GetValidCount( );
                     var combinationEnumerator = itemsImpl.Combination.GetEnumerator( );
                     while ( combinationEnumerator.MoveNext( ) )
                     {
@@ -600,7 +600,7 @@ namespace Logic.NFeature.NProperty
 
             /// <summary>Gets the count.</summary>
             /// <returns>System.Int32.</returns>
-            public int GetValideCount( )
+            public int GetValidCount( )
             {
                 // Counts distinct parts with at least one valid copy. For example, three parts
                 // where one has only expired copies give 2.
@@ -609,7 +609,7 @@ namespace Logic.NFeature.NProperty
                 while ( itemsEnumerator.MoveNext( ) )
                 {
                     var itemsIter = itemsEnumerator.Current;
-                    int value = itemsIter.Value.GetValideCount( );
+                    int value = itemsIter.Value.GetValidCount( );
                     if ( 0 < value )
                     {
                         ++count;
@@ -679,7 +679,7 @@ namespace Logic.NFeature.NProperty
                     return this.Tree.Count;
                 }
 
-                public int GetValideCount( )
+                public int GetValidCount( )
                 {
                     int count = 0;
                     // Taken once, so every item is judged against the same instant.

@@ -133,7 +133,7 @@ namespace NGameProcess.NField.NFunction
 				if (false == pair.Value.VisibleEffect)
 					continue;
 
-				int validCount = pair.Value.GetValideCount();
+				int validCount = pair.Value.GetValidCount();
 				Logic.NTable.NFlyweight.NItem.SetItems.BinaryCombinationElement reached = null;
 				foreach (var element in pair.Key.Combination)
 				{
