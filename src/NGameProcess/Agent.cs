@@ -244,7 +244,7 @@ namespace NGameProcess
 
                         string monsterName = monsterNameKey;
 
-                        if (Logic.NConfig.Static.NLogic.Develop.VislbleNamePlateHandle)
+                        if (Logic.NConfig.Static.NLogic.Develop.VisibleNamePlateHandle)
                         {
                             monsterName += (" (" + agent.LogicAgent.Handle + ")");
                         }

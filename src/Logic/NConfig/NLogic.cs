@@ -185,7 +185,7 @@ namespace Logic.NConfig
                 // "Vislble". Keep the string as it is, because it must match what the server
                 // sends.
                 if (@"Develop.VisibleNamePlateHandle" == fly.key)
-                    Static.NLogic.Develop.VislbleNamePlateHandle = System.Convert.ToBoolean(fly.value);
+                    Static.NLogic.Develop.VisibleNamePlateHandle = System.Convert.ToBoolean(fly.value);
                 else if (@"Develop.LongDownTick" == fly.key)
                     Static.NLogic.Develop.LongDownTick = System.Convert.ToInt32(fly.value);
 
@@ -574,12 +574,12 @@ namespace Logic.NConfig
         {
             public TDevelop()
             {
-                this.VislbleNamePlateHandle = false;
+                this.VisibleNamePlateHandle = false;
                 // This default is used whenever the server omits Develop.LongDownTick.
                 this.LongDownTick = 650;
             }
 
-            public bool VislbleNamePlateHandle { get; set; }
+            public bool VisibleNamePlateHandle { get; set; }
             public int LongDownTick { get; set; }
             public bool DevRoulette { get; set; }
             public bool IsCheatGuildAttendance { get; set; }
