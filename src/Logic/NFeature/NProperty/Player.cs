@@ -38,7 +38,7 @@ namespace Logic.NFeature.NProperty
 
 		public List<RequestInvite.Type> InviteTypeRemoveList = new List<RequestInvite.Type>();
 
-		public List<ulong> ChatBolckList = new List<ulong>();
+		public List<ulong> ChatBlockList = new List<ulong>();
 
 		public int ReviveCount { get; set; }
 

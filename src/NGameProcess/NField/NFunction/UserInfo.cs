@@ -67,11 +67,11 @@ namespace NGameProcess.NField.NFunction
             // charNo is already in the viewer's block list.
             field.SelectUser.Control.Info.BtnChatBlock.SetActive(true);
             field.SelectUser.Control.Info.BtnChatPossible.SetActive(false);
-            if(null != Logic.Static.Entity.User.Property.Player.ChatBolckList)
+            if(null != Logic.Static.Entity.User.Property.Player.ChatBlockList)
             {
-                for (int i = 0; i < Logic.Static.Entity.User.Property.Player.ChatBolckList.Count; i++ )
+                for (int i = 0; i < Logic.Static.Entity.User.Property.Player.ChatBlockList.Count; i++ )
                 {
-                    if (Logic.Static.Entity.User.Property.Player.ChatBolckList[i] == field.SelectUser.info.view.charNo)
+                    if (Logic.Static.Entity.User.Property.Player.ChatBlockList[i] == field.SelectUser.info.view.charNo)
                     {
                         field.SelectUser.Control.Info.BtnChatBlock.SetActive(false);
                         field.SelectUser.Control.Info.BtnChatPossible.SetActive(true);

@@ -34,9 +34,9 @@ namespace NGameProcess.NField.NHandler.NControl.NSelectUser
         public void OnUp()
         {
             // With no block list loaded, nothing changes, including the buttons.
-            if (null != Logic.Static.Entity.User.Property.Player.ChatBolckList)
+            if (null != Logic.Static.Entity.User.Property.Player.ChatBlockList)
             {
-                Logic.Static.Entity.User.Property.Player.ChatBolckList.Add(CharNo);
+                Logic.Static.Entity.User.Property.Player.ChatBlockList.Add(CharNo);
                 Field field = Static.Instance.Field;
                 // The block and unblock buttons are swapped so only the opposite action stays
                 // available.

@@ -35,10 +35,10 @@ namespace NGameProcess.NField.NHandler.NControl.NSelectUser
         public void OnUp()
         {
             // Mirrors ChatBlock: nothing changes unless the block list exists.
-            if (null != Logic.Static.Entity.User.Property.Player.ChatBolckList)
+            if (null != Logic.Static.Entity.User.Property.Player.ChatBlockList)
             {
                 // Removing a character that is not in the list still swaps the buttons.
-                Logic.Static.Entity.User.Property.Player.ChatBolckList.Remove(CharNo);
+                Logic.Static.Entity.User.Property.Player.ChatBlockList.Remove(CharNo);
                 Field field = Static.Instance.Field;
                 field.SelectUser.Control.Info.BtnChatBlock.SetActive(true);
                 field.SelectUser.Control.Info.BtnChatPossible.SetActive(false);
