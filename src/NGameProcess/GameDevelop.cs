@@ -59,7 +59,7 @@ namespace NGameProcess
                     {
                     }
 
-                    public void OnReportJewelTransform(string commmandItem, int count, List<Logic.NEvent.ReportJewelTransform> resultList)
+                    public void OnReportJewelTransform(string commandItem, int count, List<Logic.NEvent.ReportJewelTransform> resultList)
                     {
                     }
 

@@ -205,7 +205,7 @@ namespace Logic.NEvent
 		void OnReportJewelCombine(ReportJewelCombine result);
 
 		// 보석 교환 결과
-		void OnReportJewelTransform(string commmandItem, int count, List<ReportJewelTransform> resultList);
+		void OnReportJewelTransform(string commandItem, int count, List<ReportJewelTransform> resultList);
 
 		// 룰렛 결과
 		void OnReportEventRoulette(List<ReportEventRoulette> resultList);

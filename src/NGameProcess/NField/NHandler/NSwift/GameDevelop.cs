@@ -100,10 +100,10 @@ namespace NGameProcess.NField.NHandler.NSwift
             Console.Show(string.Format("JewelCombine {0} x{1} : success {2}, fail {3}, {4}", result.CommandItem, result.Count, result.SuccessCount, result.FailCount, result.ResultItemCode));
         }
 
-        public void OnReportJewelTransform(string commmandItem, int count, List<Logic.NEvent.ReportJewelTransform> resultList)
+        public void OnReportJewelTransform(string commandItem, int count, List<Logic.NEvent.ReportJewelTransform> resultList)
         {
             foreach (Logic.NEvent.ReportJewelTransform result in resultList)
-                Console.Show(string.Format("JewelTransform {0} x{1} : {2} x{3}", commmandItem, count, result.ResultItemCode, result.StackCount));
+                Console.Show(string.Format("JewelTransform {0} x{1} : {2} x{3}", commandItem, count, result.ResultItemCode, result.StackCount));
         }
 
         public void OnReportEventRoulette(List<Logic.NEvent.ReportEventRoulette> resultList)
