@@ -784,17 +784,17 @@ namespace NGameProcess.NField.NFunction
 
                         if (null != clothesItem)
                         {
-                            var vehilceFw = clothesItem.Vehicle.Code;
+                            var vehicleFw = clothesItem.Vehicle.Code;
 
-                            if (null != vehilceFw)
+                            if (null != vehicleFw)
                             {
-                                NGameProcess.NCreature.Character.UpdateVehicle(agent.Creature, vehilceFw);
+                                NGameProcess.NCreature.Character.UpdateVehicle(agent.Creature, vehicleFw);
 
                                 // The enter effect plays only if the ride started within the last
                                 // 1000 ticks, so late joins or replays of old rides don't show it.
                                 if ((rideStock.FromTick + 1000) > Logic.Static.Entity.ServerTick)
                                 {
-                                    var vehicleEnterFx = vehilceFw.EnterFx;
+                                    var vehicleEnterFx = vehicleFw.EnterFx;
 
                                     if (null != vehicleEnterFx)
                                     {

@@ -563,10 +563,10 @@ namespace NGameProcess.NField.NFunction
 
             foreach (var visual in context)
             {
-                var emissionEffec = EmissionEffect.Capture(root, visual);
-                ALogicObjectComponent2<EmissionEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.EmissionEffect>(visual.ParentObject, emissionEffec, null);
+                var emissionEffect = EmissionEffect.Capture(root, visual);
+                ALogicObjectComponent2<EmissionEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.EmissionEffect>(visual.ParentObject, emissionEffect, null);
 
-                root.Tree.Add(emissionEffec);
+                root.Tree.Add(emissionEffect);
             }
         }
 
@@ -591,10 +591,10 @@ namespace NGameProcess.NField.NFunction
 
             foreach (var visual in context)
             {
-                var traceEffec = TraceEffect.Capture(root, visual);
-                ALogicObjectComponent2<TraceEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.TraceEffect>(visual.ParentObject, traceEffec, null);
+                var traceEffect = TraceEffect.Capture(root, visual);
+                ALogicObjectComponent2<TraceEffect>.Combine<NGameProcess.NField.NHandler.NMonoBehaviour.NEffect.TraceEffect>(visual.ParentObject, traceEffect, null);
 
-                root.Tree.Add(traceEffec);
+                root.Tree.Add(traceEffect);
             }
         }
 

@@ -498,7 +498,7 @@ namespace NGameProcess.NField.NFunction
 				upgrade.ReviewLevelList.ResetPosition();
 			}
 
-			string fomatString = "{0}{1}[-]";
+			string formatString = "{0}{1}[-]";
 			var starCode = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_StarName");
 
 			// At maximum level the list gets one star line and a max note. Otherwise it gets the
@@ -506,20 +506,20 @@ namespace NGameProcess.NField.NFunction
 			if (item.Base.Flyweight.Equip.Upgrade.MaxLevel <= item.Equip.Count || item.Equip.DefaultFlyweight.Next == null)
 			{
 				var reviewStarMax = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
-				var startStr = string.Format(fomatString, darkGrayTag, item.Equip.DefaultFlyweight.Level + starCode);
+				var startStr = string.Format(formatString, darkGrayTag, item.Equip.DefaultFlyweight.Level + starCode);
 				reviewStarMax.SetType(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.StarMax, startStr, string.Empty);
 			}
 			else
 			{
                 // 성공시
 				var reviewStarNext = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
-				var nowStarLevelStr = string.Format(fomatString, darkGrayTag, item.Equip.DefaultFlyweight.Level + starCode);
-				var nextStarLevelStr = string.Format(fomatString, darkGrayTag, item.Equip.DefaultFlyweight.Next.Level + starCode);
+				var nowStarLevelStr = string.Format(formatString, darkGrayTag, item.Equip.DefaultFlyweight.Level + starCode);
+				var nextStarLevelStr = string.Format(formatString, darkGrayTag, item.Equip.DefaultFlyweight.Next.Level + starCode);
 				reviewStarNext.SetType(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.StarNext, nowStarLevelStr, nextStarLevelStr);
 
 				var reviewUpgradeHead = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
 				var headTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_Review_UpgradeSuccess");
-				headTitle = string.Format(fomatString, orangeTag, headTitle);
+				headTitle = string.Format(formatString, orangeTag, headTitle);
 				reviewUpgradeHead.SetType(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.SingleText, headTitle, string.Empty);
 
 				// 강화 성공시 옵션 변동
@@ -564,7 +564,7 @@ namespace NGameProcess.NField.NFunction
 
 				var reviewUpgradeHead = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
 				var headTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeTab_SuccessRateInfo");
-				headTitle = string.Format(fomatString, darkGrayTag, headTitle);
+				headTitle = string.Format(formatString, darkGrayTag, headTitle);
 				reviewUpgradeHead.SetType(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.SingleText, headTitle, string.Empty);
 
 
@@ -579,32 +579,32 @@ namespace NGameProcess.NField.NFunction
 				// dropped. For example, base 20 with option -20 shows "0.0% (20.0-20.0)".
 				var format = optional.Normal < 0 ? "{0:0.0}% ({1:0.0}{2:0.0})" : "{0:0.0}% ({1:0.0}+{2:0.0})";
                 var normalSuccessVal = string.Format(format, basic.Normal + optional.Normal, basic.Normal, optional.Normal);
-				normalSuccessLabel = string.Format(fomatString, orangeTag, normalSuccessLabel);
-	            normalSuccessVal = string.Format(fomatString, orangeTag, normalSuccessVal);
+				normalSuccessLabel = string.Format(formatString, orangeTag, normalSuccessLabel);
+	            normalSuccessVal = string.Format(formatString, orangeTag, normalSuccessVal);
 				var reviewUpgradeSuccessRate = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
 				reviewUpgradeSuccessRate.SetType2(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.DoubleText2, normalSuccessLabel, UIWidget.Pivot.Left, normalSuccessVal, UIWidget.Pivot.Right);
 
                 var keepLevelLabel = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeTab_KeepLevel") + ":";
 				format = optional.KeepLevel < 0 ? "{0:0.0}% ({1:0.0}{2:0.0})" : "{0:0.0}% ({1:0.0}+{2:0.0})";
                 var keepLevelVal = string.Format(format, basic.KeepLevel + optional.KeepLevel, basic.KeepLevel, optional.KeepLevel);
-				keepLevelLabel = string.Format(fomatString, grayTag, keepLevelLabel);
-                keepLevelVal = string.Format(fomatString, grayTag, keepLevelVal);
+				keepLevelLabel = string.Format(formatString, grayTag, keepLevelLabel);
+                keepLevelVal = string.Format(formatString, grayTag, keepLevelVal);
                 var reviewUpgradeKeepLevelSuccessRate = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
                 reviewUpgradeKeepLevelSuccessRate.SetType2(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.DoubleText2, keepLevelLabel, UIWidget.Pivot.Left, keepLevelVal, UIWidget.Pivot.Right);
 
                 var levelDownLabel = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeTab_LevelDown") + ":";
                 format = optional.LevelDown < 0 ? "{0:0.0}% ({1:0.0}{2:0.0})" : "{0:0.0}% ({1:0.0}+{2:0.0})";
                 var levelDownVal = string.Format(format, basic.LevelDown + optional.LevelDown, basic.LevelDown, optional.LevelDown);
-				levelDownLabel = string.Format(fomatString, grayTag, levelDownLabel);
-				levelDownVal = string.Format(fomatString, grayTag, levelDownVal);
+				levelDownLabel = string.Format(formatString, grayTag, levelDownLabel);
+				levelDownVal = string.Format(formatString, grayTag, levelDownVal);
                 var reviewUpgradeLevelDownSuccessRate = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
                 reviewUpgradeLevelDownSuccessRate.SetType2(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.DoubleText2, levelDownLabel, UIWidget.Pivot.Left, levelDownVal, UIWidget.Pivot.Right);
 
                 var DestroyLabel = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeTab_Destroy") + ":";
                 format = optional.Destroy < 0 ? "{0:0.0}% ({1:0.0}{2:0.0})" : "{0:0.0}% ({1:0.0}+{2:0.0})";
                 var DestroyDownVal = string.Format(format, basic.Destroy + optional.Destroy, basic.Destroy, optional.Destroy);
-				DestroyLabel = string.Format(fomatString, grayTag, DestroyLabel);
-				DestroyDownVal = string.Format(fomatString, grayTag, DestroyDownVal);
+				DestroyLabel = string.Format(formatString, grayTag, DestroyLabel);
+				DestroyDownVal = string.Format(formatString, grayTag, DestroyDownVal);
                 var reviewUpgradeDestroySuccessRate = upgrade.ReviewLevelList.Add(new UIBase.NComponent.NList.ListItem(), false) as NGameObject.NControl.NStarforceUpgrade.ReviewListItem;
                 reviewUpgradeDestroySuccessRate.SetType2(NGameObject.NControl.NStarforceUpgrade.ReviewListItem.EType.DoubleText2, DestroyLabel, UIWidget.Pivot.Left, DestroyDownVal, UIWidget.Pivot.Right);
 			}
@@ -1050,7 +1050,7 @@ namespace NGameProcess.NField.NFunction
 
 			int resultLevel = updatedDefaultFlyweight.Level;
 			int prevLevel = prevDefaultFlyweight.Level;
-			var fomatString = "{0}{1}[-]";
+			var formatString = "{0}{1}[-]";
 
 			string soundPath = string.Empty;
 
@@ -1061,8 +1061,8 @@ namespace NGameProcess.NField.NFunction
 				resultTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_Sealed");
 				resultDesc1 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_Sealed_Desc1");
 				resultDesc2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_Sealed_Desc2");
-				resultDesc1 = string.Format(fomatString, redTag, resultDesc1);
-				resultDesc2 = string.Format(fomatString, grayTag, resultDesc2);
+				resultDesc1 = string.Format(formatString, redTag, resultDesc1);
+				resultDesc2 = string.Format(formatString, grayTag, resultDesc2);
 				starforce.UpgradeResultPopup.DestroyEffect.Initialize();
 				starforce.UpgradeResultPopup.DestroyEffect.gameObject.SetActive(true);
 
@@ -1074,7 +1074,7 @@ namespace NGameProcess.NField.NFunction
 			{
 				resultTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_LevelDown");
 				resultDesc1 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_LevelDown_Desc");
-				resultDesc1 = string.Format(fomatString, redTag, resultDesc1);
+				resultDesc1 = string.Format(formatString, redTag, resultDesc1);
 
 				starforce.UpgradeResultPopup.FailEffect.Initialize();
 				starforce.UpgradeResultPopup.FailEffect.gameObject.SetActive(true);
@@ -1086,8 +1086,8 @@ namespace NGameProcess.NField.NFunction
 				resultTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_NothingHappen");
 				resultDesc1 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_NothingHappen_Desc1");
 				resultDesc2 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_NothingHappen_Desc2");
-				resultDesc1 = string.Format(fomatString, yellowTag, resultDesc1);
-				resultDesc2 = string.Format(fomatString, grayTag, resultDesc2);
+				resultDesc1 = string.Format(formatString, yellowTag, resultDesc1);
+				resultDesc2 = string.Format(formatString, grayTag, resultDesc2);
 
 				starforce.UpgradeResultPopup.FailEffect.Initialize();
 				starforce.UpgradeResultPopup.FailEffect.gameObject.SetActive(true);
@@ -1098,7 +1098,7 @@ namespace NGameProcess.NField.NFunction
 			{
 				resultTitle = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_NormalSuccess");
 				resultDesc1 = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("UIStarforceUpgrade_UpgradeResultPopup_NormalSuccess_Desc");
-				resultDesc1 = string.Format(fomatString, orangeTag, resultDesc1);
+				resultDesc1 = string.Format(formatString, orangeTag, resultDesc1);
 
 				starforce.UpgradeResultPopup.NormalEffect.Initialize();
 				starforce.UpgradeResultPopup.NormalEffect.gameObject.SetActive(true);
@@ -1510,21 +1510,21 @@ namespace NGameProcess.NField.NFunction
 			var field = NGameObject.NObject.Static.Instance.Field;
 			var flyweight = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 			var listItem = field.StarforceTransmissionItemSelect.Control.List.Add(new UIBase.NComponent.NList.ListItem(), true);
-			var natiiveListItem = listItem as NGameObject.NControl.NStarforceTransmission.ListItem;
-			natiiveListItem.LogicItem = logicItem;
-			natiiveListItem.ButtonItemInfo.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.NItemSelect.ItemInfo();
-			natiiveListItem.ButtonSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.NItemSelect.Select();
+			var nativeListItem = listItem as NGameObject.NControl.NStarforceTransmission.ListItem;
+			nativeListItem.LogicItem = logicItem;
+			nativeListItem.ButtonItemInfo.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.NItemSelect.ItemInfo();
+			nativeListItem.ButtonSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NTransmission.NItemSelect.Select();
 			var language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language);
-			natiiveListItem.ItemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + language);
-			natiiveListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
+			nativeListItem.ItemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + language);
+			nativeListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
 
 			if (isEquiped)
 			{
-				natiiveListItem.IsEquiped.SetActive(true);
+				nativeListItem.IsEquiped.SetActive(true);
 			}
 			else
 			{
-				natiiveListItem.IsEquiped.SetActive(false);
+				nativeListItem.IsEquiped.SetActive(false);
 			}
 
 			if (logicItem.Base.Flyweight.Equip.Potential.Null == false)
@@ -1534,19 +1534,19 @@ namespace NGameProcess.NField.NFunction
 																	.IndexContainer[potentialGrade];
 				if (potentialGradeFlyweight == null) { return; }
 
-				natiiveListItem.ItemPotential.SetSprite(potentialGradeFlyweight.BagIconName, false);
+				nativeListItem.ItemPotential.SetSprite(potentialGradeFlyweight.BagIconName, false);
 			}
 
 			if (logicItem.Equip.Count == 0)
 			{
-				natiiveListItem.Upgrade.SetActive(false);
+				nativeListItem.Upgrade.SetActive(false);
 			}
 			else
 			{
-				natiiveListItem.Upgrade.SetActive(true);
-				natiiveListItem.ItemUpgrade.SetText(logicItem.Equip.Count);
+				nativeListItem.Upgrade.SetActive(true);
+				nativeListItem.ItemUpgrade.SetText(logicItem.Equip.Count);
 			}
-			natiiveListItem.ItemGrade.SetSprite(flyweight.Equip.Grade.IconName.Value, false);
+			nativeListItem.ItemGrade.SetSprite(flyweight.Equip.Grade.IconName.Value, false);
 
 
 
@@ -1892,37 +1892,37 @@ namespace NGameProcess.NField.NFunction
 			var field = NGameObject.NObject.Static.Instance.Field;
 			var flyweight = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 			var listItem = field.StarforceToadHammerItemSelect.Control.List.Add(new UIBase.NComponent.NList.ListItem(), true);
-			var natiiveListItem = listItem as NGameObject.NControl.NStarforceToadHammer.ToadHammerListItem;
-			natiiveListItem.LogicItem = logicItem;
-			natiiveListItem.ButtonItemInfo.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect.ItemInfo();
-			natiiveListItem.ButtonSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect.Select();
+			var nativeListItem = listItem as NGameObject.NControl.NStarforceToadHammer.ToadHammerListItem;
+			nativeListItem.LogicItem = logicItem;
+			nativeListItem.ButtonItemInfo.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect.ItemInfo();
+			nativeListItem.ButtonSelect.Handler = new NField.NHandler.NControl.NStarforceUpgrade.NToadHammer.NItemSelect.Select();
 			var language = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language);
-			natiiveListItem.ItemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + language);
-			natiiveListItem.ItemLevel.SetText("Lv." + flyweight.Equip.Level);
-			natiiveListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
+			nativeListItem.ItemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + language);
+			nativeListItem.ItemLevel.SetText("Lv." + flyweight.Equip.Level);
+			nativeListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
 
 			if (isEquiped)
 			{
-				natiiveListItem.IsEquiped.SetActive(true);
+				nativeListItem.IsEquiped.SetActive(true);
 			}
 			else
 			{
-				natiiveListItem.IsEquiped.SetActive(false);
+				nativeListItem.IsEquiped.SetActive(false);
 			}
 
-			natiiveListItem.ItemPotential.SetSprite(potentialGradeFlyweight.BagIconName, false);
+			nativeListItem.ItemPotential.SetSprite(potentialGradeFlyweight.BagIconName, false);
 
 
 			if (logicItem.Equip.Count == 0)
 			{
-				natiiveListItem.Upgrade.SetActive(false);
+				nativeListItem.Upgrade.SetActive(false);
 			}
 			else
 			{
-				natiiveListItem.Upgrade.SetActive(true);
-				natiiveListItem.ItemUpgrade.SetText(logicItem.Equip.Count);
+				nativeListItem.Upgrade.SetActive(true);
+				nativeListItem.ItemUpgrade.SetText(logicItem.Equip.Count);
 			}
-			natiiveListItem.ItemGrade.SetSprite(flyweight.Equip.Grade.IconName.Value, false);
+			nativeListItem.ItemGrade.SetSprite(flyweight.Equip.Grade.IconName.Value, false);
 		}
 
 		/// <summary>

@@ -975,7 +975,7 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                         // Best experience and gold are shown as base plus buff in a single number.
                         string exp2 = resultpopup.BestRecordList[i].ColorCode + (flyweightkeyvalue.Value.Experience + flyweightkeyvalue.Value.BuffExperience).ToString();
                         string money2 = resultpopup.BestRecordList[i].ColorCode + (flyweightkeyvalue.Value.Money + flyweightkeyvalue.Value.BuffMoney).ToString();
-                        string damgage = resultpopup.BestRecordList[i].ColorCode + flyweightkeyvalue.Value.TotalDamage.ToString();
+                        string bestDamage = resultpopup.BestRecordList[i].ColorCode + flyweightkeyvalue.Value.TotalDamage.ToString();
 
                         // BestScore 갱신시 효과
                         if (flyweightkeyvalue.Key == User.Property.MiniDungeon.PlayTotalSec)
@@ -990,13 +990,13 @@ namespace NGameProcess.NField.NFunction.NMiniDungeon
                                 money2 = "[0066ff]" + (flyweightkeyvalue.Value.Money + flyweightkeyvalue.Value.BuffMoney).ToString();
 
                             if (collection.ChangeBestScoreMonsterTotalDamage)
-                                damgage = "[0066ff]" + flyweightkeyvalue.Value.TotalDamage.ToString();
+                                bestDamage = "[0066ff]" + flyweightkeyvalue.Value.TotalDamage.ToString();
                         }
 
                         resultpopup.BestRecordList[i].TextBestKillCount.SetText(killCount);
                         resultpopup.BestRecordList[i].TextBestExp.SetText(exp2);
                         resultpopup.BestRecordList[i].TextBestMoney.SetText(money2);
-                        resultpopup.BestRecordList[i].TextBestDamage.SetText(damgage);
+                        resultpopup.BestRecordList[i].TextBestDamage.SetText(bestDamage);
                     }
                 }
             }

@@ -14,12 +14,12 @@ namespace NGameProcess.NField.NFunction.NAction.NBase{
 		/// <summary>
 		/// 方向と距離から進んだ値を出す
 		/// </summary>
-		public static float GetPosition(float fromX, bool direction, float distnace){
+		public static float GetPosition(float fromX, bool direction, float distance){
 			// true adds the distance and false subtracts it.
 			if(direction){
-				return fromX + distnace;
+				return fromX + distance;
 			}else{
-				return fromX - distnace;
+				return fromX - distance;
 			}
 		}
 	}

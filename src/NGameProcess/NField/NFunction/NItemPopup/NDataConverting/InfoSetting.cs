@@ -151,15 +151,15 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NDataConverting
 				short index = kv.Key;
 				int value = kv.Value;
 				
-				Logic.NTable.NFlyweight.NItem.Option.Flyweight flyqeight = Logic.NTable.NFlyweight.NItem.Option.Static.Instance.Container.SearchIndex( index );
-				if(flyqeight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer) {
-					EInteger type = (EInteger) Enum.Parse( typeof( EInteger ), flyqeight.Code.Value );
+				Logic.NTable.NFlyweight.NItem.Option.Flyweight flyweight = Logic.NTable.NFlyweight.NItem.Option.Static.Instance.Container.SearchIndex( index );
+				if(flyweight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer) {
+					EInteger type = (EInteger) Enum.Parse( typeof( EInteger ), flyweight.Code.Value );
 					labelOption.AppendInteger( type, value );
-				} else if(flyqeight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent) {
-					EPercent type = (EPercent) Enum.Parse( typeof( EPercent ), flyqeight.Code.Value );
+				} else if(flyweight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent) {
+					EPercent type = (EPercent) Enum.Parse( typeof( EPercent ), flyweight.Code.Value );
 					labelOption.AppendPercent( type, value );
-				} else if(flyqeight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Permill) {
-					EPermill type = (EPermill) Enum.Parse( typeof( EPermill ), flyqeight.Code.Value );
+				} else if(flyweight.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Permill) {
+					EPermill type = (EPermill) Enum.Parse( typeof( EPermill ), flyweight.Code.Value );
 					labelOption.AppendPermill( type, value );
 				}
 			}

@@ -53,7 +53,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
 
                     // The int form of Random.Range excludes max, so X never reaches the right edge
                     // of its cell.
-                    int positonX = UnityEngine.Random.Range(min,max) - flyweight.DrawRect.Width / 2;
+                    int positionX = UnityEngine.Random.Range(min,max) - flyweight.DrawRect.Width / 2;
 
                     //高度开始
                     int heightStart = y * (flyweight.DrawRect.UpHeight + flyweight.DrawRect.DownHeight) / flyweight.DrawRect.DrawHeightCount;
@@ -73,9 +73,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
                         min2 = heightEnd;
                         max2 = heightStart;
                     }
-                    int positonY = UnityEngine.Random.Range(min2, max2) - flyweight.DrawRect.DownHeight;
+                    int positionY = UnityEngine.Random.Range(min2, max2) - flyweight.DrawRect.DownHeight;
                     //计算坐标
-                    position = new UnityEngine.Vector3(positonX, positonY);
+                    position = new UnityEngine.Vector3(positionX, positionY);
 
                 }
 
@@ -133,7 +133,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
                         max = widthStart;
                     }
 
-                    int positonX = UnityEngine.Random.Range(min, max) - flyweight.DrawRect.Width / 2;
+                    int positionX = UnityEngine.Random.Range(min, max) - flyweight.DrawRect.Width / 2;
 
                     //高度开始
                     int heightStart = y * (flyweight.DrawRect.UpHeight + flyweight.DrawRect.DownHeight) / flyweight.DrawRect.DrawHeightCount;
@@ -153,9 +153,9 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
                         min2 = heightEnd;
                         max2 = heightStart;
                     }
-                    int positonY = UnityEngine.Random.Range(min2, max2) - flyweight.DrawRect.DownHeight;
+                    int positionY = UnityEngine.Random.Range(min2, max2) - flyweight.DrawRect.DownHeight;
                     //计算坐标
-                    position = new UnityEngine.Vector3(positonX, positonY);
+                    position = new UnityEngine.Vector3(positionX, positionY);
 
                 }
 

@@ -41,20 +41,20 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
                 float minDrawX = 0;
                 foreach (var cell in cellList.Value)
                 {//判断是否在范围允许的坐标中
-                    float cellPositonX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
+                    float cellPositionX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
                     // A cell is skipped unless it lies at least DrawInterval beyond the last drawn
                     // cell. Because the tracker starts at 0, the first drawn cell also needs X of
                     // at least DrawInterval. The spacing depends on the order in which cells are
                     // listed.
-                    if (minDrawX + flyweight.DrawRect.DrawInterval > cellPositonX)
+                    if (minDrawX + flyweight.DrawRect.DrawInterval > cellPositionX)
                         continue;
 
-                    minDrawX = cellPositonX;
+                    minDrawX = cellPositionX;
 
-                    float positonX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
-                    float positonY = NPhysics.NMatrix.Convert.ToPositionY(cell.CellY);
+                    float positionX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
+                    float positionY = NPhysics.NMatrix.Convert.ToPositionY(cell.CellY);
                     //计算坐标
-                    position = new UnityEngine.Vector3(positonX - centerX, positonY - centerY);
+                    position = new UnityEngine.Vector3(positionX - centerX, positionY - centerY);
 
                     //计算开始时间点
                     int randomStartTime = 0;
@@ -95,18 +95,18 @@ namespace NGameProcess.NField.NFunction.NStrategy.NEffectDrawType
                 float minDrawX = 0;
                 foreach (var cell in cellList.Value)
                 {//判断是否在范围允许的坐标中
-                    float cellPositonX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
+                    float cellPositionX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
                     // Same spacing rule as AddVisual: cells nearer than DrawInterval to the
                     // previous drawn cell are skipped.
-                    if (minDrawX + flyweight.DrawRect.DrawInterval > cellPositonX)
+                    if (minDrawX + flyweight.DrawRect.DrawInterval > cellPositionX)
                         continue;
 
-                    minDrawX = cellPositonX;
+                    minDrawX = cellPositionX;
 
-                    float positonX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
-                    float positonY = NPhysics.NMatrix.Convert.ToPositionY(cell.CellY);
+                    float positionX = NPhysics.NMatrix.Convert.ToPositionX(cell.CellX);
+                    float positionY = NPhysics.NMatrix.Convert.ToPositionY(cell.CellY);
                     //计算坐标
-                    position = new UnityEngine.Vector3(positonX - centerX, positonY - centerY);
+                    position = new UnityEngine.Vector3(positionX - centerX, positionY - centerY);
 
                     //计算开始时间点
                     int randomStartTime = 0;

@@ -240,10 +240,10 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             {
                 // The remainder snaps a partly scrolled list back onto item boundaries. With a
                 // step of 114 and x = -250, the remainder is -22.
-                float modefiedX = (control.BossList.ScrollView.transform.localPosition.x % value);
-                if (0 != modefiedX)
+                float modifiedX = (control.BossList.ScrollView.transform.localPosition.x % value);
+                if (0 != modifiedX)
                 {
-                    reviseRight -= (value + modefiedX);
+                    reviseRight -= (value + modifiedX);
                 }
             }
             // The spring is turned off so it does not pull the view back while the manual move is
@@ -269,9 +269,9 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
                 return;
             }
 
-            float modefiedX = (control.BossList.ScrollView.transform.localPosition.x % value);
+            float modifiedX = (control.BossList.ScrollView.transform.localPosition.x % value);
             // A partial offset is folded into the step so the list lands on an item boundary.
-            float reviseRight = (value + modefiedX);
+            float reviseRight = (value + modifiedX);
             control.BossList.ScrollView.DisableSpring();
             control.BossList.ScrollView.MoveRelative(new Vector2(-reviseRight, 0));
         }
@@ -296,13 +296,13 @@ namespace NGameProcess.NField.NFunction.NThemaDungeon.NDailyDungeon
             int hour = Logic.NConfig.Static.NService.InitTime.InitDailyDungeonHour;
             // Builds today's reset time at InitDailyDungeonHour. Once that time has passed, the
             // target becomes the same hour tomorrow.
-            DateTime modefiedTime = new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, 0, 0);
-            if (currentTime > modefiedTime)
+            DateTime modifiedTime = new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, 0, 0);
+            if (currentTime > modifiedTime)
             {
-                modefiedTime = modefiedTime.AddDays(1);
+                modifiedTime = modifiedTime.AddDays(1);
             }
 
-            TimeSpan remainTime = (modefiedTime - currentTime);
+            TimeSpan remainTime = (modifiedTime - currentTime);
             string strInitTimeFormat = "{0}시간 {1}분";
             // Only hours and minutes are shown. Because the target is at most one day away, the
             // days part is never needed.

@@ -32,7 +32,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
         public static NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo WritePetSetOption(
             NGameObject.NObject.NField.NControl.NItemInfoPopup.ItemInfo info, int petSetOptionIndex, Option option)
         {
-            Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelContianer = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
+            Container<ClientLogic.Table.NFlyweight.NItem.OptionLabel.Flyweight> optionLabelContainer = ClientLogic.Table.NFlyweight.NItem.OptionLabel.Static.Instance.Container;
             // Integer options are handled first, then Percent, then Permill, then Boolean. Each
             // group uses its own getter and its own value type.
             foreach (EInteger optionType in System.Enum.GetValues(typeof(EInteger)))
@@ -43,7 +43,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
 
                 int value = option.GetInteger(optionType);
 
-                var labelFlyweight = optionLabelContianer.SearchCode(optionType.ToString());
+                var labelFlyweight = optionLabelContainer.SearchCode(optionType.ToString());
 
                 ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight flyweight = info.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
@@ -90,7 +90,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 // RawValue is the stored integer form of the percent, not a scaled float.
                 int value = option.GetPercent(optionType).RawValue;
 
-                var labelFlyweight = optionLabelContianer.SearchCode(optionType.ToString());
+                var labelFlyweight = optionLabelContainer.SearchCode(optionType.ToString());
 
                 ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight flyweight = info.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 
@@ -133,7 +133,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 // RawValue is the stored integer form of the per-mille value.
                 int value = option.GetPermill(optionType).RawValue;
 
-                var labelFlyweight = optionLabelContianer.SearchCode(optionType.ToString());
+                var labelFlyweight = optionLabelContainer.SearchCode(optionType.ToString());
 
                 ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight flyweight = info.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
                 
@@ -178,7 +178,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                 if (false == value)
                     continue;
 
-                var labelFlyweight = optionLabelContianer.SearchCode(optionType.ToString());
+                var labelFlyweight = optionLabelContainer.SearchCode(optionType.ToString());
 
                 string optionIndex = optionType.ToString();
                 // A boolean option becomes a plain description row keyed by its enum name, with no

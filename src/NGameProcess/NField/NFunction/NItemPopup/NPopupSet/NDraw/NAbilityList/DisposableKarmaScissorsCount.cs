@@ -55,8 +55,8 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 			if(tradable == false)
 				return false;
 
-			bool karmeScissorsDisposableBind = itemFlyweight.Bind.KarmaScissors;
-			if(karmeScissorsDisposableBind == false)
+			bool karmaScissorsDisposableBind = itemFlyweight.Bind.KarmaScissors;
+			if(karmaScissorsDisposableBind == false)
 				return false;
 
 			bool dontHaveMaxCount = itemFlyweight.KarmaScissorsCount.Null;

@@ -43,8 +43,8 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NPopupSet.NDraw.NAbilityList
 				IAbilityListItem enableAbilityListItem = abilityListItem.GetEnableAbilityListItemType(
 					AbilityListItem.EType.Separator );
 
-				var seprator = enableAbilityListItem as Separator;
-				seprator.TextLabel.SetText( title, true );
+				var separator = enableAbilityListItem as Separator;
+				separator.TextLabel.SetText( title, true );
 			}
 
 			// Walks equip code, then dummy, then pet, adding one Description row per pet item, so
