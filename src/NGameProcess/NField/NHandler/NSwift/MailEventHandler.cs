@@ -355,12 +355,12 @@ namespace NGameProcess.NField.NHandler.NSwift
             }
 
             int     accountCount        = Logic.Static.Entity.Account.Mail.DataTree.Count;
-            int     characteCount       = Logic.Static.Entity.User.Mail.DataTree.Count;
+            int     characterCount       = Logic.Static.Entity.User.Mail.DataTree.Count;
 
             // MailCount is always reset from the tree sizes here, so it cannot drift from the
             // trees.
             Logic.Static.Entity.Account.Mail.MailCount = accountCount;
-            Logic.Static.Entity.User.Mail.MailCount = characteCount;
+            Logic.Static.Entity.User.Mail.MailCount = characterCount;
 
             NGameObject.NObject.Static.Instance.Field.MainInterface.Control.MenuContainer.MailCountRefresh();
 

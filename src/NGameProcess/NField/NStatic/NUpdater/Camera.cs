@@ -152,7 +152,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				float yDistance = destPosition.y - camera.GameCamera.transform.position.y;
 				// TempCameraPosVal holds the fraction dropped last frame, so the lerp starts from
 				// the unrounded position.
-				Vector2 defaltPos = Vector2.Lerp(camera.GameCamera.transform.position + new Vector3(camera.TempCameraPosVal.x, camera.TempCameraPosVal.y, 0), destPosition, xmlCamera.LerpInterpolate);
+				Vector2 defaultPos = Vector2.Lerp(camera.GameCamera.transform.position + new Vector3(camera.TempCameraPosVal.x, camera.TempCameraPosVal.y, 0), destPosition, xmlCamera.LerpInterpolate);
 
 				if(true)
 				{
@@ -173,25 +173,25 @@ namespace NGameProcess.NField.NStatic.NUpdater
 						if(agent.ActionNew.BaseType == 1||
 						   agent.ActionNew.BaseType == 6 )
 						{
-							if(0.5f > Mathf.Abs(destPosition.x - defaltPos.x))
+							if(0.5f > Mathf.Abs(destPosition.x - defaultPos.x))
 							{
 								camera.TempCameraPosVal = new Vector2(0, camera.TempCameraPosVal.y);
 								destPosition.x = camera.GameCamera.transform.position.x;
 							}
 							else
 							{
-								if(defaltPos.x < destPosition.x)
+								if(defaultPos.x < destPosition.x)
 								{
-									camera.TempCameraPosVal = new Vector2(defaltPos.x % 1, camera.TempCameraPosVal.y);
+									camera.TempCameraPosVal = new Vector2(defaultPos.x % 1, camera.TempCameraPosVal.y);
 									// The camera snaps to whole units toward the destination. For
 									// example, 12.3 moving right gives 13 and stores 0.3, and 12.3
 									// moving left gives 12 and stores -0.3.
-									destPosition.x = (int)(defaltPos.x + (defaltPos.x % 1 == 0 ? 0 : 1 - (defaltPos.x % 1)));
+									destPosition.x = (int)(defaultPos.x + (defaultPos.x % 1 == 0 ? 0 : 1 - (defaultPos.x % 1)));
 								}
 								else
 								{
-									camera.TempCameraPosVal = new Vector2(-(defaltPos.x % 1), camera.TempCameraPosVal.y);
-									destPosition.x = (int)(defaltPos.x / 1);
+									camera.TempCameraPosVal = new Vector2(-(defaultPos.x % 1), camera.TempCameraPosVal.y);
+									destPosition.x = (int)(defaultPos.x / 1);
 								}
 							}
 						}
@@ -218,22 +218,22 @@ namespace NGameProcess.NField.NStatic.NUpdater
 						// Vertical position holds while the agent is jumping.
 						if(agent.ActionNew.IsJumping==false)
 						{	
-							if(0.5f > Mathf.Abs(destPosition.y - defaltPos.y))
+							if(0.5f > Mathf.Abs(destPosition.y - defaultPos.y))
 							{
 								camera.TempCameraPosVal = new Vector2(camera.TempCameraPosVal.x, 0);
 								destPosition.y = camera.GameCamera.transform.position.y;
 							}
 							else
 							{
-								if(defaltPos.y < destPosition.y)
+								if(defaultPos.y < destPosition.y)
 								{
-									camera.TempCameraPosVal = new Vector2(camera.TempCameraPosVal.x, defaltPos.y % 1);
-									destPosition.y = (int)(defaltPos.y + (defaltPos.y % 1 == 0 ? 0 : 1 - (defaltPos.y % 1)));
+									camera.TempCameraPosVal = new Vector2(camera.TempCameraPosVal.x, defaultPos.y % 1);
+									destPosition.y = (int)(defaultPos.y + (defaultPos.y % 1 == 0 ? 0 : 1 - (defaultPos.y % 1)));
 								}
 								else
 								{
-									camera.TempCameraPosVal = new Vector2(camera.TempCameraPosVal.x, -(defaltPos.y % 1));
-									destPosition.y = (int)(defaltPos.y / 1);
+									camera.TempCameraPosVal = new Vector2(camera.TempCameraPosVal.x, -(defaultPos.y % 1));
+									destPosition.y = (int)(defaultPos.y / 1);
 								}
 							}
 						}

@@ -29,10 +29,10 @@ namespace NGameProcess.NField.NHandler.NAgent.NMonster
 		{
 			// Stays in respawn while the update reports a changed dummy, and goes to Live on the
 			// first frame without one.
-			bool chagedDummy = false;
-			Common.RegenUpdate(agent, out chagedDummy);
+			bool changedDummy = false;
+			Common.RegenUpdate(agent, out changedDummy);
 
-			if (chagedDummy)
+			if (changedDummy)
 			{
 				return this;
 			}

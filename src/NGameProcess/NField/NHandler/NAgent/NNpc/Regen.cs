@@ -28,10 +28,10 @@ namespace NGameProcess.NField.NHandler.NAgent.NNpc
 		public AgentObject.IState OnUpdate(Agent agent)
 		{
 			// Stays in respawn while the update reports a changed dummy, then moves to Idle.
-			bool chagedDummy = false;
-			Common.RegenUpdate(agent, out chagedDummy);
+			bool changedDummy = false;
+			Common.RegenUpdate(agent, out changedDummy);
 
-			if (chagedDummy)
+			if (changedDummy)
 			{
 				return this;
 			}

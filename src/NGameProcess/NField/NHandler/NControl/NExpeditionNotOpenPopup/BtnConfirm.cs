@@ -36,7 +36,7 @@ namespace NGameProcess.NField.NHandler.NControl.NExpeditionNotOpenPopup
 				return;
 			}
 
-			NGameObject.NControl.ExpeditionNotOpenPopup expeditiontClearPopupControl = field.ExpeditionNotOpenPopup.Control;
+			NGameObject.NControl.ExpeditionNotOpenPopup expeditionClearPopupControl = field.ExpeditionNotOpenPopup.Control;
 
 			Loader< NGameObject.NObject.NField.NControl.ExpeditionNotOpenPopup >.Unload(field.ExpeditionNotOpenPopup);
 			// Clearing the reference lets the popup be loaded again later.

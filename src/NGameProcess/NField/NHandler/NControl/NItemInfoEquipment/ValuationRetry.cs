@@ -193,8 +193,8 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEquipment
 				// text empty.
 				if (option.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Integer)
 				{
-					Logic.NTable.NSubFlyweight.Option.Type.EInteger eInterger = (EInteger)System.Enum.Parse(typeof(EInteger), code);
-					strOptionValue = formater.GetConvertValue(eInterger, value);
+					Logic.NTable.NSubFlyweight.Option.Type.EInteger eInteger = (EInteger)System.Enum.Parse(typeof(EInteger), code);
+					strOptionValue = formater.GetConvertValue(eInteger, value);
 				}
 				else if (option.SortType == Logic.NTable.NFlyweight.NItem.Option.Type.Percent)
 				{

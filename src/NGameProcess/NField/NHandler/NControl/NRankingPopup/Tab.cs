@@ -66,7 +66,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 					var friendTree = user.Friend.Tree;
 					// The list is drawn only when every friend already has data; otherwise mini
 					// views are requested and the list waits for the replies.
-					var isComleteData = true;
+					var isCompleteData = true;
 					
 					ranking.FriendRanking.Clear();
 					foreach (var info in friendTree)
@@ -74,7 +74,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 						var friendInfo = info.Value;
 						if (friendInfo.FriendData == null)
 						{
-							isComleteData = false;
+							isCompleteData = false;
 							Logic.NPerform.NGame.NUser.CN_FriendMiniView.Send();
 						}
 						else
@@ -84,7 +84,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 						}
 					}
 					
-					if (isComleteData == true)
+					if (isCompleteData == true)
 					{
 						NGameProcess.NField.NFunction.Ranking.SortFriendData();
 						NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0);
@@ -102,7 +102,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 					}
 					
 					var guilderTree = user.Property.Guilder.Guild.GuilderTree;
-					var isComleteData = true;
+					var isCompleteData = true;
 					
 					foreach (var info in guilderTree)
 					{
@@ -110,7 +110,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 						
 						if (guildInfo.viewData == null)
 						{
-							isComleteData = false;
+							isCompleteData = false;
 							// A null entry reserves the guild member's slot while its offline view
 							// is requested, so the member is counted before the data arrives.
 							ranking.AddGuild(guildInfo.charNo, null);
@@ -123,7 +123,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 						}
 					}
 					
-					if (isComleteData == true)
+					if (isCompleteData == true)
 					{
 						NGameProcess.NField.NFunction.Ranking.SortGuildData();
 						NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0);

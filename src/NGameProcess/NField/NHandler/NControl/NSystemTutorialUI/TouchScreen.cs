@@ -176,9 +176,9 @@ namespace NGameProcess.NField.NHandler.NControl.NSystemTutorialUI
               {
                 // The observer ties the sprite's render queue to the mask widget with an offset of
                 // 1, so the effect draws just above the mask.
-                UIBase.NUtility.RenderQueueObserver renderQueueQbserver
+                UIBase.NUtility.RenderQueueObserver renderQueueObserver
                   = sprite.gameObject.AddComponent<UIBase.NUtility.RenderQueueObserver>();
-                renderQueueQbserver.Observe(targetWidget, 1);
+                renderQueueObserver.Observe(targetWidget, 1);
               }
 
               // The effect is unloaded only after its animation ends. Without a sprite it is

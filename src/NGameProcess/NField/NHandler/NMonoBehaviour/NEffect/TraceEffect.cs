@@ -76,9 +76,9 @@ namespace NGameProcess.NField.NHandler.NMonoBehaviour.NEffect
             Vector3 position = visual.Anim.Resource.Value.transform.position;
             // The drift is radial, pointing from the agent toward the sprite; if both positions
             // match, the normalized vector is zero and the sprite stays put.
-            Vector3 directtion = position - root.Agent.transform.position;
+            Vector3 direction = position - root.Agent.transform.position;
 
-            visual.Anim.Resource.Value.transform.position = position + directtion.normalized * Time.deltaTime * moveSpeed;
+            visual.Anim.Resource.Value.transform.position = position + direction.normalized * Time.deltaTime * moveSpeed;
 
             setAlpha(alpha);
 

@@ -95,8 +95,8 @@ public class RateInfo: IHandler
 
             RateinfoPopupListItemData.LevelText.SetText("[777777]" + subInfo.Level.Value, false);
 
-            string trasaction = Language.Static.Instance.GetMessage(subInfo.TransactionInfo.Value);
-            RateinfoPopupListItemData.TransactionText.SetText("[777777]" + trasaction, false);
+            string transaction = Language.Static.Instance.GetMessage(subInfo.TransactionInfo.Value);
+            RateinfoPopupListItemData.TransactionText.SetText("[777777]" + transaction, false);
 
             // Rates are stored in units of 1/10000 and P2 shows them as percentages. Example: 1234
             // becomes 0.1234, shown as 12.34 %.

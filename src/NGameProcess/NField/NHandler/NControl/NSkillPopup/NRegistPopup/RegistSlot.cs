@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NSkillPopup.NRegistPopup
 
 			NGameObject.NControl.NSkillPopup.RegistSlot registSlot =  Static.Instance.Temp.GetComponent<NGameObject.NControl.NSkillPopup.RegistSlot>();
 
-			int flyweigtIndex = skillFlyweight.Index;
+			int flyweightIndex = skillFlyweight.Index;
 			
 			// for all QuickSlot
 			for( int i = 0; i < control.RegistPopup.RegistSlots.Count; i++ )

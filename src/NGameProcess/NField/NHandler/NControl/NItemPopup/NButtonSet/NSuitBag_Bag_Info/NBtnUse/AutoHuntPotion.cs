@@ -32,19 +32,19 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             // The shared temp key must hold the popup Info here; the cast throws if it holds
             // anything else.
             var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
-            var chracter = Logic.Static.Entity.User.Property.Player.Level.Level;
+            var playerLevel = Logic.Static.Entity.User.Property.Player.Level.Level;
             var potion = info.ItemFlyweight.AutoHuntPotion;
 
             // Below the potion's level the message is formatted by hand so the required level can
             // be put in its text.
-            if (chracter.Index.Value < potion.Level) {
+            if (playerLevel.Index.Value < potion.Level) {
                 var key = "UsePotion_NotEnoughLevel";
                 var systemMessageTable = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance;
                 var flyweight = systemMessageTable.Container.SearchCode(key);
                 var messageType = flyweight.MessageType.Flyweight;
 
-                var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
-                var languageFlyweight = languageeTable.Container.SearchCode(key);
+                var languageTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+                var languageFlyweight = languageTable.Container.SearchCode(key);
                 var defaultString = string.Format(languageFlyweight.Msg.Value, potion.Level);
 
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(defaultString, messageType);

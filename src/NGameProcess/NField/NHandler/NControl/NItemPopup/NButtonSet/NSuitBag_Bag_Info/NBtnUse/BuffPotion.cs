@@ -29,19 +29,19 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
         public void OnHover() { }
         public void OnUp() {
             var info = (NGameObject.NControl.NItemPopup.NData.Info)UIBase.NComponent.Static.Instance.Temp.Key;
-            var chracter = Logic.Static.Entity.User.Property.Player.Level.Level;
+            var playerLevel = Logic.Static.Entity.User.Property.Player.Level.Level;
             var buffPotion = info.ItemFlyweight.BuffPotion;
 
             // The required level is put into the localized text, so the message is built here
             // rather than by key.
-            if (chracter.Index.Value < buffPotion.Level) {
+            if (playerLevel.Index.Value < buffPotion.Level) {
                 var key = "UsePotion_NotEnoughLevel";
                 var systemMessageTable = ClientLogic.Table.NFlyweight.NMessage.SystemMessage.Static.Instance;
                 var flyweight = systemMessageTable.Container.SearchCode(key);
                 var messageType = flyweight.MessageType.Flyweight;
 
-                var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
-                var languageFlyweight = languageeTable.Container.SearchCode(key);
+                var languageTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+                var languageFlyweight = languageTable.Container.SearchCode(key);
                 var defaultString = string.Format(languageFlyweight.Msg.Value, buffPotion.Level);
 
                 NGameProcess.NField.NFunction.NUI.SystemMessage.Notify(defaultString, messageType);

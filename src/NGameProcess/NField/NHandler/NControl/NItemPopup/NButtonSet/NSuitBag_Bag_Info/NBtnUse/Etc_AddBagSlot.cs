@@ -61,41 +61,41 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             var field = NGameObject.NObject.Static.Instance.Field;
             Swift.Infra.Trace.Assert(objectControl == field.BagExpandPopup);
 
-            var popupContol = field.BagExpandPopup.Control;
-            popupContol.Enable(true);
+            var popupControl = field.BagExpandPopup.Control;
+            popupControl.Enable(true);
 
-            popupContol.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NBagExpandPopup.Confirm();
-            popupContol.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NBagExpandPopup.Cancel();
+            popupControl.ConfirmButton.Handler = new NGameProcess.NField.NHandler.NControl.NBagExpandPopup.Confirm();
+            popupControl.CancelButton.Handler = new NGameProcess.NField.NHandler.NControl.NBagExpandPopup.Cancel();
 
             // 가방 확장 가방의 전체 크기를 받아와
             int currentBagSize = Logic.Static.Entity.User.Bag.Size;
             int currentExpandedSlotCount = Logic.Static.Entity.User.Bag.Flyweight.ExpandedSlot.Value;
             // 기본 슬롯 넣어주지
-            int defautBagSlotContainerSize = currentBagSize - currentExpandedSlotCount;
+            int defaultBagSlotContainerSize = currentBagSize - currentExpandedSlotCount;
             var maxSlotCountFlyweight = Logic.NTable.NFlyweight.NBag.Bag.Static.Instance.MaxFlyweight.ExpandedSlot.Value;
             var maxExpandedSlotCount = maxSlotCountFlyweight;
             // 기본슬롯 합침
-            var totalMaxExpandSlot = defautBagSlotContainerSize + maxExpandedSlotCount; 
+            var totalMaxExpandSlot = defaultBagSlotContainerSize + maxExpandedSlotCount; 
             
             //< 최대 확장 슬롯수 맥스몰 스트링으로
             var languageFlyweight = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.Container.SearchCode("BagExpandPopup_MaxSlot");
             var maxSlotContent = string.Format(languageFlyweight.Msg.Value, totalMaxExpandSlot);
-            popupContol.MaxSlotDescription.SetText(maxSlotContent, false);
+            popupControl.MaxSlotDescription.SetText(maxSlotContent, false);
 
             //< 기본 가방과 확장된 가방의 전체 수량을 넣어줌
             int nextExpandedSlotCount = Logic.Static.Entity.User.Bag.Flyweight.Next.ExpandedSlot.Value;
             // The next size is base plus the next step's expansion, e.g. 40 + 30 = 70, shown next
             // to the current 60.
-            int nextBagSize = defautBagSlotContainerSize + nextExpandedSlotCount;
-            popupContol.PrevSlotCount.SetText(currentBagSize.ToString(), false);
-            popupContol.NextSlotCount.SetText(nextBagSize.ToString(), false);
+            int nextBagSize = defaultBagSlotContainerSize + nextExpandedSlotCount;
+            popupControl.PrevSlotCount.SetText(currentBagSize.ToString(), false);
+            popupControl.NextSlotCount.SetText(nextBagSize.ToString(), false);
                               
             //< 가방 확장슬롯 티켓은 따로 글 출력
             var descMessage = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage("BagExpandPopup_Description_ByTicket");
-            popupContol.Description.DefaultText = descMessage;
-            popupContol.Icon.SetSprite("Icon_AddBagSlot_Coupon", false);
+            popupControl.Description.DefaultText = descMessage;
+            popupControl.Icon.SetSprite("Icon_AddBagSlot_Coupon", false);
             //< 비용 대신 1을 넣어 짜투리 처리를 할 수 없어서 강제로 넣어줌
-            popupContol.Cost.SetText("1", false);
+            popupControl.Cost.SetText("1", false);
         }
     }
 }

@@ -35,8 +35,8 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
                 var flyweight = systemMessageTable.Container.SearchCode(key);
                 var messageType = flyweight.MessageType.Flyweight;
 
-                var languageeTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
-                var languageFlyweight = languageeTable.Container.SearchCode(key);
+                var languageTable = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance;
+                var languageFlyweight = languageTable.Container.SearchCode(key);
                 // This message takes no arguments; the text is formatted only so it matches the
                 // other level messages.
                 var defaultString = string.Format(languageFlyweight.Msg.Value);
