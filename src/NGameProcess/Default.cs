@@ -540,10 +540,10 @@ internal class Default : ALogicObject, LoadResourceReady.IDownloader
 				// at least 1. For example, 1.5 MB of bytes shows as 1, and 300 KB also shows as 1.
 				float downloadMB = Mathf.Max ( 1, (float)(downloadBytes / 1024 / 1024) );
 				var format = Language.Static.Instance.GetMessage( "UIWifiWarningPopup_Description" );
-				var mesage = string.Format( format, downloadMB.ToString("#,###") );
+				var message = string.Format( format, downloadMB.ToString("#,###") );
 				scene.WifiWarningPopup.Control.Title.Enable();
 				scene.WifiWarningPopup.Control.MaintenanceTitle.Disable();
-				scene.WifiWarningPopup.Control.TextDisc.SetText( mesage );
+				scene.WifiWarningPopup.Control.TextDisc.SetText( message );
 				scene.WifiWarningPopup.Control.Enable( true );
 
 				// ユーザーが選択するまで待機

@@ -49,10 +49,10 @@ namespace NGameProcess
 
                             text.Append(message);
 
-                            int prevVaule = 0;
+                            int prevValue = 0;
                             // Any failed lookup for the previous level, including a null previous
                             // skill, falls back to showing the current value inline.
-                            valid = GetShotHitCalculateAttackDamageMinimum(prevflyweight, stateOrder, hitOrder, subHitOrder, out prevVaule);
+                            valid = GetShotHitCalculateAttackDamageMinimum(prevflyweight, stateOrder, hitOrder, subHitOrder, out prevValue);
                             if (valid == false)
                             {
                                 text.Append(min.ToString());
@@ -63,7 +63,7 @@ namespace NGameProcess
 
                             // The comparison uses the summed totals, so a change split across
                             // sub-hits that leaves the total the same counts as unchanged.
-                            if (min == prevVaule)
+                            if (min == prevValue)
                             {
                                 text.Append(min.ToString());
 

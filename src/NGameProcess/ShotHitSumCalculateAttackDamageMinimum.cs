@@ -50,8 +50,8 @@ namespace NGameProcess
 
                             text.Append(message);
 
-                            int prevVaule = 0;
-                            valid = GetShotHitSumCalculateAttackDamageMinimum(prevflyweight, stateOrder, hitOrder, out prevVaule);
+                            int prevValue = 0;
+                            valid = GetShotHitSumCalculateAttackDamageMinimum(prevflyweight, stateOrder, hitOrder, out prevValue);
                             if (valid == false)
                             {
                                 text.Append(min.ToString());
@@ -62,7 +62,7 @@ namespace NGameProcess
 
                             // Totals are compared, so rebalancing damage between sub-hits without
                             // changing the sum counts as unchanged.
-                            if (min == prevVaule)
+                            if (min == prevValue)
                             {
                                 text.Append(min.ToString());
 

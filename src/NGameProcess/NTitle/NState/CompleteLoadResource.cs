@@ -191,12 +191,12 @@ namespace NGameProcess.NTitle.NState
                         }
                     }
 
-                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweigth in Swift.Infra.NSheet.Static.FileList.FlyweightList)
+                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweight in Swift.Infra.NSheet.Static.FileList.FlyweightList)
                     {
                         UnityEngine.TextAsset textAsset = null;
                         // Asset names use dots where file list names use slashes, for example
                         // "a/b" is looked up as "a.b".
-                        string replaceName = flyweigth.fileName.Replace('/', '.');
+                        string replaceName = flyweight.fileName.Replace('/', '.');
                         bool isExist = textAssetTable.TryGetValue(replaceName, out textAsset);
 
                         // 이름 다른 것 체크
@@ -208,11 +208,11 @@ namespace NGameProcess.NTitle.NState
 
                         // Binary tables are not queued as text; they come from the binary Import
                         // in ThreadWork.
-                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweigth.code) == true)
+                        if (Swift.Infra.NSheet.Static.FileList.IsBinaryLoader(flyweight.code) == true)
                             continue;
 
                         FlyweigntNode newNode;
-                        newNode.flyweight = flyweigth;
+                        newNode.flyweight = flyweight;
                         newNode.text = textAsset.text;
                         flyweightNodeList.Enqueue(newNode);
                     }
@@ -236,14 +236,14 @@ namespace NGameProcess.NTitle.NState
                         Logic.NConfig.NLogic.Loader(logic);
                     }
 
-                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweigth in Swift.Infra.NSheet.Static.FileList.FlyweightList)
+                    foreach (Swift.Infra.NSheet.FileList.Flyweight flyweight in Swift.Infra.NSheet.Static.FileList.FlyweightList)
                     {
                         FlyweigntNode newNode;
-                        newNode.flyweight = flyweigth;
-                        newNode.text = Common.LoadText(root + flyweigth.fileName);
+                        newNode.flyweight = flyweight;
+                        newNode.text = Common.LoadText(root + flyweight.fileName);
                         if (newNode.text == null)
                         {
-                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweigth.fileName);
+                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweight.fileName);
                             continue;
                         }
                         flyweightNodeList.Enqueue(newNode);

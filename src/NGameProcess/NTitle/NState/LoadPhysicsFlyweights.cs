@@ -106,22 +106,22 @@ namespace NGameProcess.NTitle.NState
                     // FlyweightList is shared by both file lists: it is filled by one loader,
                     // read, counted and cleared before the slope list reuses it.
                     NPhysics.NTable.Static.FileList.Loader("FileListPhysics", textFlyweight);
-                    foreach (NPhysics.NTable.FileList.Flyweight flyweigth in NPhysics.NTable.Static.FileList.FlyweightList)
+                    foreach (NPhysics.NTable.FileList.Flyweight flyweight in NPhysics.NTable.Static.FileList.FlyweightList)
                     {
                         UnityEngine.TextAsset textAsset = null;
                         // Physics entries are looked up by name with the prefix "Physics." and
                         // slope entries with "Slope.".
-                        bool isExist = textAssetTable.TryGetValue("Physics." + flyweigth.fileName, out textAsset);
+                        bool isExist = textAssetTable.TryGetValue("Physics." + flyweight.fileName, out textAsset);
 
                         // 이름 다른 것 체크
                         if (isExist == false)
                         {
-                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweigth.fileName);
+                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweight.fileName);
                             continue;
                         }
 
                         FlyweigntNode newNode;
-                        newNode.flyweight = flyweigth;
+                        newNode.flyweight = flyweight;
                         newNode.text = textAsset.text;
                         flyweightNodeList.Enqueue(newNode);
                     }
@@ -132,20 +132,20 @@ namespace NGameProcess.NTitle.NState
                     NPhysics.NTable.Static.FileList.FlyweightList.Clear();
 
                     NPhysics.NTable.Static.FileList.Loader("FileListSlope", textFlyweightSlope);
-                    foreach (NPhysics.NTable.FileList.Flyweight flyweigth in NPhysics.NTable.Static.FileList.FlyweightList)
+                    foreach (NPhysics.NTable.FileList.Flyweight flyweight in NPhysics.NTable.Static.FileList.FlyweightList)
                     {
                         UnityEngine.TextAsset textAsset = null;
-                        bool isExist = textAssetTable.TryGetValue("Slope." + flyweigth.fileName, out textAsset);
+                        bool isExist = textAssetTable.TryGetValue("Slope." + flyweight.fileName, out textAsset);
 
                         // 이름 다른 것 체크
                         if (isExist == false)
                         {
-                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweigth.fileName);
+                            UnityEngine.Debug.LogError("NotExist Flyweight : " + flyweight.fileName);
                             continue;
                         }
 
                         FlyweigntNode newNode;
-                        newNode.flyweight = flyweigth;
+                        newNode.flyweight = flyweight;
                         newNode.text = textAsset.text;
                         flyweightSlopeNodeList.Enqueue(newNode);
                     }

@@ -51,10 +51,10 @@ namespace NGameProcess.NLobby.NHandler.NControl
                     StackBackButton.Pop();
                     continue;
                 } else {
-                    var alphaSheild = c.GetComponentInChildren<UISprite>();
+                    var alphaShield = c.GetComponentInChildren<UISprite>();
                     // A sprite alpha below 1 means the button is still fading, so the press is
                     // dropped rather than passed to the next entry.
-                    if (null != alphaSheild && alphaSheild.alpha < 1)
+                    if (null != alphaShield && alphaShield.alpha < 1)
                         break;
 
                     c.Handler.OnUp();
