@@ -152,9 +152,9 @@ namespace NGameProcess.NField.NFunction
                     tapChange = true;
                 }
             }
-            // RefreashTab filters by the current tabType, so it must run after OnChangeTab has
+            // RefreshTab filters by the current tabType, so it must run after OnChangeTab has
             // picked the first visible tab.
-            RefreashTab();
+            RefreshTab();
         }
 
         /// <summary>
@@ -162,17 +162,17 @@ namespace NGameProcess.NField.NFunction
         /// order, followed by received tasks in TaskTree order. It also recomputes the reward-all
         /// button from the rebuilt items.
         /// </summary>
-        public static void RefreashTab()
+        public static void RefreshTab()
         {
             NGameObject.NControl.Duty control = NGameObject.NObject.Static.Instance.Field.Duty.Control;
-            RefreashTab(control.EventSerialTask, control.BtnRewardAll);
+            RefreshTab(control.EventSerialTask, control.BtnRewardAll);
         }
 
         /// <summary>
         /// The same for any view of the event serial tasks (the duty window's or the combined duty
         /// popup's) with its reward-all button.
         /// </summary>
-        public static void RefreashTab(NGameObject.NControl.NDuty.EventSerial eventSerialTask, UIBase.NComponent.CUIButton btnRewardAll)
+        public static void RefreshTab(NGameObject.NControl.NDuty.EventSerial eventSerialTask, UIBase.NComponent.CUIButton btnRewardAll)
         {
             // UI 초기화
 

@@ -774,7 +774,7 @@ namespace NGameProcess.NField.NFunction
         /// <summary>
         /// Fills the seal slots from the sealers; the names come with the views asked for.
         /// </summary>
-        public static void InitialzieContentsSeal(List<LGuild.Sealer> list)
+        public static void InitializeContentsSeal(List<LGuild.Sealer> list)
         {
             Field field = Static.Instance.Field;
             if (null == field.GuildSeal || null == field.GuildSeal.Control)
@@ -782,12 +782,12 @@ namespace NGameProcess.NField.NFunction
 
             var control = field.GuildSeal.Control;
             control.BtnClose.Handler = new NHandler.NControl.NGuildSeal.Close();
-            RefleshSealList(list);
+            RefreshSealList(list);
             foreach (LGuild.Sealer sealer in list)
                 Logic.NPerform.NGame.NGuild.QA_ReadSealView.Send(sealer.charNo);
         }
 
-        public static void RefleshSealList(List<LGuild.Sealer> list)
+        public static void RefreshSealList(List<LGuild.Sealer> list)
         {
             Field field = Static.Instance.Field;
             if (null == field.GuildSeal || null == field.GuildSeal.Control)
@@ -810,7 +810,7 @@ namespace NGameProcess.NField.NFunction
                 line.OnUpdate();
         }
 
-        public static void RefleshSealView(ulong charNo, string charName, int job, int level)
+        public static void RefreshSealView(ulong charNo, string charName, int job, int level)
         {
             Field field = Static.Instance.Field;
             if (null == field.GuildSeal || null == field.GuildSeal.Control || null == field.GuildSeal.Control.userList)

@@ -234,11 +234,11 @@ namespace NGameProcess.NField.NFunction
                     {
                         // Here the start is one-based: if the top row shows 31, startRank is 30,
                         // and passing 29 draws from the row labelled 29 onward.
-                        SetFriendScollView(startRank - 1);
+                        SetFriendScrollView(startRank - 1);
                     }
                     else if (RankingState.SearchType.SearchType_Guild == state.CurrentSearchType)
                     {
-                        SetGuildScollView(startRank - 1);
+                        SetGuildScrollView(startRank - 1);
                     }
                 }
             }
@@ -272,11 +272,11 @@ namespace NGameProcess.NField.NFunction
                 {
                     // The friend and guild views take a one-based start. If the last row shows 30,
                     // startRank is 29, and 29+2 = 31 starts at the row right after it.
-                    SetFriendScollView(startRank + 2);
+                    SetFriendScrollView(startRank + 2);
                 }
                 else if(RankingState.SearchType.SearchType_Guild == state.CurrentSearchType)
                 {
-                    SetGuildScollView(startRank + 2);
+                    SetGuildScrollView(startRank + 2);
                 }
 
             }
@@ -591,7 +591,7 @@ namespace NGameProcess.NField.NFunction
         /// <remarks>
         /// 단지 ScrollList에만 표현해 주고 차후 다시 표현할 때 사라지게 하는 부분
         /// </remarks>
-        public static void SetGuildScollView(long StartRank = 0)
+        public static void SetGuildScrollView(long StartRank = 0)
         {
             Ranking_Property property = Ranking_Property.GetRanking();
             RankingState state = property.GetRankingState();
@@ -780,7 +780,7 @@ namespace NGameProcess.NField.NFunction
         /// <remarks>
         /// 단지 ScrollList에만 표현해 주고 차후 다시 표현할 때 사라지게 하는 부분
         /// </remarks>
-        public static void SetFriendScollView(long StartRank = 0)
+        public static void SetFriendScrollView(long StartRank = 0)
         {
             Ranking_Property property = Ranking_Property.GetRanking();
             RankingState state = property.GetRankingState();

@@ -297,7 +297,7 @@ namespace NGameProcess.NField.NFunction
                 slot.CoolTime.SetData(1f - ratio, remain);
         }
 
-        public static void FInishCoolTime(int handle)
+        public static void FinishCoolTime(int handle)
         {
             foreach (var slot in SlotsOf(handle))
             {

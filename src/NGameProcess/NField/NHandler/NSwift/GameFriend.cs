@@ -106,7 +106,7 @@ namespace NGameProcess.NField.NHandler.NSwift
                 return;
 
             NGameProcess.NField.NFunction.Ranking.SortFriendData();
-            NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0);
+            NGameProcess.NField.NFunction.Ranking.SetFriendScrollView(0);
         }
 
         public void OnNotExistFriend()

@@ -269,7 +269,7 @@ namespace NGameProcess.NField.NHandler.NSwift
             {
                 Ranking.ReSetScrollView();
                 Ranking.SortGuildData();
-                Ranking.SetGuildScollView(0);
+                Ranking.SetGuildScrollView(0);
             }
                 
             var objectField = NObject.Static.Instance.Field;
@@ -507,20 +507,20 @@ namespace NGameProcess.NField.NHandler.NSwift
                 Debug.Log(string.Format("OnReadSeal[{0}] = {1}, {2}, {3}", i, list[i].charNo, list[i].place, list[i].rewarded));
             }
 
-            Guild.InitialzieContentsSeal(list);
+            Guild.InitializeContentsSeal(list);
         }
 
         public void OnReadSealView(ulong charNo, string charName, int job, int level)
         {
             Debug.Log(string.Format("OnReadSealView,,{0}, {1}, {2}, {3}", charNo, charName, job, level));            
-            Guild.RefleshSealView(charNo, charName, job, level);
+            Guild.RefreshSealView(charNo, charName, job, level);
         }
 
         public void OnUpdateSeal(List<Logic.NFeature.Guild.Sealer> list)
         {
             Debug.Log("OnUpdateSeal");
 
-            Guild.RefleshSealList(list);
+            Guild.RefreshSealList(list);
         }
 
         public void OnCompleteSeal()

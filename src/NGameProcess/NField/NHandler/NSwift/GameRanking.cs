@@ -47,9 +47,9 @@ namespace NGameProcess.NField.NHandler.NSwift
                 Ranking.SetRankingList(scrollType, startRank, lastRank, jobType);
             }
             else if (RankingState.SearchType.SearchType_Friend == state.CurrentSearchType)
-                Ranking.SetFriendScollView(0);
+                Ranking.SetFriendScrollView(0);
             else if (RankingState.SearchType.SearchType_Guild == state.CurrentSearchType)
-                Ranking.SetGuildScollView(0);
+                Ranking.SetGuildScrollView(0);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 				// 쿨타임이 종료됐을 때.
 				else if(Info.EState.Finish == info.State)
 				{
-					NFunction.Skill.FInishCoolTime(handle);
+					NFunction.Skill.FinishCoolTime(handle);
 					// Unregistering is deferred until after enumeration.
 					listRemove.Add(pair.Key);
 				}

@@ -30,7 +30,7 @@ namespace NGameProcess.NField.NHandler.NControl.NEventSerial
 			NGameObject.NControl.NDuty.EventSerial control = field.CombinedDutyPopup.Control.Event.EventSerial;
 			control.OnChangeTab((NGameObject.NControl.NDuty.EventSerial.TabType)UIBase.NComponent.Static.Instance.Temp.Key);
 			// Refresh comes after OnChangeTab so it draws the newly selected tab.
-			NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent.EventSerial.RefreashTab();
+			NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent.EventSerial.RefreshTab();
 		}
 	}
 }

@@ -58,12 +58,12 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 				else if (rankingState.CurrentSearchType == 1)
 				{
 					global::NGameProcess.NField.NFunction.Ranking.SortFriendData();
-					global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0L);
+					global::NGameProcess.NField.NFunction.Ranking.SetFriendScrollView(0L);
 				}
 				else if (rankingState.CurrentSearchType == 2)
 				{
 					global::NGameProcess.NField.NFunction.Ranking.SortGuildData();
-					global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0L);
+					global::NGameProcess.NField.NFunction.Ranking.SetGuildScrollView(0L);
 				}
 				global::NGameProcess.NField.NFunction.Ranking.ChangeSelectJob();
 				return;

@@ -57,12 +57,12 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 			else if (rankingState.CurrentSearchType == 1)
 			{
 				global::NGameProcess.NField.NFunction.Ranking.ReSetScrollView();
-				global::NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0L);
+				global::NGameProcess.NField.NFunction.Ranking.SetFriendScrollView(0L);
 			}
 			else if (rankingState.CurrentSearchType == 2)
 			{
 				global::NGameProcess.NField.NFunction.Ranking.ReSetScrollView();
-				global::NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0L);
+				global::NGameProcess.NField.NFunction.Ranking.SetGuildScrollView(0L);
 			}
 			global::NGameProcess.NField.NFunction.Ranking.ChangeSelectJob();
 		}

@@ -87,7 +87,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 					if (isCompleteData == true)
 					{
 						NGameProcess.NField.NFunction.Ranking.SortFriendData();
-						NGameProcess.NField.NFunction.Ranking.SetFriendScollView(0);
+						NGameProcess.NField.NFunction.Ranking.SetFriendScrollView(0);
 					}
 				}
 				else if (index == 2)  // 길드
@@ -126,7 +126,7 @@ namespace NGameProcess.NField.NHandler.NControl.NRankingPopup
 					if (isCompleteData == true)
 					{
 						NGameProcess.NField.NFunction.Ranking.SortGuildData();
-						NGameProcess.NField.NFunction.Ranking.SetGuildScollView(0);
+						NGameProcess.NField.NFunction.Ranking.SetGuildScrollView(0);
 					}
 				}
 				

@@ -52,10 +52,10 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent
 			return false;
 		}
 
-		public static void RefreashTab()
+		public static void RefreshTab()
 		{
 			NGameObject.NControl.CombinedDutyPopup control = NGameObject.NObject.Static.Instance.Field.CombinedDutyPopup.Control;
-			NGameProcess.NField.NFunction.EventSerial.RefreashTab(control.Event.EventSerial, control.EventGetAllButton);
+			NGameProcess.NField.NFunction.EventSerial.RefreshTab(control.Event.EventSerial, control.EventGetAllButton);
 		}
 
 		/// <summary>

@@ -139,7 +139,7 @@ namespace NGameProcess.NField.NFunction.NCombinedDuty.NStrategy.NEvent
 				}
 			}
 			// The refresh runs after visibility and positions are final.
-			NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent.EventSerial.RefreashTab();
+			NGameProcess.NField.NFunction.NCombinedDuty.NBase.NEvent.EventSerial.RefreshTab();
 		}
 
 		public void Release()
