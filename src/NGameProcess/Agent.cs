@@ -460,7 +460,7 @@ namespace NGameProcess
 
                     bool hasEquip = false;
 
-                    Logic.NFeature.Item equipedItem = null;
+                    Logic.NFeature.Item equippedItem = null;
 
                     string itemPartsCode = itemFlyweight.Equip.Parts.Code.Value;
 
@@ -482,19 +482,19 @@ namespace NGameProcess
                         if (slotPartsCode == itemPartsCode)
                         {
                             hasEquip = true;
-                            equipedItem = slot.Item;
+                            equippedItem = slot.Item;
                             break;
                         }
                         else if (slotPartsCode == ClientLogic.EPartsType.LongCoat.ToString() && itemPartsCode == ClientLogic.EPartsType.Clothes.ToString())
                         {
                             hasEquip = true;
-                            equipedItem = slot.Item;
+                            equippedItem = slot.Item;
                             break;
                         }
                         else if (slotPartsCode == ClientLogic.EPartsType.Clothes.ToString() && itemPartsCode == ClientLogic.EPartsType.LongCoat.ToString())
                         {
                             hasEquip = true;
-                            equipedItem = slot.Item;
+                            equippedItem = slot.Item;
                             break;
                         }
                     }
@@ -581,7 +581,7 @@ namespace NGameProcess
                     }
 
                     // 장착있을 때
-                    NGameObject.NObject.NField.NControl.NCommon.ItemInfo equipItemInfo = NGameProcess.NField.NFunction.NCommon.ItemInfo.Parse(equipedItem, 1);
+                    NGameObject.NObject.NField.NControl.NCommon.ItemInfo equipItemInfo = NGameProcess.NField.NFunction.NCommon.ItemInfo.Parse(equippedItem, 1);
                     itemInfo.Compare(equipItemInfo);
 
                     // 무기

@@ -501,7 +501,7 @@ namespace NGameProcess.NCreature
 			}
 			
 			var suits = new List<Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight>();
-			var equipedItemTree = new Dictionary<Logic.NTable.NFlyweight.NItem.Parts.Flyweight, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight>();
+			var equippedItemTree = new Dictionary<Logic.NTable.NFlyweight.NItem.Parts.Flyweight, Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight>();
 			var performNodeTree = new Dictionary<ClientLogic.NXml.NCharacter.CharacterSetting.Node, ClientLogic.NXml.NCharacter.CharacterSetting.Node>();
 
 			// Layer order: body, then ear (matched to body), face (matched to lens color), hair
@@ -589,7 +589,7 @@ namespace NGameProcess.NCreature
 
 				// Add throws on a duplicate part key, so the suit list may hold at most one
 				// directly drawn item per part.
-				equipedItemTree.Add( item.Equip.Parts, item );
+				equippedItemTree.Add( item.Equip.Parts, item );
 			}
 			
 			// 탈것 아이템
@@ -616,12 +616,12 @@ namespace NGameProcess.NCreature
 					// assets are written.
 					foreach( var incompatible in item.Item.Logic.Equip.Parts.IncompatiblePartsElements )
 					{
-						Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight targetEquipedItem;
-						if(equipedItemTree.TryGetValue( incompatible.CodeRef.Flyweight, out targetEquipedItem ) == true)
+						Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight targetEquippedItem;
+						if(equippedItemTree.TryGetValue( incompatible.CodeRef.Flyweight, out targetEquippedItem ) == true)
 						{
-							equipedItemTree.Remove( incompatible.CodeRef.Flyweight );
-							var targetEquipedLogicItem = targetEquipedItem.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
-							foreach( var parts in targetEquipedLogicItem.BinaryPartsSet.Parts )
+							equippedItemTree.Remove( incompatible.CodeRef.Flyweight );
+							var targetEquippedLogicItem = targetEquippedItem.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
+							foreach( var parts in targetEquippedLogicItem.BinaryPartsSet.Parts )
 							{
 								nodeTree[parts.NodeFlyweight] = null;
 								SetImgData(parts,flyweights.Job,preImgTree);
@@ -642,9 +642,9 @@ namespace NGameProcess.NCreature
 					Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight targetItem = null;
 					// Any item already on the same part is displaced; its nodes are nulled first
 					// so that nodes the new item does not cover end up empty.
-					if( equipedItemTree.TryGetValue( item.Item.Logic.Equip.Parts, out targetItem ) == true )
+					if( equippedItemTree.TryGetValue( item.Item.Logic.Equip.Parts, out targetItem ) == true )
 					{
-						equipedItemTree.Remove( item.Item.Logic.Equip.Parts );
+						equippedItemTree.Remove( item.Item.Logic.Equip.Parts );
 						var tItem = targetItem.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
 						foreach( var parts in tItem.BinaryPartsSet.Parts )
 						{
@@ -656,7 +656,7 @@ namespace NGameProcess.NCreature
 						nodeTree[parts.NodeFlyweight] = parts.AssetFlyweight;
 						SetImgData(parts,flyweights.Job,preImgTree);
 					}
-					equipedItemTree.Add( item.Item.Logic.Equip.Parts, item.Item.Logic );
+					equippedItemTree.Add( item.Item.Logic.Equip.Parts, item.Item.Logic );
 				}
 			}
 
@@ -668,7 +668,7 @@ namespace NGameProcess.NCreature
 				var isAbove = false;
 				foreach( var parts in item.Equip.Parts.DicAboveParts )
 				{
-					if( equipedItemTree.ContainsKey( parts.Value ) == true )
+					if( equippedItemTree.ContainsKey( parts.Value ) == true )
 					{
 						isAbove = true;
 						break;
@@ -695,11 +695,11 @@ namespace NGameProcess.NCreature
 					nodeTree[parts.NodeFlyweight] = parts.AssetFlyweight;
 					SetImgData(parts,flyweights.Job,preImgTree);
 				}
-				if( equipedItemTree.ContainsKey( item.Equip.Parts ) == true )
+				if( equippedItemTree.ContainsKey( item.Equip.Parts ) == true )
 				{
-					equipedItemTree.Remove( item.Equip.Parts );
+					equippedItemTree.Remove( item.Equip.Parts );
 				}
-				equipedItemTree.Add( item.Equip.Parts, item );
+				equippedItemTree.Add( item.Equip.Parts, item );
 			}
 
 			var jobFlyweight = flyweights.Job.pair as ClientLogic.Table.NFlyweight.NCharacter.Job.Flyweight;

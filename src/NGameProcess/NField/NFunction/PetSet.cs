@@ -55,9 +55,9 @@ namespace NGameProcess.NField.NFunction
 		/// <summary>
 		/// The accessories the pet can wear; with one worn, the list can also take it off.
 		/// </summary>
-		public static void ShortcutsRegistPopup_Open_PetEquip(bool isEquiped)
+		public static void ShortcutsRegistPopup_Open_PetEquip(bool isEquipped)
 		{
-			if (isEquiped)
+			if (isEquipped)
 				new NHandler.NControl.NTransactionSetPet.PetEquipSlot().OnLongDown();
 			else
 				new NHandler.NControl.NTransactionSetPet.PetEquipRegist().OnUp();

@@ -1505,7 +1505,7 @@ namespace NGameProcess.NField.NFunction
 		/// Adds one candidate row. If the potential grade has no table entry, the row stops after
 		/// the potential step, so the star and grade icons stay unset.
 		/// </summary>
-		private static void AddList(Logic.NFeature.Item logicItem, bool isEquiped)
+		private static void AddList(Logic.NFeature.Item logicItem, bool isEquipped)
 		{
 			var field = NGameObject.NObject.Static.Instance.Field;
 			var flyweight = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
@@ -1518,7 +1518,7 @@ namespace NGameProcess.NField.NFunction
 			nativeListItem.ItemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + language);
 			nativeListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
 
-			if (isEquiped)
+			if (isEquipped)
 			{
 				nativeListItem.IsEquiped.SetActive(true);
 			}
@@ -1864,7 +1864,7 @@ namespace NGameProcess.NField.NFunction
 		/// Rows whose potential grade is missing from the table are skipped. The failed lookup is
 		/// logged only when the key is truly absent.
 		/// </summary>
-		private static void AddToadHammerList(Logic.NFeature.Item logicItem, bool isEquiped)
+		private static void AddToadHammerList(Logic.NFeature.Item logicItem, bool isEquipped)
 		{
 
 			// 현재 아이템의 잠재등급
@@ -1901,7 +1901,7 @@ namespace NGameProcess.NField.NFunction
 			nativeListItem.ItemLevel.SetText("Lv." + flyweight.Equip.Level);
 			nativeListItem.Icon.SetSpriteCustomSize(flyweight.IconName, 2);
 
-			if (isEquiped)
+			if (isEquipped)
 			{
 				nativeListItem.IsEquiped.SetActive(true);
 			}

@@ -195,20 +195,20 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var setTree = Logic.Static.Entity.User.Property.Suit.SetItemsTree;
             Logic.NFeature.NProperty.Suit.SetItemBundle setItemBundle;
-            bool isEquiped = setTree.TryGetValue(flyweight, out setItemBundle);
+            bool isEquipped = setTree.TryGetValue(flyweight, out setItemBundle);
 
-            int equipedCount = 0;
-            if (isEquiped)
+            int equippedCount = 0;
+            if (isEquipped)
             {
                 // Combinations are assumed to be ordered by ascending Condition. The last one met
-                // wins, so with conditions 2, 4 and 6 and 5 pieces worn, equipedCount becomes 4.
+                // wins, so with conditions 2, 4 and 6 and 5 pieces worn, equippedCount becomes 4.
                 foreach (var combination in flyweight.Combination)
                 {
                     int count = setItemBundle.GetCount();
 
                     if (count >= combination.Condition)
                     {
-                        equipedCount = combination.Condition;
+                        equippedCount = combination.Condition;
                     }
                 }
             }
@@ -216,7 +216,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                 Instance.GetMessage("ItemInfoPopup_SetOption_Label");
 
             string labelContents = string.Empty;
-            if (equipedCount == 0)
+            if (equippedCount == 0)
             {
                 labelContents = ClientLogic.Table.NFlyweight.NLanguage.Language.Static.
                     Instance.GetMessage("ItemInfoPopup_SetOption_Description_Disable");
@@ -227,7 +227,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
                     Instance.GetMessage("ItemInfoPopup_SetOption_Description_Enable");
 
                 // The enabled message takes the reached piece count as its {0} argument.
-                labelContents = string.Format(labelContents, equipedCount);
+                labelContents = string.Format(labelContents, equippedCount);
             }
             var grade = itemFlyweight.Equip.Grade;
             // This fallback button sprite is used when the item has no grade.
@@ -273,7 +273,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
 
             var setTree = Logic.Static.Entity.User.Property.Suit.SetItemsTree;
             Logic.NFeature.NProperty.Suit.SetItemBundle setItemBundle;
-            bool isEquiped = setTree.TryGetValue(setItem, out setItemBundle);
+            bool isEquipped = setTree.TryGetValue(setItem, out setItemBundle);
 
 
             foreach (var element in setItem.Item)
@@ -345,7 +345,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             
 
             Logic.NTable.NFlyweight.NItem.SetItems.BinaryCombinationElement activeElement = null;
-            if (isEquiped)
+            if (isEquipped)
             {
                 foreach (var combination in setItem.Combination)
                 {
@@ -961,7 +961,7 @@ namespace NGameProcess.NField.NFunction.NItemInfoPopup.NBasePopup
             popup.BigMainOptionValue.SetText(valueString);
         }
 
-        private static void SetPopupMainOptionEquiped(ref BaseEquip popup)
+        private static void SetPopupMainOptionEquipped(ref BaseEquip popup)
         {
             popup.EquipedLabel.Enable();
             popup.EquipedLabel.SetText("장착중", false);

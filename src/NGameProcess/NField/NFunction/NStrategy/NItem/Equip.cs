@@ -88,8 +88,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
             // The slot's parent group decides which equipment tab must be visible. The tab is
             // switched only when that group is hidden, so a tab the player already has open is
             // never reset. Groups other than Equip and CashEquip leave the tabs as they are.
-            var equipedSuit = suit.Control.suit.GetEquipGroupSlot(itemFlyweightPartsCode);
-            if(SuitSlot.EParentGroup.Equip == equipedSuit.ParentGroup)
+            var equippedSuit = suit.Control.suit.GetEquipGroupSlot(itemFlyweightPartsCode);
+            if(SuitSlot.EParentGroup.Equip == equippedSuit.ParentGroup)
             {
                 // Shows the regular equipment tab, hiding the pet, cash and jewel groups and
                 // showing the info panel. SelectedSuitTabCode stores the enum name, for example
@@ -106,7 +106,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NItem
                     field.Suit.Control.suit.JewelGroup.gameObject.SetActive(false);
                 }
             }
-            else if(SuitSlot.EParentGroup.CashEquip == equipedSuit.ParentGroup)
+            else if(SuitSlot.EParentGroup.CashEquip == equippedSuit.ParentGroup)
             {
                 // Same as the regular case, but for cash equipment: the cash group and info panel
                 // become visible and the regular equipment group is hidden.

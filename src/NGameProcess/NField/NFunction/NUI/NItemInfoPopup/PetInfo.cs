@@ -473,7 +473,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
             {
                 Logic.NTable.NFlyweight.NDummy.Dummy.BinaryFlyweight dummyBinaryFlyweight = data.Value.DummyBinaryFlyweight;
 
-                bool equiped = false;
+                bool equipped = false;
                 // 장착중인지 확인.
                 foreach (Logic.NFeature.NProperty.PetDeck.Slot slot in Logic.Static.Entity.User.PetDeck.SlotTree.Values)
                 {
@@ -484,7 +484,7 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
                     // dummy flyweight by reference.
                     if (dummyBinaryFlyweight == slot.item.Base.Flyweight.Pet.DummyCode)
                     {
-                        equiped = true;
+                        equipped = true;
                         break;
                     }
                 }
@@ -499,9 +499,9 @@ namespace NGameProcess.NField.NFunction.NUI.NItemInfoPopup
 
                 // Exactly one of the two labels is made active, so a label state left from a
                 // previous popup is overwritten.
-                statItem_3.TextSetPetNameDisableList[index].gameObject.SetActive(!equiped);
+                statItem_3.TextSetPetNameDisableList[index].gameObject.SetActive(!equipped);
                 statItem_3.TextSetPetNameDisableList[index].SetText(labelName_2);
-                statItem_3.TextSetPetNameEnableList[index].gameObject.SetActive(equiped);
+                statItem_3.TextSetPetNameEnableList[index].gameObject.SetActive(equipped);
                 statItem_3.TextSetPetNameEnableList[index].SetText(labelName_2);
 
                 ++index;

@@ -35,8 +35,8 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterface
             if (state != UIBase.NComponent.CUIPackedSprite.EAnimState.Finish)
                 return;
 
-            byte equipedNumOfSlot = 0;
-            byte equipedCount = 0;
+            byte equippedNumOfSlot = 0;
+            byte equippedCount = 0;
             // One flag per slot offset, four entries for the four ring slots; an offset of 4 or
             // more would overflow this array.
             byte[] checkSlot = new byte[4];
@@ -56,25 +56,25 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterface
                 if(!focusInfoCode.Equals(code))
                     continue;
                 
-                var rEquipedMounted = rField.ComparedEquip.GetItem(rPartsFlyweight);
-                if (null != rEquipedMounted)
+                var rEquippedMounted = rField.ComparedEquip.GetItem(rPartsFlyweight);
+                if (null != rEquippedMounted)
                 {
                     // Remembers the slot of the item that the comparison considers equipped, so
                     // that item gets replaced when all slots are full.
-                    if (rSlot.Value.Item == rEquipedMounted.Item)
+                    if (rSlot.Value.Item == rEquippedMounted.Item)
                     {
-                        equipedNumOfSlot = rSlot.Value.Offset;
+                        equippedNumOfSlot = rSlot.Value.Offset;
                     }
                 }
                 checkSlot[rSlot.Value.Offset] = 1;
-                equipedCount++;
+                equippedCount++;
             }
 
             // Pendants have two slots: a free one is filled first, else the compared item is
             // replaced.
             if("Pendant" == focusInfo.Parts.Code.Value)
             {
-                if (equipedCount < 2)
+                if (equippedCount < 2)
                 {
                     byte setSlotNum = 0;
                     for (byte i = 0; i < 2; i++)
@@ -91,13 +91,13 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterface
                 }
                 else
                 {
-                    Logic.NPerform.NGame.NItem.CQ_MoveFromBagToSuit.Send(focusInfo.ItemNo, equipedNumOfSlot);
+                    Logic.NPerform.NGame.NItem.CQ_MoveFromBagToSuit.Send(focusInfo.ItemNo, equippedNumOfSlot);
                 }
             }
             else if("Ring" == focusInfo.Parts.Code.Value)
             {
                 // Rings have four slots, handled the same way as pendants.
-                if (equipedCount < 4)
+                if (equippedCount < 4)
                 {
                     byte setSlotNum = 0;
                     for (byte i = 0; i < 4; i++)
@@ -113,7 +113,7 @@ namespace NGameProcess.NField.NHandler.NControl.NMainInterface
                 }
                 else
                 {                    
-                    Logic.NPerform.NGame.NItem.CQ_MoveFromBagToSuit.Send(focusInfo.ItemNo, equipedNumOfSlot);
+                    Logic.NPerform.NGame.NItem.CQ_MoveFromBagToSuit.Send(focusInfo.ItemNo, equippedNumOfSlot);
                 }
             }
             else

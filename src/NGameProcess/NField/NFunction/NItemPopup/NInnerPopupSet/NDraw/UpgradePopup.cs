@@ -158,13 +158,13 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
             control.CloseButton.Handler = new Handler.NTransmission.NItemSelect.Close();
             control.Enable(true);
 
-            StarforceUpgrade.ListTransmissionItems((logicItem, isEquiped) =>
+            StarforceUpgrade.ListTransmissionItems((logicItem, isEquipped) =>
             {
                 var listItem = control.List.Add(new UIBase.NComponent.NList.ListItem(), true) as NGameObject.NControl.NItemPopupUpgradePopup.NTransmission.UpgradeTransmissionListItem;
                 listItem.LogicItem = logicItem;
                 listItem.ButtonItemInfo.Handler = new Handler.NTransmission.NItemSelect.ItemInfo();
                 listItem.ButtonSelect.Handler = new Handler.NTransmission.NItemSelect.Select();
-                SetListItem(logicItem, isEquiped, listItem.ItemName, listItem.Icon, listItem.IsEquiped);
+                SetListItem(logicItem, isEquipped, listItem.ItemName, listItem.Icon, listItem.IsEquiped);
 
                 // A potential grade missing from the table leaves the star and grade icons unset.
                 if (logicItem.Base.Flyweight.Equip.Potential.Null == false)
@@ -272,7 +272,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
             control.CloseButton.Handler = new Handler.NToadHammer.NItemSelect.Close();
             control.Enable(true);
 
-            StarforceUpgrade.ListToadHammerItems((logicItem, isEquiped) =>
+            StarforceUpgrade.ListToadHammerItems((logicItem, isEquipped) =>
             {
                 // Rows whose potential grade has no table entry are left out.
                 Logic.NTable.NFlyweight.NPotential.PotentialGrade.BinaryFlyweight potentialGradeFlyweight = null;
@@ -287,7 +287,7 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
                 listItem.ButtonItemInfo.Handler = new Handler.NToadHammer.NItemSelect.ItemInfo();
                 listItem.ButtonSelect.Handler = new Handler.NToadHammer.NItemSelect.Select();
                 listItem.ItemLevel.SetText("Lv." + logicItem.Base.Flyweight.Equip.Level);
-                SetListItem(logicItem, isEquiped, listItem.ItemName, listItem.Icon, listItem.IsEquiped);
+                SetListItem(logicItem, isEquipped, listItem.ItemName, listItem.Icon, listItem.IsEquiped);
                 listItem.ItemPotential.SetSprite(potentialGradeFlyweight.BagIconName, false);
                 SetListItemGrade(logicItem, listItem.Upgrade, listItem.ItemUpgrade, listItem.ItemGrade);
             });
@@ -376,12 +376,12 @@ namespace NGameProcess.NField.NFunction.NItemPopup.NInnerPopupSet.NDraw
         /// <summary>
         /// Fills a candidate row's name, icon and worn mark as StarforceUpgrade does.
         /// </summary>
-        static void SetListItem(Logic.NFeature.Item logicItem, bool isEquiped, UIBase.NComponent.CUIText itemName, UIBase.NComponent.CUISprite icon, UnityEngine.GameObject equiped)
+        static void SetListItem(Logic.NFeature.Item logicItem, bool isEquipped, UIBase.NComponent.CUIText itemName, UIBase.NComponent.CUISprite icon, UnityEngine.GameObject equipped)
         {
             var flyweight = logicItem.Base.Flyweight.pair as ClientLogic.Table.NFlyweight.NItem.Item.BinaryFlyweight;
             itemName.SetText(NGameObject.NObject.NField.NControl.NCommon.TextColor.Gray + ClientLogic.Table.NFlyweight.NLanguage.Language.Static.Instance.GetMessage(flyweight.Language));
             icon.SetSpriteCustomSize(flyweight.IconName, 2);
-            equiped.SetActive(isEquiped);
+            equipped.SetActive(isEquipped);
         }
 
         /// <summary>
