@@ -47,7 +47,7 @@ namespace NGameProcess
                             #region Business
                             // The field is assigned right away, so taps made while the window is
                             // still loading are ignored too.
-                            Field.Setup = NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Setup>.Load(LoadComplateUI);
+                            Field.Setup = NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.Setup>.Load(LoadCompleteUI);
                             #endregion // Business
                         }
                         #endregion IHandler Void
@@ -56,7 +56,7 @@ namespace NGameProcess
                         /// Wires the settings buttons after load and sets the push tab from the
                         /// cached Option/Root config.
                         /// </summary>
-                        private void LoadComplateUI(
+                        private void LoadCompleteUI(
                              NGameObject.NObject.NField.NControl.Setup objectControl)
                         {
                             #region Argument - Error

@@ -41,7 +41,7 @@ namespace NGameProcess.NField.NFunction
             // The assignment happens after Load returns, so the completion callback must run
             // later; it asserts that this field already holds the loaded object.
             field.BindItemPopup = NLoaderStatic.Loader<NGameObject.NObject.NField.NControl.BindItemPopup>
-                .Load(LoadComplateBindItemPopupUI);
+                .Load(LoadCompleteBindItemPopupUI);
 
             // UseItem is set after Load and is read in the completion callback to choose the
             // pop-up type.
@@ -62,7 +62,7 @@ namespace NGameProcess.NField.NFunction
             }
 
             field.BindItemPopup = NLoaderStatic.Loader<NGameObject.NObject.NField.NControl.BindItemPopup>
-                .Load(LoadComplateBindItemPopupUI);
+                .Load(LoadCompleteBindItemPopupUI);
 
             field.BindItemPopup.UseItem = item;
         }
@@ -71,7 +71,7 @@ namespace NGameProcess.NField.NFunction
         /// Karma Scissors is checked first, so an item that has both entries opens as Karma
         /// Scissors; if it has neither, no type is set.
         /// </summary>
-        static private void LoadComplateBindItemPopupUI(
+        static private void LoadCompleteBindItemPopupUI(
             NGameObject.NObject.NField.NControl.BindItemPopup objectControl)
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
@@ -112,14 +112,14 @@ namespace NGameProcess.NField.NFunction
             }
 
             field.BindItemSelectPopup = NLoaderStatic.Loader<NGameObject.NObject.NField.NControl.BindItemSelectPopup>
-                .Load(LoadComplateBindItemRebirthFlameSelectPopupUI);
+                .Load(LoadCompleteBindItemRebirthFlameSelectPopupUI);
 
             // The list is built from field.BindItemPopup.UseItem, so the main pop-up must already
             // be open when the list loads.
             field.BindItemSelectPopup.UseItem = item;
         }
 
-        static private void LoadComplateBindItemRebirthFlameSelectPopupUI(
+        static private void LoadCompleteBindItemRebirthFlameSelectPopupUI(
             NGameObject.NObject.NField.NControl.BindItemSelectPopup objectControl )
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
@@ -255,12 +255,12 @@ namespace NGameProcess.NField.NFunction
             }
 
             field.BindItemSelectPopup = NLoaderStatic.Loader<NGameObject.NObject.NField.NControl.BindItemSelectPopup>
-                .Load( LoadComplateBindItemKarmaScissorsSelectPopupUI );
+                .Load( LoadCompleteBindItemKarmaScissorsSelectPopupUI );
 
             field.BindItemSelectPopup.UseItem = item;
         }
 
-        static private void LoadComplateBindItemKarmaScissorsSelectPopupUI(
+        static private void LoadCompleteBindItemKarmaScissorsSelectPopupUI(
             NGameObject.NObject.NField.NControl.BindItemSelectPopup objectControl )
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;

@@ -466,10 +466,10 @@ namespace NGameProcess.NField.NFunction
                 fieldData.RankingNoticePopup = null;
             }
 
-            fieldData.RankingNoticePopup = Loader<NGameObject.NObject.NField.NControl.RankingNoticePopup>.Load(LoadNoticeComplateUI);
+            fieldData.RankingNoticePopup = Loader<NGameObject.NObject.NField.NControl.RankingNoticePopup>.Load(LoadNoticeCompleteUI);
         }
 
-        private static void LoadNoticeComplateUI(NGameObject.NObject.NField.NControl.RankingNoticePopup objectControl)
+        private static void LoadNoticeCompleteUI(NGameObject.NObject.NField.NControl.RankingNoticePopup objectControl)
         {
             NGameObject.NObject.Field fieldData = NGameObject.NObject.Static.Instance.Field;
             // The loader callback must belong to the popup stored in the field; a stale load would

@@ -39,7 +39,7 @@ namespace NGameProcess.NField.NHandler.NControl.NBindItemPopup
 
       // Field and item fields are set after Load, so the callback asserts they match and needs
       // them set before it runs.
-      field.BindItemSendPopup = Loader<NGameObject.NObject.NField.NControl.BindItemSendPopup>.Load(LoadComplateBindItemSendPopupUI);
+      field.BindItemSendPopup = Loader<NGameObject.NObject.NField.NControl.BindItemSendPopup>.Load(LoadCompleteBindItemSendPopupUI);
       field.BindItemSendPopup.UseItem = field.BindItemPopup.UseItem;
       field.BindItemSendPopup.UnBindTargetItem = field.BindItemPopup.UnBindTargetItem;
 
@@ -47,7 +47,7 @@ namespace NGameProcess.NField.NHandler.NControl.NBindItemPopup
 
     #region Function
     //Popup Complate >> Control Set
-    private static void LoadComplateBindItemSendPopupUI(NGameObject.NObject.NField.NControl.BindItemSendPopup objectControl)
+    private static void LoadCompleteBindItemSendPopupUI(NGameObject.NObject.NField.NControl.BindItemSendPopup objectControl)
     {
       NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
       Trace.Assert(objectControl == field.BindItemSendPopup);

@@ -37,12 +37,12 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
             {
                 // The loader returns the object before loading ends, so FocusItem is set right
                 // after this line and the completion callback reads it from the field.
-                f.MegaphoneThreeLine = NUI.Loader<MegaphoneThreeLine>.Load(LoadComplateMegaphoneTriple);
+                f.MegaphoneThreeLine = NUI.Loader<MegaphoneThreeLine>.Load(LoadCompleteMegaphoneTriple);
                 f.MegaphoneThreeLine.FocusItem = iteminfo.ItemFeature;
             }
             else if (iteminfo.ItemFlyweight.Megaphone.Category == BinaryMegaphone.ECategory.Megaphone)
             {
-                f.Megaphone = NUI.Loader<NGameObject.NObject.NField.NControl.Megaphone>.Load(LoadComplateMegaphoneUI);
+                f.Megaphone = NUI.Loader<NGameObject.NObject.NField.NControl.Megaphone>.Load(LoadCompleteMegaphoneUI);
                 f.Megaphone.FocusItem = iteminfo.ItemFeature;
             }
             else if (iteminfo.ItemFlyweight.Megaphone.Category == BinaryMegaphone.ECategory.Item)
@@ -65,7 +65,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
         /// 3행 입력창
         /// </summary>
         /// <param name="objectControl"></param>
-        private void LoadComplateMegaphoneTriple(MegaphoneThreeLine objectControl)
+        private void LoadCompleteMegaphoneTriple(MegaphoneThreeLine objectControl)
         {
 
             // The field can be gone by the time loading finishes, for example after a scene
@@ -99,7 +99,7 @@ namespace NGameProcess.NField.NHandler.NControl.NItemPopup.NButtonSet.NSuitBag_B
         /// 2행 입력창
         /// </summary>
         /// <param name="objectControl"></param>
-        private static void LoadComplateMegaphoneUI(NGameObject.NObject.NField.NControl.Megaphone objectControl)
+        private static void LoadCompleteMegaphoneUI(NGameObject.NObject.NField.NControl.Megaphone objectControl)
         {
             // Returns early when no field exists, since every step below writes to it.
             var field = NGameObject.NObject.Static.Instance.Field;
