@@ -21,14 +21,14 @@ namespace NGameProcess.NField.NFunction
             }
 
             field.ChangeLeaderNoticePopup = global::NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.ChangeLeaderNoticePopup>.Load(
-                ChangeLeaderNoticePopup.LoadCompleteChnageLeaderNoticePopup);
+                ChangeLeaderNoticePopup.LoadCompleteChangeLeaderNoticePopup);
 
             // CharNo is set on the object Load returned, so a completion callback that runs before
             // Load returns sees no charNo yet.
             NGameObject.NObject.Static.Instance.Field.ChangeLeaderNoticePopup.CharNo = charNo;
         }
 
-        private static void LoadCompleteChnageLeaderNoticePopup(global::NGameObject.NObject.NField.NControl.ChangeLeaderNoticePopup objectControl)
+        private static void LoadCompleteChangeLeaderNoticePopup(global::NGameObject.NObject.NField.NControl.ChangeLeaderNoticePopup objectControl)
         {
             NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 

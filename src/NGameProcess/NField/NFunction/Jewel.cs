@@ -135,7 +135,7 @@ namespace NGameProcess.NField.NFunction
 		/// <summary>
 		/// Asks to swap the jewel in the focused slot for the one of the item info popup.
 		/// </summary>
-		public static void OpenJewelChanegPopup()
+		public static void OpenJewelChangePopup()
 		{
 			NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
 			var jewelGroup = GetJewelGroup();

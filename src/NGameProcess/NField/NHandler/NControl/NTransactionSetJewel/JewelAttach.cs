@@ -81,7 +81,7 @@ namespace NGameProcess.NField.NHandler.NControl.NTransactionSetJewel
             // A filled slot goes to the swap flow instead of a direct attach.
             if (null != s.item) //此信稗 氓煅, 可秦 辨捞淳.
             {
-                NGameProcess.NField.NFunction.Jewel.OpenJewelChanegPopup();
+                NGameProcess.NField.NFunction.Jewel.OpenJewelChangePopup();
                 return;
             }
 

@@ -53,7 +53,7 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
                 field.Quest.DrawnearList.Add(drawnearTask);
             }
 
-            field.Quest.Recommend.Set(context.RecommandTask, context.RecommandWeight);
+            field.Quest.Recommend.Set(context.RecommendTask, context.RecommendWeight);
 
             // Removes the fake task. If StartFake had set aside a real task under the same quest
             // index, that task is put back under the same key.

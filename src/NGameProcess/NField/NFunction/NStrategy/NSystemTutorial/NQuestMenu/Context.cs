@@ -46,12 +46,12 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
         /// <summary>
         /// 추천 퀘스트
         /// </summary>
-        public Task.BinaryFlyweight RecommandTask { get; set; }
+        public Task.BinaryFlyweight RecommendTask { get; set; }
 
         /// <summary>
         /// 추천 퀘스트 우선순위
         /// </summary>
-        public TRecommend.EWeight RecommandWeight { get; set; }
+        public TRecommend.EWeight RecommendWeight { get; set; }
 
         /// <summary>
         /// 진행 중인 퀘스트 Task 객체

@@ -77,8 +77,8 @@ namespace NGameProcess.NField.NFunction.NStrategy.NSystemTutorial.NQuestMenu
                 context.DrawnearList.Add(originDrawnearTask);
             }
 
-            context.RecommandTask = field.Quest.Recommend.Task;
-            context.RecommandWeight = field.Quest.Recommend.Weight;
+            context.RecommendTask = field.Quest.Recommend.Task;
+            context.RecommendWeight = field.Quest.Recommend.Weight;
 
             field.Quest.StartList.Clear();
             field.Quest.ProcessList.Clear();
