@@ -211,11 +211,11 @@ namespace NGameObject.NControl.NOxQuiz
             }
         }
 
-        public void setUserState(int all, int currnt)
+        public void setUserState(int all, int current)
         {
             if (null != this.InGame)
             {
-                this.InGame.UserState(all, currnt);
+                this.InGame.UserState(all, current);
             }
         }
 
