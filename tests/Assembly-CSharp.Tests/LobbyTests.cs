@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,13 @@ namespace AssemblyCSharp.Tests
                 Assert.False(lobby.CharacterCreate2.Control.gameObject.activeInHierarchy);
                 Assert.True(Play.ServerSaid("QA_CreateCharacter: Hero1"));
                 Assert.Contains(Play.ServerLines, line => line.Contains("wearing cloth 29201: 29211"));
+                // The listed character writes out its view, though it has no action or actor.
+                var xml = new System.Text.StringBuilder();
+                using (var writer = System.Xml.XmlWriter.Create(xml))
+                {
+                    Logic.Static.Entity.Account.CharacterTree.Values.First().character.Serialize(writer);
+                }
+                Assert.Contains("char_name=\"Hero1\"", xml.ToString());
             }
             finally
             {

@@ -160,8 +160,7 @@ namespace Logic.NFeature.NAgent
         }
 
         /// <summary>
-        /// Action and Actor are never assigned in this class, so these writes depend on them being
-        /// set elsewhere first.
+        /// Action and Actor are never assigned in this class, so they are written only when set.
         /// </summary>
         public void Serialize(XmlWriter xmlWriter)
         {
@@ -169,8 +168,8 @@ namespace Logic.NFeature.NAgent
             {
                 formatter.Write("handle", handle);
 
-                property.Action.LastStock.Serialize(xmlWriter);
-                property.Actor.Serialize(xmlWriter);
+                if (null != property.Action) property.Action.LastStock.Serialize(xmlWriter);
+                if (null != property.Actor) property.Actor.Serialize(xmlWriter);
                 property.Player.SerializeUser(xmlWriter);
             }
         }
