@@ -25,16 +25,15 @@ namespace Logic.NPerform.NLogic.NProcess
 
             foreach (Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight i in suitList)
             {
-                // Items with no equip data, parts marked invisible, or no parts are left out of
-                // the grouping. Note that the Visible check reads Parts before the null check
-                // below.
+                // Items with no equip data, no parts, or parts marked invisible are left out of
+                // the grouping.
                 if (i.Equip.Null == true)
                     continue;
 
-                if (i.Equip.Parts.Visible.Value == false)
+                if (i.Equip.Parts == null)
                     continue;
 
-                if (i.Equip.Parts == null)
+                if (i.Equip.Parts.Visible.Value == false)
                     continue;
 
                 List<Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight> t;
@@ -103,10 +102,10 @@ namespace Logic.NPerform.NLogic.NProcess
                 if (i.Equip.Null == true)
                     continue;
 
-                if (i.Equip.Parts.Visible.Value == false)
+                if (i.Equip.Parts == null)
                     continue;
 
-                if (i.Equip.Parts == null)
+                if (i.Equip.Parts.Visible.Value == false)
                     continue;
 
                 List<Logic.NTable.NFlyweight.NItem.Item.BinaryFlyweight> t;
