@@ -158,10 +158,10 @@ namespace Logic.NTable.NFlyweight.NCustomize
             /// </summary>
             public System.Collections.Generic.List<BinaryFlyweight> GetRaceList(Logic.NTable.NFlyweight.NCharacter.Race.Flyweight flyweight)
             {
+                this.UpdateLink();
                 if (flyweight == null)
                     return DefaultList;
 
-                this.UpdateLink();
                 System.Collections.Generic.List<BinaryFlyweight> ret = null;
                 RaceDefaultList.TryGetValue(flyweight, out ret);
                 if (ret != null)

@@ -178,17 +178,15 @@ namespace Logic.NTable.NFlyweight.NCustomize
 			public Dictionary<Logic.NTable.NFlyweight.NCharacter.Race.Flyweight, List<BinaryFlyweight>> RaceDefaultList = new Dictionary<Logic.NTable.NFlyweight.NCharacter.Race.Flyweight, List<BinaryFlyweight>>();
 			
 			/// <summary>
-			/// A null race, or a race without entries, returns DefaultList. A null race returns it
-			/// without running UpdateLink.
+			/// A null race, or a race without entries, returns DefaultList.
 			/// </summary>
 			public List<BinaryFlyweight> GetRaceList(Logic.NTable.NFlyweight.NCharacter.Race.Flyweight flyweight)
 			{
+				this.UpdateLink();
 				if (flyweight == null) 
 				{
 					return DefaultList;
 				}
-				
-				this.UpdateLink();
 
 				List<BinaryFlyweight> item = null;
 				this.RaceDefaultList.TryGetValue(flyweight, out item);
