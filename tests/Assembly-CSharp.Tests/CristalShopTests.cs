@@ -30,6 +30,9 @@ namespace AssemblyCSharp.Tests
                 Assert.Equal("Red Potion", cards[0].TextItemName.Label.text);
                 Assert.Equal(30, cards[0].SellCost);
                 Assert.Equal(500, cards[2].SellCost);
+                // Loading the cache once the server's goods are held keeps them and their groups.
+                Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.Load();
+                Assert.NotEmpty(Logic.NTable.NDynamic.Static.Instance.CristalShopContainer.GroupTree);
 
                 Buy(cards[0], field);
                 Play.Until(() => 270 == Logic.Static.Entity.Account.Cash, "the red potions bought");

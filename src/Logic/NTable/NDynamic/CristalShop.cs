@@ -582,11 +582,11 @@ namespace Logic.NTable.NDynamic
             /// </summary>
             public void Load()
             {
-                groupTree.Clear();
                 if (saveTree.Count > 0)
                 {
                     return;
                 }
+                groupTree.Clear();
 
                 string cristalShopPath = Static.Instance.TablePath + "/cristalshop.bin";
                 if (System.IO.File.Exists(cristalShopPath) == false)
