@@ -47,7 +47,7 @@ namespace NGameProcess.NField.NHandler.NControl.NThemaDungeon.NQuestDungeon.NQue
 			int realIndex = netPyramidTable.Flyweight.Index.Value ;
 			int modeIndex = netPyramidTable.ModeIndex ;
 			Logic.NPerform.NGame.NThemaDungeon.NQuestDungeon.QA_QuickEnter.Send(realIndex,modeIndex,true);
-			Logic.Static.Entity.User.ThemaDungeon.NetPyramid.Clear();
+			Logic.Static.Entity.User.ThemaDungeon.QuestDungeon.Clear();
 		}
 	}
 }
