@@ -106,9 +106,9 @@ namespace NGameProcess.NField.NHandler.NControl.NItemInfoEtc
 				return;
 			}
 
-			// Page and slot are fixed at zero, so this always asks to detach from page 0, slot 0.
-			byte pageIndex = 0;
-			byte slotIndex = 0;
+			// Page and slot are the ones focused in the suit's jewel group, as the detach popup sends them.
+			byte pageIndex = (byte)NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.JewelGroup.FocusPage;
+			byte slotIndex = (byte)NGameObject.NObject.Static.Instance.Field.Suit.Control.suit.JewelGroup.FocusSlot;
 
 			Logic.NFeature.NProperty.PetDeck.Slot outSlot = null;
 			// The same index is checked in the pet deck. If a pet agent is called there, detaching
