@@ -192,10 +192,9 @@ namespace NGameObject.NControl.NOxQuiz
 
         public void setQuizText(string quizText)
         {
-            // NpcBox is reached before InGame is checked, so this method needs InGame to be set.
-            this.InGame.NpcBox.SetActive(true);
             if (null != this.InGame)
             {
+                this.InGame.NpcBox.SetActive(true);
                 this.InGame.setText(OxQuizInGame.TextList.Quiz, quizText);
             }
         }
