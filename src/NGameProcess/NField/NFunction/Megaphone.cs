@@ -224,8 +224,8 @@ namespace NGameProcess.NField.NFunction
             }
             else if (type == Megaphone.Type.megaphoneThreeLineSubmitPopup)
             {
-                NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MegaphoneFailPopup>.Unload(fieldObj.MegaphoneFailPopup);
-                fieldObj.MegaphoneFailPopup = null;
+                NGameProcess.NField.NFunction.NResource.NUI.Loader<NGameObject.NObject.NField.NControl.MegaphoneSubmitPopup>.Unload(fieldObj.MegaphoneSubmitPopup);
+                fieldObj.MegaphoneSubmitPopup = null;
             }
             else if(type == Megaphone.Type.megaphoneFailPopup)
             { 
