@@ -332,7 +332,7 @@ public class UIDraggablePanel3 : UIScrollView
 
     /// <summary>
     /// Moves one line of cells from the head to the tail, then renumbers so that indexes count down
-    /// from tailIndex, starting at the head.
+    /// from tailIndex, starting at the tail.
     /// </summary>
     private void HeadToTail(int tailIndex)
     {
@@ -356,13 +356,13 @@ public class UIDraggablePanel3 : UIScrollView
         }
 
         int offset = 0;
-        DuplexList<UIListItem>.Node next = _shownList.GetHead();
+        DuplexList<UIListItem>.Node next = _shownList.GetTail();
         while (next != null)
         {
-            // The head gets tailIndex and indexes decrease toward the tail.
+            // The tail gets tailIndex and indexes decrease toward the head.
             next.Entity.Index = tailIndex - offset;
             offset++;
-            next = _shownList.GetNext(next);
+            next = _shownList.GetPrev(next);
         }
 
         foreach (UIListItem item in changeCallbackList)

@@ -108,5 +108,51 @@ namespace AssemblyCSharp.Tests
                 Play.Stop();
             }
         }
+
+        // The item megaphone's list of the bag's equipment, longer than its cells, scrolled down
+        // recycles its top cell to the bottom: the cells keep their order, their indexes counting
+        // up from the top.
+        [Fact]
+        public void TheItemListScrolledDownKeepsItsCellsInOrder()
+        {
+            Isolated.Run(typeof(MegaphoneTests), nameof(ScrollItemList));
+        }
+
+        private static void ScrollItemList()
+        {
+            Play.Start(true);
+            try
+            {
+                Play.EnterField("Hero1");
+                NGameObject.NObject.Field field = NGameObject.NObject.Static.Instance.Field;
+                Play.OpenConsole();
+                Play.Command("Inventory Item 27601 1");
+                Play.Wait(20);
+                Play.Command("Inventory Item 23101 6");
+                Play.Until(() => 7 <= Logic.Static.Entity.User.Bag.ItemTree.Values.Count(item => 23101 == item.Base.Flyweight.Index), "the swords given");
+                Play.CloseConsole();
+
+                Play.OpenBag();
+                Play.Tap("bag/Tab/Consume");
+                Play.Wait(10);
+                Play.TapBagItem("Item_ItemMegaphone");
+                Play.Tap("Popup_Base/ButtonSet/BtnUse/Button");
+                Play.Until(() => null != field.MegaphoneItem && null != field.MegaphoneItem.Control, "the item megaphone's input");
+                Play.Tap("RegistButton");
+                Play.Until(() => null != field.MegaphoneItemRegistPopup && null != field.MegaphoneItemRegistPopup.Control && 0 < field.MegaphoneItemRegistPopup.DicSlot.Count, "the bag's equipment listed");
+                UIDraggablePanel2 panel = field.MegaphoneItemRegistPopup.Control.ItemList.DraggablePanel;
+                int shown = panel.ShownList.Count();
+                Assert.True(shown < panel.ItemCount, shown + " cells for " + panel.ItemCount + " items");
+
+                panel.MoveRelative(new Vector3(0, panel.CellHeight * 2, 0));
+                var indexes = panel.ShownList.Select(cell => cell.Index).ToList();
+                Assert.True(0 < indexes[0], "no cell recycled");
+                Assert.Equal(Enumerable.Range(indexes[0], shown), indexes);
+            }
+            finally
+            {
+                Play.Stop();
+            }
+        }
     }
 }
