@@ -98,6 +98,43 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
+        public void ASkillSwitchKeepsUseSkillNotDuplicationThroughTheTableExport()
+        {
+            // In a program of its own: the export writes every skill row that is loaded.
+            Isolated.Run(typeof(NTableTests), nameof(SkillSwitchReadBack));
+        }
+
+        private static void SkillSwitchReadBack()
+        {
+            // The title loads the sheets for its export so.
+            Swift.Infra.NFlyweight.Static.Export = true;
+            var client = ClientLogic.Table.NFlyweight.NBattle.NSkill.Skill.Static.Instance;
+            Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Skill", "skill.csv", Sheet(
+                "Code,Index,Level,Switch.Default,Switch.UseSkillNotDuplication", "NT_Switch,9501,1,True,True")));
+            Assert.True(Swift.Infra.NSheet.Static.FileList.FileLoad("Client.Skill", "client.skill.csv", Sheet(
+                "Code,Index", "NT_Switch,9501")));
+
+            // The client's skill table writes and reads the logic's row with its own, as the
+            // title's table export and import do.
+            Swift.Infra.NSheet.Static.FileList.FileLinkValidate();
+            var loader = Swift.Infra.NSheet.Static.FileList.LoaderTree["Client.Skill"];
+            string path = Path.GetTempFileName();
+            using (var writer = new DeviceWriter(path))
+            {
+                loader.Serializer.Serialize(writer);
+            }
+            using (var reader = new DeviceReader(path))
+            {
+                loader.Serializer.Deserialize(reader);
+            }
+            File.Delete(path);
+
+            var skill = Logic.NTable.NFlyweight.NBattle.NSkill.Skill.Static.Instance.BinaryContainer.SearchCode("NT_Switch");
+            Assert.True(skill.Switch.Default);
+            Assert.True(skill.Switch.UseSkillNotDuplication);
+        }
+
+        [Fact]
         public void ATaskRepeatingItsSubIndexOrNamingAnotherQuestIndexIsRefused()
         {
             var table = Task.Static.Instance;

@@ -488,10 +488,6 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 }
             }
 
-            /// <summary>
-            /// UseSkillNotDuplication is not written and is never read back, so it always stays
-            /// false on the binary side.
-            /// </summary>
             public static void Serialize(Switch flyweight, Swift.Infra.IO.AWriter writer)
             {
                 bool result = flyweight.Null;
@@ -506,6 +502,9 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
                 writer.Write(result);
 
                 result = flyweight.UseLinkDescription.Value;
+                writer.Write(result);
+
+                result = flyweight.UseSkillNotDuplication.Value;
                 writer.Write(result);
 
                 int result3 = flyweight.Condition.Count;
@@ -549,6 +548,9 @@ namespace Logic.NTable.NFlyweight.NBattle.NSkill
 
                 reader.Read(out result);
                 flyweight.UseLinkDescription = result;
+
+                reader.Read(out result);
+                flyweight.UseSkillNotDuplication = result;
 
                 int result2;
                 reader.Read(out result2);
