@@ -261,13 +261,11 @@ namespace NGameObject
                             }
                             else
                             {
-                                // The right side is checked first, so when both have this grade
-                                // the result is 1 rather than 0.
-                                if (right.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
+                                if (right.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize && left.grade != Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
                                 {
                                     return 1;
                                 }
-                                else if (left.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
+                                else if (left.grade == Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize && right.grade != Logic.NFeature.Guild.Guilder.EGrade.IsNoRecognize)
                                 {
                                     return -1;
                                 }
