@@ -1,3 +1,4 @@
+using NGameObject.NControl;
 using NGameObject.NControl.NAnnounceFontPool;
 using NGameObject.NObject.NField.NHud.NProceduralHud;
 using UIBase.NComponent;
@@ -31,6 +32,25 @@ namespace AssemblyCSharp.Tests
             font.IconSprite.Sprite = icon.AddComponent<UISprite>();
             font.Initialize();
             return font;
+        }
+
+        // A label text with a comma, exported to its prefab's language sheet and read back into the
+        // prefab, comes back whole.
+        [Fact]
+        public void UpdateLanguageReadsBackALabelTextWithACommaWhole()
+        {
+            var root = new GameObject("LanguageComma");
+            var language = root.AddComponent<UpdateLanguage>();
+            CUIText text = Text(root, "Label");
+            text.DefaultText = "Comma_Label";
+            text.Label.text = "Yes, go";
+            System.IO.Directory.CreateDirectory(Application.dataPath + language.GenerateTableToPrefabPath);
+            language.GenerateTable();
+
+            text.Label.text = string.Empty;
+            language.GenerateTableToPrefab();
+
+            Assert.Equal("Yes, go", text.Label.text);
         }
 
         [Fact]

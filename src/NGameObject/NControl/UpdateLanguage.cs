@@ -146,8 +146,8 @@ namespace NGameObject.NControl
             // 수집한 항목들을 리소스 파일에 기록한다.
             foreach (var text in m_tableDic)
             {
-                // Values are not quoted, so a comma inside a label adds an extra column.
-                File.AppendAllText(languagePath,  Environment.NewLine + text.Key + "," + text.Value , Encoding.UTF8);
+                // A value with a comma is quoted, as the language sheets are, so it stays one column.
+                File.AppendAllText(languagePath,  Environment.NewLine + text.Key + "," + (text.Value.Contains(",") ? "\"" + text.Value + "\"" : text.Value) , Encoding.UTF8);
             }
         }
 
@@ -181,11 +181,11 @@ namespace NGameObject.NControl
                     if( headerCount > curLine++)
                         continue;
 
-                    var arrayText = temp.Split(',');
+                    var arrayText = temp.Split(new char[] { ',' }, 2);
                     // Any read error, a duplicate key, or a row with no comma raises an exception
                     // and aborts the whole import silently; labels already updated keep their
                     // values.
-                    sourceTableDic.Add(arrayText[0], arrayText[1]);
+                    sourceTableDic.Add(arrayText[0], arrayText[1].Trim('\"'));
                 }
                 loadFile.Close();
             }
@@ -242,7 +242,7 @@ namespace NGameObject.NControl
             var enumerator = notContainTableDic.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                File.AppendAllText(languagePath, Environment.NewLine + enumerator.Current.Key + "," + enumerator.Current.Value, Encoding.UTF8);
+                File.AppendAllText(languagePath, Environment.NewLine + enumerator.Current.Key + "," + (enumerator.Current.Value.Contains(",") ? "\"" + enumerator.Current.Value + "\"" : enumerator.Current.Value), Encoding.UTF8);
             }
         }
     }
