@@ -4,7 +4,7 @@ namespace Sample.Feature {
     /// </summary>
     internal static class Static {
         #region memeber variables
-        private static Scene scene = new Scene();
+        private static Scene scene = new UnityEngine.GameObject("Scene").AddComponent<Scene>();
         #endregion
 
         #region properties
