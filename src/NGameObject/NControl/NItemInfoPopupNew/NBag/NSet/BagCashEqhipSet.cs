@@ -61,5 +61,10 @@ namespace NGameObject.NControl.NItemInfoPopupNew.NBag.NSet
         public override void MultipleClose()
         {
         }
+
+        public override void ValuationEffectStart(NGameObject.NObject.NField.NControl.ItemInfoPopup.InfoData infoData)
+        {
+            this.BaseEquipSet.ValuationEffectUpdate(this.BtnValuation, this.BtnValuationRetry, infoData);
+        }
     }
 }
