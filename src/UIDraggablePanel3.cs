@@ -651,7 +651,7 @@ public class UIDraggablePanel3 : UIScrollView
         }
         else
         {
-            bool isDragRight = moveVector.x > _prevPosition.x;
+            bool isDragRight = moveVector.x < _prevPosition.x;
             int moveOnceMinCount = maxRow;
             if (isDragRight)
             {
