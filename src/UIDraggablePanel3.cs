@@ -484,7 +484,7 @@ public class UIDraggablePanel3 : UIScrollView
             _shownList.PutTail(itemComp);
 
             // The UIListItem Prev and Next chain is kept separately from _shownList and is only
-            // built here; RemoveItem walks this chain.
+            // built here.
             itemComp.Prev = prev;
             itemComp.Next = null;
             if (null != prev)
@@ -739,11 +739,17 @@ public class UIDraggablePanel3 : UIScrollView
     }
 
     /// <summary>
-    /// Shifts indexes down through the cell chain so that each following cell takes the index of
-    /// the one before it, then shrinks the item count and the content bounds.
+    /// Takes the cell out of the shown cells and destroys it, shifts indexes down through the shown
+    /// cells after it so that each takes the index of the one before it, then shrinks the item
+    /// count and the content bounds.
     /// </summary>
     public void RemoveItem(UIListItem item)
     {
+        DuplexList<UIListItem>.Node node = _shownList.GetHead();
+        while (node.Entity != item)
+        {
+            node = _shownList.GetNext(node);
+        }
         if (null != item.Prev)
         {
             item.Prev.Next = item.Next;
@@ -754,17 +760,19 @@ public class UIDraggablePanel3 : UIScrollView
         }
 
         //修改之后的index  
-        UIListItem nextItem = item.Next;
+        DuplexList<UIListItem>.Node nextNode = _shownList.UnlinkNext(node);
         int index = item.Index;
-        while (null != nextItem)
+        while (null != nextNode)
         {
+            UIListItem nextItem = nextNode.Entity;
             int nextIndex = nextItem.Index;
             nextItem.Index = index;
             changeCallback(nextItem, nextItem.Index);
 
             index = nextIndex;
-            nextItem = nextItem.Next;
+            nextNode = _shownList.GetNext(nextNode);
         }
+        DestroyImmediate(item.gameObject);
 
         _itemCount--;
         SetTemplate(_itemCount);
