@@ -95,16 +95,16 @@ namespace UIBase.NComponent
                 return;
             }
 
-            // The end callback runs before the final value is written, so a callback that reads
-            // the slider sees the previous value.
+            // The final value is written and the animation cleared before the end callback runs,
+            // so the callback reads the final value and may start a new animation.
             if ( !_animInfo.Value.GetRatio( out ratio ) )
             {
+                SetValue( ( float ) _animInfo.Value.StartRatio + ratio );
+                _animInfo = null;
                 if (_endCallback != null)
                 {
                     _endCallback();
                 }
-                SetValue( ( float ) _animInfo.Value.StartRatio + ratio );
-                _animInfo = null;
                 return;
             }
 
