@@ -584,7 +584,7 @@ public class UIDraggablePanel3 : UIScrollView
 
     /// <summary>
     /// The bar is positioned from the first shown index as a share of _itemCount, not from the
-    /// scroll offset. This needs a non-empty list and an _itemCount above zero.
+    /// scroll offset; an empty list leaves the bar where it is.
     /// </summary>
     protected void UpdateScrollbars2(UIProgressBar slider, float contentMin, float contentMax, float contentSize, float viewSize, bool inverted)
     {
