@@ -13,6 +13,27 @@ namespace AssemblyCSharp.Tests
             Isolated.Run(typeof(RopeTests), nameof(ClimbTheRope));
         }
 
+        // A climb at 200 a second, updated in frames of uneven length, ends once it has gone
+        // MaxDistance (600), three seconds on, and not before.
+        [Fact]
+        public void AClimbEndsOnceItHasGoneItsMaxDistance()
+        {
+            var action = NGameObject.NObject.NField.NAgent.Action.Create(null);
+            action.LastUpdateTick = 1000;
+            NGameProcess.NField.NFunction.NAction.NBase.Vertical.Set(action, 1000, 0, true, 200);
+            ulong tick = 1000;
+            bool finish = false;
+            for (int frame = 0; false == finish && tick < 5000; frame++)
+            {
+                tick += (ulong)(frame % 2 == 0 ? 33 : 34);
+                var after = NGameProcess.NField.NFunction.NAction.NBase.Static.Vertical.Update(tick, action, false);
+                action.LastUpdateTick = tick;
+                finish = after.finish;
+            }
+            Assert.True(finish);
+            Assert.InRange(tick, 4000ul, 4034ul);
+        }
+
         private static void ClimbTheRope()
         {
             Play.Start(true);

@@ -54,9 +54,8 @@ namespace NGameProcess.NField.NFunction.NAction.NBase
             {
                 x = action.Walker.Relative.y - distance;
             }
-            // Ends only when the step exactly equals MaxDistance. This is an exact float
-            // comparison.
-            if (distance == Logic.NFeature.NProperty.NAction.NBase.Vertical.MaxDistance)
+            // Ends once the whole move since FromTick has covered MaxDistance.
+            if ((int)(tick - logicVertical.FromTick) * logicVertical.DirectionSpeed / 1000f >= Logic.NFeature.NProperty.NAction.NBase.Vertical.MaxDistance)
             {
                 var after = new BaseAfter(true, action.Walker.Relative.x, x, logicVertical.Direction);
                 return after;
