@@ -9,7 +9,7 @@ namespace NGameProcess.NField.NStatic.NUpdater
 			var f = NGameObject.NObject.Static.Instance.Field;
 
 			var skillCheck = new NGameObject.NObject.NField.PlayerSkill();
-			var attackAlarm = skillCheck.AlarmQueue.Peek();
+			var attackAlarm = (0 < skillCheck.AlarmQueue.Count) ? skillCheck.AlarmQueue.Peek() : null;
 			
 			while(attackAlarm != null)
 			{
