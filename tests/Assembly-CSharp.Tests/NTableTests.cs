@@ -15,6 +15,22 @@ namespace AssemblyCSharp.Tests
             return "Sheet\n" + names + "\n" + names + "\n" + string.Join("\n", rows) + "\n";
         }
 
+        // Writes the loader's rows in the binary form and reads them back, as the table export and
+        // the game's import do.
+        private static void WriteAndReadBack(Swift.Infra.NSheet.ILoader loader)
+        {
+            string path = Path.GetTempFileName();
+            using (var writer = new DeviceWriter(path))
+            {
+                loader.Serializer.Serialize(writer);
+            }
+            using (var reader = new DeviceReader(path))
+            {
+                loader.Serializer.Deserialize(reader);
+            }
+            File.Delete(path);
+        }
+
         [Fact]
         public void GachaShopRowsLoadThroughTheFileListAndReadThroughTheFlyweight()
         {
@@ -63,16 +79,7 @@ namespace AssemblyCSharp.Tests
             var loader = Swift.Infra.NSheet.Static.FileList.LoaderTree["QuestTask"];
             loader.Link();
             loader.Validate();
-            string path = Path.GetTempFileName();
-            using (var writer = new DeviceWriter(path))
-            {
-                loader.Serializer.Serialize(writer);
-            }
-            using (var reader = new DeviceReader(path))
-            {
-                loader.Serializer.Deserialize(reader);
-            }
-            File.Delete(path);
+            WriteAndReadBack(loader);
             loader.Serializer.Link();
             loader.Serializer.Validate();
 
@@ -118,16 +125,7 @@ namespace AssemblyCSharp.Tests
             // title's table export and import do.
             Swift.Infra.NSheet.Static.FileList.FileLinkValidate();
             var loader = Swift.Infra.NSheet.Static.FileList.LoaderTree["Client.Skill"];
-            string path = Path.GetTempFileName();
-            using (var writer = new DeviceWriter(path))
-            {
-                loader.Serializer.Serialize(writer);
-            }
-            using (var reader = new DeviceReader(path))
-            {
-                loader.Serializer.Deserialize(reader);
-            }
-            File.Delete(path);
+            WriteAndReadBack(loader);
 
             var skill = Logic.NTable.NFlyweight.NBattle.NSkill.Skill.Static.Instance.BinaryContainer.SearchCode("NT_Switch");
             Assert.True(skill.Switch.Default);
